@@ -1,0 +1,18 @@
+namespace Lorvovia.Data
+{
+    public enum LineFitType
+    {
+        None,
+        Offset,
+        Line,
+        LineCombined
+    }
+
+    public enum CaptureFitType
+    {
+        None,
+        Offset,
+        Plane,
+        Line
+    }
+}

@@ -1,0 +1,24 @@
+namespace AnalysisStudio
+{
+    public class LockinInputDefinition
+    {
+
+        public LockinInputDefinition(string username, Lorvovia.nanoTA6711Serial.LOCKIN_INPUT input)
+        {
+            this.username = username;
+            this.input = input;
+        }
+
+        public override string ToString()
+        {
+            return string.IsNullOrWhiteSpace(username) ? input.ToString() : username;
+        }
+
+        public string UserName => username;
+
+        public Lorvovia.nanoTA6711Serial.LOCKIN_INPUT Input => input;
+
+        private string username;
+        private Lorvovia.nanoTA6711Serial.LOCKIN_INPUT input;
+    }
+}

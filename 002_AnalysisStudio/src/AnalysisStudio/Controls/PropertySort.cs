@@ -1,0 +1,10 @@
+namespace System.Windows.Controls
+{
+    public enum PropertySort
+    {
+        NoSort,
+        Alphabetical,
+        Categorized,
+        CategorizedAlphabetical
+    }
+}

@@ -1,0 +1,7 @@
+namespace AnalysisStudio
+{
+    public interface IMeterConfigurable
+    {
+        MeterConfiguration MeterParams { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+namespace AnalysisStudio.Video
+{
+    public enum Zoom
+    {
+        In,
+        Out
+    }
+
+    public enum FocusAction
+    {
+        Stop,
+        UpFast,
+        Up,
+        Down,
+        DownFast
+    }
+}

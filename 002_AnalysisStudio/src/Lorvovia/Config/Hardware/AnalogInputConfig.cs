@@ -1,0 +1,15 @@
+using System;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace Lorvovia.Config
+{
+    [Serializable]
+    public enum AnalogInputSource
+    {
+        [Description("Disabled")]
+        Disabled,
+        [Description("National Instruments DAQmx")]
+        DAQmx
+    }
+}

@@ -1,0 +1,12 @@
+namespace Lorvovia.Data
+{
+    public enum ScanLineDir
+    {
+        PrimaryTrace,
+        PrimaryRetrace,
+        InterleaveTrace,
+        InterleaveRetrace,
+        DifferenceTrace,
+        DifferenceRetrace
+    };
+}

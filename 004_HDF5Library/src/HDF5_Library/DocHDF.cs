@@ -1,0 +1,28 @@
+namespace Lorvovia.HDF5
+{
+	public abstract class DocHDF
+	{
+		public enum Type
+		{
+			Unknown,
+			NanoIR,
+			HyperSpectralIR
+		}
+
+		public abstract void Create(string filename);
+
+		public abstract void Open(string filename);
+
+		public abstract void Close();
+
+		protected abstract void CreateAttributes();
+
+		protected abstract void CloseAttributes();
+
+		protected abstract void FlushAttributes();
+
+		public DocHDF()
+		{
+		}
+	}
+}

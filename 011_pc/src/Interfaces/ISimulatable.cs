@@ -1,0 +1,7 @@
+namespace Lorvovia.IRLaserCtrl
+{
+    public interface ISimulatable
+    {
+        bool IsSimulated { get; set; }
+    }
+}

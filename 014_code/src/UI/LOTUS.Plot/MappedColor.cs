@@ -1,0 +1,7 @@
+namespace Lorvovia.Plot
+{
+    struct MappedColor {
+        public double intensity;
+        public int value;
+    }
+}

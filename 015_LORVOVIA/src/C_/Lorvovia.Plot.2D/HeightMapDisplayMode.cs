@@ -1,0 +1,4 @@
+namespace Lorvovia.Plot2D
+{
+    public enum HeightMapDisplayMode { ALLDATATYPES, SINGLEDATATYPE};
+}

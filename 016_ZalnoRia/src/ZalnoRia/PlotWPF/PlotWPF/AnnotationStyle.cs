@@ -1,0 +1,4 @@
+namespace Lorvovia.PlotWPF
+{
+    public enum AnnotationStyle { Rounded, Square }
+}

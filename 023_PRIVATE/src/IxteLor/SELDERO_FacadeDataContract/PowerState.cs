@@ -1,0 +1,7 @@
+namespace Block.SELDERO.Controller
+{
+    public enum PowerState
+    {
+        Off, Hibernate, Suspend, ReadyToAcceptCommands, ReadyToFire
+    }
+}

@@ -1,0 +1,25 @@
+namespace PRIVATE_.IXROTOR_15_v2014_04
+{
+    using System.Diagnostics;
+    using System.Xml.Serialization;
+    using System.ServiceModel;
+    using System.ComponentModel;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [MessageContractAttribute(IsWrapped=false)]
+    internal class GetDeviceNameResponse {
+        
+        [MessageBodyMemberAttribute(Name="GetDeviceNameResponse", Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/", Order=0)]
+        public string GetDeviceNameResponse1;
+        
+        public GetDeviceNameResponse() {
+        }
+        
+        public GetDeviceNameResponse(string GetDeviceNameResponse1) {
+            this.GetDeviceNameResponse1 = GetDeviceNameResponse1;
+        }
+    }
+}

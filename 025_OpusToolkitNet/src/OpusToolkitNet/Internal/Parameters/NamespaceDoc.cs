@@ -1,0 +1,9 @@
+using System.Runtime.CompilerServices;
+
+namespace Garvodor.OpusToolkitNet.Parameters
+{
+	[CompilerGenerated]
+	class NamespaceDoc
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using System.Runtime.CompilerServices;
+
+namespace Garvodor.OpusToolkitNet
+{
+    /// <exclude />
+    class NamespaceDoc
+    {
+    }
+}

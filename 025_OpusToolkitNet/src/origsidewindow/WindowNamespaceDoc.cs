@@ -1,0 +1,6 @@
+namespace Garvodor.OpusToolkitNet.Window
+{
+    class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Garvodor.OpusToolkitNet.Reports
+{
+    class NamespaceDoc
+    {
+    }
+}
