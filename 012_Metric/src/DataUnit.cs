@@ -202,6 +202,14 @@ namespace Lorvovia.Metric
                 {
                     return Metric.MINUTES;
                 }
+                if (lastChar == "n")
+                {
+                    return Metric.NEWTONS;
+                }
+                if (lastChar == "f")
+                {
+                    return Metric.FARADS;
+                }
                 if (lastTwo == "hz")
                 {
                     return Metric.HZ;
@@ -281,6 +289,12 @@ namespace Lorvovia.Metric
                     return "A";
                 case Metric.RAD:
                     return "rad";
+                case Metric.NEWTONS:
+                    return "N";
+                case Metric.NEWTONSPERMETER:
+                    return "N/m";
+                case Metric.FARADS:
+                    return "F";
                 default:
                     return "";
             }
@@ -296,6 +310,8 @@ namespace Lorvovia.Metric
             return Metric.NONE;
         }
         #endregion // String parsing functions
+
+        public const Prefix PREFIX_NONE = Prefix.NONE;
 
         #region Component properties
         private Metric m_metric = Metric.VOLTS;

@@ -327,7 +327,7 @@ namespace Lorvovia.Metric
             return scaledValue / reqUnits.Scale;
         }
 
-        public static double Convert(double value, Prefix to, Prefix from)
+        public static double Convert(double value, Prefix to, Prefix from = Prefix.NONE)
         {
             DataUnit toU = new DataUnit(to);
             DataUnit fromU = new DataUnit(from);
