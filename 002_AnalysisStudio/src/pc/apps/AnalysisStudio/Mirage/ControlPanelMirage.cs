@@ -7,6 +7,7 @@ using Lorvovia.Document;
 using Lorvovia.Metric;
 using Lorvovia.Utilities;
 using AnalysisStudio.Controls;
+using IRPowerMeter = Lorvovia.Controls.IRPowerMeter;
 using AnalysisStudio.Document;
 using AnalysisStudio.Document.Calibration;
 using AnalysisStudio.NanoIR;
