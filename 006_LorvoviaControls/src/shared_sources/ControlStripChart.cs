@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using NationalInstruments.UI;
+using Action = System.Action;
 
 namespace Lorvovia.Controls
 {
