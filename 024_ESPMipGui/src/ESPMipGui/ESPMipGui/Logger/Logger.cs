@@ -21,8 +21,8 @@ namespace Lorvovia.Logger
         private const string m_logDirName = "Logs";
         private int m_skippedItems;
 
-        public string ApplicationName { get; set; } = Assembly.GetEntryAssembly().GetName().Name;
-        public string Version { get; set; } = string.Format("{0}.{1}", Assembly.GetEntryAssembly().GetName().Version.Major, Assembly.GetEntryAssembly().GetName().Version.Minor);
+        public string ApplicationName { get; set; } = (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Name;
+        public string Version { get; set; } = string.Format("{0}.{1}", (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Version.Major, (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Version.Minor);
 
         private Logger(){}
 
@@ -243,17 +243,17 @@ namespace Lorvovia.Logger
             }
         }
 
-        public void LogError(string message, string tag = null, [CallerMemberName] string memberName = "",
+        public void LogError(string message, string tag = null, [CallerMemberName] string methodName = "",
             [CallerFilePath] string fileName = "", [CallerLineNumber] int lineNumber = -1)
         {
-            var logItem = new LogMessage(tag, Severity.Error, message, MessageLimit, memberName, fileName, lineNumber);
+            var logItem = new LogMessage(tag, Severity.Error, message, MessageLimit, methodName, fileName, lineNumber);
             Log(logItem);
         }
 
-        public void LogError(Exception e, string tag = null, [CallerMemberName] string memberName = "",
+        public void LogError(Exception e, string tag = null, [CallerMemberName] string methodName = "",
             [CallerFilePath] string fileName = "", [CallerLineNumber] int lineNumber = -1)
         {
-            var logItem = new LogMessage(tag, Severity.Error, Utilities.Exceptions.GetExceptionMessages(e), MessageLimit, memberName, fileName, lineNumber);
+            var logItem = new LogMessage(tag, Severity.Error, Utilities.Exceptions.GetExceptionMessages(e), MessageLimit, methodName, fileName, lineNumber);
             Log(logItem);
         }
 
@@ -334,7 +334,15 @@ namespace Lorvovia.Logger
             DeinitStart,
             DeinitComplete,
             DeinitFail,
-            Crash
+            Crash,
+            Runtime,
+            // names the application (Program, MainForm) uses for the states above
+            Initializing = InitStart,
+            Initialized = InitComplete,
+            InitializeFailed = InitFail,
+            Deinitializing = DeinitStart,
+            Deinitialized = DeinitComplete,
+            DeinitializeFailed = DeinitFail
         }
 
         public void LogApplicationState(ApplicationState state)
@@ -370,6 +378,9 @@ namespace Lorvovia.Logger
                     break;
                 case ApplicationState.Crash:
                     choice = "Crashed";
+                    break;
+                case ApplicationState.Runtime:
+                    choice = "Runtime Error";
                     break;
             }
 
