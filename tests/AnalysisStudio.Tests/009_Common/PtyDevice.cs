@@ -36,7 +36,7 @@ namespace AnalysisStudio.Tests
             socat = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={PortName} pty,raw,echo=0,link={id}-b") { UseShellExecute = false });
             for (int i = 0; i < 50 && !(File.Exists(PortName) && File.Exists(id + "-b")); i++) Thread.Sleep(100);
             far = new SerialPort(id + "-b", 115200) { NewLine = "\n", ReadTimeout = 200 };
-            far.Open();
+            try { far.Open(); } catch { socat.Kill(); throw; }
             thread = new Thread(() =>
             {
                 while (running)
