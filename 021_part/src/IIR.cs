@@ -96,7 +96,7 @@ namespace SVD
 
       else if (type == FilterType.BANDPASS)
       {
-        beta = Module1.sinh(Math.Log(omega) * 0.5 * omega / sn) * sn;
+        beta = Math.Sinh(Math.Log(omega) * 0.5 * omega / sn) * sn;
 
         lfB0 = beta;
         lfB1 = 0.0;
