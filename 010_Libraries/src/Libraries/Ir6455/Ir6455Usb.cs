@@ -3,16 +3,15 @@ using System.Text;
 using System.IO;
 using System.Threading;
 
-using Lorvovia.NetClusters;
 using Lorvovia.Exceptions;
 
 namespace Lorvovia.Ir6455Usb
 {
 	public partial class Ir6455Usb
 	{
-		protected unsafe CCyUSBDevice* m_usbDevice;
-		protected unsafe CCyUSBEndPoint* m_outEndpt;
-		protected unsafe CCyUSBEndPoint* m_inEndpt;
+		protected CCyUSBDevice m_usbDevice;
+		protected CCyUSBEndPoint m_outEndpt;
+		protected CCyUSBEndPoint m_inEndpt;
 
 		protected byte[] m_inBuffer;
 		protected int m_inBufferLength;

@@ -1,0 +1,233 @@
+// Stand-in for the IR6455 AFM/IR controller board (its USB firmware), the device at the far end of the CyAPI link.
+// It takes each command packet "/name arg ...\0" that Ir6455Usb writes and answers with the reply packet that
+// Ir6455Usb reads: "PASS <data bytes> <values...>" (or "FAIL 0 <reason>"), followed by the data block when there is
+// one. Commands announcing a data block ("name <bytes> ...") take the following OUT transfers as that block; firmware
+// images are checked against the CRC-16 sent with them. It does not simulate the microscope: it keeps what was set
+// (motor positions, lock-in settings, scanner set-up, channel values...) so that reads return it, and a started
+// raster scan hands out one line per pull until the frame is done.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using System.Threading;
+
+public class IR6455Controller
+{
+	public int DeviceId = 0;
+	public string FirmwareVersion = "1.0.0";
+	public string FpgaVersion = "1.0";
+
+	/// <summary>Flips a bit of the next data block received (a corrupted transfer).</summary>
+	public bool CorruptNextData;
+
+	/// <summary>Raised after each OUT transfer of a data block, with the bytes received so far.</summary>
+	public event Action<int> DataReceived;
+
+	private static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+	private readonly Queue<byte[]> m_out = new Queue<byte[]>();
+	private readonly Dictionary<string, string> m_values = new Dictionary<string, string>();
+
+	private string[] m_pendingCmd;
+	private MemoryStream m_pendingData;
+	private int m_pendingLength;
+
+	private int m_uploadStatus = 0;
+	private int m_scanState = 1, m_scanLine = 0;
+
+	//-----------------------------------------------------------------
+	internal void BulkOut(byte[] buf, int len)
+	{
+		lock (m_out)
+		{
+			if (m_pendingData != null)
+			{
+				m_pendingData.Write(buf, 0, len);
+				DataReceived?.Invoke((int)m_pendingData.Length);
+				if (m_pendingData.Length >= m_pendingLength) DataComplete();
+				return;
+			}
+
+			string text = Encoding.ASCII.GetString(buf, 0, len);
+			int end = text.IndexOf('\0');
+			if (end >= 0) text = text.Substring(0, end);
+			if (!text.StartsWith("/")) { Reply("FAIL 0 command format error"); return; }
+
+			string[] cmd = text.Substring(1).Split(' ');
+			switch (cmd[0])
+			{
+				case "arraySetPoints":
+				case "nanoTASetWaveform":
+				case "nuDMASetHeatingWaveform":
+				case "uploadFirmware":
+				case "uploadFpga":
+				case "updateVersion":
+					m_pendingCmd = cmd;
+					m_pendingLength = Int(cmd, 1);
+					m_pendingData = new MemoryStream();
+					return;
+			}
+
+			byte[] data = null;
+			try
+			{
+				string values = Execute(cmd, ref data);
+				Reply(String.Format(Inv, "PASS {0}{1}", (data == null) ? 0 : data.Length, values));
+			}
+			catch (Exception e) { Reply("FAIL 0 " + e.Message); }
+			if (data != null && data.Length > 0) m_out.Enqueue(data);
+			Monitor.PulseAll(m_out);
+		}
+	}
+
+	//-----------------------------------------------------------------
+	internal int BulkIn(byte[] buf, int len, int timeoutMs)
+	{
+		lock (m_out)
+		{
+			if (m_out.Count == 0 && !Monitor.Wait(m_out, timeoutMs)) return 0;
+			if (m_out.Count == 0) return 0;
+			byte[] packet = m_out.Peek();
+			int n = Math.Min(len, packet.Length);
+			Buffer.BlockCopy(packet, 0, buf, 0, n);
+			m_out.Dequeue();
+			if (n < packet.Length)
+			{
+				byte[] rest = new byte[packet.Length - n];
+				Buffer.BlockCopy(packet, n, rest, 0, rest.Length);
+				var others = m_out.ToArray();
+				m_out.Clear();
+				m_out.Enqueue(rest);
+				foreach (var p in others) m_out.Enqueue(p);
+			}
+			return n;
+		}
+	}
+
+	//-----------------------------------------------------------------
+	private void Reply(string status)
+	{
+		m_out.Enqueue(Encoding.ASCII.GetBytes(status + '\0'));
+		Monitor.PulseAll(m_out);
+	}
+
+	//-----------------------------------------------------------------
+	private void DataComplete()
+	{
+		byte[] data = m_pendingData.ToArray();
+		string[] cmd = m_pendingCmd;
+		m_pendingData = null;
+		m_pendingCmd = null;
+		if (CorruptNextData && data.Length > 0) { data[0] ^= 0x01; CorruptNextData = false; }
+
+		if (cmd[0] == "uploadFirmware" || cmd[0] == "uploadFpga" || cmd[0] == "updateVersion")
+		{
+			bool ok = Crc16(data, m_pendingLength) == Int(cmd, 2);
+			m_uploadStatus = ok ? 4 : 5; // ProgrammingComplete : ProgrammingFailed
+			Reply(ok ? "PASS 0" : "FAIL 0 CRC error");
+			return;
+		}
+		Reply("PASS 0");
+	}
+
+	//-----------------------------------------------------------------
+	// Runs one command, keeps what it sets, and returns the reply values (each preceded by a space).
+	private string Execute(string[] c, ref byte[] data)
+	{
+		switch (c[0])
+		{
+			case "setDeviceId": DeviceId = Int(c, 1); return "";
+			case "getDeviceId": return " " + DeviceId;
+			case "getVersion": return " " + FirmwareVersion;
+			case "getFPGAVersion": return " " + FpgaVersion;
+			case "getUploadStatus": return " " + m_uploadStatus;
+
+			case "motorHome": Set("motor " + c[1], 0); return "";
+			case "motorSetPosition":
+			case "motorMoveAbsolute": Set("motor " + c[1], Num(c, 2)); return "";
+			case "motorMoveRelative": Set("motor " + c[1], Get("motor " + c[1]) + Num(c, 2)); return "";
+			case "motorGetPosition": return Hex(Get("motor " + c[1]));
+
+			case "lockinConfigure": Set("tc " + c[1], Num(c, 3)); return "";
+			case "lockinSetTimeConstant": Set("tc " + c[1], Num(c, 2)); return "";
+			case "lockinGetTimeConstant": return Hex(Get("tc " + c[1]));
+			case "lockinSetPhaseOffset": Set("phase " + c[1], Num(c, 2)); return "";
+			case "lockinGetPhaseOffset": return Hex(Get("phase " + c[1]));
+
+			case "focusSetup": Set("focus", 0); return "";
+			case "focusAssignPosition": Set("focus", Num(c, 1)); return "";
+			case "focusDeinit": return Hex(Get("focus"));
+			case "focusGetPosition": data = BitConverter.GetBytes((float)Get("focus")); return "";
+
+			case "setCalBoardSwitch": Set("calsw " + c[1], Num(c, 2)); return "";
+			case "getCalBoardSwitch": data = BitConverter.GetBytes((int)Get("calsw " + c[1])); return "";
+
+			case "nanoTASetChannel": Set("ch " + c[1], Num(c, 2)); return "";
+			case "sampleChannel":
+			case "nanoTAReadChannel": return Hex(Get("ch " + c[1]));
+			case "nanoTASetACQChannel": m_values["acq " + c[1]] = c[2]; return "";
+			case "nanoTAReadACQChannel": return Hex(Get("ch " + Str("acq " + c[1])));
+
+			case "scannerSetup": Set("resX", Num(c, 3)); Set("resY", Num(c, 4)); return "";
+			case "scannerStart": m_scanState = 0; m_scanLine = 0; return "";
+			case "scannerStop": m_scanState = 1; return "";
+			case "scannerReset": m_scanState = 1; m_scanLine = 0; return "";
+			case "scannerMove": Set("scanX", Num(c, 1)); Set("scanY", Num(c, 2)); return "";
+			case "scannerGetState": return " " + m_scanState.ToString("X");
+			case "scannerGetPosition": return Hex(Get("scanX")) + Hex(Get("scanY"));
+			case "scannerGetStatus": return " " + m_scanState.ToString("X") + Hex(Get("scanX")) + Hex(Get("scanY"));
+			case "scannerGetLineIndex": return " " + m_scanLine.ToString("X");
+			case "scannerACQSetChannel": m_values["scanch " + c[1]] = c[2]; return "";
+			case "scannerACQFifoSize": return (m_scanState == 0 && m_scanLine < Get("resY")) ? " 1" : " 0";
+			case "scannerACQFifoPull":
+			{
+				if (m_scanState != 0 || m_scanLine >= Get("resY")) throw new Exception("scan FIFO empty");
+				float[] line = new float[(int)Get("resX")];
+				for (int i = 0; i < line.Length; ++i) line[i] = (float)Get("ch " + Str("scanch " + c[1]));
+				data = new byte[line.Length * 4];
+				Buffer.BlockCopy(line, 0, data, 0, data.Length);
+				int index = m_scanLine++;
+				if (m_scanLine >= Get("resY")) m_scanState = 1;
+				return " " + index + " 0";
+			}
+			case "hiResTriggerConfigure": Set("pulseHz", Num(c, 3)); Set("pulseNs", Num(c, 4)); return Hex(Get("pulseHz")) + Hex(Get("pulseNs"));
+			case "hiResTriggerGetPulse": return Hex(Get("pulseHz")) + Hex(Get("pulseNs"));
+			case "analogPulseRateSet": return Hex(Num(c, 1));
+			case "acqGetData":
+			case "acqGetHSData":
+			case "sweepGetData":
+			case "nuDMAGetTraceData":
+			case "nuDMAGetSweepData": data = new byte[4 * Int(c, 3)]; return "";
+			case "timedHeatStatus": return " 3";
+			case "hiResTriggerSweepIsComplete": return " 1";
+			case "readErrors": case "coAvgFIFOSize": case "arrayGetCurrentIndex": case "fastEngageStatus":
+			case "acqGetState": case "acqSuspend": case "acqGetCurrentLineNumber": case "acqGetHSAcqNumber":
+			case "sweepGetState": case "sweepGetCurrentLineNumber": case "nuDMAGetState": case "nuDMAGetCurrentTrace":
+			case "nuDMAGetCurrentSweep": case "nanoTAGetRampState": case "nanoTAGetChannelDataSize": case "motorIsMoving":
+			case "motorIsAtLimit": case "motorLimitState": case "shiftRegisterGetBits": case "allMotionSendAndReceive":
+				return " 0";
+			default: return "";
+		}
+	}
+
+	//-----------------------------------------------------------------
+	private void Set(string key, double value) { m_values[key] = value.ToString("R", Inv); }
+	private double Get(string key) { string v; return m_values.TryGetValue(key, out v) ? Double.Parse(v, Inv) : 0.0; }
+	private string Str(string key) { string v; return m_values.TryGetValue(key, out v) ? v : ""; }
+	private static double Num(string[] c, int i) { return Double.Parse(c[i], Inv); }
+	private static int Int(string[] c, int i) { return Int32.Parse(c[i], Inv); }
+	private static string Hex(double v) { return " " + BitConverter.ToUInt32(BitConverter.GetBytes((float)v), 0).ToString("X8"); }
+
+	//-----------------------------------------------------------------
+	// CRC-16/CCITT (polynomial 0x1021, initial value 0xFFFF) over the first length bytes.
+	private static int Crc16(byte[] data, int length)
+	{
+		int crc = 0xFFFF;
+		for (int i = 0; i < length; ++i)
+		{
+			crc ^= data[i] << 8;
+			for (int b = 0; b < 8; ++b) crc = ((crc & 0x8000) != 0) ? ((crc << 1) ^ 0x1021) & 0xFFFF : (crc << 1) & 0xFFFF;
+		}
+		return crc;
+	}
+}
