@@ -24,6 +24,7 @@ public class IR6455Controller
 	/// <summary>Raised after each OUT transfer of a data block, with the bytes received so far.</summary>
 	public event Action<int> DataReceived;
 
+	private static readonly Type CommandType = Type.GetType("Lorvovia.Ir6455Usb.IR6455Command, Lorvovia.Ir6455Usb");
 	private static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 	private readonly Queue<byte[]> m_out = new Queue<byte[]>();
 	private readonly Dictionary<string, string> m_values = new Dictionary<string, string>();
@@ -54,6 +55,8 @@ public class IR6455Controller
 			if (!text.StartsWith("/")) { Reply("FAIL 0 command format error"); return; }
 
 			string[] cmd = text.Substring(1).Split(' ');
+			int code; // a command may come as its IR6455Command number (Ir6455Usb.UseIntCmdFormat)
+			if (Int32.TryParse(cmd[0], out code) && (CommandType != null)) cmd[0] = Enum.GetName(CommandType, code) ?? cmd[0];
 			switch (cmd[0])
 			{
 				case "arraySetPoints":

@@ -384,7 +384,11 @@ namespace Lorvovia.Ir6455Usb
 	public enum LOCKIN
 	{
 		Lockin1,
-		Lockin2
+		Lockin2,
+		LOCKIN1 = Lockin1,
+		LOCKIN2 = Lockin2,
+		ONE = Lockin1,
+		TWO = Lockin2
 	}
 
 	public enum LSDAC
@@ -553,7 +557,9 @@ namespace Lorvovia.Ir6455Usb
 		ErasingFlash,
 		ProgrammingFlash,
 		ProgrammingComplete,
-		ProgrammingFailed
+		ProgrammingFailed,
+		PROGRAM_COMPLETE = ProgrammingComplete,
+		PROGRAM_FAILED = ProgrammingFailed
 	}
 
 	public enum ZFBRoute
