@@ -1,12 +1,13 @@
 namespace Lorvovia.HDF5
 {
-	public abstract class DocHDF
+	public abstract partial class DocHDF
 	{
 		public enum Type
 		{
 			Unknown,
 			NanoIR,
-			HyperSpectralIR
+			HyperSpectralIR,
+			IR = NanoIR
 		}
 
 		public abstract void Create(string filename);

@@ -1,6 +1,6 @@
 namespace Lorvovia.HDF5
 {
-	public class GroupViewAFMSettings : GroupHdf
+	public partial class GroupViewAFMSettings : GroupHdf
 	{
 		public AttributeString Color;
 

@@ -1,6 +1,6 @@
 namespace Lorvovia.HDF5
 {
-	public class GroupViewSpectraSettings : GroupHdf
+	public partial class GroupViewSpectraSettings : GroupHdf
 	{
 		public AttributeString Color;
 

@@ -2,7 +2,7 @@ namespace Lorvovia.HDF5
 {
 	using System.Collections.Generic;
 
-	public class MeasurementSpectra : GroupHdf
+	public partial class MeasurementSpectra : GroupHdf
 	{
 		public AttributeString Label;
 

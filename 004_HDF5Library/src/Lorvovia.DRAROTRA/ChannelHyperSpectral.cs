@@ -1,15 +1,13 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Lorvovia.HDF5.Native;
-using Lorvovia.Data;
-using Lorvovia.Utility;
 
 namespace Lorvovia.HDF5
 {
 	/// <summary>
 	/// Defines an AFM specialized object to store high level attributes pertaining to an AFM hyperspectral channel.
 	/// </summary>
-	public class ChannelHyperSpectral
+	public partial class ChannelHyperSpectral
     {
 		/// <summary>
 		/// The <see cref="AttributeString"/> attribute instance

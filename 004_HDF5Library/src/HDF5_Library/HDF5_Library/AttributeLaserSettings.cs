@@ -3,7 +3,7 @@ namespace Lorvovia.HDF5
 	using System;
 	using System.Runtime.InteropServices;
 
-	public class AttributeLaserSettings : IDisposable
+	public partial class AttributeLaserSettings : IDisposable
 	{
 		private long m_hParent;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using Lorvovia.HDF5.Native;
-using Lorvovia.Utility;
 
 namespace Lorvovia.HDF5
 {

@@ -1,6 +1,5 @@
 using System;
 using Lorvovia.HDF5.Native;
-using Lorvovia.Utility;
 
 namespace Lorvovia.HDF5
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.ExceptionServices; 
-using Lorvovia.Data;
 using Lorvovia.HDF5.Native;
-using Lorvovia.Utility;
 
 namespace Lorvovia.HDF5
 {

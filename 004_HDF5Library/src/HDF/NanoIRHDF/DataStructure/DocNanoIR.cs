@@ -1,11 +1,10 @@
-using Lorvovia.DataInterface;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 namespace Lorvovia.HDF5
 {
-    public class DocNanoIR : DocHDF, IDisposable
+    public partial class DocNanoIR : DocHDF, IDisposable
     {
         public AttributeString Type;
 

@@ -1,10 +1,9 @@
-using Lorvovia.DataInterface;
 using System;
 using System.Collections.Generic;
 
 namespace Lorvovia.HDF5
 {
-    public class MeasurementAfmImage : GroupHdf
+    public partial class MeasurementAfmImage : GroupHdf
     {
         public AttributeString Type;
         public AttributeString Label;

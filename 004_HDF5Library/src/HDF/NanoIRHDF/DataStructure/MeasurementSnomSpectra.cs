@@ -1,11 +1,10 @@
-using Lorvovia.DataInterface;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 namespace Lorvovia.HDF5
 {
-    public class GroupSnomData
+    public partial class GroupSnomData
     {
         public AttributeString Type;
         public AttributeString DataSignal;
@@ -141,7 +140,7 @@ namespace Lorvovia.HDF5
         }
     }
 
-    public class MeasurementSnomSpectra : GroupHdf
+    public partial class MeasurementSnomSpectra : GroupHdf
     {
         public AttributeString Type;
         public AttributeString Label;

@@ -1,14 +1,13 @@
 using System;
 using System.Runtime.InteropServices;
 using Lorvovia.HDF5.Native;
-using Lorvovia.Utility;
 
 namespace Lorvovia.HDF5
 {
 	/// <summary>
 	/// Defines an aggregate that stores <see cref="Attribute{T}"/>s associated with AFM Channels.
 	/// </summary>
-	public unsafe class AttributeAfmSettings : IDisposable
+	public unsafe partial class AttributeAfmSettings : IDisposable
 	{
 		#region Members
 

@@ -1,15 +1,13 @@
 using System;
 using System.Runtime.InteropServices;
 using Lorvovia.HDF5.Native;
-using Lorvovia.Data;
-using Lorvovia.Utility;
 
 namespace Lorvovia.HDF5
 {
 	/// <summary>
 	/// Defines an aggregate that stores <see cref="Attribute{T}"/>s associated with ImageView settings.
 	/// </summary>
-	public unsafe class AttributeImageView : IDisposable
+	public unsafe partial class AttributeImageView : IDisposable
 	{
 		#region IDisposable
 

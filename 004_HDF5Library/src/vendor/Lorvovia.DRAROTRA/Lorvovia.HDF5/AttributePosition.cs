@@ -1,13 +1,12 @@
 using System;
 using Lorvovia.HDF5.Native;
-using Lorvovia.Utility;
 
 namespace Lorvovia.HDF5
 {
 	/// <summary>
 	/// Defines an aggregate that stores three positional <see cref="Attribute{T}"/>s.
 	/// </summary>
-	public unsafe class AttributePosition : IDisposable
+	public unsafe partial class AttributePosition : IDisposable
 	{
 		/// <summary>
 		/// The parent HDF5 group object hosting the position attributes.

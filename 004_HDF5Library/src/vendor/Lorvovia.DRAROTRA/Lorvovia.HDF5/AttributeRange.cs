@@ -1,13 +1,12 @@
 using System;
 using Lorvovia.HDF5.Native;
-using Lorvovia.Utility;
 
 namespace Lorvovia.HDF5
 {
 	/// <summary>
 	/// Defines an aggregate that stores range as seen in typical imaging.
 	/// </summary>
-	public unsafe class AttributeRange : IDisposable
+	public unsafe partial class AttributeRange : IDisposable
 	{
 		/// <summary>
 		/// The parent HDF5 group object hosting the Min and Max attributes.

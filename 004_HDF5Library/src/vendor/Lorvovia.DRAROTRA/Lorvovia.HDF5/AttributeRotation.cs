@@ -1,13 +1,12 @@
 using System;
 using Lorvovia.HDF5.Native;
-using Lorvovia.Utility;
 
 namespace Lorvovia.HDF5
 {
 	/// <summary>
 	/// Defines an aggregate that stores three rotational <see cref="Attribute{T}"/>s.
 	/// </summary>
-	public unsafe class AttributeRotation : IDisposable
+	public unsafe partial class AttributeRotation : IDisposable
 	{
 		/// <summary>
 		/// The parent HDF5 group object hosting the rotation attributes.

@@ -1,13 +1,12 @@
 using System;
 using Lorvovia.HDF5.Native;
-using Lorvovia.Utility;
 
 namespace Lorvovia.HDF5
 {
 	/// <summary>
 	/// Defines an aggregate that stores range as a number of points in an interval, containing a start and an increment.
 	/// </summary>
-	public unsafe class AttributeSampledRange : IDisposable
+	public unsafe partial class AttributeSampledRange : IDisposable
 	{
 		/// <summary>
 		/// The parent HDF5 group object hosting the Start, Increment and NumPoints attributes.
