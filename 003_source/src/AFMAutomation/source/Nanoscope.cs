@@ -15,11 +15,18 @@ namespace Lorvovia.AFMAutomation.Nanoscope
 		object m_zApiObj;
 		object m_openArchObj;
 
+		// COM exists only on Windows: under Mono the automation objects are the .NET types named by their ProgID
+		// (the NanoScope stand-in, assembly Nanoscope.Automation).
+		internal static Type ComType(Guid clsid, string progId)
+		{
+			return Type.GetType("Mono.Runtime") == null ? Type.GetTypeFromCLSID(clsid) : Type.GetType(progId + ", Nanoscope.Automation");
+		}
+
 		public void CreateInterface()
 		{
 			//Create needed interfaces
-			Type zApiType = System.Type.GetTypeFromCLSID(zApiGuid);
-			Type openArchType = System.Type.GetTypeFromCLSID(OpenArchGuid);
+			Type zApiType = ComType(zApiGuid, "Nanoscope.zApi");
+			Type openArchType = ComType(OpenArchGuid, "Nanoscope.OpenArchitecture");
 			if (null == zApiType)
 			{
 				m_zApiObj = null;
@@ -79,7 +86,7 @@ namespace Lorvovia.AFMAutomation.Nanoscope
 		public static bool HasNanoscope
 		{
 			get {
-				return System.Type.GetTypeFromCLSID(zApiGuid) != null;
+				return ComType(zApiGuid, "Nanoscope.zApi") != null;
 			}
 		}
 
