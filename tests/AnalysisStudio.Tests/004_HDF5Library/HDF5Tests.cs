@@ -93,10 +93,11 @@ namespace AnalysisStudio.Tests.HDF5
         }
 
         [Fact]
-        public void GetType_IsUnknownForAFileThatIsNotHDF5()
+        public void AFileThatIsNotHDF5_IsUnknownAndDoesNotOpen()
         {
             File.WriteAllText(m_path, "not an HDF5 file");
             Assert.Equal(DocHDF.Type.Unknown, DocHDF.GetType(m_path));
+            Assert.Throws<IOException>(() => new DocNanoIR().Open(m_path));
         }
     }
 }
