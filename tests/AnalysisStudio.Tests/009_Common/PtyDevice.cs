@@ -47,7 +47,7 @@ namespace AnalysisStudio.Tests
                         if (line.Length > 0) answer(line, far);
                     }
                     catch (TimeoutException) { }
-                    catch (Exception) { if (running) throw; }
+                    catch (Exception) { return; } // port closed or a stand-in fault: the driver then times out
                 }
             }) { IsBackground = true };
             thread.Start();
@@ -60,6 +60,8 @@ namespace AnalysisStudio.Tests
             far.Close();
             socat.Kill();
             socat.WaitForExit(2000);
+            File.Delete(PortName);
+            File.Delete(far.PortName);
         }
     }
 }
