@@ -257,22 +257,22 @@ namespace Lorvovia.Logger
             Log(logItem);
         }
 
-        public void LogWarning(string message, string tag = null, [CallerMemberName] string memberName = "",
+        public void LogWarning(string message, string tag = null, [CallerMemberName] string caller = "",
             [CallerFilePath] string fileName = "", [CallerLineNumber] int lineNumber = -1)
         {
             if (VerbosityLevel >= Severity.Warning)
             {
-                var logItem = new LogMessage(tag, Severity.Warning, message, MessageLimit, memberName, fileName, lineNumber);
+                var logItem = new LogMessage(tag, Severity.Warning, message, MessageLimit, caller, fileName, lineNumber);
                 Log(logItem);
             }
         }
 
-        public void LogWarning(Exception e, string tag = null, [CallerMemberName] string memberName = "",
+        public void LogWarning(Exception e, string tag = null, [CallerMemberName] string caller = "",
             [CallerFilePath] string fileName = "", [CallerLineNumber] int lineNumber = -1)
         {
             if (VerbosityLevel >= Severity.Warning)
             {
-                var logItem = new LogMessage(tag, Severity.Warning, Utilities.Exceptions.GetExceptionMessages(e), MessageLimit, memberName, fileName, lineNumber);
+                var logItem = new LogMessage(tag, Severity.Warning, Utilities.Exceptions.GetExceptionMessages(e), MessageLimit, caller, fileName, lineNumber);
                 Log(logItem);
             }
         }
