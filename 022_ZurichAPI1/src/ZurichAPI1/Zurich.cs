@@ -55,7 +55,7 @@ public class TreeChange {
     public String Name;
 }
 
-public class DataEvent
+public partial class DataEvent
 {
     public enum DataType {
         None = 0,
@@ -66,7 +66,8 @@ public class DataEvent
         AuxInSample = 5,
         DIOSample = 6,
         ByteArray = 7,
-        TreeChange_v1 = 16
+        TreeChange_v1 = 16,
+        Unknown = None, NONE = None, Demod = DemodSample, AuxIn = AuxInSample, DIO = DIOSample
     }
 
     DataType type;
@@ -125,7 +126,7 @@ public class DataEvent
 
 public partial class ZurichAPI : ICloneable, IDisposable {
     public enum ListFlags {
-        None = 0,
+        None = 0, none = None,
         Recursive = 0x00000001,
         Absolute = 0x00000002,
         LeavesOnly = 0x00000004,
