@@ -207,8 +207,8 @@ public class ZIServer : IDisposable
             for (int n = recursive ? p.Length + 1 : depth; n <= depth; n++)
             {
                 if (n < s.Length && 0 != (flags & ZIListNodes_enum.ZI_LIST_NODES_LEAFSONLY)) continue;
-                int from = (0 != (flags & ZIListNodes_enum.ZI_LIST_NODES_ABSOLUTE)) ? 0 : p.Length;
-                result.Add((0 == from ? "/" : "") + string.Join("/", s, from, n - from));
+                bool absolute = 0 != (flags & ZIListNodes_enum.ZI_LIST_NODES_ABSOLUTE);
+                result.Add(absolute ? "/" + string.Join("/", s, 0, n) : string.Join("/", s, p.Length, n - p.Length));
             }
         }
         return result;
