@@ -110,7 +110,10 @@ public class ZIServer : IDisposable
             {
                 while (running && null != (line = reader.ReadLine()))
                 {
-                    writer.WriteLine(Handle(line, subscribed));
+                    string reply;
+                    try { reply = Handle(line, subscribed); }
+                    catch (Exception) { reply = Error(ZIResult_enum.ERROR_COMMAND); }     // a malformed request
+                    writer.WriteLine(reply);
                 }
             }
             catch (IOException) { }
