@@ -1,0 +1,135 @@
+// Stand-in for the axes of NI Measurement Studio graphs (NationalInstruments.UI.Axis, XAxis, YAxis,
+// IntensityXAxis, IntensityYAxis, AxisDivisions): range, scaling mode, caption and divisions that the graph draws.
+using System;
+using System.Drawing;
+
+namespace NationalInstruments.UI
+{
+    public class AxisDivisions
+    {
+        private readonly Axis axis;
+        private double interval;
+        private bool gridVisible;
+        private FormatString labelFormat = new FormatString();
+
+        internal AxisDivisions(Axis axis, bool labels) { this.axis = axis; LabelVisible = labels; TickVisible = true; GridColor = Color.FromArgb(64, 64, 64); }
+
+        /// <summary> Distance between divisions when AutoSpacing of the axis is off. </summary>
+        public double Interval { get { return interval; } set { interval = value; axis.OnChanged(); } }
+
+        public double Base { get; set; }
+
+        public bool GridVisible { get { return gridVisible; } set { gridVisible = value; axis.OnChanged(); } }
+
+        public Color GridColor { get; set; }
+
+        public bool LabelVisible { get; set; }
+
+        public bool TickVisible { get; set; }
+
+        public Color TickColor { get; set; }
+
+        public Color LabelForeColor { get; set; }
+
+        public FormatString LabelFormat { get { return labelFormat; } set { labelFormat = value ?? new FormatString(); axis.OnChanged(); } }
+    }
+
+    public abstract class Axis : GraphElement
+    {
+        private Range range = new Range(0, 10);
+        private AxisMode mode = AxisMode.AutoScaleLoose;
+        private string caption = string.Empty;
+        private bool visible = true;
+        private bool inverted;
+
+        protected Axis()
+        {
+            MajorDivisions = new AxisDivisions(this, true);
+            MinorDivisions = new AxisDivisions(this, false);
+            CaptionForeColor = Color.White;
+            CaptionVisible = true;
+            AutoSpacing = true;
+            BaseLineVisible = false;
+            EndLabelsAlwaysVisible = true;
+        }
+
+        public event EventHandler RangeChanged;
+
+        public Range Range
+        {
+            get { return range; }
+            set
+            {
+                if (null == value) { throw new ArgumentNullException("value"); }
+                SetRange(value);
+            }
+        }
+
+        public AxisMode Mode { get { return mode; } set { mode = value; OnChanged(); } }
+
+        public string Caption { get { return caption; } set { caption = value ?? string.Empty; OnChanged(); } }
+
+        public Font CaptionFont { get; set; }
+
+        public Color CaptionForeColor { get; set; }
+
+        public Color CaptionBackColor { get; set; }
+
+        public bool CaptionVisible { get; set; }
+
+        public CaptionPosition CaptionPosition { get; set; }
+
+        public bool Visible { get { return visible; } set { visible = value; OnChanged(); } }
+
+        public bool Inverted { get { return inverted; } set { inverted = value; OnChanged(); } }
+
+        public bool AutoSpacing { get; set; }
+
+        public bool BaseLineVisible { get; set; }
+
+        public Color BaseLineColor { get; set; }
+
+        public bool EndLabelsAlwaysVisible { get; set; }
+
+        public AxisDivisions MajorDivisions { get; private set; }
+
+        public AxisDivisions MinorDivisions { get; private set; }
+
+        /// <summary> Sets the range without leaving the scaling mode (autoscaling and zoom use it). </summary>
+        internal void SetRange(Range value)
+        {
+            if (value.Equals(range)) { return; }
+            range = value;
+            RangeChanged?.Invoke(this, EventArgs.Empty);
+            OnChanged();
+        }
+
+        /// <summary> Where value lies along the axis, 0 at the start of the plot area and 1 at its end. </summary>
+        internal double Fraction(double value)
+        {
+            double span = range.Maximum - range.Minimum;
+            double f = span == 0 ? 0.5 : (value - range.Minimum) / span;
+            return inverted ? 1 - f : f;
+        }
+
+        internal double ValueAt(double fraction)
+        {
+            if (inverted) { fraction = 1 - fraction; }
+            return range.Minimum + fraction * (range.Maximum - range.Minimum);
+        }
+    }
+
+    public class XAxis : Axis { }
+
+    public class YAxis : Axis { }
+
+    public class IntensityXAxis : Axis
+    {
+        public new IntensityAxisMode Mode { get { return (IntensityAxisMode)(int)base.Mode; } set { base.Mode = (AxisMode)(int)value; } }
+    }
+
+    public class IntensityYAxis : Axis
+    {
+        public new IntensityAxisMode Mode { get { return (IntensityAxisMode)(int)base.Mode; } set { base.Mode = (AxisMode)(int)value; } }
+    }
+}

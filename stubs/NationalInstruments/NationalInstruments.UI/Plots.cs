@@ -1,0 +1,194 @@
+// Stand-in for the plots of NI Measurement Studio graphs (NationalInstruments.UI.Plot, XYPlot, WaveformPlot):
+// they keep their data (x and y arrays, at most HistoryCapacity points when appending) and how it is drawn.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace NationalInstruments.UI
+{
+    public abstract class Plot : GraphElement
+    {
+        private bool visible = true;
+
+        public bool Visible { get { return visible; } set { visible = value; OnChanged(); } }
+
+        public bool AntiAliased { get; set; }
+    }
+
+    public class XYPlot : Plot
+    {
+        private readonly List<double> xs = new List<double>();
+        private readonly List<double> ys = new List<double>();
+        private XAxis xAxis;
+        private YAxis yAxis;
+        private Color lineColor = Color.White;
+        private Color pointColor = Color.White;
+        private float lineWidth = 1;
+        private LineStyle lineStyle = LineStyle.Solid;
+        private PointStyle pointStyle = PointStyle.None;
+        private int historyCapacity = 1000;
+
+        public XYPlot() { }
+
+        public XYPlot(XAxis xAxis, YAxis yAxis) { this.xAxis = xAxis; this.yAxis = yAxis; }
+
+        public event XYPlotDataChangedEventHandler DataChanged;
+
+        public XAxis XAxis { get { return xAxis; } set { xAxis = value; OnChanged(); } }
+
+        public YAxis YAxis { get { return yAxis; } set { yAxis = value; OnChanged(); } }
+
+        public Color LineColor { get { return lineColor; } set { lineColor = value; OnChanged(); } }
+
+        public float LineWidth { get { return lineWidth; } set { lineWidth = value; OnChanged(); } }
+
+        public LineStyle LineStyle { get { return lineStyle; } set { lineStyle = value ?? LineStyle.Solid; OnChanged(); } }
+
+        public ColorPrecedence LineColorPrecedence { get; set; }
+
+        public Color PointColor { get { return pointColor; } set { pointColor = value; OnChanged(); } }
+
+        public PointStyle PointStyle { get { return pointStyle; } set { pointStyle = value ?? PointStyle.None; OnChanged(); } }
+
+        public ColorPrecedence PointColorPrecedence { get; set; }
+
+        public float PointSize { get; set; } = 5;
+
+        public bool CanScaleXAxis { get; set; } = true;
+
+        public bool CanScaleYAxis { get; set; } = true;
+
+        /// <summary> The most points kept when data is appended. </summary>
+        public int HistoryCapacity
+        {
+            get { return historyCapacity; }
+            set { if (value < 0) { throw new ArgumentOutOfRangeException("value"); } historyCapacity = value; Trim(); }
+        }
+
+        public int HistoryCount { get { return xs.Count; } }
+
+        public double[] GetXData() { return xs.ToArray(); }
+
+        public double[] GetYData() { return ys.ToArray(); }
+
+        public void ClearData()
+        {
+            xs.Clear(); ys.Clear();
+            OnDataChanged();
+        }
+
+        public void PlotXY(double[] xData, double[] yData)
+        {
+            Check(xData, yData);
+            xs.Clear(); ys.Clear();
+            xs.AddRange(xData); ys.AddRange(yData);
+            OnDataChanged();
+        }
+
+        public void PlotXY(double xData, double yData) { PlotXY(new[] { xData }, new[] { yData }); }
+
+        public void PlotXYAppend(double[] xData, double[] yData)
+        {
+            Check(xData, yData);
+            xs.AddRange(xData); ys.AddRange(yData);
+            Trim();
+            OnDataChanged();
+        }
+
+        public void PlotXYAppend(double xData, double yData) { PlotXYAppend(new[] { xData }, new[] { yData }); }
+
+        internal int NearestIndex(double x, double y, Func<double, double, double> distance)
+        {
+            int best = -1; double bestD = double.MaxValue;
+            for (int i = 0; i < xs.Count; i++)
+            {
+                double d = distance(xs[i], ys[i]);
+                if (d < bestD) { bestD = d; best = i; }
+            }
+            return best;
+        }
+
+        internal int Count { get { return xs.Count; } }
+
+        internal double X(int i) { return xs[i]; }
+
+        internal double Y(int i) { return ys[i]; }
+
+        protected void Replace(IList<double> xData, IList<double> yData, bool append)
+        {
+            if (!append) { xs.Clear(); ys.Clear(); }
+            xs.AddRange(xData); ys.AddRange(yData);
+            if (append) { Trim(); }
+            OnDataChanged();
+        }
+
+        protected double LastX { get { return xs.Count > 0 ? xs[xs.Count - 1] : double.NaN; } }
+
+        private void Trim()
+        {
+            int extra = xs.Count - historyCapacity;
+            if (extra > 0) { xs.RemoveRange(0, extra); ys.RemoveRange(0, extra); }
+        }
+
+        private void OnDataChanged()
+        {
+            DataChanged?.Invoke(this, new XYPlotDataChangedEventArgs(this));
+            OnChanged();
+        }
+
+        private static void Check(double[] xData, double[] yData)
+        {
+            if (null == xData || null == yData) { throw new ArgumentNullException(null == xData ? "xData" : "yData"); }
+            if (xData.Length != yData.Length) { throw new ArgumentException("The x and y arrays must have the same length."); }
+        }
+    }
+
+    /// <summary> A plot of y values at evenly spaced x: x = DefaultStart + i * DefaultIncrement. </summary>
+    public class WaveformPlot : XYPlot
+    {
+        public WaveformPlot() { DefaultIncrement = 1; }
+
+        public WaveformPlot(XAxis xAxis, YAxis yAxis) : base(xAxis, yAxis) { DefaultIncrement = 1; }
+
+        public double DefaultStart { get; set; }
+
+        public double DefaultIncrement { get; set; }
+
+        public void PlotY(double[] yData) { PlotY(yData, DefaultStart, DefaultIncrement); }
+
+        public void PlotY(double[] yData, double start, double increment)
+        {
+            if (null == yData) { throw new ArgumentNullException("yData"); }
+            Replace(Xs(start, increment, yData.Length), yData, false);
+        }
+
+        public void PlotY(double[] yData, DateTime start, TimeSpan increment) { PlotY(yData, Range.ToDouble(start), increment.TotalSeconds); }
+
+        public void PlotY(double yValue) { PlotY(new[] { yValue }); }
+
+        /// <summary> Appends y values continuing from the last x by DefaultIncrement. </summary>
+        public void PlotYAppend(double[] yData)
+        {
+            if (null == yData) { throw new ArgumentNullException("yData"); }
+            double start = double.IsNaN(LastX) ? DefaultStart : LastX + DefaultIncrement;
+            Replace(Xs(start, DefaultIncrement, yData.Length), yData, true);
+        }
+
+        public void PlotYAppend(double yValue) { PlotYAppend(new[] { yValue }); }
+
+        public void PlotYAppend(double yValue, DateTime time) { Replace(new[] { Range.ToDouble(time) }, new[] { yValue }, true); }
+
+        public void PlotYAppend(double[] yData, double increment)
+        {
+            DefaultIncrement = increment;
+            PlotYAppend(yData);
+        }
+
+        private static double[] Xs(double start, double increment, int count)
+        {
+            var x = new double[count];
+            for (int i = 0; i < count; i++) { x[i] = start + i * increment; }
+            return x;
+        }
+    }
+}
