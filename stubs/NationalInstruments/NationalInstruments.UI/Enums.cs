@@ -40,12 +40,9 @@ namespace NationalInstruments.UI
 
     public enum LedStyle { Round, Square, Round3D, Square3D }
 
-    public enum SwitchStyle { VerticalToggle, HorizontalToggle, VerticalSlide, HorizontalSlide, PushButton }
+    public enum SwitchStyle { VerticalToggle, HorizontalToggle, VerticalToggle3D, HorizontalToggle3D, VerticalSlide, HorizontalSlide, PushButton }
 
     public enum FormatStringMode { Generic, Numeric, Engineering, Scientific }
 
     public enum PointAlignment { Center, Left, Right }
-
-    /// <summary> What an interaction event reports. </summary>
-    public enum Action { Zoom, Pan, ZoomPanReset, UndoZoomPan, StateChange, ValueChange }
 }

@@ -7,9 +7,7 @@ namespace NationalInstruments.UI
 {
     public class ActionEventArgs : EventArgs
     {
-        public ActionEventArgs(Action action) { Action = action; }
-
-        public Action Action { get; private set; }
+        public static new readonly ActionEventArgs Empty = new ActionEventArgs();
     }
 
     public delegate void ActionEventHandler(object sender, ActionEventArgs e);

@@ -107,7 +107,7 @@ namespace NationalInstruments.UI
             Plot(zData);
         }
 
-        public void ClearData() { data = new double[0, 0]; OnChanged(); }
+        public override void ClearData() { data = new double[0, 0]; OnChanged(); }
 
         public double[,] GetZData() { return (double[,])data.Clone(); }
 

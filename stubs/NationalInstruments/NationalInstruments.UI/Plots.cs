@@ -13,6 +13,8 @@ namespace NationalInstruments.UI
         public bool Visible { get { return visible; } set { visible = value; OnChanged(); } }
 
         public bool AntiAliased { get; set; }
+
+        public abstract void ClearData();
     }
 
     public class XYPlot : Plot
@@ -52,7 +54,7 @@ namespace NationalInstruments.UI
 
         public ColorPrecedence PointColorPrecedence { get; set; }
 
-        public float PointSize { get; set; } = 5;
+        public Size PointSize { get; set; } = new Size(5, 5);
 
         public bool CanScaleXAxis { get; set; } = true;
 
@@ -71,7 +73,7 @@ namespace NationalInstruments.UI
 
         public double[] GetYData() { return ys.ToArray(); }
 
-        public void ClearData()
+        public override void ClearData()
         {
             xs.Clear(); ys.Clear();
             OnDataChanged();
@@ -122,6 +124,18 @@ namespace NationalInstruments.UI
             OnDataChanged();
         }
 
+        /// <summary> A new plot of the same type with this plot's settings and data. </summary>
+        protected XYPlot MemberwiseCloneSettings()
+        {
+            var copy = (XYPlot)Activator.CreateInstance(GetType());
+            copy.xAxis = xAxis; copy.yAxis = yAxis; copy.lineColor = lineColor; copy.pointColor = pointColor; copy.lineWidth = lineWidth;
+            copy.lineStyle = lineStyle; copy.pointStyle = pointStyle; copy.historyCapacity = historyCapacity; copy.Visible = Visible;
+            copy.AntiAliased = AntiAliased; copy.LineColorPrecedence = LineColorPrecedence; copy.PointColorPrecedence = PointColorPrecedence;
+            copy.PointSize = PointSize; copy.Tag = Tag;
+            copy.xs.AddRange(xs); copy.ys.AddRange(ys);
+            return copy;
+        }
+
         protected double LastX { get { return xs.Count > 0 ? xs[xs.Count - 1] : double.NaN; } }
 
         private void Trim()
@@ -165,6 +179,31 @@ namespace NationalInstruments.UI
         public void PlotY(double[] yData, DateTime start, TimeSpan increment) { PlotY(yData, Range.ToDouble(start), increment.TotalSeconds); }
 
         public void PlotY(double yValue) { PlotY(new[] { yValue }); }
+
+        /// <summary> Plots length values of yData from startIndex on. </summary>
+        public void PlotY(double[] yData, int startIndex, int length, double start, double increment)
+        {
+            if (null == yData) { throw new ArgumentNullException("yData"); }
+            if (startIndex < 0 || length < 0 || startIndex + length > yData.Length) { throw new ArgumentOutOfRangeException("length"); }
+            var part = new double[length];
+            Array.Copy(yData, startIndex, part, 0, length);
+            PlotY(part, start, increment);
+        }
+
+        /// <summary> The x and y of point index. </summary>
+        public void GetDataPoint(int index, out double xValue, out double yValue)
+        {
+            if (index < 0 || index >= Count) { throw new ArgumentOutOfRangeException("index"); }
+            xValue = X(index); yValue = Y(index);
+        }
+
+        /// <summary> A copy of the plot's settings and data, not yet in a graph. </summary>
+        public WaveformPlot Clone()
+        {
+            var copy = (WaveformPlot)MemberwiseCloneSettings();
+            copy.DefaultStart = DefaultStart; copy.DefaultIncrement = DefaultIncrement;
+            return copy;
+        }
 
         /// <summary> Appends y values continuing from the last x by DefaultIncrement. </summary>
         public void PlotYAppend(double[] yData)

@@ -11,6 +11,7 @@ namespace NationalInstruments.UI
         private double x, y;
         private bool visible = true;
         private int index = -1;
+        private Rectangle lastPointBounds;
 
         public XYCursor() { Color = Color.Red; LabelForeColor = Color.White; LabelBackColor = Color.Transparent; HorizontalCrosshairMode = CursorCrosshairMode.FullLength; VerticalCrosshairMode = CursorCrosshairMode.FullLength; PointStyle = PointStyle.EmptyCircle; SnapMode = CursorSnapMode.Floating; }
 
@@ -36,6 +37,14 @@ namespace NationalInstruments.UI
 
         public float LineWidth { get; set; } = 1;
 
+        public LineStyle LineStyle { get; set; } = LineStyle.Solid;
+
+        public Size PointSize { get; set; } = new Size(8, 8);
+
+        public Font LabelFont { get; set; }
+
+        public PointAlignment LabelAlignment { get; set; }
+
         public bool LabelVisible { get; set; }
 
         public XYCursorLabelDisplay LabelDisplay { get; set; }
@@ -55,6 +64,24 @@ namespace NationalInstruments.UI
         public PointStyle PointStyle { get; set; }
 
         public CursorSnapMode SnapMode { get; set; }
+
+        public void BeginInit() { }
+
+        public void EndInit() { OnChanged(); }
+
+        /// <summary> The box around the cursor's point in graph client coordinates (empty before it is drawn). </summary>
+        public Rectangle GetBounds() { return lastPointBounds; }
+
+        /// <summary> A copy of the cursor's settings and position, on the same plot, not yet in a graph. </summary>
+        public XYCursor Clone()
+        {
+            var c = (XYCursor)Activator.CreateInstance(GetType());
+            c.plot = plot; c.x = x; c.y = y; c.index = index; c.visible = visible; c.Color = Color; c.LineWidth = LineWidth; c.LineStyle = LineStyle;
+            c.PointSize = PointSize; c.LabelFont = LabelFont; c.LabelAlignment = LabelAlignment; c.LabelVisible = LabelVisible; c.LabelDisplay = LabelDisplay;
+            c.LabelForeColor = LabelForeColor; c.LabelBackColor = LabelBackColor; c.HorizontalCrosshairMode = HorizontalCrosshairMode;
+            c.VerticalCrosshairMode = VerticalCrosshairMode; c.PointStyle = PointStyle; c.SnapMode = SnapMode; c.Tag = Tag;
+            return c;
+        }
 
         /// <summary> Index of the plot point the cursor sits on, -1 when it floats. </summary>
         public int GetCurrentIndex() { return index; }
@@ -99,7 +126,8 @@ namespace NationalInstruments.UI
         {
             if (!visible) { return; }
             float px = toX(x), py = toY(y);
-            var pointBounds = Rectangle.Round(new RectangleF(px - 4, py - 4, 8, 8));
+            var pointBounds = Rectangle.Round(new RectangleF(px - PointSize.Width / 2f, py - PointSize.Height / 2f, PointSize.Width, PointSize.Height));
+            lastPointBounds = pointBounds;
             var before = new BeforeDrawXYCursorEventArgs(g, area, pointBounds);
             OnBeforeDraw(before);
             if (before.Cancel) { return; }
@@ -107,16 +135,17 @@ namespace NationalInstruments.UI
             g.SetClip(area);
             using (var pen = new Pen(Color, LineWidth))
             {
+                if ((LineStyle ?? LineStyle.Solid).DashStyle.HasValue) { pen.DashStyle = LineStyle.DashStyle.Value; }
                 if (VerticalCrosshairMode != CursorCrosshairMode.None) { g.DrawLine(pen, px, area.Top, px, area.Bottom); }
                 if (HorizontalCrosshairMode != CursorCrosshairMode.None) { g.DrawLine(pen, area.Left, py, area.Right, py); }
             }
-            (PointStyle ?? PointStyle.None).Draw(g, Color, new PointF(px, py), 8);
+            (PointStyle ?? PointStyle.None).Draw(g, Color, new PointF(px, py), Math.Max(PointSize.Width, PointSize.Height));
             if (LabelVisible && LabelDisplay != XYCursorLabelDisplay.None)
             {
                 string text = LabelDisplay == XYCursorLabelDisplay.ShowY ? LabelYFormat.FormatDouble(y)
                     : LabelDisplay == XYCursorLabelDisplay.ShowX ? LabelXFormat.FormatDouble(x)
                     : LabelXFormat.FormatDouble(x) + ", " + LabelYFormat.FormatDouble(y);
-                using (var font = new Font(FontFamily.GenericSansSerif, 8f))
+                using (var font = null == LabelFont ? new Font(FontFamily.GenericSansSerif, 8f) : (Font)LabelFont.Clone())
                 using (var back = new SolidBrush(LabelBackColor))
                 using (var fore = new SolidBrush(LabelForeColor))
                 {

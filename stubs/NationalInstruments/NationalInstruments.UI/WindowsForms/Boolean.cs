@@ -1,5 +1,6 @@
 // Stand-in for the Boolean controls of NI Measurement Studio for Windows Forms (NationalInstruments.UI.WindowsForms
-// Boolean, Led, Switch): controls holding an on/off Value that draw their state and caption, a switch toggling
+// Led, Switch, on a common base; the base is not named Boolean, which would hide System.Boolean in files
+// that import this namespace): controls holding an on/off Value that draw their state and caption, a switch toggling
 // when clicked.
 using System;
 using System.ComponentModel;
@@ -9,12 +10,12 @@ using System.Windows.Forms;
 
 namespace NationalInstruments.UI.WindowsForms
 {
-    public abstract class Boolean : Control, ISupportInitialize
+    public abstract class BooleanControl : Control, ISupportInitialize
     {
         private bool value;
         private string caption = string.Empty;
 
-        protected Boolean()
+        protected BooleanControl()
         {
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.SupportsTransparentBackColor, true);
             OnColor = Color.Lime;
@@ -35,7 +36,7 @@ namespace NationalInstruments.UI.WindowsForms
                 if (this.value == value) { return; }
                 this.value = value;
                 Invalidate();
-                OnStateChanged(new ActionEventArgs(Action.StateChange));
+                OnStateChanged(ActionEventArgs.Empty);
             }
         }
 
@@ -46,6 +47,8 @@ namespace NationalInstruments.UI.WindowsForms
         public string Caption { get { return caption; } set { caption = value ?? string.Empty; Invalidate(); } }
 
         public Color CaptionForeColor { get; set; }
+
+        public Color CaptionBackColor { get; set; }
 
         public CaptionPosition CaptionPosition { get; set; }
 
@@ -86,7 +89,7 @@ namespace NationalInstruments.UI.WindowsForms
         }
     }
 
-    public class Led : Boolean
+    public class Led : BooleanControl
     {
         public Led() { LedStyle = LedStyle.Round; }
 
@@ -111,7 +114,7 @@ namespace NationalInstruments.UI.WindowsForms
         }
     }
 
-    public class Switch : Boolean
+    public class Switch : BooleanControl
     {
         public Switch() { SwitchStyle = SwitchStyle.VerticalToggle; }
 

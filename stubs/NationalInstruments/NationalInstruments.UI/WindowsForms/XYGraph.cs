@@ -45,7 +45,7 @@ namespace NationalInstruments.UI.WindowsForms
 
         public event ActionEventHandler ZoomPanReset;
 
-        public event EventHandler PlotsChanged;
+        public event CollectionChangeEventHandler PlotsChanged;
 
         public event XYPlotDataChangedEventHandler PlotDataChanged;
 
@@ -77,6 +77,10 @@ namespace NationalInstruments.UI.WindowsForms
         public string Caption { get { return caption; } set { caption = value ?? string.Empty; Invalidate(); } }
 
         public Font CaptionFont { get; set; }
+
+        public bool CaptionVisible { get; set; } = true;
+
+        public CaptionPosition CaptionPosition { get; set; } = CaptionPosition.Top;
 
         public Color CaptionForeColor { get; set; }
 
@@ -126,7 +130,7 @@ namespace NationalInstruments.UI.WindowsForms
             var xa = XAxisOf(plot); var ya = YAxisOf(plot);
             if (null != xa) { xa.Mode = AxisMode.Fixed; xa.SetRange(new Range(xMinimum, xMinimum + Math.Abs(width))); }
             if (null != ya) { ya.Mode = AxisMode.Fixed; ya.SetRange(new Range(yMinimum, yMinimum + Math.Abs(height))); }
-            Zoom?.Invoke(this, new ActionEventArgs(Action.Zoom));
+            Zoom?.Invoke(this, ActionEventArgs.Empty);
             Invalidate();
         }
 
@@ -135,7 +139,7 @@ namespace NationalInstruments.UI.WindowsForms
         {
             if (0 == zoomHistory.Count) { return; }
             Restore(zoomHistory.Pop());
-            ZoomPanReset?.Invoke(this, new ActionEventArgs(Action.UndoZoomPan));
+            ZoomPanReset?.Invoke(this, ActionEventArgs.Empty);
         }
 
         /// <summary> Goes back to the ranges before the first zoom or pan. </summary>
@@ -145,7 +149,7 @@ namespace NationalInstruments.UI.WindowsForms
             Range[] first = null;
             while (zoomHistory.Count > 0) { first = zoomHistory.Pop(); }
             Restore(first);
-            ZoomPanReset?.Invoke(this, new ActionEventArgs(Action.ZoomPanReset));
+            ZoomPanReset?.Invoke(this, ActionEventArgs.Empty);
         }
 
         /// <summary> The data coordinates (of the first axes) of a client point. </summary>
@@ -189,7 +193,7 @@ namespace NationalInstruments.UI.WindowsForms
 
         void IGraphOwner.CollectionChanged(object collection)
         {
-            if (!(collection is XAxisCollection) && !(collection is YAxisCollection) && !(collection is XYCursorCollection)) { PlotsChanged?.Invoke(this, EventArgs.Empty); }
+            if (!(collection is XAxisCollection) && !(collection is YAxisCollection) && !(collection is XYCursorCollection)) { PlotsChanged?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Refresh, collection)); }
             ((IGraphOwner)this).ElementChanged(null);
         }
 
@@ -286,7 +290,7 @@ namespace NationalInstruments.UI.WindowsForms
             if (null != draggedCursor) { draggedCursor = null; return; }
             if (IsPanMode)
             {
-                if (start != e.Location) { zoomHistory.Push(panStartRanges); Pan?.Invoke(this, new ActionEventArgs(Action.Pan)); }
+                if (start != e.Location) { zoomHistory.Push(panStartRanges); Pan?.Invoke(this, ActionEventArgs.Empty); }
                 return;
             }
             var rect = RectangleF.FromLTRB(Math.Min(start.X, e.X), Math.Min(start.Y, e.Y), Math.Max(start.X, e.X), Math.Max(start.Y, e.Y));
@@ -325,7 +329,7 @@ namespace NationalInstruments.UI.WindowsForms
                     a.Mode = AxisMode.Fixed; a.SetRange(new Range(Math.Min(v1, v2), Math.Max(v1, v2)));
                 }
             }
-            Zoom?.Invoke(this, new ActionEventArgs(Action.Zoom));
+            Zoom?.Invoke(this, ActionEventArgs.Empty);
             Invalidate();
         }
 
@@ -427,7 +431,7 @@ namespace NationalInstruments.UI.WindowsForms
             using (var plotBack = new SolidBrush(plotAreaColor)) { g.FillRectangle(plotBack, area); }
             if (null != PlotAreaImage) { g.DrawImage(PlotAreaImage, area); }
             var font = Font;
-            if (!string.IsNullOrEmpty(caption))
+            if (!string.IsNullOrEmpty(caption) && CaptionVisible)
             {
                 using (var brush = new SolidBrush(CaptionForeColor.IsEmpty ? ForeColor : CaptionForeColor))
                 {
@@ -488,7 +492,7 @@ namespace NationalInstruments.UI.WindowsForms
                 }
                 flush();
             }
-            foreach (var p in points) { plot.PointStyle.Draw(g, plot.PointColor, p, plot.PointSize); }
+            foreach (var p in points) { plot.PointStyle.Draw(g, plot.PointColor, p, Math.Max(plot.PointSize.Width, plot.PointSize.Height)); }
             g.SmoothingMode = SmoothingMode.None;
         }
 
@@ -599,6 +603,12 @@ namespace NationalInstruments.UI.WindowsForms
         {
             if (0 == Plots.Count) { Plots.Add(new WaveformPlot()); }
             Plots[0].PlotY(yData);
+        }
+
+        public void PlotY(double[] yData, double start, double increment)
+        {
+            if (0 == Plots.Count) { Plots.Add(new WaveformPlot()); }
+            Plots[0].PlotY(yData, start, increment);
         }
 
         public void ClearData() { foreach (var plot in Plots) { plot.ClearData(); } }
