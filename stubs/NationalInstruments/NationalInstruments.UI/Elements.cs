@@ -69,8 +69,6 @@ namespace NationalInstruments.UI
 
     public class WaveformPlotCollection : GraphElementCollection<WaveformPlot> { }
 
-    public class ScatterPlotCollection : GraphElementCollection<XYPlot> { }
-
     public class XAxisCollection : GraphElementCollection<XAxis> { }
 
     public class YAxisCollection : GraphElementCollection<YAxis> { }

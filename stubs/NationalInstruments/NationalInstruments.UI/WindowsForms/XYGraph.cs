@@ -1,5 +1,5 @@
 // Stand-in for the graph controls of NI Measurement Studio for Windows Forms (NationalInstruments.UI.WindowsForms
-// XYGraph, WaveformGraph, ScatterGraph): a control that draws its plot area, axes (ticks, labels, captions, grid),
+// XYGraph, WaveformGraph): a control that draws its plot area, axes (ticks, labels, captions, grid),
 // plots and cursors with GDI+, autoscales its axes to the data, and lets the user zoom, pan and drag cursors.
 using System;
 using System.Collections.Generic;
@@ -610,22 +610,6 @@ namespace NationalInstruments.UI.WindowsForms
             if (0 == Plots.Count) { Plots.Add(new WaveformPlot()); }
             Plots[0].PlotY(yData, start, increment);
         }
-
-        public void ClearData() { foreach (var plot in Plots) { plot.ClearData(); } }
-    }
-
-    /// <summary> Stand-in for NationalInstruments.UI.WindowsForms.ScatterGraph: a graph of x-y plots. </summary>
-    public class ScatterGraph : XYGraph
-    {
-        public ScatterGraph()
-        {
-            Plots = new ScatterPlotCollection { Owner = this };
-        }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public ScatterPlotCollection Plots { get; private set; }
-
-        internal override IEnumerable<XYPlot> AllPlots { get { return Plots; } }
 
         public void ClearData() { foreach (var plot in Plots) { plot.ClearData(); } }
     }
