@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Ocx;
 
 namespace Garvodor.OpusToolkitNet.Analysis
 {

@@ -1,6 +1,5 @@
 using System;
 using Garvodor.OpusToolkitNet.Files;
-using Ocx;
 
 namespace Garvodor.OpusToolkitNet.Files
 {
