@@ -199,6 +199,7 @@ namespace OpusStandIn
                 _block.Parameters.TryGetValue("CSF", out string csf) ? csf : "1"
             };
             lines.AddRange(points.Select(p => p.Value.ToString("R", CultureInfo.InvariantCulture)));
+            lines.Add(""); // the values close with a blank line: the toolkit reads them up to the line before it
             return Ok(lines.ToArray());
         }
 

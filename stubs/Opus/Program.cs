@@ -89,7 +89,7 @@ namespace OpusStandIn
                 chmod(named, Convert.ToUInt32("755", 8));
             }
             var argv = new string[args.Length + 3];
-            argv[0] = named;
+            argv[0] = "opus";
             argv[1] = typeof(Program).Assembly.Location;
             args.CopyTo(argv, 2);
             execv(named, argv); // returns only on failure: then serve under the runtime's own name

@@ -101,6 +101,7 @@ namespace Garvodor.OpusToolkitNet
                             clsProcess.Kill();
                     }
                 }
+                catch (InvalidOperationException) { } // Mono reads the name after listing: the process has since exited
                 finally
                 {
                     clsProcess.Close();

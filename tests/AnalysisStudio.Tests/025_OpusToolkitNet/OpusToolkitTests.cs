@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Garvodor.OpusToolkitNet;
+using Garvodor.OpusToolkitNet.Commands;
+using Garvodor.OpusToolkitNet.Files;
+using Garvodor.OpusToolkitNet.Info;
+using Garvodor.OpusToolkitNet.Parameters;
+using NDde.Client;
+using Xunit;
+
+namespace AnalysisStudio.Tests.OpusToolkitNet
+{
+    /// <summary>Runs the OPUS program stand-in (stubs/Opus) for the tests and ends it after them.</summary>
+    public sealed class OpusProgram : IDisposable
+    {
+        private readonly int _opus;
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "opus-tests-" + Guid.NewGuid().ToString("N"));
+
+        public OpusProgram()
+        {
+            string nameFile = DdeNameService.FileOf("OPUS", "System");
+            File.Delete(nameFile);
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "opus.exe");
+            if (Type.GetType("Mono.Runtime") == null)
+                _opus = Process.Start(exe).Id;
+            else
+            {
+                // started from a shell, and known by its id only: Mono names a process it holds by its file path
+                var sh = Process.Start(new ProcessStartInfo("/bin/sh", "-c \"mono '" + exe + "' >/dev/null 2>&1 & echo $!\"")
+                    { UseShellExecute = false, RedirectStandardOutput = true });
+                _opus = int.Parse(sh.StandardOutput.ReadLine());
+            }
+            for (int i = 0; i < 300 && !File.Exists(nameFile); i++) Thread.Sleep(100);
+            Directory.CreateDirectory(Folder);
+        }
+
+        public string Spectrum(string name)
+        {
+            string path = Path.Combine(Folder, name);
+            File.WriteAllText(path, "[AB]\nDXU=WN\nDYU=AB\nDAT=10/12/2026\nTIM=12:00:00\n4000 0.1\n3100 0.25\n2200 0.4\n1300 0.3\n400 0.05\n");
+            return path;
+        }
+
+        public void Dispose()
+        {
+            Process.GetProcessById(_opus).Kill();
+            Directory.Delete(Folder, true);
+        }
+    }
+
+    public class OpusToolkitTests : IClassFixture<OpusProgram>
+    {
+        private readonly OpusProgram _opus;
+
+        public OpusToolkitTests(OpusProgram opus)
+        {
+            _opus = opus;
+        }
+
+        [Fact]
+        public void Command_LongerThanOneDdeItem_RunsInOpus()
+        {
+            string comment = new string('c', 300);
+            var command = new OpusCommand();
+            command.Command("OPUS_PARAMETERS");
+            command.Command("WRITE_PARAMETER CMT " + comment);
+            Assert.StartsWith("OK\n\nDDETest\n", command.CommandResult);
+            var read = new ReadParameters { UnloadFile = false };
+            read.ReadParameter(new List<string> { "CMT" }, "");
+            Assert.Equal(new List<string> { comment }, read.ParamValues);
+        }
+
+        [Fact]
+        public void LoadFile_ThenReadData_GivesTheSpectrumAsXYPairs()
+        {
+            string file = _opus.Spectrum("load.0");
+            var load = new LoadFiles();
+            load.LoadFile(file);
+            var reader = new ReadSpectralData { CloneCount = load.CloneCount };
+            Dictionary<double, double> xy = reader.ReadData(file, true);
+            Assert.Equal((ushort)1, load.CloneCount);
+            Assert.Equal(5, xy.Count);
+            Assert.Equal(0.1, xy[4000]);
+            Assert.Equal(0.4, xy[2200], 6);
+            Assert.Equal(0.05, xy[400], 6);
+            Assert.Equal("WN", reader.XUnits);
+        }
+
+        [Fact]
+        public void WriteParms_SavesTheValueThatReadParameterReturns()
+        {
+            string file = _opus.Spectrum("params.0");
+            new WriteParameters().WriteParms(file, "CMT", "washed sample");
+            Assert.Contains("CMT=washed sample", File.ReadAllText(file));
+            var read = new ReadParameters();
+            read.ReadParameter(new List<string> { "CMT", "DXU" }, file);
+            Assert.Equal(new List<string> { "washed sample", "WN" }, read.ParamValues);
+        }
+
+        [Fact]
+        public void OpusInfo_GivesVersionAndUser()
+        {
+            var version = new GetOpusVersion();
+            Assert.True(version.GetVersion());
+            Assert.Equal("20200527", version.OpusVersion);
+            Assert.True(new Opus().CheckOpus());
+            var user = new UserName();
+            user.GetUserName();
+            Assert.Equal(Environment.UserName, user.UsersName);
+        }
+
+        [Fact]
+        public void OpusErrorReply_BecomesOpusExceptionWithItsMessage()
+        {
+            var ex = Assert.Throws<OpusException>(() => new LoadFiles().LoadFile(_opus.Folder, "missing.0"));
+            Assert.Equal("The file does not exist.", ex.Message);
+            Assert.Contains("DAF='missing.0'", ex.commandline);
+        }
+    }
+}
