@@ -69,11 +69,19 @@ namespace Lorvovia.Controls
             LoadPalette(palette, offsetPercent);
             m_canvas.SetData(hmap, cmap, 0.0, 0.0);
 
-            m_axis.Min = new DataValue(hmap.Samples.Min() + " " + hmap.UnitPrefix + hmap.Units);
-            m_axis.Max = new DataValue(hmap.Samples.Max() + " " + hmap.UnitPrefix + hmap.Units);
-            m_colorBar.m_axis.Min = new DataValue(cmap.Samples.Min() + " " + cmap.UnitPrefix + cmap.Units);
-            m_colorBar.m_axis.Max = new DataValue(cmap.Samples.Max() + " " + cmap.UnitPrefix + cmap.Units);
+            m_axis.Min = ToDataValue(hmap.Samples.Min(), hmap);
+            m_axis.Max = ToDataValue(hmap.Samples.Max(), hmap);
+            m_colorBar.m_axis.Min = ToDataValue(cmap.Samples.Min(), cmap);
+            m_colorBar.m_axis.Max = ToDataValue(cmap.Samples.Max(), cmap);
             m_controls.SetOffsetRange(Math.Max(0, cmap.Size.X - hmap.Size.X) / 2, Math.Max(0, cmap.Size.Y - hmap.Size.Y) / 2);
+        }
+
+        /// <summary>A sample of the map (in the map's units, e.g. nm) as a DataValue.</summary>
+        private static DataValue ToDataValue(float sample, HeightMap map)
+        {
+            var value = new DataValue { Units = new DataUnit(map.UnitPrefix + map.Units) };
+            value.Value = sample * value.Units.Scale;
+            return value;
         }
 
         private void LoadPalette(string palette, double offsetPercent)
