@@ -178,12 +178,12 @@ namespace NationalInstruments.DAQmx
         internal Task Task { get; private set; }
     }
 
-    public abstract class ChannelCollection
+    public abstract class ChannelCollectionBase
     {
         private readonly Task task;
         private readonly PhysicalChannelTypes types;
 
-        internal ChannelCollection(Task task, PhysicalChannelTypes types) { this.task = task; this.types = types; }
+        internal ChannelCollectionBase(Task task, PhysicalChannelTypes types) { this.task = task; this.types = types; }
 
         public int Count { get { return task.Channels.Count; } }
 
@@ -198,7 +198,7 @@ namespace NationalInstruments.DAQmx
         }
     }
 
-    public class AIChannelCollection : ChannelCollection
+    public class AIChannelCollection : ChannelCollectionBase
     {
         internal AIChannelCollection(Task task) : base(task, PhysicalChannelTypes.AI) { }
 
@@ -209,7 +209,7 @@ namespace NationalInstruments.DAQmx
         }
     }
 
-    public class AOChannelCollection : ChannelCollection
+    public class AOChannelCollection : ChannelCollectionBase
     {
         internal AOChannelCollection(Task task) : base(task, PhysicalChannelTypes.AO) { }
 
@@ -220,14 +220,14 @@ namespace NationalInstruments.DAQmx
         }
     }
 
-    public class DIChannelCollection : ChannelCollection
+    public class DIChannelCollection : ChannelCollectionBase
     {
         internal DIChannelCollection(Task task) : base(task, PhysicalChannelTypes.DILine) { }
 
         public void CreateChannel(string lines, string nameToAssignChannel, ChannelLineGrouping lineGrouping) { Add(lines); }
     }
 
-    public class DOChannelCollection : ChannelCollection
+    public class DOChannelCollection : ChannelCollectionBase
     {
         internal DOChannelCollection(Task task) : base(task, PhysicalChannelTypes.DOLine) { }
 

@@ -46,7 +46,6 @@ namespace NationalInstruments.UI
         {
             MajorDivisions = new AxisDivisions(this, true);
             MinorDivisions = new AxisDivisions(this, false);
-            CaptionForeColor = Color.White;
             CaptionVisible = true;
             AutoSpacing = true;
             BaseLineVisible = false;

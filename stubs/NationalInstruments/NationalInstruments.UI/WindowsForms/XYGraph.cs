@@ -221,8 +221,9 @@ namespace NationalInstruments.UI.WindowsForms
                 if (min > max) { continue; }
                 if (axis.Mode == AxisMode.StripChart && isX)
                 {
+                    // The window keeps its width and scrolls once the data runs past its end.
                     double span = axis.Range.Interval;
-                    axis.SetRange(new Range(max - span, max));
+                    if (max > axis.Range.Maximum) { axis.SetRange(new Range(max - span, max)); }
                     continue;
                 }
                 if (axis.Mode == AxisMode.AutoScaleExpandOnly) { min = Math.Min(min, axis.Range.Minimum); max = Math.Max(max, axis.Range.Maximum); }
