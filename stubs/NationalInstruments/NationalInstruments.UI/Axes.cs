@@ -100,6 +100,7 @@ namespace NationalInstruments.UI
             if (value.Equals(range)) { return; }
             range = value;
             RangeChanged?.Invoke(this, EventArgs.Empty);
+            Owner?.AxisRangeChanged(this);
             OnChanged();
         }
 

@@ -25,6 +25,10 @@ namespace NationalInstruments.UI
         void ElementChanged(GraphElement element);
 
         void CollectionChanged(object collection);
+
+        void AxisRangeChanged(Axis axis);
+
+        void PlotDataChanged(XYPlot plot);
     }
 
     public class GraphElementCollection<T> : Collection<T> where T : GraphElement
@@ -41,27 +45,28 @@ namespace NationalInstruments.UI
         {
             if (null == item) { throw new ArgumentNullException("item"); }
             base.InsertItem(index, item);
-            item.Owner = Owner;
+            if (null != Owner) { item.Owner = Owner; }
             Owner?.CollectionChanged(this);
         }
 
         protected override void SetItem(int index, T item)
         {
+            if (null != Owner && this[index].Owner == Owner) { this[index].Owner = null; }
             base.SetItem(index, item);
-            item.Owner = Owner;
+            if (null != Owner) { item.Owner = Owner; }
             Owner?.CollectionChanged(this);
         }
 
         protected override void RemoveItem(int index)
         {
-            this[index].Owner = null;
+            if (null != Owner && this[index].Owner == Owner) { this[index].Owner = null; }
             base.RemoveItem(index);
             Owner?.CollectionChanged(this);
         }
 
         protected override void ClearItems()
         {
-            foreach (var item in this) { item.Owner = null; }
+            foreach (var item in this) { if (null != Owner && item.Owner == Owner) { item.Owner = null; } }
             base.ClearItems();
             Owner?.CollectionChanged(this);
         }

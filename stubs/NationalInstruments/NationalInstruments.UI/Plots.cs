@@ -147,6 +147,7 @@ namespace NationalInstruments.UI
         private void OnDataChanged()
         {
             DataChanged?.Invoke(this, new XYPlotDataChangedEventArgs(this));
+            Owner?.PlotDataChanged(this);
             OnChanged();
         }
 

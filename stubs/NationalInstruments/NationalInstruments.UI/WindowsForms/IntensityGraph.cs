@@ -63,6 +63,10 @@ namespace NationalInstruments.UI.WindowsForms
 
         void IGraphOwner.CollectionChanged(object collection) { ((IGraphOwner)this).ElementChanged(null); }
 
+        void IGraphOwner.AxisRangeChanged(Axis axis) { }
+
+        void IGraphOwner.PlotDataChanged(XYPlot plot) { }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);

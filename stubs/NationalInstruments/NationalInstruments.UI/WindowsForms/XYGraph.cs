@@ -182,10 +182,6 @@ namespace NationalInstruments.UI.WindowsForms
 
         void IGraphOwner.ElementChanged(GraphElement element)
         {
-            if (element is XYPlot plot && !(element is null))
-            {
-                PlotDataChanged?.Invoke(this, new XYPlotDataChangedEventArgs(plot));
-            }
             if (0 == updateDepth) { UpdateAutoScale(); }
             if (IsHandleCreated && InvokeRequired) { BeginInvoke(new MethodInvoker(Invalidate)); }
             else { Invalidate(); }
@@ -196,6 +192,14 @@ namespace NationalInstruments.UI.WindowsForms
             if (!(collection is XAxisCollection) && !(collection is YAxisCollection) && !(collection is XYCursorCollection)) { PlotsChanged?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Refresh, collection)); }
             ((IGraphOwner)this).ElementChanged(null);
         }
+
+        void IGraphOwner.AxisRangeChanged(Axis axis)
+        {
+            if (axis is XAxis x) { XAxisRangeChanged?.Invoke(this, new XAxisEventArgs(x)); }
+            else if (axis is YAxis y) { YAxisRangeChanged?.Invoke(this, new YAxisEventArgs(y)); }
+        }
+
+        void IGraphOwner.PlotDataChanged(XYPlot plot) { PlotDataChanged?.Invoke(this, new XYPlotDataChangedEventArgs(plot)); }
 
         internal XAxis XAxisOf(XYPlot plot) { return plot?.XAxis ?? XAxes.FirstOrDefault(); }
 
