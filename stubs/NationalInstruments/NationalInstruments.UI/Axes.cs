@@ -12,24 +12,12 @@ namespace NationalInstruments.UI
         private bool gridVisible;
         private FormatString labelFormat = new FormatString();
 
-        internal AxisDivisions(Axis axis, bool labels) { this.axis = axis; LabelVisible = labels; TickVisible = true; GridColor = Color.FromArgb(64, 64, 64); }
+        internal AxisDivisions(Axis axis) { this.axis = axis; }
 
         /// <summary> Distance between divisions when AutoSpacing of the axis is off. </summary>
         public double Interval { get { return interval; } set { interval = value; axis.OnChanged(); } }
 
-        public double Base { get; set; }
-
         public bool GridVisible { get { return gridVisible; } set { gridVisible = value; axis.OnChanged(); } }
-
-        public Color GridColor { get; set; }
-
-        public bool LabelVisible { get; set; }
-
-        public bool TickVisible { get; set; }
-
-        public Color TickColor { get; set; }
-
-        public Color LabelForeColor { get; set; }
 
         public FormatString LabelFormat { get { return labelFormat; } set { labelFormat = value ?? new FormatString(); axis.OnChanged(); } }
     }
@@ -44,15 +32,13 @@ namespace NationalInstruments.UI
 
         protected Axis()
         {
-            MajorDivisions = new AxisDivisions(this, true);
-            MinorDivisions = new AxisDivisions(this, false);
+            MajorDivisions = new AxisDivisions(this);
+            MinorDivisions = new AxisDivisions(this);
             CaptionVisible = true;
             AutoSpacing = true;
             BaseLineVisible = false;
             EndLabelsAlwaysVisible = true;
         }
-
-        public event EventHandler RangeChanged;
 
         public Range Range
         {
@@ -72,11 +58,7 @@ namespace NationalInstruments.UI
 
         public Color CaptionForeColor { get; set; }
 
-        public Color CaptionBackColor { get; set; }
-
         public bool CaptionVisible { get; set; }
-
-        public CaptionPosition CaptionPosition { get; set; }
 
         public bool Visible { get { return visible; } set { visible = value; OnChanged(); } }
 
@@ -85,8 +67,6 @@ namespace NationalInstruments.UI
         public bool AutoSpacing { get; set; }
 
         public bool BaseLineVisible { get; set; }
-
-        public Color BaseLineColor { get; set; }
 
         public bool EndLabelsAlwaysVisible { get; set; }
 
@@ -99,7 +79,6 @@ namespace NationalInstruments.UI
         {
             if (value.Equals(range)) { return; }
             range = value;
-            RangeChanged?.Invoke(this, EventArgs.Empty);
             Owner?.AxisRangeChanged(this);
             OnChanged();
         }

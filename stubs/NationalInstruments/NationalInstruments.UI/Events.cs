@@ -14,13 +14,9 @@ namespace NationalInstruments.UI
 
     public class BeforeMoveXYCursorEventArgs : CancelEventArgs
     {
-        public BeforeMoveXYCursorEventArgs(XYCursor cursor, double xPosition, double yPosition) { Cursor = cursor; XPosition = xPosition; YPosition = yPosition; }
+        public BeforeMoveXYCursorEventArgs(XYCursor cursor) { Cursor = cursor; }
 
         public XYCursor Cursor { get; private set; }
-
-        public double XPosition { get; private set; }
-
-        public double YPosition { get; private set; }
     }
 
     public delegate void BeforeMoveXYCursorEventHandler(object sender, BeforeMoveXYCursorEventArgs e);
@@ -60,27 +56,21 @@ namespace NationalInstruments.UI
 
     public class XYPlotDataChangedEventArgs : EventArgs
     {
-        public XYPlotDataChangedEventArgs(XYPlot plot) { Plot = plot; }
-
-        public XYPlot Plot { get; private set; }
+        public XYPlotDataChangedEventArgs(XYPlot plot) { }
     }
 
     public delegate void XYPlotDataChangedEventHandler(object sender, XYPlotDataChangedEventArgs e);
 
     public class XAxisEventArgs : EventArgs
     {
-        public XAxisEventArgs(XAxis axis) { XAxis = axis; }
-
-        public XAxis XAxis { get; private set; }
+        public XAxisEventArgs(XAxis axis) { }
     }
 
     public delegate void XAxisEventHandler(object sender, XAxisEventArgs e);
 
     public class YAxisEventArgs : EventArgs
     {
-        public YAxisEventArgs(YAxis axis) { YAxis = axis; }
-
-        public YAxis YAxis { get; private set; }
+        public YAxisEventArgs(YAxis axis) { }
     }
 
     public delegate void YAxisEventHandler(object sender, YAxisEventArgs e);

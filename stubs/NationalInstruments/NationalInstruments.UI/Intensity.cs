@@ -9,8 +9,6 @@ namespace NationalInstruments.UI
 {
     public class ColorMapEntry : GraphElement
     {
-        public ColorMapEntry() { }
-
         public ColorMapEntry(double value, Color color) { Value = value; Color = color; }
 
         public double Value { get; set; }
@@ -29,7 +27,6 @@ namespace NationalInstruments.UI
             ColorMap = new ColorMapEntryCollection();
             LowColor = Color.Black;
             HighColor = Color.White;
-            Visible = true;
             Mode = ColorScaleMode.AutoScaleLoose;
         }
 
@@ -42,12 +39,6 @@ namespace NationalInstruments.UI
         public ColorScaleMode Mode { get; set; }
 
         public Range Range { get { return range; } set { range = value ?? throw new ArgumentNullException("value"); OnChanged(); } }
-
-        public bool Visible { get; set; }
-
-        public string Caption { get; set; }
-
-        public bool InterpolateColors { get; set; } = true;
 
         public NumericFormatMode EditRangeNumericFormatMode { get; set; }
 
@@ -67,7 +58,7 @@ namespace NationalInstruments.UI
                 if (value <= stops[i].Key)
                 {
                     double span = stops[i].Key - stops[i - 1].Key;
-                    double f = span <= 0 || !InterpolateColors ? 1 : (value - stops[i - 1].Key) / span;
+                    double f = span <= 0 ? 1 : (value - stops[i - 1].Key) / span;
                     var a = stops[i - 1].Value; var b = stops[i].Value;
                     return Color.FromArgb((int)(a.A + f * (b.A - a.A)), (int)(a.R + f * (b.R - a.R)), (int)(a.G + f * (b.G - a.G)), (int)(a.B + f * (b.B - a.B)));
                 }
@@ -86,30 +77,23 @@ namespace NationalInstruments.UI
 
         public ColorScale ColorScale { get; set; }
 
-        public double DefaultXStart { get; set; }
+        internal double DefaultXStart { get; set; }
 
-        public double DefaultXIncrement { get; set; } = 1;
+        internal double DefaultXIncrement { get; set; } = 1;
 
-        public double DefaultYStart { get; set; }
+        internal double DefaultYStart { get; set; }
 
-        public double DefaultYIncrement { get; set; } = 1;
+        internal double DefaultYIncrement { get; set; } = 1;
 
-        /// <summary> Plots data[x, y] at x = DefaultXStart + i * DefaultXIncrement, y likewise. </summary>
-        public void Plot(double[,] zData)
+        /// <summary> Plots zData[i, j] at x = xStart + i * xIncrement, y = yStart + j * yIncrement. </summary>
+        public void Plot(double[,] zData, double xStart, double xIncrement, double yStart, double yIncrement)
         {
+            DefaultXStart = xStart; DefaultXIncrement = xIncrement; DefaultYStart = yStart; DefaultYIncrement = yIncrement;
             data = (double[,])(zData ?? throw new ArgumentNullException("zData")).Clone();
             OnChanged();
         }
 
-        public void Plot(double[,] zData, double xStart, double xIncrement, double yStart, double yIncrement)
-        {
-            DefaultXStart = xStart; DefaultXIncrement = xIncrement; DefaultYStart = yStart; DefaultYIncrement = yIncrement;
-            Plot(zData);
-        }
-
         public override void ClearData() { data = new double[0, 0]; OnChanged(); }
-
-        public double[,] GetZData() { return (double[,])data.Clone(); }
 
         internal double[,] Data { get { return data; } }
     }

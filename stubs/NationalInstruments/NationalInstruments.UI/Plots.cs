@@ -32,9 +32,7 @@ namespace NationalInstruments.UI
 
         public XYPlot() { }
 
-        public XYPlot(XAxis xAxis, YAxis yAxis) { this.xAxis = xAxis; this.yAxis = yAxis; }
-
-        public event XYPlotDataChangedEventHandler DataChanged;
+        protected XYPlot(XAxis xAxis, YAxis yAxis) { this.xAxis = xAxis; this.yAxis = yAxis; }
 
         public XAxis XAxis { get { return xAxis; } set { xAxis = value; OnChanged(); } }
 
@@ -52,13 +50,7 @@ namespace NationalInstruments.UI
 
         public PointStyle PointStyle { get { return pointStyle; } set { pointStyle = value ?? PointStyle.None; OnChanged(); } }
 
-        public ColorPrecedence PointColorPrecedence { get; set; }
-
         public Size PointSize { get; set; } = new Size(5, 5);
-
-        public bool CanScaleXAxis { get; set; } = true;
-
-        public bool CanScaleYAxis { get; set; } = true;
 
         /// <summary> The most points kept when data is appended. </summary>
         public int HistoryCapacity
@@ -78,26 +70,6 @@ namespace NationalInstruments.UI
             xs.Clear(); ys.Clear();
             OnDataChanged();
         }
-
-        public void PlotXY(double[] xData, double[] yData)
-        {
-            Check(xData, yData);
-            xs.Clear(); ys.Clear();
-            xs.AddRange(xData); ys.AddRange(yData);
-            OnDataChanged();
-        }
-
-        public void PlotXY(double xData, double yData) { PlotXY(new[] { xData }, new[] { yData }); }
-
-        public void PlotXYAppend(double[] xData, double[] yData)
-        {
-            Check(xData, yData);
-            xs.AddRange(xData); ys.AddRange(yData);
-            Trim();
-            OnDataChanged();
-        }
-
-        public void PlotXYAppend(double xData, double yData) { PlotXYAppend(new[] { xData }, new[] { yData }); }
 
         internal int NearestIndex(double x, double y, Func<double, double, double> distance)
         {
@@ -130,7 +102,7 @@ namespace NationalInstruments.UI
             var copy = (XYPlot)Activator.CreateInstance(GetType());
             copy.xAxis = xAxis; copy.yAxis = yAxis; copy.lineColor = lineColor; copy.pointColor = pointColor; copy.lineWidth = lineWidth;
             copy.lineStyle = lineStyle; copy.pointStyle = pointStyle; copy.historyCapacity = historyCapacity; copy.Visible = Visible;
-            copy.AntiAliased = AntiAliased; copy.LineColorPrecedence = LineColorPrecedence; copy.PointColorPrecedence = PointColorPrecedence;
+            copy.AntiAliased = AntiAliased; copy.LineColorPrecedence = LineColorPrecedence;
             copy.PointSize = PointSize; copy.Tag = Tag;
             copy.xs.AddRange(xs); copy.ys.AddRange(ys);
             return copy;
@@ -146,15 +118,8 @@ namespace NationalInstruments.UI
 
         private void OnDataChanged()
         {
-            DataChanged?.Invoke(this, new XYPlotDataChangedEventArgs(this));
             Owner?.PlotDataChanged(this);
             OnChanged();
-        }
-
-        private static void Check(double[] xData, double[] yData)
-        {
-            if (null == xData || null == yData) { throw new ArgumentNullException(null == xData ? "xData" : "yData"); }
-            if (xData.Length != yData.Length) { throw new ArgumentException("The x and y arrays must have the same length."); }
         }
     }
 
@@ -176,8 +141,6 @@ namespace NationalInstruments.UI
             if (null == yData) { throw new ArgumentNullException("yData"); }
             Replace(Xs(start, increment, yData.Length), yData, false);
         }
-
-        public void PlotY(double[] yData, DateTime start, TimeSpan increment) { PlotY(yData, Range.ToDouble(start), increment.TotalSeconds); }
 
         public void PlotY(double yValue) { PlotY(new[] { yValue }); }
 
@@ -215,14 +178,6 @@ namespace NationalInstruments.UI
         }
 
         public void PlotYAppend(double yValue) { PlotYAppend(new[] { yValue }); }
-
-        public void PlotYAppend(double yValue, DateTime time) { Replace(new[] { Range.ToDouble(time) }, new[] { yValue }, true); }
-
-        public void PlotYAppend(double[] yData, double increment)
-        {
-            DefaultIncrement = increment;
-            PlotYAppend(yData);
-        }
 
         private static double[] Xs(double start, double increment, int count)
         {

@@ -20,13 +20,9 @@ namespace NationalInstruments.UI
 
         public double Maximum { get; private set; }
 
-        public double Interval { get { return Maximum - Minimum; } }
-
-        public DateTime MinimumDateTime { get { return ToDateTime(Minimum); } }
+        internal double Interval { get { return Maximum - Minimum; } }
 
         public DateTime MaximumDateTime { get { return ToDateTime(Maximum); } }
-
-        public bool InRange(double value) { return value >= Minimum && value <= Maximum; }
 
         public Range Clone() { return new Range(Minimum, Maximum); }
 
@@ -46,7 +42,7 @@ namespace NationalInstruments.UI
     /// <summary> How axis labels are written: a .NET format string applied in the given mode. </summary>
     public class FormatString
     {
-        public FormatString() : this(FormatStringMode.Generic, "G5") { }
+        internal FormatString() : this(FormatStringMode.Generic, "G5") { }
 
         public FormatString(FormatStringMode mode, string format) { Mode = mode; Format = format; }
 
@@ -54,7 +50,7 @@ namespace NationalInstruments.UI
 
         public string Format { get; set; }
 
-        public string FormatDouble(double value)
+        internal string FormatDouble(double value)
         {
             try { return value.ToString(string.IsNullOrEmpty(Format) ? "G5" : Format, CultureInfo.CurrentCulture); }
             catch (FormatException) { return value.ToString("G5", CultureInfo.CurrentCulture); }
@@ -74,6 +70,6 @@ namespace NationalInstruments.UI
             return new NumericFormatMode("F" + Math.Max(0, digitsOfPrecision));
         }
 
-        public string FormatDouble(double value) { return value.ToString(Format, CultureInfo.CurrentCulture); }
+        internal string FormatDouble(double value) { return value.ToString(Format, CultureInfo.CurrentCulture); }
     }
 }

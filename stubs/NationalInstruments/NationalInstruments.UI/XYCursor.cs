@@ -21,10 +21,6 @@ namespace NationalInstruments.UI
 
         public event AfterMoveXYCursorEventHandler AfterMove;
 
-        public event EventHandler<BeforeDrawXYCursorEventArgs> BeforeDraw;
-
-        public event EventHandler<AfterDrawXYCursorEventArgs> AfterDraw;
-
         public XYPlot Plot { get { return plot; } set { plot = value; OnChanged(); } }
 
         public double XPosition { get { return x; } set { x = value; index = -1; OnChanged(); } }
@@ -93,8 +89,6 @@ namespace NationalInstruments.UI
             Move(plot.X(pointIndex), plot.Y(pointIndex), pointIndex);
         }
 
-        public void MoveCursor(double xPosition, double yPosition) { Move(xPosition, yPosition, -1); }
-
         public void Invalidate() { OnChanged(); }
 
         /// <summary> Moves as the user does, raising BeforeMove (which may cancel) and AfterMove; snaps onto
@@ -106,7 +100,7 @@ namespace NationalInstruments.UI
                 pointIndex = plot.NearestIndex(newX, newY, (px, py) => Math.Abs(px - newX));
                 newX = plot.X(pointIndex); newY = plot.Y(pointIndex);
             }
-            var before = new BeforeMoveXYCursorEventArgs(this, newX, newY);
+            var before = new BeforeMoveXYCursorEventArgs(this);
             OnBeforeMove(before);
             if (before.Cancel) { return; }
             x = newX; y = newY; index = pointIndex;
@@ -118,9 +112,9 @@ namespace NationalInstruments.UI
 
         protected virtual void OnAfterMove(AfterMoveXYCursorEventArgs e) { AfterMove?.Invoke(this, e); }
 
-        protected virtual void OnBeforeDraw(BeforeDrawXYCursorEventArgs e) { BeforeDraw?.Invoke(this, e); }
+        protected virtual void OnBeforeDraw(BeforeDrawXYCursorEventArgs e) { }
 
-        protected virtual void OnAfterDraw(AfterDrawXYCursorEventArgs e) { AfterDraw?.Invoke(this, e); }
+        protected virtual void OnAfterDraw(AfterDrawXYCursorEventArgs e) { }
 
         internal void Draw(Graphics g, Rectangle area, Func<double, float> toX, Func<double, float> toY)
         {

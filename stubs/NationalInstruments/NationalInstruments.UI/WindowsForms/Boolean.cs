@@ -25,8 +25,6 @@ namespace NationalInstruments.UI.WindowsForms
 
         public event ActionEventHandler StateChanged;
 
-        public event EventHandler ValueChanged;
-
         [DefaultValue(false)]
         public bool Value
         {
@@ -46,8 +44,6 @@ namespace NationalInstruments.UI.WindowsForms
 
         public string Caption { get { return caption; } set { caption = value ?? string.Empty; Invalidate(); } }
 
-        public Color CaptionForeColor { get; set; }
-
         public Color CaptionBackColor { get; set; }
 
         public CaptionPosition CaptionPosition { get; set; }
@@ -59,7 +55,6 @@ namespace NationalInstruments.UI.WindowsForms
         protected virtual void OnStateChanged(ActionEventArgs e)
         {
             StateChanged?.Invoke(this, e);
-            ValueChanged?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary> The box left for the indicator once the caption has its place. </summary>
@@ -68,7 +63,7 @@ namespace NationalInstruments.UI.WindowsForms
             var box = ClientRectangle;
             if (string.IsNullOrEmpty(caption)) { return box; }
             var size = g.MeasureString(caption, Font);
-            using (var brush = new SolidBrush(CaptionForeColor.IsEmpty ? ForeColor : CaptionForeColor))
+            using (var brush = new SolidBrush(ForeColor))
             {
                 switch (CaptionPosition)
                 {
@@ -94,8 +89,6 @@ namespace NationalInstruments.UI.WindowsForms
         public Led() { LedStyle = LedStyle.Round; }
 
         public LedStyle LedStyle { get; set; }
-
-        public bool Blink { get; set; }
 
         protected override void OnPaint(PaintEventArgs e)
         {

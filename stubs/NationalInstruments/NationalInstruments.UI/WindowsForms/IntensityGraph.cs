@@ -41,8 +41,6 @@ namespace NationalInstruments.UI.WindowsForms
 
         public Border Border { get; set; }
 
-        public string Caption { get; set; }
-
         public void BeginInit() { updateDepth++; }
 
         public void EndInit() { if (updateDepth > 0) { updateDepth--; } Invalidate(); }
@@ -53,8 +51,6 @@ namespace NationalInstruments.UI.WindowsForms
             if (0 == Plots.Count) { Plots.Add(new IntensityPlot()); }
             Plots[0].Plot(zData, xStart, xIncrement, yStart, yIncrement);
         }
-
-        public void Plot(double[,] zData) { Plot(zData, 0, 1, 0, 1); }
 
         void IGraphOwner.ElementChanged(GraphElement element)
         {
@@ -76,7 +72,7 @@ namespace NationalInstruments.UI.WindowsForms
             var scale = ColorScales.FirstOrDefault();
             int left = 56 + (null != ya && !string.IsNullOrEmpty(ya.Caption) ? font.Height + 2 : 0);
             int bottom = ClientSize.Height - (font.Height + 8) - (null != xa && !string.IsNullOrEmpty(xa.Caption) ? font.Height + 2 : 0);
-            int right = ClientSize.Width - (null != scale && scale.Visible ? 70 : 10);
+            int right = ClientSize.Width - (null != scale ? 70 : 10);
             var area = Rectangle.FromLTRB(left, 8, Math.Max(left + 1, right), Math.Max(9, bottom));
             using (var brush = new SolidBrush(PlotAreaColor)) { g.FillRectangle(brush, area); }
 
@@ -147,7 +143,7 @@ namespace NationalInstruments.UI.WindowsForms
                         g.Restore(state);
                     }
                 }
-                if (null != scale && scale.Visible)
+                if (null != scale)
                 {
                     var bar = new Rectangle(area.Right + 8, area.Top, 14, area.Height);
                     for (int k = 0; k < bar.Height; k++)

@@ -36,7 +36,6 @@ namespace NationalInstruments.UI.WindowsForms
             InteractionModeDefault = GraphDefaultInteractionMode.ZoomXY;
             ZoomAnimation = true;
             UseColorGenerator = false;
-            ImmediateUpdates = false;
         }
 
         public event ActionEventHandler Zoom;
@@ -55,10 +54,6 @@ namespace NationalInstruments.UI.WindowsForms
 
         public event MouseEventHandler PlotAreaMouseMove;
 
-        public event MouseEventHandler PlotAreaMouseDown;
-
-        public event MouseEventHandler PlotAreaMouseUp;
-
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public XAxisCollection XAxes { get; private set; }
 
@@ -69,8 +64,6 @@ namespace NationalInstruments.UI.WindowsForms
         public XYCursorCollection Cursors { get; private set; }
 
         public Color PlotAreaColor { get { return plotAreaColor; } set { plotAreaColor = value; Invalidate(); } }
-
-        public Image PlotAreaImage { get; set; }
 
         public Color SelectionColor { get; set; }
 
@@ -92,13 +85,9 @@ namespace NationalInstruments.UI.WindowsForms
 
         public GraphDefaultInteractionMode InteractionModeDefault { get; set; }
 
-        public GraphDefaultInteractionMode InteractionMode { get { return InteractionModeDefault; } set { InteractionModeDefault = value; } }
-
         public bool ZoomAnimation { get; set; }
 
         public bool UseColorGenerator { get; set; }
-
-        public bool ImmediateUpdates { get; set; }
 
         /// <summary> Number of zoom/pan steps that UndoZoomPan can take back. </summary>
         public int InteractionHistoryCount { get { return zoomHistory.Count; } }
@@ -123,16 +112,6 @@ namespace NationalInstruments.UI.WindowsForms
 
         /// <summary> Zooms all axes to the given rectangle of client coordinates. </summary>
         public void ZoomXY(RectangleF rectangle) { ZoomTo(rectangle, true, true); }
-
-        public void ZoomXY(XYPlot plot, double xMinimum, double yMinimum, double width, double height)
-        {
-            PushHistory();
-            var xa = XAxisOf(plot); var ya = YAxisOf(plot);
-            if (null != xa) { xa.Mode = AxisMode.Fixed; xa.SetRange(new Range(xMinimum, xMinimum + Math.Abs(width))); }
-            if (null != ya) { ya.Mode = AxisMode.Fixed; ya.SetRange(new Range(yMinimum, yMinimum + Math.Abs(height))); }
-            Zoom?.Invoke(this, ActionEventArgs.Empty);
-            Invalidate();
-        }
 
         /// <summary> Takes back the last zoom or pan. </summary>
         public void UndoZoomPan()
@@ -168,8 +147,6 @@ namespace NationalInstruments.UI.WindowsForms
             int index;
             return PlotAt(new Point(x, y), 5, out index);
         }
-
-        public XYPlot GetPlotAt(Point point) { return GetPlotAt(point.X, point.Y); }
 
         /// <summary> Paints the graph into another surface. </summary>
         public void Draw(ComponentDrawArgs args)
@@ -213,7 +190,7 @@ namespace NationalInstruments.UI.WindowsForms
                 if (axis.Mode == AxisMode.Fixed) { continue; }
                 bool isX = axis is XAxis;
                 double min = double.MaxValue, max = double.MinValue;
-                foreach (var plot in AllPlots.Where(p => p.Visible && (isX ? XAxisOf(p) == axis && p.CanScaleXAxis : YAxisOf(p) == axis && p.CanScaleYAxis)))
+                foreach (var plot in AllPlots.Where(p => p.Visible && (isX ? XAxisOf(p) == axis : YAxisOf(p) == axis)))
                 {
                     for (int i = 0; i < plot.Count; i++)
                     {
@@ -252,7 +229,6 @@ namespace NationalInstruments.UI.WindowsForms
             base.OnMouseDown(e);
             var area = PlotAreaBounds;
             if (!area.Contains(e.Location) || e.Button != MouseButtons.Left) { return; }
-            PlotAreaMouseDown?.Invoke(this, e);
             draggedCursor = CursorAt(e.Location, area);
             dragStart = e.Location; dragNow = e.Location;
             panStartRanges = Snapshot();
@@ -291,7 +267,6 @@ namespace NationalInstruments.UI.WindowsForms
             var start = dragStart.Value;
             dragStart = null;
             Capture = false;
-            if (PlotAreaBounds.Contains(e.Location)) { PlotAreaMouseUp?.Invoke(this, e); }
             if (null != draggedCursor) { draggedCursor = null; return; }
             if (IsPanMode)
             {
@@ -434,7 +409,6 @@ namespace NationalInstruments.UI.WindowsForms
             using (var back = new SolidBrush(BackColor)) { g.FillRectangle(back, bounds); }
             var area = Layout(bounds);
             using (var plotBack = new SolidBrush(plotAreaColor)) { g.FillRectangle(plotBack, area); }
-            if (null != PlotAreaImage) { g.DrawImage(PlotAreaImage, area); }
             var font = Font;
             if (!string.IsNullOrEmpty(caption) && CaptionVisible)
             {
@@ -509,7 +483,7 @@ namespace NationalInstruments.UI.WindowsForms
             var range = axis.Range;
             var ticks = Ticks(range, axis.AutoSpacing ? 0 : axis.MajorDivisions.Interval, isX ? area.Width / 70 : area.Height / 35);
             using (var pen = new Pen(ForeColor))
-            using (var grid = new Pen(axis.MajorDivisions.GridColor) { DashStyle = DashStyle.Dot })
+            using (var grid = new Pen(Color.FromArgb(64, 64, 64)) { DashStyle = DashStyle.Dot })
             using (var brush = new SolidBrush(ForeColor))
             {
                 int offset = level * (isX ? 2 * font.Height + 8 : 48 + font.Height);
@@ -538,7 +512,7 @@ namespace NationalInstruments.UI.WindowsForms
                 if (axis.BaseLineVisible && range.Minimum <= 0 && range.Maximum >= 0)
                 {
                     float v = (float)axis.Fraction(0);
-                    using (var basePen = new Pen(axis.BaseLineColor.IsEmpty ? Color.Gray : axis.BaseLineColor))
+                    using (var basePen = new Pen(Color.Gray))
                     {
                         if (isX) { g.DrawLine(basePen, area.Left + v * area.Width, area.Top, area.Left + v * area.Width, area.Bottom); }
                         else { g.DrawLine(basePen, area.Left, area.Bottom - v * area.Height, area.Right, area.Bottom - v * area.Height); }
@@ -604,12 +578,6 @@ namespace NationalInstruments.UI.WindowsForms
         internal override IEnumerable<XYPlot> AllPlots { get { return Plots; } }
 
         /// <summary> Plots y on the first plot (added if there is none). </summary>
-        public void PlotY(double[] yData)
-        {
-            if (0 == Plots.Count) { Plots.Add(new WaveformPlot()); }
-            Plots[0].PlotY(yData);
-        }
-
         public void PlotY(double[] yData, double start, double increment)
         {
             if (0 == Plots.Count) { Plots.Add(new WaveformPlot()); }
