@@ -18,9 +18,7 @@ namespace NationalInstruments.Controls
     /// <summary> How a scale fits its range to the data. </summary>
     public sealed class RangeAdjuster : EnumObject
     {
-        public static readonly RangeAdjuster None = new RangeAdjuster("None");
         public static readonly RangeAdjuster FitLoosely = new RangeAdjuster("FitLoosely");
-        public static readonly RangeAdjuster FitExactly = new RangeAdjuster("FitExactly");
         private readonly string name;
 
         private RangeAdjuster(string name) { this.name = name; }
@@ -29,7 +27,7 @@ namespace NationalInstruments.Controls
     }
 
     [Flags]
-    public enum ScaleInteractionModes { None = 0, Pan = 1, Zoom = 2 }
+    public enum ScaleInteractionModes { None = 0 }
 
     /// <summary> Turns a value into the element that shows it. </summary>
     public class ValuePresenterArgs
@@ -42,14 +40,10 @@ namespace NationalInstruments.Controls
 
     public class GeneralValueFormatter
     {
-        public string Format { get; set; }
-
-        public UIElement Visualize<TData>(TData value, ValuePresenterArgs args, UIElement existingVisual) { return VisualizeCore(value, args, existingVisual); }
-
         protected virtual UIElement VisualizeCore<TData>(TData value, ValuePresenterArgs args, UIElement existingVisual)
         {
             var text = existingVisual as TextBlock ?? new TextBlock();
-            text.Text = string.IsNullOrEmpty(Format) ? Convert.ToString(value) : string.Format("{0:" + Format + "}", value);
+            text.Text = Convert.ToString(value);
             return text;
         }
     }
@@ -64,10 +58,7 @@ namespace NationalInstruments.Controls
         public GeneralValueFormatter LabelPresenter { get; set; } = new GeneralValueFormatter();
     }
 
-    public class GridLines
-    {
-        public Brush Stroke { get; set; }
-    }
+    public class GridLines { }
 
     public abstract class Axis
     {
@@ -94,14 +85,12 @@ namespace NationalInstruments.Controls
 
     public class Axis<TData> : Axis
     {
-        public event EventHandler RangeChanged;
-
         private Range<TData> range;
 
         public Range<TData> Range
         {
             get { return range; }
-            set { range = value; RangeChanged?.Invoke(this, EventArgs.Empty); }
+            set { range = value; }
         }
 
         internal override double Minimum { get { return null == range ? 0 : Convert.ToDouble(range.Minimum); } }
@@ -125,8 +114,6 @@ namespace NationalInstruments.Controls
     public class LinePlotRenderer : PlotRenderer
     {
         public Brush Stroke { get; set; } = Brushes.DodgerBlue;
-
-        public double StrokeThickness { get; set; } = 1;
 
         protected override Freezable CreateInstanceCore() { return new LinePlotRenderer(); }
     }
@@ -198,7 +185,7 @@ namespace NationalInstruments.Controls
                 var v = plot?.VerticalScale ?? Axes.FirstOrDefault(a => a.Orientation == Orientation.Vertical);
                 var renderer = (plot?.Renderer ?? DefaultPlotRenderers.ElementAtOrDefault(i) ?? DefaultPlotRenderers.FirstOrDefault()) as LinePlotRenderer;
                 if (null == h || null == v || series[i].Length < 2) { continue; }
-                var pen = new Pen(renderer?.Stroke ?? Brushes.DodgerBlue, renderer?.StrokeThickness ?? 1);
+                var pen = new Pen(renderer?.Stroke ?? Brushes.DodgerBlue, 1);
                 Func<Point, Point> map = p => new Point(
                     (p.X - h.Minimum) / Math.Max(1e-300, h.Maximum - h.Minimum) * area.Width,
                     area.Height - (p.Y - v.Minimum) / Math.Max(1e-300, v.Maximum - v.Minimum) * area.Height);

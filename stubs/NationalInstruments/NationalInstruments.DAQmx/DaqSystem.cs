@@ -11,7 +11,7 @@ namespace NationalInstruments.DAQmx
 {
     public sealed class DaqSystem
     {
-        public const string DeviceName = "Dev1";
+        internal const string DeviceName = "Dev1";
         private static readonly DaqSystem local = new DaqSystem();
         private readonly Dictionary<string, double> analog = new Dictionary<string, double>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, bool> digital = new Dictionary<string, bool>(StringComparer.OrdinalIgnoreCase);

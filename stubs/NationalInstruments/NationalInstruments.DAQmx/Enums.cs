@@ -13,7 +13,7 @@ namespace NationalInstruments.DAQmx
 
     public enum ChannelLineGrouping { OneChannelForEachLine = 0, OneChannelForAllLines = 1 }
 
-    public enum TaskAction { Start = 0, Stop = 1, Verify = 2, Commit = 3, Reserve = 4, Unreserve = 5, Abort = 6 }
+    public enum TaskAction { Verify = 2, Abort = 6 }
 
     public enum SampleTimingType { SampleClock = 10388, OnDemand = 10390 }
 

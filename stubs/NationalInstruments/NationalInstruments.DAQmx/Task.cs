@@ -64,14 +64,9 @@ namespace NationalInstruments.DAQmx
             switch (action)
             {
                 case TaskAction.Verify:
-                case TaskAction.Commit:
-                case TaskAction.Reserve:
                     if (0 == channels.Count) { throw new DaqException($"Task '{Name}' contains no channels.", -200478); }
                     break;
-                case TaskAction.Start: Start(); break;
-                case TaskAction.Stop:
-                case TaskAction.Abort:
-                case TaskAction.Unreserve: running = null; break;
+                case TaskAction.Abort: running = null; break;
             }
         }
 
@@ -130,13 +125,13 @@ namespace NationalInstruments.DAQmx
 
         public double SampleClockRate { get; set; }
 
-        public string SampleClockSource { get; set; }
+        internal string SampleClockSource { get; set; }
 
-        public SampleClockActiveEdge SampleClockActiveEdge { get; set; }
+        internal SampleClockActiveEdge SampleClockActiveEdge { get; set; }
 
-        public SampleQuantityMode SampleQuantityMode { get; set; }
+        internal SampleQuantityMode SampleQuantityMode { get; set; }
 
-        public long SamplesPerChannel { get; set; }
+        internal long SamplesPerChannel { get; set; }
 
         public void ConfigureSampleClock(string signalSource, double rate, SampleClockActiveEdge activeEdge, SampleQuantityMode sampleMode, int samplesPerChannel)
         {
@@ -160,9 +155,9 @@ namespace NationalInstruments.DAQmx
 
     public class StartTrigger
     {
-        public string DigitalEdgeSource { get; private set; }
+        internal string DigitalEdgeSource { get; private set; }
 
-        public DigitalEdgeStartTriggerEdge DigitalEdgeEdge { get; private set; }
+        internal DigitalEdgeStartTriggerEdge DigitalEdgeEdge { get; private set; }
 
         public void ConfigureDigitalEdgeTrigger(string source, DigitalEdgeStartTriggerEdge edge)
         {
@@ -185,7 +180,7 @@ namespace NationalInstruments.DAQmx
 
         internal ChannelCollectionBase(Task task, PhysicalChannelTypes types) { this.task = task; this.types = types; }
 
-        public int Count { get { return task.Channels.Count; } }
+        internal int Count { get { return task.Channels.Count; } }
 
         internal void Add(string physicalChannelName)
         {

@@ -15,11 +15,7 @@ namespace NationalInstruments.Analysis.Math
 
     public enum PolynomialFitAlgorithm
     {
-        Svd,
-        Givens,
         Householder,
-        LUDecomposition,
-        Cholesky,
     }
 
     public static class CurveFit
@@ -88,10 +84,7 @@ namespace NationalInstruments.Analysis.Math
         public static double[] PolynomialFit(double[] xData, double[] yData, int order, PolynomialFitAlgorithm algorithm, ref double[] coefficients, ref double residue)
         {
             Check(xData, yData);
-            var method = algorithm == PolynomialFitAlgorithm.Svd ? DirectRegressionMethod.Svd
-                : algorithm == PolynomialFitAlgorithm.Cholesky ? DirectRegressionMethod.NormalEquations
-                : DirectRegressionMethod.QR;
-            var c = Fit.Polynomial(xData, yData, order, method);
+            var c = Fit.Polynomial(xData, yData, order, DirectRegressionMethod.QR); // Householder QR
             coefficients = c;
             return Fitted(xData, yData, null, x => Polynomial.Evaluate(x, c), out residue);
         }
