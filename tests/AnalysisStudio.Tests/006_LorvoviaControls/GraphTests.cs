@@ -17,10 +17,10 @@ namespace AnalysisStudio.Tests.Controls
                 graph.AutoScale = false;
                 Assert.Equal(AxisMode.Fixed, graph.YAxes[0].Mode);
                 graph.AutoScale = true;
-                graph.Plots[0].PlotXY(new[] { 1.0, 2.0, 3.0 }, new[] { 10.0, 20.0, 30.5 });
+                graph.Plots[0].PlotY(new[] { 10.0, 20.0, 30.5 }, 1.0, 1.0);
                 var second = new WaveformPlot(graph.XAxes[0], graph.YAxes[0]);
                 graph.Plots.Add(second);
-                second.PlotXY(new[] { 1.5, 2.5 }, new[] { 5.0, 6.0 });
+                second.PlotY(new[] { 5.0, 6.0 }, 1.5, 1.0);
                 graph.Plots.Add(new WaveformPlot(graph.XAxes[0], graph.YAxes[0]) { Visible = false });
 
                 Assert.Equal(AxisMode.AutoScaleExact, graph.YAxes[0].Mode);
