@@ -12,14 +12,10 @@ using Lorvovia.AXD;
 using Lorvovia.Config;
 using Lorvovia.Controls;
 using Lorvovia.Data;
-using Lorvovia.IR6455Usb;
 using Lorvovia.IRLaserCtrl;
 using Lorvovia.Metric;
 using Lorvovia.PlugIns;
 using AnalysisStudio.Document.Calibration;
-using AnalysisStudio.Properties;
-using Lorvovia.Interferometers;
-using Lorvovia.VersionInfo;
 
 namespace AnalysisStudio
 {

@@ -13,20 +13,16 @@ namespace AnalysisStudio.NanoIR
     using Aerotech.Ensemble;
     using Lorvovia;
     using Lorvovia.Data;
-    using Lorvovia.Hardware;
     using Lorvovia.IRLaserCtrl;
     using AFM;
     using Microsoft.Win32;
     using WinForms = System.Windows.Forms;
     using Point = System.Windows.Point;
     using Color = System.Windows.Media.Color;
-    using Lorvovia.VersionInfo;
     using Lorvovia.Metric;
     using Lorvovia.Plot;
     using HSSettings = AnalysisStudio.SettingsLib;
     using Lorvovia.AXD;
-    using Animations;
-    using Lorvovia.Interferometers;
     using Hyperspectral;
 
     public partial class ManagerRealTimeNanoIR : ManagerRealTime, IOptimizeProvider, ILaserControl, IHyperProvider

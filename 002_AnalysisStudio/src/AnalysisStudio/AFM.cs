@@ -13,7 +13,6 @@ using System.Windows;
 using NationalInstruments.UI;
 using AnalysisStudio.Controls;
 using Lorvovia.AXD;
-using AFMAutomation;
 
 namespace AnalysisStudio
 {

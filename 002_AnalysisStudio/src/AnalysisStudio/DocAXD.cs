@@ -10,8 +10,7 @@ using Lorvovia.Data;
 using Lorvovia.Plot;
 using Lorvovia.PlugIns;
 using Lorvovia.Stage;
-using Lorvovia.ZurichAPI;
-using Metric;
+using Lorvovia.Metric;
 using System.IO.Compression;
 using System.Xml.Serialization;
 using System.Drawing;
@@ -19,15 +18,10 @@ using System.Drawing;
 using WeifenLuo.WinFormsUI.Docking;
 using Microsoft.Win32;
 using System.Diagnostics;
-using Lorvovia.AIHDF5;
 using static Lorvovia.AXD.Document;
 using Lorvovia.Plot2D;
-using Lorvovia.Plot.Styles;
 
-using Exceptions.Constructs;
-using Lorvovia.Controls.Docking;
-using Exceptions.Herald;
-using Utilities;
+using Lorvovia.Utilities;
 
 namespace AnalysisStudio
 {

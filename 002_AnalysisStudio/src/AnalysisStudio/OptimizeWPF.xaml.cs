@@ -2,36 +2,22 @@ using System;
 using System.Windows;
 using Lorvovia;
 using System.Windows.Controls;
-using btb.wpf;
 using AnalysisStudio;
 using AnalysisStudio.NanoIR;
 using AnalysisStudio.Actuators;
-using AnalysisStudio.Global;
 using Lorvovia.Metric;
-using CommandProcessing;
 using System.ComponentModel;
 using System.Windows.Threading;
 using Lorvovia.Data;
-using StatusControls;
-using Lorvovia.DataInterface;
 using AnalysisStudio.Controls;
 using System.Windows.Media.Imaging;
-using AppState;
 using Lorvovia.Plot2D;
-using Lorvovia.Optics.CompoundAttenuator;
 using Lorvovia.Stage;
 using System.Diagnostics.Contracts;
-using AnalysisStudio.Commands;
-using IRLaserCtrl;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using Utilities;
-using MarkerControl;
-using Lorvovia.Thread;
-using Lorvovia.DataInterface.CommonSnom;
+using Lorvovia.Utilities;
 using System.Reflection;
-using LorvoviaDataServices;
-using DataFilterExtensions;
 
 namespace AnalysisStudio.NanoIR
 {

@@ -15,15 +15,11 @@ using Lorvovia.PlugIns;
 using Lorvovia.Plot;
 using Lorvovia.Plot2D;
 using Lorvovia.PlugIns.Analysis;
-using Lorvovia.Controls.WaveformTreeControl;
 using Lorvovia.Controls;
-using Lorvovia.Interferometers;
-using CmdLib;
 using System.Drawing;
-using Lorvovia.Interferometers.Spectra;
 using AnalysisStudio.Controls;
-using Exceptions;
-using Utilities;
+using Lorvovia.Exceptions;
+using Lorvovia.Utilities;
 
 using AnalysisStudio;
 namespace AnalysisStudio

@@ -12,7 +12,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Threading;
 
-using Lorvovia.AnalysisStudio.AFM;
 
 namespace Lorvovia.Config
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using PlugIns.Actuators;
 using Lorvovia.Config;
 using Lorvovia.Ir6455Usb;
 

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using AnalysisStudio.Dialogs;
 using Lorvovia.PlugIns.Analysis2D;
 using System.Drawing;
 using Lorvovia.PlugIns;
-using Lorvovia.Plot.Commands;
 using Lorvovia.Plot;
 
 namespace AnalysisStudio.Controls

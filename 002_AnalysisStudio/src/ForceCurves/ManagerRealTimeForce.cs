@@ -4,8 +4,6 @@ using System.Linq;
 using Lorvovia;
 using Lorvovia.Config;
 using Lorvovia.Data;
-using Lorvovia.ForceCurve;
-using Lorvovia.IR6455USB;
 using Lorvovia.Zurich;
 
 namespace AnalysisStudio.Force

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using NationalInstruments.UI;
 using AnalysisStudio.NanoIR;
 using Lorvovia.Utilities;
-using Lorvovia.Utilities.Extensions;
-using Lorvovia.ResultInterface;
 
 namespace AnalysisStudio {
     internal class ControlDataTree : BufferedTreeView {

@@ -8,12 +8,10 @@ using NationalInstruments.UI;
 
 using Lorvovia.Config;
 using Lorvovia.Controls;
-using Lorvovia.Plot.Trace;
 using AnalysisStudio.Document.Calibration;
 using Lorvovia.Data;
 using Lorvovia.Metric;
 using Lorvovia.Utilities.MessageBox;
-using AnalysisStudio.Attributes;
 
 using AnalysisStudioMirageRT = AnalysisStudio.NanoIR.ManagerRealTimeNanoIR;
 

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using Lorvovia;
-using Lorvovia.Interferometers;
 using Lorvovia.PlugIns;
-using Lorvovia.ZurichAPI;
 using NationalInstruments.UI.WindowsForms;
 
 namespace AnalysisStudio.Mirage

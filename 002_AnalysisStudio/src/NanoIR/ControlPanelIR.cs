@@ -5,15 +5,11 @@ using System.Text;
 using System.Windows.Forms;
 using IR = Lorvovia.IRLaserCtrl;
 using Lorvovia;
-using Lorvovia.Actuators;
 using Lorvovia.IRLaserCtrl;
-using Lorvovia.NanoIR;
 using Lorvovia.Config;
 using Lorvovia.Data;
 using Lorvovia.Metric;
 using rtDirector = Lorvovia.AFMAutomation.RealtimeDirector;
-using CSLib.Plots;
-using AnalysisStudio.Utilities;
 
 namespace AnalysisStudio.NanoIR
 {

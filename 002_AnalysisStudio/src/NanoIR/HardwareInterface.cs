@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Lorvovia;
 using Lorvovia.Data;
-using Lorvovia.Logging;
 using AnalysisStudio.SNOM;
 
 namespace AnalysisStudio.NanoIR

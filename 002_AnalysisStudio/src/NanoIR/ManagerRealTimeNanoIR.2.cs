@@ -1,6 +1,4 @@
-using Lorvovia.AIHDF5;
 using Lorvovia.AXD;
-using Lorvovia.Beamline;
 using Lorvovia.Config;
 using Lorvovia.DAQmx;
 using Lorvovia.Data;

@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Forms;
-using Exceptions;
+using Lorvovia.Exceptions;
 using Lorvovia.Stage;
 using Lorvovia.Metric;
-using Logger;
+using Lorvovia.Logger;
 
 namespace AnalysisStudio.NanoIR
 {

@@ -2,20 +2,16 @@ using Lorvovia;
 using Lorvovia.Controls;
 using Lorvovia.Data;
 using Lorvovia.Metric;
-using Logger;
+using Lorvovia.Logger;
 using System;
 using System.Windows.Forms;
-using AnalysisStudio.Analysis;
-using Lorvovia.Analysis;
 using Microsoft.Win32;
 using Lorvovia.PlugIns;
-using AnalysisStudio.Analysis.PlugInServer;
 using static AnalysisStudio.NanoIR.SpectraConfiguration;
 using AnalysisStudio.Actuators;
 using System.Linq;
 using NationalInstruments.Analysis.Math;
 using System.Numerics;
-using static AnalysisStudio.NanoIR.DirectorOfRealtimeManagement;
 
 namespace AnalysisStudio.NanoIR
 {

@@ -1,13 +1,8 @@
-using AnalysisStudio.ChildForms;
-using AnalysisStudio.Libraries.PlugInLib;
-using AnalysisStudio.Utilities;
 using Lorvovia.AFMAutomation.Nanoscope;
-using Lorvovia.Analysis;
 using Lorvovia.Controls;
 using Lorvovia.Metric;
 using Lorvovia.Plot;
 using Lorvovia.PlugIns;
-using Lorvovia.ZurichAPI;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -19,8 +14,7 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
-using WindowsApplication1;
-using Exceptions;
+using Lorvovia.Exceptions;
 
 namespace AnalysisStudio
 {

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Lorvovia.Common;
 using Lorvovia.Data;
 using Lorvovia.Metric;
 using API.Mountains.Version1;

@@ -6,7 +6,6 @@ using System.Linq;
 using Lorvovia.Metric;
 using Lorvovia.PlugIns;
 using Lorvovia.Config;
-using Lorvovia.Tools;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 

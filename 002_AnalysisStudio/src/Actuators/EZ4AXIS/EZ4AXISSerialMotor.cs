@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 
 using Lorvovia.AXD;
 using Lorvovia.Config;
-using Lorvovia.Actuators;
 using Lorvovia.Metric;
 
 namespace AnalysisStudio.Actuators

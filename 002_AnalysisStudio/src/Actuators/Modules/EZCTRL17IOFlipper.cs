@@ -6,7 +6,6 @@ using System.Xml;
 using System.Xml.Serialization;
 
 using Lorvovia.Config;
-using Lorvovia.Config.Serialization;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.Metric;
 

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Xml.Serialization;
 
 using Lorvovia.Config;
-using Lorvovia.Config.Serialization;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.Metric;
 

@@ -9,26 +9,19 @@ using Lorvovia.PlugIns;
 using Lorvovia.Stage;
 using Lorvovia.Controls;
 using Lorvovia.Plot;
-using Lorvovia.MotionControl;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.Zurich;
 using System.Xml.Serialization;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
-using Lorvovia.Windows.Forms;
 using Lorvovia.PlugIns.Analysis;
 using Lorvovia.PlugIns.Analysis2D;
-using Lorvovia.Tools;
 using Lorvovia.Config;
 using System.Windows.Forms;
 using Lorvovia.Plot2D;
-using Lorvovia.AFMAutomation.RTM;
-using Lorvovia.Reflection;
 using Lorvovia.Utilities;
 using System.Timers;
-using Lorvovia.VersionInfo;
-using Lorvovia.Ir6455Usb.LaserMode;
 
 namespace AnalysisStudio.AFM
 {

@@ -14,7 +14,6 @@ using Lorvovia.Controls;
 using AnalysisStudio.AFM;
 using AnalysisStudio.Actuators;
 using Microsoft.Win32;
-using AnalysisStudio.Dialogs;
 using System.Windows;
 using System.Threading;
 using AnalysisStudio.Vesta;

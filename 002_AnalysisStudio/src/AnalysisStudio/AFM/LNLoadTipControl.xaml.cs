@@ -10,12 +10,10 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using Lorvovia.Metric;
-using Lorvovia.Utilities.Logs;
 using Lorvovia.Utilities.MessageBox;
 using Microsoft.Win32;
 using Lorvovia.Metric.Wpf;
 using AnalysisStudio.Hardware;
-using Lorvovia.FileManagement.OpenAndSave;
 
 namespace AnalysisStudio.AFM
 {

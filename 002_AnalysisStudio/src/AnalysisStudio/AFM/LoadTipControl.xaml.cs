@@ -10,8 +10,6 @@ using System.Windows.Media.Imaging;
 using System.Windows.Input;
 using Xceed.Wpf.Toolkit;
 using Microsoft.Win32;
-using Lorvovia.AXD.Stream;
-using Lorvovia.AXD.Stream.Producer;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.Utilities;
 using Lorvovia.Utilities.MessageBox;

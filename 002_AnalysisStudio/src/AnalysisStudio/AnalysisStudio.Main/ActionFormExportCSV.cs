@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Lorvovia.Data;
-using AnalysisStudio.IR;
 using System.Windows.Controls;
 using AnalysisStudio.NanoTA;
 using Lorvovia;

@@ -7,35 +7,24 @@ using System.Drawing.Imaging;
 using System.Linq;
 using System.Windows.Forms;
 using Lorvovia;
-using Lorvovia.Automation;
 using Lorvovia.AXD;
-using Lorvovia.AXD.Exceptions;
 
 using Lorvovia.Config;
 using Lorvovia.Utilities;
 using NationalInstruments.UI;
 using AnalysisStudio.AFM;
-using Lorvovia.SNOM;
 using Lorvovia.Data;
-using AnalysisStudio.AFM.NanoScope;
 using AnalysisStudio.Actuators;
 
-using Lorvovia.HyperSpectral;
-using AnalysisStudio.FILM;
 using AnalysisStudio.NanoIR;
 using AnalysisStudio.SNOM;
 using AnalysisStudio.BroadbandFTIR;
 using Opus = AnalysisStudio.BroadbandFTIR.Opus;
-using Lorvovia.MathLib;
-using Lorvovia.Hinters;
-using Lorvovia.AXD.Spectra.OPUS3;
 using DataSet = Lorvovia.Data.DataSet;
 using BFTIR = AnalysisStudio.BroadbandFTIR;
-using Lorvovia.UI;
 using Lorvovia.Utilities.MessageBox;
 using MM = global::AnalysisStudio.MathMatrices;
 using Lorvovia.AFMAutomation;
-using AnalysisStudio.Moab;
 
 namespace AnalysisStudio
 {

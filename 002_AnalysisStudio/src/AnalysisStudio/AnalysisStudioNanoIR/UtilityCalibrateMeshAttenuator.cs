@@ -10,7 +10,6 @@ using Lorvovia.Metric;
 using Lorvovia.Plot;
 using Lorvovia.Controls;
 using Lorvovia.Config;
-using Lorvovia.Manager;
 
 namespace AnalysisStudio.NanoIR
 {

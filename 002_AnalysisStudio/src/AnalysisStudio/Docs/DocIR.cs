@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-using logger;
 using NationalInstruments.UI;
 using Lorvovia.AXD;
 using Lorvovia.Plot;
@@ -15,14 +14,9 @@ using Lorvovia.Config;
 using Lorvovia.IRLaserCtrl;
 
 using AnalysisStudio.AFM;
-using AnalysisStudio.Data;
 using AnalysisStudio.Document;
 using AnalysisStudio.SNOM;
 using AnalysisStudio.Document.Calibration;
-using AnalysisStudio.Plot;
-using AnalysisStudio.Plugins.Analysis.ChartView;
-using AnalysisStudio.Device;
-using AnalysisStudio.Tools;
 
 namespace AnalysisStudio
 {

@@ -5,7 +5,6 @@ using System.Windows.Documents;
 namespace AnalysisStudio.AFM
 {
 	using Lorvovia.Data;
-	using Lorvovia.DAQ;
 
 	public abstract class HardwareInterfaceAFM
 	{

@@ -2,7 +2,6 @@ using System;
 
 namespace AnalysisStudio.AFM
 {
-	using Lorvovia.DAQ; using Lorvovia.Metric;
 
 	public class HardwareInterfaceAFM6711 : HardwareInterfaceAFM
 	{

@@ -6,7 +6,6 @@ using Lorvovia.Data;
 
 namespace AnalysisStudio.AFM
 {
-	using Lorvovia.DAQ;
 	using Lorvovia.Metric;
 	using Lorvovia.Config;
 

@@ -6,7 +6,6 @@ using Lorvovia.Metric;
 using Lorvovia.Stage;
 using AnalysisStudio.Actuators;
 using AnalysisStudio.NanoIR;
-using AnalysisStudio.PulseID;
 using NationalInstruments.UI;
 using System;
 using System.ComponentModel;

@@ -14,37 +14,15 @@ using NationalInstruments.UI.WindowsForms;
 using Lorvovia;
 using Lorvovia.AFMAutomation;
 
-using Lorvovia.Actuators;
-using Lorvovia.AutoTune;
-using Lorvovia.AutoTune.Spectra;
 using Lorvovia.Plot;
 using Lorvovia.Config;
-using Lorvovia.DefinitionDatabase;
-using Lorvovia.DefinitionDatabase.Fundamental;
 
-using Lorvovia.AFM;
-using Lorvovia.Config.Panels;
-using Lorvovia.Config.Panels.IR6455;
-using Lorvovia.Config.Panels.NanoIR2_FS;
-using Lorvovia.NanoIR2_Manager;
-using Lorvovia.NanoIR2_Manager.RealTime;
-using Lorvovia.NanoIR2_Manager.RealTime.Types;
 using Lorvovia.Stage;
-using Lorvovia.Stage.Linear;
-using Lorvovia.Stage.Nanopositioner;
 using Lorvovia.Metric;
-using CmdLib;
 using AnalysisStudio.Actuators;
 using IRLaserCtrl=Lorvovia.IRLaserCtrl;
-using Lorvovia.IR;
 using LorvoviaParam = Lorvovia.ParameterNotifications;
-using Lorvovia.ParameterNotifications;
-using AnalysisStudio.NanoIR.ControlsLaser.Qube.v1;
-using AnalysisStudio.NanoIR.Hats;
-using Lorvovia.DataInterface;
-using LorvoviaUtils.Forms.CustomControls;
-using Exceptions;
-using Utilities.AssemblyUtilities;
+using Lorvovia.Exceptions;
 using System.Windows.Forms.Integration;
 using AFM = Lorvovia.AFM.AFM;
 

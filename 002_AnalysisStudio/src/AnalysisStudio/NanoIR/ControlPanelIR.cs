@@ -7,26 +7,14 @@ using AnalysisStudio.Actuators;
 using AnalysisStudio.Controls;
 using AnalysisStudio.Document;
 using AnalysisStudio.Document.Calibration;
-using AnalysisStudio.Microscopy.ExpComponents;
-using AnalysisStudio.Plot;
-using AnalysisStudio.Spectroscopy;
 using NationalInstruments.UI;
-using PlotComponents;
-using Savitzky_Golay_Filter;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using Lorvovia.Comm;
-using Lorvovia.Data.MirageChannel;
-using AnalysisStudio.Interfaces;
-using AnalysisStudio.Utilities;
-using Lorvovia.Wizards.Spectroscopy;
-using AnalysisStudio.NanoIR.Spectra;
 using Microsoft.Win32;
-using Lorvovia.Xtras;
 
 namespace AnalysisStudio.NanoIR
 {

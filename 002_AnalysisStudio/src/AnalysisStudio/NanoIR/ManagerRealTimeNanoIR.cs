@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Linq;
 using System.Runtime.InteropServices;
 
-using CmdLib;
 
 using Xceed.Wpf.Toolkit;
 
@@ -14,7 +13,6 @@ using Lorvovia;
 using Lorvovia.Exceptions;
 using Lorvovia.IIC;
 using Lorvovia.Config;
-using Lorvovia.Hardware;
 using Lorvovia.IRLaserCtrl;
 using Lorvovia.Plot;
 using Lorvovia.PlugIns;
@@ -24,14 +22,9 @@ using AnalysisStudio.AFM;
 using AnalysisStudio.Hardware;
 using AnalysisStudio.Actuators;
 using AnalysisStudio.Controls;
-using AnalysisStudio.Dispatchers;
 using AnalysisStudio.Document;
 using AnalysisStudio.Document.Calibration;
-using AnalysisStudio.Document.Curve;
 using AnalysisStudio.Hyperspectral;
-using AnalysisStudio.Preferences;
-using AnalysisStudio.SupportClasses;
-using AnalysisStudio.Dialogs;
 
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
@@ -40,10 +33,9 @@ using NationalInstruments.Analysis.Dsp;
 
 using Lorvovia.Ir6455Usb;
 using System.Windows.Interop;
-using Logger;
+using Lorvovia.Logger;
 using System.Diagnostics.Tracing;
 using Aerotech.Ensemble;
-using AnalysisStudio.Dialogs.HardwareSetup;
 
 #if UPDATE_LORVOVIA_REF_COMMENTS
 using Lorvovia.Plugins;

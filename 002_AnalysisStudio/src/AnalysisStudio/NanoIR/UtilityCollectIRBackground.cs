@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using Lorvovia.Ir6455Usb;
-using AnalysisPCLib;
 using Lorvovia.IIC;
-using Lorvovia.Interferometers;
 
 namespace AnalysisStudio.NanoIR
 {

@@ -4,21 +4,15 @@ using System.Threading;
 
 using Lorvovia.Config;
 using Lorvovia.Controls;
-using Lorvovia.Controls.CrossThread;
 using Lorvovia.Data;
-using Lorvovia.Hardware;
 using Lorvovia.Ir6455Usb;
-using Lorvovia.Interferometers;
 using Lorvovia.IRLaserCtrl;
 using Lorvovia.Metric;
 using Lorvovia.Plot;
 using Lorvovia.Plot2D;
-using Lorvovia.Stage.Aerotech;
 using Lorvovia.Utilities;
-using Lorvovia.Utilities.EnumDescription;
 
 using AnalysisStudio.Actuators;
-using AnalysisStudio.Actuators.MonitorPower;
 
 namespace AnalysisStudio.NanoIR
 {

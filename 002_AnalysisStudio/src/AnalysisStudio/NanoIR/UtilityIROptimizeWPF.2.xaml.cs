@@ -13,21 +13,15 @@ using System.Xml;
 
 using Lorvovia;
 using Lorvovia.Config;
-using Lorvovia.Config.xsd;
 using Lorvovia.Controls;
 using Lorvovia.Data;
-using Lorvovia.DocumentLibrary;
-using Lorvovia.IO;
 using Lorvovia.Logger;
 using Lorvovia.Metric;
 
 using Lorvovia.Metric.Wpf;
 
 using Lorvovia.Plot;
-using Lorvovia.Plot.WPF;
 using Lorvovia.Plot2D.WPF;
-using Lorvovia.SmartX.Windows.Forms;
-using Lorvovia.XDA;
 
 using AnalysisStudio;
 using AnalysisStudio.Controls;

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Lorvovia.Controls;
-using Lorvovia.DataInterface;
 using Lorvovia.Metric;
 using Lorvovia.Plot;
 using Lorvovia.Plot2D;
@@ -15,7 +14,7 @@ using Lorvovia.Logger;
 using AnalysisStudio.Controls;
 using Lorvovia.PlugIns;
 using Lorvovia.PlugIns.Analysis;
-using Exceptions;
+using Lorvovia.Exceptions;
 
 namespace AnalysisStudio.NanoIR
 {

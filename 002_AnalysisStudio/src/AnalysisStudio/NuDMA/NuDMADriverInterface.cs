@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Lorvovia.AIHDF5;
 using Lorvovia.Data;
 using Lorvovia.Ir6455Usb;
-using Lorvovia.nanoTA6711;
 
 namespace AnalysisStudio.NuDMA
 {

@@ -5,27 +5,20 @@ using Lorvovia.Controls;
 using Lorvovia.Data;
 using Lorvovia.Config;
 using Lorvovia.Metric;
-using Miscellaneous;
 using Lorvovia.Plot;
-using Lorvovia.Metric.TypeConverter;
 using NationalInstruments.UI;
 using System.Threading;
 using NationalInstruments.UI.WindowsForms;
-using Exceptions;
+using Lorvovia.Exceptions;
 using System.Collections.Generic;
-using Logger;
+using Lorvovia.Logger;
 using AnalysisStudio.AFM;
 using System.ComponentModel;
-using nanoTA6711Control;
-using AnalysisStudio.Lasers;
 using Lorvovia.IRLaserCtrl;
 using AnalysisStudio.NanoIR;
 using AnalysisStudio.NanoTA;
-using AnalysisStudio.Spectra;
-using AnalysisStudio.SNOM.Multi;
 using System.Drawing;
 using AnalysisStudio.Sweep;
-using Lorvovia.Interferometers;
 
 namespace AnalysisStudio.SNOM
 {

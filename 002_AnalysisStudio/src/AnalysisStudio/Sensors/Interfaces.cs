@@ -1,5 +1,4 @@
 using Lorvovia.Config;
-using Lorvovia.Config.ConfigFileNCM;
 using Lorvovia.Config.Legacy;
 using Lorvovia.Data;
 using Lorvovia.Metric;

@@ -1,14 +1,11 @@
-using Lorvovia.AIHDF5;
 using Lorvovia.AXD;
 using Lorvovia.Controls;
 using Lorvovia.Data;
 using Lorvovia.Metric;
-using Lorvovia.NanoScalarScan;
 using Lorvovia.PlugIns;
 using Lorvovia.PlugIns.Analysis2D;
 using Lorvovia.Plot;
 using Lorvovia.Plot2D;
-using AnalysisStudio.Action;
 using AnalysisStudio.Controls;
 using AnalysisStudio.Force;
 using AnalysisStudio.NanoTA;

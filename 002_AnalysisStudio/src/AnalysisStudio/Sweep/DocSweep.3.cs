@@ -1,7 +1,5 @@
 using Lorvovia.AXD;
 using Lorvovia.Controls;
-using Lorvovia.DataInterface;
-using Lorvovia.VersionInfo;
 using System.Xaml;
 using System;
 using System.Collections.Generic;

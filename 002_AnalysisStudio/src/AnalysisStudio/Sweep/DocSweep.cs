@@ -19,7 +19,6 @@ using Lorvovia.Plot2D;
 using Lorvovia.Plot;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
-using AnalysisStudio.Spectral.SNOM;
 using System.IO;
 
 namespace AnalysisStudio.Sweep

@@ -1,6 +1,5 @@
 using Lorvovia.Data;
 using Lorvovia.Ir6455Usb;
-using Lorvovia.nanoTA6711;
 using System;
 using System.Collections.Generic;
 using Lorvovia.Config.Legacy;

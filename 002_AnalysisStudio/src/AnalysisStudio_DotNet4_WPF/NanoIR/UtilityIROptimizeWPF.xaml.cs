@@ -14,17 +14,13 @@ using Lorvovia.Config;
 using Lorvovia.Utilities;
 using Lorvovia.Plot;
 using Lorvovia.Metric;
-using Lorvovia.Plot.Utility;
 using Lorvovia.Plot2D.WPF;
 using System.Windows.Markup;
 using System.Windows.Controls.Primitives;
 using System.Windows.Interop;
 using System.Windows.Media.Media3D;
 using Lorvovia.Controls;
-using Lorvovia.BaseClasses;
-using Lorvovia.Informer;
 using Lorvovia.IRLaserCtrl;
-using static Lorvovia.Utilities.EnumExtensions;
 
 namespace AnalysisStudio.NanoIR
 {

@@ -15,7 +15,7 @@ using AnalysisStudio.NanoIR;
 using Lorvovia.Controls;
 using Lorvovia.Data;
 using NationalInstruments.UI;
-using Utilities;
+using Lorvovia.Utilities;
 
 namespace AnalysisStudio.CantileverTune
 {

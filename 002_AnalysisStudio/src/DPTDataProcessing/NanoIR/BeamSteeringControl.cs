@@ -1,4 +1,3 @@
-using Lorvovia.InstrumentInterface;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -9,7 +9,6 @@ using AnalysisStudio.BroadbandFTIR;
 using AnalysisStudio.Controls;
 using AnalysisStudio.NanoIR;
 using AnalysisStudio.SNOM;
-using Lorvovia.Plot.TA;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 using NationalInstruments.Analysis.Math;
@@ -19,7 +18,7 @@ using System.Drawing;
 using System.Linq;
 using System.Security.Permissions;
 using System.Windows.Forms;
-using Utilities;
+using Lorvovia.Utilities;
 
 namespace AnalysisStudio
 {

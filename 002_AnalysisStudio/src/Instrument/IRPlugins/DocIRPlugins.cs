@@ -8,10 +8,7 @@ using System.Windows.Forms;
 
 using Lorvovia.PlugIns;
 using Lorvovia.PlugIns.Analysis;
-using Lorvovia.PlugIns.Utility;
 using Lorvovia.Plot;
-using Lorvovia.Utility;
-using Lorvovia.AFM;
 using Lorvovia.AFMAutomation;
 using Lorvovia.Data;
 using Lorvovia.Config;

@@ -10,16 +10,13 @@ using System.Windows.Interop;
 
 using Lorvovia;
 using Lorvovia.Stage;
-using Lorvovia.Stage.AerotechMCxxxx;
 using NationalInstruments.UI;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.Config;
 using Aerotech.Ensemble;
-using Lorvovia.ManagerRealTime;
 
 using RTDir = Lorvovia.ManagerRealTime;
 
-using AnalysisStudio.DAQmx;
 using Aerotech.Ensemble;
 
 using AnalysisStudio.Document.Calibration;

@@ -4,18 +4,14 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Threading;
 using Lorvovia;
-using Lorvovia.nanoTA6711Serial;
 using Lorvovia.Ir6455Usb;
-using Lorvovia.Interferometers;
 using Lorvovia.Stage;
 using AnalysisStudio.AFM;
 using AnalysisStudio.Force;
 using Lorvovia.Metric;
 using Lorvovia.Config;
-using CmdLib;
 using Lorvovia.Data;
 using Microsoft.Win32;
-using Lorvovia.Hardware;
 using System.Diagnostics;
 using Lorvovia.PlugIns.Analysis2D;
 

@@ -10,7 +10,6 @@ using System.Windows;
 using System.Windows.Media.Imaging;
 
 using AnalysisStudio.Controls;
-using CmdLib;
 using Lorvovia.Controls;
 using Lorvovia.Plot2D;
 using Lorvovia.Metric;

@@ -1,13 +1,8 @@
 using Lorvovia.AXD;
-using Lorvovia.AXD.Input;
-using Lorvovia.AXDExtensions;
 using Lorvovia.Controls;
 using Lorvovia.Data;
-using Lorvovia.Graph;
-using Lorvovia.IO;
 using Lorvovia.Plot;
 using Lorvovia.Plot2D;
-using Lorvovia.PlugIn;
 using Lorvovia.PlugIns;
 using Lorvovia.PlugIns.Analysis;
 using Lorvovia.PlugIns.Analysis2D;
@@ -15,8 +10,6 @@ using AnalysisStudio.Controls;
 using AnalysisStudio.Document.Calibration;
 using AnalysisStudio.NanoIR;
 using AnalysisStudio.SNOM;
-using AnalysisStudio.Scans;
-using HDF.PInvoke;
 using NationalInstruments.DAQmx;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
@@ -27,16 +20,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Media;
-using Zurich.Acquisition;
 using AnalysisStudio.BroadbandFTIR;
-using Utilities;
-using AnalysisStudio.Utilities;
-using AnalysisStudio.Service;
-using CPCoreAPIUnitTest.Validation;
-using CPCoreAPIUnitTest.DataInterfaces;
-using CPCoreAPIUnitTest;
-using Lorvovia.PlugIns.Analysis.PhaseShiftPlusTracker.ScaleToR0T0PlugIn;
-using static AnalysisStudio.Utilities.ChannelPropertySetUtil;
+using Lorvovia.Utilities;
 
 #pragma warning disable CS0612
 

@@ -1,7 +1,5 @@
 using AnalysisStudio;
 using AnalysisStudio.AFM;
-using AnalysisStudio.Exceptions;
-using AnalysisStudio.Logging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +7,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using Lorvovia.Data;
 using System.Xml;
-using AnalysisStudio.Spm.Data.Singletons;
 
 namespace Lorvovia.Config
 {

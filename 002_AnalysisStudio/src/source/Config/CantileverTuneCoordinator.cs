@@ -1,12 +1,9 @@
 using AnalysisStudio;
 using AnalysisStudio.AFM;
-using AnalysisStudio.Exceptions;
-using AnalysisStudio.Logging;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Lorvovia.Data;
-using AnalysisStudio.Spm.Data.Singletons;
 
 namespace Lorvovia.Config
 {

@@ -1,8 +1,5 @@
 using System.Xml.Serialization;
-using AnalysisStudio.Logging;
 using AnalysisStudio.NanoIR.UtilityIROptimizeWPF;
-using Lorvovia.Interferometers;
-using Lorvovia.Interferometers.InterferometerSimulator;
 
 namespace Lorvovia.Config
 {

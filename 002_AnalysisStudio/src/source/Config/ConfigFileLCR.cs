@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using Lorvovia.Logging;
 
 namespace Lorvovia.Config
 {

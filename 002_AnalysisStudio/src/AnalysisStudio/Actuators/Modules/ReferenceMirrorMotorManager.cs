@@ -14,7 +14,7 @@ namespace AnalysisStudio.Actuators
 
 	using Lorvovia.Config;
 	using Lorvovia.Metric;
-	using Logger;
+	using Lorvovia.Logger;
 
 	using System;
 	using System.Collections.Generic;

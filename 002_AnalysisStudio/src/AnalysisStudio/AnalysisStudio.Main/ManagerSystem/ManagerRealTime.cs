@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Lorvovia;
 using Lorvovia.PlugIns;
-using Lorvovia.AFM;
 using Lorvovia.Data;
 using Microsoft.Win32;
 using Lorvovia.Plot;

@@ -8,8 +8,6 @@ using Lorvovia.Config;
 using Lorvovia.Metric;
 using Lorvovia.Stage;
 using Lorvovia.Controls;
-using Lorvovia.NanoIRScan;
-using Lorvovia.NanoIR4DeltaOne;
 
 namespace AnalysisStudio.AFM
 {

@@ -17,7 +17,6 @@ using NationalInstruments.UI;
 using Lorvovia.Config.ConfigFileNanoIR;
 using Lorvovia.Metric;
 using AnalysisStudio.Controls;
-using NationalInstruments.Common.Native;
 using AnalysisStudio.SNOM;
 using AnalysisStudio.BroadbandFTIR;
 

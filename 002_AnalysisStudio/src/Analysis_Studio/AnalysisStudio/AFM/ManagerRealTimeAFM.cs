@@ -6,11 +6,9 @@ using System.Threading;
 using System.Linq;
 using System.Text;
 using System.Collections.Generic;
-using System.Activities.Presentation;
 using System.Security.Cryptography;
 using System.Diagnostics;
 
-using Extensions;
 using Logger = Utilities.Logger;
 using Lorvovia;
 using Lorvovia.Utilities;
@@ -19,10 +17,7 @@ using Lorvovia.Data;
 using Lorvovia.Stage;
 using Lorvovia.Metric;
 using Lorvovia.Exceptions;
-using Lorvovia.AXD.Drawing;
-using Lorvovia.Data.IO.HDF5;
 
-using AnalysisStudio.Dialogs;
 using AnalysisStudio.Controls;
 using Microsoft.Win32;
 using System.Windows.Media;

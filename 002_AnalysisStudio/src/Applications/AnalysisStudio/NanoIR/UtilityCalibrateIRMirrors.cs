@@ -5,14 +5,11 @@ using System.Windows.Forms;
 using Lorvovia.AXD;
 using Lorvovia.Config;
 using Lorvovia.Controls;
-using Lorvovia.DataInterface;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.IRLaserCtrl;
-using Lorvovia.Plot.PlotControls;
 using Lorvovia.Plot2D;
 using Lorvovia.Metric;
 using AnalysisStudio.Actuators;
-using AnalysisStudio.Forms;
 using System.ComponentModel;
 using Lorvovia.Stage;
 

@@ -11,7 +11,6 @@ using Lorvovia.IRLaserCtrl;
 using System.IO;
 using Lorvovia.AFMAutomation.Nanoscope;
 using Lorvovia.Data;
-using Lorvovia.XmlUtilities;
 using System.Drawing;
 using System.Collections.Generic;
 using Microsoft.Win32;

@@ -12,7 +12,6 @@ using AnalysisStudio.NanoTA;
 using AnalysisStudio.NuDMA;
 using AnalysisStudio.SNOM;
 using AnalysisStudio.Sweep;
-using AnalysisStudio.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;

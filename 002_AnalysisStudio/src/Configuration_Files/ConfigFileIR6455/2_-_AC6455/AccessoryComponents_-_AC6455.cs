@@ -6,7 +6,6 @@ using System.ComponentModel;
 using Lorvovia.Metric;
 using System.Xml;
 using System.Xml.Serialization;
-using CmdLib;
 using NationalInstruments.UI.WindowsForms;
 using AnalysisStudio.Actuators;
 using NationalInstruments.UI;

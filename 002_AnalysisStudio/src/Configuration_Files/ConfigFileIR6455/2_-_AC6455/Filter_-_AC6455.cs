@@ -1,7 +1,6 @@
 using Exceptions = Lorvovia.Config.ConfigFileHelpers.Exceptions;
 using Lorvovia.Metric;
 using System.Xml.Serialization;
-using CmdLib;
 using NationalInstruments.UI.WindowsForms;
 using AnalysisStudio.Actuators;
 using NationalInstruments.UI;

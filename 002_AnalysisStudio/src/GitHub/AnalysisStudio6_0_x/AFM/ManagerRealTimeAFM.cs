@@ -5,7 +5,6 @@ using System.Linq;
 
 using Lorvovia.Config;
 using Lorvovia.Data;
-using Lorvovia.Interferometers;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.Metric;
 using Lorvovia.Plot;

@@ -1,5 +1,4 @@
 using System;
-using System.Activities.Presentation.View;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
@@ -14,13 +13,11 @@ using Lorvovia.Metric;
 using Lorvovia.Plot;
 using Lorvovia.Plot2D;
 using AnalysisStudio.Actuators;
-using Exceptions;
-using UnderConstruction;
-using Utilities;
+using Lorvovia.Exceptions;
+using Lorvovia.Utilities;
 using Lorvovia.Ir6455Usb;
 using AnalysisStudio.Controls;
 using AnalysisStudio.NanoIR;
-using AnalysisStudio.LiveCell;
 using static Lorvovia.IRLaserCtrl.ConfigFileMirrorCalibration;
 
 namespace AnalysisStudio.NanoIR

@@ -11,8 +11,6 @@ using System.Threading;
 using System.Runtime.InteropServices;
 
 using Lorvovia;
-using Lorvovia.AIHDF5;
-using CmdLib;
 using AnalysisStudio.AFM;
 using AnalysisStudio.NanoIR;
 using Lorvovia.Controls;
@@ -21,8 +19,6 @@ using Lorvovia.Metric;
 
 using System.CodeDom.Compiler;
 using Lorvovia.Config;
-using Lorvovia.Scan.AFM;
-using Lorvovia.Data.AFM;
 
 namespace AnalysisStudio
 {

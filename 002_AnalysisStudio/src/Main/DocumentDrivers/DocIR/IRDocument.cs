@@ -23,7 +23,6 @@ using AnalysisStudio.SNOM;
 using AnalysisStudio.BroadbandFTIR;
 using AnalysisStudio.Document.Calibration;
 using AnalysisStudio.Document;
-using AnalysisStudio.Document.Modes;
 
 namespace AnalysisStudio
 {

@@ -1,10 +1,7 @@
-using System.Activities;
-using System.Activities.Presentation.Model;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
-using System.Activities.Presentation.PropertyEditing;
 using System.Windows.Interop;
 using System.Security.Permissions;
 

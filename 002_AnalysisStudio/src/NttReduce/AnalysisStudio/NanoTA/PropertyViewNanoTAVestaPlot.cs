@@ -1,14 +1,11 @@
 using System;
-using System.Activities;
-using System.Activities.Presentation.Model;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms;
-using System.Activities.Presentation.PropertyEditing;
 using System.Windows.Interop;
 using System.Windows;
 using System.Security.Permissions;
-using Logger;
+using Lorvovia.Logger;
 
 namespace AnalysisStudio.NanoTA
 {

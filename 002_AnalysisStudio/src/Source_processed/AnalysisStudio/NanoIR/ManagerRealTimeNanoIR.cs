@@ -5,14 +5,9 @@ using System.Threading;
 using System.Windows.Forms;
 
 using Lorvovia;
-using Lorvovia.Actuators;
-using Lorvovia.AirCooledDiode;
-using Lorvovia.AIHDF5;
 using Lorvovia.AXD;
 using Lorvovia.Config;
-using Lorvovia.Constants;
 using Lorvovia.Data;
-using Lorvovia.Instruments;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.IRLaserCtrl;
 using Lorvovia.Stage;
@@ -20,11 +15,6 @@ using Lorvovia.Utilities;
 using Lorvovia.Utilities.MessageBox;
 using Aerotech;
 using AnalysisStudio.AFM;
-using AnalysisStudio.NanoIR.StepAndCollect;
-using AnalysisStudio.ProgrammingPanel;
-using AnalysisStudio.ProgrammingPanel.Convextors;
-using AnalysisStudio.ProgrammingPanel.Mathematics;
-using AnalysisStudio.ToolBox;
 
 using ManagedBoxcar = Lorvovia.Ir6455Usb.ManagedBoxcar;
 using NationalInstruments.UI;
@@ -34,8 +24,6 @@ using Interferometers = Lorvovia.Interferometers;
 
 using NamedSizeF = System.Collections.Generic.KeyValuePair<string, System.Drawing.SizeF>;
 using System.Collections.Concurrent;
-using AnalysisStudio.Utility;
-using Lorvovia.Robust;
 using AnalysisStudio.Hyperspectral;
 
 namespace AnalysisStudio.NanoIR

@@ -7,25 +7,17 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Lorvovia;
-using Lorvovia.Direct;
-using Lorvovia.Control;
 using Lorvovia.Config;
 using Lorvovia.Data;
-using Lorvovia.Force;
 using Lorvovia.Ir6455Usb;
-using Lorvovia.Metadata;
 using Lorvovia.Metric;
 using Lorvovia.Plot;
 using Lorvovia.Stage;
 using Lorvovia.Utilities;
 using Lorvovia.Utilities.MessageBox;
-using AnalysisStudio.Dialogs;
 using AnalysisStudio.Force;
-using AnalysisStudio.Modes;
-using AnalysisStudio.PlugIn;
 using AnalysisStudio.Sweep;
 using AnalysisStudio;
-using AnalysisStudio.PlugIn.MeritComponents;
 
 namespace AnalysisStudio.AFM
 {

@@ -8,13 +8,11 @@ using System.Xml.Serialization;
 using Lorvovia.DAQmx;
 using Lorvovia.IRLaserCtrl;
 using Lorvovia.Metric;
-using Lorvovia.Plot.Data.Sources;
-using Lorvovia.Shared;
 using AnalysisStudio.AFM;
 using AnalysisStudio.Hardware;
 using AnalysisStudio.Hardware.AlignmentLaserControlEBox;
 using AnalysisStudio.Sensors;
-using Exceptions;
+using Lorvovia.Exceptions;
 
 namespace Lorvovia.Config
 {

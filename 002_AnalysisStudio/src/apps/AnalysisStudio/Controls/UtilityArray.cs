@@ -1,5 +1,4 @@
 using Lorvovia;
-using Lorvovia.DataInterface;
 using Lorvovia.Metric;
 using Lorvovia.Plot;
 using System;

@@ -7,15 +7,14 @@ using System.Xml.Serialization;
 
 using NationalInstruments.UI;
 
-using Logger;
-using Exceptions;
+using Lorvovia.Logger;
+using Lorvovia.Exceptions;
 
 using Lorvovia.Ir6455Usb;
 using Lorvovia;
 using Lorvovia.Metric;
 using Lorvovia.Controls;
 using Lorvovia.Stage;
-using Lorvovia.Interferometers;
 using AnalysisStudio.AFM;
 
 namespace AnalysisStudio.Force

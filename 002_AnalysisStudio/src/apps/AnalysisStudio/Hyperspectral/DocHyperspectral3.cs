@@ -4,7 +4,6 @@ using System.Drawing;
 
 using Lorvovia;
 using Lorvovia.AXD;
-using Lorvovia.AIHDF5;
 using Lorvovia.PlugIns;
 using Lorvovia.PlugIns.Analysis;
 

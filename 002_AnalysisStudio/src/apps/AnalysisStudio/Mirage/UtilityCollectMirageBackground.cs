@@ -1,10 +1,7 @@
 using AnalysisStudio.Controls;
-using AnalysisStudio.Controls.Analysis;
-using AnalysisStudio.Controls.Plot2D;
 using AnalysisStudio.Document;
 using AnalysisStudio.Document.Calibration;
 using AnalysisStudio.NanoIR;
-using AnalysisStudio.PlotHelpers;
 using Lorvovia.AFMAutomation;
 using Lorvovia.Config;
 using Lorvovia.Controls;

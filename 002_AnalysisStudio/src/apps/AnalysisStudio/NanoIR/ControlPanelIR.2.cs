@@ -12,14 +12,9 @@ using Lorvovia.Config;
 using Lorvovia.Utilities;
 using System.Runtime.InteropServices;
 using System.Threading;
-using Lorvovia.Marshalling;
-using Lorvovia.Review;
-using Lorvovia.PlugIns.IR.Bridge;
 using Lorvovia.Logger;
-using Mirage;
 using Utilities = Lorvovia.Utilities.Utilities;
 using AnalysisStudio.AFM;
-using AnalysisStudio.NanoIR.RealForceFC;
 
 namespace AnalysisStudio.NanoIR
 {

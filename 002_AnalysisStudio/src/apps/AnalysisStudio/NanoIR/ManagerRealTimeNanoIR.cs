@@ -9,14 +9,11 @@ using System.Windows.Forms;
 using Lorvovia.Data;
 using Lorvovia.PlugIns;
 using Lorvovia.Metric;
-using Lorvovia.Settings;
 using Lorvovia.Config;
 using AnalysisStudio.Actuators;
 using AnalysisStudio.Hyperspectral;
-using Lorvovia.NanoTA6711Serial;
 using Lorvovia.IIC;
 using Lorvovia.IRLaserCtrl;
-using DAQ;
 
 
 namespace AnalysisStudio.NanoIR

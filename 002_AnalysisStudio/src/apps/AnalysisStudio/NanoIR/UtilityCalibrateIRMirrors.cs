@@ -14,18 +14,13 @@ using Lorvovia.Metric;
 using Lorvovia.Plot;
 using Lorvovia.Plot2D;
 using Lorvovia.Controls;
-using Lorvovia.IR;
-using Lorvovia.Interferometers;
 using Lorvovia.Utilities;
 using Lorvovia.Utilities.MessageBox;
-using Lorvovia.Utilities.RegistryEdits;
 
-using AnalysisStudio.IRLaserCtrl;
 using AnalysisStudio.Actuators;
 using System.Xml.Serialization;
 using PointMap = System.Collections.Generic.KeyValuePair<short, short>;
 using Target = System.Collections.Generic.KeyValuePair<System.Windows.Point, System.Windows.Point>;
-using IRlibUtilities.UnitFormatting;
 
 namespace AnalysisStudio.NanoIR
 {

@@ -12,13 +12,11 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Lorvovia.Utilities.MessageBox;
 using AnalysisStudio.NanoIR;
-using Lorvovia.IR6455Usb;
 using Lorvovia.Config;
 using System.Timers;
 using Lorvovia.Controls;
-using Lorvovia.Interferometers;
 using AnalysisStudio.Controls;
-using Logger;
+using Lorvovia.Logger;
 using Lorvovia.IRLaserCtrl;
 
 namespace AnalysisStudio.NanoIR

@@ -12,17 +12,11 @@ using Lorvovia.Metric;
 using Lorvovia.Plot;
 using System.Drawing.Drawing2D;
 using System.Text.RegularExpressions;
-using Lorvovia.Interferometers;
-using Lorvovia.Instrument;
 using Lorvovia.Config;
-using NationalInstruments.Restricted;
 using NationalInstruments.Analysis.Conversion;
 using System.Linq;
-using Lorvovia.ZurichReader;
-using AnalysisStudio.SequentialAcquisition;
-using Lorvovia.Hardware;
-using Exceptions;
-using Logger;
+using Lorvovia.Exceptions;
+using Lorvovia.Logger;
 using System.Runtime.CompilerServices;
 
 namespace AnalysisStudio.SNOM

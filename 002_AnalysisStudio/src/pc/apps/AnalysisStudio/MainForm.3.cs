@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using AnalysisStudio.AFM;
 using Lorvovia.AXD;
-using Exceptions;
+using Lorvovia.Exceptions;
 using Microsoft.Win32;
 
 namespace AnalysisStudio

@@ -1,24 +1,15 @@
 using Lorvovia.AFMAutomation.Nanoscope;
-using Lorvovia.AIHDF5;
 using Lorvovia.Controls;
 using Lorvovia.Metric;
 using Lorvovia.Plot;
-using Lorvovia.Plot.TwoDimensional;
-using Lorvovia.Plot.TwoDimensional.Contours;
-using Lorvovia.Plot.TwoDimensional.Curves;
-using Lorvovia.Plot.TwoDimensional.Markers;
-using Lorvovia.Plot.TwoDimensional.Renderers;
 using Lorvovia.PlugIns;
 using Lorvovia.PlugIns.Analysis;
 using Lorvovia.PlugIns.Analysis2D;
-using Lorvovia.VersionInfo;
 using AnalysisStudio.Document.Calibration;
 using Aerotech.Common.Exceptions;
 using Aerotech.Ensemble;
-using Exceptions;
-using Logger;
-using SpectrumExplorer.Model.Export;
-using SpectrumExplorer.Model.SpectraDataVisualization;
+using Lorvovia.Exceptions;
+using Lorvovia.Logger;
 using System;
 using System.Collections.Concurrent;
 using System.Drawing;
@@ -26,7 +17,7 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Forms;
-using Utilities;
+using Lorvovia.Utilities;
 using System.Windows.Interop;
 
 namespace AnalysisStudio

@@ -13,8 +13,8 @@ using Lorvovia.Controls;
 using Lorvovia.Metric;
 using Lorvovia.PlugIns;
 using Lorvovia.PlugIns.Analysis;
-using Exceptions;
-using Logger;
+using Lorvovia.Exceptions;
+using Lorvovia.Logger;
 using AnalysisStudio.AFMPlus;
 using Lorvovia.AXD;
 

@@ -5,19 +5,14 @@ using System.Threading;
 
 using Lorvovia.Config;
 using Lorvovia.Data;
-using Lorvovia.Data.Transfer;
-using Lorvovia.Data.AXD;
 using Lorvovia.Metric;
 using Lorvovia.Plot;
 using AnalysisStudio.Actuators;
-using AnalysisStudio.MultiAircale.OPO;
 using AnalysisStudio.Sweep;
 using AnalysisStudio.NanoIR;
-using Exceptions;
-using Lorvovia.AIData;
+using Lorvovia.Exceptions;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
-using Logging;
 
 namespace AnalysisStudio.SNOM
 {

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Lorvovia.Metric;
 using Microsoft.Win32;
-using Exceptions;
+using Lorvovia.Exceptions;
 
 namespace AnalysisStudio.AFM
 {

@@ -8,14 +8,11 @@ using Lorvovia.Data;
 using Lorvovia.Config;
 using Lorvovia.Config.ConfigFileMirage;
 using Lorvovia.Controls;
-using Lorvovia.Forms;
 using System.Drawing;
 using Lorvovia.Plot;
 using NationalInstruments.UI;
 using System.Linq;
 using Lorvovia.AFMAutomation.Nanoscope;
-using Lorvovia.DataInterface.MirIR2;
-using NationalInstruments.UI.WinForms;
 
 namespace AnalysisStudio.Mirage
 {

@@ -1,9 +1,7 @@
 using System.Linq;
 using AnalysisStudio.Actuators;
 using AnalysisStudio.AFM;
-using Lorvovia.PlugIns.Analysis.Axis;
 using Lorvovia.Plot;
-using AnalysisStudio.AFM.Nanoscope;
 
 namespace AnalysisStudio
 {

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using AnalysisStudio.AFM;
-using AnalysisStudio.AFM.Nanoscope;
 using AnalysisStudio.Hardware;
-using AnalysisStudio.IR;
 using API.Mountains.Version1;
 using Lorvovia.Plot;
 using WeifenLuo.WinFormsUI;

@@ -2,9 +2,7 @@ using System.Threading;
 using System.Windows.Forms;
 
 using Lorvovia;
-using Lorvovia.nanoTA6711Serial;
 using Lorvovia.Stage;
-using Lorvovia.Interferometers;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.AXD;
 

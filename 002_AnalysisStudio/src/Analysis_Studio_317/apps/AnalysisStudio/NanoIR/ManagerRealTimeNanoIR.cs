@@ -7,20 +7,15 @@ namespace AnalysisStudio.NanoIR {
     using Lorvovia.Plot;
     using Lorvovia.Config;
     using Lorvovia.Data;
-    using Lorvovia.Hardware;
     using Lorvovia.Metric;
-    using Lorvovia.Models;
-    using Lorvovia.Interferometers;
     using Lorvovia.Controls;
     using Lorvovia.Ir6455Usb;
     using Lorvovia.IRLaserCtrl;
     using Lorvovia.IIC;
     using Lorvovia.Stage;
     using Lorvovia.PlugIns;
-    using Lorvovia.AFMAutomation.Nanoscope.Interfaces;
     using global::Utilities;
     using Aerotech.Ensemble;
-    using Lorvovia.ZurichAPI;
     using TemperatureResult = Lorvovia.AFMAutomation.Nanoscope.Types.TemperatureResult;
     using System.Windows.Media;
 
@@ -34,15 +29,12 @@ namespace AnalysisStudio.NanoIR {
     using Point = System.Windows.Point;
     using Color = System.Windows.Media.Color;
     using Excpt = Lorvovia.Exceptions;
-    using NationalInstruments.Analysis.Function;
     using System.Windows;
 
     using FovInfoMagnification = AnalysisStudio.AFM.utility_behaviors.Formats.FieldOfViewInformation.Magnification;
     using IRPhotodiodeLocation = AnalysisStudio.AFM.utility_behaviors.Formats.FieldOfViewInformation.IRPhotodiodeLocation;
 
-    using AnalysisStudio.Optics;
     using AnalysisStudio.AFM;
-    using AnalysisStudio.AFM.utility_behaviors; // Used in FindSpot utility.
 
     public partial class ManagerRealTimeNanoIR : ManagerRealTime, IOptimizeProvider, ILaserControl, AnalysisStudio.Hyperspectral.IHyperProvider {
 

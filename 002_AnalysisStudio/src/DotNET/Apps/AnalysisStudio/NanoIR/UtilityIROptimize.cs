@@ -5,7 +5,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Lorvovia.AXD;
 using Lorvovia.Config;
-using Lorvovia.Config.Actuator;
 using Lorvovia.Data;
 using Lorvovia.Metric;
 using Lorvovia.Plot;
@@ -20,8 +19,8 @@ using NationalInstruments.Analysis.Dsp;
 using AnalysisStudio.Actuators;
 using AnalysisStudio.Controls;
 
-using Exceptions;
-using Utilities;
+using Lorvovia.Exceptions;
+using Lorvovia.Utilities;
 
 namespace AnalysisStudio.NanoIR
 {

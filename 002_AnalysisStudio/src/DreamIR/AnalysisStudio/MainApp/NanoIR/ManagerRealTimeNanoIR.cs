@@ -4,9 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
-using Lorvovia.Interferometers;
 using Lorvovia.Plot;
-using Lorvovia.VersionInfo;
 using Lorvovia.AFMAutomation;
 using Lorvovia.AFMAutomation.Nanoscope;
 using Lorvovia.IIC;
@@ -23,7 +21,6 @@ using Utilities = Lorvovia.Utilities;
 
 
 
-using Lorvovia.ZurichIR;
 
 namespace AnalysisStudio.NanoIR
 {

@@ -1,7 +1,5 @@
 using Lorvovia;
 using Lorvovia.Data;
-using Lorvovia.Interferometers;
-using Lorvovia.IR6455Engine;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.Metric;
 using Lorvovia.Plot;
@@ -9,10 +7,7 @@ using Lorvovia.Plot2D;
 using Lorvovia.Stage;
 using Lorvovia.Zurich;
 using AnalysisStudio.AFM;
-using AnalysisStudio.Input;
 using AnalysisStudio.Video;
-using CmdLib;
-using LicControlClass;
 using nanoTA6711Serial;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using System.Threading;
 using Lorvovia.Metric;
-using IR6455EZ4AXIS;
 using Lorvovia.Config;
 
 namespace AnalysisStudio.Actuators

@@ -2,9 +2,8 @@ using System;
 using System.Xml.Serialization;
 using Lorvovia.Metric;
 using Lorvovia.Ir6455Usb;
-using IR6455EZ4AXIS;
-using Logger;
-using Utilities;
+using Lorvovia.Logger;
+using Lorvovia.Utilities;
 
 namespace AnalysisStudio.Actuators
 {

@@ -6,43 +6,24 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Media;
 using Logger = Utilities.Logging.Logger;
-using Ensemble;
 using Aerotech;
-using Lorvovia.MirageServices.Origin.Mirage;
 
-using Lorvovia.NanoAFM_API;
 using NationalInstruments.Analysis.Math;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 using Lorvovia.Data;
 using System.Resources;
 using Microsoft.Win32;
-using ModesControl.NanoIRDetectors;
-using Lorvovia.Alg.RealTimeFocus;
 using Lorvovia.AXD;
 using Lorvovia.Config;
 using Lorvovia.Metric;
 using Lorvovia.Plot;
 using Lorvovia.Plot2D;
 using Lorvovia.Plot2D.WPF;
-using Lorvovia.RealTimeManagement;
 using AnalysisStudio.Actuators;
-using Lorvovia.IDS;
-using Lorvovia.IRLaserControl;
-using Lorvovia.IRLaserControl.Laser;
-using Lorvovia.Mirage;
-using Lorvovia.IR.DAQP262;
-using Lorvovia.LicControlClass;
-using Lorvovia.Log.LogManager;
-using Lorvovia.Mirage.Laser;
 using System.Windows.Forms;
 using Lorvovia;
-using Lorvovia.AFMAutomation.Nanoscope.AdvancedMeasurements;
-using AnalysisStudio.NanoThermal;
-using TechnologyResources;
 using Aerotech.Common;
-using Lorvovia.Analysis;
-using Lorvovia.Mirage.Focussing;
 
 namespace AnalysisStudio.NanoIR
 {

@@ -1,7 +1,6 @@
 using Lorvovia.Controls;
 using Lorvovia.Metric;
 using Lorvovia.Stage;
-using AnalysisStudio.TAServer;
 using AnalysisStudio.Vesta;
 using System;
 using System.ComponentModel;

@@ -19,7 +19,6 @@ using Lorvovia.Plot;
 using Lorvovia.PlugIns;
 using Lorvovia.PlugIns.Analysis;
 using Lorvovia.Utilities;
-using Lorvovia.Utilities.Logging;
 using Lorvovia.Metric.Wpf;
 using AnalysisStudio.Actuators;
 using AnalysisStudio.NanoIR;

@@ -1,5 +1,4 @@
 using Lorvovia.Config;
-using Lorvovia.Interferometers;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -8,7 +8,7 @@ using System.Windows.Forms.Integration;
 using Lorvovia.Metric;
 using Lorvovia.Plot;
 
-using Exceptions;
+using Lorvovia.Exceptions;
 
 using Overlay = Lorvovia.Plot.IOverlayProperties;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Lorvovia.Data;
-using Lorvovia.AFMI;
 using Lorvovia.Stage;
 using Lorvovia.AFMAutomation;
 using AnalysisStudio.Sweep;

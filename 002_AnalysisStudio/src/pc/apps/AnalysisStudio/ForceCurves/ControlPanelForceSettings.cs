@@ -1,5 +1,4 @@
 using Lorvovia.Data;
-using Lorvovia.LIB.Realtime.FeedbackLoop;
 using Lorvovia.Metric;
 using AnalysisStudio.Sweep;
 using NationalInstruments.UI;

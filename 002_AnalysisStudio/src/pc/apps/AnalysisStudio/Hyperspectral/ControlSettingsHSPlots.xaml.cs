@@ -4,9 +4,7 @@ using System.Linq;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Media;
-using AnalysisStudio.Dialogs;
 using Lorvovia.PlotWPF;
-using Lorvovia.PlotWPF.Views;
 using Lorvovia.Metric;
 using Xceed.Wpf.Toolkit;
 

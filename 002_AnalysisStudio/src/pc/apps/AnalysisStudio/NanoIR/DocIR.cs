@@ -3,34 +3,23 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Timers;
 using System.Windows.Forms;
-using AnalysisStudio.Dialogs;
-using AnalysisStudio.IMAGINGDOCUMENT;
-using AnalysisStudio.LicensedChooser;
 using AnalysisStudio.NanoIR;
-using AnalysisStudio.RealtimeUI;
 using AnalysisStudio.SNOM;
-using AnalysisStudio.SpectralProcessing;
 using Lorvovia;
 using Lorvovia.AFMAutomation.Nanoscope;
-using Lorvovia.AIHDF5;
 using Lorvovia.Controls;
-using Lorvovia.Metric.Properties;
-using Lorvovia.NanoIR2;
 using Lorvovia.PlugIns.Analysis;
 using Lorvovia.PlugIns.Analysis2D;
 using Lorvovia.Plot;
-using CmdLib;
 using NationalInstruments;
 using NationalInstruments.Analysis.SpectralMeasurements;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 using WeifenLuo.WinFormsUI.Docking;
 using Lorvovia.Metric;
-using NationalInstruments.Analysis.AddOns;
 using AnalysisStudio.Controls;
 using System.Xml.Serialization;
 using AnalysisStudio.BroadbandFTIR;
-using Lorvovia.PlugIns.AnalysisDialogs;
 
 namespace AnalysisStudio
 {

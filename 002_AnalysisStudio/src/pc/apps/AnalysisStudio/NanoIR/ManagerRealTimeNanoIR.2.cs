@@ -4,15 +4,12 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Controls;
 using System.Windows.Forms;
-using Lorvovia.AISpecExtensions;
-using Lorvovia.Common;
 using Lorvovia.Config;
 using Lorvovia.Controls;
 using Lorvovia.Data;
 using Lorvovia.IRLaserCtrl;
 using Lorvovia.Ir6455Usb;
-using Corecomponents.AuxComponents;
-using Exceptions;
+using Lorvovia.Exceptions;
 using AnalysisStudio.Hyperspectral;
 using Lorvovia.Metric;
 using Lorvovia.Stage;
@@ -21,9 +18,6 @@ using System.Collections.Concurrent;
 
 namespace AnalysisStudio.NanoIR
 {
-	using AnalysisStudio.WPFControls;
-	using CommandQueue;
-	using static AnalysisStudio.WPFControls.FFTCoAvgUtilityControl.CoAvgUtilityManager;
 	using static Lorvovia.Config.ConfigFileNanoIR.NanoIR;
 
 	public partial class ManagerRealTimeNanoIR : ManagerRealTime, IOptimizeProvider, ILaserControl, IHyperProvider

@@ -1,5 +1,4 @@
 using System;
-using System.Activities.Presentation.Model;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -14,31 +13,20 @@ using PointF = System.Windows.Point;
 using AFMLocation = AnalysisStudio.AFM.Location;
 using RectangleF = System.Windows.Rect;
 
-using Lorvovia.AFM.ZurichAPI;
-using Lorvovia.BaseClass;
 using Lorvovia.Config;
 using Lorvovia.PlugIns;
-using Lorvovia.AFM.Stages;
-using Lorvovia.EM;
 using Lorvovia.PlugIns.Analysis;
 using Lorvovia.Metric;
 using Lorvovia.Data;
-using Lorvovia.Data.ALS;
-using Lorvovia.Data.HDF5;
-using Lorvovia.Patterns;
 using Lorvovia.Utilities;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.Exceptions;
 using Lorvovia.IRLaserCtrl;
-using Lorvovia.VersionInfo;
-using Exceptions;
-using Logger;
+using Lorvovia.Exceptions;
+using Lorvovia.Logger;
 
 using AnalysisStudio.AFM;
-using AnalysisStudio.AFM.Ensemble;
-using AnalysisStudio.Dialogs;
 using AnalysisStudio.Document.Calibration;
-using AnalysisStudio.Document.Fitting;
 using AnalysisStudio.Hyperspectral;
 using aui = AnalysisStudio.UI;
 

@@ -5,52 +5,22 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
-using System.ServiceProcess;
 
-using CmdLib;
 
 using Lorvovia;
-using Lorvovia.AFMAutomation.Nanoscopes;
 using Lorvovia.AXD;
-using Lorvovia.AXD.Server;
-using Lorvovia.Calculations;
 using Lorvovia.Data;
 using Lorvovia.Config;
-using AnalysisStudio.Data;
-using AnalysisStudio.Commands;
-using AnalysisStudio.Config;
-using AnalysisStudio.Controllers;
-using AnalysisStudio.Controls.Dialogs;
-using AnalysisStudio.Favorites;
-using AnalysisStudio.Macros;
-using AnalysisStudio.Tools.Spectra;
-using AnalysisStudio.Tools.Timetrace;
-using AnalysisStudio.Motion.Stage;
-using AnalysisStudio.Motion;
-using AnalysisStudio.Motion.HighResTriggered;
-using AnalysisStudio.PositionCalibration;
-using AnalysisStudio.Plugins;
 
-using AnalysisStudio.Dialogs;
-using AnalysisStudio.Calibration;
-using Lorvovia.CommandFramework;
-using AnalysisStudio.Utility.CommandLine;
-using AnalysisStudio.InterferometerSemiAuto;
 using System.Windows.Media.Media3D;
 
-using AnalysisStudio.MultiSpot;
 
 using Lorvovia.IRLaserCtrl;
-using Lorvovia.Config.IRLaserConfig;
 
-using Lorvovia.Actuators;
 
-using Lorvovia.Calculations;
 
 using System.Xml.Serialization;
-using Lorvovia.Hyperspectral;
 
-using Lorvovia.Looping;
 using NationalInstruments;
 using NationalInstruments.Analysis.Dsp;
 using Lorvovia.PlugIns;
@@ -58,15 +28,9 @@ using Lorvovia.PlugIns;
 
 using NationalInstruments.Analysis.Dsp;
 
-using Lorvovia.HardwareServicesClient;
 
-using Lorvovia.IRLaserCtrl.Persistence;
-using Lorvovia.IRLaserCtrl.UI;
-using Lorvovia.Actuators.Tasks;
-using Lorvovia.Actuators.Controls.AnalogWaveformControl;
 
 using System.Runtime.CompilerServices;
-using Lorvovia.DataInterface;
 
 namespace AnalysisStudio.NanoIR
 {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using Lorvovia.Interferometers;
 using Lorvovia.AXD;
 using Lorvovia.PlugIns;
 using Lorvovia.Metric;

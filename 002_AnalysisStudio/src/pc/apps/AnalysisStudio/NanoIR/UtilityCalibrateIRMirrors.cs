@@ -8,13 +8,10 @@ using System.Windows.Forms;
 using System.ServiceModel;
 using System.Runtime.InteropServices;
 
-using Lorvovia.ZurichAPI;
 using Lorvovia.AFMAutomation;
 using Lorvovia.AFMAutomation.Nanoscope;
 
 using Lorvovia.Metric;
-using CmdLib;
-using CmdLib.Infrared;
 
 using Lorvovia.Logger;
 

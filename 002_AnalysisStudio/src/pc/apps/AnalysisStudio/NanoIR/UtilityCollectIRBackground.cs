@@ -5,31 +5,19 @@ using System.Windows.Forms;
 using System.IO;
 using System.Threading;
 using Lorvovia.PlugIns.Analysis;
-using Lorvovia.PlugIns.Analysis.Utilities;
-using Lorvovia.PlugIns.Analysis.Utilities.Image;
 using Lorvovia.IRLaserCtrl;
 using System.Windows.Interop;
 using System.Windows;
-using AnalysisStudio.Document.IRPSD.Domain;
 using System.Windows.Media;
 using AnalysisStudio.Controls;
 using Lorvovia.Metric;
-using AnalysisStudio.Document.Domain;
-using Lorvovia.XML;
-using Lorvovia.Raster.FileSys;
 using Lorvovia.Stage;
 using Lorvovia.Config;
 using Lorvovia.Utilities;
 using Lorvovia.HDF5;
 using System.Linq.Expressions;
-using Lorvovia.Config.ConfigValue;
-using Lorvovia.ZurichAPI;
 using AnalysisStudio.Document.Calibration;
 using Lorvovia.AFMAutomation;
-using Lorvovia.AFMAutomation.Exceptions;
-using Lorvovia.Data.Containers.Hdf5;
-using Lorvovia.Data.Core.Spectrum;
-using Lorvovia.Data.Core.Identifiers;
 
 namespace AnalysisStudio.NanoIR
 {

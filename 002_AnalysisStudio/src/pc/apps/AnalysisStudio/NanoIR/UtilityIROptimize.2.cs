@@ -1,11 +1,7 @@
-using Lorvovia.Actuators.PBT;
 using Lorvovia.Config;
 using Lorvovia.Metric;
 using Lorvovia.PlugIns;
 using Lorvovia.Stage;
-using AnalysisStudio.Database;
-using AnalysisStudio.PlugIns;
-using AnalysisStudio.PlugIns.ConfigurationObjects;
 using NationalInstruments.UI;
 using System;
 using System.Collections.Concurrent;
@@ -19,19 +15,13 @@ using System.Threading;
 using System.Windows.Forms;
 using AnalysisStudio.NanoIR;
 using System.Xml.Serialization;
-using Lorvovia.Interferometers;
 using Lorvovia.IRLaserCtrl;
 using Lorvovia.Utilities;
 using AnalysisStudio.Actuators;
 using AnalysisStudio.CantileverTune;
-using AnalysisStudio.PlugIns.Routines;
 using NationalInstruments;
 using WeifenLuo.WinFormsUI.Docking;
-using Lorvovia.Interferometers.Exceptions;
-using Lorvovia.Port;
 using Microsoft.Win32;
-using Lorvovia.Actuators.Cantilever;
-using Lorvovia.Windows.Forms.Utilities;
 
 
 namespace AnalysisStudio.NanoIR

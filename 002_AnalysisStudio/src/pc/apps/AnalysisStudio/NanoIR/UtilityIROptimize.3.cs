@@ -14,11 +14,8 @@ using Lorvovia.Metric;
 using Lorvovia.Controls;
 using Lorvovia.IRLaserCtrl;
 using Lorvovia.Plot;
-using Lorvovia.Plot.FormIO;
 using Lorvovia.Plot2D;
-using Lorvovia.ZurichAPI;
 
-using AnalysisStudioCommon;
 using AnalysisStudio.Actuators;
 
 

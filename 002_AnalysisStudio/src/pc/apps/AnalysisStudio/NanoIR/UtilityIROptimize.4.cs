@@ -4,7 +4,7 @@
     using Lorvovia.Config;
     using Lorvovia.Metric;
     using AnalysisStudio;
-    using Utilities;
+    using Lorvovia.Utilities;
     using WeifenLuo.WinFormsUI.Docking;
 
 namespace AnalysisStudio.NanoIR

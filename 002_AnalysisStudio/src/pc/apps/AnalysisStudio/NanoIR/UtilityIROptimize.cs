@@ -1,40 +1,26 @@
 using Lorvovia;
-using Lorvovia.AFMAutomationMFP3D;
-using Lorvovia.AFMAutomationNX;
-using Lorvovia.AFMAutomationTT;
-using Lorvovia.APIServices;
 using Lorvovia.AXD;
 using Lorvovia.Config;
-using Lorvovia.Config.Parameters;
 using Lorvovia.Controls;
-using Lorvovia.DataInterface;
 using Lorvovia.IRLaserCtrl;
-using Lorvovia.LicControlClass;
 using Lorvovia.Metric;
-using Lorvovia.Metric.Controls;
 using Lorvovia.Plot;
 using Lorvovia.PlugIns;
 using Lorvovia.PlugIns.Analysis;
-using Lorvovia.PlugIns.DataProcessing;
 using Lorvovia.Stage;
 using AnalysisStudio;
 using AnalysisStudio.Controls;
-using AnalysisStudio.Recipe;
 using Aerotech.Common;
 using Aerotech.Ensemble;
-using CmdLib;
-using Exceptions;
-using Logger;
+using Lorvovia.Exceptions;
+using Lorvovia.Logger;
 using NationalInstruments.UI;
-using nspControls;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using Utilities;
-using static AnalysisStudio.ApiUtils;
-using static AnalysisStudio.UtilityIR;
+using Lorvovia.Utilities;
 
 namespace AnalysisStudio.NanoIR
 {

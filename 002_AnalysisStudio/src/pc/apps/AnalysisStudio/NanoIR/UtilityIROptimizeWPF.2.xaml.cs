@@ -10,21 +10,14 @@ using System.ComponentModel;
 
 using Dic = System.Collections.Generic.Dictionary<object, double[]>;
 
-using Lorvovia.NanoIR;
-using Lorvovia.MessageLogger;
-using Lorvovia.Utility;
 using AnalysisStudio.Actuators;
-using AnalysisStudio.DockWindows;
 using Lorvovia.AFMAutomation.Nanoscope;
 using Lorvovia.Stage;
 using Lorvovia.Config;
 using Lorvovia.Metric;
 using Lorvovia.Plot;
-using Lorvovia.Utils;
 using Lorvovia.Plot2D;
 using Lorvovia.Plot2D.WPF;
-using Lorvovia.Plot2D.Data;
-using Lorvovia.Plot.WPF;
 using Lorvovia.Data;
 
 namespace AnalysisStudio.NanoIR

@@ -7,7 +7,6 @@ using Lorvovia.Plot;
 using Lorvovia.Plot2D.WPF;
 using Lorvovia.Stage;
 using AnalysisStudio.Controls;
-using AnalysisStudio.Dialogs;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;

@@ -4,9 +4,7 @@ using System.Threading;
 using Lorvovia;
 using Lorvovia.AFMAutomation;
 using Lorvovia.PlugIns;
-using Lorvovia.nanoIR;
 using Lorvovia.Ir6455Usb;
-using Lorvovia.MessageExceptions;
 using Lorvovia.Config;
 
 namespace AnalysisStudio.NanoIR

@@ -13,7 +13,6 @@ using Lorvovia.Metric;
 using Lorvovia.Utilities;
 using AnalysisStudio.AFM;
 using AnalysisStudio.Controls;
-using AnalysisStudio.PlugIns;
 
 namespace AnalysisStudio.NanoTA
 {

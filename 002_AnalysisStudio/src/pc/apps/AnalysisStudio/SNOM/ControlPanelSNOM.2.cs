@@ -9,7 +9,6 @@ using System.Windows.Forms;
 
 using Lorvovia;
 using Lorvovia.Data;
-using Lorvovia.AFMAutomation.Settings;
 using Lorvovia.Config;
 using Lorvovia.Metric;
 using Lorvovia.PlugIns;
@@ -24,7 +23,7 @@ using AnalysisStudio.Sweep;
 using S = Lorvovia.AFMAutomation.Settings.SignalPath;
 using FA = Lorvovia.Metric.FormatAs;
 
-using Logger;
+using Lorvovia.Logger;
 
 namespace AnalysisStudio.SNOM
 {

@@ -7,28 +7,17 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using Lorvovia.AxD;
 using Lorvovia.Config;
 using Lorvovia.Config.ConfigFileSNOM;
 using Lorvovia.Controls;
 using Lorvovia.Data;
-using Lorvovia.Interferometers.InterferometerHelper;
-using Lorvovia.Interferometers.LaserControl;
-using Lorvovia.LockinAmplifiers;
 using Lorvovia.Metric;
 using Lorvovia.Plot;
-using Lorvovia.Spin.PFM.Actuator;
-using Lorvovia.Utility;
 using AFMPlugIn = Lorvovia.AxD.AFM.AFMPlugIn;
 using AFMException = Lorvovia.AxD.AFM.AFMException;
 using AnalysisStudio.Actuators;
 using AnalysisStudio.NanoIR;
 using NationalInstruments.UI;
-using AnalysisStudio.Util;
-using Lorvovia.DataInterface;
-using AnalysisStudio.Feature;
-using Lorvovia.Feature;
-using Lorvovia.MovingMessageBox;
 using System.Runtime.CompilerServices;
 
 namespace AnalysisStudio.SNOM

@@ -13,12 +13,8 @@ using Lorvovia;
 using Lorvovia.Controls;
 using Lorvovia.Data;
 using Lorvovia.Metric;
-using Lorvovia.Data.AI;
-using Lorvovia.Data.Beamline;
 using Lorvovia.Config;
 using Lorvovia.IRLaserCtrl;
-using Lorvovia.Actuators;
-using Lorvovia.Plot.WPF;
 using System.Collections.Concurrent;
 
 using AnalysisStudio;

@@ -9,7 +9,7 @@ using NationalInstruments.UI.WindowsForms;
 using Lorvovia.Zurich;
 using Lorvovia.Config;
 using Lorvovia.Data;
-using Exceptions;
+using Lorvovia.Exceptions;
 using Lorvovia;
 
 using StringComparison = System.StringComparison;

@@ -7,7 +7,6 @@ using Lorvovia.Config;
 using Lorvovia.Stage;
 using Lorvovia.Metric;
 using Lorvovia.Utilities;
-using Lorvovia.Controllers;
 
 namespace AnalysisStudio.Vesta
 {

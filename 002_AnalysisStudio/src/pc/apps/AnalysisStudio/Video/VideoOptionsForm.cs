@@ -3,9 +3,7 @@ namespace AnalysisStudio.Video
 	using System;
 	using System.Windows.Forms;
 	using Lorvovia.Config;
-	using Lorvovia.Data.Channels;
 	using Lorvovia.Metric;
-	using Lorvovia.NIUI;
 
 	public partial class VideoOptionsForm : Form
 	{

@@ -5,9 +5,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 
-using Lorvovia.Common.Concrete.Writing;
 using Lorvovia.Data;
-using Lorvovia.Instrument.Support;
 
 using AnalysisStudio.NanoIR;
 

@@ -11,7 +11,6 @@ using Lorvovia.Plot2D;
 using Lorvovia.Plot;
 using Lorvovia.Metric;
 using Lorvovia.PlugIns;
-using AnalysisStudio.AFM.Plot;
 using AnalysisStudio.NuDMA;
 using AnalysisStudio.Sweep;
 using AnalysisStudio.AFM;

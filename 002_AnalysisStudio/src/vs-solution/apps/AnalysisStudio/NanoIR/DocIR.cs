@@ -6,12 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using AnalysisStudio;
-using AnalysisStudio.Dialogs;
-using AnalysisStudio.ImageDisplay;
 using AnalysisStudio.NanoIR;
-using AnalysisStudio.Plugins;
-using AnalysisStudio.Properties;
-using AnalysisStudio.Spectroscopy;
 using Lorvovia;
 using Lorvovia.AXD;
 using Lorvovia.Config;
@@ -19,27 +14,19 @@ using Lorvovia.Data;
 using Lorvovia.Metric;
 using Lorvovia.PlugIns;
 using Lorvovia.PlugIns.Analysis2D;
-using Lorvovia.PlugIns.Imaging;
-using Lorvovia.SPM;
-using Lorvovia.Spectroscopy;
 using Lorvovia.Stage;
 using AnalysisStudio.Actuators;
 using Lorvovia.Plot;
 using Lorvovia.Controls;
-using Lorvovia.BaseLib;
 using WeifenLuo.WinFormsUI.Docking;
 
 using AnalysisStudio.BroadbandFTIR;
 using AnalysisStudio.SNOM;
-using LorvoviaPlugins;
 using Lorvovia.PlugIns.Analysis;
 using AXD = Lorvovia.AXD;
 using NationalInstruments.UI;
-using Lorvovia.Ir;
 using NationalInstruments.UI.WindowsForms;
 using NationalInstruments.Analysis.Math;
-using Lorvovia.Mathematical;
-using Lorvovia.AIHDF5;
 
 namespace AnalysisStudio
 {

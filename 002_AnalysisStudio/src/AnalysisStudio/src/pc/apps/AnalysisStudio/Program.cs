@@ -9,17 +9,13 @@ using System.Threading;
 using System.Windows.Forms;
 
 using Lorvovia;
-using Lorvovia.Common;
 using Lorvovia.Config;
-using Lorvovia.DataInterface;
-using Lorvovia.DataInterface.Common;
 using Lorvovia.Exceptions;
 using Lorvovia.Logger;
 using Lorvovia.Metric;
 using Lorvovia.PlugIns.Analysis;
 using Lorvovia.PlugIns.Analysis2D;
 using Lorvovia.Plot;
-using Lorvovia.Plot.Menus;
 using Lorvovia.Utilities;
 
 using Microsoft.Win32;

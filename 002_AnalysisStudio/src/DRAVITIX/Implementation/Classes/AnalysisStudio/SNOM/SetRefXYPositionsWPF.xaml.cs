@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Lorvovia.Config;
-using AnalysisStudio.KeyPress;
 
 namespace AnalysisStudio.SNOM
 {

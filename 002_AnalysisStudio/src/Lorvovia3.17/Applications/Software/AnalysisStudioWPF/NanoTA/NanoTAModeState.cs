@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Forms;
-using Exceptions;
+using Lorvovia.Exceptions;
 
 namespace AnalysisStudio.NanoTA
 {

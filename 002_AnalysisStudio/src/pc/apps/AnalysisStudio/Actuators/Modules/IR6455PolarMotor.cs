@@ -1,7 +1,6 @@
 using Lorvovia.Config;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.Metric;
-using Lorvovia.VersionInfo;
 using System;
 using System.ComponentModel;
 using System.Linq;

@@ -5,7 +5,7 @@ using System.Threading;
 using Lorvovia.Config;
 using Lorvovia.Metric;
 using Lorvovia.Stage;
-using Logger;
+using Lorvovia.Logger;
 
 namespace AnalysisStudio.Actuators
 {

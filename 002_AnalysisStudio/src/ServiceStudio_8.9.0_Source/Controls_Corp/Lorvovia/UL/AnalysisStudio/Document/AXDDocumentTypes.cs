@@ -8,13 +8,11 @@ using Lorvovia.AXD;
 using Lorvovia.PlugIns;
 using Lorvovia.PlugIns.Analysis;
 
-using AnalysisStudio.Dialogs;
 using AnalysisStudio.Document;
 using AnalysisStudio.Document.Calibration;
 
 using NationalInstruments.UI;
 using Lorvovia.Plot;
-using DataChannels;
 
 namespace AnalysisStudio
 {

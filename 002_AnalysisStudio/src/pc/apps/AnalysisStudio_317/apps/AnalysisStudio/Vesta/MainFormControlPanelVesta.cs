@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using AnalysisStudio.AFM.Engage;
 using AnalysisStudio.NanoTA;
 using Lorvovia;
-using Lorvovia.Interferometers;
 using Microsoft.Win32;
 
 namespace AnalysisStudio

@@ -5,8 +5,6 @@ using Lorvovia.Config;
 using Lorvovia.Metric;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.Stage;
-using Lorvovia.VersionInfo;
-using Lorvovia.Utility;
 using AnalysisStudio.AFM;
 using NativeMethods = Lorvovia.Utility.NativeMethods;
 

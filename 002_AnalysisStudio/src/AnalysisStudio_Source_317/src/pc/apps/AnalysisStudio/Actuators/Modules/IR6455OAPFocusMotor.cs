@@ -2,8 +2,8 @@ using System;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.Metric;
 using System.Threading;
-using Logger;
-using Utilities;
+using Lorvovia.Logger;
+using Lorvovia.Utilities;
 
 namespace AnalysisStudio.Actuators
 {

@@ -11,32 +11,18 @@ using Lorvovia;
 using Lorvovia.Data;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.PlugIns.Analysis;
-using Lorvovia.Ir6455Usb.Exceptions;
 using Lorvovia.Config;
-using Epos;
-using Exceptions;
-using Lorvovia.Interferometers;
+using Lorvovia.Exceptions;
 using SpecificPlots = Lorvovia.WinForms.Plot.SpecificPlot;
 using AnalysisStudio.Actuators;
 using System.Collections.Generic;
 using System;
 using AnalysisStudio.Document.Calibration;
-using AnalysisStudio.Master;
-using AnalysisStudio.NanoIR.Settings;
 
 using XScreenParameter = AnalysisStudio.MainForm.XScreenParameter;
 using YScreenParameter = AnalysisStudio.MainForm.YScreenParameter;
-using Lorvovia.NanoIR;
-using AnalysisStudio.Master.NIGraph;
-using Lorvovia.Ir6455Usb.Util;
-using static Lorvovia.Ir6455Usb.Util.MirageDevice;
-using static Lorvovia.NanoIR.ManagerRealTimeNanoIR.LaserControlDeviceError;
-using AnalysisStudio.NanoIR.SupportingForms;
-using static Lorvovia.Ir6455Usb.Util.IDeviceError;
 using static Lorvovia.Config.ConfigFileMirage.LaserInterlock;
-using Lorvovia.Licensing;
 using ProScaleFittingAlgorithm = AnalysisStudio.Plot.proScaleFittingAlgorithm;
-using AnalysisStudio.NanoIR.Control;
 using NationalInstruments;
 
 namespace AnalysisStudio.NanoIR
