@@ -21,7 +21,6 @@ namespace AnalysisStudio.NanoIR
     using Color = System.Windows.Media.Color;
     using Lorvovia.Metric;
     using Lorvovia.Plot;
-    using HSSettings = AnalysisStudio.SettingsLib;
     using Lorvovia.AXD;
     using Hyperspectral;
 

@@ -11,17 +11,13 @@ using Lorvovia.Data;
 using Lorvovia.Controls;
 using Lorvovia.Utilities;
 using AnalysisStudio.Controls;
-using ArgumentSetParam = Lorvovia.Plot.Settings.ArgumentSetParam;
 using AnalysisStudio.Document.Calibration;
 using Lorvovia.Metric;
-using MeasurementMode = Lorvovia.Hardware.IR.MeasurementMode;
-using SpectralUnits = Lorvovia.Core.SpectralUnits;
 using AXDAFMChannelTuple = System.Collections.Generic.KeyValuePair<string, string>;
 
 namespace AnalysisStudio
 {
     using NanoIR;
-    using SpectraDataConnectStatus = ManagerRealTimeDevice.SpectraDataConnectStatus;
     using BroadbandFTIR;
     using AnalysisStudio.SNOM;
     using System.Drawing;

@@ -23,7 +23,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Control = System.Windows.Forms.Control;
-using ColorsNI = NationalInstruments.UI.ColorsNI;
 using EventArgs = System.EventArgs;
 using AnalysisStudio.AFM;
 using Aerotech.Ensemble;

@@ -27,17 +27,13 @@ using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 using Lorvovia.Utilities;
 using WeifenLuo.WinFormsUI.Docking;
-using CursorDisplayInfo = AnalysisStudio.Controls.CursorDisplayInfo;
 using PointF = System.Windows.Point;
 using Point = System.Drawing.Point;
 using Color = System.Drawing.Color;
 using Button = System.Windows.Forms.Button;
 using Lorvovia.Exceptions;
 using Lorvovia.Stage;
-using IR_Block = AnalysisStudio.Controls.IR_Block;
 using Line = System.Windows.Shapes.Line;
-using Rectangle = Lorvovia.Metric.Rectangle;
-using Point1D = Lorvovia.Metric.Point1D;
 using System.Linq.Expressions;
 
 namespace AnalysisStudio.Sweep {

@@ -19,11 +19,8 @@ using AnalysisStudio.Actuators;
 using AnalysisStudio.NanoIR;
 using AnalysisStudio.SNOM;
 using AnalysisStudio.BroadbandFTIR;
-using Opus = AnalysisStudio.BroadbandFTIR.Opus;
-using DataSet = Lorvovia.Data.DataSet;
 using BFTIR = AnalysisStudio.BroadbandFTIR;
 using Lorvovia.Utilities.MessageBox;
-using MM = global::AnalysisStudio.MathMatrices;
 using Lorvovia.AFMAutomation;
 
 namespace AnalysisStudio

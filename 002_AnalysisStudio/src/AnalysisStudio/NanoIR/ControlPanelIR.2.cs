@@ -21,7 +21,6 @@ using Lorvovia.Stage;
 using Lorvovia.Metric;
 using AnalysisStudio.Actuators;
 using IRLaserCtrl=Lorvovia.IRLaserCtrl;
-using LorvoviaParam = Lorvovia.ParameterNotifications;
 using Lorvovia.Exceptions;
 using System.Windows.Forms.Integration;
 using AFM = Lorvovia.AFM.AFM;

@@ -10,11 +10,9 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Shapes;
 
-using Line = NationalInstruments.UI.Line;
 
 using NIPlot = NationalInstruments.UI.WaveformPlot;
 
-using SweepLoopData = Lorvovia.DataInterface.FileStructures.SweepLoopData;
 
 namespace AnalysisStudio.Sweep
 {

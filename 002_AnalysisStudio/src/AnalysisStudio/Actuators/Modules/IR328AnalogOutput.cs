@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using Lorvovia.Config;
 using Lorvovia.IR328;
 using Lorvovia.Metric;
-using ConfigMetric = Lorvovia.Config.ConfigMetric;
 using DataValue = Lorvovia.Metric.DataValue;
 using static Lorvovia.IR328.IR328Serial;
 

@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Diagnostics;
 
-using Logger = Utilities.Logger;
 using Lorvovia;
 using Lorvovia.Utilities;
 using Lorvovia.Config;

@@ -15,7 +15,6 @@ using Lorvovia.Data;
 using AnalysisStudio.SNOM;
 
 using Logger = Lorvovia.Logger.Logger;
-using LogLevel = Lorvovia.Logger.LogLevel;
 
 namespace AnalysisStudio
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using Exceptions = Lorvovia.Config.ConfigFileHelpers.Exceptions;
 using System.ComponentModel;
 using Lorvovia.Metric;
 using System.Xml;

@@ -1,6 +1,5 @@
 using System;
 
-using Exceptions = Lorvovia.Config.ConfigFileHelpers.Exceptions;
 using System.Xml.Serialization;
 using Lorvovia.Metric;
 

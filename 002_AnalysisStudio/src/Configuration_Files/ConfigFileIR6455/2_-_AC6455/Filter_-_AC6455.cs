@@ -1,4 +1,3 @@
-using Exceptions = Lorvovia.Config.ConfigFileHelpers.Exceptions;
 using Lorvovia.Metric;
 using System.Xml.Serialization;
 using NationalInstruments.UI.WindowsForms;

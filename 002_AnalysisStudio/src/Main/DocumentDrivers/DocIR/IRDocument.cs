@@ -16,7 +16,6 @@ using NationalInstruments.UI.WindowsForms;
 using Lorvovia.Controls;
 using Lorvovia.Config;
 using AnalysisStudio.Controls;
-using TabControl = Lorvovia.Controls.TabControl;
 using AnalysisStudio.NanoIR;
 using NationalInstruments.Analysis.Dsp;
 using AnalysisStudio.SNOM;

@@ -16,11 +16,7 @@ using Lorvovia.Utilities.MessageBox;
 using Aerotech;
 using AnalysisStudio.AFM;
 
-using ManagedBoxcar = Lorvovia.Ir6455Usb.ManagedBoxcar;
 using NationalInstruments.UI;
-using ViewPt = Lorvovia.Controls.ThreeByThree.ViewPt;
-using ReadOnlyViewPt = Lorvovia.Controls.ThreeByThree.ReadOnlyViewPt;
-using Interferometers = Lorvovia.Interferometers;
 
 using NamedSizeF = System.Collections.Generic.KeyValuePair<string, System.Drawing.SizeF>;
 using System.Collections.Concurrent;

@@ -25,10 +25,6 @@ using WeifenLuo.WinFormsUI.Docking;
 using MessageBoxEx = Lorvovia.Utilities.MessageBox.Forms;
 using Lorvovia.AFMAutomation.Nanoscope;
 using AnalysisStudio.NanoTA;
-using ZurichPlugin = Lorvovia.PlugIns.ZurichPlugin;
-using ZeddRsgPlugin = Lorvovia.PlugIns.ZeddRsgPlugin;
-using ReScanRSGPlugin = Lorvovia.PlugIns.ReScanRSGPlugin;
-using uEye = uEyeDotNet.UEye;
 
 namespace AnalysisStudio
 {

@@ -16,7 +16,6 @@ namespace AnalysisStudio.NanoIR {
     using Lorvovia.PlugIns;
     using global::Utilities;
     using Aerotech.Ensemble;
-    using TemperatureResult = Lorvovia.AFMAutomation.Nanoscope.Types.TemperatureResult;
     using System.Windows.Media;
 
     using Lorvovia.PlugIns.Analysis;
@@ -31,8 +30,6 @@ namespace AnalysisStudio.NanoIR {
     using Excpt = Lorvovia.Exceptions;
     using System.Windows;
 
-    using FovInfoMagnification = AnalysisStudio.AFM.utility_behaviors.Formats.FieldOfViewInformation.Magnification;
-    using IRPhotodiodeLocation = AnalysisStudio.AFM.utility_behaviors.Formats.FieldOfViewInformation.IRPhotodiodeLocation;
 
     using AnalysisStudio.AFM;
 

@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Media;
-using Logger = Utilities.Logging.Logger;
 using Aerotech;
 
 using NationalInstruments.Analysis.Math;

@@ -10,11 +10,9 @@ using Lorvovia.Plot;
 
 using Lorvovia.Exceptions;
 
-using Overlay = Lorvovia.Plot.IOverlayProperties;
 
 namespace AnalysisStudio.Force
 {
-    using Trigger = Lorvovia.PlugIns.Analysis.Trigger;
     
     /// <summary>
     /// This is the Force panel used to control one of more force curve acquisitions.

@@ -10,7 +10,6 @@ using System.Xml.Serialization;
 using NationalInstruments.DAQmx;
 
 using PointF = System.Windows.Point;
-using AFMLocation = AnalysisStudio.AFM.Location;
 using RectangleF = System.Windows.Rect;
 
 using Lorvovia.Config;
@@ -28,7 +27,6 @@ using Lorvovia.Logger;
 using AnalysisStudio.AFM;
 using AnalysisStudio.Document.Calibration;
 using AnalysisStudio.Hyperspectral;
-using aui = AnalysisStudio.UI;
 
 namespace AnalysisStudio.NanoIR
 {

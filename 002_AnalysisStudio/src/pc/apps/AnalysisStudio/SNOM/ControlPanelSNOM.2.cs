@@ -20,8 +20,6 @@ using NationalInstruments.UI.WindowsForms;
 using AnalysisStudio.Actuators;
 using AnalysisStudio.Sweep;
 
-using S = Lorvovia.AFMAutomation.Settings.SignalPath;
-using FA = Lorvovia.Metric.FormatAs;
 
 using Lorvovia.Logger;
 

@@ -13,8 +13,6 @@ using Lorvovia.Controls;
 using Lorvovia.Data;
 using Lorvovia.Metric;
 using Lorvovia.Plot;
-using AFMPlugIn = Lorvovia.AxD.AFM.AFMPlugIn;
-using AFMException = Lorvovia.AxD.AFM.AFMException;
 using AnalysisStudio.Actuators;
 using AnalysisStudio.NanoIR;
 using NationalInstruments.UI;

@@ -15,7 +15,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Forms;
-using DefEdit=Lorvovia.Data.Hdf5.defaults.TopoDataset;
 namespace AnalysisStudio
 {
 	/// <summary>

@@ -15,7 +15,6 @@ using AnalysisStudio.AFM;
 using AnalysisStudio.NanoIR;
 
 using StagePosition = Lorvovia.Stage.StagePosition;
-using ZIConfig = Lorvovia.ZurichAPI.ConfigFileLockinConfiguration;
 
 namespace Lorvovia.Config
 {

@@ -1,5 +1,4 @@
 using Lorvovia.Config;
-using NativeMethods = Lorvovia.Utility.NativeMethods;
 
 namespace AnalysisStudio.Force
 {

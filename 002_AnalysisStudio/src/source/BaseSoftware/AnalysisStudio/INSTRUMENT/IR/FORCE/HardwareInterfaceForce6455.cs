@@ -6,7 +6,6 @@ using Lorvovia.Metric;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.Stage;
 using AnalysisStudio.AFM;
-using NativeMethods = Lorvovia.Utility.NativeMethods;
 
 namespace AnalysisStudio.Force
 {

@@ -13,7 +13,6 @@ using Lorvovia.Ir6455Usb;
 using Lorvovia.PlugIns.Analysis;
 using Lorvovia.Config;
 using Lorvovia.Exceptions;
-using SpecificPlots = Lorvovia.WinForms.Plot.SpecificPlot;
 using AnalysisStudio.Actuators;
 using System.Collections.Generic;
 using System;
@@ -22,7 +21,6 @@ using AnalysisStudio.Document.Calibration;
 using XScreenParameter = AnalysisStudio.MainForm.XScreenParameter;
 using YScreenParameter = AnalysisStudio.MainForm.YScreenParameter;
 using static Lorvovia.Config.ConfigFileMirage.LaserInterlock;
-using ProScaleFittingAlgorithm = AnalysisStudio.Plot.proScaleFittingAlgorithm;
 using NationalInstruments;
 
 namespace AnalysisStudio.NanoIR

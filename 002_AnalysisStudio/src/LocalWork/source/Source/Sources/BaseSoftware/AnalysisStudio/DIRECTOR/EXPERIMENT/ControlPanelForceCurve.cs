@@ -6,7 +6,6 @@ using Lorvovia.Plot;
 using Lorvovia.Metric;
 using AnalysisStudio.AFM;
 using AnalysisStudio.Force;
-using NativeMethods = Lorvovia.Utility.NativeMethods;
 
 namespace AnalysisStudio.Force
 {
