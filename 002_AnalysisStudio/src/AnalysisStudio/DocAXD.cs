@@ -22,6 +22,7 @@ using static Lorvovia.AXD.Document;
 using Lorvovia.Plot2D;
 
 using Lorvovia.Utilities;
+using Image = System.Drawing.Image;
 
 namespace AnalysisStudio
 {
@@ -278,12 +279,12 @@ namespace AnalysisStudio
 
 		#region virtual Load AXD file functions
 
-		public virtual Document ToAXD()
+		public virtual Lorvovia.AXD.Document ToAXD()
 		{
 			return null;
 		}
 
-		public virtual void LoadAXD(Document doc)
+		public virtual void LoadAXD(Lorvovia.AXD.Document doc)
 		{
 		}
 

@@ -11,7 +11,7 @@ using Lorvovia.Controls;
 using AnalysisStudio.Document.Calibration;
 using Lorvovia.Data;
 using Lorvovia.Metric;
-using Lorvovia.Utilities.MessageBox;
+using static Lorvovia.Utilities.MessageBox;
 
 using AnalysisStudioMirageRT = AnalysisStudio.NanoIR.ManagerRealTimeNanoIR;
 

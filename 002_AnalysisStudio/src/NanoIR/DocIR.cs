@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Lorvovia.Config;
 using Lorvovia.AXD;
 using Lorvovia.Plot;
-using Lorvovia.Config.ConfigFileSNOM;
+using static Lorvovia.Config.ConfigFileSNOM;
 using Lorvovia.Data;
 using Lorvovia.Controls;
 using Lorvovia.Utilities;
@@ -30,7 +30,7 @@ namespace AnalysisStudio
         #region AXD document load/save
 
 
-        public override void LoadAXD(Document doc)
+        public override void LoadAXD(Lorvovia.AXD.Document doc)
         {
             if (doc.GetType() == typeof(DocumentFileAXDIR))
             {

@@ -6,7 +6,7 @@ using Lorvovia.Metric;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.IRLaserCtrl;
 using Lorvovia.Utilities;
-using Lorvovia.Utilities.Exceptions;
+using static Lorvovia.Utilities.Exceptions;
 using Lorvovia.Config;
 using Lorvovia.Data;
 using Lorvovia.PlugIns;

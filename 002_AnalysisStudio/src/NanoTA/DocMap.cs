@@ -18,6 +18,7 @@ using Lorvovia.AXD;
 using Lorvovia.PlugIns;
 
 using AnalysisStudio.Controls;
+using Image = System.Drawing.Image;
 
 namespace AnalysisStudio.NanoTA
 {
@@ -464,7 +465,7 @@ namespace AnalysisStudio.NanoTA
 		/// AXD File Save Function for Map TTM
 		/// </summary>
 		/// <returns></returns>
-		public override Document ToAXD()
+		public override Lorvovia.AXD.Document ToAXD()
 		{
 			// convert all data into an AXD file
 			DocumentFileAXDMap doc = new DocumentFileAXDMap();
@@ -533,7 +534,7 @@ namespace AnalysisStudio.NanoTA
 			return doc;
 		}
 
-		public override void LoadAXD(Document doc)
+		public override void LoadAXD(Lorvovia.AXD.Document doc)
 		{
 			if (doc.GetType() == typeof(DocumentFileAXDMap)) {
 				try {

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using AnalysisStudio.Actuators;
 using Lorvovia.Metric;
-using Lorvovia.Config.ConfigFileSNOM;
+using static Lorvovia.Config.ConfigFileSNOM;
 
 namespace AnalysisStudio.SNOM
 {

@@ -10,7 +10,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using Lorvovia.Metric;
-using Lorvovia.Utilities.MessageBox;
+using static Lorvovia.Utilities.MessageBox;
 using Microsoft.Win32;
 using Lorvovia.Metric.Wpf;
 using AnalysisStudio.Hardware;

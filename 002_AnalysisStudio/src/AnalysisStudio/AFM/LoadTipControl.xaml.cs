@@ -12,7 +12,7 @@ using Xceed.Wpf.Toolkit;
 using Microsoft.Win32;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.Utilities;
-using Lorvovia.Utilities.MessageBox;
+using static Lorvovia.Utilities.MessageBox;
 
 namespace AnalysisStudio.AFM
 {

@@ -20,7 +20,7 @@ using AnalysisStudio.NanoIR;
 using AnalysisStudio.SNOM;
 using AnalysisStudio.BroadbandFTIR;
 using BFTIR = AnalysisStudio.BroadbandFTIR;
-using Lorvovia.Utilities.MessageBox;
+using static Lorvovia.Utilities.MessageBox;
 using Lorvovia.AFMAutomation;
 
 namespace AnalysisStudio

@@ -23,6 +23,8 @@ namespace AnalysisStudio.CantileverTune
     using Lorvovia.Utilities;
     using AnalysisStudio.Sweep;
     using Lorvovia.Controls;
+    using DataTextBox = Lorvovia.Metric.Wpf.DataTextBox;
+    using CantileverTuneConfig = Lorvovia.Config.CantileverTuneConfig;
 
     /// <summary>
     /// Interaction logic for UtilityCantileverTuneWPF.xaml

@@ -10,7 +10,7 @@ using Lorvovia.PlugIns.Analysis;
 
 using AnalysisStudio;
 using AnalysisStudio.NanoIR;
-using AnalysisStudio.NanoIR.UtilityIROptimizeWPF;
+using static AnalysisStudio.NanoIR.UtilityIROptimizeWPF;
 using Lorvovia.Config;
 
 namespace Lorvovia.Config

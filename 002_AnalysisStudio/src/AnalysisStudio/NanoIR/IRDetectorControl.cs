@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Lorvovia.Config.ConfigFileMirage;
+using static Lorvovia.Config.ConfigFileMirage;
 
 namespace AnalysisStudio.NanoIR
 {

@@ -30,6 +30,7 @@ using AnalysisStudio.NanoIR;
 using Microsoft.Win32;
 
 using NationalInstruments.Analysis.Math;
+using DataTextBox = Lorvovia.Metric.Wpf.DataTextBox;
 
 using WinForms = System.Windows.Forms;
 

@@ -1,6 +1,6 @@
 using AnalysisStudio.Actuators;
-using Lorvovia.Config.ConfigFileMirage;
-using Lorvovia.Config.ConfigFileNanoIR;
+using static Lorvovia.Config.ConfigFileMirage;
+using static Lorvovia.Config.ConfigFileNanoIR;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -180,7 +180,7 @@ namespace Lorvovia.Data
         }
 
         [XmlIgnore]
-        public Metric Metric { get { return DataUnit.GetMetric(Units); } }
+        public Lorvovia.Metric.Metric Metric { get { return DataUnit.GetMetric(Units); } }
 
         [XmlIgnore]
         public Prefix Prefix { get { return DataUnit.GetPrefix(Units); } }

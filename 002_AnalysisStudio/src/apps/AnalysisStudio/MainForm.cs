@@ -12,7 +12,7 @@ using Lorvovia.PlugIns;
 using Lorvovia.PlugIns.Analysis;
 using Lorvovia.Config;
 using Lorvovia.Utilities;
-using Lorvovia.Utilities.Calculations;
+using static Lorvovia.Utilities.Calculations;
 using AnalysisStudio.AFM;
 using AnalysisStudio.AFM.Engage;
 using AnalysisStudio.NanoIR;

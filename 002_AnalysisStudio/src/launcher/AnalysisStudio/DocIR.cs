@@ -488,7 +488,7 @@ namespace AnalysisStudio
             m_map.AcceptScanBox();
         }
 
-        public override Document ToAXD()
+        public override Lorvovia.AXD.Document ToAXD()
         {
             DocumentFileAXDIR doc = new DocumentFileAXDIR();
 

@@ -1,5 +1,5 @@
 using System.Xml.Serialization;
-using AnalysisStudio.NanoIR.UtilityIROptimizeWPF;
+using static AnalysisStudio.NanoIR.UtilityIROptimizeWPF;
 
 namespace Lorvovia.Config
 {

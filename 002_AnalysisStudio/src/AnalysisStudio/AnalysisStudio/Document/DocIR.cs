@@ -14,7 +14,7 @@ using AnalysisStudio.NanoIR;
 using Lorvovia.PlugIns.Analysis;
 using Lorvovia.Data;
 using NationalInstruments.UI;
-using Lorvovia.Config.ConfigFileNanoIR;
+using static Lorvovia.Config.ConfigFileNanoIR;
 using Lorvovia.Metric;
 using AnalysisStudio.Controls;
 using AnalysisStudio.SNOM;

@@ -9,7 +9,7 @@ using NationalInstruments.UI;
 using Lorvovia.AXD;
 using Lorvovia.Metric;
 using Lorvovia.Config;
-using Lorvovia.Config.ConfigFileSNOM;
+using static Lorvovia.Config.ConfigFileSNOM;
 using Lorvovia.Data;
 
 using AnalysisStudio.SNOM;

@@ -9,6 +9,7 @@ using Lorvovia.Ir6455Usb;
 using Lorvovia.Stage;
 using Lorvovia.Config;
 using Lorvovia.Data;
+using SampledRange = AnalysisStudio.Hyperspectral.SampledRange;
 
 #pragma warning disable CS1591 // Missing XML comment for publicly visible type or member
 

@@ -12,7 +12,7 @@ using Lorvovia.Ir6455Usb;
 using Lorvovia.IRLaserCtrl;
 using Lorvovia.Stage;
 using Lorvovia.Utilities;
-using Lorvovia.Utilities.MessageBox;
+using static Lorvovia.Utilities.MessageBox;
 using Aerotech;
 using AnalysisStudio.AFM;
 

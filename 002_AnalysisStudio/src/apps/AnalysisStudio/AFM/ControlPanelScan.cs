@@ -14,7 +14,7 @@ using Lorvovia.Metric;
 using Lorvovia.Plot;
 using Lorvovia.Stage;
 using Lorvovia.Utilities;
-using Lorvovia.Utilities.MessageBox;
+using static Lorvovia.Utilities.MessageBox;
 using AnalysisStudio.Force;
 using AnalysisStudio.Sweep;
 using AnalysisStudio;

@@ -10,7 +10,7 @@ using Lorvovia.IRLaserCtrl;
 using Lorvovia.Metric;
 using AnalysisStudio.AFM;
 using AnalysisStudio.Hardware;
-using AnalysisStudio.Hardware.AlignmentLaserControlEBox;
+using static AnalysisStudio.Hardware.AlignmentLaserControlEBox;
 using AnalysisStudio.Sensors;
 using Lorvovia.Exceptions;
 

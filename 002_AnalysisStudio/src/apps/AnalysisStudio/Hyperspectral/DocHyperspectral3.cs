@@ -8,6 +8,7 @@ using Lorvovia.PlugIns;
 using Lorvovia.PlugIns.Analysis;
 
 using NationalInstruments.UI;
+using Image = System.Drawing.Image;
 
 using DataCollection = System.Collections.Generic.IEnumerable<AnalysisStudio.Hyperspectral.HyperspectraData>;
 
@@ -165,12 +166,12 @@ namespace AnalysisStudio.Hyperspectral
         #endregion
 
         #region AXD Methods
-        public override Document ToAXD()
+        public override Lorvovia.AXD.Document ToAXD()
         {
             return m_docWPF.ToAXD();
         }
 
-        public override void LoadAXD(Document doc)
+        public override void LoadAXD(Lorvovia.AXD.Document doc)
         {
             m_docWPF.LoadAXD(doc);
         }

@@ -15,7 +15,7 @@ using Lorvovia.Plot;
 using Lorvovia.Plot2D;
 using Lorvovia.Controls;
 using Lorvovia.Utilities;
-using Lorvovia.Utilities.MessageBox;
+using static Lorvovia.Utilities.MessageBox;
 
 using AnalysisStudio.Actuators;
 using System.Xml.Serialization;

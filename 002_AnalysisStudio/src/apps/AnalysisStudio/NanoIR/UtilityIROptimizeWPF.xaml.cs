@@ -10,7 +10,7 @@ using System.IO;
 using System.Windows.Controls.Primitives;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Lorvovia.Utilities.MessageBox;
+using static Lorvovia.Utilities.MessageBox;
 using AnalysisStudio.NanoIR;
 using Lorvovia.Config;
 using System.Timers;

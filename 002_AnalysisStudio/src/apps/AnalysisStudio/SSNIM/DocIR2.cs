@@ -12,6 +12,7 @@ using Lorvovia.Data;
 using AnalysisStudio.NanoIR;
 using AnalysisStudio.SNOM;
 using NationalInstruments.UI;
+using Image = System.Drawing.Image;
 
 namespace AnalysisStudio
 {
@@ -277,7 +278,7 @@ namespace AnalysisStudio
         }
 
         // Return the contents of the document in AXD file format
-        public override Document ToAXD()
+        public override Lorvovia.AXD.Document ToAXD()
         {
             return m_docIRWPF.ToAXD();
         }
@@ -288,7 +289,7 @@ namespace AnalysisStudio
         }
 
         // Load a AXD document
-        public override void LoadAXD(Document doc)
+        public override void LoadAXD(Lorvovia.AXD.Document doc)
         {
             m_docIRWPF.LoadAXD(doc);
         }

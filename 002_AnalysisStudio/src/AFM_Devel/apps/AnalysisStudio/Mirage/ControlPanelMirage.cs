@@ -6,7 +6,7 @@ using System.Threading;
 using Lorvovia.IRLaserCtrl;
 using Lorvovia.Data;
 using Lorvovia.Config;
-using Lorvovia.Config.ConfigFileMirage;
+using static Lorvovia.Config.ConfigFileMirage;
 using Lorvovia.Controls;
 using System.Drawing;
 using Lorvovia.Plot;

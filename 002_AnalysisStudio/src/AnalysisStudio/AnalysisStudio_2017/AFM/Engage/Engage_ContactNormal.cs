@@ -4,7 +4,7 @@ using System.Linq;
 using Lorvovia.Metric;
 using Lorvovia.Config;
 using AnalysisStudio.Actuators;
-using AnalysisStudio.Actuators.StageMotor;
+using static AnalysisStudio.Actuators.StageMotor;
 using AnalysisStudio.Force;
 namespace AnalysisStudio.AFM.Engage
 {

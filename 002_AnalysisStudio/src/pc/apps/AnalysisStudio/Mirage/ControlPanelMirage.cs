@@ -1,6 +1,6 @@
 using Lorvovia;
 using Lorvovia.Config;
-using Lorvovia.Config.ConfigFileMirage;
+using static Lorvovia.Config.ConfigFileMirage;
 using Lorvovia.Controls;
 using Lorvovia.Data;
 using Lorvovia.Metric;

@@ -8,7 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Lorvovia.Config;
-using Lorvovia.Config.ConfigFileSNOM;
+using static Lorvovia.Config.ConfigFileSNOM;
 using Lorvovia.Controls;
 using Lorvovia.Data;
 using Lorvovia.Metric;

@@ -530,7 +530,7 @@ namespace AnalysisStudio.NanoTA
             return pData;
         }
 
-        public override Document ToAXD()
+        public override Lorvovia.AXD.Document ToAXD()
         {
             DocumentFileAXDNanoTA axdTADocument = new DocumentFileAXDNanoTA();
             axdTADocument.AFMSettings = AFMSettings;
@@ -637,7 +637,7 @@ namespace AnalysisStudio.NanoTA
                 throw new Exception("No data selected.");
         }
 
-        public override void LoadAXD(Document doc)
+        public override void LoadAXD(Lorvovia.AXD.Document doc)
         {
             if (doc.GetType() == typeof(DocumentFileAXDNanoTA))
             {

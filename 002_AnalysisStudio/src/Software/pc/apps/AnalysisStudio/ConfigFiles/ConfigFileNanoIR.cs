@@ -13,6 +13,7 @@ using Lorvovia.Stage;
 using AnalysisStudio;
 using AnalysisStudio.AFM;
 using AnalysisStudio.NanoIR;
+using TTLEdge = AnalysisStudio.AFM.TTLEdge;
 
 using StagePosition = Lorvovia.Stage.StagePosition;
 
