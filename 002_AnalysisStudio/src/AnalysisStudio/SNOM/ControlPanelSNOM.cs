@@ -63,12 +63,6 @@ namespace AnalysisStudio.SNOM
         bool tcLock;
         bool poLock;
 
-        enum RefStatus
-        {
-            InvalidReference,
-            ValidReference
-        }
-
         RefStatus referenceStatus;  // keep track of state of reference interferogram validity
 
         bool suppressWavenumberUpdate = false;

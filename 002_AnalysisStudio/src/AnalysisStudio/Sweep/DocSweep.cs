@@ -110,53 +110,6 @@ namespace AnalysisStudio.Sweep
         }
         #endregion
 
-        #region Component Designer generated code
-
-        private IContainer components;
-        private SplitContainer splitContainer1;
-        private SplitContainer splitContainer2;
-        private ControlTAGraph m_graph;
-        private ControlMultiImageListMap m_map;
-        private ImageList m_ilSignalTree;
-        private TabControl m_tabControl;
-        private TabPage tabGraph;
-        private TabPage tabData;
-        private DataGridView m_dataGrid;
-        private ContextMenuStrip m_signalTreeContextMenu;
-        private ToolStripMenuItem m_copyToolStripMenuItem;
-        private ToolStripMenuItem m_cutToolStripMenuItem;
-        private ToolStripMenuItem m_pasteToolStripMenuItem;
-        private ToolStripSeparator m_formatToolStripSeparator;
-        private ToolStripMenuItem m_copyFormatToolStripMenuItem;
-        private ToolStripMenuItem m_pasteFormatToolStripMenuItem;
-        private ToolStripSeparator toolStripSeparator1;
-        private ToolStripMenuItem m_renameToolStripMenuItem;
-        private ToolStripMenuItem m_deleteToolStripMenuItem;
-        private ToolStripSeparator toolStripSeparator2;
-        private ToolStripMenuItem m_collapseSelectedFoldersToolStripMenuItem;
-        private ToolStripMenuItem m_expandSelectedFoldersToolStripMenuItem;
-        private ToolStripMenuItem m_showToolStripMenuItem;
-        private ToolStripMenuItem hideToolStripMenuItem;
-        private ToolStripMenuItem selectToolStripMenuItem;
-        private ToolStripMenuItem m_selectAllToolStripMenuItem;
-        private ToolStripMenuItem m_selectLikeSignalsToolStripMenuItem;
-        private ToolStripSeparator m_renderToolStripSeparator;
-        private ToolStripMenuItem m_renderSpectraDataToolStripMenuItem;
-        private ControlTAGroupBox m_gbRampList;
-        private ControlDataTree m_dataTree;
-        private ControlTAGroupBox m_gbChannelVisibility;
-        private ControlChannelVisibility m_ctrlChannelVisibility;
-        private ToolStripMenuItem toolStripMenuItem1;
-        private ToolStripMenuItem m_insertFolderToolStripMenuItem;
-        private ToolStripMenuItem m_insertCursorToolStripMenuItem;
-        private ToolStripMenuItem exportToolStripMenuItem;
-        private ToolStripMenuItem fileExportTSVToolStripMenuItem;
-        private ToolStripMenuItem fileExportCSVToolStripMenuItem;
-        private ToolStripMenuItem fileExportGwyddionToolStripMenuItem;
-        private ToolStripSeparator toolStripSeparator3;
-        private TableLayoutPanel tableLayoutPanel1;
-        #endregion
-
         #region RealtimeEnableHandlers
 
         public override void LoadRTEventHandlers()

@@ -122,7 +122,6 @@ namespace AnalysisStudio
 
 		private ManualResetEvent iac2ThreadComplete = new ManualResetEvent(initialState: true);
 
-		private IContainer components;
 
 		private Lorvovia.Controls.ControlTAGroupBox m_gbMapParams;
 

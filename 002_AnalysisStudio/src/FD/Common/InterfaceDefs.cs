@@ -38,9 +38,6 @@ namespace AnalysisStudio
     public delegate void EnableZFeedbackControlsHandler();
     public delegate void DisableZFeedbackControlsHandler();
 
-    public delegate void EditCopyHandler(DocAXD doc);
-    public delegate void EditCutHandler(DocAXD doc);
-    public delegate void EditSelectHandler(DocAXD doc);
 
     public delegate void UpdateMapParametersHandler(MapParameters mapParams);
 

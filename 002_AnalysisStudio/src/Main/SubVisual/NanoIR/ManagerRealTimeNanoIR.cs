@@ -169,23 +169,6 @@ namespace AnalysisStudio.NanoIR
         }
 
 
-        class SweepSpecifier
-        {
-            public readonly ILaserStage stage;
-            public readonly float wnStart, wnInterval;
-            public int numPoints;
-
-            public float wnEnd { get { return wnStart + (numPoints - 1) * wnInterval; } }
-
-            public SweepSpecifier(ILaserStage stage, float wnStart, float wnInterval, int numPoints)
-            {
-                this.stage = stage;
-                this.wnStart = wnStart;
-                this.wnInterval = wnInterval;
-                this.numPoints = numPoints;
-            }
-        }
-
         private Dictionary<ILaserStage, SweepSpecifier> BuildSweepsByStages(ILaser irLaser, double wnStart, double wnInterval, int nPoints)
         {
             Dictionary<ILaserStage, SweepSpecifier> sweepSpecifiers = new Dictionary<ILaserStage, SweepSpecifier>();

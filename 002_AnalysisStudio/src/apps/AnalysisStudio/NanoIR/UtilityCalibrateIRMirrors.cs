@@ -26,30 +26,6 @@ namespace AnalysisStudio.NanoIR
 {
     public partial class UtilityCalibrateIRMirrors : Form
     {
-        public enum SteeringSet
-        {
-            M13M14,
-            M20M30
-        }
-        public enum Strategy
-        {
-            TIP,
-            METER,
-            M20M30,
-            MREF
-        }
-        public enum TableID
-        {
-            M13M14TIP,
-            M13M14METER,
-            M20M30,
-            MREF
-        }
-        public enum SteeringAxis
-        {
-            X,
-            Y
-        }
         private void SetMirrorTableValue(SteeringAxis axis, int index, double value)
         {
             switch (axis)

@@ -370,7 +370,6 @@ namespace AnalysisStudio.SNOM
       }
     }
 
-    PlotVertex _referencePoint;
     public PlotVertex ReferencePoint
     {
       get { return _referencePoint; }

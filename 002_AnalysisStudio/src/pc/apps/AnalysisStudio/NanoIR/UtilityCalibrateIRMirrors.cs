@@ -21,17 +21,6 @@ namespace AnalysisStudio.NanoIR
     {
         #region Nested Types
 
-        private class SettingsCache
-        {
-            public SettingsCache(double pwr, int zoom)
-            {
-                power = pwr;
-                zoomLevel = zoom;
-            }
-
-            public double power;
-            public int zoomLevel;
-        }
 
         #endregion // Nested Types
 

@@ -840,6 +840,5 @@ namespace AnalysisStudio.NanoIR
             }
         }
 
-        private object cachedLocationToken;
     }
 }

@@ -11,7 +11,6 @@ namespace AnalysisStudio.NanoIR
 {
     public partial class UtilityIROptimize : Form, IRegistryPersistence
     {
-        ManagerRealTimeNanoIR m_rtmNanoIR;
     
         /// <summary>
         /// returns an int to use for sorting a list of laser keys by their polarizer values, then use this int for comparing
@@ -84,64 +83,6 @@ namespace AnalysisStudio.NanoIR
             }
         }
         
-        /// <summary>
-        /// Cartesian coordinate class for encapsulating X and Y variables
-        /// </summary>
-        class Coord
-        {
-            public Coord()
-            {
-            }
-
-            public Coord(Coord obj)
-            {
-                Copy(obj);
-            }
-
-            public Coord(double x, double y)
-            {
-                this.x = x;
-                this.y = y;
-            }
-
-            public void Copy(Coord obj)
-            {
-                x = obj.x;
-                y = obj.y;
-            }
-
-            public override string ToString()
-            {
-                return string.Format("({0:0.##}, {1:0.##})", x, y);
-            }
-
-            public void RotateRad(double theta)
-            {
-                double cosval = Math.Cos(theta);
-                double sinval = Math.Sin(theta);
-
-                double xn = x * cosval - y * sinval;
-                double yn = x * sinval + y * cosval;
-
-                x = xn;
-                y = yn;
-            }
-
-            public void RotateDeg(double deg)
-            {
-                RotateRad(deg * Math.PI / 180);
-            }
-
-            public void Translate(double x, double y)
-            {
-                this.x += x;
-                this.y += y;
-            }
-
-            public double x { get; set; }
-            public double y { get; set; }
-        }
-
         enum SteeringAxis
         {
             X, Y

@@ -17,17 +17,6 @@ namespace AnalysisStudio.NanoTA
 	#region Delegates
 
 
-	public delegate void   RxDataPacketHandler(int index, ushort[]   data);
-	public delegate void   RxDataErrorHandler();
-	public delegate void   UpdateHeatingVoltageHandler(DataValue value);
-	public delegate void   UpdateInitStatusHandler(string text);
-	public delegate void   UpdateRampParametersHandler(RampParameters rampParams);
-    public delegate void   RampUpBeginHandler();
-    public delegate void   RampUpCompleteHandler();
-    public delegate void   RampDownBeginHandler();
-    public delegate void   RampDownCompleteHandler(bool preCool);
-    public delegate void   RampTriggeredHandler();
-    public delegate void   SthmMaxVoltageHandler(bool isSthm, double maxVal);
 
 
 	#endregion // Delegates

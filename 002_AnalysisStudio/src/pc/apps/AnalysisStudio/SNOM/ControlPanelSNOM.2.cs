@@ -395,7 +395,6 @@ namespace AnalysisStudio.SNOM
         #region '(Point) Spectra'
 
 
-        private bool usrp_ignore;
         private void UpdateSpectraResolutionParameters()
         {
             if (isLoading || this.DesignMode || usrp_ignore)

@@ -281,7 +281,6 @@ namespace AnalysisStudio.SNOM
 			}
 		}
 
-		bool suppressWavenumberUpdate = false;
 
 		void NanoIR_IRLaserWavelengthChanged(double invCm)
 		{
