@@ -7,7 +7,7 @@ using Lorvovia.AXD;
 namespace AnalysisStudio.Sweep
 {
    [XmlRoot(Namespace = "www.anasysinstruments.com", ElementName = "Document", IsNullable = false)]
-   public class DocumentFileAXDSweep : Document
+   public class DocumentFileAXDSweep : Lorvovia.AXD.Document
    {
       private AXDCollection<AXDSweepGroup> m_groups= new AXDCollection<AXDSweepGroup>();
       private AXDCollection<AnalysisStudio.NanoTA.AXDNanoTAAFMSettings> m_afmSettings = new AXDCollection<AnalysisStudio.NanoTA.AXDNanoTAAFMSettings>();

@@ -16,7 +16,7 @@ using Aerotech.Ensemble.Parameters;
 
 namespace AnalysisStudio.Actuators
 {
-    public class AerotechANT95L : ActuatorBase, IInitializableActuator, IActuatorContinuousMove, IContinuousVelocity, IDistanceSync
+    public class AerotechANT95L : ActuatorBase, IActuator, IInitializableActuator, IActuatorContinuousMove, IContinuousVelocity, IDistanceSync
     {
         #region Module Configuration
         [Serializable]

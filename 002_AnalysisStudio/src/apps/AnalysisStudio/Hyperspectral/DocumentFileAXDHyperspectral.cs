@@ -381,7 +381,7 @@ namespace AnalysisStudio.Hyperspectral
     }
 
     [XmlRoot(ElementName = "Document", Namespace = "www.anasysinstruments.com", IsNullable = false)]
-    public class DocumentFileAXDHyperspectral : Document
+    public class DocumentFileAXDHyperspectral : Lorvovia.AXD.Document
     {
         /// <summary>
         /// Just for the XmlSerializer

@@ -8,7 +8,7 @@ namespace AnalysisStudio.NanoTA
 {
 	#region DocumentFileAXDMap
 	[XmlRoot(Namespace = "www.anasysinstruments.com", ElementName = "Document", IsNullable = false)]
-	public class DocumentFileAXDMap : Document
+	public class DocumentFileAXDMap : Lorvovia.AXD.Document
 	{
 		#region Member Variables
 
@@ -136,7 +136,7 @@ namespace AnalysisStudio.NanoTA
 
 	#region DocumentFileAXDNanoTA
 	[XmlRoot(Namespace = "www.anasysinstruments.com", ElementName = "Document", IsNullable = false)]
-	public class DocumentFileAXDNanoTA : Document
+	public class DocumentFileAXDNanoTA : Lorvovia.AXD.Document
 	{
 
 		#region Member Variables
