@@ -9,7 +9,6 @@ using Lorvovia.IRLaserCtrl;
 using Lorvovia.Config;
 using Lorvovia.Data;
 using Lorvovia.Metric;
-using rtDirector = Lorvovia.AFMAutomation.RealtimeDirector;
 
 namespace AnalysisStudio.NanoIR
 {

@@ -5,7 +5,6 @@ using System.Numerics;
 using Lorvovia;
 using Lorvovia.AXD;
 using Lorvovia.Config;
-using Lorvovia.Config.ConfigFile;
 using Lorvovia.Data;
 using Lorvovia.Metric;
 using Lorvovia.Utilities;

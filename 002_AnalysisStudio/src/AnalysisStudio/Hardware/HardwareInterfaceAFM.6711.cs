@@ -1,4 +1,5 @@
 using System;
+using Lorvovia.Metric;
 
 namespace AnalysisStudio.AFM
 {

@@ -23,7 +23,6 @@ using AnalysisStudio.Actuators;
 using IRLaserCtrl=Lorvovia.IRLaserCtrl;
 using Lorvovia.Exceptions;
 using System.Windows.Forms.Integration;
-using AFM = Lorvovia.AFM.AFM;
 
 namespace AnalysisStudio.NanoIR
 {

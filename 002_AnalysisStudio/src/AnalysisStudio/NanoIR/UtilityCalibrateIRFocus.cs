@@ -338,7 +338,7 @@ namespace AnalysisStudio.NanoIR
         }
 
 
-        private void m_rtManagerNanoIR_RxCoAverageData(Ir6455Usb.CoAverageChannel channel, 
+        private void m_rtManagerNanoIR_RxCoAverageData(Lorvovia.Ir6455Usb.CoAverageChannel channel, 
             int curPt, double[] data, double wavenumber)
         {
             try

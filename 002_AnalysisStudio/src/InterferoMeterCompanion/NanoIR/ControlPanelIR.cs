@@ -15,7 +15,6 @@ using Lorvovia.Ir6455Usb;
 using Lorvovia.Config;
 using Aerotech.Ensemble;
 
-using RTDir = Lorvovia.ManagerRealTime;
 
 using Aerotech.Ensemble;
 

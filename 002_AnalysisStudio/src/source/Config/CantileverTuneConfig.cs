@@ -118,7 +118,7 @@ namespace Lorvovia.Config
         public double PeakOffset_Percent { get; set; } = 0;
 
         /// <inheritdoc/>
-        public override Sweep.SweepParameters ConvertToSweepParameters(double center, double limitMin, double limitMax, ChannelDefinition sweepChannel, List<DataChannel> acqChannels)
+        public override AnalysisStudio.Sweep.SweepParameters ConvertToSweepParameters(double center, double limitMin, double limitMax, ChannelDefinition sweepChannel, List<DataChannel> acqChannels)
         {
             return base.ConvertToSweepParameters(center + Bias, limitMin, limitMax, sweepChannel, acqChannels); ;
         }

@@ -23,7 +23,7 @@ using Lorvovia.AXD;
 
 namespace AnalysisStudio.NanoIR
 {
-    public partial class UtilityIROptimize : Form, Lorvovia.IRegistryPersistence
+    public partial class UtilityIROptimize : Form, IRegistryPersistence
     {
         private DirectorOfRealtimeManagement m_rtDirector;
         private ManagerRealTimeNanoIR m_rtmNanoIR;

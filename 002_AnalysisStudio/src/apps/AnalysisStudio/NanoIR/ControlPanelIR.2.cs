@@ -13,7 +13,7 @@ using Lorvovia.Utilities;
 using System.Runtime.InteropServices;
 using System.Threading;
 using Lorvovia.Logger;
-using Utilities = Lorvovia.Utilities.Utilities;
+using Utilities = Lorvovia.Utilities;
 using AnalysisStudio.AFM;
 
 namespace AnalysisStudio.NanoIR

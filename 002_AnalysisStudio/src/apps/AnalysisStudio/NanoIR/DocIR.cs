@@ -30,7 +30,6 @@ using AnalysisStudio.SNOM;
 using Lorvovia.Exceptions;
 using NationalInstruments.UI;
 using Lorvovia.Utilities;
-using PlugInSmooth = AnalysisStudio.Document.PlugInSmooth;
 
 namespace AnalysisStudio
 {

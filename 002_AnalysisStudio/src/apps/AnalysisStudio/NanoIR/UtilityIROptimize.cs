@@ -16,7 +16,7 @@ using AnalysisStudio.Actuators;
 
 namespace AnalysisStudio.NanoIR
 {
-    public partial class UtilityIROptimize : System.Windows.Forms.Form, Lorvovia.Interfaces.IRegistryPersistence
+    public partial class UtilityIROptimize : System.Windows.Forms.Form, IRegistryPersistence
     {
         #region Methods
 

@@ -14,7 +14,7 @@ namespace AnalysisStudio.NanoIR {
     using Lorvovia.IIC;
     using Lorvovia.Stage;
     using Lorvovia.PlugIns;
-    using global::Utilities;
+    using Lorvovia.Utilities;
     using Aerotech.Ensemble;
     using System.Windows.Media;
 

@@ -15,7 +15,6 @@ using Lorvovia.PlugIns.Analysis;
 
 using AnalysisStudio.Hyperspectral;
 using AnalysisStudio.NanoIR;
-using Exceptions = AnalysisStudio.Exceptions;
 using Logger = Lorvovia.Logger;
 using Utilities = Lorvovia.Utilities;
 

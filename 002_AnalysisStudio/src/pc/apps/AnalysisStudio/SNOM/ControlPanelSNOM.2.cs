@@ -25,7 +25,7 @@ using Lorvovia.Logger;
 
 namespace AnalysisStudio.SNOM
 {
-    public partial class ControlPanelSNOM : ControlPanel, IRealtimeComponent, Lorvovia.PlugIns.IRegistryPersistence, Lorvovia.PlugIns.IArrayController2, ISNOMInterferogramConsumer,
+    public partial class ControlPanelSNOM : ControlPanel, IRealtimeComponent, IRegistryPersistence, IArrayController2, ISNOMInterferogramConsumer,
         ISNOMConsumer, IPointSpectraConsumer, ISNOMBroadbandConsumer
     {
         #region Event Handlers, Other UI

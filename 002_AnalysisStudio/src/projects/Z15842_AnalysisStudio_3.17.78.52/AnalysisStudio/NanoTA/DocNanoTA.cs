@@ -31,7 +31,7 @@ namespace AnalysisStudio.NanoTA
         //Visual Controls
         private System.ComponentModel.IContainer components;
         private SplitContainer m_splitContainerTA;
-        private AnalysisStudio.NanoTA.ControlDataTree m_dataTree;
+        private ControlDataTree m_dataTree;
         private SplitContainer splitContainer2;
         private Lorvovia.Controls.ControlTAGraph m_graph;
         private AnalysisStudio.Controls.ControlMultiImageListMap m_map;
@@ -1535,7 +1535,7 @@ namespace AnalysisStudio.NanoTA
         }
 
         //Selects proper property view based upon whether or not IR parameters are attached
-        private AnalysisStudio.AFM.PropertyView.HeightMapPropertyView SelectPropertyView(PlotObjectHeightMap obj)
+        private HeightMapPropertyView SelectPropertyView(PlotObjectHeightMap obj)
         {
             if (obj.Tags.FirstOrDefault(tag => string.Equals(tag.Name, "LCRPeakTrackEnabled")) != null)
                 return new AnalysisStudio.NanoIR3.Sweep.AFM.PropertyView.LCRHeightMapPropertyView(obj);
@@ -1552,7 +1552,7 @@ namespace AnalysisStudio.NanoTA
             if (obj.Tags.FirstOrDefault(tag => string.Equals(tag.Name, "SNOMWavenumber")) != null)
                 return new AnalysisStudio.NanoIR.PropertyView.SNOMHeightMapPropertyView(obj);
 
-            return new AnalysisStudio.AFM.PropertyView.HeightMapPropertyView(obj);
+            return new HeightMapPropertyView(obj);
         }
 
         private void UpdateTreeVisibility()

@@ -158,7 +158,7 @@ namespace AnalysisStudio.Actuators
 				return new Configuration(this);
 			}
 
-			public override IActuator Create(Config.HardwareContainer hardware)
+			public override IActuator Create(HardwareContainer hardware)
 			{
 				return new R21DPDTRelayFlipper(this);
 			}
