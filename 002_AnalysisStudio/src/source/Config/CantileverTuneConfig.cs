@@ -63,9 +63,9 @@ namespace Lorvovia.Config
         /// <param name="sweepChannel">The channel to sweep.</param>
         /// <param name="acqChannels">The channels to acquire.</param>
         /// <returns></returns>
-        public virtual Sweep.SweepParameters ConvertToSweepParameters(double center, double limitMin, double limitMax, ChannelDefinition sweepChannel, List<DataChannel> acqChannels)
+        public virtual AnalysisStudio.Sweep.SweepParameters ConvertToSweepParameters(double center, double limitMin, double limitMax, ChannelDefinition sweepChannel, List<DataChannel> acqChannels)
         {
-            var sweepParams = new Sweep.SweepParameters()
+            var sweepParams = new AnalysisStudio.Sweep.SweepParameters()
             {
                 Start = Math.Min(Math.Max(center - Range * 0.5, limitMin), limitMax),
                 End = Math.Min(Math.Max(center + Range * 0.5, limitMin), limitMax),

@@ -969,9 +969,9 @@ namespace Lorvovia.Config
         }
     }
     [Serializable]
-    [XmlInclude(typeof (IR328RHTSensor.mr))]
-    [XmlInclude(typeof (IR328FDO2Sensor.mq))]
-    [XmlInclude(typeof (SensirionUSBRHTSensor.mt))]
+    [XmlInclude(typeof (IR328RHTSensor.IR328RHTConfig))]
+    [XmlInclude(typeof (IR328FDO2Sensor.IR328FDO2Config))]
+    [XmlInclude(typeof (SensirionUSBRHTSensor.SensirionRHTConfig))]
     public abstract class SensorConfig
     {
         public enum Signal

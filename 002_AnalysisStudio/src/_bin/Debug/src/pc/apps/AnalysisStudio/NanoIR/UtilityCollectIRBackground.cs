@@ -18,9 +18,6 @@ using System.Collections.Generic;
 using System;
 using AnalysisStudio.Document.Calibration;
 
-using XScreenParameter = AnalysisStudio.MainForm.XScreenParameter;
-using YScreenParameter = AnalysisStudio.MainForm.YScreenParameter;
-using static Lorvovia.Config.ConfigFileMirage.LaserInterlock;
 using NationalInstruments;
 
 namespace AnalysisStudio.NanoIR
