@@ -601,7 +601,7 @@ namespace Lorvovia.Stage
                     }
                     catch (Exception ex)
                     {
-                        Logger.Instance.LogError(ex);
+                        Lorvovia.Logger.Logger.Instance.LogError(ex);
                         tdi_dirty = true;
                         scanCtrl_scan.Reset();
                         _this.Stop();
@@ -614,7 +614,7 @@ namespace Lorvovia.Stage
             }
             catch (Exception ex)
             {
-                Logger.Instance.LogError(ex);
+                Lorvovia.Logger.Logger.Instance.LogError(ex);
                 return;
             }
             finally

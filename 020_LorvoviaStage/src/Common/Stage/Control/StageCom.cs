@@ -28,6 +28,13 @@ namespace Lorvovia.Stage
         private object m_zComObj = null;
         private object m_oaComObj = null;
 
+        // COM exists only on Windows: under Mono the automation objects are the .NET types named by their ProgID
+        // (the NanoScope stand-in, assembly Nanoscope.Automation), as in Lorvovia.AFMAutomation.Nanoscope.
+        private static Type ComType(string progId)
+        {
+            return Type.GetType("Mono.Runtime") == null ? Type.GetTypeFromProgID(progId) : Type.GetType(progId + ", Nanoscope.Automation");
+        }
+
         public override void Dispose()
         {
         }
@@ -36,7 +43,7 @@ namespace Lorvovia.Stage
         {
             try
             {
-                Type type = Type.GetTypeFromProgID("Nanoscope.zApi");
+                Type type = ComType("Nanoscope.zApi");
                 m_zComObj = Activator.CreateInstance(type);
             }
             catch
@@ -49,7 +56,7 @@ namespace Lorvovia.Stage
             // Open Architecture may not be installed, but initialize if it is present.
             try
             {
-                Type type = Type.GetTypeFromProgID("Nanoscope.OpenArchitecture");
+                Type type = ComType("Nanoscope.OpenArchitecture");
                 m_oaComObj = Activator.CreateInstance(type);
             }
             catch

@@ -1,7 +1,6 @@
 using System;
 using System.Configuration;
 using System.Linq;
-using IR6455USB_v2_Cs;
 using System.Xml.Serialization;
 using System.Reflection;
 using Lorvovia.Logger;

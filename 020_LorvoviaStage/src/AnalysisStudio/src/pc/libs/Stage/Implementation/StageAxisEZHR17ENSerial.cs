@@ -4,7 +4,6 @@ using System.IO.Ports;
 using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
-using Metric;
 using Lorvovia.Logger;
 
 namespace Lorvovia.Stage

@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading;
-using IR6455USB_v2_Cs;
 using System.Reflection;
-using Metric;
 using System.Resources;
 using Lorvovia.Logger;
 using System.Runtime;
