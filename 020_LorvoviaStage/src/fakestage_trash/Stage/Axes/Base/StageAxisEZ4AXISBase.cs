@@ -907,7 +907,7 @@ namespace Lorvovia.Stage
             {
                 m_info = _info;
 
-                var obj = m_info as MOTORINFO_EZ4AXISIR6455;
+                var obj = m_info as MOTORINFO_EZ4AXIS;
                 if (obj == null)
                 {
                     throw new ArgumentNullException("Missing motor information.");
