@@ -204,6 +204,6 @@ namespace Lorvovia.Stage
         public void WriteLine<T>(T packet) { lock (Port) { Port.WriteLine(packet.ToString()); } }
         public void Write<T>(T packet) { lock (Port) { Port.Write(packet.ToString()); } }
         public string ReadLine() { lock (Port) { return (Port.ReadLine()); } }
-        public string ReadExisting() { lock (Port) { return (Port.ReadExisting()); } }
+        public string ReadExisting() { lock (Port) { return (Port.BytesToRead > 0 ? Port.ReadExisting() : string.Empty); } } // Mono times out reading nothing
     }
 }
