@@ -1,0 +1,145 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Lorvovia.Stage;
+using Xunit;
+
+namespace AnalysisStudio.Tests.Stage
+{
+    public class StageTests
+    {
+        // AllMotion controller stand-in: '/<id><cmd>R' moves the motor (A absolute, P/D relative, Z home to 0),
+        // '?0' reports the position; replies are '<FF>/0' + status ('`': ready, no error) + data.
+        static string AllMotion(string line, ref int position)
+        {
+            var m = Regex.Match(line, @"^/\d([APDZ])(\d+)R$");
+            if (m.Success)
+            {
+                var n = int.Parse(m.Groups[2].Value);
+                position = m.Groups[1].Value == "A" ? n : m.Groups[1].Value == "P" ? position + n : m.Groups[1].Value == "D" ? position - n : 0;
+            }
+            return "\xFF/0`" + (line.EndsWith("?0") ? position.ToString() : "") + "\r\n";
+        }
+
+        [Fact]
+        public void StageFromAxisTypes_MovesJogsHomesAndStopsAnAllMotionAxis()
+        {
+            int position = 0;
+            using (var device = new SerialDevice("\n", line => AllMotion(line, ref position)))
+            {
+                var stage = StageFactory.CreateStage(new StageComAllMotion(device.Port), "AllMotion", "none", "none");
+                Assert.IsType<StageAxisNone>(stage.AxisY);
+                stage.ConfigAxisX(new MOTORINFO_ALLMOTION
+                {
+                    IsEnabled = true, strIndex = "1", Direction = 1, SpeedMin = 1, SpeedMax = 500,
+                    RangeMin = 0, RangeMax = 1000, UmPerStep = 2, MicrostepsPerStep = 16, MoveCurrent = 50, HoldCurrent = 10,
+                });
+
+                Assert.True(stage.SetPositionX(100));
+                Assert.Equal(100, stage.GetPositionX());
+                Assert.True(stage.MoveRelativeX(-25));
+                Assert.Equal(75, stage.GetPositionX());
+                stage.MoveDirectionX(50);
+                Assert.Equal(1000, stage.GetPositionX());
+                stage.StopX();
+                Assert.False(stage.IsMovingX());
+                Assert.True(stage.AxisX.Home());
+                Assert.Equal(0, stage.GetPositionX());
+
+                Assert.Equal(new[] { "/1F0f0j16m50h10L0R", "/1A800R", "/1D200R", "/1V400R", "/1A8000R", "/1T", "/1Z320000R" },
+                    device.Lines.Where(l => !l.EndsWith("?0") && !l.EndsWith("Q")));
+            }
+        }
+
+        [Fact]
+        public void CreateAxis_RefusesAWrongComAndAnUnknownType()
+        {
+            Assert.Throws<Exception>(() => StageFactory.CreateAxis(new StageComSerial(), "AllMotion"));
+            Assert.Throws<Exception>(() => StageFactory.CreateAxis(new StageComSerial(), "Thorlabs"));
+            Assert.Contains("Unrecognized", Assert.Throws<Exception>(() => StageFactory.CreateAxis(null, "Galvo")).Message);
+        }
+
+        // Prior ProScan III stand-in: positions in microsteps (1 um each), never moving, acceleration 1000 um/s^2,
+        // 10 trigger counts per um; 'R' acknowledges moves, '0' other commands; STAGE lists the stage size.
+        static string Prior(string line, double[] xy)
+        {
+            var f = line.Split(',');
+            switch (f[0])
+            {
+                case "STAGE": return "SIZE_X = 100 MM\rSIZE_Y = 100 MM\rEND\r";
+                case "RES": return "1\r";
+                case "SAS": return "1000\r";
+                case "TRIGGERRES": return "10\r";
+                case "PX": return xy[0] + "\r";
+                case "PY": return xy[1] + "\r";
+                case "S": return f[1] == "?" ? "7\r" : "R\r";
+                case "G": xy[0] = double.Parse(f[1]); xy[1] = double.Parse(f[2]); return "R\r";
+                case "I": case "GR": case "X": case "Y": return "R\r";
+                default: return "0\r";
+            }
+        }
+
+        static StagePositioner PriorStage(SerialDevice device)
+        {
+            var com = new StageComSerial { Port = device.Port };
+            Func<string, MOTORINFO_PRIOR> info = axis => new MOTORINFO_PRIOR
+            {
+                IsEnabled = true, Direction = 1, SpeedMin = 1, SpeedMax = 10000, RangeMin = -5000, RangeMax = 5000,
+                Config = new StageAxisPrior.Configuration { Axis = axis },
+            };
+            MOTORINFO_PRIOR x = info("X"), y = info("Y");
+            var stage = StageFactory.CreateStage(com, x, "ProScanIII", y, "ProScanIII", null, null);
+            stage.ConfigAxisX(x);
+            stage.ConfigAxisY(y);
+            Assert.True(stage.Configure());
+            return stage;
+        }
+
+        [Fact]
+        public void PriorRasterScan_RunsTracesWithTriggersLineByLine()
+        {
+            var xy = new double[] { 0, 50 };
+            using (var device = new SerialDevice("\r", line => Prior(line, xy)))
+            {
+                var scan = Assert.IsAssignableFrom<IScanController>(PriorStage(device).StageXY);
+                scan.Update(new StageScanTiming { RateTraceHz = 1, RateRetraceHz = 1 }, new StageRange(0, 100, 0, 50), 11, 6);
+                scan.Start();
+                for (int i = 0; i < 100 && !device.Lines.Contains("G,120,40"); i++) Thread.Sleep(50);
+                scan.Stop();
+                ((IDisposable)scan).Dispose();
+
+                // overscan 0.5 v^2 / a = 20 um each side at 2 x 100 um x 1 Hz; line 0 at the top (y 50), then y 40
+                var lines = device.Lines.SkipWhile(l => l != "G,120,50").ToArray();
+                Assert.Equal(new[] { "G,120,50", "TRIGGER,1000,-100,X,11,P,10", "G,-20,50" }, lines.Where(l => l.StartsWith("G,") || l.StartsWith("TRIGGER,")).Take(3));
+                Assert.Contains("G,120,40", lines);
+                Assert.True(scan.LineIndex >= 1);
+            }
+        }
+
+        [Fact]
+        public void PriorArray_SetsUpTheTTLTriggeredRasterAndSteps()
+        {
+            var xy = new double[2];
+            using (var device = new SerialDevice("\r", line => Prior(line, xy)))
+            {
+                var array = Assert.IsAssignableFrom<IArrayController>(PriorStage(device).StageXY);
+                var xs = new SampledRange { Start = 10, Increment = 5, NumPoints = 4, Units = "um" };
+                var ys = new SampledRange { Start = 20, Increment = 2, NumPoints = 3, Units = "um" };
+                var start = device.Lines.Length;
+
+                array.Setup(ArrayPattern.Raster, xs, ys, 100, 1, TTLEdge.Falling, 0);
+                array.Arm(true);
+                array.MoveTo(6);
+
+                Assert.Equal(new[] { "I", "G,10,20", "$,S", "TTLDEL,2", "TTLTP,2,0", "TTLACT,2,91,0,0,0", "E", "N,3,2", "X,5,2", "TTLTRG,1", "S,2,1" },
+                    device.Lines.Skip(start));
+                Assert.Equal(7, array.CurPointNum);
+
+                // the disc pattern is not run by this stage: setup fails and leaves the trigger cleared
+                Assert.Throws<Exception>(() => array.Setup(ArrayPattern.Disc, xs, ys, 100, 1, TTLEdge.Rising, 0));
+                Assert.Equal(new[] { "TTLTRG,0", "I", "TTLDEL,2" }, device.Lines.Skip(device.Lines.Length - 3));
+            }
+        }
+    }
+}
