@@ -9,31 +9,39 @@ namespace AnalysisStudio.Tests.Stage
 {
     public class StageTests
     {
-        // AllMotion controller stand-in: '/<id><cmd>R' moves the motor (A absolute, P/D relative, Z home to 0),
-        // '?0' reports the position; replies are '<FF>/0' + status ('`': ready, no error) + data.
-        static string AllMotion(string line, ref int position)
+        // AllMotion controllers on one multi-drop line: '/<id><cmd>R' moves motor <id> (A absolute, P/D relative,
+        // Z home to 0), '?0' reports its position; replies are '<FF>/0' + status ('`': ready, no error) + data.
+        static string AllMotion(string line, int[] position)
         {
-            var m = Regex.Match(line, @"^/\d([APDZ])(\d+)R$");
+            var m = Regex.Match(line, @"^/(\d)([APDZ])(\d+)R$");
             if (m.Success)
             {
-                var n = int.Parse(m.Groups[2].Value);
-                position = m.Groups[1].Value == "A" ? n : m.Groups[1].Value == "P" ? position + n : m.Groups[1].Value == "D" ? position - n : 0;
+                int id = line[1] - '0', n = int.Parse(m.Groups[3].Value);
+                var c = m.Groups[2].Value;
+                position[id] = c == "A" ? n : c == "P" ? position[id] + n : c == "D" ? position[id] - n : 0;
             }
-            return "\xFF/0`" + (line.EndsWith("?0") ? position.ToString() : "") + "\r\n";
+            return "\xFF/0`" + (line.EndsWith("?0") ? position[line[1] - '0'].ToString() : "") + "\r\n";
         }
 
         [Fact]
-        public void StageFromAxisTypes_MovesJogsHomesAndStopsAnAllMotionAxis()
+        public void StageFromAxisTypes_MovesJogsHomesAndStopsAllMotionAndEZHR17ENAxes()
         {
-            int position = 0;
-            using (var device = new SerialDevice("\n", line => AllMotion(line, ref position)))
+            var position = new int[10];
+            var log = Lorvovia.Logger.Logger.Instance; // the program starts the log before the stage logs to it
+            log.Config = log.Config ?? new Lorvovia.Logger.LoggerConfiguration { VerbosityLevel = Lorvovia.Logger.Logger.Severity.Info };
+            using (var device = new SerialDevice("\n", line => AllMotion(line, position)))
             {
-                var stage = StageFactory.CreateStage(new StageComAllMotion(device.Port), "AllMotion", "none", "none");
+                var serial = new StageComSerial { Port = device.Port };
+                var stage = StageFactory.CreateStage(new StageComAllMotion(device.Port), "AllMotion", null, "none", serial, "EZHR17EN_Serial");
                 Assert.IsType<StageAxisNone>(stage.AxisY);
                 stage.ConfigAxisX(new MOTORINFO_ALLMOTION
                 {
                     IsEnabled = true, strIndex = "1", Direction = 1, SpeedMin = 1, SpeedMax = 500,
                     RangeMin = 0, RangeMax = 1000, UmPerStep = 2, MicrostepsPerStep = 16, MoveCurrent = 50, HoldCurrent = 10,
+                });
+                stage.ConfigAxisZ(new MOTORINFO_EZHR17ENSerial(new StageAxisEZHR17ENSerial.Configuration { unitsPerStep = 0.5, moveCurrent = 40 })
+                {
+                    IsEnabled = true, strIndex = "2", Direction = 1, SpeedMin = 1, SpeedMax = 500, RangeMin = -100, RangeMax = 100,
                 });
 
                 Assert.True(stage.SetPositionX(100));
@@ -47,7 +55,14 @@ namespace AnalysisStudio.Tests.Stage
                 Assert.True(stage.AxisX.Home());
                 Assert.Equal(0, stage.GetPositionX());
 
-                Assert.Equal(new[] { "/1F0f0j16m50h10L0R", "/1A800R", "/1D200R", "/1V400R", "/1A8000R", "/1T", "/1Z320000R" },
+                Assert.True(stage.SetPositionZ(10));
+                Assert.True(stage.MoveRelativeZ(-5));
+                Assert.Equal(5, stage.GetPositionZ());
+                stage.StopZ();
+                Assert.False(stage.IsMovingZ());
+
+                Assert.Equal(new[] { "/1F0f0j16m50h10L0R", "/2F0f0j16R", "/2m40h0R", "/2V1R", "/2L0R",
+                    "/1A800R", "/1D200R", "/1V400R", "/1A8000R", "/1T", "/1Z320000R", "/2A3520R", "/2A3360R", "/2T" },
                     device.Lines.Where(l => !l.EndsWith("?0") && !l.EndsWith("Q")));
             }
         }
