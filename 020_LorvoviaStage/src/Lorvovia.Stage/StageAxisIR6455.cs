@@ -20,6 +20,9 @@ namespace Lorvovia.Stage
         private MOTORINFO_IR6455 Info { get { return m_info as MOTORINFO_IR6455; } }
         private string Id { get { return m_info.AxisId; } }
 
+        // The AllMotion controller model behind the board's motor channels (as IR6455MotorParams defaults).
+        private const string MotorType = "EZHR17EN";
+
         public override void Dispose() { }
 
         public override bool Initialize()
@@ -90,7 +93,7 @@ namespace Lorvovia.Stage
             {
                 return false;
             }
-            IR6455.motorSetup(Id, info.Type, info.HomeDirection, info.HomePolarity, info.MicrostepsPerStep, info.UmPerStep, info.SpecialCommand ?? string.Empty);
+            IR6455.motorSetup(Id, MotorType, info.HomeDirection, info.HomePolarity, info.MicrostepsPerStep, info.UmPerStep, info.SpecialCommand ?? string.Empty);
             IR6455.motorSetVelocity(Id, info.Velocity);
             IR6455.motorSetAcceleration(Id, info.Acceleration);
             IR6455.motorSetRange(Id, info.RangeMin, info.RangeMax);
