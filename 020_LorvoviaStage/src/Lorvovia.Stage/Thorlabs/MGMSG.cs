@@ -30,6 +30,7 @@ namespace Lorvovia.Stage.Thorlabs
         MGMSG_MOT_MOVE_STOP = 0x0465,
         MGMSG_MOT_MOVE_STOPPED = 0x0466,
         // TDI (time-delay integration) trigger engine of the controller: pulse shape, register writes, start/stop.
+        // These four ids are not in the published APT message list; they are placeholders until checked on a controller.
         MGMSG_MOT_SET_TDIPULSEPARAMS = 0x04F0,
         MGMSG_MOT_SET_TDIREGISTER = 0x04F1,
         MGMSG_MOT_START_TDIENGINE = 0x04F2,
