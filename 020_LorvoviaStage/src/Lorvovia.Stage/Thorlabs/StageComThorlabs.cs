@@ -123,6 +123,10 @@ namespace Lorvovia.Stage
         /// </summary>
         public Packet SendAndReceive(MGMSG smReq, MGMSG acReply, Target targ, TimeSpan ts, byte countRead, byte discardRead)
         {
+            if (!IsConnected())
+            {
+                throw new InvalidOperationException("Thorlabs controller is not connected.");
+            }
             lock (Port)
             {
                 Port.DiscardInBuffer();
