@@ -9,7 +9,7 @@ namespace Lorvovia.Plot2D
     using System.Windows.Forms;
     using Lorvovia.Plot;
     using Lorvovia.Plot2D.Properties;
-    using Lorvovia.Utilities.MessageBox;
+    using static Lorvovia.Utilities.MessageBox;
 
 
     /// <summary>

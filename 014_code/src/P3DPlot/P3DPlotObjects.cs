@@ -659,7 +659,8 @@ namespace Lorvovia.Plot
         public enum LineType
         {
             REGULAR = 0,
-            DASHED = 1
+            DASHED = 1,
+            Solid = REGULAR, Normal = REGULAR, Dashed = DASHED, Dotted = DASHED   // the spellings 015 and 019 use
         }
 
         protected System.Drawing.Color m_color = System.Drawing.Color.Black;

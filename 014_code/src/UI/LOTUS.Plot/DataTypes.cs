@@ -40,7 +40,22 @@ namespace Lorvovia.Plot
         POINTER = 9,
         ADDTARGET = 10,
         SNOMCURSOR = 11,
-        SCANBOX = 12
+        SCANBOX = 12,
+        ZoomPan = 13,
 
+        // The spellings 014, 015 (PlotImageMap2D), 002 and 019 use, one value per tool
+        None = NONE, Default = NONE,
+        Pointer = POINTER, Target = POINTER, TARGET = POINTER, Selector = POINTER, CrossHair = POINTER, Crosshair = POINTER,
+        Select = SELECT, Arrow = SELECT,
+        Line = SELECTLINE,
+        BoxSelect = SELECTRECT, Rectangle = SELECTRECT, RECTANGLE = SELECTRECT, AddTargetArea = SELECTRECT,
+        Zoom = ZOOM, ZoomIn = ZOOM, ZoomArea = ZOOM, Magnifying = ZOOM, BlockZoomCursor = ZOOM, Mag_Pan = ZoomPan,
+        Pan = PAN, Hand = PAN, GrabHorPan = PAN, Move = PAN,
+        Rotate = ROTATE,
+        Location = LOCATE, Locate = LOCATE, LocationCursor = LOCATE, Navigate = LOCATE, Cross = LOCATE,
+        Ruler = RULER,
+        AddMarker = ADDTARGET, AddTarget = ADDTARGET, Marker = ADDTARGET,
+        SNOM = SNOMCURSOR, Reference = SNOMCURSOR, SnomReferenceMoveDrag = SNOMCURSOR, Yellow_Cross = SNOMCURSOR,
+        ScanBox = SCANBOX, Scanbox = SCANBOX, Rubber_Band = SCANBOX
     }
 }

@@ -1,4 +1,7 @@
 namespace Lorvovia.Plot2D
 {
-    public enum HeightMapDisplayMode { ALLDATATYPES, SINGLEDATATYPE};
+    public enum HeightMapDisplayMode { ALLDATATYPES, SINGLEDATATYPE,
+        COMPOSITE = ALLDATATYPES,
+        // the spellings the 002/019 designers wrote for the default mode
+        Normal = SINGLEDATATYPE, Auto = SINGLEDATATYPE, Color = SINGLEDATATYPE, FlatColor = SINGLEDATATYPE, Image = SINGLEDATATYPE, None = SINGLEDATATYPE, ShowZ = SINGLEDATATYPE };
 }
