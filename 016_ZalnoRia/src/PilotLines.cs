@@ -71,6 +71,10 @@ namespace Lorvovia.PlotWPF {
          drawingContext.DrawLine(m_penVertical, new Point(mousePix.X, 0), new Point(mousePix.X, renderHeight));
       }
 
+      public override Tool Duplicate() {
+         return new PilotLines(m_metricLoc, HorizontalBrush, VerticalBrush);
+      }
+
       public override bool HitTest(Point loc, CoordinatesTranslator translator) {
          bool hitV = VerticalHitTest(loc, translator);
          bool hitH = HorizontalHitTest(loc, translator);

@@ -70,6 +70,13 @@ namespace Lorvovia.PlotWPF {
          SetCursorContent();
       }
 
+      public override Tool Duplicate() {
+         return new PlotCursor<T>(MetricPointLocation, Brush, VerticalCrosshairBrush, HorizontalCrosshairBrush, m_plotLine) {
+            CrosshairType = m_crosshair,
+            RoundingPowerOfTen = m_roundingPowerOfTen
+         };
+      }
+
       public int RoundingPowerOfTen {
          get { return m_roundingPowerOfTen; }
          set { m_roundingPowerOfTen = value; }

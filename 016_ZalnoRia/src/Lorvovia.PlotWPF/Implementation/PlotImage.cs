@@ -359,6 +359,20 @@ namespace Lorvovia.PlotWPF
             drawingContext.Pop();
 		}
 
+		/// <summary>
+		/// Copy of the image with its ranges, pixels and enhancement levels.
+		/// </summary>
+		public override Tool Duplicate()
+		{
+			PlotImage copy = m_dataBGRA == null ? new PlotImage(m_rangeX, m_rangeY) : new PlotImage(m_rangeX, m_rangeY, m_resolution, (byte[])m_dataBGRA.Clone());
+			copy.m_blackLevel = m_blackLevel;
+			copy.m_whiteLevel = m_whiteLevel;
+			copy.m_gamma = m_gamma;
+			copy.m_angle = m_angle;
+			copy.Visible = Visible;
+			return copy;
+		}
+
         public override void RenderToBitmap(DrawingContext drawingContext, CoordinatesTranslator translator)
         {
             Rect plotRect = new Rect(translator.CoordinatesToPixels(new Point(m_rangeX.Min, m_rangeY.Max)), translator.CoordinatesToPixels(new Point(m_rangeX.Max, m_rangeY.Min)));

@@ -24,6 +24,15 @@ namespace Lorvovia.PlotWPF
 			ImgSquareFillColor = Brushes.AntiqueWhite;
 			ImgSymbolFillColor = Brushes.Navy;
 		}
+		public override Tool Duplicate()
+		{
+			return new PlotImageMapSelect(m_rangeX, m_rangeY, m_columns, m_rows)
+			{
+				ImgSelectFillColor = ImgSelectFillColor,
+				ImgSquareFillColor = ImgSquareFillColor,
+				ImgSymbolFillColor = ImgSymbolFillColor,
+			};
+		}
 		#endregion Constr
 		#region Publics
 		public class PosEventArgs : EventArgs

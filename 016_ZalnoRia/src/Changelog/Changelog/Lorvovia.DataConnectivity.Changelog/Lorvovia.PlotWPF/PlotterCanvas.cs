@@ -1759,14 +1759,14 @@ namespace Lorvovia.PlotWPF
         {
             if (!m_usingInteractionShortcut)
             {
-                if (e.Key == Key.LeftCtrl || e.Key == Key.RightCtrl)
+                if (e.Key == System.Windows.Input.Key.LeftCtrl || e.Key == System.Windows.Input.Key.RightCtrl)
                 {
                     m_cachedInteractionMode = InteractionMode;
                     m_usingInteractionShortcut = true;
                     InteractionMode = InteractionMode.PAN;
                 }
 
-                if (e.Key == Key.LeftShift || e.Key == Key.RightShift)
+                if (e.Key == System.Windows.Input.Key.LeftShift || e.Key == System.Windows.Input.Key.RightShift)
                 {
                     m_cachedInteractionMode = InteractionMode;
                     m_usingInteractionShortcut = true;
@@ -1776,7 +1776,7 @@ namespace Lorvovia.PlotWPF
                 // Check for a batch delete.
                 if (null != m_listMultiselect && m_listMultiselect.Count > 0)
                 {
-                    if (e.Key == Key.Delete || e.Key == Key.Back)
+                    if (e.Key == System.Windows.Input.Key.Delete || e.Key == System.Windows.Input.Key.Back)
                     {
                         if (null != BatchDeleted)
                         {
@@ -1794,7 +1794,7 @@ namespace Lorvovia.PlotWPF
         private void SystemKeyUp(object sender, KeyEventArgs e)
         {
             // Determine if the cached action should override the temporary action.
-            if (e.Key == Key.LeftCtrl || e.Key == Key.RightCtrl || e.Key == Key.LeftShift || e.Key == Key.RightShift)
+            if (e.Key == System.Windows.Input.Key.LeftCtrl || e.Key == System.Windows.Input.Key.RightCtrl || e.Key == System.Windows.Input.Key.LeftShift || e.Key == System.Windows.Input.Key.RightShift)
             {
                 InteractionMode = m_cachedInteractionMode;
                 m_usingInteractionShortcut = false;
