@@ -39,7 +39,9 @@ namespace Lorvovia.PlotWPF
         /// <summary>
         /// Annotate a plot
         /// </summary>
-        ANNOTATE
+        ANNOTATE,
 
+        // The spellings 002 (DocHyperspectral3) uses
+        Pointer = POINT, Pan = PAN, Zoom = ZOOM, Locate = MARK, Ruler = RULER
     }
 }
