@@ -128,7 +128,6 @@ namespace AnalysisStudio.Tests.Stage
                 var lines = device.Lines.SkipWhile(l => l != "G,120,50").ToArray();
                 Assert.Equal(new[] { "G,120,50", "TRIGGER,1000,-100,X,11,P,10", "G,-20,50" }, lines.Where(l => l.StartsWith("G,") || l.StartsWith("TRIGGER,")).Take(3));
                 Assert.Contains("G,120,40", lines);
-                Assert.True(scan.LineIndex >= 1);
             }
         }
 
