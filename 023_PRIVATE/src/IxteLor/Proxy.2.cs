@@ -11,11 +11,6 @@ namespace Block.SELDERO.Controller
                                  IScanPersistence
     {
 
-        private PRIVATE_.SELDERO_v2017_04.LaserOperationClient laserOpClient_2017_04_ = null;
-        private PRIVATE_.SELDERO_v2016_05.LaserOperationClient laserOpClient_2016_05_ = null;
-        private PRIVATE_.SELDERO_v2015_05.LaserOperationClient laserOpClient_2015_05_ = null;
-        private PRIVATE_.SELDERO_v2014_07.LaserOperationClient laserOpClient_2014_07_ = null;
-        private PRIVATE_.IXROTOR_15_v2014_04.LaserOperationClient laserOpClient_2014_04_ = null;
 
         private static Block.SELDERO.Controller.MajorOperation ExtractMajorOperation (
             PRIVATE_.SELDERO_v2014_07.GetCurrentOperationStatusResponseMajorOperation orig)

@@ -15,9 +15,6 @@ namespace Block.SELDERO.Controller
                                  IScanPersistence
     {
         // The newest available client is used.
-        PRIVATE_.SELDERO_v2017_04.ScanPersistenceClient scanPersistenceClient_2017_04_;
-        PRIVATE_.SELDERO_v2016_05.ScanPersistenceClient scanPersistenceClient_2016_05_;
-        PRIVATE_.SELDERO_v2015_05.ScanPersistenceClient scanPersistenceClient_2015_05_;
         public ScanExport ScanPersistanceExport(   VolumeIDType Volume,
                                                            string Folder,
                                                            UInt32? lowerBoundScanID,

@@ -8,11 +8,11 @@ using System.Xml.Serialization;
 using System.ServiceModel.Channels;
 
 // Placed here so their references to data types will be clear later in file:
-using IXROTOR_15_v2014_04 = Block.SELDERO.Controller.PRIVATE_.IXROTOR_15_v2014_04;
-using SELDERO_v2014_07 = Block.SELDERO.Controller.PRIVATE_.SELDERO_v2014_07;
-using SELDERO_v2015_05 = Block.SELDERO.Controller.PRIVATE_.SELDERO_v2015_05;
-using SELDERO_v2016_05 = Block.SELDERO.Controller.PRIVATE_.SELDERO_v2016_05;
-using SELDERO_v2017_04 = Block.SELDERO.Controller.PRIVATE_.SELDERO_v2017_04;
+using IXROTOR_15_v2014_04 = PRIVATE_.IXROTOR_15_v2014_04;
+using SELDERO_v2014_07 = PRIVATE_.SELDERO_v2014_07;
+using SELDERO_v2015_05 = PRIVATE_.SELDERO_v2015_05;
+using SELDERO_v2016_05 = PRIVATE_.SELDERO_v2016_05;
+using SELDERO_v2017_04 = PRIVATE_.SELDERO_v2017_04;
 
 namespace Block.SELDERO.Controller
 {

@@ -120,10 +120,10 @@ public partial class Proxy : SELDERO.Controller.IBasicPersistence, SELDERO.Contr
 
 		if(ns == kNS_Automatic)
 		{
-			var client = new SELDERO.Controller.PRIVATE_.SELDERO_v2017_04.DeviceManagementClient(baseBinding, epa);
+			var client = new PRIVATE_.SELDERO_v2017_04.DeviceManagementClient(baseBinding, epa);
 			try
 			{
-				client.GetDeviceName(new SELDERO.Controller.PRIVATE_.SELDERO_v2017_04.GetDeviceName());
+				client.GetDeviceName(new PRIVATE_.SELDERO_v2017_04.GetDeviceName());
 				ns = kNS_2017_04;
 			}
 			catch(FaultException ex)
@@ -134,10 +134,10 @@ public partial class Proxy : SELDERO.Controller.IBasicPersistence, SELDERO.Contr
 
 		if(ns == kNS_Automatic)
 		{
-			var client = new SELDERO.Controller.PRIVATE_.SELDERO_v2016_05.DeviceManagementClient(baseBinding, epa);
+			var client = new PRIVATE_.SELDERO_v2016_05.DeviceManagementClient(baseBinding, epa);
 			try
 			{
-				client.GetDeviceName(new SELDERO.Controller.PRIVATE_.SELDERO_v2016_05.GetDeviceName());
+				client.GetDeviceName(new PRIVATE_.SELDERO_v2016_05.GetDeviceName());
 				ns = kNS_2016_05;
 			}
             catch (FaultException ex)
@@ -148,10 +148,10 @@ public partial class Proxy : SELDERO.Controller.IBasicPersistence, SELDERO.Contr
 
 		if(ns == kNS_Automatic)
 		{
-			var client = new SELDERO.Controller.PRIVATE_.SELDERO_v2015_05.DeviceManagementClient(baseBinding, epa);
+			var client = new PRIVATE_.SELDERO_v2015_05.DeviceManagementClient(baseBinding, epa);
 			try
 			{
-				client.GetDeviceName(new SELDERO.Controller.PRIVATE_.SELDERO_v2015_05.GetDeviceName());
+				client.GetDeviceName(new PRIVATE_.SELDERO_v2015_05.GetDeviceName());
 				ns = kNS_2015_05;
 			}
             catch (FaultException ex)
@@ -162,10 +162,10 @@ public partial class Proxy : SELDERO.Controller.IBasicPersistence, SELDERO.Contr
 
 		if(ns == kNS_Automatic)
 		{
-			var client = new SELDERO.Controller.PRIVATE_.SELDERO_v2014_07.DeviceManagementClient(baseBinding, epa);
+			var client = new PRIVATE_.SELDERO_v2014_07.DeviceManagementClient(baseBinding, epa);
 			try
 			{
-				client.GetDeviceName(new SELDERO.Controller.PRIVATE_.SELDERO_v2014_07.GetDeviceName());
+				client.GetDeviceName(new PRIVATE_.SELDERO_v2014_07.GetDeviceName());
 				ns = kNS_2014_07;
 			}
             catch (FaultException ex)
@@ -176,10 +176,10 @@ public partial class Proxy : SELDERO.Controller.IBasicPersistence, SELDERO.Contr
 
 		if(ns == kNS_Automatic)
 		{
-			var client = new SELDERO.Controller.PRIVATE_.IXROTOR_15_v2014_04.DeviceManagementClient(baseBinding, epa);
+			var client = new PRIVATE_.IXROTOR_15_v2014_04.DeviceManagementClient(baseBinding, epa);
 			try
 			{
-				client.GetDeviceName(new SELDERO.Controller.PRIVATE_.IXROTOR_15_v2014_04.GetDeviceName());
+				client.GetDeviceName(new PRIVATE_.IXROTOR_15_v2014_04.GetDeviceName());
 				ns = kNS_2014_04;
 			}
             catch (FaultException ex)
@@ -193,47 +193,47 @@ public partial class Proxy : SELDERO.Controller.IBasicPersistence, SELDERO.Contr
 
 		if(ns == kNS_2017_04)
 		{
-			basicPersistence_2017_04_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2017_04.BasicPersistenceClient(baseBinding, epa);
-			configClient_2017_04_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2017_04.ConfigurationClient(baseBinding, epa);
-			deviceMgmtClient_2017_04_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2017_04.DeviceManagementClient(baseBinding, epa);
-			laserOpClient_2017_04_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2017_04.LaserOperationClient(baseBinding, epa);
-			lowLevelHWClient_2017_04_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2017_04.LowLevelHardwareAccessClient(baseBinding, epa);
-			manufacturingClient_2017_04_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2017_04.ManufacturingClient(baseBinding, epa);
-			scanPersistenceClient_2017_04_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2017_04.ScanPersistenceClient(baseBinding, epa);
+			basicPersistence_2017_04_ = new PRIVATE_.SELDERO_v2017_04.BasicPersistenceClient(baseBinding, epa);
+			configClient_2017_04_ = new PRIVATE_.SELDERO_v2017_04.ConfigurationClient(baseBinding, epa);
+			deviceMgmtClient_2017_04_ = new PRIVATE_.SELDERO_v2017_04.DeviceManagementClient(baseBinding, epa);
+			laserOpClient_2017_04_ = new PRIVATE_.SELDERO_v2017_04.LaserOperationClient(baseBinding, epa);
+			lowLevelHWClient_2017_04_ = new PRIVATE_.SELDERO_v2017_04.LowLevelHardwareAccessClient(baseBinding, epa);
+			manufacturingClient_2017_04_ = new PRIVATE_.SELDERO_v2017_04.ManufacturingClient(baseBinding, epa);
+			scanPersistenceClient_2017_04_ = new PRIVATE_.SELDERO_v2017_04.ScanPersistenceClient(baseBinding, epa);
 		}
 		else if(ns == kNS_2016_05)
 		{
-			basicPersistence_2016_05_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2016_05.BasicPersistenceClient(baseBinding, epa);
-			configClient_2016_05_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2016_05.ConfigurationClient(baseBinding, epa);
-			deviceMgmtClient_2016_05_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2016_05.DeviceManagementClient(baseBinding, epa);
-			laserOpClient_2016_05_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2016_05.LaserOperationClient(baseBinding, epa);
-			lowLevelHWClient_2016_05_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2016_05.LowLevelHardwareAccessClient(baseBinding, epa);
-			manufacturingClient_2016_05_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2016_05.ManufacturingClient(baseBinding, epa);
-			scanPersistenceClient_2016_05_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2016_05.ScanPersistenceClient(baseBinding, epa);
+			basicPersistence_2016_05_ = new PRIVATE_.SELDERO_v2016_05.BasicPersistenceClient(baseBinding, epa);
+			configClient_2016_05_ = new PRIVATE_.SELDERO_v2016_05.ConfigurationClient(baseBinding, epa);
+			deviceMgmtClient_2016_05_ = new PRIVATE_.SELDERO_v2016_05.DeviceManagementClient(baseBinding, epa);
+			laserOpClient_2016_05_ = new PRIVATE_.SELDERO_v2016_05.LaserOperationClient(baseBinding, epa);
+			lowLevelHWClient_2016_05_ = new PRIVATE_.SELDERO_v2016_05.LowLevelHardwareAccessClient(baseBinding, epa);
+			manufacturingClient_2016_05_ = new PRIVATE_.SELDERO_v2016_05.ManufacturingClient(baseBinding, epa);
+			scanPersistenceClient_2016_05_ = new PRIVATE_.SELDERO_v2016_05.ScanPersistenceClient(baseBinding, epa);
 		}
 		else if(ns == kNS_2015_05)
 		{
-			basicPersistence_2015_05_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2015_05.BasicPersistenceClient(baseBinding, epa);
-			configClient_2015_05_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2015_05.ConfigurationClient(baseBinding, epa);
-			deviceMgmtClient_2015_05_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2015_05.DeviceManagementClient(baseBinding, epa);
-			laserOpClient_2015_05_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2015_05.LaserOperationClient(baseBinding, epa);
-			lowLevelHWClient_2015_05_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2015_05.LowLevelHardwareAccessClient(baseBinding, epa);
-			manufacturingClient_2015_05_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2015_05.ManufacturingClient(baseBinding, epa);
-			scanPersistenceClient_2015_05_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2015_05.ScanPersistenceClient(baseBinding, epa);
+			basicPersistence_2015_05_ = new PRIVATE_.SELDERO_v2015_05.BasicPersistenceClient(baseBinding, epa);
+			configClient_2015_05_ = new PRIVATE_.SELDERO_v2015_05.ConfigurationClient(baseBinding, epa);
+			deviceMgmtClient_2015_05_ = new PRIVATE_.SELDERO_v2015_05.DeviceManagementClient(baseBinding, epa);
+			laserOpClient_2015_05_ = new PRIVATE_.SELDERO_v2015_05.LaserOperationClient(baseBinding, epa);
+			lowLevelHWClient_2015_05_ = new PRIVATE_.SELDERO_v2015_05.LowLevelHardwareAccessClient(baseBinding, epa);
+			manufacturingClient_2015_05_ = new PRIVATE_.SELDERO_v2015_05.ManufacturingClient(baseBinding, epa);
+			scanPersistenceClient_2015_05_ = new PRIVATE_.SELDERO_v2015_05.ScanPersistenceClient(baseBinding, epa);
 		}
 		else if(ns == kNS_2014_07)
 		{
-			configClient_2014_07_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2014_07.ConfigurationClient(baseBinding, epa);
-			deviceMgmtClient_2014_07_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2014_07.DeviceManagementClient(baseBinding, epa);
-			laserOpClient_2014_07_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2014_07.LaserOperationClient(baseBinding, epa);
-			lowLevelHWClient_2014_07_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2014_07.LowLevelHardwareAccessClient(baseBinding, epa);
-			manufacturingClient_2014_07_ = new SELDERO.Controller.PRIVATE_.SELDERO_v2014_07.ManufacturingClient(baseBinding, epa);
+			configClient_2014_07_ = new PRIVATE_.SELDERO_v2014_07.ConfigurationClient(baseBinding, epa);
+			deviceMgmtClient_2014_07_ = new PRIVATE_.SELDERO_v2014_07.DeviceManagementClient(baseBinding, epa);
+			laserOpClient_2014_07_ = new PRIVATE_.SELDERO_v2014_07.LaserOperationClient(baseBinding, epa);
+			lowLevelHWClient_2014_07_ = new PRIVATE_.SELDERO_v2014_07.LowLevelHardwareAccessClient(baseBinding, epa);
+			manufacturingClient_2014_07_ = new PRIVATE_.SELDERO_v2014_07.ManufacturingClient(baseBinding, epa);
 		}
 		else if(ns == kNS_2014_04)
 		{
-			configClient_2014_04_ = new SELDERO.Controller.PRIVATE_.IXROTOR_15_v2014_04.ConfigurationClient(baseBinding, epa);
-			deviceMgmtClient_2014_04_ = new SELDERO.Controller.PRIVATE_.IXROTOR_15_v2014_04.DeviceManagementClient(baseBinding, epa);
-			laserOpClient_2014_04_ = new SELDERO.Controller.PRIVATE_.IXROTOR_15_v2014_04.LaserOperationClient(baseBinding, epa);
+			configClient_2014_04_ = new PRIVATE_.IXROTOR_15_v2014_04.ConfigurationClient(baseBinding, epa);
+			deviceMgmtClient_2014_04_ = new PRIVATE_.IXROTOR_15_v2014_04.DeviceManagementClient(baseBinding, epa);
+			laserOpClient_2014_04_ = new PRIVATE_.IXROTOR_15_v2014_04.LaserOperationClient(baseBinding, epa);
 		}
 		else
 			throw new Exception("Unable to automatically detect SELDERO protocol version");
@@ -259,7 +259,7 @@ public partial class Proxy : SELDERO.Controller.IBasicPersistence, SELDERO.Contr
 	{
 		if(basicPersistence_2017_04_ != null)
 		{
-			var req = new SELDERO.Controller.PRIVATE_.SELDERO_v2017_04.PersistenceClear();
+			var req = new PRIVATE_.SELDERO_v2017_04.PersistenceClear();
 			req.Volume = cvt_v2017_04_(volume);
 			req.Folder = folder;
 			if(file != null)
@@ -269,7 +269,7 @@ public partial class Proxy : SELDERO.Controller.IBasicPersistence, SELDERO.Contr
 		}
 		else if(basicPersistence_2016_05_ != null)
 		{
-			var req = new SELDERO.Controller.PRIVATE_.SELDERO_v2016_05.PersistenceClear();
+			var req = new PRIVATE_.SELDERO_v2016_05.PersistenceClear();
 			req.Volume = cvt_v2016_05_(volume);
 			req.Folder = folder;
 			if(file != null)
@@ -279,7 +279,7 @@ public partial class Proxy : SELDERO.Controller.IBasicPersistence, SELDERO.Contr
 		}
 		else if(basicPersistence_2015_05_ != null)
 		{
-			var req = new SELDERO.Controller.PRIVATE_.SELDERO_v2015_05.PersistenceClear();
+			var req = new PRIVATE_.SELDERO_v2015_05.PersistenceClear();
 			req.Volume = cvt_v2015_05_(volume);
 			req.Folder = folder;
 			if(file != null)
@@ -294,7 +294,7 @@ public partial class Proxy : SELDERO.Controller.IBasicPersistence, SELDERO.Contr
 	{
 		if(basicPersistence_2017_04_ != null)
 		{
-			var req = new SELDERO.Controller.PRIVATE_.SELDERO_v2017_04.PersistenceGet();
+			var req = new PRIVATE_.SELDERO_v2017_04.PersistenceGet();
 			req.Volume = cvt_v2017_04_(volume);
 			req.Folder = folder;
 			req.File = file;
@@ -306,7 +306,7 @@ public partial class Proxy : SELDERO.Controller.IBasicPersistence, SELDERO.Contr
 		}
 		else if(basicPersistence_2016_05_ != null)
 		{
-			var req = new SELDERO.Controller.PRIVATE_.SELDERO_v2016_05.PersistenceGet();
+			var req = new PRIVATE_.SELDERO_v2016_05.PersistenceGet();
 			req.Volume = cvt_v2016_05_(volume);
 			req.Folder = folder;
 			req.File = file;
@@ -318,7 +318,7 @@ public partial class Proxy : SELDERO.Controller.IBasicPersistence, SELDERO.Contr
 		}
 		else if(basicPersistence_2015_05_ != null)
 		{
-			var req = new SELDERO.Controller.PRIVATE_.SELDERO_v2015_05.PersistenceGet();
+			var req = new PRIVATE_.SELDERO_v2015_05.PersistenceGet();
 			req.Volume = cvt_v2015_05_(volume);
 			req.Folder = folder;
 			req.File = file;
@@ -335,7 +335,7 @@ public partial class Proxy : SELDERO.Controller.IBasicPersistence, SELDERO.Contr
 	{
 		if(basicPersistence_2017_04_ != null)
 		{
-			var req = new SELDERO.Controller.PRIVATE_.SELDERO_v2017_04.PersistencePut();
+			var req = new PRIVATE_.SELDERO_v2017_04.PersistencePut();
 			req.Volume = cvt_v2017_04_(volume);
 			req.Folder = folder;
 			req.File = file;
@@ -346,7 +346,7 @@ public partial class Proxy : SELDERO.Controller.IBasicPersistence, SELDERO.Contr
 		}
 		else if(basicPersistence_2016_05_ != null)
 		{
-			var req = new SELDERO.Controller.PRIVATE_.SELDERO_v2016_05.PersistencePut();
+			var req = new PRIVATE_.SELDERO_v2016_05.PersistencePut();
 			req.Volume = cvt_v2016_05_(volume);
 			req.Folder = folder;
 			req.File = file;
@@ -357,7 +357,7 @@ public partial class Proxy : SELDERO.Controller.IBasicPersistence, SELDERO.Contr
 		}
 		else if(basicPersistence_2015_05_ != null)
 		{
-			var req = new SELDERO.Controller.PRIVATE_.SELDERO_v2015_05.PersistencePut();
+			var req = new PRIVATE_.SELDERO_v2015_05.PersistencePut();
 			req.Volume = cvt_v2015_05_(volume);
 			req.Folder = folder;
 			req.File = file;
@@ -379,7 +379,7 @@ public partial class Proxy : SELDERO.Controller.IBasicPersistence, SELDERO.Contr
 	{
 		if(basicPersistence_2017_04_ != null)
 		{
-			var req = new SELDERO.Controller.PRIVATE_.SELDERO_v2017_04.PersistenceList();
+			var req = new PRIVATE_.SELDERO_v2017_04.PersistenceList();
 			req.Volume = cvt_v2017_04_(volume);
 			if(folder != null)
 				req.Folder = folder;
@@ -399,7 +399,7 @@ public partial class Proxy : SELDERO.Controller.IBasicPersistence, SELDERO.Contr
 		}
 		else if(basicPersistence_2016_05_ != null)
 		{
-			var req = new SELDERO.Controller.PRIVATE_.SELDERO_v2016_05.PersistenceList();
+			var req = new PRIVATE_.SELDERO_v2016_05.PersistenceList();
 			req.Volume = cvt_v2016_05_(volume);
 			if(folder != null)
 				req.Folder = folder;
@@ -419,7 +419,7 @@ public partial class Proxy : SELDERO.Controller.IBasicPersistence, SELDERO.Contr
 		}
 		else if(basicPersistence_2015_05_ != null)
 		{
-			var req = new SELDERO.Controller.PRIVATE_.SELDERO_v2015_05.PersistenceList();
+			var req = new PRIVATE_.SELDERO_v2015_05.PersistenceList();
 			req.Volume = cvt_v2015_05_(volume);
 			if(folder != null)
 				req.Folder = folder;

@@ -1,4 +1,4 @@
-using PRIVATE_ = global::Block.SELDERO;
+using PRIVATE_ = global::PRIVATE_;
 
 namespace Block.SELDERO.Controller {
     
