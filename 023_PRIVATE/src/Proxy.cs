@@ -1,5 +1,4 @@
 using System;
-using Block.SELDERO.Model;
 
 namespace Block.SELDERO.Controller
 {

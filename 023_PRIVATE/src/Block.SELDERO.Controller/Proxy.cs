@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.ServiceModel;
-using Block.RemoteProcedureCall;
 using System.ServiceModel.Channels;
 using Block.Common;
-using Block.RemoteProcedureCall.Security;
-using MNPL = Block.MNPL;
 
 using PRIVATE_;
 

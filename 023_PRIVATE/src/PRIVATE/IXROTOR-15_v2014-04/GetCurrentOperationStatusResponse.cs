@@ -10,7 +10,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04
     [DebuggerStepThrough()]
     [DesignerCategoryAttribute("code")]
     [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
-    public class GetCurrentOperationStatusResponse : System.ComponentModel.INotifyPropertyChanged {
+    public partial class GetCurrentOperationStatusResponse : System.ComponentModel.INotifyPropertyChanged {
         
         private string textSummaryField;
         

@@ -9,7 +9,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.instrumentmaker.example/Schemas/2017-04/SELDERO/")]
-    public class FactorySettingsType : object, System.ComponentModel.INotifyPropertyChanged {
+    public partial class FactorySettingsType : object, System.ComponentModel.INotifyPropertyChanged {
         
         private FactorySettingsTypeACUBoard aCUBoardField;
         

@@ -608,7 +608,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class FactorySettingsType : object, System.ComponentModel.INotifyPropertyChanged {
+    public partial class FactorySettingsType : object, System.ComponentModel.INotifyPropertyChanged {
         
         private uint biasDACField;
         

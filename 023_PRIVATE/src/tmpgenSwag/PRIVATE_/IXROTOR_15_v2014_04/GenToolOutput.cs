@@ -6,7 +6,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
-    public class InterleavedScan : object, System.ComponentModel.INotifyPropertyChanged {
+    public partial class InterleavedScan : object, System.ComponentModel.INotifyPropertyChanged {
         
         private double deltaResolutionField;
         
@@ -148,7 +148,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
-    public class StepTune : object, System.ComponentModel.INotifyPropertyChanged {
+    public partial class StepTune : object, System.ComponentModel.INotifyPropertyChanged {
         
         private double startWaveNumberField;
         
@@ -342,7 +342,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
-    public class SweepTune : object, System.ComponentModel.INotifyPropertyChanged {
+    public partial class SweepTune : object, System.ComponentModel.INotifyPropertyChanged {
         
         private double startWaveNumberField;
         
