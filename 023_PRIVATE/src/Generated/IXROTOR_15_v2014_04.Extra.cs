@@ -34,19 +34,457 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         }
     }
     
-    public partial class ReadSensorsResponse {
+    public partial class TunerFactorySettingsType {
         
-        private SensorDataType sensorsField;
+        private TunerFactorySettingsTypeLaserOperationTemperatures laserOperationTemperaturesField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public SensorDataType Sensors {
+        public TunerFactorySettingsTypeLaserOperationTemperatures LaserOperationTemperatures {
             get {
-                return this.sensorsField;
+                return this.laserOperationTemperaturesField;
             }
             set {
-                this.sensorsField = value;
-                this.RaisePropertyChanged("Sensors");
+                this.laserOperationTemperaturesField = value;
+                this.RaisePropertyChanged("LaserOperationTemperatures");
+            }
+        }
+        
+        private TunerFactorySettingsTypeLaserWaveNumberRanges laserWaveNumberRangesField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public TunerFactorySettingsTypeLaserWaveNumberRanges LaserWaveNumberRanges {
+            get {
+                return this.laserWaveNumberRangesField;
+            }
+            set {
+                this.laserWaveNumberRangesField = value;
+                this.RaisePropertyChanged("LaserWaveNumberRanges");
+            }
+        }
+        
+        private TunerFactorySettingsTypeLaserPumpingVoltageBounds laserPumpingVoltageBoundsField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public TunerFactorySettingsTypeLaserPumpingVoltageBounds LaserPumpingVoltageBounds {
+            get {
+                return this.laserPumpingVoltageBoundsField;
+            }
+            set {
+                this.laserPumpingVoltageBoundsField = value;
+                this.RaisePropertyChanged("LaserPumpingVoltageBounds");
+            }
+        }
+        
+        private double laserMaximumPumpingCurrentField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public double LaserMaximumPumpingCurrent {
+            get {
+                return this.laserMaximumPumpingCurrentField;
+            }
+            set {
+                this.laserMaximumPumpingCurrentField = value;
+                this.RaisePropertyChanged("LaserMaximumPumpingCurrent");
+            }
+        }
+        
+        private bool laserMaximumPumpingCurrentSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool LaserMaximumPumpingCurrentSpecified {
+            get {
+                return this.laserMaximumPumpingCurrentSpecifiedField;
+            }
+            set {
+                this.laserMaximumPumpingCurrentSpecifiedField = value;
+                this.RaisePropertyChanged("LaserMaximumPumpingCurrentSpecified");
+            }
+        }
+        
+        private string laserVoltageSettleTimeField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public string LaserVoltageSettleTime {
+            get {
+                return this.laserVoltageSettleTimeField;
+            }
+            set {
+                this.laserVoltageSettleTimeField = value;
+                this.RaisePropertyChanged("LaserVoltageSettleTime");
+            }
+        }
+        
+        private TunerFactorySettingsTypeMirrorMovementRange mirrorMovementRangeField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public TunerFactorySettingsTypeMirrorMovementRange MirrorMovementRange {
+            get {
+                return this.mirrorMovementRangeField;
+            }
+            set {
+                this.mirrorMovementRangeField = value;
+                this.RaisePropertyChanged("MirrorMovementRange");
+            }
+        }
+        
+        private double mirrorOperationFrequencyField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public double MirrorOperationFrequency {
+            get {
+                return this.mirrorOperationFrequencyField;
+            }
+            set {
+                this.mirrorOperationFrequencyField = value;
+                this.RaisePropertyChanged("MirrorOperationFrequency");
+            }
+        }
+        
+        private bool mirrorOperationFrequencySpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool MirrorOperationFrequencySpecified {
+            get {
+                return this.mirrorOperationFrequencySpecifiedField;
+            }
+            set {
+                this.mirrorOperationFrequencySpecifiedField = value;
+                this.RaisePropertyChanged("MirrorOperationFrequencySpecified");
+            }
+        }
+        
+        private double mirrorResonantFrequencyField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=7)]
+        public double MirrorResonantFrequency {
+            get {
+                return this.mirrorResonantFrequencyField;
+            }
+            set {
+                this.mirrorResonantFrequencyField = value;
+                this.RaisePropertyChanged("MirrorResonantFrequency");
+            }
+        }
+        
+        private bool mirrorResonantFrequencySpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool MirrorResonantFrequencySpecified {
+            get {
+                return this.mirrorResonantFrequencySpecifiedField;
+            }
+            set {
+                this.mirrorResonantFrequencySpecifiedField = value;
+                this.RaisePropertyChanged("MirrorResonantFrequencySpecified");
+            }
+        }
+        
+        private PIDType tunerTECControlParametersField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=8)]
+        public PIDType TunerTECControlParameters {
+            get {
+                return this.tunerTECControlParametersField;
+            }
+            set {
+                this.tunerTECControlParametersField = value;
+                this.RaisePropertyChanged("TunerTECControlParameters");
+            }
+        }
+        
+        private double tECCurrentUpperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=9)]
+        public double TECCurrentUpperBound {
+            get {
+                return this.tECCurrentUpperBoundField;
+            }
+            set {
+                this.tECCurrentUpperBoundField = value;
+                this.RaisePropertyChanged("TECCurrentUpperBound");
+            }
+        }
+        
+        private bool tECCurrentUpperBoundSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool TECCurrentUpperBoundSpecified {
+            get {
+                return this.tECCurrentUpperBoundSpecifiedField;
+            }
+            set {
+                this.tECCurrentUpperBoundSpecifiedField = value;
+                this.RaisePropertyChanged("TECCurrentUpperBoundSpecified");
+            }
+        }
+    }
+    
+    public partial class PIDType {
+        
+        private ushort pField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ushort P {
+            get {
+                return this.pField;
+            }
+            set {
+                this.pField = value;
+                this.RaisePropertyChanged("P");
+            }
+        }
+        
+        private ushort iField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public ushort I {
+            get {
+                return this.iField;
+            }
+            set {
+                this.iField = value;
+                this.RaisePropertyChanged("I");
+            }
+        }
+        
+        private ushort dField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public ushort D {
+            get {
+                return this.dField;
+            }
+            set {
+                this.dField = value;
+                this.RaisePropertyChanged("D");
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
+    public partial class TunerFactorySettingsTypeMirrorMovementRange : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private ushort lowerBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ushort lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        private ushort upperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public ushort upperBound {
+            get {
+                return this.upperBoundField;
+            }
+            set {
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
+    public partial class TunerFactorySettingsTypeLaserPumpingVoltageBounds : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double lowerBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        private double upperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public double upperBound {
+            get {
+                return this.upperBoundField;
+            }
+            set {
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
+    public partial class TunerFactorySettingsTypeLaserWaveNumberRanges : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double lowerBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        private double upperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public double upperBound {
+            get {
+                return this.upperBoundField;
+            }
+            set {
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
+    public partial class TunerFactorySettingsTypeLaserOperationTemperatures : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double lowerBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        private double upperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public double upperBound {
+            get {
+                return this.upperBoundField;
+            }
+            set {
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
+    public partial class PerDeviceUserSetttingsTypeLaserPumpingVoltageFixed : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private PerDeviceUserSetttingsTypeLaserPumpingVoltageFixedTuner[] tunerField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("Tuner", Order=0)]
+        public PerDeviceUserSetttingsTypeLaserPumpingVoltageFixedTuner[] Tuner {
+            get {
+                return this.tunerField;
+            }
+            set {
+                this.tunerField = value;
+                this.RaisePropertyChanged("Tuner");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
         }
     }
@@ -101,37 +539,6 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
-    public partial class PerDeviceUserSetttingsTypeLaserPumpingVoltageFixed : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private PerDeviceUserSetttingsTypeLaserPumpingVoltageFixedTuner[] tunerField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("Tuner", Order=0)]
-        public PerDeviceUserSetttingsTypeLaserPumpingVoltageFixedTuner[] Tuner {
-            get {
-                return this.tunerField;
-            }
-            set {
-                this.tunerField = value;
-                this.RaisePropertyChanged("Tuner");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
     public partial class PerDeviceUserSetttingsTypeTuner : object, System.ComponentModel.INotifyPropertyChanged {
         
         private uint tunerField;
@@ -159,6 +566,172 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
             set {
                 this.valueField = value;
                 this.RaisePropertyChanged("Value");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    public partial class ReadSensorsResponse {
+        
+        private SensorDataType sensorsField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public SensorDataType Sensors {
+            get {
+                return this.sensorsField;
+            }
+            set {
+                this.sensorsField = value;
+                this.RaisePropertyChanged("Sensors");
+            }
+        }
+    }
+    
+    public partial class FactorySettingsType {
+        
+        private PerDeviceUserSetttingsType factoryDefaultsForUserSettingsField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=18)]
+        public PerDeviceUserSetttingsType FactoryDefaultsForUserSettings {
+            get {
+                return this.factoryDefaultsForUserSettingsField;
+            }
+            set {
+                this.factoryDefaultsForUserSettingsField = value;
+                this.RaisePropertyChanged("FactoryDefaultsForUserSettings");
+            }
+        }
+        
+        private FactorySettingsTypeCCUTemperatureSetPointRange cCUTemperatureSetPointRangeField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=19)]
+        public FactorySettingsTypeCCUTemperatureSetPointRange CCUTemperatureSetPointRange {
+            get {
+                return this.cCUTemperatureSetPointRangeField;
+            }
+            set {
+                this.cCUTemperatureSetPointRangeField = value;
+                this.RaisePropertyChanged("CCUTemperatureSetPointRange");
+            }
+        }
+        
+        private PIDType cCUTECPIDParametersField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=20)]
+        public PIDType CCUTECPIDParameters {
+            get {
+                return this.cCUTECPIDParametersField;
+            }
+            set {
+                this.cCUTECPIDParametersField = value;
+                this.RaisePropertyChanged("CCUTECPIDParameters");
+            }
+        }
+        
+        private FactorySettingsTypeEnvironmentalOperationTemperatures environmentalOperationTemperaturesField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=21)]
+        public FactorySettingsTypeEnvironmentalOperationTemperatures EnvironmentalOperationTemperatures {
+            get {
+                return this.environmentalOperationTemperaturesField;
+            }
+            set {
+                this.environmentalOperationTemperaturesField = value;
+                this.RaisePropertyChanged("EnvironmentalOperationTemperatures");
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
+    public partial class FactorySettingsTypeEnvironmentalOperationTemperatures : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double lowerBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        private double upperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public double upperBound {
+            get {
+                return this.upperBoundField;
+            }
+            set {
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
+    public partial class FactorySettingsTypeCCUTemperatureSetPointRange : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double lowerBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        private double upperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public double upperBound {
+            get {
+                return this.upperBoundField;
+            }
+            set {
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
             }
         }
         
@@ -360,51 +933,6 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         }
     }
     
-    public partial class PIDType {
-        
-        private ushort pField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public ushort P {
-            get {
-                return this.pField;
-            }
-            set {
-                this.pField = value;
-                this.RaisePropertyChanged("P");
-            }
-        }
-        
-        private ushort iField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public ushort I {
-            get {
-                return this.iField;
-            }
-            set {
-                this.iField = value;
-                this.RaisePropertyChanged("I");
-            }
-        }
-        
-        private ushort dField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
-        public ushort D {
-            get {
-                return this.dField;
-            }
-            set {
-                this.dField = value;
-                this.RaisePropertyChanged("D");
-            }
-        }
-    }
-    
     public partial class FactorySettingsTypeTuner {
         
         private uint tunerField;
@@ -449,155 +977,6 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
             set {
                 this.upperBoundField = value;
                 this.RaisePropertyChanged("upperBound");
-            }
-        }
-    }
-    
-    public partial class FactorySettingsType {
-        
-        private PerDeviceUserSetttingsType factoryDefaultsForUserSettingsField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=18)]
-        public PerDeviceUserSetttingsType FactoryDefaultsForUserSettings {
-            get {
-                return this.factoryDefaultsForUserSettingsField;
-            }
-            set {
-                this.factoryDefaultsForUserSettingsField = value;
-                this.RaisePropertyChanged("FactoryDefaultsForUserSettings");
-            }
-        }
-        
-        private FactorySettingsTypeCCUTemperatureSetPointRange cCUTemperatureSetPointRangeField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=19)]
-        public FactorySettingsTypeCCUTemperatureSetPointRange CCUTemperatureSetPointRange {
-            get {
-                return this.cCUTemperatureSetPointRangeField;
-            }
-            set {
-                this.cCUTemperatureSetPointRangeField = value;
-                this.RaisePropertyChanged("CCUTemperatureSetPointRange");
-            }
-        }
-        
-        private PIDType cCUTECPIDParametersField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=20)]
-        public PIDType CCUTECPIDParameters {
-            get {
-                return this.cCUTECPIDParametersField;
-            }
-            set {
-                this.cCUTECPIDParametersField = value;
-                this.RaisePropertyChanged("CCUTECPIDParameters");
-            }
-        }
-        
-        private FactorySettingsTypeEnvironmentalOperationTemperatures environmentalOperationTemperaturesField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=21)]
-        public FactorySettingsTypeEnvironmentalOperationTemperatures EnvironmentalOperationTemperatures {
-            get {
-                return this.environmentalOperationTemperaturesField;
-            }
-            set {
-                this.environmentalOperationTemperaturesField = value;
-                this.RaisePropertyChanged("EnvironmentalOperationTemperatures");
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
-    public partial class FactorySettingsTypeEnvironmentalOperationTemperatures : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private double lowerBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public double lowerBound {
-            get {
-                return this.lowerBoundField;
-            }
-            set {
-                this.lowerBoundField = value;
-                this.RaisePropertyChanged("lowerBound");
-            }
-        }
-        
-        private double upperBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public double upperBound {
-            get {
-                return this.upperBoundField;
-            }
-            set {
-                this.upperBoundField = value;
-                this.RaisePropertyChanged("upperBound");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
-    public partial class FactorySettingsTypeCCUTemperatureSetPointRange : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private double lowerBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public double lowerBound {
-            get {
-                return this.lowerBoundField;
-            }
-            set {
-                this.lowerBoundField = value;
-                this.RaisePropertyChanged("lowerBound");
-            }
-        }
-        
-        private double upperBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public double upperBound {
-            get {
-                return this.upperBoundField;
-            }
-            set {
-                this.upperBoundField = value;
-                this.RaisePropertyChanged("upperBound");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
         }
     }

@@ -734,13 +734,13 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
     internal class SweepScanResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/", Name="SweepScanResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("SpectrumTypeMeasurement")]
-        public SpectrumTypeMeasurement[] SweepScanResponse1;
+        [System.Xml.Serialization.XmlElementAttribute("SpectrumTypeMeasurement[]")]
+        public SpectrumTypeMeasurement[][] SweepScanResponse1;
         
         public SweepScanResponse() {
         }
         
-        public SweepScanResponse(SpectrumTypeMeasurement[] SweepScanResponse1) {
+        public SweepScanResponse(SpectrumTypeMeasurement[][] SweepScanResponse1) {
             this.SweepScanResponse1 = SweepScanResponse1;
         }
     }
@@ -765,13 +765,13 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
     internal class StepScanResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/", Name="StepScanResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("SpectrumTypeMeasurement")]
-        public SpectrumTypeMeasurement[] StepScanResponse1;
+        [System.Xml.Serialization.XmlElementAttribute("SpectrumTypeMeasurement[]")]
+        public SpectrumTypeMeasurement[][] StepScanResponse1;
         
         public StepScanResponse() {
         }
         
-        public StepScanResponse(SpectrumTypeMeasurement[] StepScanResponse1) {
+        public StepScanResponse(SpectrumTypeMeasurement[][] StepScanResponse1) {
             this.StepScanResponse1 = StepScanResponse1;
         }
     }

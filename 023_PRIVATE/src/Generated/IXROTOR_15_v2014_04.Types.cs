@@ -708,352 +708,6 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0"),System.SerializableAttribute(),System.Diagnostics.DebuggerStepThroughAttribute(),System.ComponentModel.DesignerCategoryAttribute("code"),System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.vendor.example/Schemas/2017-04/SELDERO/")]
-    public class GetDeviceDescription : object, System.ComponentModel.INotifyPropertyChanged {
-
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class GetFactorySettings : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
-    public class GetInstalledTuners : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
-    public class LaserMoveResultsItemDetailType : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private double waveNumberField;
-
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public double WaveNumber {
-            get {
-                return this.waveNumberField;
-            }
-            set {
-                this.waveNumberField = value;
-                this.RaisePropertyChanged("WaveNumber");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
-    public class SensorRequestReadType : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private object[] itemsField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("All", typeof(SensorRequestReadTypeAll), Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("Sensor", typeof(SensorRequestReadTypeSensor), Order=0)]
-        public object[] Items {
-            get {
-                return this.itemsField;
-            }
-            set {
-                this.itemsField = value;
-                this.RaisePropertyChanged("Items");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
-    public class SetDeviceDescriptionResponse : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.laser-vendor.example/Schemas/2016-05/SELDERO/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
-    public class StepScan : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private double startField;
-        
-        private double endField;
-        
-        private double deltaField;
-        
-        private string dwellTimeField;
-        
-        private LaserOnOffTransitionType duringTransitionField;
-        
-        private uint scansPerSpectrumField;
-        
-        private string delayBetweenCoAddsField;
-        
-        public StepScan() {
-            this.duringTransitionField = LaserOnOffTransitionType.LaserOn;
-            this.scansPerSpectrumField = ((uint)(1));
-            this.delayBetweenCoAddsField = "PT0S";
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public double Start {
-            get {
-                return this.startField;
-            }
-            set {
-                this.startField = value;
-                this.RaisePropertyChanged("Start");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public double End {
-            get {
-                return this.endField;
-            }
-            set {
-                this.endField = value;
-                this.RaisePropertyChanged("End");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
-        public double Delta {
-            get {
-                return this.deltaField;
-            }
-            set {
-                this.deltaField = value;
-                this.RaisePropertyChanged("Delta");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=3, DataType="duration")]
-        public string DwellTime {
-            get {
-                return this.dwellTimeField;
-            }
-            set {
-                this.dwellTimeField = value;
-                this.RaisePropertyChanged("DwellTime");
-            }
-        }
-        
-        [System.ComponentModel.DefaultValueAttribute(LaserOnOffTransitionType.LaserOn)]
-        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
-        public LaserOnOffTransitionType DuringTransition {
-            get {
-                return this.duringTransitionField;
-            }
-            set {
-                this.duringTransitionField = value;
-                this.RaisePropertyChanged("DuringTransition");
-            }
-        }
-        
-        [System.ComponentModel.DefaultValueAttribute(typeof(uint), "1")]
-        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
-        public uint ScansPerSpectrum {
-            get {
-                return this.scansPerSpectrumField;
-            }
-            set {
-                this.scansPerSpectrumField = value;
-                this.RaisePropertyChanged("ScansPerSpectrum");
-            }
-        }
-        
-        [System.ComponentModel.DefaultValueAttribute("PT0S")]
-        [System.Xml.Serialization.XmlElementAttribute(Order=6, DataType="duration")]
-        public string DelayBetweenCoAdds {
-            get {
-                return this.delayBetweenCoAddsField;
-            }
-            set {
-                this.delayBetweenCoAddsField = value;
-                this.RaisePropertyChanged("DelayBetweenCoAdds");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.laser-vendor.example/Schemas/2016-05/SELDERO/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
-    public class SweepScan : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private double startField;
-        
-        private double endField;
-        
-        private double sweepRateField;
-        
-        private double scanResolutionField;
-        
-        private uint scansPerSpectrumField;
-        
-        private string delayBetweenCoAddsField;
-        
-        public SweepScan() {
-            this.scanResolutionField = 10;
-            this.scansPerSpectrumField = ((uint)(1));
-            this.delayBetweenCoAddsField = "PT0S";
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public double Start {
-            get {
-                return this.startField;
-            }
-            set {
-                this.startField = value;
-                this.RaisePropertyChanged("Start");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public double End {
-            get {
-                return this.endField;
-            }
-            set {
-                this.endField = value;
-                this.RaisePropertyChanged("End");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
-        public double SweepRate {
-            get {
-                return this.sweepRateField;
-            }
-            set {
-                this.sweepRateField = value;
-                this.RaisePropertyChanged("SweepRate");
-            }
-        }
-        
-        [System.ComponentModel.DefaultValueAttribute(10D)]
-        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
-        public double ScanResolution {
-            get {
-                return this.scanResolutionField;
-            }
-            set {
-                this.scanResolutionField = value;
-                this.RaisePropertyChanged("ScanResolution");
-            }
-        }
-        
-        [System.ComponentModel.DefaultValueAttribute(typeof(uint), "1")]
-        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
-        public uint ScansPerSpectrum {
-            get {
-                return this.scansPerSpectrumField;
-            }
-            set {
-                this.scansPerSpectrumField = value;
-                this.RaisePropertyChanged("ScansPerSpectrum");
-            }
-        }
-        
-        [System.ComponentModel.DefaultValueAttribute("PT0S")]
-        [System.Xml.Serialization.XmlElementAttribute(Order=5, DataType="duration")]
-        public string DelayBetweenCoAdds {
-            get {
-                return this.delayBetweenCoAddsField;
-            }
-            set {
-                this.delayBetweenCoAddsField = value;
-                this.RaisePropertyChanged("DelayBetweenCoAdds");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true, Namespace = "http://www.vendor.example/Schemas/2014-07/SELDERO/")]
@@ -1206,38 +860,11 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
-    public enum LaserOnOffTransitionType {
-        
-        LaserOff,
-        
-        LaserOn,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
-    public class SensorRequestReadTypeAll : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private string staleDataToleranceField;
-        
-        [System.Xml.Serialization.XmlAttributeAttribute(DataType="duration")]
-        public string staleDataTolerance {
-            get {
-                return this.staleDataToleranceField;
-            }
-            set {
-                this.staleDataToleranceField = value;
-                this.RaisePropertyChanged("staleDataTolerance");
-            }
-        }
-        
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0"),System.SerializableAttribute(),System.Diagnostics.DebuggerStepThroughAttribute(),System.ComponentModel.DesignerCategoryAttribute("code"),System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.vendor.example/Schemas/2017-04/SELDERO/")]
+    public class GetDeviceDescription : object, System.ComponentModel.INotifyPropertyChanged {
+
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
+
         protected void RaisePropertyChanged(string propertyName) {
             System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if ((propertyChanged != null)) {
@@ -1246,38 +873,12 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
-    public class SensorRequestReadTypeSensor : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private string staleDataToleranceField;
-        
-        private SensorDataKind valueField;
-        
-        [System.Xml.Serialization.XmlAttributeAttribute(DataType="duration")]
-        public string staleDataTolerance {
-            get {
-                return this.staleDataToleranceField;
-            }
-            set {
-                this.staleDataToleranceField = value;
-                this.RaisePropertyChanged("staleDataTolerance");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlTextAttribute()]
-        public SensorDataKind Value {
-            get {
-                return this.valueField;
-            }
-            set {
-                this.valueField = value;
-                this.RaisePropertyChanged("Value");
-            }
-        }
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class GetFactorySettings : object, System.ComponentModel.INotifyPropertyChanged {
         
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
@@ -1291,374 +892,13 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
     [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
-    public enum SupportedFeatureType {
-        
-        Accelerometer,
-        
-        ACU_FPGA_ProgramCommand,
-        
-        ACU_FPGA_SerialLink921600Baud,
-        
-        App_Acquire,
-        
-        App_Analyze,
-        
-        App_Tune,
-        
-        CCU_FPGA_ProgramCommand,
-        
-        ExternalPressureSensor1,
-        
-        ExternalPressureSensor2,
-        
-        ExternalPressureSensor3,
-        
-        ExternalPressureSensor4,
-        
-        ExternalTemperatureSensor1,
-        
-        ExternalTemperatureSensor2,
-        
-        ExternalTemperatureSensor3,
-        
-        ExternalTemperatureSensor4,
-        
-        LaserPointer,
-        
-        PowerState_Hibernate,
-        
-        RangeFinder,
-        
-        ScanDetector,
-        
-        StepWaveNumberTransitionsExternallyTriggeredViaWAVESignalSupported,
-        
-        TouchScreen,
-        
-        TriggerButton,
-        
-        UserControllableToggleSwitch_FanA,
-        
-        UserControllableToggleSwitch_FanB,
-        
-        UserControllableToggleSwitch_SolenoidA,
-        
-        UserControllableToggleSwitch_SolenoidB,
-        
-        WaveNumberExternallyControlledViaWAVESignalSupported,
-    }
-    
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.instrument-vendor.example/Schemas/2015-05/SELDERO/")]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
-    [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class UserSetttingsType : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private UserSetttingsTypeTuner[] laserTemperatureField;
-        
-        private UserSetttingsTypeTuner1[] laserPumpingVoltageField;
-        
-        private string pulseDurationField;
-        
-        private string pulsePeriodField;
-        
-        private LaserControlModeType laserControlModeField;
-        
-        private bool laserControlModeFieldSpecified;
-        
-        private bool continueFiringAfterInterleavedScansField;
-        
-        private bool continueFiringAfterInterleavedScansFieldSpecified;
-        
-        private bool automaticallyAdjustInterleavedScanLagField;
-        
-        private bool automaticallyAdjustInterleavedScanLagFieldSpecified;
-        
-        private string tRIG_OUTDelayTimeField;
-        
-        private UserSetttingsTypeIdleAutoPowerStateChanges idleAutoPowerStateChangesField;
-        
-        private bool monitorDACEnableField;
-        
-        private bool monitorDACEnableFieldSpecified;
-        
-        private uint gainDACField;
-        
-        private bool gainDACFieldSpecified;
-        
-        private string sampleDelayField;
-        
-        private string sampleWidthField;
-        
-        private double detectorTemperatureSetPointField;
-        
-        private bool detectorTemperatureSetPointFieldSpecified;
-        
-        private UserSetttingsTypeOnDiskspaceLow onDiskspaceLowField;
-        
-        private bool onDiskspaceLowFieldSpecified;
-        
-        private string deleteScansOlderThanField;
-        
-        [System.Xml.Serialization.XmlArrayAttribute(Order=0)]
-        [System.Xml.Serialization.XmlArrayItemAttribute("Tuner", IsNullable=false)]
-        public UserSetttingsTypeTuner[] LaserTemperature {
-            get {
-                return this.laserTemperatureField;
-            }
-            set {
-                this.laserTemperatureField = value;
-                this.RaisePropertyChanged("LaserTemperature");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlArrayAttribute(Order=1)]
-        [System.Xml.Serialization.XmlArrayItemAttribute("Tuner", IsNullable=false)]
-        public UserSetttingsTypeTuner1[] LaserPumpingVoltage {
-            get {
-                return this.laserPumpingVoltageField;
-            }
-            set {
-                this.laserPumpingVoltageField = value;
-                this.RaisePropertyChanged("LaserPumpingVoltage");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=2)]
-        public string PulseDuration {
-            get {
-                return this.pulseDurationField;
-            }
-            set {
-                this.pulseDurationField = value;
-                this.RaisePropertyChanged("PulseDuration");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=3)]
-        public string PulsePeriod {
-            get {
-                return this.pulsePeriodField;
-            }
-            set {
-                this.pulsePeriodField = value;
-                this.RaisePropertyChanged("PulsePeriod");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
-        public LaserControlModeType LaserControlMode {
-            get {
-                return this.laserControlModeField;
-            }
-            set {
-                this.laserControlModeField = value;
-                this.RaisePropertyChanged("LaserControlMode");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool LaserControlModeSpecified {
-            get {
-                return this.laserControlModeFieldSpecified;
-            }
-            set {
-                this.laserControlModeFieldSpecified = value;
-                this.RaisePropertyChanged("LaserControlModeSpecified");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
-        public bool ContinueFiringAfterInterleavedScans {
-            get {
-                return this.continueFiringAfterInterleavedScansField;
-            }
-            set {
-                this.continueFiringAfterInterleavedScansField = value;
-                this.RaisePropertyChanged("ContinueFiringAfterInterleavedScans");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool ContinueFiringAfterInterleavedScansSpecified {
-            get {
-                return this.continueFiringAfterInterleavedScansFieldSpecified;
-            }
-            set {
-                this.continueFiringAfterInterleavedScansFieldSpecified = value;
-                this.RaisePropertyChanged("ContinueFiringAfterInterleavedScansSpecified");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
-        public bool AutomaticallyAdjustInterleavedScanLag {
-            get {
-                return this.automaticallyAdjustInterleavedScanLagField;
-            }
-            set {
-                this.automaticallyAdjustInterleavedScanLagField = value;
-                this.RaisePropertyChanged("AutomaticallyAdjustInterleavedScanLag");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool AutomaticallyAdjustInterleavedScanLagSpecified {
-            get {
-                return this.automaticallyAdjustInterleavedScanLagFieldSpecified;
-            }
-            set {
-                this.automaticallyAdjustInterleavedScanLagFieldSpecified = value;
-                this.RaisePropertyChanged("AutomaticallyAdjustInterleavedScanLagSpecified");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=7)]
-        public string TRIG_OUTDelayTime {
-            get {
-                return this.tRIG_OUTDelayTimeField;
-            }
-            set {
-                this.tRIG_OUTDelayTimeField = value;
-                this.RaisePropertyChanged("TRIG_OUTDelayTime");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=8)]
-        public UserSetttingsTypeIdleAutoPowerStateChanges IdleAutoPowerStateChanges {
-            get {
-                return this.idleAutoPowerStateChangesField;
-            }
-            set {
-                this.idleAutoPowerStateChangesField = value;
-                this.RaisePropertyChanged("IdleAutoPowerStateChanges");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=9)]
-        public bool MonitorDACEnable {
-            get {
-                return this.monitorDACEnableField;
-            }
-            set {
-                this.monitorDACEnableField = value;
-                this.RaisePropertyChanged("MonitorDACEnable");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool MonitorDACEnableSpecified {
-            get {
-                return this.monitorDACEnableFieldSpecified;
-            }
-            set {
-                this.monitorDACEnableFieldSpecified = value;
-                this.RaisePropertyChanged("MonitorDACEnableSpecified");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=10)]
-        public uint GainDAC {
-            get {
-                return this.gainDACField;
-            }
-            set {
-                this.gainDACField = value;
-                this.RaisePropertyChanged("GainDAC");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool GainDACSpecified {
-            get {
-                return this.gainDACFieldSpecified;
-            }
-            set {
-                this.gainDACFieldSpecified = value;
-                this.RaisePropertyChanged("GainDACSpecified");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=11)]
-        public string SampleDelay {
-            get {
-                return this.sampleDelayField;
-            }
-            set {
-                this.sampleDelayField = value;
-                this.RaisePropertyChanged("SampleDelay");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=12)]
-        public string SampleWidth {
-            get {
-                return this.sampleWidthField;
-            }
-            set {
-                this.sampleWidthField = value;
-                this.RaisePropertyChanged("SampleWidth");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=13)]
-        public double DetectorTemperatureSetPoint {
-            get {
-                return this.detectorTemperatureSetPointField;
-            }
-            set {
-                this.detectorTemperatureSetPointField = value;
-                this.RaisePropertyChanged("DetectorTemperatureSetPoint");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool DetectorTemperatureSetPointSpecified {
-            get {
-                return this.detectorTemperatureSetPointFieldSpecified;
-            }
-            set {
-                this.detectorTemperatureSetPointFieldSpecified = value;
-                this.RaisePropertyChanged("DetectorTemperatureSetPointSpecified");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=14)]
-        public UserSetttingsTypeOnDiskspaceLow OnDiskspaceLow {
-            get {
-                return this.onDiskspaceLowField;
-            }
-            set {
-                this.onDiskspaceLowField = value;
-                this.RaisePropertyChanged("OnDiskspaceLow");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool OnDiskspaceLowSpecified {
-            get {
-                return this.onDiskspaceLowFieldSpecified;
-            }
-            set {
-                this.onDiskspaceLowFieldSpecified = value;
-                this.RaisePropertyChanged("OnDiskspaceLowSpecified");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=15)]
-        public string DeleteScansOlderThan {
-            get {
-                return this.deleteScansOlderThanField;
-            }
-            set {
-                this.deleteScansOlderThanField = value;
-                this.RaisePropertyChanged("DeleteScansOlderThan");
-            }
-        }
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
+    public class GetInstalledTuners : object, System.ComponentModel.INotifyPropertyChanged {
         
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
+
         protected void RaisePropertyChanged(string propertyName) {
             System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if ((propertyChanged != null)) {
@@ -1679,62 +919,23 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         ExternallyTriggered,
     }
     
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.instrument-vendor.example/Schemas/2015-05/SELDERO/")]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class UserSetttingsTypeIdleAutoPowerStateChanges : object, System.ComponentModel.INotifyPropertyChanged {
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
+    public class LaserMoveResultsItemDetailType : object, System.ComponentModel.INotifyPropertyChanged {
         
-        private string offField;
-        
-        private string hibernateField;
-        
-        private string sleepField;
-        
-        private string laserNotReadyField;
-        
-        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=0)]
-        public string Off {
+        private double waveNumberField;
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double WaveNumber {
             get {
-                return this.offField;
+                return this.waveNumberField;
             }
             set {
-                this.offField = value;
-                this.RaisePropertyChanged("Off");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=1)]
-        public string Hibernate {
-            get {
-                return this.hibernateField;
-            }
-            set {
-                this.hibernateField = value;
-                this.RaisePropertyChanged("Hibernate");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=2)]
-        public string Sleep {
-            get {
-                return this.sleepField;
-            }
-            set {
-                this.sleepField = value;
-                this.RaisePropertyChanged("Sleep");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=3)]
-        public string LaserNotReady {
-            get {
-                return this.laserNotReadyField;
-            }
-            set {
-                this.laserNotReadyField = value;
-                this.RaisePropertyChanged("LaserNotReady");
+                this.waveNumberField = value;
+                this.RaisePropertyChanged("WaveNumber");
             }
         }
         
@@ -1750,146 +951,12 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
     [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
-    public enum UserSetttingsTypeOnDiskspaceLow {
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
+    public enum LaserOnOffTransitionType {
         
-        Stop,
+        LaserOff,
         
-        DeleteOldScanData,
-    }
-    
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.instrument-vendor.example/Schemas/2015-05/SELDERO/")]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class UserSetttingsTypeTuner : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private uint tunerField;
-        
-        private double valueField;
-        
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public uint Tuner {
-            get {
-                return this.tunerField;
-            }
-            set {
-                this.tunerField = value;
-                this.RaisePropertyChanged("Tuner");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlTextAttribute()]
-        public double Value {
-            get {
-                return this.valueField;
-            }
-            set {
-                this.valueField = value;
-                this.RaisePropertyChanged("Value");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.instrument-vendor.example/Schemas/2015-05/SELDERO/")]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class UserSetttingsTypeTuner1 : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private object itemField;
-        
-        private uint tunerField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Fixed", typeof(UserSetttingsTypeTunerFixed), Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("Variable", typeof(UserSetttingsTypeTunerVariable), Order=0)]
-        public object Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-                this.RaisePropertyChanged("Item");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public uint Tuner {
-            get {
-                return this.tunerField;
-            }
-            set {
-                this.tunerField = value;
-                this.RaisePropertyChanged("Tuner");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.instrument-vendor.example/Schemas/2015-05/SELDERO/")]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class UserSetttingsTypeTunerFixed : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private double voltageField;
-        
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double Voltage {
-            get {
-                return this.voltageField;
-            }
-            set {
-                this.voltageField = value;
-                this.RaisePropertyChanged("Voltage");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.instrument-vendor.example/Schemas/2015-05/SELDERO/")]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class UserSetttingsTypeTunerVariable : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
+        LaserOn,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
@@ -2705,6 +1772,408 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
+    public class SensorRequestReadType : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private object[] itemsField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("All", typeof(SensorRequestReadTypeAll), Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute("Sensor", typeof(SensorRequestReadTypeSensor), Order=0)]
+        public object[] Items {
+            get {
+                return this.itemsField;
+            }
+            set {
+                this.itemsField = value;
+                this.RaisePropertyChanged("Items");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
+    public class SensorRequestReadTypeAll : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private string staleDataToleranceField;
+        
+        [System.Xml.Serialization.XmlAttributeAttribute(DataType="duration")]
+        public string staleDataTolerance {
+            get {
+                return this.staleDataToleranceField;
+            }
+            set {
+                this.staleDataToleranceField = value;
+                this.RaisePropertyChanged("staleDataTolerance");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
+    public class SensorRequestReadTypeSensor : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private string staleDataToleranceField;
+        
+        private SensorDataKind valueField;
+        
+        [System.Xml.Serialization.XmlAttributeAttribute(DataType="duration")]
+        public string staleDataTolerance {
+            get {
+                return this.staleDataToleranceField;
+            }
+            set {
+                this.staleDataToleranceField = value;
+                this.RaisePropertyChanged("staleDataTolerance");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlTextAttribute()]
+        public SensorDataKind Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+                this.RaisePropertyChanged("Value");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
+    public class SetDeviceDescriptionResponse : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.laser-vendor.example/Schemas/2016-05/SELDERO/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
+    public class StepScan : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double startField;
+        
+        private double endField;
+        
+        private double deltaField;
+        
+        private string dwellTimeField;
+        
+        private LaserOnOffTransitionType duringTransitionField;
+        
+        private uint scansPerSpectrumField;
+        
+        private string delayBetweenCoAddsField;
+        
+        public StepScan() {
+            this.duringTransitionField = LaserOnOffTransitionType.LaserOn;
+            this.scansPerSpectrumField = ((uint)(1));
+            this.delayBetweenCoAddsField = "PT0S";
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double Start {
+            get {
+                return this.startField;
+            }
+            set {
+                this.startField = value;
+                this.RaisePropertyChanged("Start");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public double End {
+            get {
+                return this.endField;
+            }
+            set {
+                this.endField = value;
+                this.RaisePropertyChanged("End");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public double Delta {
+            get {
+                return this.deltaField;
+            }
+            set {
+                this.deltaField = value;
+                this.RaisePropertyChanged("Delta");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3, DataType="duration")]
+        public string DwellTime {
+            get {
+                return this.dwellTimeField;
+            }
+            set {
+                this.dwellTimeField = value;
+                this.RaisePropertyChanged("DwellTime");
+            }
+        }
+        
+        [System.ComponentModel.DefaultValueAttribute(LaserOnOffTransitionType.LaserOn)]
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public LaserOnOffTransitionType DuringTransition {
+            get {
+                return this.duringTransitionField;
+            }
+            set {
+                this.duringTransitionField = value;
+                this.RaisePropertyChanged("DuringTransition");
+            }
+        }
+        
+        [System.ComponentModel.DefaultValueAttribute(typeof(uint), "1")]
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public uint ScansPerSpectrum {
+            get {
+                return this.scansPerSpectrumField;
+            }
+            set {
+                this.scansPerSpectrumField = value;
+                this.RaisePropertyChanged("ScansPerSpectrum");
+            }
+        }
+        
+        [System.ComponentModel.DefaultValueAttribute("PT0S")]
+        [System.Xml.Serialization.XmlElementAttribute(Order=6, DataType="duration")]
+        public string DelayBetweenCoAdds {
+            get {
+                return this.delayBetweenCoAddsField;
+            }
+            set {
+                this.delayBetweenCoAddsField = value;
+                this.RaisePropertyChanged("DelayBetweenCoAdds");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
+    public enum SupportedFeatureType {
+        
+        Accelerometer,
+        
+        ACU_FPGA_ProgramCommand,
+        
+        ACU_FPGA_SerialLink921600Baud,
+        
+        App_Acquire,
+        
+        App_Analyze,
+        
+        App_Tune,
+        
+        CCU_FPGA_ProgramCommand,
+        
+        ExternalPressureSensor1,
+        
+        ExternalPressureSensor2,
+        
+        ExternalPressureSensor3,
+        
+        ExternalPressureSensor4,
+        
+        ExternalTemperatureSensor1,
+        
+        ExternalTemperatureSensor2,
+        
+        ExternalTemperatureSensor3,
+        
+        ExternalTemperatureSensor4,
+        
+        LaserPointer,
+        
+        PowerState_Hibernate,
+        
+        RangeFinder,
+        
+        ScanDetector,
+        
+        StepWaveNumberTransitionsExternallyTriggeredViaWAVESignalSupported,
+        
+        TouchScreen,
+        
+        TriggerButton,
+        
+        UserControllableToggleSwitch_FanA,
+        
+        UserControllableToggleSwitch_FanB,
+        
+        UserControllableToggleSwitch_SolenoidA,
+        
+        UserControllableToggleSwitch_SolenoidB,
+        
+        WaveNumberExternallyControlledViaWAVESignalSupported,
+    }
+    
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.laser-vendor.example/Schemas/2016-05/SELDERO/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
+    public class SweepScan : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double startField;
+        
+        private double endField;
+        
+        private double sweepRateField;
+        
+        private double scanResolutionField;
+        
+        private uint scansPerSpectrumField;
+        
+        private string delayBetweenCoAddsField;
+        
+        public SweepScan() {
+            this.scanResolutionField = 10;
+            this.scansPerSpectrumField = ((uint)(1));
+            this.delayBetweenCoAddsField = "PT0S";
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double Start {
+            get {
+                return this.startField;
+            }
+            set {
+                this.startField = value;
+                this.RaisePropertyChanged("Start");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public double End {
+            get {
+                return this.endField;
+            }
+            set {
+                this.endField = value;
+                this.RaisePropertyChanged("End");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public double SweepRate {
+            get {
+                return this.sweepRateField;
+            }
+            set {
+                this.sweepRateField = value;
+                this.RaisePropertyChanged("SweepRate");
+            }
+        }
+        
+        [System.ComponentModel.DefaultValueAttribute(10D)]
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public double ScanResolution {
+            get {
+                return this.scanResolutionField;
+            }
+            set {
+                this.scanResolutionField = value;
+                this.RaisePropertyChanged("ScanResolution");
+            }
+        }
+        
+        [System.ComponentModel.DefaultValueAttribute(typeof(uint), "1")]
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public uint ScansPerSpectrum {
+            get {
+                return this.scansPerSpectrumField;
+            }
+            set {
+                this.scansPerSpectrumField = value;
+                this.RaisePropertyChanged("ScansPerSpectrum");
+            }
+        }
+        
+        [System.ComponentModel.DefaultValueAttribute("PT0S")]
+        [System.Xml.Serialization.XmlElementAttribute(Order=5, DataType="duration")]
+        public string DelayBetweenCoAdds {
+            get {
+                return this.delayBetweenCoAddsField;
+            }
+            set {
+                this.delayBetweenCoAddsField = value;
+                this.RaisePropertyChanged("DelayBetweenCoAdds");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
     public class TECPowerConsumptionStatsTypeTunerTECCurrent : object, System.ComponentModel.INotifyPropertyChanged {
         
@@ -2733,6 +2202,537 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
                 this.RaisePropertyChanged("Value");
             }
         }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.instrument-vendor.example/Schemas/2015-05/SELDERO/")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class UserSetttingsType : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private UserSetttingsTypeTuner[] laserTemperatureField;
+        
+        private UserSetttingsTypeTuner1[] laserPumpingVoltageField;
+        
+        private string pulseDurationField;
+        
+        private string pulsePeriodField;
+        
+        private LaserControlModeType laserControlModeField;
+        
+        private bool laserControlModeFieldSpecified;
+        
+        private bool continueFiringAfterInterleavedScansField;
+        
+        private bool continueFiringAfterInterleavedScansFieldSpecified;
+        
+        private bool automaticallyAdjustInterleavedScanLagField;
+        
+        private bool automaticallyAdjustInterleavedScanLagFieldSpecified;
+        
+        private string tRIG_OUTDelayTimeField;
+        
+        private UserSetttingsTypeIdleAutoPowerStateChanges idleAutoPowerStateChangesField;
+        
+        private bool monitorDACEnableField;
+        
+        private bool monitorDACEnableFieldSpecified;
+        
+        private uint gainDACField;
+        
+        private bool gainDACFieldSpecified;
+        
+        private string sampleDelayField;
+        
+        private string sampleWidthField;
+        
+        private double detectorTemperatureSetPointField;
+        
+        private bool detectorTemperatureSetPointFieldSpecified;
+        
+        private UserSetttingsTypeOnDiskspaceLow onDiskspaceLowField;
+        
+        private bool onDiskspaceLowFieldSpecified;
+        
+        private string deleteScansOlderThanField;
+        
+        [System.Xml.Serialization.XmlArrayAttribute(Order=0)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("Tuner", IsNullable=false)]
+        public UserSetttingsTypeTuner[] LaserTemperature {
+            get {
+                return this.laserTemperatureField;
+            }
+            set {
+                this.laserTemperatureField = value;
+                this.RaisePropertyChanged("LaserTemperature");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlArrayAttribute(Order=1)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("Tuner", IsNullable=false)]
+        public UserSetttingsTypeTuner1[] LaserPumpingVoltage {
+            get {
+                return this.laserPumpingVoltageField;
+            }
+            set {
+                this.laserPumpingVoltageField = value;
+                this.RaisePropertyChanged("LaserPumpingVoltage");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=2)]
+        public string PulseDuration {
+            get {
+                return this.pulseDurationField;
+            }
+            set {
+                this.pulseDurationField = value;
+                this.RaisePropertyChanged("PulseDuration");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=3)]
+        public string PulsePeriod {
+            get {
+                return this.pulsePeriodField;
+            }
+            set {
+                this.pulsePeriodField = value;
+                this.RaisePropertyChanged("PulsePeriod");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public LaserControlModeType LaserControlMode {
+            get {
+                return this.laserControlModeField;
+            }
+            set {
+                this.laserControlModeField = value;
+                this.RaisePropertyChanged("LaserControlMode");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool LaserControlModeSpecified {
+            get {
+                return this.laserControlModeFieldSpecified;
+            }
+            set {
+                this.laserControlModeFieldSpecified = value;
+                this.RaisePropertyChanged("LaserControlModeSpecified");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public bool ContinueFiringAfterInterleavedScans {
+            get {
+                return this.continueFiringAfterInterleavedScansField;
+            }
+            set {
+                this.continueFiringAfterInterleavedScansField = value;
+                this.RaisePropertyChanged("ContinueFiringAfterInterleavedScans");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool ContinueFiringAfterInterleavedScansSpecified {
+            get {
+                return this.continueFiringAfterInterleavedScansFieldSpecified;
+            }
+            set {
+                this.continueFiringAfterInterleavedScansFieldSpecified = value;
+                this.RaisePropertyChanged("ContinueFiringAfterInterleavedScansSpecified");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public bool AutomaticallyAdjustInterleavedScanLag {
+            get {
+                return this.automaticallyAdjustInterleavedScanLagField;
+            }
+            set {
+                this.automaticallyAdjustInterleavedScanLagField = value;
+                this.RaisePropertyChanged("AutomaticallyAdjustInterleavedScanLag");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool AutomaticallyAdjustInterleavedScanLagSpecified {
+            get {
+                return this.automaticallyAdjustInterleavedScanLagFieldSpecified;
+            }
+            set {
+                this.automaticallyAdjustInterleavedScanLagFieldSpecified = value;
+                this.RaisePropertyChanged("AutomaticallyAdjustInterleavedScanLagSpecified");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=7)]
+        public string TRIG_OUTDelayTime {
+            get {
+                return this.tRIG_OUTDelayTimeField;
+            }
+            set {
+                this.tRIG_OUTDelayTimeField = value;
+                this.RaisePropertyChanged("TRIG_OUTDelayTime");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=8)]
+        public UserSetttingsTypeIdleAutoPowerStateChanges IdleAutoPowerStateChanges {
+            get {
+                return this.idleAutoPowerStateChangesField;
+            }
+            set {
+                this.idleAutoPowerStateChangesField = value;
+                this.RaisePropertyChanged("IdleAutoPowerStateChanges");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=9)]
+        public bool MonitorDACEnable {
+            get {
+                return this.monitorDACEnableField;
+            }
+            set {
+                this.monitorDACEnableField = value;
+                this.RaisePropertyChanged("MonitorDACEnable");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool MonitorDACEnableSpecified {
+            get {
+                return this.monitorDACEnableFieldSpecified;
+            }
+            set {
+                this.monitorDACEnableFieldSpecified = value;
+                this.RaisePropertyChanged("MonitorDACEnableSpecified");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=10)]
+        public uint GainDAC {
+            get {
+                return this.gainDACField;
+            }
+            set {
+                this.gainDACField = value;
+                this.RaisePropertyChanged("GainDAC");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool GainDACSpecified {
+            get {
+                return this.gainDACFieldSpecified;
+            }
+            set {
+                this.gainDACFieldSpecified = value;
+                this.RaisePropertyChanged("GainDACSpecified");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=11)]
+        public string SampleDelay {
+            get {
+                return this.sampleDelayField;
+            }
+            set {
+                this.sampleDelayField = value;
+                this.RaisePropertyChanged("SampleDelay");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=12)]
+        public string SampleWidth {
+            get {
+                return this.sampleWidthField;
+            }
+            set {
+                this.sampleWidthField = value;
+                this.RaisePropertyChanged("SampleWidth");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=13)]
+        public double DetectorTemperatureSetPoint {
+            get {
+                return this.detectorTemperatureSetPointField;
+            }
+            set {
+                this.detectorTemperatureSetPointField = value;
+                this.RaisePropertyChanged("DetectorTemperatureSetPoint");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool DetectorTemperatureSetPointSpecified {
+            get {
+                return this.detectorTemperatureSetPointFieldSpecified;
+            }
+            set {
+                this.detectorTemperatureSetPointFieldSpecified = value;
+                this.RaisePropertyChanged("DetectorTemperatureSetPointSpecified");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=14)]
+        public UserSetttingsTypeOnDiskspaceLow OnDiskspaceLow {
+            get {
+                return this.onDiskspaceLowField;
+            }
+            set {
+                this.onDiskspaceLowField = value;
+                this.RaisePropertyChanged("OnDiskspaceLow");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool OnDiskspaceLowSpecified {
+            get {
+                return this.onDiskspaceLowFieldSpecified;
+            }
+            set {
+                this.onDiskspaceLowFieldSpecified = value;
+                this.RaisePropertyChanged("OnDiskspaceLowSpecified");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=15)]
+        public string DeleteScansOlderThan {
+            get {
+                return this.deleteScansOlderThanField;
+            }
+            set {
+                this.deleteScansOlderThanField = value;
+                this.RaisePropertyChanged("DeleteScansOlderThan");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.instrument-vendor.example/Schemas/2015-05/SELDERO/")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class UserSetttingsTypeIdleAutoPowerStateChanges : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private string offField;
+        
+        private string hibernateField;
+        
+        private string sleepField;
+        
+        private string laserNotReadyField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=0)]
+        public string Off {
+            get {
+                return this.offField;
+            }
+            set {
+                this.offField = value;
+                this.RaisePropertyChanged("Off");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=1)]
+        public string Hibernate {
+            get {
+                return this.hibernateField;
+            }
+            set {
+                this.hibernateField = value;
+                this.RaisePropertyChanged("Hibernate");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=2)]
+        public string Sleep {
+            get {
+                return this.sleepField;
+            }
+            set {
+                this.sleepField = value;
+                this.RaisePropertyChanged("Sleep");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(DataType="duration", Order=3)]
+        public string LaserNotReady {
+            get {
+                return this.laserNotReadyField;
+            }
+            set {
+                this.laserNotReadyField = value;
+                this.RaisePropertyChanged("LaserNotReady");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/")]
+    public enum UserSetttingsTypeOnDiskspaceLow {
+        
+        Stop,
+        
+        DeleteOldScanData,
+    }
+    
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.instrument-vendor.example/Schemas/2015-05/SELDERO/")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class UserSetttingsTypeTuner : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private uint tunerField;
+        
+        private double valueField;
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public uint Tuner {
+            get {
+                return this.tunerField;
+            }
+            set {
+                this.tunerField = value;
+                this.RaisePropertyChanged("Tuner");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlTextAttribute()]
+        public double Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+                this.RaisePropertyChanged("Value");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.instrument-vendor.example/Schemas/2015-05/SELDERO/")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class UserSetttingsTypeTuner1 : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private object itemField;
+        
+        private uint tunerField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("Fixed", typeof(UserSetttingsTypeTunerFixed), Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute("Variable", typeof(UserSetttingsTypeTunerVariable), Order=0)]
+        public object Item {
+            get {
+                return this.itemField;
+            }
+            set {
+                this.itemField = value;
+                this.RaisePropertyChanged("Item");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public uint Tuner {
+            get {
+                return this.tunerField;
+            }
+            set {
+                this.tunerField = value;
+                this.RaisePropertyChanged("Tuner");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.instrument-vendor.example/Schemas/2015-05/SELDERO/")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class UserSetttingsTypeTunerFixed : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double voltageField;
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double Voltage {
+            get {
+                return this.voltageField;
+            }
+            set {
+                this.voltageField = value;
+                this.RaisePropertyChanged("Voltage");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.instrument-vendor.example/Schemas/2015-05/SELDERO/")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class UserSetttingsTypeTunerVariable : object, System.ComponentModel.INotifyPropertyChanged {
         
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         

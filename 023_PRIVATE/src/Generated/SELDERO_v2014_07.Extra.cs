@@ -3,193 +3,185 @@
 namespace PRIVATE_.SELDERO_v2014_07 {
     
     
-    public partial class VersionInfoType {
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/")]
+    public partial class TunerFactorySettingsTypePumpingVoltage : object, System.ComponentModel.INotifyPropertyChanged {
         
-        private string aCUFPGASoftwareVersionField;
+        private double waveNumberField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double waveNumber {
+            get {
+                return this.waveNumberField;
+            }
+            set {
+                this.waveNumberField = value;
+                this.RaisePropertyChanged("waveNumber");
+            }
+        }
+        
+        private double valueField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlTextAttribute()]
+        public double Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+                this.RaisePropertyChanged("Value");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    public partial class GetCurrentOperationStatusResponseMajorOperationInterleavedScan {
+        
+        private string singleSpectrumMeasurementTimeField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string singleSpectrumMeasurementTime {
+            get {
+                return this.singleSpectrumMeasurementTimeField;
+            }
+            set {
+                this.singleSpectrumMeasurementTimeField = value;
+                this.RaisePropertyChanged("singleSpectrumMeasurementTime");
+            }
+        }
+        
+        private uint scansPerSpectrumField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public uint scansPerSpectrum {
+            get {
+                return this.scansPerSpectrumField;
+            }
+            set {
+                this.scansPerSpectrumField = value;
+                this.RaisePropertyChanged("scansPerSpectrum");
+            }
+        }
+        
+        private bool scansPerSpectrumSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool scansPerSpectrumSpecified {
+            get {
+                return this.scansPerSpectrumSpecifiedField;
+            }
+            set {
+                this.scansPerSpectrumSpecifiedField = value;
+                this.RaisePropertyChanged("scansPerSpectrumSpecified");
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/")]
+    public partial class CCUPeekResponse : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private uint valueField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public string ACUFPGASoftwareVersion {
+        public uint Value {
             get {
-                return this.aCUFPGASoftwareVersionField;
+                return this.valueField;
             }
             set {
-                this.aCUFPGASoftwareVersionField = value;
-                this.RaisePropertyChanged("ACUFPGASoftwareVersion");
+                this.valueField = value;
+                this.RaisePropertyChanged("Value");
             }
         }
         
-        private string iXROTORControllerSoftwareVersionField;
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    public partial class FactorySettingsTypeSystemTemperatureRange {
+        
+        private double lowerBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        private double upperBoundField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public string IXROTORControllerSoftwareVersion {
+        public double upperBound {
             get {
-                return this.iXROTORControllerSoftwareVersionField;
+                return this.upperBoundField;
             }
             set {
-                this.iXROTORControllerSoftwareVersionField = value;
-                this.RaisePropertyChanged("IXROTORControllerSoftwareVersion");
-            }
-        }
-        
-        private string cCUFPGASoftwareVersionField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
-        public string CCUFPGASoftwareVersion {
-            get {
-                return this.cCUFPGASoftwareVersionField;
-            }
-            set {
-                this.cCUFPGASoftwareVersionField = value;
-                this.RaisePropertyChanged("CCUFPGASoftwareVersion");
-            }
-        }
-        
-        private string factorySerialNumberField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
-        public string FactorySerialNumber {
-            get {
-                return this.factorySerialNumberField;
-            }
-            set {
-                this.factorySerialNumberField = value;
-                this.RaisePropertyChanged("FactorySerialNumber");
-            }
-        }
-        
-        private string modelNameField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
-        public string ModelName {
-            get {
-                return this.modelNameField;
-            }
-            set {
-                this.modelNameField = value;
-                this.RaisePropertyChanged("ModelName");
-            }
-        }
-        
-        private string modelNumberField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
-        public string ModelNumber {
-            get {
-                return this.modelNumberField;
-            }
-            set {
-                this.modelNumberField = value;
-                this.RaisePropertyChanged("ModelNumber");
-            }
-        }
-        
-        private string oSSoftwareVersionField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
-        public string OSSoftwareVersion {
-            get {
-                return this.oSSoftwareVersionField;
-            }
-            set {
-                this.oSSoftwareVersionField = value;
-                this.RaisePropertyChanged("OSSoftwareVersion");
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
             }
         }
     }
     
-    public partial class SweepTune {
+    public partial class CCUPoke {
         
-        private double startField;
+        private CCURegisterNameType registerNameField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double start {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public CCURegisterNameType RegisterName {
             get {
-                return this.startField;
+                return this.registerNameField;
             }
             set {
-                this.startField = value;
-                this.RaisePropertyChanged("start");
+                this.registerNameField = value;
+                this.RaisePropertyChanged("RegisterName");
             }
         }
         
-        private double endField;
+        private uint valueField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double end {
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public uint Value {
             get {
-                return this.endField;
+                return this.valueField;
             }
             set {
-                this.endField = value;
-                this.RaisePropertyChanged("end");
-            }
-        }
-        
-        private double sweepRateField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double sweepRate {
-            get {
-                return this.sweepRateField;
-            }
-            set {
-                this.sweepRateField = value;
-                this.RaisePropertyChanged("sweepRate");
-            }
-        }
-    }
-    
-    public partial class StepTune {
-        
-        private double startField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double start {
-            get {
-                return this.startField;
-            }
-            set {
-                this.startField = value;
-                this.RaisePropertyChanged("start");
-            }
-        }
-        
-        private double endField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double end {
-            get {
-                return this.endField;
-            }
-            set {
-                this.endField = value;
-                this.RaisePropertyChanged("end");
-            }
-        }
-        
-        private double deltaField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double delta {
-            get {
-                return this.deltaField;
-            }
-            set {
-                this.deltaField = value;
-                this.RaisePropertyChanged("delta");
+                this.valueField = value;
+                this.RaisePropertyChanged("Value");
             }
         }
     }
@@ -225,238 +217,499 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         }
     }
     
-    public partial class ReadSensorsResponse {
+    public partial class TunerFactorySettingsType {
         
-        private SensorDataType sensorsField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public SensorDataType Sensors {
-            get {
-                return this.sensorsField;
-            }
-            set {
-                this.sensorsField = value;
-                this.RaisePropertyChanged("Sensors");
-            }
-        }
-    }
-    
-    public partial class NetworkAdapaterStatusType {
-        
-        private string interfaceNameField;
+        private TunerFactorySettingsTypeLaserOperationTemperatures laserOperationTemperaturesField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public string InterfaceName {
+        public TunerFactorySettingsTypeLaserOperationTemperatures LaserOperationTemperatures {
             get {
-                return this.interfaceNameField;
+                return this.laserOperationTemperaturesField;
             }
             set {
-                this.interfaceNameField = value;
-                this.RaisePropertyChanged("InterfaceName");
+                this.laserOperationTemperaturesField = value;
+                this.RaisePropertyChanged("LaserOperationTemperatures");
             }
         }
         
-        private string interfaceTypeField;
+        private TunerFactorySettingsTypeLaserWaveNumberRanges laserWaveNumberRangesField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public string InterfaceType {
+        public TunerFactorySettingsTypeLaserWaveNumberRanges LaserWaveNumberRanges {
             get {
-                return this.interfaceTypeField;
+                return this.laserWaveNumberRangesField;
             }
             set {
-                this.interfaceTypeField = value;
-                this.RaisePropertyChanged("InterfaceType");
+                this.laserWaveNumberRangesField = value;
+                this.RaisePropertyChanged("LaserWaveNumberRanges");
             }
         }
         
-        private string mACAddressField;
+        private TunerFactorySettingsTypeLaserPumpingVoltageBounds laserPumpingVoltageBoundsField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=2)]
-        public string MACAddress {
+        public TunerFactorySettingsTypeLaserPumpingVoltageBounds LaserPumpingVoltageBounds {
             get {
-                return this.mACAddressField;
+                return this.laserPumpingVoltageBoundsField;
             }
             set {
-                this.mACAddressField = value;
-                this.RaisePropertyChanged("MACAddress");
+                this.laserPumpingVoltageBoundsField = value;
+                this.RaisePropertyChanged("LaserPumpingVoltageBounds");
             }
         }
         
-        private string[] iPAddressField;
+        private TunerFactorySettingsTypePumpingVoltage[] laserVariablePumpingVoltageField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("IPAddress", Order=3)]
-        public string[] IPAddress {
+        [System.Xml.Serialization.XmlElementAttribute("LaserVariablePumpingVoltage", Order=3)]
+        public TunerFactorySettingsTypePumpingVoltage[] LaserVariablePumpingVoltage {
             get {
-                return this.iPAddressField;
+                return this.laserVariablePumpingVoltageField;
             }
             set {
-                this.iPAddressField = value;
-                this.RaisePropertyChanged("IPAddress");
+                this.laserVariablePumpingVoltageField = value;
+                this.RaisePropertyChanged("LaserVariablePumpingVoltage");
             }
         }
         
-        private string subnetMaskField;
+        private double laserMaximumPumpingCurrentField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=4)]
-        public string SubnetMask {
+        public double LaserMaximumPumpingCurrent {
             get {
-                return this.subnetMaskField;
+                return this.laserMaximumPumpingCurrentField;
             }
             set {
-                this.subnetMaskField = value;
-                this.RaisePropertyChanged("SubnetMask");
+                this.laserMaximumPumpingCurrentField = value;
+                this.RaisePropertyChanged("LaserMaximumPumpingCurrent");
             }
         }
         
-        private string defaultGatewayField;
+        private bool laserMaximumPumpingCurrentSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool LaserMaximumPumpingCurrentSpecified {
+            get {
+                return this.laserMaximumPumpingCurrentSpecifiedField;
+            }
+            set {
+                this.laserMaximumPumpingCurrentSpecifiedField = value;
+                this.RaisePropertyChanged("LaserMaximumPumpingCurrentSpecified");
+            }
+        }
+        
+        private string laserVoltageSettleTimeField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=5)]
-        public string DefaultGateway {
+        public string LaserVoltageSettleTime {
             get {
-                return this.defaultGatewayField;
+                return this.laserVoltageSettleTimeField;
             }
             set {
-                this.defaultGatewayField = value;
-                this.RaisePropertyChanged("DefaultGateway");
+                this.laserVoltageSettleTimeField = value;
+                this.RaisePropertyChanged("LaserVoltageSettleTime");
             }
         }
         
-        private string[] flagsField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("Flags", Order=6)]
-        public string[] Flags {
-            get {
-                return this.flagsField;
-            }
-            set {
-                this.flagsField = value;
-                this.RaisePropertyChanged("Flags");
-            }
-        }
-    }
-    
-    public partial class InterleavedScan {
-        
-        private double scanResolutionField;
+        private TunerFactorySettingsTypeMirrorMovementRange mirrorMovementRangeField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=6)]
-        public double ScanResolution {
+        public TunerFactorySettingsTypeMirrorMovementRange MirrorMovementRange {
             get {
-                return this.scanResolutionField;
+                return this.mirrorMovementRangeField;
             }
             set {
-                this.scanResolutionField = value;
-                this.RaisePropertyChanged("ScanResolution");
+                this.mirrorMovementRangeField = value;
+                this.RaisePropertyChanged("MirrorMovementRange");
             }
         }
         
-        private uint scansPerSpectrumField;
+        private double mirrorOperationFrequencyField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=7)]
-        public uint ScansPerSpectrum {
+        public double MirrorOperationFrequency {
             get {
-                return this.scansPerSpectrumField;
+                return this.mirrorOperationFrequencyField;
             }
             set {
-                this.scansPerSpectrumField = value;
-                this.RaisePropertyChanged("ScansPerSpectrum");
+                this.mirrorOperationFrequencyField = value;
+                this.RaisePropertyChanged("MirrorOperationFrequency");
+            }
+        }
+        
+        private bool mirrorOperationFrequencySpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool MirrorOperationFrequencySpecified {
+            get {
+                return this.mirrorOperationFrequencySpecifiedField;
+            }
+            set {
+                this.mirrorOperationFrequencySpecifiedField = value;
+                this.RaisePropertyChanged("MirrorOperationFrequencySpecified");
+            }
+        }
+        
+        private double mirrorResonantFrequencyField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=8)]
+        public double MirrorResonantFrequency {
+            get {
+                return this.mirrorResonantFrequencyField;
+            }
+            set {
+                this.mirrorResonantFrequencyField = value;
+                this.RaisePropertyChanged("MirrorResonantFrequency");
+            }
+        }
+        
+        private bool mirrorResonantFrequencySpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool MirrorResonantFrequencySpecified {
+            get {
+                return this.mirrorResonantFrequencySpecifiedField;
+            }
+            set {
+                this.mirrorResonantFrequencySpecifiedField = value;
+                this.RaisePropertyChanged("MirrorResonantFrequencySpecified");
+            }
+        }
+        
+        private PIDType tunerTECControlParametersField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=9)]
+        public PIDType TunerTECControlParameters {
+            get {
+                return this.tunerTECControlParametersField;
+            }
+            set {
+                this.tunerTECControlParametersField = value;
+                this.RaisePropertyChanged("TunerTECControlParameters");
+            }
+        }
+        
+        private WaveNumberToDriveVoltageCalibrationTableTypeMap[] waveNumberToDriveVoltageCalibrationTableField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("WaveNumberToDriveVoltageCalibrationTable", Order=10)]
+        public WaveNumberToDriveVoltageCalibrationTableTypeMap[] WaveNumberToDriveVoltageCalibrationTable {
+            get {
+                return this.waveNumberToDriveVoltageCalibrationTableField;
+            }
+            set {
+                this.waveNumberToDriveVoltageCalibrationTableField = value;
+                this.RaisePropertyChanged("WaveNumberToDriveVoltageCalibrationTable");
+            }
+        }
+        
+        private double tECCurrentUpperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=11)]
+        public double TECCurrentUpperBound {
+            get {
+                return this.tECCurrentUpperBoundField;
+            }
+            set {
+                this.tECCurrentUpperBoundField = value;
+                this.RaisePropertyChanged("TECCurrentUpperBound");
+            }
+        }
+        
+        private bool tECCurrentUpperBoundSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool TECCurrentUpperBoundSpecified {
+            get {
+                return this.tECCurrentUpperBoundSpecifiedField;
+            }
+            set {
+                this.tECCurrentUpperBoundSpecifiedField = value;
+                this.RaisePropertyChanged("TECCurrentUpperBoundSpecified");
             }
         }
     }
     
-    public partial class GetCurrentOperationStatusResponseMajorOperationSweepTune {
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/")]
+    public partial class WaveNumberToDriveVoltageCalibrationTableTypeMap : object, System.ComponentModel.INotifyPropertyChanged {
         
-        private double startField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double start {
-            get {
-                return this.startField;
-            }
-            set {
-                this.startField = value;
-                this.RaisePropertyChanged("start");
-            }
-        }
-        
-        private bool startSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool startSpecified {
-            get {
-                return this.startSpecifiedField;
-            }
-            set {
-                this.startSpecifiedField = value;
-                this.RaisePropertyChanged("startSpecified");
-            }
-        }
-        
-        private double endField;
+        private double waveNumberField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double end {
+        public double waveNumber {
             get {
-                return this.endField;
+                return this.waveNumberField;
             }
             set {
-                this.endField = value;
-                this.RaisePropertyChanged("end");
+                this.waveNumberField = value;
+                this.RaisePropertyChanged("waveNumber");
             }
         }
         
-        private bool endSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool endSpecified {
-            get {
-                return this.endSpecifiedField;
-            }
-            set {
-                this.endSpecifiedField = value;
-                this.RaisePropertyChanged("endSpecified");
-            }
-        }
-        
-        private double sweepRateField;
+        private double drivingVoltageField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double sweepRate {
+        public double drivingVoltage {
             get {
-                return this.sweepRateField;
+                return this.drivingVoltageField;
             }
             set {
-                this.sweepRateField = value;
-                this.RaisePropertyChanged("sweepRate");
+                this.drivingVoltageField = value;
+                this.RaisePropertyChanged("drivingVoltage");
             }
         }
         
-        private bool sweepRateSpecifiedField;
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    public partial class PIDType {
+        
+        private ushort pField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool sweepRateSpecified {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ushort P {
             get {
-                return this.sweepRateSpecifiedField;
+                return this.pField;
             }
             set {
-                this.sweepRateSpecifiedField = value;
-                this.RaisePropertyChanged("sweepRateSpecified");
+                this.pField = value;
+                this.RaisePropertyChanged("P");
+            }
+        }
+        
+        private ushort iField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public ushort I {
+            get {
+                return this.iField;
+            }
+            set {
+                this.iField = value;
+                this.RaisePropertyChanged("I");
+            }
+        }
+        
+        private ushort dField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public ushort D {
+            get {
+                return this.dField;
+            }
+            set {
+                this.dField = value;
+                this.RaisePropertyChanged("D");
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/")]
+    public partial class TunerFactorySettingsTypeMirrorMovementRange : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private ushort lowerBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ushort lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        private ushort upperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public ushort upperBound {
+            get {
+                return this.upperBoundField;
+            }
+            set {
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/")]
+    public partial class TunerFactorySettingsTypeLaserPumpingVoltageBounds : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double lowerBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        private double upperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public double upperBound {
+            get {
+                return this.upperBoundField;
+            }
+            set {
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/")]
+    public partial class TunerFactorySettingsTypeLaserWaveNumberRanges : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double lowerBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        private double upperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public double upperBound {
+            get {
+                return this.upperBoundField;
+            }
+            set {
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/")]
+    public partial class TunerFactorySettingsTypeLaserOperationTemperatures : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double lowerBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        private double upperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public double upperBound {
+            get {
+                return this.upperBoundField;
+            }
+            set {
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
         }
     }
@@ -544,6 +797,121 @@ namespace PRIVATE_.SELDERO_v2014_07 {
             set {
                 this.sweepRateSpecifiedField = value;
                 this.RaisePropertyChanged("sweepRateSpecified");
+            }
+        }
+        
+        private uint scansPerSpectrumField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public uint scansPerSpectrum {
+            get {
+                return this.scansPerSpectrumField;
+            }
+            set {
+                this.scansPerSpectrumField = value;
+                this.RaisePropertyChanged("scansPerSpectrum");
+            }
+        }
+        
+        private bool scansPerSpectrumSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool scansPerSpectrumSpecified {
+            get {
+                return this.scansPerSpectrumSpecifiedField;
+            }
+            set {
+                this.scansPerSpectrumSpecifiedField = value;
+                this.RaisePropertyChanged("scansPerSpectrumSpecified");
+            }
+        }
+    }
+    
+    public partial class GetCurrentOperationStatusResponseMajorOperationStepScan {
+        
+        private double startField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double start {
+            get {
+                return this.startField;
+            }
+            set {
+                this.startField = value;
+                this.RaisePropertyChanged("start");
+            }
+        }
+        
+        private bool startSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool startSpecified {
+            get {
+                return this.startSpecifiedField;
+            }
+            set {
+                this.startSpecifiedField = value;
+                this.RaisePropertyChanged("startSpecified");
+            }
+        }
+        
+        private double endField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double end {
+            get {
+                return this.endField;
+            }
+            set {
+                this.endField = value;
+                this.RaisePropertyChanged("end");
+            }
+        }
+        
+        private bool endSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool endSpecified {
+            get {
+                return this.endSpecifiedField;
+            }
+            set {
+                this.endSpecifiedField = value;
+                this.RaisePropertyChanged("endSpecified");
+            }
+        }
+        
+        private double deltaField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double delta {
+            get {
+                return this.deltaField;
+            }
+            set {
+                this.deltaField = value;
+                this.RaisePropertyChanged("delta");
+            }
+        }
+        
+        private bool deltaSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool deltaSpecified {
+            get {
+                return this.deltaSpecifiedField;
+            }
+            set {
+                this.deltaSpecifiedField = value;
+                this.RaisePropertyChanged("deltaSpecified");
             }
         }
         
@@ -691,7 +1059,386 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         }
     }
     
-    public partial class GetCurrentOperationStatusResponseMajorOperationStepScan {
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/")]
+    public partial class ACUPeekResponse : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private uint valueField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public uint Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+                this.RaisePropertyChanged("Value");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    public partial class VersionInfoType {
+        
+        private string aCUFPGASoftwareVersionField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string ACUFPGASoftwareVersion {
+            get {
+                return this.aCUFPGASoftwareVersionField;
+            }
+            set {
+                this.aCUFPGASoftwareVersionField = value;
+                this.RaisePropertyChanged("ACUFPGASoftwareVersion");
+            }
+        }
+        
+        private string iXROTORControllerSoftwareVersionField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string IXROTORControllerSoftwareVersion {
+            get {
+                return this.iXROTORControllerSoftwareVersionField;
+            }
+            set {
+                this.iXROTORControllerSoftwareVersionField = value;
+                this.RaisePropertyChanged("IXROTORControllerSoftwareVersion");
+            }
+        }
+        
+        private string cCUFPGASoftwareVersionField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string CCUFPGASoftwareVersion {
+            get {
+                return this.cCUFPGASoftwareVersionField;
+            }
+            set {
+                this.cCUFPGASoftwareVersionField = value;
+                this.RaisePropertyChanged("CCUFPGASoftwareVersion");
+            }
+        }
+        
+        private string factorySerialNumberField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string FactorySerialNumber {
+            get {
+                return this.factorySerialNumberField;
+            }
+            set {
+                this.factorySerialNumberField = value;
+                this.RaisePropertyChanged("FactorySerialNumber");
+            }
+        }
+        
+        private string modelNameField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public string ModelName {
+            get {
+                return this.modelNameField;
+            }
+            set {
+                this.modelNameField = value;
+                this.RaisePropertyChanged("ModelName");
+            }
+        }
+        
+        private string modelNumberField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public string ModelNumber {
+            get {
+                return this.modelNumberField;
+            }
+            set {
+                this.modelNumberField = value;
+                this.RaisePropertyChanged("ModelNumber");
+            }
+        }
+        
+        private string oSSoftwareVersionField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public string OSSoftwareVersion {
+            get {
+                return this.oSSoftwareVersionField;
+            }
+            set {
+                this.oSSoftwareVersionField = value;
+                this.RaisePropertyChanged("OSSoftwareVersion");
+            }
+        }
+    }
+    
+    public partial class NetworkAdapaterStatusType {
+        
+        private string interfaceNameField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string InterfaceName {
+            get {
+                return this.interfaceNameField;
+            }
+            set {
+                this.interfaceNameField = value;
+                this.RaisePropertyChanged("InterfaceName");
+            }
+        }
+        
+        private string interfaceTypeField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string InterfaceType {
+            get {
+                return this.interfaceTypeField;
+            }
+            set {
+                this.interfaceTypeField = value;
+                this.RaisePropertyChanged("InterfaceType");
+            }
+        }
+        
+        private string mACAddressField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string MACAddress {
+            get {
+                return this.mACAddressField;
+            }
+            set {
+                this.mACAddressField = value;
+                this.RaisePropertyChanged("MACAddress");
+            }
+        }
+        
+        private string[] iPAddressField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("IPAddress", Order=3)]
+        public string[] IPAddress {
+            get {
+                return this.iPAddressField;
+            }
+            set {
+                this.iPAddressField = value;
+                this.RaisePropertyChanged("IPAddress");
+            }
+        }
+        
+        private string subnetMaskField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public string SubnetMask {
+            get {
+                return this.subnetMaskField;
+            }
+            set {
+                this.subnetMaskField = value;
+                this.RaisePropertyChanged("SubnetMask");
+            }
+        }
+        
+        private string defaultGatewayField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public string DefaultGateway {
+            get {
+                return this.defaultGatewayField;
+            }
+            set {
+                this.defaultGatewayField = value;
+                this.RaisePropertyChanged("DefaultGateway");
+            }
+        }
+        
+        private string[] flagsField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("Flags", Order=6)]
+        public string[] Flags {
+            get {
+                return this.flagsField;
+            }
+            set {
+                this.flagsField = value;
+                this.RaisePropertyChanged("Flags");
+            }
+        }
+    }
+    
+    public partial class SweepTune {
+        
+        private double startField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double start {
+            get {
+                return this.startField;
+            }
+            set {
+                this.startField = value;
+                this.RaisePropertyChanged("start");
+            }
+        }
+        
+        private double endField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double end {
+            get {
+                return this.endField;
+            }
+            set {
+                this.endField = value;
+                this.RaisePropertyChanged("end");
+            }
+        }
+        
+        private double sweepRateField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double sweepRate {
+            get {
+                return this.sweepRateField;
+            }
+            set {
+                this.sweepRateField = value;
+                this.RaisePropertyChanged("sweepRate");
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/")]
+    public partial class GetCurrentOperationStatusResponseMajorOperationSoftwareUpdate : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private bool mayAutomaticallyRebootField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public bool mayAutomaticallyReboot {
+            get {
+                return this.mayAutomaticallyRebootField;
+            }
+            set {
+                this.mayAutomaticallyRebootField = value;
+                this.RaisePropertyChanged("mayAutomaticallyReboot");
+            }
+        }
+        
+        private bool mayAutomaticallyRebootSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool mayAutomaticallyRebootSpecified {
+            get {
+                return this.mayAutomaticallyRebootSpecifiedField;
+            }
+            set {
+                this.mayAutomaticallyRebootSpecifiedField = value;
+                this.RaisePropertyChanged("mayAutomaticallyRebootSpecified");
+            }
+        }
+        
+        private bool mayShutdownAndRequireUserPowerOnField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public bool mayShutdownAndRequireUserPowerOn {
+            get {
+                return this.mayShutdownAndRequireUserPowerOnField;
+            }
+            set {
+                this.mayShutdownAndRequireUserPowerOnField = value;
+                this.RaisePropertyChanged("mayShutdownAndRequireUserPowerOn");
+            }
+        }
+        
+        private bool mayShutdownAndRequireUserPowerOnSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool mayShutdownAndRequireUserPowerOnSpecified {
+            get {
+                return this.mayShutdownAndRequireUserPowerOnSpecifiedField;
+            }
+            set {
+                this.mayShutdownAndRequireUserPowerOnSpecifiedField = value;
+                this.RaisePropertyChanged("mayShutdownAndRequireUserPowerOnSpecified");
+            }
+        }
+        
+        private GetCurrentOperationStatusResponseMajorOperationSoftwareUpdateUpdateStageDetails updateStageDetailsField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public GetCurrentOperationStatusResponseMajorOperationSoftwareUpdateUpdateStageDetails updateStageDetails {
+            get {
+                return this.updateStageDetailsField;
+            }
+            set {
+                this.updateStageDetailsField = value;
+                this.RaisePropertyChanged("updateStageDetails");
+            }
+        }
+        
+        private bool updateStageDetailsSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool updateStageDetailsSpecified {
+            get {
+                return this.updateStageDetailsSpecifiedField;
+            }
+            set {
+                this.updateStageDetailsSpecifiedField = value;
+                this.RaisePropertyChanged("updateStageDetailsSpecified");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    public partial class GetCurrentOperationStatusResponseMajorOperationSweepTune {
         
         private double startField;
         
@@ -749,152 +1496,31 @@ namespace PRIVATE_.SELDERO_v2014_07 {
             }
         }
         
-        private double deltaField;
+        private double sweepRateField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double delta {
+        public double sweepRate {
             get {
-                return this.deltaField;
+                return this.sweepRateField;
             }
             set {
-                this.deltaField = value;
-                this.RaisePropertyChanged("delta");
+                this.sweepRateField = value;
+                this.RaisePropertyChanged("sweepRate");
             }
         }
         
-        private bool deltaSpecifiedField;
+        private bool sweepRateSpecifiedField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool deltaSpecified {
+        public bool sweepRateSpecified {
             get {
-                return this.deltaSpecifiedField;
+                return this.sweepRateSpecifiedField;
             }
             set {
-                this.deltaSpecifiedField = value;
-                this.RaisePropertyChanged("deltaSpecified");
-            }
-        }
-        
-        private uint scansPerSpectrumField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public uint scansPerSpectrum {
-            get {
-                return this.scansPerSpectrumField;
-            }
-            set {
-                this.scansPerSpectrumField = value;
-                this.RaisePropertyChanged("scansPerSpectrum");
-            }
-        }
-        
-        private bool scansPerSpectrumSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool scansPerSpectrumSpecified {
-            get {
-                return this.scansPerSpectrumSpecifiedField;
-            }
-            set {
-                this.scansPerSpectrumSpecifiedField = value;
-                this.RaisePropertyChanged("scansPerSpectrumSpecified");
-            }
-        }
-    }
-    
-    public partial class GetCurrentOperationStatusResponseMajorOperationMoveTune {
-        
-        private double targetField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double target {
-            get {
-                return this.targetField;
-            }
-            set {
-                this.targetField = value;
-                this.RaisePropertyChanged("target");
-            }
-        }
-        
-        private bool targetSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool targetSpecified {
-            get {
-                return this.targetSpecifiedField;
-            }
-            set {
-                this.targetSpecifiedField = value;
-                this.RaisePropertyChanged("targetSpecified");
-            }
-        }
-    }
-    
-    public partial class GetCurrentOperationStatusResponseMajorOperationInterleavedScan {
-        
-        private string singleSpectrumMeasurementTimeField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public string singleSpectrumMeasurementTime {
-            get {
-                return this.singleSpectrumMeasurementTimeField;
-            }
-            set {
-                this.singleSpectrumMeasurementTimeField = value;
-                this.RaisePropertyChanged("singleSpectrumMeasurementTime");
-            }
-        }
-        
-        private uint scansPerSpectrumField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public uint scansPerSpectrum {
-            get {
-                return this.scansPerSpectrumField;
-            }
-            set {
-                this.scansPerSpectrumField = value;
-                this.RaisePropertyChanged("scansPerSpectrum");
-            }
-        }
-        
-        private bool scansPerSpectrumSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool scansPerSpectrumSpecified {
-            get {
-                return this.scansPerSpectrumSpecifiedField;
-            }
-            set {
-                this.scansPerSpectrumSpecifiedField = value;
-                this.RaisePropertyChanged("scansPerSpectrumSpecified");
-            }
-        }
-    }
-    
-    public partial class GetCurrentOperationStatusResponseMajorOperationDelay {
-        
-        private string durationField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public string duration {
-            get {
-                return this.durationField;
-            }
-            set {
-                this.durationField = value;
-                this.RaisePropertyChanged("duration");
+                this.sweepRateSpecifiedField = value;
+                this.RaisePropertyChanged("sweepRateSpecified");
             }
         }
     }
@@ -1115,317 +1741,98 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         }
     }
     
-    public partial class PIDType {
+    public partial class ReadSensorsResponse {
         
-        private ushort pField;
+        private SensorDataType sensorsField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public ushort P {
+        public SensorDataType Sensors {
             get {
-                return this.pField;
+                return this.sensorsField;
             }
             set {
-                this.pField = value;
-                this.RaisePropertyChanged("P");
-            }
-        }
-        
-        private ushort iField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public ushort I {
-            get {
-                return this.iField;
-            }
-            set {
-                this.iField = value;
-                this.RaisePropertyChanged("I");
-            }
-        }
-        
-        private ushort dField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
-        public ushort D {
-            get {
-                return this.dField;
-            }
-            set {
-                this.dField = value;
-                this.RaisePropertyChanged("D");
+                this.sensorsField = value;
+                this.RaisePropertyChanged("Sensors");
             }
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/")]
-    public partial class WaveNumberToDriveVoltageCalibrationTableTypeMap : object, System.ComponentModel.INotifyPropertyChanged {
+    public partial class GetCurrentOperationStatusResponseMajorOperationDelay {
         
-        private double waveNumberField;
+        private string durationField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double waveNumber {
+        public string duration {
             get {
-                return this.waveNumberField;
+                return this.durationField;
             }
             set {
-                this.waveNumberField = value;
-                this.RaisePropertyChanged("waveNumber");
+                this.durationField = value;
+                this.RaisePropertyChanged("duration");
             }
         }
+    }
+    
+    public partial class GetCurrentOperationStatusResponseMajorOperationMoveTune {
         
-        private double drivingVoltageField;
+        private double targetField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double drivingVoltage {
+        public double target {
             get {
-                return this.drivingVoltageField;
+                return this.targetField;
             }
             set {
-                this.drivingVoltageField = value;
-                this.RaisePropertyChanged("drivingVoltage");
+                this.targetField = value;
+                this.RaisePropertyChanged("target");
             }
         }
         
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        private bool targetSpecifiedField;
         
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool targetSpecified {
+            get {
+                return this.targetSpecifiedField;
+            }
+            set {
+                this.targetSpecifiedField = value;
+                this.RaisePropertyChanged("targetSpecified");
             }
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/")]
-    public partial class TunerFactorySettingsTypePumpingVoltage : object, System.ComponentModel.INotifyPropertyChanged {
+    public partial class InterleavedScan {
         
-        private double waveNumberField;
+        private double scanResolutionField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double waveNumber {
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public double ScanResolution {
             get {
-                return this.waveNumberField;
+                return this.scanResolutionField;
             }
             set {
-                this.waveNumberField = value;
-                this.RaisePropertyChanged("waveNumber");
+                this.scanResolutionField = value;
+                this.RaisePropertyChanged("ScanResolution");
             }
         }
         
-        private double valueField;
+        private uint scansPerSpectrumField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlTextAttribute()]
-        public double Value {
+        [System.Xml.Serialization.XmlElementAttribute(Order=7)]
+        public uint ScansPerSpectrum {
             get {
-                return this.valueField;
+                return this.scansPerSpectrumField;
             }
             set {
-                this.valueField = value;
-                this.RaisePropertyChanged("Value");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/")]
-    public partial class TunerFactorySettingsTypeMirrorMovementRange : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private ushort lowerBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public ushort lowerBound {
-            get {
-                return this.lowerBoundField;
-            }
-            set {
-                this.lowerBoundField = value;
-                this.RaisePropertyChanged("lowerBound");
-            }
-        }
-        
-        private ushort upperBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public ushort upperBound {
-            get {
-                return this.upperBoundField;
-            }
-            set {
-                this.upperBoundField = value;
-                this.RaisePropertyChanged("upperBound");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/")]
-    public partial class TunerFactorySettingsTypeLaserPumpingVoltageBounds : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private double lowerBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public double lowerBound {
-            get {
-                return this.lowerBoundField;
-            }
-            set {
-                this.lowerBoundField = value;
-                this.RaisePropertyChanged("lowerBound");
-            }
-        }
-        
-        private double upperBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public double upperBound {
-            get {
-                return this.upperBoundField;
-            }
-            set {
-                this.upperBoundField = value;
-                this.RaisePropertyChanged("upperBound");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/")]
-    public partial class TunerFactorySettingsTypeLaserWaveNumberRanges : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private double lowerBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public double lowerBound {
-            get {
-                return this.lowerBoundField;
-            }
-            set {
-                this.lowerBoundField = value;
-                this.RaisePropertyChanged("lowerBound");
-            }
-        }
-        
-        private double upperBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public double upperBound {
-            get {
-                return this.upperBoundField;
-            }
-            set {
-                this.upperBoundField = value;
-                this.RaisePropertyChanged("upperBound");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/")]
-    public partial class TunerFactorySettingsTypeLaserOperationTemperatures : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private double lowerBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public double lowerBound {
-            get {
-                return this.lowerBoundField;
-            }
-            set {
-                this.lowerBoundField = value;
-                this.RaisePropertyChanged("lowerBound");
-            }
-        }
-        
-        private double upperBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public double upperBound {
-            get {
-                return this.upperBoundField;
-            }
-            set {
-                this.upperBoundField = value;
-                this.RaisePropertyChanged("upperBound");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+                this.scansPerSpectrumField = value;
+                this.RaisePropertyChanged("ScansPerSpectrum");
             }
         }
     }
@@ -1447,64 +1854,47 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         }
     }
     
-    public partial class FactorySettingsTypeSampleDelayRange {
+    public partial class StepTune {
         
-        private string lowerBoundField;
+        private double startField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public string lowerBound {
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double start {
             get {
-                return this.lowerBoundField;
+                return this.startField;
             }
             set {
-                this.lowerBoundField = value;
-                this.RaisePropertyChanged("lowerBound");
+                this.startField = value;
+                this.RaisePropertyChanged("start");
             }
         }
         
-        private string upperBoundField;
+        private double endField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public string upperBound {
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double end {
             get {
-                return this.upperBoundField;
+                return this.endField;
             }
             set {
-                this.upperBoundField = value;
-                this.RaisePropertyChanged("upperBound");
-            }
-        }
-    }
-    
-    public partial class FactorySettingsTypeSystemTemperatureRange {
-        
-        private double lowerBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public double lowerBound {
-            get {
-                return this.lowerBoundField;
-            }
-            set {
-                this.lowerBoundField = value;
-                this.RaisePropertyChanged("lowerBound");
+                this.endField = value;
+                this.RaisePropertyChanged("end");
             }
         }
         
-        private double upperBoundField;
+        private double deltaField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public double upperBound {
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double delta {
             get {
-                return this.upperBoundField;
+                return this.deltaField;
             }
             set {
-                this.upperBoundField = value;
-                this.RaisePropertyChanged("upperBound");
+                this.deltaField = value;
+                this.RaisePropertyChanged("delta");
             }
         }
     }
@@ -1540,33 +1930,33 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         }
     }
     
-    public partial class CCUPoke {
+    public partial class FactorySettingsTypeSampleDelayRange {
         
-        private CCURegisterNameType registerNameField;
+        private string lowerBoundField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public CCURegisterNameType RegisterName {
+        public string lowerBound {
             get {
-                return this.registerNameField;
+                return this.lowerBoundField;
             }
             set {
-                this.registerNameField = value;
-                this.RaisePropertyChanged("RegisterName");
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
             }
         }
         
-        private uint valueField;
+        private string upperBoundField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public uint Value {
+        public string upperBound {
             get {
-                return this.valueField;
+                return this.upperBoundField;
             }
             set {
-                this.valueField = value;
-                this.RaisePropertyChanged("Value");
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
             }
         }
     }

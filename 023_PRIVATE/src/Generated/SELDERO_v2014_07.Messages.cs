@@ -1087,13 +1087,13 @@ namespace PRIVATE_.SELDERO_v2014_07 {
     internal class InterleavedScanResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/", Name="InterleavedScanResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("SpectrumTypeMeasurement[]")]
-        public SpectrumTypeMeasurement[][] InterleavedScanResponse1;
+        [System.Xml.Serialization.XmlElementAttribute("SpectrumTypeMeasurement")]
+        public SpectrumTypeMeasurement[] InterleavedScanResponse1;
         
         public InterleavedScanResponse() {
         }
         
-        public InterleavedScanResponse(SpectrumTypeMeasurement[][] InterleavedScanResponse1) {
+        public InterleavedScanResponse(SpectrumTypeMeasurement[] InterleavedScanResponse1) {
             this.InterleavedScanResponse1 = InterleavedScanResponse1;
         }
     }
@@ -1339,7 +1339,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
             return base.Channel.InterleavedScan(request);
         }
         
-        public SpectrumTypeMeasurement[][] InterleavedScan(InterleavedScan InterleavedScan1) {
+        public SpectrumTypeMeasurement[] InterleavedScan(InterleavedScan InterleavedScan1) {
             InterleavedScanRequest inValue = new InterleavedScanRequest();
             inValue.InterleavedScan = InterleavedScan1;
             InterleavedScanResponse retVal = ((ILaserOperation)(this)).InterleavedScan(inValue);
@@ -1388,17 +1388,16 @@ namespace PRIVATE_.SELDERO_v2014_07 {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
-    internal class ACUPeekResponse {
+    internal class ACUPeekResponse1 {
         
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/", Name="ACUPeekResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("uint")]
-        public uint[] ACUPeekResponse1;
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/", Order=0)]
+        public ACUPeekResponse ACUPeekResponse;
         
-        public ACUPeekResponse() {
+        public ACUPeekResponse1() {
         }
         
-        public ACUPeekResponse(uint[] ACUPeekResponse1) {
-            this.ACUPeekResponse1 = ACUPeekResponse1;
+        public ACUPeekResponse1(ACUPeekResponse ACUPeekResponse) {
+            this.ACUPeekResponse = ACUPeekResponse;
         }
     }
     
@@ -1449,17 +1448,16 @@ namespace PRIVATE_.SELDERO_v2014_07 {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
-    internal class CCUPeekResponse {
+    internal class CCUPeekResponse1 {
         
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/", Name="CCUPeekResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("uint")]
-        public uint[] CCUPeekResponse1;
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/", Order=0)]
+        public CCUPeekResponse CCUPeekResponse;
         
-        public CCUPeekResponse() {
+        public CCUPeekResponse1() {
         }
         
-        public CCUPeekResponse(uint[] CCUPeekResponse1) {
-            this.CCUPeekResponse1 = CCUPeekResponse1;
+        public CCUPeekResponse1(CCUPeekResponse CCUPeekResponse) {
+            this.CCUPeekResponse = CCUPeekResponse;
         }
     }
     
@@ -1499,7 +1497,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ServiceModel.OperationContractAttribute(Action="ACUPeek", ReplyAction="*")]
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
-        ACUPeekResponse ACUPeek(ACUPeekRequest request);
+        ACUPeekResponse1 ACUPeek(ACUPeekRequest request);
         
         [System.ServiceModel.OperationContractAttribute(Action="ACUPoke", ReplyAction="*")]
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
@@ -1507,7 +1505,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ServiceModel.OperationContractAttribute(Action="CCUPeek", ReplyAction="*")]
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
-        CCUPeekResponse CCUPeek(CCUPeekRequest request);
+        CCUPeekResponse1 CCUPeek(CCUPeekRequest request);
         
         [System.ServiceModel.OperationContractAttribute(Action="CCUPoke", ReplyAction="*")]
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
@@ -1530,15 +1528,15 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        ACUPeekResponse ILowLevelHardwareAccess.ACUPeek(ACUPeekRequest request) {
+        ACUPeekResponse1 ILowLevelHardwareAccess.ACUPeek(ACUPeekRequest request) {
             return base.Channel.ACUPeek(request);
         }
         
-        public uint[] ACUPeek(ACUPeek ACUPeek1) {
+        public ACUPeekResponse ACUPeek(ACUPeek ACUPeek1) {
             ACUPeekRequest inValue = new ACUPeekRequest();
             inValue.ACUPeek = ACUPeek1;
-            ACUPeekResponse retVal = ((ILowLevelHardwareAccess)(this)).ACUPeek(inValue);
-            return retVal.ACUPeekResponse1;
+            ACUPeekResponse1 retVal = ((ILowLevelHardwareAccess)(this)).ACUPeek(inValue);
+            return retVal.ACUPeekResponse;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -1554,15 +1552,15 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        CCUPeekResponse ILowLevelHardwareAccess.CCUPeek(CCUPeekRequest request) {
+        CCUPeekResponse1 ILowLevelHardwareAccess.CCUPeek(CCUPeekRequest request) {
             return base.Channel.CCUPeek(request);
         }
         
-        public uint[] CCUPeek(CCUPeek CCUPeek1) {
+        public CCUPeekResponse CCUPeek(CCUPeek CCUPeek1) {
             CCUPeekRequest inValue = new CCUPeekRequest();
             inValue.CCUPeek = CCUPeek1;
-            CCUPeekResponse retVal = ((ILowLevelHardwareAccess)(this)).CCUPeek(inValue);
-            return retVal.CCUPeekResponse1;
+            CCUPeekResponse1 retVal = ((ILowLevelHardwareAccess)(this)).CCUPeek(inValue);
+            return retVal.CCUPeekResponse;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]

@@ -10,6 +10,36 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
+    public class AlarmSetType : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private AlarmType[] alarmField;
+
+        [System.Xml.Serialization.XmlElementAttribute("Alarm", Order=0)]
+        public AlarmType[] Alarm {
+            get {
+                return this.alarmField;
+            }
+            set {
+                this.alarmField = value;
+                this.RaisePropertyChanged("Alarm");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
     public class BatteryStatusType : object, System.ComponentModel.INotifyPropertyChanged {
         
         private bool batteryCapableField;
@@ -179,6 +209,45 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         }
     }
     
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0"),System.SerializableAttribute(),System.Diagnostics.DebuggerStepThroughAttribute(),System.ComponentModel.DesignerCategoryAttribute("code"),System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.vendor.example/Schemas/2017-04/SELDERO/")]
+    public class CaptureDeviceDiagnosticsResponseBLOB : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private string internetMediaTypeField;
+        
+        private byte[] valueField;
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string internetMediaType {
+            get {
+                return this.internetMediaTypeField;
+            }
+            set {
+                this.internetMediaTypeField = value;
+                this.RaisePropertyChanged("internetMediaType");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlTextAttribute(DataType="base64Binary")]
+        public byte[] Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+                this.RaisePropertyChanged("Value");
+            }
+        }
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
     [Serializable()]
     [DebuggerStepThrough()]
@@ -199,6 +268,22 @@ namespace PRIVATE_.SELDERO_v2015_05 {
                 this.RaisePropertyChanged("Item");
             }
         }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    [Serializable()]
+    [DebuggerStepThrough()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
+    public class ClearAlarmsAll : System.ComponentModel.INotifyPropertyChanged {
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
@@ -483,6 +568,38 @@ namespace PRIVATE_.SELDERO_v2015_05 {
                 this.RaisePropertyChanged("Item");
             }
         }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    [Serializable()]
+    [DebuggerStepThrough()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
+    public partial class GetCurrentOperationStatusResponseMajorOperationDelay : System.ComponentModel.INotifyPropertyChanged {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    [Serializable()]
+    [DebuggerStepThrough()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
+    public class GetCurrentOperationStatusResponseMajorOperationInitializingHardware : System.ComponentModel.INotifyPropertyChanged {
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
@@ -1450,767 +1567,6 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
-    public class SensorRequestReadType : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private object[] itemsField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("All", typeof(SensorRequestReadTypeAll), Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("Sensor", typeof(SensorRequestReadTypeSensor), Order=0)]
-        public object[] Items {
-            get {
-                return this.itemsField;
-            }
-            set {
-                this.itemsField = value;
-                this.RaisePropertyChanged("Items");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
-    [Serializable()]
-    [DebuggerStepThrough()]
-    [DesignerCategoryAttribute("code")]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
-    public class SetDeviceNameResponse : System.ComponentModel.INotifyPropertyChanged {
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public class SetNetworkConfigurationResponse : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
-    [Serializable()]
-    [DebuggerStepThrough()]
-    [DesignerCategoryAttribute("code")]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
-    public class SetPowerStateResponse : System.ComponentModel.INotifyPropertyChanged {
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.laser-vendor.example/Schemas/2016-05/SELDERO/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
-    public class StepScan : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private double startField;
-        
-        private double endField;
-        
-        private double deltaField;
-        
-        private string dwellTimeField;
-        
-        private LaserOnOffTransitionType duringTransitionField;
-        
-        private uint scansPerSpectrumField;
-        
-        private string delayBetweenCoAddsField;
-        
-        public StepScan() {
-            this.duringTransitionField = LaserOnOffTransitionType.LaserOn;
-            this.scansPerSpectrumField = ((uint)(1));
-            this.delayBetweenCoAddsField = "PT0S";
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public double Start {
-            get {
-                return this.startField;
-            }
-            set {
-                this.startField = value;
-                this.RaisePropertyChanged("Start");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public double End {
-            get {
-                return this.endField;
-            }
-            set {
-                this.endField = value;
-                this.RaisePropertyChanged("End");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
-        public double Delta {
-            get {
-                return this.deltaField;
-            }
-            set {
-                this.deltaField = value;
-                this.RaisePropertyChanged("Delta");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=3, DataType="duration")]
-        public string DwellTime {
-            get {
-                return this.dwellTimeField;
-            }
-            set {
-                this.dwellTimeField = value;
-                this.RaisePropertyChanged("DwellTime");
-            }
-        }
-        
-        [System.ComponentModel.DefaultValueAttribute(LaserOnOffTransitionType.LaserOn)]
-        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
-        public LaserOnOffTransitionType DuringTransition {
-            get {
-                return this.duringTransitionField;
-            }
-            set {
-                this.duringTransitionField = value;
-                this.RaisePropertyChanged("DuringTransition");
-            }
-        }
-        
-        [System.ComponentModel.DefaultValueAttribute(typeof(uint), "1")]
-        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
-        public uint ScansPerSpectrum {
-            get {
-                return this.scansPerSpectrumField;
-            }
-            set {
-                this.scansPerSpectrumField = value;
-                this.RaisePropertyChanged("ScansPerSpectrum");
-            }
-        }
-        
-        [System.ComponentModel.DefaultValueAttribute("PT0S")]
-        [System.Xml.Serialization.XmlElementAttribute(Order=6, DataType="duration")]
-        public string DelayBetweenCoAdds {
-            get {
-                return this.delayBetweenCoAddsField;
-            }
-            set {
-                this.delayBetweenCoAddsField = value;
-                this.RaisePropertyChanged("DelayBetweenCoAdds");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.laser-vendor.example/Schemas/2016-05/SELDERO/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
-    public class StepTune : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private double startField;
-        
-        private double endField;
-        
-        private double deltaField;
-        
-        private StepTransitionControlModeType stepControlModeField;
-        
-        private string dwellTimeField;
-        
-        private LaserOnOffTransitionType duringTransitionField;
-        
-        public StepTune() {
-            this.stepControlModeField = StepTransitionControlModeType.Internal;
-            this.dwellTimeField = "PT0S";
-            this.duringTransitionField = LaserOnOffTransitionType.LaserOn;
-        }
-        
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double start {
-            get {
-                return this.startField;
-            }
-            set {
-                this.startField = value;
-                this.RaisePropertyChanged("start");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double end {
-            get {
-                return this.endField;
-            }
-            set {
-                this.endField = value;
-                this.RaisePropertyChanged("end");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double delta {
-            get {
-                return this.deltaField;
-            }
-            set {
-                this.deltaField = value;
-                this.RaisePropertyChanged("delta");
-            }
-        }
-        
-        [System.ComponentModel.DefaultValueAttribute(StepTransitionControlModeType.Internal)]
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public StepTransitionControlModeType stepControlMode {
-            get {
-                return this.stepControlModeField;
-            }
-            set {
-                this.stepControlModeField = value;
-                this.RaisePropertyChanged("stepControlMode");
-            }
-        }
-        
-        [System.ComponentModel.DefaultValueAttribute("PT0S")]
-        [System.Xml.Serialization.XmlAttributeAttribute(DataType="duration")]
-        public string dwellTime {
-            get {
-                return this.dwellTimeField;
-            }
-            set {
-                this.dwellTimeField = value;
-                this.RaisePropertyChanged("dwellTime");
-            }
-        }
-        
-        [System.ComponentModel.DefaultValueAttribute(LaserOnOffTransitionType.LaserOn)]
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public LaserOnOffTransitionType duringTransition {
-            get {
-                return this.duringTransitionField;
-            }
-            set {
-                this.duringTransitionField = value;
-                this.RaisePropertyChanged("duringTransition");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.laser-vendor.example/Schemas/2016-05/SELDERO/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
-    public class SweepScan : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private double startField;
-        
-        private double endField;
-        
-        private double sweepRateField;
-        
-        private double scanResolutionField;
-        
-        private uint scansPerSpectrumField;
-        
-        private string delayBetweenCoAddsField;
-        
-        public SweepScan() {
-            this.scanResolutionField = 10;
-            this.scansPerSpectrumField = ((uint)(1));
-            this.delayBetweenCoAddsField = "PT0S";
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public double Start {
-            get {
-                return this.startField;
-            }
-            set {
-                this.startField = value;
-                this.RaisePropertyChanged("Start");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public double End {
-            get {
-                return this.endField;
-            }
-            set {
-                this.endField = value;
-                this.RaisePropertyChanged("End");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
-        public double SweepRate {
-            get {
-                return this.sweepRateField;
-            }
-            set {
-                this.sweepRateField = value;
-                this.RaisePropertyChanged("SweepRate");
-            }
-        }
-        
-        [System.ComponentModel.DefaultValueAttribute(10D)]
-        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
-        public double ScanResolution {
-            get {
-                return this.scanResolutionField;
-            }
-            set {
-                this.scanResolutionField = value;
-                this.RaisePropertyChanged("ScanResolution");
-            }
-        }
-        
-        [System.ComponentModel.DefaultValueAttribute(typeof(uint), "1")]
-        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
-        public uint ScansPerSpectrum {
-            get {
-                return this.scansPerSpectrumField;
-            }
-            set {
-                this.scansPerSpectrumField = value;
-                this.RaisePropertyChanged("ScansPerSpectrum");
-            }
-        }
-        
-        [System.ComponentModel.DefaultValueAttribute("PT0S")]
-        [System.Xml.Serialization.XmlElementAttribute(Order=5, DataType="duration")]
-        public string DelayBetweenCoAdds {
-            get {
-                return this.delayBetweenCoAddsField;
-            }
-            set {
-                this.delayBetweenCoAddsField = value;
-                this.RaisePropertyChanged("DelayBetweenCoAdds");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.laser-vendor.example/Schemas/2016-05/SELDERO/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
-    public class SweepTune : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private double startField;
-        
-        private double endField;
-        
-        private double sweepRateField;
-        
-        private uint repeatCountField;
-        
-        private string interRepeatDelayField;
-        
-        public SweepTune() {
-            this.repeatCountField = ((uint)(1));
-            this.interRepeatDelayField = "PT0S";
-        }
-        
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double start {
-            get {
-                return this.startField;
-            }
-            set {
-                this.startField = value;
-                this.RaisePropertyChanged("start");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double end {
-            get {
-                return this.endField;
-            }
-            set {
-                this.endField = value;
-                this.RaisePropertyChanged("end");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double sweepRate {
-            get {
-                return this.sweepRateField;
-            }
-            set {
-                this.sweepRateField = value;
-                this.RaisePropertyChanged("sweepRate");
-            }
-        }
-        
-        [System.ComponentModel.DefaultValueAttribute(typeof(uint), "1")]
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public uint repeatCount {
-            get {
-                return this.repeatCountField;
-            }
-            set {
-                this.repeatCountField = value;
-                this.RaisePropertyChanged("repeatCount");
-            }
-        }
-        
-        [System.ComponentModel.DefaultValueAttribute("PT0S")]
-        [System.Xml.Serialization.XmlAttributeAttribute(DataType="duration")]
-        public string interRepeatDelay {
-            get {
-                return this.interRepeatDelayField;
-            }
-            set {
-                this.interRepeatDelayField = value;
-                this.RaisePropertyChanged("interRepeatDelay");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.laser-vendor.example/Schemas/2016-05/SELDERO/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
-    public class SweepTuneResponse : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public class UnLock : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private string pINField;
-        
-        private string lockerKeyField;
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public string PIN {
-            get {
-                return this.pINField;
-            }
-            set {
-                this.pINField = value;
-                this.RaisePropertyChanged("PIN");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public string LockerKey {
-            get {
-                return this.lockerKeyField;
-            }
-            set {
-                this.lockerKeyField = value;
-                this.RaisePropertyChanged("LockerKey");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public class UnLockResponse : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
-    public class AlarmSetType : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private AlarmType[] alarmField;
-
-        [System.Xml.Serialization.XmlElementAttribute("Alarm", Order=0)]
-        public AlarmType[] Alarm {
-            get {
-                return this.alarmField;
-            }
-            set {
-                this.alarmField = value;
-                this.RaisePropertyChanged("Alarm");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0"),System.SerializableAttribute(),System.Diagnostics.DebuggerStepThroughAttribute(),System.ComponentModel.DesignerCategoryAttribute("code"),System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.vendor.example/Schemas/2017-04/SELDERO/")]
-    public class CaptureDeviceDiagnosticsResponseBLOB : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private string internetMediaTypeField;
-        
-        private byte[] valueField;
-        
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public string internetMediaType {
-            get {
-                return this.internetMediaTypeField;
-            }
-            set {
-                this.internetMediaTypeField = value;
-                this.RaisePropertyChanged("internetMediaType");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlTextAttribute(DataType="base64Binary")]
-        public byte[] Value {
-            get {
-                return this.valueField;
-            }
-            set {
-                this.valueField = value;
-                this.RaisePropertyChanged("Value");
-            }
-        }
-
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
-    [Serializable()]
-    [DebuggerStepThrough()]
-    [DesignerCategoryAttribute("code")]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
-    public class ClearAlarmsAll : System.ComponentModel.INotifyPropertyChanged {
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
-    [Serializable()]
-    [DebuggerStepThrough()]
-    [DesignerCategoryAttribute("code")]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
-    public partial class GetCurrentOperationStatusResponseMajorOperationDelay : System.ComponentModel.INotifyPropertyChanged {
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
-    [Serializable()]
-    [DebuggerStepThrough()]
-    [DesignerCategoryAttribute("code")]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
-    public class GetCurrentOperationStatusResponseMajorOperationInitializingHardware : System.ComponentModel.INotifyPropertyChanged {
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
-    public class SensorRequestReadTypeAll : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private string staleDataToleranceField;
-        
-        [System.Xml.Serialization.XmlAttributeAttribute(DataType="duration")]
-        public string staleDataTolerance {
-            get {
-                return this.staleDataToleranceField;
-            }
-            set {
-                this.staleDataToleranceField = value;
-                this.RaisePropertyChanged("staleDataTolerance");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
-    public class SensorRequestReadTypeSensor : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private string staleDataToleranceField;
-        
-        private SensorDataKind valueField;
-        
-        [System.Xml.Serialization.XmlAttributeAttribute(DataType="duration")]
-        public string staleDataTolerance {
-            get {
-                return this.staleDataToleranceField;
-            }
-            set {
-                this.staleDataToleranceField = value;
-                this.RaisePropertyChanged("staleDataTolerance");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlTextAttribute()]
-        public SensorDataKind Value {
-            get {
-                return this.valueField;
-            }
-            set {
-                this.valueField = value;
-                this.RaisePropertyChanged("Value");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
     public class SensorDataType : object, System.ComponentModel.INotifyPropertyChanged {
         
         private double detectorTemperatureField;
@@ -3019,6 +2375,590 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
+    public class SensorRequestReadType : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private object[] itemsField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("All", typeof(SensorRequestReadTypeAll), Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute("Sensor", typeof(SensorRequestReadTypeSensor), Order=0)]
+        public object[] Items {
+            get {
+                return this.itemsField;
+            }
+            set {
+                this.itemsField = value;
+                this.RaisePropertyChanged("Items");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
+    public class SensorRequestReadTypeAll : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private string staleDataToleranceField;
+        
+        [System.Xml.Serialization.XmlAttributeAttribute(DataType="duration")]
+        public string staleDataTolerance {
+            get {
+                return this.staleDataToleranceField;
+            }
+            set {
+                this.staleDataToleranceField = value;
+                this.RaisePropertyChanged("staleDataTolerance");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
+    public class SensorRequestReadTypeSensor : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private string staleDataToleranceField;
+        
+        private SensorDataKind valueField;
+        
+        [System.Xml.Serialization.XmlAttributeAttribute(DataType="duration")]
+        public string staleDataTolerance {
+            get {
+                return this.staleDataToleranceField;
+            }
+            set {
+                this.staleDataToleranceField = value;
+                this.RaisePropertyChanged("staleDataTolerance");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlTextAttribute()]
+        public SensorDataKind Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+                this.RaisePropertyChanged("Value");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    [Serializable()]
+    [DebuggerStepThrough()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
+    public class SetDeviceNameResponse : System.ComponentModel.INotifyPropertyChanged {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class SetNetworkConfigurationResponse : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    [Serializable()]
+    [DebuggerStepThrough()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
+    public class SetPowerStateResponse : System.ComponentModel.INotifyPropertyChanged {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.laser-vendor.example/Schemas/2016-05/SELDERO/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
+    public class StepScan : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double startField;
+        
+        private double endField;
+        
+        private double deltaField;
+        
+        private string dwellTimeField;
+        
+        private LaserOnOffTransitionType duringTransitionField;
+        
+        private uint scansPerSpectrumField;
+        
+        private string delayBetweenCoAddsField;
+        
+        public StepScan() {
+            this.duringTransitionField = LaserOnOffTransitionType.LaserOn;
+            this.scansPerSpectrumField = ((uint)(1));
+            this.delayBetweenCoAddsField = "PT0S";
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double Start {
+            get {
+                return this.startField;
+            }
+            set {
+                this.startField = value;
+                this.RaisePropertyChanged("Start");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public double End {
+            get {
+                return this.endField;
+            }
+            set {
+                this.endField = value;
+                this.RaisePropertyChanged("End");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public double Delta {
+            get {
+                return this.deltaField;
+            }
+            set {
+                this.deltaField = value;
+                this.RaisePropertyChanged("Delta");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=3, DataType="duration")]
+        public string DwellTime {
+            get {
+                return this.dwellTimeField;
+            }
+            set {
+                this.dwellTimeField = value;
+                this.RaisePropertyChanged("DwellTime");
+            }
+        }
+        
+        [System.ComponentModel.DefaultValueAttribute(LaserOnOffTransitionType.LaserOn)]
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public LaserOnOffTransitionType DuringTransition {
+            get {
+                return this.duringTransitionField;
+            }
+            set {
+                this.duringTransitionField = value;
+                this.RaisePropertyChanged("DuringTransition");
+            }
+        }
+        
+        [System.ComponentModel.DefaultValueAttribute(typeof(uint), "1")]
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public uint ScansPerSpectrum {
+            get {
+                return this.scansPerSpectrumField;
+            }
+            set {
+                this.scansPerSpectrumField = value;
+                this.RaisePropertyChanged("ScansPerSpectrum");
+            }
+        }
+        
+        [System.ComponentModel.DefaultValueAttribute("PT0S")]
+        [System.Xml.Serialization.XmlElementAttribute(Order=6, DataType="duration")]
+        public string DelayBetweenCoAdds {
+            get {
+                return this.delayBetweenCoAddsField;
+            }
+            set {
+                this.delayBetweenCoAddsField = value;
+                this.RaisePropertyChanged("DelayBetweenCoAdds");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.laser-vendor.example/Schemas/2016-05/SELDERO/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
+    public class StepTune : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double startField;
+        
+        private double endField;
+        
+        private double deltaField;
+        
+        private StepTransitionControlModeType stepControlModeField;
+        
+        private string dwellTimeField;
+        
+        private LaserOnOffTransitionType duringTransitionField;
+        
+        public StepTune() {
+            this.stepControlModeField = StepTransitionControlModeType.Internal;
+            this.dwellTimeField = "PT0S";
+            this.duringTransitionField = LaserOnOffTransitionType.LaserOn;
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double start {
+            get {
+                return this.startField;
+            }
+            set {
+                this.startField = value;
+                this.RaisePropertyChanged("start");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double end {
+            get {
+                return this.endField;
+            }
+            set {
+                this.endField = value;
+                this.RaisePropertyChanged("end");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double delta {
+            get {
+                return this.deltaField;
+            }
+            set {
+                this.deltaField = value;
+                this.RaisePropertyChanged("delta");
+            }
+        }
+        
+        [System.ComponentModel.DefaultValueAttribute(StepTransitionControlModeType.Internal)]
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public StepTransitionControlModeType stepControlMode {
+            get {
+                return this.stepControlModeField;
+            }
+            set {
+                this.stepControlModeField = value;
+                this.RaisePropertyChanged("stepControlMode");
+            }
+        }
+        
+        [System.ComponentModel.DefaultValueAttribute("PT0S")]
+        [System.Xml.Serialization.XmlAttributeAttribute(DataType="duration")]
+        public string dwellTime {
+            get {
+                return this.dwellTimeField;
+            }
+            set {
+                this.dwellTimeField = value;
+                this.RaisePropertyChanged("dwellTime");
+            }
+        }
+        
+        [System.ComponentModel.DefaultValueAttribute(LaserOnOffTransitionType.LaserOn)]
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public LaserOnOffTransitionType duringTransition {
+            get {
+                return this.duringTransitionField;
+            }
+            set {
+                this.duringTransitionField = value;
+                this.RaisePropertyChanged("duringTransition");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.laser-vendor.example/Schemas/2016-05/SELDERO/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
+    public class SweepScan : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double startField;
+        
+        private double endField;
+        
+        private double sweepRateField;
+        
+        private double scanResolutionField;
+        
+        private uint scansPerSpectrumField;
+        
+        private string delayBetweenCoAddsField;
+        
+        public SweepScan() {
+            this.scanResolutionField = 10;
+            this.scansPerSpectrumField = ((uint)(1));
+            this.delayBetweenCoAddsField = "PT0S";
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double Start {
+            get {
+                return this.startField;
+            }
+            set {
+                this.startField = value;
+                this.RaisePropertyChanged("Start");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public double End {
+            get {
+                return this.endField;
+            }
+            set {
+                this.endField = value;
+                this.RaisePropertyChanged("End");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public double SweepRate {
+            get {
+                return this.sweepRateField;
+            }
+            set {
+                this.sweepRateField = value;
+                this.RaisePropertyChanged("SweepRate");
+            }
+        }
+        
+        [System.ComponentModel.DefaultValueAttribute(10D)]
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public double ScanResolution {
+            get {
+                return this.scanResolutionField;
+            }
+            set {
+                this.scanResolutionField = value;
+                this.RaisePropertyChanged("ScanResolution");
+            }
+        }
+        
+        [System.ComponentModel.DefaultValueAttribute(typeof(uint), "1")]
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public uint ScansPerSpectrum {
+            get {
+                return this.scansPerSpectrumField;
+            }
+            set {
+                this.scansPerSpectrumField = value;
+                this.RaisePropertyChanged("ScansPerSpectrum");
+            }
+        }
+        
+        [System.ComponentModel.DefaultValueAttribute("PT0S")]
+        [System.Xml.Serialization.XmlElementAttribute(Order=5, DataType="duration")]
+        public string DelayBetweenCoAdds {
+            get {
+                return this.delayBetweenCoAddsField;
+            }
+            set {
+                this.delayBetweenCoAddsField = value;
+                this.RaisePropertyChanged("DelayBetweenCoAdds");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.laser-vendor.example/Schemas/2016-05/SELDERO/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
+    public class SweepTune : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double startField;
+        
+        private double endField;
+        
+        private double sweepRateField;
+        
+        private uint repeatCountField;
+        
+        private string interRepeatDelayField;
+        
+        public SweepTune() {
+            this.repeatCountField = ((uint)(1));
+            this.interRepeatDelayField = "PT0S";
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double start {
+            get {
+                return this.startField;
+            }
+            set {
+                this.startField = value;
+                this.RaisePropertyChanged("start");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double end {
+            get {
+                return this.endField;
+            }
+            set {
+                this.endField = value;
+                this.RaisePropertyChanged("end");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double sweepRate {
+            get {
+                return this.sweepRateField;
+            }
+            set {
+                this.sweepRateField = value;
+                this.RaisePropertyChanged("sweepRate");
+            }
+        }
+        
+        [System.ComponentModel.DefaultValueAttribute(typeof(uint), "1")]
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public uint repeatCount {
+            get {
+                return this.repeatCountField;
+            }
+            set {
+                this.repeatCountField = value;
+                this.RaisePropertyChanged("repeatCount");
+            }
+        }
+        
+        [System.ComponentModel.DefaultValueAttribute("PT0S")]
+        [System.Xml.Serialization.XmlAttributeAttribute(DataType="duration")]
+        public string interRepeatDelay {
+            get {
+                return this.interRepeatDelayField;
+            }
+            set {
+                this.interRepeatDelayField = value;
+                this.RaisePropertyChanged("interRepeatDelay");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.laser-vendor.example/Schemas/2016-05/SELDERO/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
+    public class SweepTuneResponse : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.6.1064.2")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
     public class TECPowerConsumptionStatsTypeTunerTECCurrent : object, System.ComponentModel.INotifyPropertyChanged {
         
@@ -3047,6 +2987,66 @@ namespace PRIVATE_.SELDERO_v2015_05 {
                 this.RaisePropertyChanged("Value");
             }
         }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class UnLock : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private string pINField;
+        
+        private string lockerKeyField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string PIN {
+            get {
+                return this.pINField;
+            }
+            set {
+                this.pINField = value;
+                this.RaisePropertyChanged("PIN");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string LockerKey {
+            get {
+                return this.lockerKeyField;
+            }
+            set {
+                this.lockerKeyField = value;
+                this.RaisePropertyChanged("LockerKey");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class UnLockResponse : object, System.ComponentModel.INotifyPropertyChanged {
         
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         

@@ -10,6 +10,36 @@ namespace PRIVATE_.SELDERO_v2016_05 {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/")]
+    public class AlarmSetType : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private AlarmType[] alarmField;
+
+        [System.Xml.Serialization.XmlElementAttribute("Alarm", Order=0)]
+        public AlarmType[] Alarm {
+            get {
+                return this.alarmField;
+            }
+            set {
+                this.alarmField = value;
+                this.RaisePropertyChanged("Alarm");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/")]
     public class BatteryStatusType : object, System.ComponentModel.INotifyPropertyChanged {
         
         private bool batteryCapableField;
@@ -227,6 +257,45 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         }
     }
     
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0"),System.SerializableAttribute(),System.Diagnostics.DebuggerStepThroughAttribute(),System.ComponentModel.DesignerCategoryAttribute("code"),System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.vendor.example/Schemas/2017-04/SELDERO/")]
+    public class CaptureDeviceDiagnosticsResponseBLOB : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private string internetMediaTypeField;
+        
+        private byte[] valueField;
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string internetMediaType {
+            get {
+                return this.internetMediaTypeField;
+            }
+            set {
+                this.internetMediaTypeField = value;
+                this.RaisePropertyChanged("internetMediaType");
+            }
+        }
+        
+        [System.Xml.Serialization.XmlTextAttribute(DataType="base64Binary")]
+        public byte[] Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+                this.RaisePropertyChanged("Value");
+            }
+        }
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
     [Serializable()]
     [DebuggerStepThrough()]
@@ -247,6 +316,22 @@ namespace PRIVATE_.SELDERO_v2016_05 {
                 this.RaisePropertyChanged("Item");
             }
         }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    [Serializable()]
+    [DebuggerStepThrough()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/")]
+    public class ClearAlarmsAll : System.ComponentModel.INotifyPropertyChanged {
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
@@ -752,17 +837,19 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         }
     }
     
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.instrument-vendor.example/Schemas/2015-05/SELDERO/")]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class FactorySettingsTypeDetectorTemperatureSetPointRange : object, System.ComponentModel.INotifyPropertyChanged {
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.instrumentmaker.example/Schemas/2017-04/SELDERO/")]
+    public class FactorySettingsTypeColdPlateTECVoltageLimits : object, System.ComponentModel.INotifyPropertyChanged {
         
         private double lowerBoundField;
         
         private double upperBoundField;
         
+        /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
         public double lowerBound {
             get {
@@ -774,6 +861,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
             }
         }
         
+        /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
         public double upperBound {
             get {
@@ -795,11 +883,58 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         }
     }
     
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.instrument-vendor.example/Schemas/2015-05/SELDERO/")]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.instrumentmaker.example/Schemas/2017-04/SELDERO/")]
+    public class FactorySettingsTypeDetectorTemperatureSetPointRange : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double lowerBoundField;
+        
+        private double upperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double upperBound {
+            get {
+                return this.upperBoundField;
+            }
+            set {
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.instrumentmaker.example/Schemas/2017-04/SELDERO/")]
     public class FactorySettingsTypeExplicit : object, System.ComponentModel.INotifyPropertyChanged {
         
         private uint lowerTunerField;
@@ -808,6 +943,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         private double waveNumberField;
         
+        /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public uint LowerTuner {
             get {
@@ -819,6 +955,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
             }
         }
         
+        /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=1)]
         public uint UpperTuner {
             get {
@@ -830,6 +967,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
             }
         }
         
+        /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=2)]
         public double WaveNumber {
             get {
@@ -897,17 +1035,19 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         }
     }
     
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.instrument-vendor.example/Schemas/2015-05/SELDERO/")]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.instrumentmaker.example/Schemas/2017-04/SELDERO/")]
     public class FactorySettingsTypeLaserPulseDurationLimit : object, System.ComponentModel.INotifyPropertyChanged {
         
         private string lowerBoundField;
         
         private string upperBoundField;
         
+        /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute(DataType="duration")]
         public string lowerBound {
             get {
@@ -919,6 +1059,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
             }
         }
         
+        /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute(DataType="duration")]
         public string upperBound {
             get {
@@ -1072,6 +1213,38 @@ namespace PRIVATE_.SELDERO_v2016_05 {
                 this.RaisePropertyChanged("Item");
             }
         }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    [Serializable()]
+    [DebuggerStepThrough()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/")]
+    public partial class GetCurrentOperationStatusResponseMajorOperationDelay : System.ComponentModel.INotifyPropertyChanged {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
+    [Serializable()]
+    [DebuggerStepThrough()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/")]
+    public class GetCurrentOperationStatusResponseMajorOperationInitializingHardware : System.ComponentModel.INotifyPropertyChanged {
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
@@ -1801,169 +1974,6 @@ namespace PRIVATE_.SELDERO_v2016_05 {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     public class UnLockResponse : object, System.ComponentModel.INotifyPropertyChanged {
         
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/")]
-    public class AlarmSetType : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private AlarmType[] alarmField;
-
-        [System.Xml.Serialization.XmlElementAttribute("Alarm", Order=0)]
-        public AlarmType[] Alarm {
-            get {
-                return this.alarmField;
-            }
-            set {
-                this.alarmField = value;
-                this.RaisePropertyChanged("Alarm");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0"),System.SerializableAttribute(),System.Diagnostics.DebuggerStepThroughAttribute(),System.ComponentModel.DesignerCategoryAttribute("code"),System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.vendor.example/Schemas/2017-04/SELDERO/")]
-    public class CaptureDeviceDiagnosticsResponseBLOB : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private string internetMediaTypeField;
-        
-        private byte[] valueField;
-        
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public string internetMediaType {
-            get {
-                return this.internetMediaTypeField;
-            }
-            set {
-                this.internetMediaTypeField = value;
-                this.RaisePropertyChanged("internetMediaType");
-            }
-        }
-        
-        [System.Xml.Serialization.XmlTextAttribute(DataType="base64Binary")]
-        public byte[] Value {
-            get {
-                return this.valueField;
-            }
-            set {
-                this.valueField = value;
-                this.RaisePropertyChanged("Value");
-            }
-        }
-
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
-    [Serializable()]
-    [DebuggerStepThrough()]
-    [DesignerCategoryAttribute("code")]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/")]
-    public class ClearAlarmsAll : System.ComponentModel.INotifyPropertyChanged {
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.instrumentmaker.example/Schemas/2017-04/SELDERO/")]
-    public class FactorySettingsTypeColdPlateTECVoltageLimits : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private double lowerBoundField;
-        
-        private double upperBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double lowerBound {
-            get {
-                return this.lowerBoundField;
-            }
-            set {
-                this.lowerBoundField = value;
-                this.RaisePropertyChanged("lowerBound");
-            }
-        }
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double upperBound {
-            get {
-                return this.upperBoundField;
-            }
-            set {
-                this.upperBoundField = value;
-                this.RaisePropertyChanged("upperBound");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
-    [Serializable()]
-    [DebuggerStepThrough()]
-    [DesignerCategoryAttribute("code")]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/")]
-    public partial class GetCurrentOperationStatusResponseMajorOperationDelay : System.ComponentModel.INotifyPropertyChanged {
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.34230")]
-    [Serializable()]
-    [DebuggerStepThrough()]
-    [DesignerCategoryAttribute("code")]
-    [XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/")]
-    public class GetCurrentOperationStatusResponseMajorOperationInitializingHardware : System.ComponentModel.INotifyPropertyChanged {
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {

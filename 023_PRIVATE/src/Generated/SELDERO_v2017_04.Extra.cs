@@ -3,108 +3,43 @@
 namespace PRIVATE_.SELDERO_v2017_04 {
     
     
-    public partial class VersionInfoType {
+    public partial class NetworkInterfaceConfigurationType {
         
-        private string aCUFPGASoftwareVersionField;
+        private object itemField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public string ACUFPGASoftwareVersion {
+        public object Item {
             get {
-                return this.aCUFPGASoftwareVersionField;
+                return this.itemField;
             }
             set {
-                this.aCUFPGASoftwareVersionField = value;
-                this.RaisePropertyChanged("ACUFPGASoftwareVersion");
+                this.itemField = value;
+                this.RaisePropertyChanged("Item");
             }
         }
         
-        private string iXROTORControllerSoftwareVersionField;
+        private string interfaceIDField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public string IXROTORControllerSoftwareVersion {
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string interfaceID {
             get {
-                return this.iXROTORControllerSoftwareVersionField;
+                return this.interfaceIDField;
             }
             set {
-                this.iXROTORControllerSoftwareVersionField = value;
-                this.RaisePropertyChanged("IXROTORControllerSoftwareVersion");
-            }
-        }
-        
-        private string cCUFPGASoftwareVersionField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
-        public string CCUFPGASoftwareVersion {
-            get {
-                return this.cCUFPGASoftwareVersionField;
-            }
-            set {
-                this.cCUFPGASoftwareVersionField = value;
-                this.RaisePropertyChanged("CCUFPGASoftwareVersion");
-            }
-        }
-        
-        private string factorySerialNumberField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
-        public string FactorySerialNumber {
-            get {
-                return this.factorySerialNumberField;
-            }
-            set {
-                this.factorySerialNumberField = value;
-                this.RaisePropertyChanged("FactorySerialNumber");
-            }
-        }
-        
-        private string modelNameField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
-        public string ModelName {
-            get {
-                return this.modelNameField;
-            }
-            set {
-                this.modelNameField = value;
-                this.RaisePropertyChanged("ModelName");
-            }
-        }
-        
-        private string modelNumberField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
-        public string ModelNumber {
-            get {
-                return this.modelNumberField;
-            }
-            set {
-                this.modelNumberField = value;
-                this.RaisePropertyChanged("ModelNumber");
-            }
-        }
-        
-        private string oSSoftwareVersionField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
-        public string OSSoftwareVersion {
-            get {
-                return this.oSSoftwareVersionField;
-            }
-            set {
-                this.oSSoftwareVersionField = value;
-                this.RaisePropertyChanged("OSSoftwareVersion");
+                this.interfaceIDField = value;
+                this.RaisePropertyChanged("interfaceID");
             }
         }
     }
     
-    public partial class SpectrumTypeMeasurement {
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
+    public partial class TunerFactorySettingsTypePumpingVoltage : object, System.ComponentModel.INotifyPropertyChanged {
         
         private double waveNumberField;
         
@@ -120,17 +55,341 @@ namespace PRIVATE_.SELDERO_v2017_04 {
             }
         }
         
-        private double intensityField;
+        private double valueField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlTextAttribute()]
+        public double Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+                this.RaisePropertyChanged("Value");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    public partial class GetCurrentOperationStatusResponseMajorOperationInterleavedScan {
+        
+        private string singleSpectrumMeasurementTimeField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double intensity {
+        public string singleSpectrumMeasurementTime {
             get {
-                return this.intensityField;
+                return this.singleSpectrumMeasurementTimeField;
             }
             set {
-                this.intensityField = value;
-                this.RaisePropertyChanged("intensity");
+                this.singleSpectrumMeasurementTimeField = value;
+                this.RaisePropertyChanged("singleSpectrumMeasurementTime");
+            }
+        }
+        
+        private uint scansPerSpectrumField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public uint scansPerSpectrum {
+            get {
+                return this.scansPerSpectrumField;
+            }
+            set {
+                this.scansPerSpectrumField = value;
+                this.RaisePropertyChanged("scansPerSpectrum");
+            }
+        }
+        
+        private bool scansPerSpectrumSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool scansPerSpectrumSpecified {
+            get {
+                return this.scansPerSpectrumSpecifiedField;
+            }
+            set {
+                this.scansPerSpectrumSpecifiedField = value;
+                this.RaisePropertyChanged("scansPerSpectrumSpecified");
+            }
+        }
+    }
+    
+    public partial class FactorySettingsTypeSystemTemperatureRange {
+        
+        private double lowerBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        private double upperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public double upperBound {
+            get {
+                return this.upperBoundField;
+            }
+            set {
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
+    public partial class NetworkInterfaceConfigurationTypeWIFI : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private string sSIDField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string SSID {
+            get {
+                return this.sSIDField;
+            }
+            set {
+                this.sSIDField = value;
+                this.RaisePropertyChanged("SSID");
+            }
+        }
+        
+        private string wIFIPasswordField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string WIFIPassword {
+            get {
+                return this.wIFIPasswordField;
+            }
+            set {
+                this.wIFIPasswordField = value;
+                this.RaisePropertyChanged("WIFIPassword");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    public partial class PersistencePut {
+        
+        private VolumeIDType volumeField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public VolumeIDType Volume {
+            get {
+                return this.volumeField;
+            }
+            set {
+                this.volumeField = value;
+                this.RaisePropertyChanged("Volume");
+            }
+        }
+        
+        private string folderField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string Folder {
+            get {
+                return this.folderField;
+            }
+            set {
+                this.folderField = value;
+                this.RaisePropertyChanged("Folder");
+            }
+        }
+        
+        private string fileField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string File {
+            get {
+                return this.fileField;
+            }
+            set {
+                this.fileField = value;
+                this.RaisePropertyChanged("File");
+            }
+        }
+        
+        private string valueField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+                this.RaisePropertyChanged("Value");
+            }
+        }
+        
+        private TransferEncodingType transferEncodingField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public TransferEncodingType TransferEncoding {
+            get {
+                return this.transferEncodingField;
+            }
+            set {
+                this.transferEncodingField = value;
+                this.RaisePropertyChanged("TransferEncoding");
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
+    public partial class WaveNumberToMirrorDriveCalibrationTableTypeMap : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double waveNumberField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double waveNumber {
+            get {
+                return this.waveNumberField;
+            }
+            set {
+                this.waveNumberField = value;
+                this.RaisePropertyChanged("waveNumber");
+            }
+        }
+        
+        private ushort mirrorDriveField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public ushort mirrorDrive {
+            get {
+                return this.mirrorDriveField;
+            }
+            set {
+                this.mirrorDriveField = value;
+                this.RaisePropertyChanged("mirrorDrive");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    public partial class CCUPoke {
+        
+        private CCURegisterNameType registerNameField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public CCURegisterNameType RegisterName {
+            get {
+                return this.registerNameField;
+            }
+            set {
+                this.registerNameField = value;
+                this.RaisePropertyChanged("RegisterName");
+            }
+        }
+        
+        private uint valueField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public uint Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+                this.RaisePropertyChanged("Value");
+            }
+        }
+    }
+    
+    public partial class PersistenceClear {
+        
+        private VolumeIDType volumeField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public VolumeIDType Volume {
+            get {
+                return this.volumeField;
+            }
+            set {
+                this.volumeField = value;
+                this.RaisePropertyChanged("Volume");
+            }
+        }
+        
+        private string folderField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string Folder {
+            get {
+                return this.folderField;
+            }
+            set {
+                this.folderField = value;
+                this.RaisePropertyChanged("Folder");
+            }
+        }
+        
+        private string fileField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string File {
+            get {
+                return this.fileField;
+            }
+            set {
+                this.fileField = value;
+                this.RaisePropertyChanged("File");
             }
         }
     }
@@ -292,37 +551,6 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         }
     }
     
-    public partial class ScanPersistenceGetFolderSummary {
-        
-        private VolumeIDType volumeField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public VolumeIDType Volume {
-            get {
-                return this.volumeField;
-            }
-            set {
-                this.volumeField = value;
-                this.RaisePropertyChanged("Volume");
-            }
-        }
-        
-        private string folderField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public string Folder {
-            get {
-                return this.folderField;
-            }
-            set {
-                this.folderField = value;
-                this.RaisePropertyChanged("Folder");
-            }
-        }
-    }
-    
     public partial class ScanPersistenceGetAuxScanDataResponseScan {
         
         private uint scanIDField;
@@ -399,41 +627,13 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         }
     }
     
-    public partial class ScanPersistenceGetAuxScanData {
+    public partial class ScanPersistenceAddResponse {
         
-        private VolumeIDType volumeField;
+        private uint scanIDField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public VolumeIDType Volume {
-            get {
-                return this.volumeField;
-            }
-            set {
-                this.volumeField = value;
-                this.RaisePropertyChanged("Volume");
-            }
-        }
-        
-        private string folderField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public string Folder {
-            get {
-                return this.folderField;
-            }
-            set {
-                this.folderField = value;
-                this.RaisePropertyChanged("Folder");
-            }
-        }
-        
-        private uint[] scanIDField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("ScanID", Order=2)]
-        public uint[] ScanID {
+        public uint ScanID {
             get {
                 return this.scanIDField;
             }
@@ -442,18 +642,35 @@ namespace PRIVATE_.SELDERO_v2017_04 {
                 this.RaisePropertyChanged("ScanID");
             }
         }
+    }
+    
+    public partial class SpectrumTypeMeasurement {
         
-        private string[] scanKeysField;
+        private double waveNumberField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("ScanKeys", Order=3)]
-        public string[] ScanKeys {
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double waveNumber {
             get {
-                return this.scanKeysField;
+                return this.waveNumberField;
             }
             set {
-                this.scanKeysField = value;
-                this.RaisePropertyChanged("ScanKeys");
+                this.waveNumberField = value;
+                this.RaisePropertyChanged("waveNumber");
+            }
+        }
+        
+        private double intensityField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double intensity {
+            get {
+                return this.intensityField;
+            }
+            set {
+                this.intensityField = value;
+                this.RaisePropertyChanged("intensity");
             }
         }
     }
@@ -520,294 +737,1038 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         }
     }
     
-    public partial class ScanPersistenceExport {
+    public partial class PersistenceListResponse {
         
-        private VolumeIDType volumeField;
+        private PersistenceListResponseEntry[] entryField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public VolumeIDType Volume {
+        [System.Xml.Serialization.XmlElementAttribute("Entry", Order=0)]
+        public PersistenceListResponseEntry[] Entry {
             get {
-                return this.volumeField;
+                return this.entryField;
             }
             set {
-                this.volumeField = value;
-                this.RaisePropertyChanged("Volume");
+                this.entryField = value;
+                this.RaisePropertyChanged("Entry");
             }
         }
         
-        private string folderField;
+        private PersistenceListResponseSpace spaceField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public string Folder {
+        public PersistenceListResponseSpace Space {
             get {
-                return this.folderField;
+                return this.spaceField;
             }
             set {
-                this.folderField = value;
-                this.RaisePropertyChanged("Folder");
-            }
-        }
-        
-        private string[] omitAuxKeysField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("OmitAuxKeys", Order=2)]
-        public string[] OmitAuxKeys {
-            get {
-                return this.omitAuxKeysField;
-            }
-            set {
-                this.omitAuxKeysField = value;
-                this.RaisePropertyChanged("OmitAuxKeys");
-            }
-        }
-        
-        private string[] preferredAuxKeysField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("PreferredAuxKeys", Order=3)]
-        public string[] PreferredAuxKeys {
-            get {
-                return this.preferredAuxKeysField;
-            }
-            set {
-                this.preferredAuxKeysField = value;
-                this.RaisePropertyChanged("PreferredAuxKeys");
-            }
-        }
-        
-        private string requestedContentTypeField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
-        public string RequestedContentType {
-            get {
-                return this.requestedContentTypeField;
-            }
-            set {
-                this.requestedContentTypeField = value;
-                this.RaisePropertyChanged("RequestedContentType");
-            }
-        }
-        
-        private uint lowerBound_ScanIDField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
-        public uint LowerBound_ScanID {
-            get {
-                return this.lowerBound_ScanIDField;
-            }
-            set {
-                this.lowerBound_ScanIDField = value;
-                this.RaisePropertyChanged("LowerBound_ScanID");
-            }
-        }
-        
-        private bool lowerBound_ScanIDSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool LowerBound_ScanIDSpecified {
-            get {
-                return this.lowerBound_ScanIDSpecifiedField;
-            }
-            set {
-                this.lowerBound_ScanIDSpecifiedField = value;
-                this.RaisePropertyChanged("LowerBound_ScanIDSpecified");
-            }
-        }
-        
-        private uint upperBound_ScanIDField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
-        public uint UpperBound_ScanID {
-            get {
-                return this.upperBound_ScanIDField;
-            }
-            set {
-                this.upperBound_ScanIDField = value;
-                this.RaisePropertyChanged("UpperBound_ScanID");
-            }
-        }
-        
-        private bool upperBound_ScanIDSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool UpperBound_ScanIDSpecified {
-            get {
-                return this.upperBound_ScanIDSpecifiedField;
-            }
-            set {
-                this.upperBound_ScanIDSpecifiedField = value;
-                this.RaisePropertyChanged("UpperBound_ScanIDSpecified");
+                this.spaceField = value;
+                this.RaisePropertyChanged("Space");
             }
         }
     }
     
-    public partial class ScanPersistenceClear {
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
+    public partial class PersistenceListResponseSpace : object, System.ComponentModel.INotifyPropertyChanged {
         
-        private VolumeIDType volumeField;
+        private float totalUsedBytesField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public float TotalUsedBytes {
+            get {
+                return this.totalUsedBytesField;
+            }
+            set {
+                this.totalUsedBytesField = value;
+                this.RaisePropertyChanged("TotalUsedBytes");
+            }
+        }
+        
+        private float totalAvailableBytesField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public float TotalAvailableBytes {
+            get {
+                return this.totalAvailableBytesField;
+            }
+            set {
+                this.totalAvailableBytesField = value;
+                this.RaisePropertyChanged("TotalAvailableBytes");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
+    public partial class PersistenceListResponseEntry : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private string fileNameField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string fileName {
+            get {
+                return this.fileNameField;
+            }
+            set {
+                this.fileNameField = value;
+                this.RaisePropertyChanged("fileName");
+            }
+        }
+        
+        private string folderNameField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string folderName {
+            get {
+                return this.folderNameField;
+            }
+            set {
+                this.folderNameField = value;
+                this.RaisePropertyChanged("folderName");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    public partial class TunerFactorySettingsType {
+        
+        private TunerFactorySettingsTypeInterleavedScanLag interleavedScanLagField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public VolumeIDType Volume {
+        public TunerFactorySettingsTypeInterleavedScanLag InterleavedScanLag {
             get {
-                return this.volumeField;
+                return this.interleavedScanLagField;
             }
             set {
-                this.volumeField = value;
-                this.RaisePropertyChanged("Volume");
+                this.interleavedScanLagField = value;
+                this.RaisePropertyChanged("InterleavedScanLag");
             }
         }
         
-        private string folderField;
+        private TunerFactorySettingsTypeLaserOperationTemperatures laserOperationTemperaturesField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public string Folder {
+        public TunerFactorySettingsTypeLaserOperationTemperatures LaserOperationTemperatures {
             get {
-                return this.folderField;
+                return this.laserOperationTemperaturesField;
             }
             set {
-                this.folderField = value;
-                this.RaisePropertyChanged("Folder");
+                this.laserOperationTemperaturesField = value;
+                this.RaisePropertyChanged("LaserOperationTemperatures");
             }
         }
         
-        private uint lowerBound_ScanIDField;
+        private TunerFactorySettingsTypeLaserWaveNumberRanges laserWaveNumberRangesField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=2)]
-        public uint LowerBound_ScanID {
+        public TunerFactorySettingsTypeLaserWaveNumberRanges LaserWaveNumberRanges {
             get {
-                return this.lowerBound_ScanIDField;
+                return this.laserWaveNumberRangesField;
             }
             set {
-                this.lowerBound_ScanIDField = value;
-                this.RaisePropertyChanged("LowerBound_ScanID");
+                this.laserWaveNumberRangesField = value;
+                this.RaisePropertyChanged("LaserWaveNumberRanges");
             }
         }
         
-        private bool lowerBound_ScanIDSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool LowerBound_ScanIDSpecified {
-            get {
-                return this.lowerBound_ScanIDSpecifiedField;
-            }
-            set {
-                this.lowerBound_ScanIDSpecifiedField = value;
-                this.RaisePropertyChanged("LowerBound_ScanIDSpecified");
-            }
-        }
-        
-        private uint upperBound_ScanIDField;
+        private TunerFactorySettingsTypeLaserPumpingVoltageBounds laserPumpingVoltageBoundsField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=3)]
-        public uint UpperBound_ScanID {
+        public TunerFactorySettingsTypeLaserPumpingVoltageBounds LaserPumpingVoltageBounds {
             get {
-                return this.upperBound_ScanIDField;
+                return this.laserPumpingVoltageBoundsField;
             }
             set {
-                this.upperBound_ScanIDField = value;
-                this.RaisePropertyChanged("UpperBound_ScanID");
+                this.laserPumpingVoltageBoundsField = value;
+                this.RaisePropertyChanged("LaserPumpingVoltageBounds");
             }
         }
         
-        private bool upperBound_ScanIDSpecifiedField;
+        private TunerFactorySettingsTypePumpingVoltage[] laserVariablePumpingVoltageField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("LaserVariablePumpingVoltage", Order=4)]
+        public TunerFactorySettingsTypePumpingVoltage[] LaserVariablePumpingVoltage {
+            get {
+                return this.laserVariablePumpingVoltageField;
+            }
+            set {
+                this.laserVariablePumpingVoltageField = value;
+                this.RaisePropertyChanged("LaserVariablePumpingVoltage");
+            }
+        }
+        
+        private double laserMaximumPumpingCurrentField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public double LaserMaximumPumpingCurrent {
+            get {
+                return this.laserMaximumPumpingCurrentField;
+            }
+            set {
+                this.laserMaximumPumpingCurrentField = value;
+                this.RaisePropertyChanged("LaserMaximumPumpingCurrent");
+            }
+        }
+        
+        private bool laserMaximumPumpingCurrentSpecifiedField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool UpperBound_ScanIDSpecified {
+        public bool LaserMaximumPumpingCurrentSpecified {
             get {
-                return this.upperBound_ScanIDSpecifiedField;
+                return this.laserMaximumPumpingCurrentSpecifiedField;
             }
             set {
-                this.upperBound_ScanIDSpecifiedField = value;
-                this.RaisePropertyChanged("UpperBound_ScanIDSpecified");
+                this.laserMaximumPumpingCurrentSpecifiedField = value;
+                this.RaisePropertyChanged("LaserMaximumPumpingCurrentSpecified");
+            }
+        }
+        
+        private string laserVoltageSettleTimeField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public string LaserVoltageSettleTime {
+            get {
+                return this.laserVoltageSettleTimeField;
+            }
+            set {
+                this.laserVoltageSettleTimeField = value;
+                this.RaisePropertyChanged("LaserVoltageSettleTime");
+            }
+        }
+        
+        private TunerFactorySettingsTypeMirrorMovementRange mirrorMovementRangeField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=7)]
+        public TunerFactorySettingsTypeMirrorMovementRange MirrorMovementRange {
+            get {
+                return this.mirrorMovementRangeField;
+            }
+            set {
+                this.mirrorMovementRangeField = value;
+                this.RaisePropertyChanged("MirrorMovementRange");
+            }
+        }
+        
+        private double mirrorOperationFrequencyField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=8)]
+        public double MirrorOperationFrequency {
+            get {
+                return this.mirrorOperationFrequencyField;
+            }
+            set {
+                this.mirrorOperationFrequencyField = value;
+                this.RaisePropertyChanged("MirrorOperationFrequency");
+            }
+        }
+        
+        private bool mirrorOperationFrequencySpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool MirrorOperationFrequencySpecified {
+            get {
+                return this.mirrorOperationFrequencySpecifiedField;
+            }
+            set {
+                this.mirrorOperationFrequencySpecifiedField = value;
+                this.RaisePropertyChanged("MirrorOperationFrequencySpecified");
+            }
+        }
+        
+        private double mirrorResonantFrequencyField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=9)]
+        public double MirrorResonantFrequency {
+            get {
+                return this.mirrorResonantFrequencyField;
+            }
+            set {
+                this.mirrorResonantFrequencyField = value;
+                this.RaisePropertyChanged("MirrorResonantFrequency");
+            }
+        }
+        
+        private bool mirrorResonantFrequencySpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool MirrorResonantFrequencySpecified {
+            get {
+                return this.mirrorResonantFrequencySpecifiedField;
+            }
+            set {
+                this.mirrorResonantFrequencySpecifiedField = value;
+                this.RaisePropertyChanged("MirrorResonantFrequencySpecified");
+            }
+        }
+        
+        private string strongIDField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=10)]
+        public string StrongID {
+            get {
+                return this.strongIDField;
+            }
+            set {
+                this.strongIDField = value;
+                this.RaisePropertyChanged("StrongID");
+            }
+        }
+        
+        private double nominalGrooveSpacingField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=11)]
+        public double NominalGrooveSpacing {
+            get {
+                return this.nominalGrooveSpacingField;
+            }
+            set {
+                this.nominalGrooveSpacingField = value;
+                this.RaisePropertyChanged("NominalGrooveSpacing");
+            }
+        }
+        
+        private bool nominalGrooveSpacingSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool NominalGrooveSpacingSpecified {
+            get {
+                return this.nominalGrooveSpacingSpecifiedField;
+            }
+            set {
+                this.nominalGrooveSpacingSpecifiedField = value;
+                this.RaisePropertyChanged("NominalGrooveSpacingSpecified");
+            }
+        }
+        
+        private double nominalPhiNeutralAngleField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=12)]
+        public double NominalPhiNeutralAngle {
+            get {
+                return this.nominalPhiNeutralAngleField;
+            }
+            set {
+                this.nominalPhiNeutralAngleField = value;
+                this.RaisePropertyChanged("NominalPhiNeutralAngle");
+            }
+        }
+        
+        private bool nominalPhiNeutralAngleSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool NominalPhiNeutralAngleSpecified {
+            get {
+                return this.nominalPhiNeutralAngleSpecifiedField;
+            }
+            set {
+                this.nominalPhiNeutralAngleSpecifiedField = value;
+                this.RaisePropertyChanged("NominalPhiNeutralAngleSpecified");
+            }
+        }
+        
+        private PIDType tunerTECControlParametersField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=13)]
+        public PIDType TunerTECControlParameters {
+            get {
+                return this.tunerTECControlParametersField;
+            }
+            set {
+                this.tunerTECControlParametersField = value;
+                this.RaisePropertyChanged("TunerTECControlParameters");
+            }
+        }
+        
+        private WaveNumberToMirrorDriveCalibrationTableTypeMap[] waveNumberToMirrorDriveCalibrationTableField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("WaveNumberToMirrorDriveCalibrationTable", Order=14)]
+        public WaveNumberToMirrorDriveCalibrationTableTypeMap[] WaveNumberToMirrorDriveCalibrationTable {
+            get {
+                return this.waveNumberToMirrorDriveCalibrationTableField;
+            }
+            set {
+                this.waveNumberToMirrorDriveCalibrationTableField = value;
+                this.RaisePropertyChanged("WaveNumberToMirrorDriveCalibrationTable");
+            }
+        }
+        
+        private double tECCurrentUpperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=15)]
+        public double TECCurrentUpperBound {
+            get {
+                return this.tECCurrentUpperBoundField;
+            }
+            set {
+                this.tECCurrentUpperBoundField = value;
+                this.RaisePropertyChanged("TECCurrentUpperBound");
+            }
+        }
+        
+        private bool tECCurrentUpperBoundSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool TECCurrentUpperBoundSpecified {
+            get {
+                return this.tECCurrentUpperBoundSpecifiedField;
+            }
+            set {
+                this.tECCurrentUpperBoundSpecifiedField = value;
+                this.RaisePropertyChanged("TECCurrentUpperBoundSpecified");
+            }
+        }
+        
+        private LineSlopeAndOffsetType mirrorCurrentToDriveVoltageRelationField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=16)]
+        public LineSlopeAndOffsetType MirrorCurrentToDriveVoltageRelation {
+            get {
+                return this.mirrorCurrentToDriveVoltageRelationField;
+            }
+            set {
+                this.mirrorCurrentToDriveVoltageRelationField = value;
+                this.RaisePropertyChanged("MirrorCurrentToDriveVoltageRelation");
             }
         }
     }
     
-    public partial class ScanPersistenceAdvance {
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
+    public partial class LineSlopeAndOffsetType : object, System.ComponentModel.INotifyPropertyChanged {
         
-        private VolumeIDType volumeField;
+        private double slopeField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public VolumeIDType Volume {
+        public double Slope {
             get {
-                return this.volumeField;
+                return this.slopeField;
             }
             set {
-                this.volumeField = value;
-                this.RaisePropertyChanged("Volume");
+                this.slopeField = value;
+                this.RaisePropertyChanged("Slope");
             }
         }
         
-        private string folderField;
+        private double yInterceptField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public string Folder {
+        public double YIntercept {
             get {
-                return this.folderField;
+                return this.yInterceptField;
             }
             set {
-                this.folderField = value;
-                this.RaisePropertyChanged("Folder");
+                this.yInterceptField = value;
+                this.RaisePropertyChanged("YIntercept");
             }
         }
         
-        private uint[] scanIDField;
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("ScanID", Order=2)]
-        public uint[] ScanID {
-            get {
-                return this.scanIDField;
-            }
-            set {
-                this.scanIDField = value;
-                this.RaisePropertyChanged("ScanID");
-            }
-        }
-        
-        private object itemField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
-        public object Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-                this.RaisePropertyChanged("Item");
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
         }
     }
     
-    public partial class ScanPersistenceAddResponse {
+    public partial class PIDType {
         
-        private uint scanIDField;
+        private ushort pField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public uint ScanID {
+        public ushort P {
             get {
-                return this.scanIDField;
+                return this.pField;
             }
             set {
-                this.scanIDField = value;
-                this.RaisePropertyChanged("ScanID");
+                this.pField = value;
+                this.RaisePropertyChanged("P");
+            }
+        }
+        
+        private ushort iField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public ushort I {
+            get {
+                return this.iField;
+            }
+            set {
+                this.iField = value;
+                this.RaisePropertyChanged("I");
+            }
+        }
+        
+        private ushort dField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public ushort D {
+            get {
+                return this.dField;
+            }
+            set {
+                this.dField = value;
+                this.RaisePropertyChanged("D");
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
+    public partial class TunerFactorySettingsTypeMirrorMovementRange : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private ushort lowerBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ushort lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        private ushort upperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public ushort upperBound {
+            get {
+                return this.upperBoundField;
+            }
+            set {
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
+    public partial class TunerFactorySettingsTypeLaserPumpingVoltageBounds : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double lowerBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        private double upperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public double upperBound {
+            get {
+                return this.upperBoundField;
+            }
+            set {
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
+    public partial class TunerFactorySettingsTypeLaserWaveNumberRanges : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double lowerBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        private double upperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public double upperBound {
+            get {
+                return this.upperBoundField;
+            }
+            set {
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
+    public partial class TunerFactorySettingsTypeLaserOperationTemperatures : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private double lowerBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        private double upperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public double upperBound {
+            get {
+                return this.upperBoundField;
+            }
+            set {
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
+    public partial class TunerFactorySettingsTypeInterleavedScanLag : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private TunerFactorySettingsTypeInterleavedScanLagAllowedRange allowedRangeField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public TunerFactorySettingsTypeInterleavedScanLagAllowedRange AllowedRange {
+            get {
+                return this.allowedRangeField;
+            }
+            set {
+                this.allowedRangeField = value;
+                this.RaisePropertyChanged("AllowedRange");
+            }
+        }
+        
+        private float defaultField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public float Default {
+            get {
+                return this.defaultField;
+            }
+            set {
+                this.defaultField = value;
+                this.RaisePropertyChanged("Default");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
+    public partial class TunerFactorySettingsTypeInterleavedScanLagAllowedRange : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private float lowerBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public float lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        private float upperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public float upperBound {
+            get {
+                return this.upperBoundField;
+            }
+            set {
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    public partial class GetCurrentOperationStatusResponseMajorOperationSweepScan {
+        
+        private double startField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double start {
+            get {
+                return this.startField;
+            }
+            set {
+                this.startField = value;
+                this.RaisePropertyChanged("start");
+            }
+        }
+        
+        private bool startSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool startSpecified {
+            get {
+                return this.startSpecifiedField;
+            }
+            set {
+                this.startSpecifiedField = value;
+                this.RaisePropertyChanged("startSpecified");
+            }
+        }
+        
+        private double endField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double end {
+            get {
+                return this.endField;
+            }
+            set {
+                this.endField = value;
+                this.RaisePropertyChanged("end");
+            }
+        }
+        
+        private bool endSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool endSpecified {
+            get {
+                return this.endSpecifiedField;
+            }
+            set {
+                this.endSpecifiedField = value;
+                this.RaisePropertyChanged("endSpecified");
+            }
+        }
+        
+        private double sweepRateField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double sweepRate {
+            get {
+                return this.sweepRateField;
+            }
+            set {
+                this.sweepRateField = value;
+                this.RaisePropertyChanged("sweepRate");
+            }
+        }
+        
+        private bool sweepRateSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool sweepRateSpecified {
+            get {
+                return this.sweepRateSpecifiedField;
+            }
+            set {
+                this.sweepRateSpecifiedField = value;
+                this.RaisePropertyChanged("sweepRateSpecified");
+            }
+        }
+        
+        private uint scansPerSpectrumField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public uint scansPerSpectrum {
+            get {
+                return this.scansPerSpectrumField;
+            }
+            set {
+                this.scansPerSpectrumField = value;
+                this.RaisePropertyChanged("scansPerSpectrum");
+            }
+        }
+        
+        private bool scansPerSpectrumSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool scansPerSpectrumSpecified {
+            get {
+                return this.scansPerSpectrumSpecifiedField;
+            }
+            set {
+                this.scansPerSpectrumSpecifiedField = value;
+                this.RaisePropertyChanged("scansPerSpectrumSpecified");
+            }
+        }
+    }
+    
+    public partial class GetCurrentOperationStatusResponseMajorOperationStepScan {
+        
+        private double startField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double start {
+            get {
+                return this.startField;
+            }
+            set {
+                this.startField = value;
+                this.RaisePropertyChanged("start");
+            }
+        }
+        
+        private bool startSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool startSpecified {
+            get {
+                return this.startSpecifiedField;
+            }
+            set {
+                this.startSpecifiedField = value;
+                this.RaisePropertyChanged("startSpecified");
+            }
+        }
+        
+        private double endField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double end {
+            get {
+                return this.endField;
+            }
+            set {
+                this.endField = value;
+                this.RaisePropertyChanged("end");
+            }
+        }
+        
+        private bool endSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool endSpecified {
+            get {
+                return this.endSpecifiedField;
+            }
+            set {
+                this.endSpecifiedField = value;
+                this.RaisePropertyChanged("endSpecified");
+            }
+        }
+        
+        private double deltaField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double delta {
+            get {
+                return this.deltaField;
+            }
+            set {
+                this.deltaField = value;
+                this.RaisePropertyChanged("delta");
+            }
+        }
+        
+        private bool deltaSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool deltaSpecified {
+            get {
+                return this.deltaSpecifiedField;
+            }
+            set {
+                this.deltaSpecifiedField = value;
+                this.RaisePropertyChanged("deltaSpecified");
+            }
+        }
+        
+        private uint scansPerSpectrumField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public uint scansPerSpectrum {
+            get {
+                return this.scansPerSpectrumField;
+            }
+            set {
+                this.scansPerSpectrumField = value;
+                this.RaisePropertyChanged("scansPerSpectrum");
+            }
+        }
+        
+        private bool scansPerSpectrumSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool scansPerSpectrumSpecified {
+            get {
+                return this.scansPerSpectrumSpecifiedField;
+            }
+            set {
+                this.scansPerSpectrumSpecifiedField = value;
+                this.RaisePropertyChanged("scansPerSpectrumSpecified");
             }
         }
     }
@@ -997,217 +1958,6 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         }
     }
     
-    public partial class ReadSensorsResponse {
-        
-        private SensorDataType sensorsField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public SensorDataType Sensors {
-            get {
-                return this.sensorsField;
-            }
-            set {
-                this.sensorsField = value;
-                this.RaisePropertyChanged("Sensors");
-            }
-        }
-    }
-    
-    public partial class PersistenceListResponse {
-        
-        private PersistenceListResponseEntry[] entryField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("Entry", Order=0)]
-        public PersistenceListResponseEntry[] Entry {
-            get {
-                return this.entryField;
-            }
-            set {
-                this.entryField = value;
-                this.RaisePropertyChanged("Entry");
-            }
-        }
-        
-        private PersistenceListResponseSpace spaceField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public PersistenceListResponseSpace Space {
-            get {
-                return this.spaceField;
-            }
-            set {
-                this.spaceField = value;
-                this.RaisePropertyChanged("Space");
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
-    public partial class PersistenceListResponseSpace : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private float totalUsedBytesField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public float TotalUsedBytes {
-            get {
-                return this.totalUsedBytesField;
-            }
-            set {
-                this.totalUsedBytesField = value;
-                this.RaisePropertyChanged("TotalUsedBytes");
-            }
-        }
-        
-        private float totalAvailableBytesField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public float TotalAvailableBytes {
-            get {
-                return this.totalAvailableBytesField;
-            }
-            set {
-                this.totalAvailableBytesField = value;
-                this.RaisePropertyChanged("TotalAvailableBytes");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
-    public partial class PersistenceListResponseEntry : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private string fileNameField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public string fileName {
-            get {
-                return this.fileNameField;
-            }
-            set {
-                this.fileNameField = value;
-                this.RaisePropertyChanged("fileName");
-            }
-        }
-        
-        private string folderNameField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public string folderName {
-            get {
-                return this.folderNameField;
-            }
-            set {
-                this.folderNameField = value;
-                this.RaisePropertyChanged("folderName");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    public partial class PersistencePut {
-        
-        private VolumeIDType volumeField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public VolumeIDType Volume {
-            get {
-                return this.volumeField;
-            }
-            set {
-                this.volumeField = value;
-                this.RaisePropertyChanged("Volume");
-            }
-        }
-        
-        private string folderField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public string Folder {
-            get {
-                return this.folderField;
-            }
-            set {
-                this.folderField = value;
-                this.RaisePropertyChanged("Folder");
-            }
-        }
-        
-        private string fileField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
-        public string File {
-            get {
-                return this.fileField;
-            }
-            set {
-                this.fileField = value;
-                this.RaisePropertyChanged("File");
-            }
-        }
-        
-        private string valueField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
-        public string Value {
-            get {
-                return this.valueField;
-            }
-            set {
-                this.valueField = value;
-                this.RaisePropertyChanged("Value");
-            }
-        }
-        
-        private TransferEncodingType transferEncodingField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
-        public TransferEncodingType TransferEncoding {
-            get {
-                return this.transferEncodingField;
-            }
-            set {
-                this.transferEncodingField = value;
-                this.RaisePropertyChanged("TransferEncoding");
-            }
-        }
-    }
-    
     public partial class PersistenceList {
         
         private VolumeIDType volumeField;
@@ -1235,6 +1985,312 @@ namespace PRIVATE_.SELDERO_v2017_04 {
             set {
                 this.folderField = value;
                 this.RaisePropertyChanged("Folder");
+            }
+        }
+    }
+    
+    public partial class AppConfigurationTypeFeature {
+        
+        private string keyField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string Key {
+            get {
+                return this.keyField;
+            }
+            set {
+                this.keyField = value;
+                this.RaisePropertyChanged("Key");
+            }
+        }
+        
+        private string valueField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlTextAttribute()]
+        public string Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+                this.RaisePropertyChanged("Value");
+            }
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
+    public partial class NetworkInterfaceConfigurationTypeStaticIPV4 : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        private string iPAddressField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string IPAddress {
+            get {
+                return this.iPAddressField;
+            }
+            set {
+                this.iPAddressField = value;
+                this.RaisePropertyChanged("IPAddress");
+            }
+        }
+        
+        private string subnetMaskField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string SubnetMask {
+            get {
+                return this.subnetMaskField;
+            }
+            set {
+                this.subnetMaskField = value;
+                this.RaisePropertyChanged("SubnetMask");
+            }
+        }
+        
+        private string defaultGatewayField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string DefaultGateway {
+            get {
+                return this.defaultGatewayField;
+            }
+            set {
+                this.defaultGatewayField = value;
+                this.RaisePropertyChanged("DefaultGateway");
+            }
+        }
+        
+        private string dNSServerField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string DNSServer {
+            get {
+                return this.dNSServerField;
+            }
+            set {
+                this.dNSServerField = value;
+                this.RaisePropertyChanged("DNSServer");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    public partial class ScanPersistenceClear {
+        
+        private VolumeIDType volumeField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public VolumeIDType Volume {
+            get {
+                return this.volumeField;
+            }
+            set {
+                this.volumeField = value;
+                this.RaisePropertyChanged("Volume");
+            }
+        }
+        
+        private string folderField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string Folder {
+            get {
+                return this.folderField;
+            }
+            set {
+                this.folderField = value;
+                this.RaisePropertyChanged("Folder");
+            }
+        }
+        
+        private uint lowerBound_ScanIDField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public uint LowerBound_ScanID {
+            get {
+                return this.lowerBound_ScanIDField;
+            }
+            set {
+                this.lowerBound_ScanIDField = value;
+                this.RaisePropertyChanged("LowerBound_ScanID");
+            }
+        }
+        
+        private bool lowerBound_ScanIDSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool LowerBound_ScanIDSpecified {
+            get {
+                return this.lowerBound_ScanIDSpecifiedField;
+            }
+            set {
+                this.lowerBound_ScanIDSpecifiedField = value;
+                this.RaisePropertyChanged("LowerBound_ScanIDSpecified");
+            }
+        }
+        
+        private uint upperBound_ScanIDField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public uint UpperBound_ScanID {
+            get {
+                return this.upperBound_ScanIDField;
+            }
+            set {
+                this.upperBound_ScanIDField = value;
+                this.RaisePropertyChanged("UpperBound_ScanID");
+            }
+        }
+        
+        private bool upperBound_ScanIDSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool UpperBound_ScanIDSpecified {
+            get {
+                return this.upperBound_ScanIDSpecifiedField;
+            }
+            set {
+                this.upperBound_ScanIDSpecifiedField = value;
+                this.RaisePropertyChanged("UpperBound_ScanIDSpecified");
+            }
+        }
+    }
+    
+    public partial class GetCurrentOperationStatusResponseMajorOperationStepTune {
+        
+        private double startField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double start {
+            get {
+                return this.startField;
+            }
+            set {
+                this.startField = value;
+                this.RaisePropertyChanged("start");
+            }
+        }
+        
+        private bool startSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool startSpecified {
+            get {
+                return this.startSpecifiedField;
+            }
+            set {
+                this.startSpecifiedField = value;
+                this.RaisePropertyChanged("startSpecified");
+            }
+        }
+        
+        private double endField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double end {
+            get {
+                return this.endField;
+            }
+            set {
+                this.endField = value;
+                this.RaisePropertyChanged("end");
+            }
+        }
+        
+        private bool endSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool endSpecified {
+            get {
+                return this.endSpecifiedField;
+            }
+            set {
+                this.endSpecifiedField = value;
+                this.RaisePropertyChanged("endSpecified");
+            }
+        }
+        
+        private double deltaField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public double delta {
+            get {
+                return this.deltaField;
+            }
+            set {
+                this.deltaField = value;
+                this.RaisePropertyChanged("delta");
+            }
+        }
+        
+        private bool deltaSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool deltaSpecified {
+            get {
+                return this.deltaSpecifiedField;
+            }
+            set {
+                this.deltaSpecifiedField = value;
+                this.RaisePropertyChanged("deltaSpecified");
+            }
+        }
+        
+        private StepTransitionControlModeType stepControlModeField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public StepTransitionControlModeType stepControlMode {
+            get {
+                return this.stepControlModeField;
+            }
+            set {
+                this.stepControlModeField = value;
+                this.RaisePropertyChanged("stepControlMode");
+            }
+        }
+        
+        private bool stepControlModeSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool stepControlModeSpecified {
+            get {
+                return this.stepControlModeSpecifiedField;
+            }
+            set {
+                this.stepControlModeSpecifiedField = value;
+                this.RaisePropertyChanged("stepControlModeSpecified");
             }
         }
     }
@@ -1298,7 +2354,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         }
     }
     
-    public partial class PersistenceClear {
+    public partial class ScanPersistenceExport {
         
         private VolumeIDType volumeField;
         
@@ -1328,48 +2384,202 @@ namespace PRIVATE_.SELDERO_v2017_04 {
             }
         }
         
-        private string fileField;
+        private string[] omitAuxKeysField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
-        public string File {
+        [System.Xml.Serialization.XmlElementAttribute("OmitAuxKeys", Order=2)]
+        public string[] OmitAuxKeys {
             get {
-                return this.fileField;
+                return this.omitAuxKeysField;
             }
             set {
-                this.fileField = value;
-                this.RaisePropertyChanged("File");
+                this.omitAuxKeysField = value;
+                this.RaisePropertyChanged("OmitAuxKeys");
+            }
+        }
+        
+        private string[] preferredAuxKeysField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("PreferredAuxKeys", Order=3)]
+        public string[] PreferredAuxKeys {
+            get {
+                return this.preferredAuxKeysField;
+            }
+            set {
+                this.preferredAuxKeysField = value;
+                this.RaisePropertyChanged("PreferredAuxKeys");
+            }
+        }
+        
+        private string requestedContentTypeField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public string RequestedContentType {
+            get {
+                return this.requestedContentTypeField;
+            }
+            set {
+                this.requestedContentTypeField = value;
+                this.RaisePropertyChanged("RequestedContentType");
+            }
+        }
+        
+        private uint lowerBound_ScanIDField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public uint LowerBound_ScanID {
+            get {
+                return this.lowerBound_ScanIDField;
+            }
+            set {
+                this.lowerBound_ScanIDField = value;
+                this.RaisePropertyChanged("LowerBound_ScanID");
+            }
+        }
+        
+        private bool lowerBound_ScanIDSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool LowerBound_ScanIDSpecified {
+            get {
+                return this.lowerBound_ScanIDSpecifiedField;
+            }
+            set {
+                this.lowerBound_ScanIDSpecifiedField = value;
+                this.RaisePropertyChanged("LowerBound_ScanIDSpecified");
+            }
+        }
+        
+        private uint upperBound_ScanIDField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public uint UpperBound_ScanID {
+            get {
+                return this.upperBound_ScanIDField;
+            }
+            set {
+                this.upperBound_ScanIDField = value;
+                this.RaisePropertyChanged("UpperBound_ScanID");
+            }
+        }
+        
+        private bool upperBound_ScanIDSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool UpperBound_ScanIDSpecified {
+            get {
+                return this.upperBound_ScanIDSpecifiedField;
+            }
+            set {
+                this.upperBound_ScanIDSpecifiedField = value;
+                this.RaisePropertyChanged("UpperBound_ScanIDSpecified");
             }
         }
     }
     
-    public partial class NetworkInterfaceConfigurationType {
+    public partial class VersionInfoType {
         
-        private object itemField;
+        private string aCUFPGASoftwareVersionField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public object Item {
+        public string ACUFPGASoftwareVersion {
             get {
-                return this.itemField;
+                return this.aCUFPGASoftwareVersionField;
             }
             set {
-                this.itemField = value;
-                this.RaisePropertyChanged("Item");
+                this.aCUFPGASoftwareVersionField = value;
+                this.RaisePropertyChanged("ACUFPGASoftwareVersion");
             }
         }
         
-        private string interfaceIDField;
+        private string iXROTORControllerSoftwareVersionField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public string interfaceID {
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string IXROTORControllerSoftwareVersion {
             get {
-                return this.interfaceIDField;
+                return this.iXROTORControllerSoftwareVersionField;
             }
             set {
-                this.interfaceIDField = value;
-                this.RaisePropertyChanged("interfaceID");
+                this.iXROTORControllerSoftwareVersionField = value;
+                this.RaisePropertyChanged("IXROTORControllerSoftwareVersion");
+            }
+        }
+        
+        private string cCUFPGASoftwareVersionField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string CCUFPGASoftwareVersion {
+            get {
+                return this.cCUFPGASoftwareVersionField;
+            }
+            set {
+                this.cCUFPGASoftwareVersionField = value;
+                this.RaisePropertyChanged("CCUFPGASoftwareVersion");
+            }
+        }
+        
+        private string factorySerialNumberField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string FactorySerialNumber {
+            get {
+                return this.factorySerialNumberField;
+            }
+            set {
+                this.factorySerialNumberField = value;
+                this.RaisePropertyChanged("FactorySerialNumber");
+            }
+        }
+        
+        private string modelNameField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public string ModelName {
+            get {
+                return this.modelNameField;
+            }
+            set {
+                this.modelNameField = value;
+                this.RaisePropertyChanged("ModelName");
+            }
+        }
+        
+        private string modelNumberField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public string ModelNumber {
+            get {
+                return this.modelNumberField;
+            }
+            set {
+                this.modelNumberField = value;
+                this.RaisePropertyChanged("ModelNumber");
+            }
+        }
+        
+        private string oSSoftwareVersionField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public string OSSoftwareVersion {
+            get {
+                return this.oSSoftwareVersionField;
+            }
+            set {
+                this.oSSoftwareVersionField = value;
+                this.RaisePropertyChanged("OSSoftwareVersion");
             }
         }
     }
@@ -1489,6 +2699,65 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         }
     }
     
+    public partial class ScanPersistenceGetAuxScanData {
+        
+        private VolumeIDType volumeField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public VolumeIDType Volume {
+            get {
+                return this.volumeField;
+            }
+            set {
+                this.volumeField = value;
+                this.RaisePropertyChanged("Volume");
+            }
+        }
+        
+        private string folderField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string Folder {
+            get {
+                return this.folderField;
+            }
+            set {
+                this.folderField = value;
+                this.RaisePropertyChanged("Folder");
+            }
+        }
+        
+        private uint[] scanIDField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("ScanID", Order=2)]
+        public uint[] ScanID {
+            get {
+                return this.scanIDField;
+            }
+            set {
+                this.scanIDField = value;
+                this.RaisePropertyChanged("ScanID");
+            }
+        }
+        
+        private string[] scanKeysField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("ScanKeys", Order=3)]
+        public string[] ScanKeys {
+            get {
+                return this.scanKeysField;
+            }
+            set {
+                this.scanKeysField = value;
+                this.RaisePropertyChanged("ScanKeys");
+            }
+        }
+    }
+    
     public partial class SetToggleSwitchState {
         
         private ToggleSwitchType whichField;
@@ -1520,19 +2789,103 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         }
     }
     
-    public partial class GetToggleSwitchState {
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
+    public partial class GetCurrentOperationStatusResponseMajorOperationSoftwareUpdate : object, System.ComponentModel.INotifyPropertyChanged {
         
-        private ToggleSwitchType whichField;
+        private bool mayAutomaticallyRebootField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public ToggleSwitchType Which {
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public bool mayAutomaticallyReboot {
             get {
-                return this.whichField;
+                return this.mayAutomaticallyRebootField;
             }
             set {
-                this.whichField = value;
-                this.RaisePropertyChanged("Which");
+                this.mayAutomaticallyRebootField = value;
+                this.RaisePropertyChanged("mayAutomaticallyReboot");
+            }
+        }
+        
+        private bool mayAutomaticallyRebootSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool mayAutomaticallyRebootSpecified {
+            get {
+                return this.mayAutomaticallyRebootSpecifiedField;
+            }
+            set {
+                this.mayAutomaticallyRebootSpecifiedField = value;
+                this.RaisePropertyChanged("mayAutomaticallyRebootSpecified");
+            }
+        }
+        
+        private bool mayShutdownAndRequireUserPowerOnField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public bool mayShutdownAndRequireUserPowerOn {
+            get {
+                return this.mayShutdownAndRequireUserPowerOnField;
+            }
+            set {
+                this.mayShutdownAndRequireUserPowerOnField = value;
+                this.RaisePropertyChanged("mayShutdownAndRequireUserPowerOn");
+            }
+        }
+        
+        private bool mayShutdownAndRequireUserPowerOnSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool mayShutdownAndRequireUserPowerOnSpecified {
+            get {
+                return this.mayShutdownAndRequireUserPowerOnSpecifiedField;
+            }
+            set {
+                this.mayShutdownAndRequireUserPowerOnSpecifiedField = value;
+                this.RaisePropertyChanged("mayShutdownAndRequireUserPowerOnSpecified");
+            }
+        }
+        
+        private GetCurrentOperationStatusResponseMajorOperationSoftwareUpdateUpdateStageDetails updateStageDetailsField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public GetCurrentOperationStatusResponseMajorOperationSoftwareUpdateUpdateStageDetails updateStageDetails {
+            get {
+                return this.updateStageDetailsField;
+            }
+            set {
+                this.updateStageDetailsField = value;
+                this.RaisePropertyChanged("updateStageDetails");
+            }
+        }
+        
+        private bool updateStageDetailsSpecifiedField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool updateStageDetailsSpecified {
+            get {
+                return this.updateStageDetailsSpecifiedField;
+            }
+            set {
+                this.updateStageDetailsSpecifiedField = value;
+                this.RaisePropertyChanged("updateStageDetailsSpecified");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
         }
     }
@@ -1680,440 +3033,50 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         }
     }
     
-    public partial class GetCurrentOperationStatusResponseMajorOperationSweepScan {
+    public partial class GetToggleSwitchState {
         
-        private double startField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double start {
-            get {
-                return this.startField;
-            }
-            set {
-                this.startField = value;
-                this.RaisePropertyChanged("start");
-            }
-        }
-        
-        private bool startSpecifiedField;
+        private ToggleSwitchType whichField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool startSpecified {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ToggleSwitchType Which {
             get {
-                return this.startSpecifiedField;
+                return this.whichField;
             }
             set {
-                this.startSpecifiedField = value;
-                this.RaisePropertyChanged("startSpecified");
-            }
-        }
-        
-        private double endField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double end {
-            get {
-                return this.endField;
-            }
-            set {
-                this.endField = value;
-                this.RaisePropertyChanged("end");
-            }
-        }
-        
-        private bool endSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool endSpecified {
-            get {
-                return this.endSpecifiedField;
-            }
-            set {
-                this.endSpecifiedField = value;
-                this.RaisePropertyChanged("endSpecified");
-            }
-        }
-        
-        private double sweepRateField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double sweepRate {
-            get {
-                return this.sweepRateField;
-            }
-            set {
-                this.sweepRateField = value;
-                this.RaisePropertyChanged("sweepRate");
-            }
-        }
-        
-        private bool sweepRateSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool sweepRateSpecified {
-            get {
-                return this.sweepRateSpecifiedField;
-            }
-            set {
-                this.sweepRateSpecifiedField = value;
-                this.RaisePropertyChanged("sweepRateSpecified");
-            }
-        }
-        
-        private uint scansPerSpectrumField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public uint scansPerSpectrum {
-            get {
-                return this.scansPerSpectrumField;
-            }
-            set {
-                this.scansPerSpectrumField = value;
-                this.RaisePropertyChanged("scansPerSpectrum");
-            }
-        }
-        
-        private bool scansPerSpectrumSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool scansPerSpectrumSpecified {
-            get {
-                return this.scansPerSpectrumSpecifiedField;
-            }
-            set {
-                this.scansPerSpectrumSpecifiedField = value;
-                this.RaisePropertyChanged("scansPerSpectrumSpecified");
+                this.whichField = value;
+                this.RaisePropertyChanged("Which");
             }
         }
     }
     
-    public partial class GetCurrentOperationStatusResponseMajorOperationStepTune {
+    public partial class FactorySettingsTypeSwitchAndValue {
         
-        private double startField;
+        private ToggleSwitchType switchField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double start {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public ToggleSwitchType Switch {
             get {
-                return this.startField;
+                return this.switchField;
             }
             set {
-                this.startField = value;
-                this.RaisePropertyChanged("start");
+                this.switchField = value;
+                this.RaisePropertyChanged("Switch");
             }
         }
         
-        private bool startSpecifiedField;
+        private ToggleStateType initialValueField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool startSpecified {
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public ToggleStateType InitialValue {
             get {
-                return this.startSpecifiedField;
+                return this.initialValueField;
             }
             set {
-                this.startSpecifiedField = value;
-                this.RaisePropertyChanged("startSpecified");
-            }
-        }
-        
-        private double endField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double end {
-            get {
-                return this.endField;
-            }
-            set {
-                this.endField = value;
-                this.RaisePropertyChanged("end");
-            }
-        }
-        
-        private bool endSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool endSpecified {
-            get {
-                return this.endSpecifiedField;
-            }
-            set {
-                this.endSpecifiedField = value;
-                this.RaisePropertyChanged("endSpecified");
-            }
-        }
-        
-        private double deltaField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double delta {
-            get {
-                return this.deltaField;
-            }
-            set {
-                this.deltaField = value;
-                this.RaisePropertyChanged("delta");
-            }
-        }
-        
-        private bool deltaSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool deltaSpecified {
-            get {
-                return this.deltaSpecifiedField;
-            }
-            set {
-                this.deltaSpecifiedField = value;
-                this.RaisePropertyChanged("deltaSpecified");
-            }
-        }
-        
-        private StepTransitionControlModeType stepControlModeField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public StepTransitionControlModeType stepControlMode {
-            get {
-                return this.stepControlModeField;
-            }
-            set {
-                this.stepControlModeField = value;
-                this.RaisePropertyChanged("stepControlMode");
-            }
-        }
-        
-        private bool stepControlModeSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool stepControlModeSpecified {
-            get {
-                return this.stepControlModeSpecifiedField;
-            }
-            set {
-                this.stepControlModeSpecifiedField = value;
-                this.RaisePropertyChanged("stepControlModeSpecified");
-            }
-        }
-    }
-    
-    public partial class GetCurrentOperationStatusResponseMajorOperationStepScan {
-        
-        private double startField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double start {
-            get {
-                return this.startField;
-            }
-            set {
-                this.startField = value;
-                this.RaisePropertyChanged("start");
-            }
-        }
-        
-        private bool startSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool startSpecified {
-            get {
-                return this.startSpecifiedField;
-            }
-            set {
-                this.startSpecifiedField = value;
-                this.RaisePropertyChanged("startSpecified");
-            }
-        }
-        
-        private double endField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double end {
-            get {
-                return this.endField;
-            }
-            set {
-                this.endField = value;
-                this.RaisePropertyChanged("end");
-            }
-        }
-        
-        private bool endSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool endSpecified {
-            get {
-                return this.endSpecifiedField;
-            }
-            set {
-                this.endSpecifiedField = value;
-                this.RaisePropertyChanged("endSpecified");
-            }
-        }
-        
-        private double deltaField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double delta {
-            get {
-                return this.deltaField;
-            }
-            set {
-                this.deltaField = value;
-                this.RaisePropertyChanged("delta");
-            }
-        }
-        
-        private bool deltaSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool deltaSpecified {
-            get {
-                return this.deltaSpecifiedField;
-            }
-            set {
-                this.deltaSpecifiedField = value;
-                this.RaisePropertyChanged("deltaSpecified");
-            }
-        }
-        
-        private uint scansPerSpectrumField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public uint scansPerSpectrum {
-            get {
-                return this.scansPerSpectrumField;
-            }
-            set {
-                this.scansPerSpectrumField = value;
-                this.RaisePropertyChanged("scansPerSpectrum");
-            }
-        }
-        
-        private bool scansPerSpectrumSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool scansPerSpectrumSpecified {
-            get {
-                return this.scansPerSpectrumSpecifiedField;
-            }
-            set {
-                this.scansPerSpectrumSpecifiedField = value;
-                this.RaisePropertyChanged("scansPerSpectrumSpecified");
-            }
-        }
-    }
-    
-    public partial class GetCurrentOperationStatusResponseMajorOperationMoveTune {
-        
-        private double targetField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double target {
-            get {
-                return this.targetField;
-            }
-            set {
-                this.targetField = value;
-                this.RaisePropertyChanged("target");
-            }
-        }
-        
-        private bool targetSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool targetSpecified {
-            get {
-                return this.targetSpecifiedField;
-            }
-            set {
-                this.targetSpecifiedField = value;
-                this.RaisePropertyChanged("targetSpecified");
-            }
-        }
-    }
-    
-    public partial class GetCurrentOperationStatusResponseMajorOperationInterleavedScan {
-        
-        private string singleSpectrumMeasurementTimeField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public string singleSpectrumMeasurementTime {
-            get {
-                return this.singleSpectrumMeasurementTimeField;
-            }
-            set {
-                this.singleSpectrumMeasurementTimeField = value;
-                this.RaisePropertyChanged("singleSpectrumMeasurementTime");
-            }
-        }
-        
-        private uint scansPerSpectrumField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public uint scansPerSpectrum {
-            get {
-                return this.scansPerSpectrumField;
-            }
-            set {
-                this.scansPerSpectrumField = value;
-                this.RaisePropertyChanged("scansPerSpectrum");
-            }
-        }
-        
-        private bool scansPerSpectrumSpecifiedField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool scansPerSpectrumSpecified {
-            get {
-                return this.scansPerSpectrumSpecifiedField;
-            }
-            set {
-                this.scansPerSpectrumSpecifiedField = value;
-                this.RaisePropertyChanged("scansPerSpectrumSpecified");
-            }
-        }
-    }
-    
-    public partial class GetCurrentOperationStatusResponseMajorOperationDelay {
-        
-        private string durationField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public string duration {
-            get {
-                return this.durationField;
-            }
-            set {
-                this.durationField = value;
-                this.RaisePropertyChanged("duration");
+                this.initialValueField = value;
+                this.RaisePropertyChanged("InitialValue");
             }
         }
     }
@@ -2393,452 +3356,143 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         }
     }
     
-    public partial class PIDType {
+    public partial class ReadSensorsResponse {
         
-        private ushort pField;
+        private SensorDataType sensorsField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public ushort P {
+        public SensorDataType Sensors {
             get {
-                return this.pField;
+                return this.sensorsField;
             }
             set {
-                this.pField = value;
-                this.RaisePropertyChanged("P");
-            }
-        }
-        
-        private ushort iField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public ushort I {
-            get {
-                return this.iField;
-            }
-            set {
-                this.iField = value;
-                this.RaisePropertyChanged("I");
-            }
-        }
-        
-        private ushort dField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
-        public ushort D {
-            get {
-                return this.dField;
-            }
-            set {
-                this.dField = value;
-                this.RaisePropertyChanged("D");
+                this.sensorsField = value;
+                this.RaisePropertyChanged("Sensors");
             }
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
-    public partial class LineSlopeAndOffsetType : object, System.ComponentModel.INotifyPropertyChanged {
+    public partial class GetCurrentOperationStatusResponseMajorOperationDelay {
         
-        private double slopeField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public double Slope {
-            get {
-                return this.slopeField;
-            }
-            set {
-                this.slopeField = value;
-                this.RaisePropertyChanged("Slope");
-            }
-        }
-        
-        private double yInterceptField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public double YIntercept {
-            get {
-                return this.yInterceptField;
-            }
-            set {
-                this.yInterceptField = value;
-                this.RaisePropertyChanged("YIntercept");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
-    public partial class WaveNumberToMirrorDriveCalibrationTableTypeMap : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private double waveNumberField;
+        private string durationField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double waveNumber {
+        public string duration {
             get {
-                return this.waveNumberField;
+                return this.durationField;
             }
             set {
-                this.waveNumberField = value;
-                this.RaisePropertyChanged("waveNumber");
-            }
-        }
-        
-        private ushort mirrorDriveField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public ushort mirrorDrive {
-            get {
-                return this.mirrorDriveField;
-            }
-            set {
-                this.mirrorDriveField = value;
-                this.RaisePropertyChanged("mirrorDrive");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+                this.durationField = value;
+                this.RaisePropertyChanged("duration");
             }
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
-    public partial class TunerFactorySettingsTypePumpingVoltage : object, System.ComponentModel.INotifyPropertyChanged {
+    public partial class ScanPersistenceAdvance {
         
-        private double waveNumberField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public double waveNumber {
-            get {
-                return this.waveNumberField;
-            }
-            set {
-                this.waveNumberField = value;
-                this.RaisePropertyChanged("waveNumber");
-            }
-        }
-        
-        private double valueField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlTextAttribute()]
-        public double Value {
-            get {
-                return this.valueField;
-            }
-            set {
-                this.valueField = value;
-                this.RaisePropertyChanged("Value");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
-    public partial class TunerFactorySettingsTypeMirrorMovementRange : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private ushort lowerBoundField;
+        private VolumeIDType volumeField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public ushort lowerBound {
+        public VolumeIDType Volume {
             get {
-                return this.lowerBoundField;
+                return this.volumeField;
             }
             set {
-                this.lowerBoundField = value;
-                this.RaisePropertyChanged("lowerBound");
+                this.volumeField = value;
+                this.RaisePropertyChanged("Volume");
             }
         }
         
-        private ushort upperBoundField;
+        private string folderField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public ushort upperBound {
+        public string Folder {
             get {
-                return this.upperBoundField;
+                return this.folderField;
             }
             set {
-                this.upperBoundField = value;
-                this.RaisePropertyChanged("upperBound");
+                this.folderField = value;
+                this.RaisePropertyChanged("Folder");
             }
         }
         
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        private uint[] scanIDField;
         
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("ScanID", Order=2)]
+        public uint[] ScanID {
+            get {
+                return this.scanIDField;
+            }
+            set {
+                this.scanIDField = value;
+                this.RaisePropertyChanged("ScanID");
+            }
+        }
+        
+        private object itemField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public object Item {
+            get {
+                return this.itemField;
+            }
+            set {
+                this.itemField = value;
+                this.RaisePropertyChanged("Item");
             }
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
-    public partial class TunerFactorySettingsTypeLaserPumpingVoltageBounds : object, System.ComponentModel.INotifyPropertyChanged {
+    public partial class GetCurrentOperationStatusResponseMajorOperationMoveTune {
         
-        private double lowerBoundField;
+        private double[] targetField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public double lowerBound {
+        [System.Xml.Serialization.XmlElementAttribute("target", Order=0)]
+        public double[] target {
             get {
-                return this.lowerBoundField;
+                return this.targetField;
             }
             set {
-                this.lowerBoundField = value;
-                this.RaisePropertyChanged("lowerBound");
-            }
-        }
-        
-        private double upperBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public double upperBound {
-            get {
-                return this.upperBoundField;
-            }
-            set {
-                this.upperBoundField = value;
-                this.RaisePropertyChanged("upperBound");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+                this.targetField = value;
+                this.RaisePropertyChanged("target");
             }
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
-    public partial class TunerFactorySettingsTypeLaserWaveNumberRanges : object, System.ComponentModel.INotifyPropertyChanged {
+    public partial class ScanPersistenceGetFolderSummary {
         
-        private double lowerBoundField;
+        private VolumeIDType volumeField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public double lowerBound {
+        public VolumeIDType Volume {
             get {
-                return this.lowerBoundField;
+                return this.volumeField;
             }
             set {
-                this.lowerBoundField = value;
-                this.RaisePropertyChanged("lowerBound");
+                this.volumeField = value;
+                this.RaisePropertyChanged("Volume");
             }
         }
         
-        private double upperBoundField;
+        private string folderField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public double upperBound {
+        public string Folder {
             get {
-                return this.upperBoundField;
+                return this.folderField;
             }
             set {
-                this.upperBoundField = value;
-                this.RaisePropertyChanged("upperBound");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
-    public partial class TunerFactorySettingsTypeLaserOperationTemperatures : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private double lowerBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public double lowerBound {
-            get {
-                return this.lowerBoundField;
-            }
-            set {
-                this.lowerBoundField = value;
-                this.RaisePropertyChanged("lowerBound");
-            }
-        }
-        
-        private double upperBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public double upperBound {
-            get {
-                return this.upperBoundField;
-            }
-            set {
-                this.upperBoundField = value;
-                this.RaisePropertyChanged("upperBound");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
-    public partial class TunerFactorySettingsTypeInterleavedScanLagAllowedRange : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private float lowerBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public float lowerBound {
-            get {
-                return this.lowerBoundField;
-            }
-            set {
-                this.lowerBoundField = value;
-                this.RaisePropertyChanged("lowerBound");
-            }
-        }
-        
-        private float upperBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public float upperBound {
-            get {
-                return this.upperBoundField;
-            }
-            set {
-                this.upperBoundField = value;
-                this.RaisePropertyChanged("upperBound");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2046.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/")]
-    public partial class TunerFactorySettingsTypeInterleavedScanLag : object, System.ComponentModel.INotifyPropertyChanged {
-        
-        private TunerFactorySettingsTypeInterleavedScanLagAllowedRange allowedRangeField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public TunerFactorySettingsTypeInterleavedScanLagAllowedRange AllowedRange {
-            get {
-                return this.allowedRangeField;
-            }
-            set {
-                this.allowedRangeField = value;
-                this.RaisePropertyChanged("AllowedRange");
-            }
-        }
-        
-        private float defaultField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public float Default {
-            get {
-                return this.defaultField;
-            }
-            set {
-                this.defaultField = value;
-                this.RaisePropertyChanged("Default");
-            }
-        }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+                this.folderField = value;
+                this.RaisePropertyChanged("Folder");
             }
         }
     }
@@ -2856,161 +3510,6 @@ namespace PRIVATE_.SELDERO_v2017_04 {
             set {
                 this.tunerField = value;
                 this.RaisePropertyChanged("Tuner");
-            }
-        }
-    }
-    
-    public partial class FactorySettingsTypeSwitchAndValue {
-        
-        private ToggleSwitchType switchField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public ToggleSwitchType Switch {
-            get {
-                return this.switchField;
-            }
-            set {
-                this.switchField = value;
-                this.RaisePropertyChanged("Switch");
-            }
-        }
-        
-        private ToggleStateType initialValueField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public ToggleStateType InitialValue {
-            get {
-                return this.initialValueField;
-            }
-            set {
-                this.initialValueField = value;
-                this.RaisePropertyChanged("InitialValue");
-            }
-        }
-    }
-    
-    public partial class FactorySettingsTypeSampleDelayRange {
-        
-        private string lowerBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public string lowerBound {
-            get {
-                return this.lowerBoundField;
-            }
-            set {
-                this.lowerBoundField = value;
-                this.RaisePropertyChanged("lowerBound");
-            }
-        }
-        
-        private string upperBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public string upperBound {
-            get {
-                return this.upperBoundField;
-            }
-            set {
-                this.upperBoundField = value;
-                this.RaisePropertyChanged("upperBound");
-            }
-        }
-    }
-    
-    public partial class FactorySettingsTypeSystemTemperatureRange {
-        
-        private double lowerBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public double lowerBound {
-            get {
-                return this.lowerBoundField;
-            }
-            set {
-                this.lowerBoundField = value;
-                this.RaisePropertyChanged("lowerBound");
-            }
-        }
-        
-        private double upperBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public double upperBound {
-            get {
-                return this.upperBoundField;
-            }
-            set {
-                this.upperBoundField = value;
-                this.RaisePropertyChanged("upperBound");
-            }
-        }
-    }
-    
-    public partial class FactorySettingsTypeOpticsTemperatureRange {
-        
-        private double lowerBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public double lowerBound {
-            get {
-                return this.lowerBoundField;
-            }
-            set {
-                this.lowerBoundField = value;
-                this.RaisePropertyChanged("lowerBound");
-            }
-        }
-        
-        private double upperBoundField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public double upperBound {
-            get {
-                return this.upperBoundField;
-            }
-            set {
-                this.upperBoundField = value;
-                this.RaisePropertyChanged("upperBound");
-            }
-        }
-    }
-    
-    public partial class CCUPoke {
-        
-        private CCURegisterNameType registerNameField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
-        public CCURegisterNameType RegisterName {
-            get {
-                return this.registerNameField;
-            }
-            set {
-                this.registerNameField = value;
-                this.RaisePropertyChanged("RegisterName");
-            }
-        }
-        
-        private uint valueField;
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
-        public uint Value {
-            get {
-                return this.valueField;
-            }
-            set {
-                this.valueField = value;
-                this.RaisePropertyChanged("Value");
             }
         }
     }
@@ -3046,33 +3545,64 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         }
     }
     
-    public partial class AppConfigurationTypeFeature {
+    public partial class FactorySettingsTypeOpticsTemperatureRange {
         
-        private string keyField;
+        private double lowerBoundField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public string Key {
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public double lowerBound {
             get {
-                return this.keyField;
+                return this.lowerBoundField;
             }
             set {
-                this.keyField = value;
-                this.RaisePropertyChanged("Key");
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
             }
         }
         
-        private string valueField;
+        private double upperBoundField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlTextAttribute()]
-        public string Value {
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public double upperBound {
             get {
-                return this.valueField;
+                return this.upperBoundField;
             }
             set {
-                this.valueField = value;
-                this.RaisePropertyChanged("Value");
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
+            }
+        }
+    }
+    
+    public partial class FactorySettingsTypeSampleDelayRange {
+        
+        private string lowerBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string lowerBound {
+            get {
+                return this.lowerBoundField;
+            }
+            set {
+                this.lowerBoundField = value;
+                this.RaisePropertyChanged("lowerBound");
+            }
+        }
+        
+        private string upperBoundField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string upperBound {
+            get {
+                return this.upperBoundField;
+            }
+            set {
+                this.upperBoundField = value;
+                this.RaisePropertyChanged("upperBound");
             }
         }
     }

@@ -40,7 +40,7 @@ namespace Block.SELDERO.Controller {
                     }
                 }
                 if (settings.BiasDAC.HasValue) {
-                    fs.BiasDAC = (double)settings.BiasDAC;
+                    fs.BiasDAC = (uint)settings.BiasDAC;
                     fs.BiasDACSpecified = true;
                 }
                 if (settings.ColdPlateTEC != null) {
@@ -111,7 +111,7 @@ namespace Block.SELDERO.Controller {
                 if (settings.I2CConfiguration != null) {
                     fs.I2CConfiguration = new PRIVATE_.SELDERO_v2017_04.FactorySettingsTypeI2CConfiguration ();
                     if (settings.I2CConfiguration.InterconnectBoardVersion.HasValue) {
-                        fs.I2CConfiguration.InterconnectBoardVersion = (int)settings.I2CConfiguration.InterconnectBoardVersion;
+                        fs.I2CConfiguration.InterconnectBoardVersion = (uint)settings.I2CConfiguration.InterconnectBoardVersion;
                         fs.I2CConfiguration.InterconnectBoardVersionSpecified = true;
                     }
                 }
@@ -325,7 +325,7 @@ namespace Block.SELDERO.Controller {
                     }
                 }
                 if (settings.BiasDAC.HasValue) {
-                    fs.BiasDAC = (double)settings.BiasDAC;
+                    fs.BiasDAC = (uint)settings.BiasDAC;
                     fs.BiasDACSpecified = true;
                 }
                 if (settings.ColdPlateTEC != null) {
@@ -396,7 +396,7 @@ namespace Block.SELDERO.Controller {
                 if (settings.I2CConfiguration != null) {
                     fs.I2CConfiguration = new PRIVATE_.SELDERO_v2016_05.FactorySettingsTypeI2CConfiguration ();
                     if (settings.I2CConfiguration.InterconnectBoardVersion.HasValue) {
-                        fs.I2CConfiguration.InterconnectBoardVersion = (int)settings.I2CConfiguration.InterconnectBoardVersion;
+                        fs.I2CConfiguration.InterconnectBoardVersion = (uint)settings.I2CConfiguration.InterconnectBoardVersion;
                         fs.I2CConfiguration.InterconnectBoardVersionSpecified = true;
                     }
                 }
@@ -564,7 +564,7 @@ namespace Block.SELDERO.Controller {
             } else if (manufacturingClient_2015_05_ != null) {
                 PRIVATE_.SELDERO_v2015_05.FactorySettingsType fs = new PRIVATE_.SELDERO_v2015_05.FactorySettingsType ();
                 if (settings.BiasDAC.HasValue) {
-                    fs.BiasDAC = (double)settings.BiasDAC;
+                    fs.BiasDAC = (uint)settings.BiasDAC;
                     fs.BiasDACSpecified = true;
                 }
                 if (settings.DetectorTemperatureSetPointRange != null) {
@@ -797,7 +797,7 @@ namespace Block.SELDERO.Controller {
                     fs.LightToPostDark = settings.LightToPostDark.durationStr;
                 }
                 if (settings.BiasDAC.HasValue) {
-                    fs.BiasDAC = (double)settings.BiasDAC;
+                    fs.BiasDAC = (uint)settings.BiasDAC;
                     fs.BiasDACSpecified = true;
                 }
                 if (settings.SampleDelayRange != null) {
