@@ -318,7 +318,7 @@ namespace Block.SELDERO.Controller
             throw new NotSupportedException("Not supported with this device");
         }
 
-        public ISet<AlarmType> ClearAlarms(ISet<AlarmType> alarmsToClear)
+        public ISet<AlarmType> ClearAlarms(ISet<AlarmType> alarmsToClear = kAllAlarms)
         {
             HashSet<AlarmType> ourResult = new HashSet<AlarmType>();
             if (deviceMgmtClient_2017_04_ != null)

@@ -21,5 +21,27 @@ namespace Block.SELDERO.Controller
         Warning_UserDiskspaceLow,
 
         Information_DetectorAccumulationSaturation,
+
+        laser_emission_in_progress,
+
+        kDGErrorAlarm,
+        kJumpErrorAlarm,
+        kPRStepErrorAlarm,
+        kPumpStepErrorAlarm,
+        kLaserTemp,
+        kLaserSHG,
+        kPumpTemp,
+        kPumpWLock,
+        kPumpSHG,
+        kCommandFIFOOverflow,
+        kSourceOnError,
+        kESRInterlock,
+        kLaserDown,
+        kErrorIOError,
+        kErrorNVMemory,
+        kUnableToCalibrate,
+        kMirrorPos,
+        kAigleHelperPower,
+        kExternalInterlock,
     }
 }

@@ -9,12 +9,17 @@ namespace Block.SELDERO.Controller
         InternallyControlled,
         ExternallyTriggered,
         ExternallyControlled,
+        internal_pulsed = InternallyControlled,
+        external_trigger = ExternallyTriggered,
+        external_pulsed = ExternallyControlled,
     }
 
     public enum LaserOnOffTransitionType
     {
         LaserOff,
         LaserOn,
+        immediate,
+        kDG,
     }
 
     public enum SensorDataKind
