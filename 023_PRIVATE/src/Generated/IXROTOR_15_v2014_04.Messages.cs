@@ -523,7 +523,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
     internal class RunLasersResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/", Name="RunLasersResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("RunLasersResponseLaserOperationMeasurements")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public RunLasersResponseLaserOperationMeasurements[] RunLasersResponse1;
         
         public RunLasersResponse() {
@@ -734,7 +734,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
     internal class SweepScanResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/", Name="SweepScanResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("SpectrumTypeMeasurement[]")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public SpectrumTypeMeasurement[][] SweepScanResponse1;
         
         public SweepScanResponse() {
@@ -765,7 +765,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
     internal class StepScanResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/", Name="StepScanResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("SpectrumTypeMeasurement[]")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public SpectrumTypeMeasurement[][] StepScanResponse1;
         
         public StepScanResponse() {
@@ -796,7 +796,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
     internal class MonitorScanResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/", Name="MonitorScanResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("MonitorScanResponseIntensityOverTimeMap")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public MonitorScanResponseIntensityOverTimeMap[] MonitorScanResponse1;
         
         public MonitorScanResponse() {
@@ -1427,7 +1427,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
     internal class GetInstalledTunersResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/", Name="GetInstalledTunersResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("uint")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public uint[] GetInstalledTunersResponse1;
         
         public GetInstalledTunersResponse() {

@@ -429,7 +429,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
     internal class GetAlarmsResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/", Name="GetAlarmsResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("AlarmType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public AlarmType[] GetAlarmsResponse1;
         
         public GetAlarmsResponse() {
@@ -550,7 +550,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
     internal class GetNetworkAdaptersStatusResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/", Name="GetNetworkAdaptersStatusResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("NetworkAdapaterStatusType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public NetworkAdapaterStatusType[] GetNetworkAdaptersStatusResponse1;
         
         public GetNetworkAdaptersStatusResponse() {
@@ -581,7 +581,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
     internal class GetAvailableUpdatesResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/", Name="GetAvailableUpdatesResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("GetAvailableUpdatesResponseAvailableUpdate")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public GetAvailableUpdatesResponseAvailableUpdate[] GetAvailableUpdatesResponse1;
         
         public GetAvailableUpdatesResponse() {
@@ -904,7 +904,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
     internal class StepTuneResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/", Name="StepTuneResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("LaserMoveResultsItemDetailType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public LaserMoveResultsItemDetailType[] StepTuneResponse1;
         
         public StepTuneResponse() {
@@ -1025,7 +1025,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
     internal class StepScanResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/", Name="StepScanResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("SpectrumTypeMeasurement")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public SpectrumTypeMeasurement[] StepScanResponse1;
         
         public StepScanResponse() {
@@ -1056,7 +1056,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
     internal class SweepScanResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/", Name="SweepScanResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("SpectrumTypeMeasurement")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public SpectrumTypeMeasurement[] SweepScanResponse1;
         
         public SweepScanResponse() {
@@ -1087,7 +1087,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
     internal class InterleavedScanResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/", Name="InterleavedScanResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("SpectrumTypeMeasurement")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public SpectrumTypeMeasurement[] InterleavedScanResponse1;
         
         public InterleavedScanResponse() {
@@ -1596,7 +1596,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
     internal class GetInstalledTunersResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-07/SELDERO/", Name="GetInstalledTunersResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("uint")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public uint[] GetInstalledTunersResponse1;
         
         public GetInstalledTunersResponse() {

@@ -673,7 +673,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     internal class GetAlarmsResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/", Name="GetAlarmsResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("AlarmType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public AlarmType[] GetAlarmsResponse1;
         
         public GetAlarmsResponse() {
@@ -794,7 +794,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     internal class GetNetworkAdaptersStatusResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/", Name="GetNetworkAdaptersStatusResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("NetworkAdapaterStatusType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public NetworkAdapaterStatusType[] GetNetworkAdaptersStatusResponse1;
         
         public GetNetworkAdaptersStatusResponse() {
@@ -825,7 +825,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     internal class GetAvailableUpdatesResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/", Name="GetAvailableUpdatesResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("GetAvailableUpdatesResponseAvailableUpdate")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public GetAvailableUpdatesResponseAvailableUpdate[] GetAvailableUpdatesResponse1;
         
         public GetAvailableUpdatesResponse() {
@@ -946,7 +946,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     internal class GetNetworkConfigurationResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/", Name="GetNetworkConfigurationResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("NetworkInterfaceConfigurationType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public NetworkInterfaceConfigurationType[] GetNetworkConfigurationResponse1;
         
         public GetNetworkConfigurationResponse() {
@@ -962,7 +962,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     internal class SetNetworkConfigurationRequest {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("NetworkInterfaceConfigurationType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public NetworkInterfaceConfigurationType[] SetNetworkConfiguration;
         
         public SetNetworkConfigurationRequest() {
@@ -1218,7 +1218,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     internal class StepScanResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/", Name="StepScanResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("SpectrumTypeMeasurement")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public SpectrumTypeMeasurement[] StepScanResponse1;
         
         public StepScanResponse() {
@@ -1249,7 +1249,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     internal class SweepScanResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/", Name="SweepScanResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("SpectrumTypeMeasurement")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public SpectrumTypeMeasurement[] SweepScanResponse1;
         
         public SweepScanResponse() {
@@ -1280,7 +1280,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     internal class InterleavedScanResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/", Name="InterleavedScanResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("SpectrumTypeMeasurement")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public SpectrumTypeMeasurement[] InterleavedScanResponse1;
         
         public InterleavedScanResponse() {
@@ -1311,7 +1311,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     internal class StepTuneResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/", Name="StepTuneResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("LaserMoveResultsItemDetailType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public LaserMoveResultsItemDetailType[] StepTuneResponse1;
         
         public StepTuneResponse() {
@@ -1342,7 +1342,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     internal class MoveTuneResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/", Name="MoveTuneResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("LaserMoveResultsItemDetailType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public LaserMoveResultsItemDetailType[] MoveTuneResponse1;
         
         public MoveTuneResponse() {
@@ -1632,7 +1632,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     internal class CCUPeekResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/", Name="CCUPeekResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("uint")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public uint[] CCUPeekResponse1;
         
         public CCUPeekResponse() {
@@ -1678,7 +1678,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     internal class BackDoorRequest {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("string")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public string[] BackDoor;
         
         public BackDoorRequest() {
@@ -1694,7 +1694,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     internal class BackDoorResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/", Name="BackDoorResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("string")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public string[] BackDoorResponse1;
         
         public BackDoorResponse() {
@@ -1831,7 +1831,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     internal class ScanPersistenceAdvanceResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/", Name="ScanPersistenceAdvanceResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("uint")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public uint[] ScanPersistenceAdvanceResponse1;
         
         public ScanPersistenceAdvanceResponse() {
@@ -1922,7 +1922,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     internal class ScanPersistenceGetAuxScanDataResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/", Name="ScanPersistenceGetAuxScanDataResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("ScanPersistenceGetAuxScanDataResponseScan")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public ScanPersistenceGetAuxScanDataResponseScan[] ScanPersistenceGetAuxScanDataResponse1;
         
         public ScanPersistenceGetAuxScanDataResponse() {
@@ -1983,7 +1983,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     internal class ScanPersistenceGetScanDetailsResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/", Name="ScanPersistenceGetScanDetailsResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("PersistentScanDetailsType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public PersistentScanDetailsType[] ScanPersistenceGetScanDetailsResponse1;
         
         public ScanPersistenceGetScanDetailsResponse() {
@@ -2014,7 +2014,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
     internal class ScanPersistenceSubsetResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2015-05/SELDERO/", Name="ScanPersistenceSubsetResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("uint")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public uint[] ScanPersistenceSubsetResponse1;
         
         public ScanPersistenceSubsetResponse() {

@@ -8,7 +8,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
     internal class GetInstalledTunersResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/", Name="GetInstalledTunersResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("uint")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public uint[] GetInstalledTunersResponse1;
         
         public GetInstalledTunersResponse() {
@@ -99,7 +99,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
     internal class ScanPersistenceAdvanceResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/", Name="ScanPersistenceAdvanceResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("uint")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public uint[] ScanPersistenceAdvanceResponse1;
         
         public ScanPersistenceAdvanceResponse() {
@@ -190,7 +190,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
     internal class ScanPersistenceGetAuxScanDataResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/", Name="ScanPersistenceGetAuxScanDataResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("ScanPersistenceGetAuxScanDataResponseScan")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public ScanPersistenceGetAuxScanDataResponseScan[] ScanPersistenceGetAuxScanDataResponse1;
         
         public ScanPersistenceGetAuxScanDataResponse() {
@@ -251,7 +251,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
     internal class ScanPersistenceGetScanDetailsResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/", Name="ScanPersistenceGetScanDetailsResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("PersistentScanDetailsType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public PersistentScanDetailsType[] ScanPersistenceGetScanDetailsResponse1;
         
         public ScanPersistenceGetScanDetailsResponse() {
@@ -282,7 +282,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
     internal class ScanPersistenceSubsetResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/", Name="ScanPersistenceSubsetResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("uint")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public uint[] ScanPersistenceSubsetResponse1;
         
         public ScanPersistenceSubsetResponse() {
@@ -452,7 +452,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
     internal class ACUPeekResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/", Name="ACUPeekResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("uint")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public uint[] ACUPeekResponse1;
         
         public ACUPeekResponse() {
@@ -513,7 +513,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
     internal class CCUPeekResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/", Name="CCUPeekResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("uint")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public uint[] CCUPeekResponse1;
         
         public CCUPeekResponse() {
@@ -559,7 +559,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
     internal class BackDoorRequest {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("string")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public string[] BackDoor;
         
         public BackDoorRequest() {
@@ -575,7 +575,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
     internal class BackDoorResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/", Name="BackDoorResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("string")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public string[] BackDoorResponse1;
         
         public BackDoorResponse() {
@@ -862,7 +862,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
     internal class GetAlarmsResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/", Name="GetAlarmsResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("AlarmType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public AlarmType[] GetAlarmsResponse1;
         
         public GetAlarmsResponse() {
@@ -983,7 +983,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
     internal class GetNetworkAdaptersStatusResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/", Name="GetNetworkAdaptersStatusResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("NetworkAdapaterStatusType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public NetworkAdapaterStatusType[] GetNetworkAdaptersStatusResponse1;
         
         public GetNetworkAdaptersStatusResponse() {
@@ -1074,7 +1074,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
     internal class GetNetworkConfigurationResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/", Name="GetNetworkConfigurationResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("NetworkInterfaceConfigurationType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public NetworkInterfaceConfigurationType[] GetNetworkConfigurationResponse1;
         
         public GetNetworkConfigurationResponse() {
@@ -1090,7 +1090,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
     internal class SetNetworkConfigurationRequest {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("NetworkInterfaceConfigurationType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public NetworkInterfaceConfigurationType[] SetNetworkConfiguration;
         
         public SetNetworkConfigurationRequest() {
@@ -1635,7 +1635,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
     internal class GetAppConfigurationsResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2016-05/SELDERO/", Name="GetAppConfigurationsResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("AppConfigurationType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public AppConfigurationType[] GetAppConfigurationsResponse1;
         
         public GetAppConfigurationsResponse() {

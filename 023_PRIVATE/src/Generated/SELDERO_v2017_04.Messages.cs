@@ -357,7 +357,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
     internal class GetAppConfigurationsResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/", Name="GetAppConfigurationsResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("AppConfigurationType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public AppConfigurationType[] GetAppConfigurationsResponse1;
         
         public GetAppConfigurationsResponse() {
@@ -596,7 +596,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
     internal class GetAlarmsResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/", Name="GetAlarmsResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("AlarmType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public AlarmType[] GetAlarmsResponse1;
         
         public GetAlarmsResponse() {
@@ -957,7 +957,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
     internal class StepScanResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/", Name="StepScanResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("SpectrumTypeMeasurement")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public SpectrumTypeMeasurement[] StepScanResponse1;
         
         public StepScanResponse() {
@@ -988,7 +988,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
     internal class SweepScanResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/", Name="SweepScanResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("SpectrumTypeMeasurement")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public SpectrumTypeMeasurement[] SweepScanResponse1;
         
         public SweepScanResponse() {
@@ -1019,7 +1019,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
     internal class InterleavedScanResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/", Name="InterleavedScanResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("SpectrumTypeMeasurement")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public SpectrumTypeMeasurement[] InterleavedScanResponse1;
         
         public InterleavedScanResponse() {
@@ -1050,7 +1050,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
     internal class StepTuneResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/", Name="StepTuneResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("LaserMoveResultsItemDetailType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public LaserMoveResultsItemDetailType[] StepTuneResponse1;
         
         public StepTuneResponse() {
@@ -1066,7 +1066,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
     internal class MoveTuneResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/", Name="MoveTuneResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("LaserMoveResultsItemDetailType")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public LaserMoveResultsItemDetailType[] MoveTuneResponse1;
         
         public MoveTuneResponse() {
@@ -1157,7 +1157,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
     internal class ScanPersistenceAdvanceResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/", Name="ScanPersistenceAdvanceResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("uint")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public uint[] ScanPersistenceAdvanceResponse1;
         
         public ScanPersistenceAdvanceResponse() {
@@ -1248,7 +1248,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
     internal class ScanPersistenceGetAuxScanDataResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/", Name="ScanPersistenceGetAuxScanDataResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("ScanPersistenceGetAuxScanDataResponseScan")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public ScanPersistenceGetAuxScanDataResponseScan[] ScanPersistenceGetAuxScanDataResponse1;
         
         public ScanPersistenceGetAuxScanDataResponse() {
@@ -1294,7 +1294,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
     internal class ACUPeekResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/", Name="ACUPeekResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("uint")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public uint[] ACUPeekResponse1;
         
         public ACUPeekResponse() {
@@ -1355,7 +1355,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
     internal class CCUPeekResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/", Name="CCUPeekResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("uint")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public uint[] CCUPeekResponse1;
         
         public CCUPeekResponse() {
@@ -1401,7 +1401,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
     internal class BackDoorRequest {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("string")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public string[] BackDoor;
         
         public BackDoorRequest() {
@@ -1417,7 +1417,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
     internal class BackDoorResponse {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2017-04/SELDERO/", Name="BackDoorResponse", Order=0)]
-        [System.Xml.Serialization.XmlElementAttribute("string")]
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
         public string[] BackDoorResponse1;
         
         public BackDoorResponse() {

@@ -1,0 +1,97 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.ServiceModel;
+using Block.Common;
+using Block.SELDERO.Controller;
+using SELDERO.LaserController;
+using Xunit;
+
+namespace AnalysisStudio.Tests.SELDERO
+{
+    // The Proxy against the stand-in laser controller served on this machine.
+    public class SelderoProxyTests : IDisposable
+    {
+        readonly LaserControllerHost host_;
+        readonly string url_;
+
+        public SelderoProxyTests()
+        {
+            url_ = "http://127.0.0.1:" + FreePort() + "/";
+            host_ = new LaserControllerHost(url_);
+        }
+
+        public void Dispose()
+        {
+            host_.Dispose();
+        }
+
+        static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        Proxy Connect()
+        {
+            return new Proxy(url_.Replace("http://", "").TrimEnd('/'), new Proxy.ProxySettings { SendTimeout = TimeSpan.FromSeconds(20) });
+        }
+
+        [Fact]
+        public void Connect_DetectsTheProtocolAndFailsWithoutADevice()
+        {
+            Assert.Empty(Connect().GetAlarms());
+            Assert.ThrowsAny<CommunicationException>(() => new Proxy("127.0.0.1:" + FreePort()));
+        }
+
+        [Fact]
+        public void MoveTuneAndSweepTune_TuneTheLaserWithinItsRange()
+        {
+            var proxy = Connect();
+            Assert.Equal(1500.0, proxy.MoveTune(1500.0, LaserOnOffTransitionType.immediate));
+            Assert.Equal(1500.0, host_.Laser.WaveNumber);
+            Assert.True(host_.Laser.Firing);
+            proxy.SweepTune(1200.0, 1700.0, 10.0);
+            Assert.Equal(1700.0, host_.Laser.WaveNumber);
+            Assert.Throws<FaultException>(() => proxy.MoveTune(2500.0));
+            proxy.StopLasers();
+            Assert.False(host_.Laser.Firing);
+        }
+
+        [Fact]
+        public void Alarms_RaisedByAFaultAreListedThenClearedAll()
+        {
+            var proxy = Connect();
+            var tooLong = new UserSettingsType { PulseDuration = new duration("PT0.000001S") };
+            Assert.Throws<FaultException>(() => proxy.SetUserSettings(tooLong));
+            Assert.Equal(new[] { AlarmType.Error_PulseParameterFault }, proxy.GetAlarms().ToArray());
+            Assert.Empty(proxy.ClearAlarms(Proxy.kAllAlarms));
+            Assert.Empty(proxy.GetAlarms());
+        }
+
+        [Fact]
+        public void Settings_UserSettingsRoundTripAndFactoryLimitsAreRead()
+        {
+            var proxy = Connect();
+            proxy.SetUserSettings(new UserSettingsType
+            {
+                PulsePeriod = new duration("PT0.00002S"),
+                PulseDuration = new duration("PT0.0000001S"),
+                LaserControlMode = LaserControlModeType.external_trigger,
+            });
+            var user = proxy.GetUserSettings();
+            Assert.Equal("PT0.00002S", user.PulsePeriod.durationStr);
+            Assert.Equal("PT0.0000001S", user.PulseDuration.durationStr);
+            Assert.Equal(LaserControlModeType.ExternallyTriggered, user.LaserControlMode);
+
+            var factory = proxy.GetFactorySetttings();
+            Assert.Equal("PT0.0000005S", factory.LaserPulseDurationLimit.upperBound.durationStr);
+            Assert.Equal(0.05, factory.LaserDutyCycleLimit);
+            Assert.Equal(900.0, factory.Tuners[TunerNumberType.eT1].LaserWaveNumberRanges.lowerBound);
+        }
+    }
+}
