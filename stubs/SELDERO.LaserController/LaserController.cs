@@ -178,6 +178,41 @@ namespace SELDERO.LaserController
         GetAppConfigurationsResponse IConfiguration.GetAppConfigurations(GetAppConfigurationsRequest request) { throw NotServed(); }
     }
 
+    /// <summary>
+    /// A controller with older firmware, which speaks only the 2016-05 protocol: it refuses requests
+    /// whose elements are in another protocol's namespace.
+    /// </summary>
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
+    public class LaserController2016Service : PRIVATE_.SELDERO_v2016_05.IDeviceManagement
+    {
+        PRIVATE_.SELDERO_v2016_05.GetDeviceNameResponse PRIVATE_.SELDERO_v2016_05.IDeviceManagement.GetDeviceName(PRIVATE_.SELDERO_v2016_05.GetDeviceNameRequest request)
+        {
+            if (request.GetDeviceName == null)
+                throw new FaultException("Unrecognized request.");
+            return new PRIVATE_.SELDERO_v2016_05.GetDeviceNameResponse("SELDERO");
+        }
+
+        PRIVATE_.SELDERO_v2016_05.GetAlarmsResponse PRIVATE_.SELDERO_v2016_05.IDeviceManagement.GetAlarms(PRIVATE_.SELDERO_v2016_05.GetAlarmsRequest request)
+        {
+            return new PRIVATE_.SELDERO_v2016_05.GetAlarmsResponse(new PRIVATE_.SELDERO_v2016_05.AlarmType[0]);
+        }
+
+        static FaultException NotServed() { return new FaultException("Not served by the laser controller stand-in."); }
+        PRIVATE_.SELDERO_v2016_05.CaptureDeviceDiagnosticsResponse1 PRIVATE_.SELDERO_v2016_05.IDeviceManagement.CaptureDeviceDiagnostics(PRIVATE_.SELDERO_v2016_05.CaptureDeviceDiagnosticsRequest request) { throw NotServed(); }
+        PRIVATE_.SELDERO_v2016_05.GetDeviceDescriptionResponse PRIVATE_.SELDERO_v2016_05.IDeviceManagement.GetDeviceDescription(PRIVATE_.SELDERO_v2016_05.GetDeviceDescriptionRequest request) { throw NotServed(); }
+        PRIVATE_.SELDERO_v2016_05.SetDeviceNameResponse1 PRIVATE_.SELDERO_v2016_05.IDeviceManagement.SetDeviceName(PRIVATE_.SELDERO_v2016_05.SetDeviceNameRequest request) { throw NotServed(); }
+        PRIVATE_.SELDERO_v2016_05.GetPowerStateResponse PRIVATE_.SELDERO_v2016_05.IDeviceManagement.GetPowerState(PRIVATE_.SELDERO_v2016_05.GetPowerStateRequest request) { throw NotServed(); }
+        PRIVATE_.SELDERO_v2016_05.SetPowerStateResponse1 PRIVATE_.SELDERO_v2016_05.IDeviceManagement.SetPowerState(PRIVATE_.SELDERO_v2016_05.SetPowerStateRequest request) { throw NotServed(); }
+        PRIVATE_.SELDERO_v2016_05.ClearAlarmsResponse1 PRIVATE_.SELDERO_v2016_05.IDeviceManagement.ClearAlarms(PRIVATE_.SELDERO_v2016_05.ClearAlarmsRequest request) { throw NotServed(); }
+        PRIVATE_.SELDERO_v2016_05.GetBatteryStatusResponse PRIVATE_.SELDERO_v2016_05.IDeviceManagement.GetBatteryStatus(PRIVATE_.SELDERO_v2016_05.GetBatteryStatusRequest request) { throw NotServed(); }
+        PRIVATE_.SELDERO_v2016_05.GetCurrentOperationStatusResponse1 PRIVATE_.SELDERO_v2016_05.IDeviceManagement.GetCurrentOperationStatus(PRIVATE_.SELDERO_v2016_05.GetCurrentOperationStatusRequest request) { throw NotServed(); }
+        PRIVATE_.SELDERO_v2016_05.GetNetworkAdaptersStatusResponse PRIVATE_.SELDERO_v2016_05.IDeviceManagement.GetNetworkAdaptersStatus(PRIVATE_.SELDERO_v2016_05.GetNetworkAdaptersStatusRequest request) { throw NotServed(); }
+        PRIVATE_.SELDERO_v2016_05.LockResponse1 PRIVATE_.SELDERO_v2016_05.IDeviceManagement.Lock(PRIVATE_.SELDERO_v2016_05.LockRequest request) { throw NotServed(); }
+        PRIVATE_.SELDERO_v2016_05.UnLockResponse1 PRIVATE_.SELDERO_v2016_05.IDeviceManagement.UnLock(PRIVATE_.SELDERO_v2016_05.UnLockRequest request) { throw NotServed(); }
+        PRIVATE_.SELDERO_v2016_05.GetNetworkConfigurationResponse PRIVATE_.SELDERO_v2016_05.IDeviceManagement.GetNetworkConfiguration(PRIVATE_.SELDERO_v2016_05.GetNetworkConfigurationRequest request) { throw NotServed(); }
+        PRIVATE_.SELDERO_v2016_05.SetNetworkConfigurationResponse1 PRIVATE_.SELDERO_v2016_05.IDeviceManagement.SetNetworkConfiguration(PRIVATE_.SELDERO_v2016_05.SetNetworkConfigurationRequest request) { throw NotServed(); }
+    }
+
     /// <summary>Hosts the stand-in controller at a URL of this machine (the laser's URL in IRLaser.config).</summary>
     public class LaserControllerHost : IDisposable
     {
@@ -192,6 +227,14 @@ namespace SELDERO.LaserController
             host_.AddServiceEndpoint(typeof(IDeviceManagement), binding, "");
             host_.AddServiceEndpoint(typeof(ILaserOperation), binding, "");
             host_.AddServiceEndpoint(typeof(IConfiguration), binding, "");
+            host_.Open();
+        }
+
+        /// <summary>Hosts a controller that speaks only the 2016-05 protocol.</summary>
+        public LaserControllerHost(string url, LaserController2016Service laser)
+        {
+            host_ = new ServiceHost(laser, new Uri(url));
+            host_.AddServiceEndpoint(typeof(PRIVATE_.SELDERO_v2016_05.IDeviceManagement), new BasicHttpBinding(), "");
             host_.Open();
         }
 

@@ -49,6 +49,14 @@ namespace AnalysisStudio.Tests.SELDERO
         }
 
         [Fact]
+        public void Connect_FallsBackToTheOlderProtocolTheDeviceSpeaks()
+        {
+            string url = "http://127.0.0.1:" + FreePort() + "/";
+            using (new LaserControllerHost(url, new LaserController2016Service()))
+                Assert.Empty(new Proxy(url.TrimEnd('/')).GetAlarms());
+        }
+
+        [Fact]
         public void MoveTuneAndSweepTune_TuneTheLaserWithinItsRange()
         {
             var proxy = Connect();
