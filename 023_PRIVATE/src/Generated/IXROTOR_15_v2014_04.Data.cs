@@ -1,4 +1,4 @@
-// Data types of the SELDERO IXROTOR_15_v2014_04 protocol that the surviving generated files lack, in the
+// Data types of the IXROTOR-15 v2014_04 protocol that the surviving generated files lack, in the
 // form svcutil gives them (the generated file was lost); members from their use in Proxy.
 namespace PRIVATE_.IXROTOR_15_v2014_04 {
     

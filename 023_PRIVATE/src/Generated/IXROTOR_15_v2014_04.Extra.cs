@@ -1,4 +1,4 @@
-// Members of the SELDERO IXROTOR_15_v2014_04 data types that the surviving generated files lack, in the
+// Members of the IXROTOR-15 v2014_04 data types that the surviving generated files lack, in the
 // form svcutil gives them; named and typed from their use in Proxy.
 namespace PRIVATE_.IXROTOR_15_v2014_04 {
     

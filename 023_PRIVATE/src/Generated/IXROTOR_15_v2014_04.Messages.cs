@@ -1,4 +1,4 @@
-// WCF client layer of the SELDERO IXROTOR_15_v2014_04 protocol: message contracts and clients of the
+// WCF client layer of the IXROTOR-15 v2014_04 protocol: message contracts and clients of the
 // service interfaces, in the form svcutil gives them (the generated file was lost).
 namespace PRIVATE_.IXROTOR_15_v2014_04 {
     

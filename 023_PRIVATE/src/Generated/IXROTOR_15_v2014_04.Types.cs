@@ -1,4 +1,4 @@
-// Data types of the SELDERO IXROTOR_15_v2014_04 protocol, in the form svcutil gives them (the generated file was lost).
+// Data types of the IXROTOR-15 v2014_04 protocol, in the form svcutil gives them (the generated file was lost).
 namespace PRIVATE_.IXROTOR_15_v2014_04 {
     using System;
     using System.Diagnostics;

@@ -1,4 +1,4 @@
-// Members of the SELDERO SELDERO_v2014_07 data types that the surviving generated files lack, in the
+// Members of the SELDERO v2014_07 data types that the surviving generated files lack, in the
 // form svcutil gives them; named and typed from their use in Proxy.
 namespace PRIVATE_.SELDERO_v2014_07 {
     

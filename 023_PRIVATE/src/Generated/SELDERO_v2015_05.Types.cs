@@ -1,4 +1,4 @@
-// Data types of the SELDERO SELDERO_v2015_05 protocol, in the form svcutil gives them (the generated file was lost).
+// Data types of the SELDERO v2015_05 protocol, in the form svcutil gives them (the generated file was lost).
 namespace PRIVATE_.SELDERO_v2015_05 {
     using System;
     using System.Diagnostics;

@@ -1,4 +1,4 @@
-// WCF client layer of the SELDERO SELDERO_v2016_05 protocol: message contracts and clients of the
+// WCF client layer of the SELDERO v2016_05 protocol: message contracts and clients of the
 // service interfaces, in the form svcutil gives them (the generated file was lost).
 namespace PRIVATE_.SELDERO_v2016_05 {
     

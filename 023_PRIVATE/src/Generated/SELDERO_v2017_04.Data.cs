@@ -1,4 +1,4 @@
-// Data types of the SELDERO SELDERO_v2017_04 protocol that the surviving generated files lack, in the
+// Data types of the SELDERO v2017_04 protocol that the surviving generated files lack, in the
 // form svcutil gives them (the generated file was lost); members from their use in Proxy.
 namespace PRIVATE_.SELDERO_v2017_04 {
     
