@@ -569,7 +569,7 @@ namespace AnalysisStudio.AFM
         /// <param name="obj">The x-axis position of the sample stage.</param>
         private void Stage_OnXAxisMove(double obj)
         {
-            stagePositionLog.PositionY_um = obj;
+            stagePositionLog.PositionX_um = obj;
         }
 
         /// <summary>
@@ -578,7 +578,7 @@ namespace AnalysisStudio.AFM
         /// <param name="obj">The y-axis position of the sample stage.</param>
         private void Stage_OnYAxisMove(double obj)
         {
-            stagePositionLog.PositionX_um = obj;
+            stagePositionLog.PositionY_um = obj;
         }
 
         #endregion

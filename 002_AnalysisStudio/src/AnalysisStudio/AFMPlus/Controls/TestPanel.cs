@@ -11,7 +11,7 @@ using NationalInstruments.UI.WindowsForms;
 using Lorvovia.Config;
 using Lorvovia.Ir6455Usb;
 
-using Boolean = NationalInstruments.UI.WindowsForms.Boolean;
+using Boolean = NationalInstruments.UI.WindowsForms.BooleanControl;
 
 namespace AnalysisStudio.AFMPlus
 {
