@@ -42,7 +42,18 @@ namespace AnalysisStudio
             {
                 // Returns: "C:\ProgramData\Garvodor\Analysis Studio"
                 string baseConfigurationFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-                return baseConfigurationFolder + @"\Bruker\Analysis Studio";
+                return Path.Combine(baseConfigurationFolder, "Bruker", "Analysis Studio");
+            }
+        }
+
+        /// <summary>
+        /// True when the logger records debug messages: the code only builds its debug text then.
+        /// </summary>
+        public static bool DebugMode
+        {
+            get
+            {
+                return Logger.Instance.Config != null && Logger.Instance.Config.VerbosityLevel >= Logger.Severity.Debug;
             }
         }
 
@@ -81,6 +92,9 @@ namespace AnalysisStudio
         {
             try
             {
+                // The installer makes the configuration folder; where there is none (as under Mono), make it.
+                try { Directory.CreateDirectory(DefaultConfigurationFolder); } catch (Exception) { }
+
                 // Super class that does all the logging
                 string loggerConfigFile = Program.FilePath(LoggerConfiguration.FileName);
                 Logger.Instance.StartLogger(loggerConfigFile);
@@ -97,7 +111,7 @@ namespace AnalysisStudio
                 using (Mutex newInstanceMutex = new Mutex(true, @"Global\" + sOneInstanceGUI))
                 {
                     const string s_uniqueEventName = "B6B48D0A-6F14-4C37-8C3B-2C04F8B41669";
-                    using (var mmf = MemoryMappedFile.CreateOrOpen(s_uniqueEventName, 4, MemoryMappedFileAccess.ReadWrite))
+                    using (var mmf = MemoryMappedFile.CreateOrOpen(s_uniqueEventName, 8, MemoryMappedFileAccess.ReadWrite))
                     {
                         // Determine if this is the only instance being allowed.
                         DateTime stopTime = DateTime.Now + TimeSpan.FromSeconds(30); // if program hangs ... don't try forever to send data to other instance.
@@ -288,12 +302,12 @@ namespace AnalysisStudio
 
         #region Logging Functions
 
-        public static void ShowErrorMessage(string msg, string caption, IWin32Window owner = null, [CallerMemberName] string memberName = "", [CallerFilePath] string fileName = "", [CallerLineNumber] int lineNumber = -1)
+        public static void ShowErrorMessage(string msg, string caption = "Error", IWin32Window owner = null, [CallerMemberName] string memberName = "", [CallerFilePath] string fileName = "", [CallerLineNumber] int lineNumber = -1)
         {
             Logger.Instance.LogError(msg, null, memberName, fileName, lineNumber);
             MessageBox.Forms.ShowErrorMessage(owner, msg, caption);
         }
-        public static void ShowErrorMessage(Exception ex, string caption, IWin32Window owner = null, [CallerMemberName] string memberName = "", [CallerFilePath] string fileName = "", [CallerLineNumber] int lineNumber = -1)
+        public static void ShowErrorMessage(Exception ex, string caption = "Error", IWin32Window owner = null, [CallerMemberName] string memberName = "", [CallerFilePath] string fileName = "", [CallerLineNumber] int lineNumber = -1)
         {
             Logger.Instance.LogError(ex, null, memberName, fileName, lineNumber);
 
@@ -923,7 +937,15 @@ namespace AnalysisStudio
             // Setup the SHOWME name - didn't find a consistant way of getting a user defined constant into a messages struct
             [System.Runtime.InteropServices.DllImport("user32.dll", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
             public static extern int RegisterWindowMessage(string message);
-            public static readonly int WM_SHOWME = RegisterWindowMessage("WM_SHOWME");
+            public static readonly int WM_SHOWME = RegisterShowMe();
+
+            // Where there is no user32 (Mono), no message is ever WM_SHOWME.
+            static int RegisterShowMe()
+            {
+                try { return RegisterWindowMessage("WM_SHOWME"); }
+                catch (DllNotFoundException) { return -1; }
+                catch (EntryPointNotFoundException) { return -1; }
+            }
 
             // broadcast the root window of the system to find existing Analysis Studio application!
             public const int HWND_BROADCAST = 0xffff;
