@@ -47,6 +47,15 @@ namespace AnalysisStudio
             }
         }
 
+        // Sharpen and Peak area have no plug-in; their menu items stay hidden and disabled.
+        private void analysisSharpenToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void analysisPeakAreaToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
         private void analysisSnapInToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
