@@ -4,6 +4,7 @@ using System.Collections.Concurrent;
 using System.Windows.Forms;
 using System.Threading;
 using Lorvovia.IRLaserCtrl;
+using AnalysisStudio.NanoIR;
 using Lorvovia.Data;
 using Lorvovia.Config;
 using static Lorvovia.Config.ConfigFileMirage;
