@@ -11,6 +11,7 @@ using System.IO.Ports;
 using System.Text;
 using System.Threading;
 using System.Windows.Threading;
+using AnalysisStudio.AFM;
 
 
 namespace Lorvovia.Config

@@ -95,7 +95,7 @@ namespace AnalysisStudio.NanoTA
         //Realtime Members
         private TreeNode m_currentScanNode = null;
         private int m_currentScanIndex = 0;
-        private PropertyView.WaveformPropertyView m_copyPropertyView = null;
+        private WaveformPropertyView m_copyPropertyView = null;
         private bool isShowingOrHiding = false;
         #endregion
 
