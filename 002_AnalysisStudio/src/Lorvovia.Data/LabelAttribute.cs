@@ -1,12 +1,15 @@
+// The display label of an enum value, as the AFM status enums name theirs (no copy was found).
 using System;
 
 namespace Lorvovia.Data
 {
-    // The text shown for an enum member: [Label("Plane Fit")].
     [AttributeUsage(AttributeTargets.Field)]
-    public class LabelAttribute : Attribute
+    public sealed class LabelAttribute : Attribute
     {
-        public LabelAttribute(string label) { Label = label; }
+        public LabelAttribute(string label)
+        {
+            Label = label;
+        }
 
         public string Label { get; private set; }
     }
