@@ -39,6 +39,28 @@ namespace PopupControl
 
         public PopupAnimations HidingAnimation { get; set; }
 
+        // Drops the popup under a control.
+        public void Show(Control control)
+        {
+            if (control == null)
+                throw new ArgumentNullException("control");
+            Show(control, control.ClientRectangle);
+        }
+
+        // Drops the popup under an area of a control (client coordinates).
+        public void Show(Control control, Rectangle area)
+        {
+            if (control == null)
+                throw new ArgumentNullException("control");
+            Show(control.RectangleToScreen(area));
+        }
+
+        // Drops the popup under an area of the screen.
+        public void Show(Rectangle area)
+        {
+            Show(new Point(area.Left, area.Bottom));
+        }
+
         protected override void OnOpened(EventArgs e)
         {
             if (FocusOnOpen)

@@ -357,18 +357,18 @@ namespace AnalysisStudio.AFM
             StartPiezoSaverTimer();
         }
 
-        public void SetPiezoVoltage(double volts)
+        public void SetPiezoVoltage(double dVoltage)
         {
             if (!Hardware.HasZPiezo)
             {
                 return;
             }
 
-            volts = Math.Min(10, Math.Max(-10, volts));
+            dVoltage = Math.Min(10, Math.Max(-10, dVoltage));
 
             if (Controller is HardwareInterfaceAFM6455)
             {
-                ((HardwareInterfaceAFM6455)Controller).SetZPiezoVoltage(volts, 0.010 /* 10ms */);
+                ((HardwareInterfaceAFM6455)Controller).SetZPiezoVoltage(dVoltage, 0.010 /* 10ms */);
             }
             else
             {
@@ -379,12 +379,12 @@ namespace AnalysisStudio.AFM
                 Controller.FeedbackLimitMax = 10;
                 Controller.IGain = 10;
                 Controller.PGain = 1;
-                Controller.Setpoint = volts;
+                Controller.Setpoint = dVoltage;
                 Controller.EnableFeedback();
             }
 
             int count = 10;
-            while ((count-- > 0) && (0.010 < System.Math.Abs(volts - Controller.Height)))
+            while ((count-- > 0) && (0.010 < System.Math.Abs(dVoltage - Controller.Height)))
             {
                 Thread.Sleep(10);
             }
@@ -485,9 +485,9 @@ namespace AnalysisStudio.AFM
             IsAFMModeCoerced = true;
         }
 
-        public void SetAFMMode(AFMMode mode, bool doForce = false)
+        public void SetAFMMode(AFMMode mode, bool forced = false)
         {
-            if( (mode == AFMMode) && !doForce)
+            if( (mode == AFMMode) && !forced)
             {
                 return;
             }

@@ -1006,9 +1006,9 @@ namespace AnalysisStudio.AFM
             DoUpdateZFeedback();
         }
 
-        public bool WaitFeedbackStable(TimeSpan timeout, System.Threading.WaitHandle cxEvent=null)
+        public bool WaitFeedbackStable(TimeSpan timeout, System.Threading.WaitHandle cancelEvent=null)
         {
-            //Wait until the feedback status is stable or a timeout has elapsed. If cxEvent is not null this should wait on that event instead.
+            //Wait until the feedback status is stable or a timeout has elapsed. If cancelEvent is not null this should wait on that event instead.
             TimeSpan delay = TimeSpan.FromMilliseconds(50);
             int stability_count = 5; //Total samples will be stability_count+1
             DateTime deadline = DateTime.Now + timeout;
@@ -1016,11 +1016,11 @@ namespace AnalysisStudio.AFM
             int nCount = 0;
             while(DateTime.Now < deadline)
             {
-                if(cxEvent == null)
+                if(cancelEvent == null)
                 {
                     Thread.Sleep(delay);
                 }
-                else if(cxEvent.WaitOne(delay))
+                else if(cancelEvent.WaitOne(delay))
                 {
                     return false;
                 }

@@ -153,9 +153,9 @@ namespace AnalysisStudio.AFM.Engage
 			this.m_rtManager.Setpoint = setpoint;
 		}
 
-		public virtual void SetFeedbackMax(double limit)
+		public virtual void SetFeedbackMax(double maxVoltage)
 		{
-			this.m_rtManager.Controller.FeedbackLimitMax = limit;
+			this.m_rtManager.Controller.FeedbackLimitMax = maxVoltage;
 		}
 
 		public virtual void EnableFeedback()

@@ -89,7 +89,7 @@ namespace AnalysisStudio.AFM.Engage
                         {
                             m_rtManager.SetPiezoVoltage(dVoltage: -10);
 
-                            m_rtManager.Stage.MoveRelativeZ(deltaZ: m_zBacklashAdjust);
+                            m_rtManager.Stage.MoveRelativeZ(m_zBacklashAdjust);
 
                             do
                             {
@@ -115,7 +115,7 @@ namespace AnalysisStudio.AFM.Engage
 
                     m_rtManager.SetPiezoVoltage(dVoltage: fbLimitDown);
 
-                    m_rtManager.Stage.MoveRelativeZ(deltaZ: -m_stepSize);
+                    m_rtManager.Stage.MoveRelativeZ(-m_stepSize);
 
                     cancelEvent.WaitOne(timeout: TimeSpan.FromMilliseconds(value: 100));
                     EnableFeedback();

@@ -30,7 +30,7 @@ namespace AnalysisStudio.AFM
         private DataValue stageDataValue = new DataValue("0.0 μm", double.NegativeInfinity, double.PositiveInfinity);
         private DataValue transFocusDataValue = new DataValue();
 
-        private SampleRegistration sampleRegistration = null;
+        private SampleRegistration sampleRegistration;
         Thread m_stageMonitorThread = null;
 
         WaypointPopupControl waypointPopup = null;

@@ -753,15 +753,12 @@ namespace AnalysisStudio.AFM
 
                 // these metrics default to a range of 100
                 case Lorvovia.Metric.Metric.Z:
-                case Lorvovia.Metric.Metric.Amplitude:
-                case Lorvovia.Metric.Metric.Voltage:
                     dv.Value = 100;
                     break;
 
                 // these metrics use default range and step values
                 case Lorvovia.Metric.Metric.Current:
                 case Lorvovia.Metric.Metric.Stiffness:
-                case Lorvovia.Metric.Metric.ElectricPotential:
                 case Lorvovia.Metric.Metric.Adhesion:
                 default:
                     break;
