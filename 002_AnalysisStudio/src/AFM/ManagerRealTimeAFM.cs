@@ -553,7 +553,7 @@ namespace AnalysisStudio.AFM
                 return null;
             }
 
-            List<ChannelDefinition> drivesPerSweep = new List<ChannelDefinition>(this.DataChannels.SweepOutputChannels);
+            List<ChannelDefinition> drivesPerSweep = new List<ChannelDefinition>(DataChannels.SweepOutputChannels);
             ChannelDefinition sweepChannel = drivesPerSweep.Find(delegate (ChannelDefinition v) { return "TappingDriveFreq" == v.DataSignal; });
 
             Controller.DriveFrequency = freqStart;
@@ -584,7 +584,7 @@ namespace AnalysisStudio.AFM
                 return null;
             }
 
-            List<ChannelDefinition> drivesPerSweep = new List<ChannelDefinition>(this.DataChannels.SweepOutputChannels);
+            List<ChannelDefinition> drivesPerSweep = new List<ChannelDefinition>(DataChannels.SweepOutputChannels);
             ChannelDefinition sweepChannel = drivesPerSweep.Find(delegate (ChannelDefinition v) { return "TappingDriveAmp" == v.DataSignal; });
             return AcquireAmplitude(sweepChannel, sweepTime, acqPoints, strengthStart * 100.0, strengthEnd * 100.0, cxEvent, out acqChannel);
         }

@@ -624,9 +624,9 @@ namespace AnalysisStudio.AFM
                     double value = sensor.Value();
                     return DataValue.Convert(value, Prefix.m, sensor.Prefix);
                 }
-                if (channel is AnalysisStudio.AFM.IMeterable)
+                if (channel is AnalysisStudio.IMeterable)
                 {
-                    return (channel as AnalysisStudio.AFM.IMeterable).Sample();
+                    return (channel as AnalysisStudio.IMeterable).Sample();
                 }
                 throw new ArgumentException("Object is not a known data source.");
             }
@@ -685,7 +685,7 @@ namespace AnalysisStudio.AFM
             }
             if (m_stageConfig != null)
             {
-                actuators.Add(new AnalysisStudio.Actuators.StageMotor("Optical Focus", m_stageConfig.OpticalFocus, base.OpticalFocus));
+                actuators.Add(new AnalysisStudio.Actuators.StageMotor("Optical Focus", m_stageConfig.OpticalFocus, OpticalFocus));
             }
             return actuators.ToArray();
         }

@@ -167,7 +167,7 @@ namespace AnalysisStudio.AFM
                             int line, point;
                             this.Controller.GetCurLineInfo(out line, out point);
 
-                            LineSegment segment = (this.IsInterleaved && point >= 2 * line) ? LineSegment.RETRACE : LineSegment.TRACE;
+                            LineSegment segment = (this.IsInterleaved && point >= 2 * line) ? LineSegment.Interleave : LineSegment.Primary;
                             this.ScanSuspendedNotify(segment);
                         }
                         prevState = state;
@@ -175,8 +175,8 @@ namespace AnalysisStudio.AFM
                         bool paint = false;
 
                         List<DataChannel> channels = this.GetInputChannels();
-                        List<DataChannel> nanoChannels = channels.Where(ch => !ch.IsZurichChannel).Distinct().ToList();
-                        List<DataChannel> ziChannels = channels.Where(ch => ch.IsZurichChannel).Distinct().ToList();
+                        List<DataChannel> nanoChannels = channels.Where(ch => !ch.IsZI).Distinct().ToList();
+                        List<DataChannel> ziChannels = channels.Where(ch => ch.IsZI).Distinct().ToList();
 
                         Dictionary<DataChannel, List<ScanLine>> datasetLines = new Dictionary<DataChannel, List<ScanLine>>();
                         var faults = new Dictionary<DataChannel, Exception>();
@@ -679,7 +679,7 @@ namespace AnalysisStudio.AFM
             }
         }
 
-        private void MoveLoadUnloadActuatorsToPosition(LoadUnloadPositionCache cache, WaitHandle cxEvent, Action<Exception> callback)
+        private void MoveLoadUnloadActuatorsToPosition(LoadUnloadPositionCache cache, WaitHandle cxEvent, Action<Exception> callback = null)
         {
             if (callback == null)
             {

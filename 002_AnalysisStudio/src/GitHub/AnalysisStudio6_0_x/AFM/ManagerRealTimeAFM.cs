@@ -11,6 +11,7 @@ using Lorvovia.Plot;
 using Lorvovia.Plot2D;
 using Lorvovia.Stage;
 using Lorvovia.Utilities;
+using SerialPortConfig = Lorvovia.Config.SerialPortConfig;
 
 namespace AnalysisStudio.AFM
 {
@@ -140,8 +141,8 @@ namespace AnalysisStudio.AFM
 			//   the scanner range and therefore in a different position
 			//   relative to the stage position when "auto center" is pressed.
 			Location location = GetAbsoluteAFMImageCornerLocation();
-			objImage.PositionXUm = location.X;
-			objImage.PositionYUm = location.Y;
+			objImage.PositionXUm = (float)location.X;
+			objImage.PositionYUm = (float)location.Y;
 
 			return objImage;
 		}

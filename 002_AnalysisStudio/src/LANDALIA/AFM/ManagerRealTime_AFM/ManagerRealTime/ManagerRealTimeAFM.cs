@@ -192,7 +192,7 @@ namespace AnalysisStudio.AFM
         {
             get
             {
-                if( Hardware.System == SystemType.AFM3D )
+                if( Hardware.System == SystemConfig.AFM3D )
                 {
                     try
                     {
@@ -330,7 +330,7 @@ namespace AnalysisStudio.AFM
 
                 if( ZIScanner.IsActive )
                 {
-                    bool useInterleave = ( InterleaveMode.OFF != value );
+                    bool useInterleave = ( InterleaveMode.None != value );
                     if( ( Controller.InterleaveMode != value ) || ( ZIScanner.Interleaved != useInterleave ) )
                     {
 						bool wasScanning = IsScanning;
@@ -483,7 +483,7 @@ namespace AnalysisStudio.AFM
         {
             get
             {
-                return InterleaveMode.OFF != InterleaveMode;
+                return InterleaveMode.None != InterleaveMode;
             }
         }
 
@@ -981,17 +981,17 @@ namespace AnalysisStudio.AFM
 
         #region AFMMode Utility Methods
 
-        public bool HasTappingAbility => ConfigFile<ConfigFileIR6455>.Config.ACDriveTapping != ACDrive.Off;
+        public bool HasTappingAbility => ConfigFile<ConfigFileIR6455>.Config.ACDriveTapping != ConfigFileIR6455.AC_DRIVE.DISABLED;
 
         public bool HasTapAFMIRAbility => ( rtDirector.HardwareConfig.HasAFMIR && ConfigFile<ConfigFileNanoIR>.Config.Enable.TappingAFMIRMode );
 
-        public bool HasLCRAbility => ConfigFile<ConfigFileIR6455>.Config.ACDriveLCR != ACDrive.Off;
+        public bool HasLCRAbility => ConfigFile<ConfigFileIR6455>.Config.ACDriveLCR != ConfigFileIR6455.AC_DRIVE.DISABLED;
 
-        public bool HasForceModAbility => ConfigFile<ConfigFileIR6455>.Config.ACDriveForceMod != ACDrive.Off;
+        public bool HasForceModAbility => ConfigFile<ConfigFileIR6455>.Config.ACDriveForceMod != ConfigFileIR6455.AC_DRIVE.DISABLED;
 
         public bool HasSurfaceSensitivityAFMIRAbility => HasForceModAbility && (new LicenceControlClass()).IsLicenced_SurfSense();
 
-        public bool HasAuxAbility => ConfigFile<ConfigFileIR6455>.Config.ACDriveAux != ACDrive.Off;
+        public bool HasAuxAbility => ConfigFile<ConfigFileIR6455>.Config.ACDriveAux != ConfigFileIR6455.AC_DRIVE.DISABLED;
 
         public bool HasConductiveAbility => ConfigFile<ConfigFileIR6455>.Config.EnableConductiveAFM;
 
