@@ -485,9 +485,9 @@ namespace AnalysisStudio.AFM
             IsAFMModeCoerced = true;
         }
 
-        public void SetAFMMode(AFMMode mode, bool forced = false)
+        public void SetAFMMode(AFMMode mode, bool force = false)
         {
-            if( (mode == AFMMode) && !forced)
+            if( (mode == AFMMode) && !force)
             {
                 return;
             }

@@ -661,7 +661,7 @@ namespace AnalysisStudio.AFM
             if (m_rtDirector != null && m_rtDirector.AFM != null)
             {
                 while (!cxEvent.WaitOne(TimeSpan.FromMilliseconds(50)) &&
-                    ScannerState.SCANNER_SCANNING != m_rtDirector.AFM.ScanGetState())
+                    ScannerState.SCANNER_RUNNING != m_rtDirector.AFM.ScanGetState())
                     ;
             }
         }

@@ -30,6 +30,11 @@ namespace AnalysisStudio.Actuators
             return (actuator != null) ? actuator.Position : 0.0;
         }
 
+        protected static DataValue RangeValue(double value, Metric metric = Metric.NONE)
+        {
+            return RangeValue(value, Prefix.NONE, metric);
+        }
+
         /// <summary>
         /// A range limit as a data value in the given units.
         /// </summary>

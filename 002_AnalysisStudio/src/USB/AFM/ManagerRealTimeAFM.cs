@@ -572,7 +572,7 @@ namespace AnalysisStudio.AFM
                                 }
                                 else if (IsAFMModeCoerced)
                                 {
-                                    SetAFMMode(RootAFMMode, forced: false);
+                                    SetAFMMode(RootAFMMode, force: false);
                                     IsAFMModeCoerced = false;
                                 }
                             }
@@ -932,7 +932,7 @@ namespace AnalysisStudio.AFM
                         WithdrawProc();
                         if (rtDirector.AFM.IsHotSwapEnabled && IsAFMModeCoerced)
                         {
-                            SetAFMMode(RootAFMMode, forced: false);
+                            SetAFMMode(RootAFMMode, force: false);
                             IsAFMModeCoerced = false;
                         }
                     }
