@@ -567,7 +567,7 @@ namespace AnalysisStudio.AFM
             var disabled = DataChannel.DisabledChannel;
             m_cbChannel.Items.Add(disabled);
 
-            foreach (var item in Config.ConfigFile<ConfigFileDataChannels>.Config.Channels)
+            foreach (var item in Lorvovia.Config.ConfigFile<ConfigFileDataChannels>.Config.Channels)
             {
                 m_cbChannel.Items.Add(item);
             }

@@ -279,21 +279,21 @@ namespace AnalysisStudio.AFM
             return FindDetuneFrequency(offsetFraction, sweepData, sweepParams.Start, sweepParams.End);
         }
 
-        public double SweepAdjustStrengthUntilPeakValueWithinLimits(AnalysisStudio.Sweep.SweepParameters sweepParams, DataChannel acqDataChannel, WaitHandle cxEvent, double peakMax, double peakMin, int maxIterations, Action<uint, DataChannel, double[]> rxDataPacketCallback_PlotData = null)
+        public double SweepAdjustStrengthUntilPeakValueWithinLimits(AnalysisStudio.Sweep.SweepParameters sweepParams, DataChannel acqDataChannel, WaitHandle cxEvent, double amplitudeMax_V, double amplitudeMin_V, int steps, Action<uint, DataChannel, double[]> rxDataPacketCallback_PlotData = null)
         {
             double driveStrength = Controller.DriveAmplitude;
             Tuple<double, double> peak = new Tuple<double, double>(0, 0); // (frequency:Hz, amplitude:Volts)
             double ampVolts = 0;
 
-            for (int iteration = 0; iteration < maxIterations; ++iteration)
+            for (int iteration = 0; iteration < steps; ++iteration)
             {
                 peak = SweepAndFindPeak(sweepParams, cxEvent, iteration == 0 ? rxDataPacketCallback_PlotData : null);
                 ampVolts = Lorvovia.Metric.DataValue.Convert(peak.Item2, Prefix.m, acqDataChannel.Prefix);
-                if (ampVolts > peakMax)
+                if (ampVolts > amplitudeMax_V)
                 {
                     driveStrength = driveStrength * 0.5;
                 }
-                else if (ampVolts < peakMin)
+                else if (ampVolts < amplitudeMin_V)
                 {
                     driveStrength = driveStrength + 0.1;
                 }
@@ -306,11 +306,11 @@ namespace AnalysisStudio.AFM
                 Controller.DriveAmplitude = driveStrength;
                 CancelException.CheckForCancel(cxEvent);
             }
-            if (ampVolts > peakMax)
+            if (ampVolts > amplitudeMax_V)
             {
                 throw new Exception("Amplitude too high");
             }
-            if (ampVolts < peakMin)
+            if (ampVolts < amplitudeMin_V)
             {
                 throw new Exception("Amplitude too low");
             }

@@ -25,6 +25,7 @@ namespace AnalysisStudio.CantileverTune
     using Lorvovia.Controls;
     using DataTextBox = Lorvovia.Metric.Wpf.DataTextBox;
     using CantileverTuneConfig = Lorvovia.Config.CantileverTuneConfig;
+    using Range = NationalInstruments.UI.Range;
 
     /// <summary>
     /// Interaction logic for UtilityCantileverTuneWPF.xaml

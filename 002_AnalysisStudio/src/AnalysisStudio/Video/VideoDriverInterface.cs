@@ -3,7 +3,9 @@ namespace AnalysisStudio.Video
     public enum Zoom
     {
         In,
-        Out
+        Out,
+        Zoomed = In,
+        Normal = Out
     }
 
     public enum FocusAction
