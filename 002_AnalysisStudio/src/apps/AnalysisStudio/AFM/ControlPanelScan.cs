@@ -21,6 +21,7 @@ using AnalysisStudio;
 
 namespace AnalysisStudio.AFM
 {
+    using CantileverTuneConfig = Lorvovia.Config.CantileverTuneConfig;
     public partial class ControlPanelScan : ControlPanel, IRealtimeComponent, IRegistryPersistence
     {
         #region Scan-rate dependencies
