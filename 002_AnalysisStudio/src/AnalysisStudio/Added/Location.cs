@@ -1,4 +1,5 @@
-// A probe location in scanner coordinates, as the AFM managers and documents use it (no copy was found).
+// A probe location in scanner coordinates, as the AFM managers and documents use it (no copy was found);
+// single precision, as the controller's array points and the image positions take it.
 namespace AnalysisStudio.AFM
 {
     public class Location
@@ -7,12 +8,12 @@ namespace AnalysisStudio.AFM
 
         public Location(double x, double y)
         {
-            X = x;
-            Y = y;
+            X = (float)x;
+            Y = (float)y;
         }
 
-        public double X { get; set; }
-        public double Y { get; set; }
+        public float X { get; set; }
+        public float Y { get; set; }
 
         public override string ToString() { return string.Format("({0}, {1})", X, Y); }
     }

@@ -141,8 +141,8 @@ namespace AnalysisStudio.AFM
 			//   the scanner range and therefore in a different position
 			//   relative to the stage position when "auto center" is pressed.
 			Location location = GetAbsoluteAFMImageCornerLocation();
-			objImage.PositionXUm = (float)location.X;
-			objImage.PositionYUm = (float)location.Y;
+			objImage.PositionXUm = location.X;
+			objImage.PositionYUm = location.Y;
 
 			return objImage;
 		}
@@ -869,7 +869,7 @@ namespace AnalysisStudio.AFM
 						m_stageConfig.HasHeadX && stageComMap.ContainsKey(m_stageConfig.HeadX) ? stageComMap[m_stageConfig.HeadX] : null,
 						m_stageConfig.HasHeadX ? m_stageConfig.HeadX.Type : null,
 						m_stageConfig.HasHeadY && stageComMap.ContainsKey(m_stageConfig.HeadY) ? stageComMap[m_stageConfig.HeadY] : null,
-						m_stageConfig.HasHeadY ? m_stageConfig.HeadY.Type : null);
+						m_stageConfig.HasHeadY ? m_stageConfig.HeadY.Type : null, null, null);
 				}
 
 				if (m_stageConfig.HasOpticalFocus)

@@ -737,7 +737,7 @@ namespace AnalysisStudio.Controls
             {
                 DateTime timeStamp = DateTime.Now;
 
-                NanoscopeAFMImage[] nsImages = (rtAFM.Controller as HardwareInterfaceAFMNanoscope).AFMCapture();
+                NanoscopeAFMImage[] nsImages = (rtAFM.Controller as HardwareInterfaceAFMNanoscope).AFMCapture().ToArray();
 
                 foreach (var image in nsImages)
                 {

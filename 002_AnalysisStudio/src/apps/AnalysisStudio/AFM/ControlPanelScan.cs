@@ -21,7 +21,6 @@ using AnalysisStudio;
 
 namespace AnalysisStudio.AFM
 {
-    using CantileverTuneConfig = Lorvovia.Config.CantileverTuneConfig;
     public partial class ControlPanelScan : ControlPanel, IRealtimeComponent, IRegistryPersistence
     {
         #region Scan-rate dependencies
@@ -406,8 +405,8 @@ namespace AnalysisStudio.AFM
         public void LoadACDriveParams()
         {
             AFMMode mode = ConfigFile<ConfigFileHardware>.Config.AFMMode;
-            if (!ConfigFile<ConfigFileCalibration>.Config.CantileverTuneCoordinator.ContainsKey(mode)) { ConfigFile<ConfigFileCalibration>.Config.CantileverTuneCoordinator[mode] = new CantileverTuneConfig(); }
-            CantileverTuneConfig val = ConfigFile<ConfigFileCalibration>.Config.CantileverTuneCoordinator[mode];
+            if (!ConfigFile<ConfigFileCalibration>.Config.CantileverTuneCoordinator.ContainsKey(mode)) { ConfigFile<ConfigFileCalibration>.Config.CantileverTuneCoordinator[mode] = new Lorvovia.Config.CantileverTuneConfig(); }
+            Lorvovia.Config.CantileverTuneConfig val = ConfigFile<ConfigFileCalibration>.Config.CantileverTuneCoordinator[mode];
             m_tbACDriveAmplitude.Value = val.DriveModeSettings.Strength_Percent;
             m_tbACDriveFrequency.Value = val.DriveModeSettings.Frequency_Hz;
             m_phaseOffset = val.DriveModeSettings.PhaseOffset_Deg;
@@ -415,8 +414,8 @@ namespace AnalysisStudio.AFM
         }
         public void SaveACDriveParams()
         {
-            if (!ConfigFile<ConfigFileCalibration>.Config.CantileverTuneCoordinator.ContainsKey(Mode)) { ConfigFile<ConfigFileCalibration>.Config.CantileverTuneCoordinator[Mode] = new CantileverTuneConfig(); }
-            CantileverTuneConfig val = ConfigFile<ConfigFileCalibration>.Config.CantileverTuneCoordinator[afmMode];
+            if (!ConfigFile<ConfigFileCalibration>.Config.CantileverTuneCoordinator.ContainsKey(Mode)) { ConfigFile<ConfigFileCalibration>.Config.CantileverTuneCoordinator[Mode] = new Lorvovia.Config.CantileverTuneConfig(); }
+            Lorvovia.Config.CantileverTuneConfig val = ConfigFile<ConfigFileCalibration>.Config.CantileverTuneCoordinator[afmMode];
             val.DriveModeSettings.Strength_Percent = m_tbACDriveAmplitude.Value;
             val.DriveModeSettings.Frequency_Hz = m_tbACDriveFrequency.Value;
             val.DriveModeSettings.PhaseOffset_Deg = m_phaseOffset;

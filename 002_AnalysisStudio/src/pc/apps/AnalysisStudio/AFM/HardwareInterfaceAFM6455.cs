@@ -7,6 +7,7 @@ using Lorvovia.AXD;
 using Lorvovia.Config;
 using Lorvovia.Data;
 using Lorvovia.Ir6455Usb;
+using HSInput = Lorvovia.Ir6455Usb.HSInput;
 using System.Windows;
 using AnalysisStudio.Force;
 using AnalysisStudio.Hyperspectral;

@@ -335,8 +335,8 @@ namespace AnalysisStudio.Actuators
 				get
 				{
 					return (string.IsNullOrWhiteSpace(this.strMaxStepVolts)) ?
-						new DataValue(value: "0.7 V", min: 0, max: double.PositiveInfinity) :
-						new DataValue(value: "0 V", min: 0, max: double.PositiveInfinity) { String = this.strMaxStepVolts };
+						new DataValue("0.7 V", 0, double.PositiveInfinity) :
+						new DataValue("0 V", 0, double.PositiveInfinity) { String = this.strMaxStepVolts };
 				}
 			}
 
@@ -345,8 +345,8 @@ namespace AnalysisStudio.Actuators
 				get
 				{
 					return (string.IsNullOrWhiteSpace(this.strMaxVoltsPerSec)) ?
-						new DataValue(value: "400 V/s", min: 0, max: double.PositiveInfinity) :
-						new DataValue(value: "0 V/s", min: 0, max: double.PositiveInfinity) { String = this.strMaxVoltsPerSec };
+						new DataValue("400 V/s", 0, double.PositiveInfinity) :
+						new DataValue("0 V/s", 0, double.PositiveInfinity) { String = this.strMaxVoltsPerSec };
 				}
 			}
 
