@@ -27,6 +27,9 @@ namespace AnalysisStudio
         /// <summary>Messages shown in turn as the task passes through equal parts of its steps.</summary>
         public string[] PreloadedMessages { get; set; }
 
+        /// <summary>A task of unknown length shows its messages without a percentage.</summary>
+        public bool IsIndeterminate { get; set; }
+
         public void StartTask(string message)
         {
             m_done = 0;
@@ -55,7 +58,7 @@ namespace AnalysisStudio
 
         private void Refresh()
         {
-            int percent = m_total > 0 ? Math.Min(100, (int)(100L * m_done / m_total)) : 0;
+            int percent = IsIndeterminate ? 0 : m_total > 0 ? Math.Min(100, (int)(100L * m_done / m_total)) : 0;
             string message = m_message;
             if (PreloadedMessages != null && PreloadedMessages.Length > 0)
             {

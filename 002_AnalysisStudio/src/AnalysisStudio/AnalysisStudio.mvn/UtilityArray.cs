@@ -9,6 +9,7 @@ namespace AnalysisStudio
         private enum ArrayType
         {
             POINT,
+            POINTS = POINT,
             LINE,
             GRID
         }
