@@ -22,6 +22,7 @@ using static Lorvovia.AXD.Document;
 using Lorvovia.Plot2D;
 
 using Lorvovia.Utilities;
+using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
 using Image = System.Drawing.Image;
 
 namespace AnalysisStudio
@@ -801,11 +802,11 @@ namespace AnalysisStudio
 				var isCompressed = ".axz" == Path.GetExtension(filepath).ToLower();
 
 				#region save AXD to disk file
-				Document doc;
+				Lorvovia.AXD.Document doc;
 				if (InvokeRequired)
 				{
 					Exception exObj = null;
-					doc = Invoke(new Func<Document>(() => { try { return ToAXD(); } catch (Exception ex) { exObj = ex; } return null; })) as Document;
+					doc = Invoke(new Func<Lorvovia.AXD.Document>(() => { try { return ToAXD(); } catch (Exception ex) { exObj = ex; } return null; })) as Lorvovia.AXD.Document;
 					if (exObj != null)
 						throw exObj;
 				}

@@ -458,9 +458,9 @@ namespace AnalysisStudio
                     throw new Exception("Configuration is disabled.");
                 }
 
-                if (config is IR328RHTSensor.Config)
+                if (config is IR328RHTSensor.IR328RHTConfig)
                 {
-                    IR328RHTSensor.Config rhtConfig = config as IR328RHTSensor.Config;
+                    IR328RHTSensor.IR328RHTConfig rhtConfig = config as IR328RHTSensor.IR328RHTConfig;
                     if ((this.IR328 == null) || !this.IR328.IsConnected)
                     {
                         this.IR328Connect();
@@ -468,9 +468,9 @@ namespace AnalysisStudio
 
                     return new IR328RHTSensor(rhtConfig, this.IR328);
                 }
-                else if (config is IR328FDO2Sensor.Config)
+                else if (config is IR328FDO2Sensor.IR328FDO2Config)
                 {
-                    IR328FDO2Sensor.Config ampConfig = config as IR328FDO2Sensor.Config;
+                    IR328FDO2Sensor.IR328FDO2Config ampConfig = config as IR328FDO2Sensor.IR328FDO2Config;
                     if ((this.IR328 == null) || !this.IR328.IsConnected)
                     {
                         this.IR328Connect();
@@ -478,9 +478,9 @@ namespace AnalysisStudio
 
                     return IR328FDO2Sensor.CreateSensor(ampConfig, this.IR328);
                 }
-                else if (config is SensirionUSBRHTSensor.Config)
+                else if (config is SensirionUSBRHTSensor.SensirionRHTConfig)
                 {
-                    SensirionUSBRHTSensor.Config rhtConfig = config as SensirionUSBRHTSensor.Config;
+                    SensirionUSBRHTSensor.SensirionRHTConfig rhtConfig = config as SensirionUSBRHTSensor.SensirionRHTConfig;
                     if ((this.SensirionUSB == null) || !this.SensirionUSB.IsConnected)
                     {
                         this.SensirionUSBConnect();

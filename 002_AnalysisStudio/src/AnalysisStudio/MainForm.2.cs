@@ -541,7 +541,7 @@ namespace AnalysisStudio
         {
             if (m_rtDirector.NanoTA.HardwareInterface.IsConnected())
             {
-                if (ThermalCalibration.Type == ThermalCalibration.TYPE.NONE)
+                if (ThermalCalibration.Type == CalibrationType.NONE)
                 {
                     UpdateHeatingVoltageDisplay(voltage.String);
                 }
@@ -553,7 +553,7 @@ namespace AnalysisStudio
             }
             else
             {
-                if (ThermalCalibration.Type == ThermalCalibration.TYPE.NONE)
+                if (ThermalCalibration.Type == CalibrationType.NONE)
                 {
                     UpdateHeatingVoltageDisplay("");
                 }

@@ -6,6 +6,7 @@ using Lorvovia.Metric;
 using Microsoft.Win32;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
+using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
 
 namespace AnalysisStudio
 {

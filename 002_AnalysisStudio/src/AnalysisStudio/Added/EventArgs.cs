@@ -9,6 +9,10 @@ namespace AnalysisStudio
         public bool IsCancellableOperation { get; set; }
     }
 
+    public class PreAcquisitionEventArgs : System.ComponentModel.CancelEventArgs
+    {
+    }
+
     public class FocusPositionEventArgs : EventArgs
     {
         public FocusPositionEventArgs(double position) { Position = position; }
@@ -16,12 +20,6 @@ namespace AnalysisStudio
     }
 }
 
-namespace AnalysisStudio.BroadbandFTIR
-{
-    public class PreAcquisitionEventArgs : System.ComponentModel.CancelEventArgs
-    {
-    }
-}
 
 namespace AnalysisStudio.NanoIR
 {

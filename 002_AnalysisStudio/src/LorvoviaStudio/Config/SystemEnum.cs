@@ -13,6 +13,7 @@ namespace Lorvovia.Config
         NANOIR2S,
         Mirage,
         NANOIR3,
-        NANOIR3S
+        NANOIR3S,
+        NotConfigured
     }
 }

@@ -42,6 +42,7 @@ namespace AnalysisStudio
             SNOM,
             Mirage,
             BroadbandFTIR,
+            Orpheus,
         }
 
         private AcqMode cachedAcqMode;

@@ -25,6 +25,7 @@ using WeifenLuo.WinFormsUI.Docking;
 using MessageBoxEx = Lorvovia.Utilities.MessageBox.Forms;
 using Lorvovia.AFMAutomation.Nanoscope;
 using AnalysisStudio.NanoTA;
+using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
 
 namespace AnalysisStudio
 {

@@ -25,6 +25,7 @@ using System.Threading;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using Lorvovia.Logger;
+using Cursor = System.Windows.Forms.Cursor;
 using Clipboard = System.Windows.Forms.Clipboard;
 using MessageBox = System.Windows.Forms.MessageBox;
 
@@ -594,7 +595,7 @@ namespace AnalysisStudio
 
                 if (ext == ".axd" || ext == ".axz")
                 {
-                    Document axd = LoadDocumentFileQuietly(filePath);
+                    Lorvovia.AXD.Document axd = LoadDocumentFileQuietly(filePath);
 
                     if (axd.DocType == "Map")
                         doc = CreateNewMap();

@@ -93,7 +93,7 @@ namespace AnalysisStudio
             try
             {
                 // The installer makes the configuration folder; where there is none (as under Mono), make it.
-                try { Directory.CreateDirectory(DefaultConfigurationFolder); } catch (Exception) { }
+                try { System.IO.Directory.CreateDirectory(DefaultConfigurationFolder); } catch (Exception) { }
 
                 // Super class that does all the logging
                 string loggerConfigFile = Program.FilePath(LoggerConfiguration.FileName);
