@@ -16,6 +16,7 @@ namespace AnalysisStudio.SNOM
     using System.Threading;
     using System.Windows.Forms;
     using System.Windows.Interop;
+    using Range = NationalInstruments.UI.Range;
 
     public partial class UtilityAlignInterferometer : Form, IRealtimeComponent, IRegistryPersistence
     {

@@ -23,6 +23,7 @@ namespace AnalysisStudio.CantileverTune
     using Lorvovia.Utilities;
     using AnalysisStudio.Sweep;
     using Lorvovia.Controls;
+    using Range = NationalInstruments.UI.Range;
     using DataTextBox = Lorvovia.Metric.Wpf.DataTextBox;
     using CantileverTuneConfig = Lorvovia.Config.CantileverTuneConfig;
 

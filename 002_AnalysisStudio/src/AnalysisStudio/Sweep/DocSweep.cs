@@ -20,6 +20,8 @@ using Lorvovia.Plot;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 using System.IO;
+using MessageBox = Lorvovia.Utilities.MessageBox;
+using Image = Lorvovia.AXD.Image;
 
 namespace AnalysisStudio.Sweep
 {

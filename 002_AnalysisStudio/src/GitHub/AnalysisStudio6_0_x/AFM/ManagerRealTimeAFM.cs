@@ -11,6 +11,7 @@ using Lorvovia.Plot;
 using Lorvovia.Plot2D;
 using Lorvovia.Stage;
 using Lorvovia.Utilities;
+using SerialPortConfig = Lorvovia.Config.SerialPortConfig;
 
 namespace AnalysisStudio.AFM
 {

@@ -21,6 +21,7 @@ using NationalInstruments.UI;
 using NamedSizeF = System.Collections.Generic.KeyValuePair<string, System.Drawing.SizeF>;
 using System.Collections.Concurrent;
 using AnalysisStudio.Hyperspectral;
+using Parameter = Lorvovia.IRLaserCtrl.Parameter;
 
 namespace AnalysisStudio.NanoIR
 {

@@ -16,6 +16,7 @@ using Lorvovia.Metric;
 using Lorvovia.Controls;
 using Lorvovia.Stage;
 using AnalysisStudio.AFM;
+using Range = NationalInstruments.UI.Range;
 
 namespace AnalysisStudio.Force
 {

@@ -11,6 +11,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using ScannerState = AnalysisStudio.AFM.ScannerState;
 using TraceSource = System.Diagnostics.TraceSource;
 
 namespace AnalysisStudio

@@ -22,6 +22,7 @@ using Lorvovia.Utilities;
 using Lorvovia.Metric.Wpf;
 using AnalysisStudio.Actuators;
 using AnalysisStudio.NanoIR;
+using Parameter = Lorvovia.IRLaserCtrl.Parameter;
 using DataTextBox = Lorvovia.Metric.Wpf.DataTextBox;
 
 

@@ -22,6 +22,8 @@ using AnalysisStudio.CantileverTune;
 using NationalInstruments;
 using WeifenLuo.WinFormsUI.Docking;
 using Microsoft.Win32;
+using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
+using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 
 
 namespace AnalysisStudio.NanoIR

@@ -36,6 +36,8 @@ using NationalInstruments.DAQmx;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 using Lorvovia.Utilities;
+using Range = NationalInstruments.Controls.Range;
+using Parameter = Lorvovia.IRLaserCtrl.Parameter;
 
 namespace AnalysisStudio.NanoIR
 {

@@ -11,6 +11,7 @@ using Lorvovia.Plot;
 using AnalysisStudio.Force;
 using AnalysisStudio.NuDMA;
 using AnalysisStudio.NanoTA;
+using Cursor = System.Windows.Forms.Cursor;
 
 namespace AnalysisStudio.Sweep
 {

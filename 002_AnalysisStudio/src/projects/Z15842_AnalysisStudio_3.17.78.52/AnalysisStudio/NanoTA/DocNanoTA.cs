@@ -18,6 +18,7 @@ using AnalysisStudio.Controls;
 using AnalysisStudio.Hyperspectral;
 using System.Drawing;
 using Lorvovia.PlugIns.Analysis2D;
+using Range = NationalInstruments.UI.Range;
 
 namespace AnalysisStudio.NanoTA
 {
