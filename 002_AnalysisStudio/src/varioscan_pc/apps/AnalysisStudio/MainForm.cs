@@ -376,9 +376,9 @@ namespace AnalysisStudio
                 {
                     ((ISNOMControls)form).SNOMControls.PreAcquire += new Action(SNOMControls_PreAcquire);
                 }
-                if (form is Mirage.IMirageControls)
+                if (form is IMirageControls)
                 {
-                    ((Mirage.IMirageControls)form).MirageControls.PreAcquire += new NanoIR.PreAcquireHandler(MirageControls_PreAcquire);
+                    ((IMirageControls)form).MirageControls.PreAcquire += new NanoIR.PreAcquireHandler(MirageControls_PreAcquire);
                 }
             }
         }
@@ -452,9 +452,9 @@ namespace AnalysisStudio
                 {
                     ((ISNOMControls)form).SNOMControls.PreAcquire -= new Action(SNOMControls_PreAcquire);
                 }
-                if (form is Mirage.IMirageControls)
+                if (form is IMirageControls)
                 {
-                    ((Mirage.IMirageControls)form).MirageControls.PreAcquire -= new NanoIR.PreAcquireHandler(MirageControls_PreAcquire);
+                    ((IMirageControls)form).MirageControls.PreAcquire -= new NanoIR.PreAcquireHandler(MirageControls_PreAcquire);
                 }
             }
         }
