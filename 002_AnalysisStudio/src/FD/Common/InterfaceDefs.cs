@@ -95,6 +95,9 @@ namespace AnalysisStudio
         OPUSChannel = 7,
         CURSOR = 8,
         UNKNOWN = 9,
+        // the scan (nanoTA) and sweep documents name their group nodes so
+        SCAN = GROUP,
+        SWEEP = GROUP,
     }
 
     public enum SpectraImages

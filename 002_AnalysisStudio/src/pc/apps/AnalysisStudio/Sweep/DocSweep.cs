@@ -534,7 +534,7 @@ namespace AnalysisStudio.Sweep
             AXDSweep sweep = GetSweep(id);
             if (sweep != null)
             {
-                if (rtDirector.ThermalCal.Type != ThermalCalibrationType.NONE &&
+                if (rtDirector.ThermalCal.Type != AnalysisStudio.NanoTA.CalibrationType.NONE &&
                     CanCalibrateChannel(sweep.SweepChannel))
                 {
                     Dirty = true;

@@ -2519,7 +2519,7 @@ namespace AnalysisStudio.NanoTA
         }
         protected void AddCalibration(string id)
         {
-            if (m_calManager.Type != ThermalCalibrationType.None)
+            if (m_calManager.Type != CalibrationType.NONE)
             {
                 Dirty = true;
                 Calibration calibration = m_calManager.ToAXD();
