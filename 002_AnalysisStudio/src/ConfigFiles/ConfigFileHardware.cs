@@ -394,11 +394,11 @@ namespace Lorvovia.Config
 
         private void LogLine(string s)
         {
-            ((Action)(() => Lorvovia.AnalysisStudio.Program.WriteToErrorLog(s)))();
+            ((Action)(() => AnalysisStudio.Program.WriteToErrorLog(s)))();
         }
         private void LogLine(Exception ex)
         {
-            ((Action)(() => Lorvovia.AnalysisStudio.Program.WriteToErrorLog(ex)))();
+            ((Action)(() => AnalysisStudio.Program.WriteToErrorLog(ex)))();
         }
 
         private LaserStatus _status;
@@ -499,7 +499,7 @@ namespace Lorvovia.Config
                         }
                         catch (Exception ex)
                         {
-                            Lorvovia.AnalysisStudio.Program.ShowErrorMessage(ex);
+                            AnalysisStudio.Program.ShowErrorMessage(ex);
                         }
                     }))
                 )

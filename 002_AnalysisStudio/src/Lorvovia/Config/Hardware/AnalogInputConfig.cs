@@ -10,6 +10,7 @@ namespace Lorvovia.Config
         [Description("Disabled")]
         Disabled,
         [Description("National Instruments DAQmx")]
-        DAQmx
+        DAQmx,
+        None = Disabled
     }
 }

@@ -11,6 +11,7 @@ namespace Lorvovia.Config
         [Description("TA-6711 nanoAnalysis Controller")]
         TA6711,
         [Description("IR-6455 NanoIR2 Controller")]
-        IR6455
+        IR6455,
+        Compact
     }
 }
