@@ -402,7 +402,8 @@ namespace Lorvovia.Config
             Smoothed,
             Off,
             Correlate,
-            BeamShapeIntegral
+            BeamShapeIntegral,
+            None = Off
         }
 
         public class BackgroundSettings
