@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using System.Resources;
 using System.Collections.Generic;
 
-using Logger;
 #endregion
 
 namespace Lorvovia.PlugIns

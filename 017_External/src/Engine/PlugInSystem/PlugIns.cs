@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
 using System.IO;
 using MException = Lorvovia.Metric.Exception;
 
-using Lorvovia.Utilities.MessageBox;
 using Lorvovia.Utilities;
 using System.Reflection;
 using Lorvovia.AXD;
@@ -95,6 +95,15 @@ namespace Lorvovia.PlugIns
         /// </summary>
         /// <param name="owner">The Win32 window that will own this modeless dialog.</param>
         public abstract void Show(IWin32Window owner);
+
+        /// <summary>
+        /// Shows the plug-in in a modal WPF window owned by the given window handle; plug-ins without a
+        /// WPF view show their WinForms dialog.
+        /// </summary>
+        public virtual void ShowDialogWPF(IntPtr handle)
+        {
+            ShowDialog(NativeWindow.FromHandle(handle));
+        }
         //---------------------------------------------------------------------------------------
         //
         // Use this event to show when a plug-in has been loaded. This event can be hooked to
@@ -222,25 +231,44 @@ namespace Lorvovia.PlugIns
         {
             Assembly myAssembly = GetType().Assembly;
             List<Type> types = new List<Type>();
-            foreach (Type t in myAssembly.GetTypes())
+            foreach (Type t in LoadableTypes(myAssembly))
             {
                 if (t.IsPublic && !t.IsInterface && !t.IsAbstract && !t.IsSubclassOf(typeof(Control)) && !t.IsSubclassOf(typeof(MulticastDelegate))
-                    && t != typeof(Matrix) && t != typeof(Metric.Exception) && !t.IsSubclassOf(typeof(System.Windows.Controls.ContentControl)) && !t.IsSubclassOf(typeof(System.Windows.Controls.Canvas)) && !t.IsSubclassOf(typeof(NonSerializableObject))) 
+                    && t != typeof(Matrix) && t != typeof(Metric.Exception) && !IsWpfElement(t) && !t.IsSubclassOf(typeof(NonSerializableObject))) 
                 {
                     types.Add(t);
                 }
             }
              
-            foreach (Type t in typeof(PlugIn).Assembly.GetTypes())
+            foreach (Type t in LoadableTypes(typeof(PlugIn).Assembly))
             {
                 if (t.IsPublic && !t.IsInterface && !t.IsAbstract && !t.IsSubclassOf(typeof(Control)) && !t.IsSubclassOf(typeof(MulticastDelegate))
-                && t != typeof(Matrix) && t != typeof(Metric.Exception) && !t.IsSubclassOf(typeof(System.Windows.Controls.ContentControl)) && !t.IsSubclassOf(typeof(System.Windows.Controls.Canvas)) && !t.IsSubclassOf(typeof(NonSerializableObject)))
+                && t != typeof(Matrix) && t != typeof(Metric.Exception) && !IsWpfElement(t) && !t.IsSubclassOf(typeof(NonSerializableObject)))
                 {
                     types.Add(t);
                 }
             }
            
             return types.ToArray();
+        }
+
+        // Without WPF (Mono) the types built on WPF classes do not load: the others are listed.
+        private static IEnumerable<Type> LoadableTypes(Assembly assembly)
+        {
+            try { return assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
+        }
+
+        private static bool IsWpfElement(Type t)
+        {
+            try { return IsWpfElementCore(t); }
+            catch (System.IO.FileNotFoundException) { return false; }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static bool IsWpfElementCore(Type t)
+        {
+            return t.IsSubclassOf(typeof(System.Windows.Controls.ContentControl)) || t.IsSubclassOf(typeof(System.Windows.Controls.Canvas));
         }
          
         //---------------------------------------------------------------------------------------
@@ -354,5 +382,12 @@ namespace Lorvovia.PlugIns
         /// Build version.
         /// </summary>
         public long build;
+
+        public Version(long major, long minor, long build)
+        {
+            this.major = major;
+            this.minor = minor;
+            this.build = build;
+        }
     }
 }
