@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Lorvovia.Controls.Graph;
 using Lorvovia.Metric;
 
 namespace Lorvovia.PlugIns.Analysis

@@ -100,11 +100,11 @@ namespace Lorvovia.PlugIns.Analysis
 			}
 		}
 
-		public override PlugIn.Version Version
+		public override Version Version
 		{
 			get
 			{
-				PlugIn.Version version;
+				Version version;
 				version.major = 1;
 				version.minor = 0;
 				version.build = 0;

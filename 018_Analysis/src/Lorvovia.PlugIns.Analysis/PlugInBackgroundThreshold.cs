@@ -21,7 +21,7 @@ namespace Lorvovia.PlugIns.Analysis {
             }
         }
 
-        public override Lorvovia.Controls.PlugInControl View { get { return paramControl; } }
+        public override Lorvovia.PlugIns.PlugInControl View { get { return paramControl; } }
         public override Boolean Overwrite  { get { return overwrite; } set { overwrite = value; } }
         public override Boolean CanUndo { get { return false; } }
         public override Boolean CanRedo { get { return false; } }

@@ -94,7 +94,7 @@ namespace Lorvovia.PlugIns
         /// Shows the plug-in control modeless
         /// </summary>
         /// <param name="owner">The Win32 window that will own this modeless dialog.</param>
-        public abstract void Show(IWin32Window owner);
+        public virtual void Show(IWin32Window owner) { }
 
         /// <summary>
         /// Shows the plug-in in a modal WPF window owned by the given window handle; plug-ins without a

@@ -1,5 +1,4 @@
 using Lorvovia.PlugIns;
-using Lorvovia.SVD;
 using NationalInstruments.UI.WindowsForms;
 using System;
 using System.ComponentModel;

@@ -4,10 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Lorvovia.PlugIns;
-using Lorvovia.PlugIns.Libraries;
-using Lorvovia.PlugIns.Libraries.PlugInDataTypes;
-using Lorvovia.PlugIns.Libraries.Views;
-using Lorvovia.PlugIns.Properties;
 
 namespace Lorvovia.PlugIns.Analysis
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Lorvovia.PlugIns;
 using Lorvovia.Utilities;
-using Lorvovia.UI;
 
 namespace Lorvovia.PlugIns.Analysis
 {

@@ -1,4 +1,4 @@
-using Analysis.Matrix;
+using Lorvovia.Engine.Algorithms;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,7 +5,7 @@ using System.Drawing;
 
 namespace Lorvovia.PlugIns.Analysis
 {
-  public class PlugInPeakFind : PlugInView1D
+  public partial class PlugInPeakFind : PlugInView1D
   {
     private FormPlugInView1D m_plugInForm;
     private ControlPeakFind m_paramControl = new ControlPeakFind();

@@ -1,5 +1,4 @@
 using Lorvovia.Metric;
-using Lorvovia.PlugIns.AnalysisTools;
 using System;
 
 namespace Lorvovia.PlugIns.Analysis

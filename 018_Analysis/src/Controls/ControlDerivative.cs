@@ -1,0 +1,52 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Lorvovia.PlugIns.Analysis {
+    public partial class ControlDerivative : ControlParameters {
+        public ControlDerivative() {
+            InitializeComponent();
+
+            m_tbAverages.ValueUpdated += m_tbAverages_ValueUpdated;
+        }
+
+        private void ControlDerivative_Load(object sender, EventArgs e) {
+            this.Focus();
+        }
+
+        public override bool DataChainMode {
+            set {
+                base.DataChainMode = value;
+
+                m_lblName.Visible = !value;
+                m_tbName.Visible = !value;
+                m_cbMakeCopy.Visible = !value;
+            }
+            get { return base.DataChainMode; }
+        }
+
+        public string OutputName {
+            set { m_tbName.Text = value; }
+            get { return m_tbName.Text; }
+        }
+
+        public bool Overwrite {
+            set { m_cbMakeCopy.Checked = !value; }
+            get { return !m_cbMakeCopy.Checked; }
+        }
+
+        public int Averages {
+            set { m_tbAverages.Value = value; }
+            get { return (int)Math.Round(m_tbAverages.Value); }
+        }
+
+        private void m_tbAverages_ValueUpdated() { FireUpdateParameters(); }
+
+        private void m_tbName_TextChanged(object sender, EventArgs e) { FireUpdateParameters(); }
+
+        private void m_cbMakeCopy_CheckedChanged(object sender, EventArgs e) {
+            m_tbName.Enabled = m_cbMakeCopy.Checked;
+            FireUpdateParameters();
+        }
+    }
+}

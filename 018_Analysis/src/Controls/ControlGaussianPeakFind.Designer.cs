@@ -1,0 +1,194 @@
+namespace Lorvovia.PlugIns.Analysis {
+    partial class ControlGaussianPeakFind {
+        /// <summary> 
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing) {
+            if(disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            Metric.DataValue dataValue1 = new Metric.DataValue();
+            Metric.DataUnit dataUnit1 = new Metric.DataUnit();
+            Metric.DataUnit dataUnit2 = new Metric.DataUnit();
+            Metric.DataValue dataValue2 = new Metric.DataValue();
+            Metric.DataUnit dataUnit3 = new Metric.DataUnit();
+            Metric.DataUnit dataUnit4 = new Metric.DataUnit();
+            this.m_lblSearchLocation = new System.Windows.Forms.Label();
+            this.m_tbSearchLocation = new Metric.DataTextBox();
+            this.m_lblSearchWidth = new System.Windows.Forms.Label();
+            this.m_tbSearchWidth = new Metric.DataTextBox();
+            this.m_lblName = new System.Windows.Forms.Label();
+            this.m_tbName = new System.Windows.Forms.TextBox();
+            this.m_cbMakeCopy = new System.Windows.Forms.CheckBox();
+            this.m_tblLayoutMain = new System.Windows.Forms.TableLayoutPanel();
+            ((System.ComponentModel.ISupportInitialize)(this.m_tbSearchLocation)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.m_tbSearchWidth)).BeginInit();
+            this.m_tblLayoutMain.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // m_lblSearchLocation
+            // 
+            this.m_lblSearchLocation.AutoSize = true;
+            this.m_lblSearchLocation.Location = new System.Drawing.Point(3, 0);
+            this.m_lblSearchLocation.Name = "m_lblSearchLocation";
+            this.m_lblSearchLocation.Size = new System.Drawing.Size(60, 13);
+            this.m_lblSearchLocation.TabIndex = 0;
+            this.m_lblSearchLocation.Text = "Search location";
+            // 
+            // m_tbSearchLocation
+            // 
+            dataUnit1.Metric = Metric.Metric.None;
+            dataUnit1.Prefix = Metric.Prefix.Base;
+            dataValue1.DenomUnits = dataUnit1;
+            dataValue1.RangeMax = 1000000000D;
+            dataValue1.RangeMin = -1000000000D;
+            dataValue1.ShowAllSigDigits = false;
+            dataValue1.SignificantDigits = 4;
+            dataUnit2.Metric = Metric.Metric.None;
+            dataUnit2.Prefix = Metric.Prefix.Base;
+            dataValue1.Units = dataUnit2;
+            dataValue1.Value = 0D;
+            this.m_tbSearchLocation.DataValue = dataValue1;
+            this.m_tbSearchLocation.Dock = System.Windows.Forms.DockStyle.Top;
+            this.m_tbSearchLocation.IncrementMin = 0;
+            this.m_tbSearchLocation.IncrementPercent = 1;
+            this.m_tbSearchLocation.Location = new System.Drawing.Point(3, 16);
+            this.m_tbSearchLocation.Name = "m_tbSearchLocation";
+            this.m_tbSearchLocation.PrefixRange = null;
+            this.m_tbSearchLocation.Size = new System.Drawing.Size(104, 20);
+            this.m_tbSearchLocation.TabIndex = 1;
+            // 
+            // m_lblSearchWidth
+            // 
+            this.m_lblSearchWidth.AutoSize = true;
+            this.m_lblSearchWidth.Location = new System.Drawing.Point(113, 0);
+            this.m_lblSearchWidth.Name = "m_lblSearchWidth";
+            this.m_lblSearchWidth.Size = new System.Drawing.Size(60, 13);
+            this.m_lblSearchWidth.TabIndex = 2;
+            this.m_lblSearchWidth.Text = "Search width";
+            // 
+            // m_tbSearchWidth
+            // 
+            dataUnit3.Metric = Metric.Metric.None;
+            dataUnit3.Prefix = Metric.Prefix.Base;
+            dataValue2.DenomUnits = dataUnit3;
+            dataValue2.RangeMax = 1000000000D;
+            dataValue2.RangeMin = 0D;
+            dataValue2.ShowAllSigDigits = false;
+            dataValue2.SignificantDigits = 4;
+            dataUnit4.Metric = Metric.Metric.None;
+            dataUnit4.Prefix = Metric.Prefix.Base;
+            dataValue2.Units = dataUnit4;
+            dataValue2.Value = 1D;
+            this.m_tbSearchWidth.DataValue = dataValue2;
+            this.m_tbSearchWidth.Dock = System.Windows.Forms.DockStyle.Top;
+            this.m_tbSearchWidth.IncrementMin = 0;
+            this.m_tbSearchWidth.IncrementPercent = 1;
+            this.m_tbSearchWidth.Location = new System.Drawing.Point(113, 16);
+            this.m_tbSearchWidth.Name = "m_tbSearchWidth";
+            this.m_tbSearchWidth.PrefixRange = null;
+            this.m_tbSearchWidth.Size = new System.Drawing.Size(104, 20);
+            this.m_tbSearchWidth.TabIndex = 3;
+            // 
+            // m_lblName
+            // 
+            this.m_lblName.AutoSize = true;
+            this.m_lblName.Location = new System.Drawing.Point(223, 0);
+            this.m_lblName.Name = "m_lblName";
+            this.m_lblName.Size = new System.Drawing.Size(68, 13);
+            this.m_lblName.TabIndex = 4;
+            this.m_lblName.Text = "Output name";
+            // 
+            // m_tbName
+            // 
+            this.m_tbName.Location = new System.Drawing.Point(223, 16);
+            this.m_tbName.Name = "m_tbName";
+            this.m_tbName.Size = new System.Drawing.Size(278, 20);
+            this.m_tbName.TabIndex = 5;
+            this.m_tbName.TextChanged += new System.EventHandler(this.m_tbName_TextChanged);
+            // 
+            // m_cbMakeCopy
+            // 
+            this.m_cbMakeCopy.AutoSize = true;
+            this.m_cbMakeCopy.Checked = true;
+            this.m_cbMakeCopy.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.m_cbMakeCopy.Location = new System.Drawing.Point(507, 18);
+            this.m_cbMakeCopy.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
+            this.m_cbMakeCopy.Name = "m_cbMakeCopy";
+            this.m_cbMakeCopy.Size = new System.Drawing.Size(88, 17);
+            this.m_cbMakeCopy.TabIndex = 6;
+            this.m_cbMakeCopy.Text = "Make a copy";
+            this.m_cbMakeCopy.UseVisualStyleBackColor = true;
+            this.m_cbMakeCopy.CheckedChanged += new System.EventHandler(this.m_cbMakeCopy_CheckedChanged);
+            // 
+            // m_tblLayoutMain
+            // 
+            this.m_tblLayoutMain.ColumnCount = 5;
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 284F));
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.m_tblLayoutMain.Controls.Add(this.m_lblSearchLocation, 0, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbSearchLocation, 0, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblSearchWidth, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbSearchWidth, 1, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblName, 2, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbName, 2, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_cbMakeCopy, 3, 1);
+            this.m_tblLayoutMain.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_tblLayoutMain.Location = new System.Drawing.Point(0, 0);
+            this.m_tblLayoutMain.Name = "m_tblLayoutMain";
+            this.m_tblLayoutMain.RowCount = 2;
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.m_tblLayoutMain.Size = new System.Drawing.Size(700, 69);
+            this.m_tblLayoutMain.TabIndex = 7;
+            // 
+            // ControlGaussianPeakFind
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.BackColor = System.Drawing.Color.White;
+            this.Controls.Add(this.m_tblLayoutMain);
+            this.Name = "ControlGaussianPeakFind";
+            this.Size = new System.Drawing.Size(700, 69);
+            this.Load += new System.EventHandler(this.ControlGaussianPeakFind_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.m_tbSearchLocation)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.m_tbSearchWidth)).EndInit();
+            this.m_tblLayoutMain.ResumeLayout(false);
+            this.m_tblLayoutMain.PerformLayout();
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private System.Windows.Forms.Label m_lblSearchLocation;
+        private Metric.DataTextBox m_tbSearchLocation;
+        private System.Windows.Forms.Label m_lblSearchWidth;
+        private Metric.DataTextBox m_tbSearchWidth;
+        private System.Windows.Forms.Label m_lblName;
+        private System.Windows.Forms.TextBox m_tbName;
+        private System.Windows.Forms.CheckBox m_cbMakeCopy;
+        private System.Windows.Forms.TableLayoutPanel m_tblLayoutMain;
+    }
+}

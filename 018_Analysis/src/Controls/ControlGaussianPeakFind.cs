@@ -1,0 +1,58 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Lorvovia.PlugIns.Analysis {
+    public partial class ControlGaussianPeakFind : ControlParameters {
+        public ControlGaussianPeakFind() {
+            InitializeComponent();
+
+            m_tbSearchLocation.ValueUpdated += m_tbSearchLocation_ValueUpdated;
+            m_tbSearchWidth.ValueUpdated += m_tbSearchWidth_ValueUpdated;
+        }
+
+        private void ControlGaussianPeakFind_Load(object sender, EventArgs e) {
+            this.Focus();
+        }
+
+        public override bool DataChainMode {
+            set {
+                base.DataChainMode = value;
+
+                m_lblName.Visible = !value;
+                m_tbName.Visible = !value;
+                m_cbMakeCopy.Visible = !value;
+            }
+            get { return base.DataChainMode; }
+        }
+
+        public string OutputName {
+            set { m_tbName.Text = value; }
+            get { return m_tbName.Text; }
+        }
+
+        public bool Overwrite {
+            set { m_cbMakeCopy.Checked = !value; }
+            get { return !m_cbMakeCopy.Checked; }
+        }
+
+        public double SearchLocation {
+            set { m_tbSearchLocation.Value = value; }
+            get { return m_tbSearchLocation.Value; }
+        }
+        public double SearchWidth {
+            set { m_tbSearchWidth.Value = value; }
+            get { return m_tbSearchWidth.Value; }
+        }
+
+        private void m_tbSearchLocation_ValueUpdated() { FireUpdateParameters(); }
+        private void m_tbSearchWidth_ValueUpdated() { FireUpdateParameters(); }
+
+        private void m_tbName_TextChanged(object sender, EventArgs e) { FireUpdateParameters(); }
+
+        private void m_cbMakeCopy_CheckedChanged(object sender, EventArgs e) {
+            m_tbName.Enabled = m_cbMakeCopy.Checked;
+            FireUpdateParameters();
+        }
+    }
+}

@@ -1,0 +1,133 @@
+namespace Lorvovia.PlugIns.Analysis {
+    partial class ControlOffsetToZero {
+        /// <summary> 
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing) {
+            if(disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.m_lblType = new System.Windows.Forms.Label();
+            this.m_cmbType = new System.Windows.Forms.ComboBox();
+            this.m_lblName = new System.Windows.Forms.Label();
+            this.m_tbName = new System.Windows.Forms.TextBox();
+            this.m_cbMakeCopy = new System.Windows.Forms.CheckBox();
+            this.m_tblLayoutMain = new System.Windows.Forms.TableLayoutPanel();
+            this.m_tblLayoutMain.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // m_lblType
+            // 
+            this.m_lblType.AutoSize = true;
+            this.m_lblType.Location = new System.Drawing.Point(3, 0);
+            this.m_lblType.Name = "m_lblType";
+            this.m_lblType.Size = new System.Drawing.Size(60, 13);
+            this.m_lblType.TabIndex = 0;
+            this.m_lblType.Text = "Offset to";
+            // 
+            // m_cmbType
+            // 
+            this.m_cmbType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.m_cmbType.FormattingEnabled = true;
+            this.m_cmbType.Items.AddRange(new object[] { "Average", "Minimum", "Maximum" });
+            this.m_cmbType.Location = new System.Drawing.Point(3, 16);
+            this.m_cmbType.Name = "m_cmbType";
+            this.m_cmbType.Size = new System.Drawing.Size(104, 21);
+            this.m_cmbType.TabIndex = 1;
+            this.m_cmbType.SelectedIndexChanged += new System.EventHandler(this.m_cmbType_SelectedIndexChanged);
+            // 
+            // m_lblName
+            // 
+            this.m_lblName.AutoSize = true;
+            this.m_lblName.Location = new System.Drawing.Point(113, 0);
+            this.m_lblName.Name = "m_lblName";
+            this.m_lblName.Size = new System.Drawing.Size(68, 13);
+            this.m_lblName.TabIndex = 2;
+            this.m_lblName.Text = "Output name";
+            // 
+            // m_tbName
+            // 
+            this.m_tbName.Location = new System.Drawing.Point(113, 16);
+            this.m_tbName.Name = "m_tbName";
+            this.m_tbName.Size = new System.Drawing.Size(278, 20);
+            this.m_tbName.TabIndex = 3;
+            this.m_tbName.TextChanged += new System.EventHandler(this.m_tbName_TextChanged);
+            // 
+            // m_cbMakeCopy
+            // 
+            this.m_cbMakeCopy.AutoSize = true;
+            this.m_cbMakeCopy.Checked = true;
+            this.m_cbMakeCopy.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.m_cbMakeCopy.Location = new System.Drawing.Point(397, 18);
+            this.m_cbMakeCopy.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
+            this.m_cbMakeCopy.Name = "m_cbMakeCopy";
+            this.m_cbMakeCopy.Size = new System.Drawing.Size(88, 17);
+            this.m_cbMakeCopy.TabIndex = 4;
+            this.m_cbMakeCopy.Text = "Make a copy";
+            this.m_cbMakeCopy.UseVisualStyleBackColor = true;
+            this.m_cbMakeCopy.CheckedChanged += new System.EventHandler(this.m_cbMakeCopy_CheckedChanged);
+            // 
+            // m_tblLayoutMain
+            // 
+            this.m_tblLayoutMain.ColumnCount = 4;
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 284F));
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.m_tblLayoutMain.Controls.Add(this.m_lblType, 0, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_cmbType, 0, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblName, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbName, 1, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_cbMakeCopy, 2, 1);
+            this.m_tblLayoutMain.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_tblLayoutMain.Location = new System.Drawing.Point(0, 0);
+            this.m_tblLayoutMain.Name = "m_tblLayoutMain";
+            this.m_tblLayoutMain.RowCount = 2;
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.m_tblLayoutMain.Size = new System.Drawing.Size(700, 69);
+            this.m_tblLayoutMain.TabIndex = 5;
+            // 
+            // ControlOffsetToZero
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.BackColor = System.Drawing.Color.White;
+            this.Controls.Add(this.m_tblLayoutMain);
+            this.Name = "ControlOffsetToZero";
+            this.Size = new System.Drawing.Size(700, 69);
+            this.Load += new System.EventHandler(this.ControlOffsetToZero_Load);
+            this.m_tblLayoutMain.ResumeLayout(false);
+            this.m_tblLayoutMain.PerformLayout();
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private System.Windows.Forms.Label m_lblType;
+        private System.Windows.Forms.ComboBox m_cmbType;
+        private System.Windows.Forms.Label m_lblName;
+        private System.Windows.Forms.TextBox m_tbName;
+        private System.Windows.Forms.CheckBox m_cbMakeCopy;
+        private System.Windows.Forms.TableLayoutPanel m_tblLayoutMain;
+    }
+}

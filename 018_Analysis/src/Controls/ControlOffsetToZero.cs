@@ -1,0 +1,54 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Lorvovia.PlugIns.Analysis {
+    public partial class ControlOffsetToZero : ControlParameters {
+        public ControlOffsetToZero() {
+            InitializeComponent();
+
+        }
+
+        private void ControlOffsetToZero_Load(object sender, EventArgs e) {
+            this.Focus();
+        }
+
+        public override bool DataChainMode {
+            set {
+                base.DataChainMode = value;
+
+                m_lblName.Visible = !value;
+                m_tbName.Visible = !value;
+                m_cbMakeCopy.Visible = !value;
+            }
+            get { return base.DataChainMode; }
+        }
+
+        public string OutputName {
+            set { m_tbName.Text = value; }
+            get { return m_tbName.Text; }
+        }
+
+        public bool Overwrite {
+            set { m_cbMakeCopy.Checked = !value; }
+            get { return !m_cbMakeCopy.Checked; }
+        }
+
+        public enum OffsetType { Average, Minimum, Maximum }
+
+        public OffsetType Type {
+            set { m_cmbType.SelectedIndex = (int)value; }
+            get { return m_cmbType.SelectedIndex < 0 ? OffsetType.Average : (OffsetType)m_cmbType.SelectedIndex; }
+        }
+
+        private void m_cmbType_SelectedIndexChanged(object sender, EventArgs e) { FireUpdateParameters(); }
+
+
+        private void m_tbName_TextChanged(object sender, EventArgs e) { FireUpdateParameters(); }
+
+        private void m_cbMakeCopy_CheckedChanged(object sender, EventArgs e) {
+            m_tbName.Enabled = m_cbMakeCopy.Checked;
+            FireUpdateParameters();
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Lorvovia.PlugIns.Analysis {
+    public partial class ControlSlope : ControlParameters {
+        public ControlSlope(Metric.DataUnit xUnits, Metric.DataUnit yUnits) {
+            InitializeComponent();
+            m_tbRangeMin.Units = xUnits;
+            m_tbRangeMax.Units = xUnits;
+
+            m_tbRangeMin.ValueUpdated += m_tbRangeMin_ValueUpdated;
+            m_tbRangeMax.ValueUpdated += m_tbRangeMax_ValueUpdated;
+        }
+
+        private void ControlSlope_Load(object sender, EventArgs e) {
+            this.Focus();
+        }
+
+        public double RangeMin {
+            set { m_tbRangeMin.Value = value; }
+            get { return m_tbRangeMin.Value; }
+        }
+        public double RangeMax {
+            set { m_tbRangeMax.Value = value; }
+            get { return m_tbRangeMax.Value; }
+        }
+        public double Average {
+            set { m_average = value; m_tbAverage.Text = value.ToString("G6"); }
+            get { return m_average; }
+        }
+        private double m_average;
+        public double StandardDeviation {
+            set { m_standarddeviation = value; m_tbStandardDeviation.Text = value.ToString("G6"); }
+            get { return m_standarddeviation; }
+        }
+        private double m_standarddeviation;
+        public bool FitPointsToLine {
+            set { m_cbFitPointsToLine.Checked = value; }
+            get { return m_cbFitPointsToLine.Checked; }
+        }
+        public bool SlopeInverse {
+            set { m_cbSlopeInverse.Checked = value; }
+            get { return m_cbSlopeInverse.Checked; }
+        }
+
+        public delegate void SlopeInverseHandler(ControlParameters sender);
+
+        /// <summary>
+        /// Occurs when the user switches between the slope and its inverse.
+        /// </summary>
+        public event SlopeInverseHandler SlopeInverseCal;
+
+        private void m_tbRangeMin_ValueUpdated() { FireUpdateParameters(); }
+        private void m_tbRangeMax_ValueUpdated() { FireUpdateParameters(); }
+        private void m_cbFitPointsToLine_CheckedChanged(object sender, EventArgs e) { FireUpdateParameters(); }
+        private void m_cbSlopeInverse_CheckedChanged(object sender, EventArgs e) { SlopeInverseCal?.Invoke(this); }
+    }
+}

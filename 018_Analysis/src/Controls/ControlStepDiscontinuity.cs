@@ -1,0 +1,65 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Lorvovia.PlugIns.Analysis {
+    public partial class ControlStepDiscontinuity : ControlParameters {
+        public ControlStepDiscontinuity() {
+            InitializeComponent();
+
+            m_tbNumOfPoints.ValueUpdated += m_tbNumOfPoints_ValueUpdated;
+        }
+
+        private void ControlStepDiscontinuity_Load(object sender, EventArgs e) {
+            this.Focus();
+        }
+
+        public override bool DataChainMode {
+            set {
+                base.DataChainMode = value;
+
+                m_lblName.Visible = !value;
+                m_tbName.Visible = !value;
+                m_cbMakeCopy.Visible = !value;
+            }
+            get { return base.DataChainMode; }
+        }
+
+        public string OutputName {
+            set { m_tbName.Text = value; }
+            get { return m_tbName.Text; }
+        }
+
+        public bool Overwrite {
+            set { m_cbMakeCopy.Checked = !value; }
+            get { return !m_cbMakeCopy.Checked; }
+        }
+
+        public int NumOfPoints {
+            set { m_tbNumOfPoints.Value = value; }
+            get { return (int)Math.Round(m_tbNumOfPoints.Value); }
+        }
+
+        public bool AddCursor { set; get; }
+        public bool RemoveCursor { set; get; }
+
+        private void m_btAdd_Click(object sender, EventArgs e) {
+            AddCursor = true;
+            FireUpdateParameters();
+        }
+
+        private void m_btRemove_Click(object sender, EventArgs e) {
+            RemoveCursor = true;
+            FireUpdateParameters();
+        }
+
+        private void m_tbNumOfPoints_ValueUpdated() { FireUpdateParameters(); }
+
+        private void m_tbName_TextChanged(object sender, EventArgs e) { FireUpdateParameters(); }
+
+        private void m_cbMakeCopy_CheckedChanged(object sender, EventArgs e) {
+            m_tbName.Enabled = m_cbMakeCopy.Checked;
+            FireUpdateParameters();
+        }
+    }
+}
