@@ -1,6 +1,6 @@
 using System;
 
-namespace Lorvovia.Engine.Algorithms
+namespace Lorvovia.PlugIns
 {
     /// <summary>
     /// A dense matrix of doubles over a double[,] (the casts share the array, so changes made through

@@ -11,7 +11,6 @@ using Lorvovia.Utilities;
 using System.Reflection;
 using Lorvovia.AXD;
 using System.Drawing;
-using Lorvovia.Engine.Algorithms;
 using Lorvovia.Metric;
 using System.Windows.Threading;
 

@@ -116,7 +116,7 @@ namespace Lorvovia.PlugIns.Analysis {
             dataValue1.Value = 20D;
             this.m_tbAverages.DataValue = dataValue1;
             this.m_tbAverages.Dock = System.Windows.Forms.DockStyle.Top;
-            this.m_tbAverages.IncrementBehavior = Metric.DataTextBox.IncrementType.Percent;
+            this.m_tbAverages.IncrementBehavior = Metric.DataTextBox.IncrementType.PercentValue;
             this.m_tbAverages.IncrementMin = 0;
             this.m_tbAverages.IncrementPercent = 1;
             this.m_tbAverages.Location = new System.Drawing.Point(3, 46);
@@ -177,7 +177,7 @@ namespace Lorvovia.PlugIns.Analysis {
             dataValue2.Value = 0.2D;
             this.m_tbCursorWidth.DataValue = dataValue2;
             this.m_tbCursorWidth.Dock = System.Windows.Forms.DockStyle.Top;
-            this.m_tbCursorWidth.IncrementBehavior = Metric.DataTextBox.IncrementType.Percent;
+            this.m_tbCursorWidth.IncrementBehavior = Metric.DataTextBox.IncrementType.PercentValue;
             this.m_tbCursorWidth.IncrementMin = 0;
             this.m_tbCursorWidth.IncrementPercent = 1;
             this.m_tbCursorWidth.Location = new System.Drawing.Point(3, 46);

@@ -231,7 +231,7 @@ namespace Lorvovia.PlugIns.Analysis
 		public void UpdateLimitAccess()
 		{
 			// the limit is not used when the full range is searched
-			if (m_cbRangeMode.SelectedIndex == (int)PlugInPeakFind.RangeMode.Full)
+			if (m_cbRangeMode.SelectedIndex == (int)PlugInPeakFind.RangeMode.FullRange)
 			{
 				m_tbLimit.Enabled = false;
 				return;

@@ -297,7 +297,7 @@ namespace Lorvovia.PlugIns.Analysis
             else
                 throw new Exception(string.Format("Domain {0} not supported. Please add support for it!", m_currentDomain));
 
-            m_doPreserveZoom &= !(m_plugInForm.Preview.GraphInteractionMode == position.tool.graphtool.GraphToolMode.None);
+            m_doPreserveZoom &= !(m_plugInForm.Preview.GraphInteractionMode == NationalInstruments.UI.GraphDefaultInteractionMode.None);
             if (m_doPreserveZoom)
             {
                 m_plugInForm.Preview.SetAOI(0, zoomOverlay);

@@ -215,20 +215,20 @@ namespace Lorvovia.PlugIns.Analysis {
 			// 
 			// tb2ndThreshold
 			// 
-			denomUnit2nd.Metric = Metric.None;
+			denomUnit2nd.Metric = Lorvovia.Metric.Metric.None;
 			denomUnit2nd.Prefix = Prefix.None;
 			dataValue2nd.DenomUnits = denomUnit2nd;
 			dataValue2nd.RangeMax = 512D;
 			dataValue2nd.RangeMin = 1D;
 			dataValue2nd.ShowAllSigDigits = false;
 			dataValue2nd.SignificantDigits = 3;
-			unit2nd.Metric = Metric.None;
+			unit2nd.Metric = Lorvovia.Metric.Metric.None;
 			unit2nd.Prefix = Prefix.None;
 			dataValue2nd.Units = unit2nd;
 			dataValue2nd.Value = 10D;
 			this.tb2ndThreshold.DataValue = dataValue2nd;
 			this.tb2ndThreshold.Dock = DockStyle.Top;
-			this.tb2ndThreshold.IncrementBehavior = DataTextBox.IncrementType.Percent;
+			this.tb2ndThreshold.IncrementBehavior = DataTextBox.IncrementType.PercentValue;
 			this.tb2ndThreshold.IncrementMin = 0D;
 			this.tb2ndThreshold.IncrementPercent = 1D;
 			this.tb2ndThreshold.Location = new Point(153, 46);
@@ -307,20 +307,20 @@ namespace Lorvovia.PlugIns.Analysis {
 			// 
 			// tb1stThreshold
 			// 
-			denomUnit1st.Metric = Metric.None;
+			denomUnit1st.Metric = Lorvovia.Metric.Metric.None;
 			denomUnit1st.Prefix = Prefix.None;
 			dataValue1st.DenomUnits = denomUnit1st;
 			dataValue1st.RangeMax = 512D;
 			dataValue1st.RangeMin = 1D;
 			dataValue1st.ShowAllSigDigits = false;
 			dataValue1st.SignificantDigits = 3;
-			unit1st.Metric = Metric.None;
+			unit1st.Metric = Lorvovia.Metric.Metric.None;
 			unit1st.Prefix = Prefix.None;
 			dataValue1st.Units = unit1st;
 			dataValue1st.Value = 10D;
 			this.tb1stThreshold.DataValue = dataValue1st;
 			this.tb1stThreshold.Dock = DockStyle.Top;
-			this.tb1stThreshold.IncrementBehavior = DataTextBox.IncrementType.Percent;
+			this.tb1stThreshold.IncrementBehavior = DataTextBox.IncrementType.PercentValue;
 			this.tb1stThreshold.IncrementMin = 0D;
 			this.tb1stThreshold.IncrementPercent = 1D;
 			this.tb1stThreshold.Location = new Point(3, 46);

@@ -73,7 +73,7 @@ namespace Lorvovia.PlugIns.Analysis
             dataValue1.Units = dataUnit2;
             dataValue1.Value = 0;
             this.m_tbWidth.DataValue = dataValue1;
-            this.m_tbWidth.IncrementBehavior = Lorvovia.Metric.DataTextBox.IncrementType.Percent;
+            this.m_tbWidth.IncrementBehavior = Lorvovia.Metric.DataTextBox.IncrementType.PercentValue;
             this.m_tbWidth.IncrementMin = 0F;
             this.m_tbWidth.IncrementPercent = 1F;
             this.m_tbWidth.Location = new System.Drawing.Point(86, 41);
@@ -171,7 +171,7 @@ namespace Lorvovia.PlugIns.Analysis
             dataValue2.Units = dataUnit4;
             dataValue2.Value = 0;
             this.m_tbCenter.DataValue = dataValue2;
-            this.m_tbCenter.IncrementBehavior = Lorvovia.Metric.DataTextBox.IncrementType.Percent;
+            this.m_tbCenter.IncrementBehavior = Lorvovia.Metric.DataTextBox.IncrementType.PercentValue;
             this.m_tbCenter.IncrementMin = 0F;
             this.m_tbCenter.IncrementPercent = 1F;
             this.m_tbCenter.Location = new System.Drawing.Point(86, 16);

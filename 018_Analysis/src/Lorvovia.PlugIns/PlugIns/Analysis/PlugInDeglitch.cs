@@ -75,7 +75,7 @@ namespace Lorvovia.PlugIns.Analysis
 
                 if (!Overwrite)
                 {
-                    foreach (PlugInData data in Output)
+                    foreach (PlugInData1D data in Output)
                     {
                         data.Color = m_plugInForm.Preview.OutputColor;
                     }

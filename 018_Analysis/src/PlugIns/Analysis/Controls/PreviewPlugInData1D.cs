@@ -1603,6 +1603,11 @@ namespace Lorvovia.PlugIns.Analysis
             m_graph.UndoZoomPan();
         }
 
+        private void resetZoomPanToolStripButton_Click(object sender, EventArgs e)
+        {
+            m_graph.ResetZoomPan();
+        }
+
         private void insertCursortoolStripButton_Click(object sender, EventArgs e)
         {
             DoSelectToolstripButton(insertCursortoolStripButton);
@@ -1634,7 +1639,7 @@ namespace Lorvovia.PlugIns.Analysis
             m_lvOutput.Columns[1].Text = outputTitleLabel;
         }
 
-        public Bitmap ExportToImage(Bitmap img)
+        public Bitmap ExportToImage(Bitmap img = null)
         {
             if (img == null)
             {

@@ -1,4 +1,3 @@
-using Lorvovia.Engine.Algorithms;
 using System;
 using System.Collections.Generic;
 using MathNet.Numerics.LinearAlgebra;

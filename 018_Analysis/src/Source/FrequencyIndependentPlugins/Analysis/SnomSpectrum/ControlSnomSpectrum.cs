@@ -190,7 +190,7 @@ namespace Lorvovia.PlugIns.Analysis
             dataValue1.Units = dataUnit2;
             dataValue1.Value = 0.001D;
             this.m_tbWavenumberStart.DataValue = dataValue1;
-            this.m_tbWavenumberStart.IncrementBehavior = Lorvovia.Metric.DataTextBox.IncrementType.PercentFullRange;
+            this.m_tbWavenumberStart.IncrementBehavior = Lorvovia.Metric.DataTextBox.IncrementType.PercentRange;
             this.m_tbWavenumberStart.IncrementMax = 1.7976931348623157E+308D;
             this.m_tbWavenumberStart.IncrementMin = 0D;
             this.m_tbWavenumberStart.IncrementPercent = 1D;
@@ -228,7 +228,7 @@ namespace Lorvovia.PlugIns.Analysis
             dataValue2.Units = dataUnit4;
             dataValue2.Value = 0.03D;
             this.m_tbWavenumberEnd.DataValue = dataValue2;
-            this.m_tbWavenumberEnd.IncrementBehavior = Lorvovia.Metric.DataTextBox.IncrementType.PercentFullRange;
+            this.m_tbWavenumberEnd.IncrementBehavior = Lorvovia.Metric.DataTextBox.IncrementType.PercentRange;
             this.m_tbWavenumberEnd.IncrementMax = 1.7976931348623157E+308D;
             this.m_tbWavenumberEnd.IncrementMin = 0D;
             this.m_tbWavenumberEnd.IncrementPercent = 1D;
