@@ -3,12 +3,8 @@ using Lorvovia.PlugIns;
 using Lorvovia.Controls;
 using System.Xml.Serialization;
 using Lorvovia.Plot2D;
-using NationalInstruments.Analysis.SignalProcessing;
 using Lorvovia.Plot;
 using System.Windows.Forms;
-using NationalInstruments.Analysis.Dynamic;
-using NationalInstruments.Analysis.ConventionalMath;
-using NationalInstruments.Analysis.Scaling;
 using Lorvovia.PlugIns.Analysis;
 using NationalInstruments.Analysis.SignalGeneration;
 

@@ -369,7 +369,6 @@ namespace Lorvovia.PlugIns.Analysis2D
             return heightMap;
         }
 
-        delegate void ProgressTask(ModalProgressWindow mpw);
 
         void BuildHeightMap()
         {

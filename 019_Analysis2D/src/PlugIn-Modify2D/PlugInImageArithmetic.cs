@@ -9,7 +9,7 @@ namespace Lorvovia.PlugIns.Analysis2D
 {
     public class PlugInImageArithmetic : PlugInModify2D
     {
-        public enum ImageType { Ratio, Amplitude, Phase, Substract };
+        public enum ImageType { Ratio, Amplitude, Phase, Subtract };
 
         [System.Xml.Serialization.XmlAttribute("Operation")]
         public ImageType ImgType = ImageType.Amplitude;
@@ -31,7 +31,7 @@ namespace Lorvovia.PlugIns.Analysis2D
                     case ImageType.Amplitude: return "Image Amplitude";
                     case ImageType.Phase: return "Image Phase";
                     case ImageType.Ratio: return "Image Ratio";
-                    case ImageType.Substract: return "Image Subtraction";
+                    case ImageType.Subtract: return "Image Subtraction";
                     default: throw new Exception("Unknown image arithmetic type.");
                 }
             }
@@ -49,7 +49,7 @@ namespace Lorvovia.PlugIns.Analysis2D
                         return "Take the phase of two images";
                     case ImageType.Ratio: 
                         return "Take the ratio of two images";
-                    case ImageType.Substract: 
+                    case ImageType.Subtract: 
                         return "Take the difference of two images";
                     default: throw new Exception("Unknown image arithmetic type.");
                 }
@@ -141,7 +141,7 @@ namespace Lorvovia.PlugIns.Analysis2D
                     image = Ratio(outImage, inImage, offsetX, offsetY, scale);
                     image.SrcReference = m_imageX.Reference;
                     break;
-                case ImageType.Substract:
+                case ImageType.Subtract:
                     image = Subtract(m_imageX, m_imageY, offsetX, offsetY);
                     image.SrcReference = m_imageX.Reference;
                     break;
@@ -392,7 +392,7 @@ namespace Lorvovia.PlugIns.Analysis2D
                     case ImageType.Amplitude: return "Amp";
                     case ImageType.Phase: return "Phase";
                     case ImageType.Ratio: return "Ratio";
-                    case ImageType.Substract: return "Sub";
+                    case ImageType.Subtract: return "Sub";
                     default: throw new Exception("Unknown image arithmetic type.");
                 }
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using PlugIns = Lorvovia.PlugIns;
-using Plot2D = Lorvovia.Plot.Plot2D;
 using Lorvovia.Metric;
 using Lorvovia.PlugIns.Analysis;
 using Lorvovia.Plot;
@@ -35,11 +34,11 @@ namespace Lorvovia.PlugIns.Analysis2D
                 return "Smooth a 2 dimensional data set";
             }
         }
-        public override Lorvovia.Metric.Version Version
+        public override Version Version
         {
             get
             {
-                Lorvovia.Metric.Version version;
+                Version version;
                 version.major = 1;
                 version.minor = 0;
                 version.build = 0;
@@ -64,7 +63,7 @@ namespace Lorvovia.PlugIns.Analysis2D
             m_overwrite = m_paramControl.Overwrite;
             m_intensity = m_paramControl.Intensity;
             Do();
-            m_paramControl.UpdateParameters += new Lorvovia.PlugIns.Analysis.ControlParameters.UpdateParametersHandler(m_paramControl_UpdateParameters);
+            m_paramControl.UpdateParameters += new ControlParameters.UpdateParametersHandler(m_paramControl_UpdateParameters);
             m_plugInForm.m_ctrlHeightMap.RectangleSelected += new RectangleSelectedHandler(m_map_AreaSelected);
             m_plugInForm.m_ctrlHeightMap.RectanglesDeselected += new RectanglesDeselectedHandler(m_map_AreaDeselected);
             DialogResult result = m_plugInForm.ShowDialog(owner);
@@ -75,7 +74,7 @@ namespace Lorvovia.PlugIns.Analysis2D
                 m_intensity = m_paramControl.Intensity;
                 Do();
             }
-            m_paramControl.UpdateParameters -= new Lorvovia.PlugIns.Analysis.ControlParameters.UpdateParametersHandler(m_paramControl_UpdateParameters);
+            m_paramControl.UpdateParameters -= new ControlParameters.UpdateParametersHandler(m_paramControl_UpdateParameters);
             m_plugInForm.m_ctrlHeightMap.RectangleSelected -= new RectangleSelectedHandler(m_map_AreaSelected);
             m_plugInForm.m_ctrlHeightMap.RectanglesDeselected -= new RectanglesDeselectedHandler(m_map_AreaDeselected);
             return result;
@@ -166,7 +165,7 @@ namespace Lorvovia.PlugIns.Analysis2D
         {
         }
         
-        void m_paramControl_UpdateParameters(Lorvovia.PlugIns.Analysis.ControlParameters sender)
+        void m_paramControl_UpdateParameters(ControlParameters sender)
         {
             m_overwrite = m_paramControl.Overwrite;
             m_outputName = m_paramControl.OutputName;
