@@ -3,8 +3,6 @@ namespace Lorvovia.PlugIns.Analysis2D {
     using System.Collections.Generic;
     using System.Windows.Forms;
     
-    using Lorvovia.Controls.Chart;
-    using Lorvovia.Controls.DataViewer;
     using Lorvovia.Metric;
     using Lorvovia.PlugIns.Analysis;
 

@@ -737,7 +737,7 @@ namespace Lorvovia.PlugIns.Analysis2D
 			this.m_mapColorBar.HasBorder = true;
 			this.m_mapColorBar.Location = new Point(288, 3);
 			this.m_mapColorBar.Name = "m_mapColorBar";
-			this.m_mapColorBar.Orientation = PlotColorBar.ColorBarOrientation.Vertical;
+			this.m_mapColorBar.Orientation = PlotColorBar.ColorBarOrientation.VERTICAL;
 			this.m_mapColorBar.ShowTicks = true;
 			this.m_mapColorBar.Size = new Size(59, 337);
 			this.m_mapColorBar.TabIndex = 9;

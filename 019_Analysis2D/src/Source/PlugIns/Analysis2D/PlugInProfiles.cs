@@ -170,8 +170,18 @@ namespace Lorvovia.PlugIns.Analysis2D
                 return v;
             }
         }
+
+        public override PlugInControl View
+        {
+            get { return null; }
+        }
         #endregion
         #region Methods
+
+        // The profiles are taken in the dialog; there is nothing to compute up front.
+        public override void Do()
+        {
+        }
 
         public override DialogResult ShowDialog(IWin32Window owner)
         {

@@ -95,6 +95,22 @@ namespace Lorvovia.PlugIns.Analysis2D
             }
         }
 
+        // A plotted height map; doUseGlobalCoordinates keeps its place on the stage, else X/Y start at 0.
+        public PlugInData2D(Lorvovia.Plot.PlotObjectHeightMap hm, bool doUseGlobalCoordinates)
+            : this(hm.Data, hm.Rows, hm.Columns,
+            doUseGlobalCoordinates ? hm.MinX : 0, doUseGlobalCoordinates ? hm.MaxX : hm.MaxX - hm.MinX,
+            doUseGlobalCoordinates ? hm.MinY : 0, doUseGlobalCoordinates ? hm.MaxY : hm.MaxY - hm.MinY,
+            hm.XYUnitString, hm.XYUnitString, hm.UnitString)
+        {
+            Name = hm.Label;
+            this.DataType = hm.DataType;
+            this.DataTypeLabel = hm.DataType;
+            this.m_timestamp = hm.TimeStamp;
+            this.m_scanAngle = hm.Yaw;
+            this.m_driftCorrectionX = hm.DriftCorrectionX;
+            this.m_driftCorrectionY = hm.DriftCorrectionY;
+        }
+
         [XmlIgnore]
         public double[][] Data 
         {
