@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -17,6 +19,7 @@ namespace Lorvovia.PlugIns.Analysis2D
         private Lorvovia.Plot2D.PlotFactory2D m_plotFactory = new Lorvovia.Plot2D.PlotFactory2D();
 
         private PlugIn m_plugIn;
+        private List<PlotObjectHeightMap> m_shownMaps = new List<PlotObjectHeightMap>();
         private System.ComponentModel.IContainer components = null;
         public ControlHeightMapView m_ctrlHeightMap;
         private TableLayoutPanel tableLayoutPanel1;
@@ -81,10 +84,17 @@ namespace Lorvovia.PlugIns.Analysis2D
             set { m_ctrlHeightMap.ZRangeUsesOffset = value; }
         }
 
-        // Shows the plug-in's output maps
+        // Shows the plug-in's output maps, in place of the maps shown before (the plug-in's own maps are kept alive)
         public void AddHeightMaps()
         {
-            m_ctrlHeightMap.ClearHeightMaps();
+            foreach (PlotObjectHeightMap shown in Map.HeightMaps.ToArray())
+            {
+                if (m_shownMaps.Contains(shown))
+                    Map.RemoveHeightMap(shown);
+                else
+                    Map.HeightMaps.Remove(shown);
+            }
+            m_shownMaps.Clear();
 
             foreach (PlugInData pdata in m_plugIn.Output)
             {
@@ -107,6 +117,7 @@ namespace Lorvovia.PlugIns.Analysis2D
                         }
                     }
 
+                    m_shownMaps.Add(map);
                     m_ctrlHeightMap.AddHeightMap(map);
                 }
             }

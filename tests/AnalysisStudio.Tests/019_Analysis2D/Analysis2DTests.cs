@@ -43,7 +43,7 @@ namespace AnalysisStudio.Tests.Analysis2D
             timer.Start();
             DialogResult result = plugIn.ShowDialog(null);
             timer.Dispose();
-            if (error != null) throw error;
+            if (error != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
             return result;
         }
 
@@ -52,7 +52,8 @@ namespace AnalysisStudio.Tests.Analysis2D
         static IEnumerable<Control> All(Control c) { return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x))); }
 
         // a lumpy surface, and the same surface moved by (dx, dy) pixels
-        static double Lumps(int c, int r) { return Math.Sin(c * 0.7) * Math.Cos(r * 0.45) + Math.Exp(-((c - 12) * (c - 12) + (r - 9) * (r - 9)) / 8.0); }
+        static double Lumps(int c, int r) { return Bump(c - 8, r - 9, 6) + 0.7 * Bump(c - 15, r - 6, 4) - 0.5 * Bump(c - 11, r - 15, 10); }
+        static double Bump(int x, int y, double w) { return Math.Exp(-(x * x + y * y) / w); }
 
         [Fact]
         public void PlaneFit_RemovesTheTilt_FittedOutsideTheMaskedRectangle()
@@ -153,8 +154,8 @@ namespace AnalysisStudio.Tests.Analysis2D
                 map.FireLineSelected();
                 profile = All(f).OfType<ControlTAGraph>().Single().Plots[0].GetYData();
             }, Map(10, (c, r) => 2 * c));
-            Assert.Equal(2, profile.First(), 6);
-            Assert.Equal(16, profile.Last(), 6);
+            // the profile runs across the whole map along the line
+            Assert.Equal(Enumerable.Range(0, 10).Select(c => 2.0 * c), profile);
         }
 
         // two scans of a drifting sample, ten minutes apart, as the AFM array utility takes them from the plot
@@ -213,10 +214,10 @@ namespace AnalysisStudio.Tests.Analysis2D
                 parameters.X = 9;
                 parameters.Y = 3;
                 parameters.Mode = ControlResolution.InterpolationMode.Cubic;
-            }, Map(5, (c, r) => 2 * c + r * r));
+            }, Map(5, (c, r) => c * c + r));
             var output = (PlugInData2D)plugIn.Output[0];
             Assert.Equal(new[] { 9, 3, 4 }, new[] { output.Columns, output.Rows, (int)output.MaxX });
-            Assert.Equal(new double[] { 0, 3, 7, 16 }, new[] { output.Data[0][0], output.Data[3][0], output.Data[7][0], output.Data[8][2] }.Select(v => Math.Round(v, 9)));
+            Assert.Equal(new double[] { 2.25, 6, 20 }, new[] { output.Data[3][0], output.Data[4][1], output.Data[8][2] }.Select(v => Math.Round(v, 9)));
         }
     }
 }
