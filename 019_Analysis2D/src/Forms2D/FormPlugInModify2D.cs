@@ -63,7 +63,18 @@ namespace Lorvovia.PlugIns.Analysis2D
         // Form load event handler
         private void FormPlugInModify2D_Load(object sender, EventArgs e)
         {
+            PlugInData2D data = m_plugIn.Output.OfType<PlugInData2D>().FirstOrDefault();
+            if (data != null)
+            {
+                // the colour scale the map's document uses
+                m_ctrlHeightMap.ZRange = data.DefaultZRange;
+                m_ctrlHeightMap.Contrast = data.DefaultContrast;
+                m_ctrlHeightMap.Offset = data.DefaultOffset;
+                m_ctrlHeightMap.LoadPalette(data.DefaultPalette);
+            }
             AddHeightMaps();
+            m_ctrlHeightMap.UpdateColorRange();
+            m_ctrlHeightMap.UpdateColors();
         }
 
         // Gets the map
