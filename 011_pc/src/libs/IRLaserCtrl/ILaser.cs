@@ -55,11 +55,4 @@ namespace Lorvovia.IRLaserCtrl
 
 		IRLaserCtrl LaserCtrl { get; }
 	}
-
-	public interface ICalibratedTransform
-	{
-		double GetValue( double key );
-		double[] Keys { get; }
-		double[] Values { get; }
-	}
 }

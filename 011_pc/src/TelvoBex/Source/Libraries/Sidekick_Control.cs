@@ -1,13 +1,9 @@
 using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using Logger;
 using System.Collections.Concurrent;
-using ChannelAccessNet;
 using System.Xml.Serialization;
 using Lorvovia.Utilities;
-using Nlcpm;
-using Nlcpm.Metric;
 using Lorvovia.Metric;
 
 namespace Sidekick_Control

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Threading;
-using Block.SELDERO;
-using Block.SELDERO.Controller;
 
 namespace Lorvovia.IRLaserCtrl
 {

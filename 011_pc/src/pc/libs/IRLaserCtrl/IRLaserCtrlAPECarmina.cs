@@ -18,8 +18,8 @@ namespace Lorvovia.IRLaserCtrl
         [XmlType(TypeName = "APECarmina")]
         public class Configuration
           : LaserConfig
-          , Lorvovia.Metric.INetCom
-          , Lorvovia.Metric.ISimulatable
+          , INetCom
+          , ISimulatable
         {
             #region Constructor
 
@@ -970,6 +970,11 @@ namespace Lorvovia.IRLaserCtrl
             {
                 throw new Exception( $"Failed to tune laser to {invCm} cm-1", ex );
             }
+        }
+
+        public override void ASyncSetWaveLengthComplete()
+        {
+            ASyncSetWaveLengthComplete(CurrentWavelength);
         }
 
         public override void ASyncSetWaveLengthComplete( double invCm )

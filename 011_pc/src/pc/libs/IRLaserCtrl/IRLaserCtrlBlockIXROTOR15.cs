@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Lorvovia.Common;
 using Lorvovia.Metric;
 using System.Globalization;
 

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading;
 using System.Xml.Serialization;
 using Lorvovia.Ir6455Usb;
-using ChannelAccess;
 
 namespace Lorvovia.IRLaserCtrl
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
-using ConfigFileLaser;
+using static Lorvovia.IRLaserCtrl.ConfigFileLaser;
 using System.Security.Permissions;
 using System.ComponentModel;
 using System.Xml;
@@ -540,6 +540,12 @@ namespace Lorvovia.IRLaserCtrl
         [XmlElement("Bandwidth")]
         public virtual Bandwidth Bandwidth { get; set; }
 
+        /// <summary>
+        /// Wavenumbers at which the difference-generation crystal is used (DGMode.DEFAULT)
+        /// </summary>
+        [XmlElement("DGEnabled")]
+        public Range DGEnabled { get; set; } = new Range();
+
         [XmlIgnore]
         public bool Suppress_m12Specified
         {
@@ -602,6 +608,7 @@ namespace Lorvovia.IRLaserCtrl
             LineWidth = obj.LineWidth;
             Bandwidth = obj.Bandwidth;
             strDigitalGain = obj.strDigitalGain;
+            DGEnabled = obj.DGEnabled;
         }
 
         public object Clone()
