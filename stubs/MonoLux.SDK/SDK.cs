@@ -5,24 +5,24 @@ using System.Text;
 
 namespace MonoLux
 {
-    public struct TD1
-    {
-        public float StartWavelength;
-        public float StopWavelength;
-        public ushort NoOfSteps;
-        public ushort TimePerPoint;
-    }
-
-    public struct TD2
-    {
-        public float StartWavelength;
-        public float StopWavelength;
-        public ushort NoOfSteps;
-        public ushort TimePerPoint;
-    }
-
     public static class SDK
     {
+        public struct TD1
+        {
+            public float StartWavelength;
+            public float StopWavelength;
+            public ushort NoOfSteps;
+            public ushort TimePerPoint;
+        }
+
+        public struct TD2
+        {
+            public float StartWavelength;
+            public float StopWavelength;
+            public ushort NoOfSteps;
+            public ushort TimePerPoint;
+        }
+
         const float MinMicrons = 5.0f, MaxMicrons = 11.0f;
 
         static readonly object sync = new object();
