@@ -929,7 +929,7 @@ namespace Lorvovia.IRLaserCtrl
                             [CallerFilePath] string fileName = "",
                             [CallerLineNumber] int lineNumber = -1)
         {
-            Lorvovia.Logger.Logger.Instance.LogError(s, memberName: "LogLine");
+            Lorvovia.Logger.Logger.Instance.LogError(s, methodName: "LogLine");
         }
 
         /// <summary>
@@ -940,7 +940,7 @@ namespace Lorvovia.IRLaserCtrl
                                [CallerFilePath] string fileName = "",
                                [CallerLineNumber] int lineNumber = -1)
         {
-            Lorvovia.Logger.Logger.Instance.LogError(ex, memberName: "LogLine");
+            Lorvovia.Logger.Logger.Instance.LogError(ex, methodName: "LogLine");
         }
 
         /// <summary>
