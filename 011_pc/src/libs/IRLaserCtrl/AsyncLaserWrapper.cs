@@ -73,19 +73,8 @@ namespace Lorvovia.IRLaserCtrl
         {
             lock (m_commandLock)
             {
-                try
-                {
-                    if (m_isEmitting)
-                    {
-                        m_laser.StopLaser();
-                        m_isEmitting = false;
-                    }
-                    m_laser.Shutdown();
-                }
-                finally
-                {
-                    m_laser.Disconnect();
-                }
+                m_laser.Disconnect();
+                m_isEmitting = false;
             }
         }
 
