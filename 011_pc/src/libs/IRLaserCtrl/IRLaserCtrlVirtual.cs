@@ -151,9 +151,7 @@ namespace Lorvovia.IRLaserCtrl
 
             lock (this)
             {
-                var now = DateTime.Now;
-                var from = m_tuneDone > now ? CurrentWavelength : GetWavelength();
-                m_tuneDone = now + TimeSpan.FromSeconds(Math.Abs(invCm - from) / TuningSpeed);
+                m_tuneDone = DateTime.Now + TimeSpan.FromSeconds(Math.Abs(invCm - CurrentWavelength) / TuningSpeed);
                 SetDGMode(dgMode);
                 SetM12(m12);
                 FireWavelengthUpdatedEvent(invCm);
