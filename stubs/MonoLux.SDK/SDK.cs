@@ -1,6 +1,6 @@
 // Stand-in for the Pranalytica MonoLux SDK (MonoLux.SDK, the laser's USB control board library) and for the laser
 // behind it. Only the calls IRLaserCtrlMonoLux makes; wavelengths are in microns, times in milliseconds, errors follow
-// the codes IRLaserCtrlMonoLux.CheckForErrors reads (6000 busy, 6001/6002 mode not set, 6003 not initialized, 6005 range).
+// the codes IRLaserCtrlMonoLux.CheckForErrors reads (6000 busy sweeping, 6001/6002 mode not set, 6003 not initialized, 6005 range).
 using System.Text;
 
 namespace MonoLux
@@ -93,8 +93,7 @@ namespace MonoLux
             lock (sync)
             {
                 if (!initialized) return Fail(6003, ref errStatus, ref errCode);
-                if (emitting) return Fail(6000, ref errStatus, ref errCode);
-                coerced = 0;
+                coerced = 0;   // manual mode retunes while emitting
                 manual = actual = Coerce(wavelength, ref coerced);
                 manualSet = true;
                 return Ok(ref errStatus, ref errCode);

@@ -139,7 +139,7 @@ namespace Sidekick_Control
         {
             return WithDevice(handle, head =>
             {
-                if (on && (!head.Armed || !head.Tuned)) return RET_LASER_NOT_ARMED;
+                if (on && !head.Armed) return RET_LASER_NOT_ARMED;
                 head.Emitting = on;
                 return RET_SUCCESS;
             });
