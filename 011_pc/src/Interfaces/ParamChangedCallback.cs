@@ -12,7 +12,11 @@ namespace Lorvovia.IRLaserCtrl
         M12,
         EMIT_MODE,
         SWEEP_SPEED,
-        BANDWIDTH
+        BANDWIDTH,
+
+        // Other spellings the application uses for the parameters above.
+        PulseRate = PULSE_RATE, PulseWidth = PULSE_WIDTH, DutyCycle = DUTY_CYCLE,
+        Power = POWER, PowerIR = POWER, PULSE_POWER = POWER, LaserIntensityPercent = POWER
     }
 
     public delegate void WavelengthUpdatedHandler(double invCm);

@@ -124,7 +124,7 @@ namespace Lorvovia.IRLaserCtrl
 
         public IEnumerable<Parameter> SupportedParameters
         {
-            get { return Enum.GetValues(typeof(Parameter)).Cast<Parameter>().Where(m_laser.SupportsParameter).ToArray(); }
+            get { return Enum.GetValues(typeof(Parameter)).Cast<Parameter>().Distinct().Where(m_laser.SupportsParameter).ToArray(); }
         }
 
         public bool SupportsParameter(Parameter param)
