@@ -90,10 +90,8 @@ namespace Lorvovia.IRLaserCtrl
                 new LaserDefinition("Daylight MIRcat", LaserType.DAYLIGHT_MIRCAT,     typeof(IRLaserCtrlMIRcat.Configuration)),
                 new LaserDefinition("Direct Drive", LaserType.DIRECTDRIVE,        typeof(IRLaserCtrlDirectDrive.Configuration)),
                 new LaserDefinition("Virtual", LaserType.VIRTUAL,           typeof(IRLaserCtrlVirtual.Configuration)),
-#if !NO_BLOCK_SDK
                 new LaserDefinition("Block Eng. IXROTOR-15", LaserType.BLOCK_IXROTOR15,      typeof(IRLaserCtrlBlockIXROTOR15.Configuration)),
                 new LaserDefinition("Block QCL", LaserType.BLOCK_SELDERO,     typeof(IRLaserCtrlBlockSELDERO.Configuration)),
-#endif
                 new LaserDefinition("M2 Firefly", LaserType.M2_FIREFLY,        typeof(IRLaserCtrlM2Firefly.Configuration)),
                 new LaserDefinition("Synchrotron", LaserType.SYNCHROTRON,        typeof(IRLaserCtrlSynchrotron.Configuration)),
                 new LaserDefinition("Daylight Sidekick", LaserType.DAYLIGHT_SIDEKICK,     typeof(IRLaserCtrlDaylightSidekick.Configuration)),
@@ -291,12 +289,10 @@ namespace Lorvovia.IRLaserCtrl
                     return new AsyncLaserWrapper(new IRLaserCtrlDirectDrive());
                 case LaserType.VIRTUAL:
                     return new AsyncLaserWrapperSweepable(new IRLaserCtrlVirtual());
-#if !NO_BLOCK_SDK
                 case LaserType.BLOCK_IXROTOR15:
                     return new AsyncLaserWrapper(new IRLaserCtrlBlockIXROTOR15());
                 case LaserType.BLOCK_SELDERO:
                     return new AsyncLaserWrapperSweepable(new IRLaserCtrlBlockSELDERO());
-#endif
                 case LaserType.M2_FIREFLY:
                     return new AsyncLaserWrapperSweepable(new IRLaserCtrlM2Firefly());
                 case LaserType.SYNCHROTRON:
@@ -348,14 +344,12 @@ namespace Lorvovia.IRLaserCtrl
                 case LaserType.VIRTUAL:
                     laserTypeForProperty = typeof(IRLaserCtrlVirtual);
                     break;
-#if !NO_BLOCK_SDK
                 case LaserType.BLOCK_IXROTOR15:
                     laserTypeForProperty = typeof(IRLaserCtrlBlockIXROTOR15);
                     break;
                 case LaserType.BLOCK_SELDERO:
                     laserTypeForProperty = typeof(IRLaserCtrlBlockSELDERO);
                     break;
-#endif
                 case LaserType.M2_FIREFLY:
                     laserTypeForProperty = typeof(IRLaserCtrlM2Firefly);
                     break;

@@ -15,10 +15,8 @@ namespace Lorvovia.IRLaserCtrl
     [XmlInclude(typeof(IRLaserCtrlDirectDrive.Configuration))]
     [XmlInclude(typeof(IRLaserCtrlDaylightSidekick.Configuration))]
     [XmlInclude(typeof(IRLaserCtrlAPECarmina.Configuration))]
-#if !NO_BLOCK_SDK
     [XmlInclude(typeof(IRLaserCtrlBlockIXROTOR15.Configuration))]
     [XmlInclude(typeof(IRLaserCtrlBlockSELDERO.Configuration))]
-#endif
     [XmlInclude(typeof(IRLaserCtrlM2Firefly.Configuration))]
     [XmlInclude(typeof(IRLaserCtrlSynchrotron.Configuration))]
     [XmlInclude(typeof(IRLaserCtrlMonoLux.Configuration))]
