@@ -547,6 +547,12 @@ namespace Lorvovia.IRLaserCtrl
         public Range DGEnabled { get; set; } = new Range();
 
         [XmlIgnore]
+        public bool DGEnabledSpecified
+        {
+            get { return DGEnabled != null && (DGEnabled.Min != 0.0 || DGEnabled.Max != 0.0); }
+        }
+
+        [XmlIgnore]
         public bool Suppress_m12Specified
         {
             get { return Suppress_m12; }
