@@ -36,6 +36,7 @@ namespace SELDERO.LaserController
                 PulsePeriod = "PT0.00001S",
                 LaserControlMode = LaserControlModeType.InternallyControlled,
                 LaserControlModeSpecified = true,
+                LaserTemperature = factory_.Tuners.Select(t => new UserSetttingsTypeTuner { Tuner = t.Tuner, Value = 17.0 }).ToArray(), // each tuner's set point, deg C
             };
         }
 

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using Lorvovia.IRLaserCtrl;
+using SELDERO.LaserController;
 using Xunit;
 using static Lorvovia.IRLaserCtrl.ConfigFileLaser;
 
@@ -213,6 +214,23 @@ namespace AnalysisStudio.Tests.IRLaser
                 Await(cb => laser.StartEmit(cb));
                 Assert.Contains(@"[PG:W0/S6667 F2/S1 M4/S321\PC", device.Received);
                 Assert.Contains(@"[NL:E0/S2\PC", device.Received);
+            }
+        }
+
+        [Fact]
+        public void BlockSELDERO_OnTheControllerStandIn_ConnectsAndTunes()
+        {
+            var url = "127.0.0.1:" + AnalysisStudio.Tests.SELDERO.SelderoProxyTests.FreePort();
+            using (var host = new LaserControllerHost("http://" + url + "/"))
+            {
+                WriteConfig(new IRLaserCtrlBlockSELDERO.Configuration { Name = "Block QCL", Stage = Stages(1000, 1800), URL = url });
+                var laser = Create(LaserType.BLOCK_SELDERO, "Block QCL");
+                Await(cb => laser.Connect(cb));
+                Assert.Equal(1500, Await<double>(cb => ((ILaserSweepable2)laser).Tune(1500, new ManualResetEvent(false), cb)));
+                Assert.Equal(1500, host.Laser.WaveNumber);
+                Assert.Equal(1200, Await<double>(cb => laser.SetWavelength(1200, cb))); // IXROTOR-15's tune, inherited
+                Assert.Equal(1200, host.Laser.WaveNumber);
+                laser.Disconnect();
             }
         }
 

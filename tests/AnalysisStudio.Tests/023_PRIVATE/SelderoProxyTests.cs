@@ -27,7 +27,7 @@ namespace AnalysisStudio.Tests.SELDERO
             host_.Dispose();
         }
 
-        static int FreePort()
+        internal static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();

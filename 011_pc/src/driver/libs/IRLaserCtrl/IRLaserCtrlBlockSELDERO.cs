@@ -286,7 +286,7 @@ namespace Lorvovia.IRLaserCtrl
                         var alarms = proxy.GetAlarms();
                         LogResult((alarms == null) || (alarms.Count < 1) ? "<none>" : string.Join(", ", alarms));
                         if (alarms == null || alarms.Count <= 0)
-                            return;
+                            break;
                         else
                             if (--retryTimeout <= 0)
                                 break;
