@@ -226,11 +226,14 @@ namespace AnalysisStudio.Tests.IRLaser
                 WriteConfig(new IRLaserCtrlBlockSELDERO.Configuration { Name = "Block QCL", Stage = Stages(1000, 1800), URL = url });
                 var laser = Create(LaserType.BLOCK_SELDERO, "Block QCL");
                 Await(cb => laser.Connect(cb));
+                Await(cb => laser.StartEmit(cb));
+                Assert.True(host.Laser.Firing);
                 Assert.Equal(1500, Await<double>(cb => ((ILaserSweepable2)laser).Tune(1500, new ManualResetEvent(false), cb)));
                 Assert.Equal(1500, host.Laser.WaveNumber);
                 Assert.Equal(1200, Await<double>(cb => laser.SetWavelength(1200, cb))); // IXROTOR-15's tune, inherited
                 Assert.Equal(1200, host.Laser.WaveNumber);
                 laser.Disconnect();
+                Assert.False(host.Laser.Firing);
             }
         }
 
