@@ -26,7 +26,6 @@ namespace AnalysisStudio.CantileverTune
     using Range = NationalInstruments.UI.Range;
     using DataTextBox = Lorvovia.Metric.Wpf.DataTextBox;
     using CantileverTuneConfig = Lorvovia.Config.CantileverTuneConfig;
-    using Range = NationalInstruments.UI.Range;
 
     /// <summary>
     /// Interaction logic for UtilityCantileverTuneWPF.xaml
