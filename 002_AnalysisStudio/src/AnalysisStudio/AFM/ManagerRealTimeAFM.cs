@@ -279,7 +279,7 @@ namespace AnalysisStudio.AFM
             return FindDetuneFrequency(offsetFraction, sweepData, sweepParams.Start, sweepParams.End);
         }
 
-        public double SweepAdjustStrengthUntilPeakValueWithinLimits(AnalysisStudio.Sweep.SweepParameters sweepParams, DataChannel acqDataChannel, WaitHandle cxEvent, double amplitudeMax_V, double amplitudeMin_V, int steps, Action<uint, DataChannel, double[]> rxDataPacketCallback_PlotData = null)
+        public double SweepAdjustStrengthUntilPeakValueWithinLimits(AnalysisStudio.Sweep.SweepParameters sweepParams, DataChannel acqDataChannel, WaitHandle cxEvent, double amplitudeMax_V, double amplitudeMin_V, int steps, Action<uint, DataChannel, double[]> rxDataPacketCallback = null)
         {
             double driveStrength = Controller.DriveAmplitude;
             Tuple<double, double> peak = new Tuple<double, double>(0, 0); // (frequency:Hz, amplitude:Volts)
@@ -287,7 +287,7 @@ namespace AnalysisStudio.AFM
 
             for (int iteration = 0; iteration < steps; ++iteration)
             {
-                peak = SweepAndFindPeak(sweepParams, cxEvent, iteration == 0 ? rxDataPacketCallback_PlotData : null);
+                peak = SweepAndFindPeak(sweepParams, cxEvent, iteration == 0 ? rxDataPacketCallback : null);
                 ampVolts = Lorvovia.Metric.DataValue.Convert(peak.Item2, Prefix.m, acqDataChannel.Prefix);
                 if (ampVolts > amplitudeMax_V)
                 {
@@ -690,7 +690,7 @@ namespace AnalysisStudio.AFM
             return actuators.ToArray();
         }
 
-        public void UnloadSample(WaitHandle cxEvent, Action<Exception> callback)
+        public void UnloadSample(WaitHandle cxEvent, Action<Exception> callback = null)
         {
             if(callback == null)
             {
@@ -752,7 +752,7 @@ namespace AnalysisStudio.AFM
             }
         }
 
-        public void LoadSample(WaitHandle cxEvent, Action<Exception> callback, bool restoreSampleZ = false)
+        public void LoadSample(WaitHandle cxEvent, Action<Exception> callback = null, bool restoreSampleZ = false)
         {
             if (callback == null)
             {

@@ -252,7 +252,7 @@ namespace AnalysisStudio
         /// Set a new objective.
         /// </summary>
         /// <param name="obj"></param>
-        public void SetObjective(ConfigFileVideo.ObjectiveLensDefinition obj, System.Threading.WaitHandle cxEvent, Action<Exception> callback)
+        public void SetObjective(ConfigFileVideo.ObjectiveLensDefinition obj, System.Threading.WaitHandle cxEvent, Action<Exception> callback = null)
         {
             m_toolBoxVideo.SetObjective(obj, cxEvent, callback);
         }
