@@ -20,7 +20,7 @@ namespace AnalysisStudio
         this.m_gbChannelVisibility = new Lorvovia.Controls.ControlTAGroupBox();
         this.ctrlChannelVisibility = new AnalysisStudio.Controls.ControlChannelVisibility();
         this.m_gbSpectraList = new Lorvovia.Controls.ControlTAGroupBox();
-        this.m_tvSpectra = new AnalysisStudio.Controls.ControlDataTree();
+        this.m_tvSpectra = new ControlDataTree();
         this.m_ilSignalTree = new System.Windows.Forms.ImageList(this.components);
         this.m_gbBackgroundOptions = new Lorvovia.Controls.ControlTAGroupBox();
         this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();

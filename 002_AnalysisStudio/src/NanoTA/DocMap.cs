@@ -122,7 +122,7 @@ namespace AnalysisStudio.NanoTA
 			m_tmpPeakFindCtrls.FitWidth = 0.01;
 			m_tmpPeakFind.MapMode = true;
 			m_tmpPeakFind.MapMode = true;
-			m_tmpPeakFindCtrls.XMetric = (this.Calibrated) ? Metric.Metric.Celsius : Metric.Metric.Volt;
+			m_tmpPeakFindCtrls.XMetric = (this.Calibrated) ? Lorvovia.Metric.Metric.Celsius : Lorvovia.Metric.Metric.Volt;
 			m_tmpPeakFindCtrls.UpdateParameters += new Lorvovia.PlugIns.Analysis.ControlParameters.UpdateParametersHandler(m_tmpPeakFindCtrls_UpdateParameters);
 
 			// Initializing map configuration.
@@ -446,15 +446,15 @@ namespace AnalysisStudio.NanoTA
 				// draw deltaT
 				this.m_graph.XAxes[0].Caption = "Heating Temperature (C)";
 				foreach (PlotObjectHeightMap heightmap in m_map.HeightMaps) {
-					heightmap.Units = Metric.Metric.Celsius; // by virtue of being an axd calibrated TTM
-					heightmap.UnitPrefix = Metric.Prefix.None;
+					heightmap.Units = Lorvovia.Metric.Metric.Celsius; // by virtue of being an axd calibrated TTM
+					heightmap.UnitPrefix = Lorvovia.Metric.Prefix.None;
 				}
 			} else {
 				// draw V
 				this.m_graph.XAxes[0].Caption = "Heating Voltage (V)";
 				foreach (PlotObjectHeightMap heightmap in m_map.HeightMaps) {
-					heightmap.Units = Metric.Metric.Volt;
-					heightmap.UnitPrefix = Metric.Prefix.None;
+					heightmap.Units = Lorvovia.Metric.Metric.Volt;
+					heightmap.UnitPrefix = Lorvovia.Metric.Prefix.None;
 				}
 			}
 			m_map.UpdateChannelUnits();
@@ -831,7 +831,7 @@ namespace AnalysisStudio.NanoTA
 
 			m_updating = true; // this is added to prevent SyncAllInputParamsToControls() from potentially calling the Update Controller handler and thus performing unnecessary calculations
 			m_tmpPeakFindCtrls.UpdateParameters -= new Lorvovia.PlugIns.Analysis.ControlParameters.UpdateParametersHandler(m_tmpPeakFindCtrls_UpdateParameters);
-			m_tmpPeakFindCtrls.XMetric = (this.Calibrated) ? Metric.Metric.Celsius : Metric.Metric.Volt;
+			m_tmpPeakFindCtrls.XMetric = (this.Calibrated) ? Lorvovia.Metric.Metric.Celsius : Lorvovia.Metric.Metric.Volt;
 			m_tmpPeakFindCtrls.UpdateParameters += new Lorvovia.PlugIns.Analysis.ControlParameters.UpdateParametersHandler(m_tmpPeakFindCtrls_UpdateParameters);
 			m_updating = false;
 
@@ -996,7 +996,7 @@ namespace AnalysisStudio.NanoTA
 				plugInData.Resolution = 1 / waveform.DefaultIncrement;
 				plugInData.Start = waveform.DefaultStart;
 				plugInData.DrawColor = waveform.LineColor;
-				plugInData.YUnits = new DataUnit(Metric.Metric.None, Prefix.None);
+				plugInData.YUnits = new DataUnit(Lorvovia.Metric.Metric.None, Prefix.None);
 				string yaxisLabel = waveform.YAxis.Caption;
 				int inx = yaxisLabel.IndexOf('(');
 				if (inx >= 0 && yaxisLabel.Length > inx + 1) {
@@ -1007,7 +1007,7 @@ namespace AnalysisStudio.NanoTA
 						plugInData.YUnits = new DataUnit(yaxisLabel.Substring(0, inx));
 					}
 				}
-				plugInData.XUnits = (this.Calibrated) ? new DataUnit(Metric.Metric.Celsius) : new DataUnit(Metric.Metric.Volt);
+				plugInData.XUnits = (this.Calibrated) ? new DataUnit(Lorvovia.Metric.Metric.Celsius) : new DataUnit(Lorvovia.Metric.Metric.Volt);
 				plugInData.DataTypeLabel = waveform.YAxis.Caption;
 				plugInData.XLabel = waveform.XAxis.Caption;
 				this.xAxisLabel = waveform.XAxis.Caption;

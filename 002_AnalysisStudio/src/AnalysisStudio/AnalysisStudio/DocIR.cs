@@ -22,6 +22,8 @@ using AnalysisStudio.BroadbandFTIR;
 using BFTIR = AnalysisStudio.BroadbandFTIR;
 using static Lorvovia.Utilities.MessageBox;
 using Lorvovia.AFMAutomation;
+using Lorvovia.PlugIns;
+using Lorvovia.Plot;
 
 namespace AnalysisStudio
 {

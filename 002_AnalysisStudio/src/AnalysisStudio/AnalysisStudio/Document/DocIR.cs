@@ -16,6 +16,7 @@ using Lorvovia.Data;
 using NationalInstruments.UI;
 using static Lorvovia.Config.ConfigFileNanoIR;
 using Lorvovia.Metric;
+using Lorvovia.PlugIns;
 using AnalysisStudio.Controls;
 using AnalysisStudio.SNOM;
 using AnalysisStudio.BroadbandFTIR;

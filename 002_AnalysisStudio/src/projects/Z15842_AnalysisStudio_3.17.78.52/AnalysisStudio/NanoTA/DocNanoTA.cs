@@ -1522,14 +1522,14 @@ namespace AnalysisStudio.NanoTA
                 if (type == SignalTreeNodeType.WAVEFORM)
                 {
                     if (HasNuDMASettings(node.Name))
-                        Program.LoadObjectIntoPropertyEditor(new AnalysisStudio.NuDMA.PropertyView.PropertyViewNuDMAPlot(node, this));
+                        Program.LoadObjectIntoPropertyEditor(new PropertyViewNuDMAPlot(node, this));
                     else if (HasAFMSettings(node.Name))
-                        Program.LoadObjectIntoPropertyEditor(new PropertyView.PropertyViewNanoTAVestaPlot(node, this));
+                        Program.LoadObjectIntoPropertyEditor(new PropertyViewNanoTAVestaPlot(node, this));
                     else
-                        Program.LoadObjectIntoPropertyEditor(new PropertyView.PropertyViewNanoTAPlot(node, this));
+                        Program.LoadObjectIntoPropertyEditor(new PropertyViewNanoTAPlot(node, this));
                 }
                 else if (type == SignalTreeNodeType.CURSOR)
-                    Program.LoadObjectIntoPropertyEditor(new PropertyView.PropertyViewNanoTACursor((XYCursor)node.Tag));
+                    Program.LoadObjectIntoPropertyEditor(new PropertyViewNanoTACursor((XYCursor)node.Tag));
                 else Program.ClearPropertyEditor();
             }
             else Program.ClearPropertyEditor();
@@ -1539,19 +1539,19 @@ namespace AnalysisStudio.NanoTA
         private HeightMapPropertyView SelectPropertyView(PlotObjectHeightMap obj)
         {
             if (obj.Tags.FirstOrDefault(tag => string.Equals(tag.Name, "LCRPeakTrackEnabled")) != null)
-                return new AnalysisStudio.NanoIR3.Sweep.AFM.PropertyView.LCRHeightMapPropertyView(obj);
+                return new LCRHeightMapPropertyView(obj);
 
             if (obj.Tags.FirstOrDefault(tag => string.Equals(tag.Name, "KPFMFrequency")) != null)
-                return new AnalysisStudio.AFM.KPFM.PropertyView.KPFMHeightMapPropertyView(obj);
+                return new KPFMHeightMapPropertyView(obj);
 
 	        if (obj.Tags.FirstOrDefault(tag => string.Equals(tag.Name, "CAFMEnabled")) != null)
-                return new AnalysisStudio.NanoIR3.Sweep.AFM.PropertyView.CAFMHeightMapPropertyView(obj);
+                return new CAFMHeightMapPropertyView(obj);
 
             if (obj.Tags.FirstOrDefault(tag => string.Equals(tag.Name, "IRWavenumber")) != null)
-                return new AnalysisStudio.NanoIR.PropertyView.IRHeightMapPropertyView(obj);
+                return new IRHeightMapPropertyView(obj);
 
             if (obj.Tags.FirstOrDefault(tag => string.Equals(tag.Name, "SNOMWavenumber")) != null)
-                return new AnalysisStudio.NanoIR.PropertyView.SNOMHeightMapPropertyView(obj);
+                return new SNOMHeightMapPropertyView(obj);
 
             return new HeightMapPropertyView(obj);
         }
@@ -2858,9 +2858,9 @@ namespace AnalysisStudio.NanoTA
         #region Property Modify
         public override void PropertyValueModify(object s, PropertyValueChangedEventArgs e)
         {
-            if (s is AnalysisStudio.NanoTA.PropertyView.PropertyViewNanoTAPlot)
+            if (s is PropertyViewNanoTAPlot)
             {
-                TreeNode node = ((AnalysisStudio.NanoTA.PropertyView.PropertyViewNanoTAPlot)s).GetPlotNode();
+                TreeNode node = ((PropertyViewNanoTAPlot)s).GetPlotNode();
                 if (e.ChangedItem.Label == "Color" && e.ChangedItem.Value is Color)
                 {
                     m_map.UpdateMarkerColor(node.Name, (Color)e.ChangedItem.Value);
@@ -3268,7 +3268,7 @@ namespace AnalysisStudio.NanoTA
                 if (m_dataTree.SelectedNodes.Count == 1 &&
                     GetNodeType(m_dataTree.SelectedNodes[0]) == SignalTreeNodeType.WAVEFORM)
                 {
-                    m_copyPropertyView = new PropertyView.WaveformPropertyView(
+                    m_copyPropertyView = new WaveformPropertyView(
                         (WaveformPlot)m_dataTree.SelectedNodes[0].Tag);
                 }
             }
@@ -3480,7 +3480,7 @@ namespace AnalysisStudio.NanoTA
             Lorvovia.AXD.AFMUIChannel afmChannel2 = new Lorvovia.AXD.AFMUIChannel();
             this.m_splitContainerTA = new System.Windows.Forms.SplitContainer();
             this.m_gbRampList = new Lorvovia.Controls.ControlTAGroupBox();
-            this.m_dataTree = new AnalysisStudio.NanoTA.ControlDataTree();
+            this.m_dataTree = new ControlDataTree();
             this.m_ilSignalTree = new System.Windows.Forms.ImageList(this.components);
             this.m_gbChannelVisibility = new Lorvovia.Controls.ControlTAGroupBox();
             this.m_ctrlChannelVisibility = new AnalysisStudio.Controls.ControlChannelVisibility();
