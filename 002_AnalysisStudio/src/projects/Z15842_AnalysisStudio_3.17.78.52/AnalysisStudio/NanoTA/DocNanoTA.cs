@@ -1295,7 +1295,7 @@ namespace AnalysisStudio.NanoTA
                     return;
                 }
             }
-            else if (srcDoc is DocHyperspectral || srcDoc is DocHyperspectral3)
+            else if (srcDoc is DocHyperspectral3)
             {
                 foreach (DataChannel channel in srcDoc.HyperDataChannels)
                     m_map.AddChannel(channel);
