@@ -1,4 +1,6 @@
 using System.Xml.Serialization;
+using Lorvovia.Interferometers;
+using static Lorvovia.Interferometers.InterferometerSimulator;
 using static AnalysisStudio.NanoIR.UtilityIROptimizeWPF;
 
 namespace Lorvovia.Config
