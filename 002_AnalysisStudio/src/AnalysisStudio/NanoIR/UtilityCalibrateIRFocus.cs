@@ -271,7 +271,7 @@ namespace AnalysisStudio.NanoIR
                     m_cxLaserEvent.Reset();
 
                     // Start the laser emissions
-                    m_rtManagerNanoIR.IR6455.setMode(Ir6455Usb.Mode.Pulsed);
+                    m_rtManagerNanoIR.IR6455.setMode(Lorvovia.Ir6455Usb.Mode.Pulsed);
                     m_rtManagerNanoIR.IRStartLaser(TimeSpan.FromSeconds(10), m_cxLaserEvent);
 
                 }
@@ -343,7 +343,7 @@ namespace AnalysisStudio.NanoIR
         {
             try
             {
-                if (channel == Ir6455Usb.CoAverageChannel.DetectorChanA)
+                if (channel == Lorvovia.Ir6455Usb.CoAverageChannel.DetectorChanA)
                 {
                     m_defMeter.Value = CalculatePeakToPeakAmplitude(data);
                 }
@@ -378,7 +378,7 @@ namespace AnalysisStudio.NanoIR
                 m_cxLaserEvent.Reset();
 
                 // Start the laser emissions
-                m_rtManagerNanoIR.IR6455.setMode(Ir6455Usb.Mode.Pulsed);
+                m_rtManagerNanoIR.IR6455.setMode(Lorvovia.Ir6455Usb.Mode.Pulsed);
                 m_rtManagerNanoIR.IRStartLaser(
                     m_cxLaserEvent,
                     ex =>

@@ -16,6 +16,8 @@ using System.Linq.Expressions;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using Lorvovia.PlugIns.Analysis;
+using Lorvovia.PlugIns;
 
 #endregion
 

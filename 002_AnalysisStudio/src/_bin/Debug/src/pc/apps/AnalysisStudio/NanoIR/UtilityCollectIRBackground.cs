@@ -19,6 +19,7 @@ using System;
 using AnalysisStudio.Document.Calibration;
 
 using NationalInstruments;
+using Lorvovia.PlugIns;
 
 namespace AnalysisStudio.NanoIR
 { 
