@@ -28,6 +28,13 @@ namespace Lorvovia.Stage
         private object m_zComObj = null;
         private object m_oaComObj = null;
 
+        // COM exists only on Windows: under Mono the automation objects are the .NET types named by their ProgID
+        // (the NanoScope stand-in, assembly Nanoscope.Automation), as in Lorvovia.AFMAutomation.Nanoscope.
+        private static Type ComType(string progId)
+        {
+            return Type.GetType("Mono.Runtime") == null ? Type.GetTypeFromProgID(progId) : Type.GetType(progId + ", Nanoscope.Automation");
+        }
+
         public override void Dispose()
         {
         }
@@ -36,7 +43,7 @@ namespace Lorvovia.Stage
         {
             try
             {
-                Type type = Type.GetTypeFromProgID("Nanoscope.zApi");
+                Type type = ComType("Nanoscope.zApi");
                 m_zComObj = Activator.CreateInstance(type);
             }
             catch
@@ -49,7 +56,7 @@ namespace Lorvovia.Stage
             // Open Architecture may not be installed, but initialize if it is present.
             try
             {
-                Type type = Type.GetTypeFromProgID("Nanoscope.OpenArchitecture");
+                Type type = ComType("Nanoscope.OpenArchitecture");
                 m_oaComObj = Activator.CreateInstance(type);
             }
             catch
@@ -197,6 +204,6 @@ namespace Lorvovia.Stage
         public void WriteLine<T>(T packet) { lock (Port) { Port.WriteLine(packet.ToString()); } }
         public void Write<T>(T packet) { lock (Port) { Port.Write(packet.ToString()); } }
         public string ReadLine() { lock (Port) { return (Port.ReadLine()); } }
-        public string ReadExisting() { lock (Port) { return (Port.ReadExisting()); } }
+        public string ReadExisting() { lock (Port) { return (Port.BytesToRead > 0 ? Port.ReadExisting() : string.Empty); } } // Mono times out reading nothing
     }
 }
