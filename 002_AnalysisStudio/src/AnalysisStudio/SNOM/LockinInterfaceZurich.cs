@@ -836,7 +836,7 @@ namespace AnalysisStudio.SNOM
             }
         }
 
-        void INanoIRProviderLS.Start(IEnumerable<Lorvovia.Data.DataChannel> acqChannels, int numPoints, double timeConstantSec, double delaySec, AcqTrigger triggerOpt, int numIterations, int skipDataCount,
+        void INanoIRProviderLS.Start(IEnumerable<Lorvovia.Data.DataChannel> acqChannels, int numPoints, double timeConstantSec, double delaySec, NanoIR.AcqTrigger triggerOpt, int numIterations, int skipDataCount,
             int trigSubsample)
         {
             if (Lorvovia.Data.DataChannel.CompoundChannels(acqChannels).Any())
@@ -858,13 +858,13 @@ namespace AnalysisStudio.SNOM
 
             switch (triggerOpt)
             {
-                case AcqTrigger.None:
+                case NanoIR.AcqTrigger.None:
                     if (0 == timeConstantSec)
                         throw new ArgumentOutOfRangeException(nameof(timeConstantSec), "Triggerless data acquisition may not have zero time constant.");
                     this.SetupTriggeredAcq(1 / timeConstantSec, numIterations * numPoints + skipDataCount, acqChannels, AFM.TriggerIn.Soft);
                     break;
 
-                case AcqTrigger.DataPoint:
+                case NanoIR.AcqTrigger.DataPoint:
                     var tgIn = AFM.TriggerIn.TTL0;
                     var tgEdge = AFM.TTLEdge.Rising;
                     if (ConfigFile<ConfigFileHardware>.Config.ZurichConfig != null)
@@ -876,7 +876,7 @@ namespace AnalysisStudio.SNOM
                     this.SetupTriggeredAcq(numIterations * numPoints + skipDataCount, acqChannels, tgIn, tgEdge);
                     break;
 
-                case AcqTrigger.AcqStart:
+                case NanoIR.AcqTrigger.AcqStart:
                     throw new NotSupportedException("Cannot use the 'AcqStart' option with this external lockin.");
             }
         }

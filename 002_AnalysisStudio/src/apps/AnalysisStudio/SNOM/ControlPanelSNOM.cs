@@ -21,7 +21,7 @@ using System.Runtime.CompilerServices;
 
 namespace AnalysisStudio.SNOM
 {
-    public partial class ControlPanelSNOM : AnalysisStudio.ControlPanel, IRealtimeComponent, IRegistryPersistence, IArrayController2, IArrayControllerBase, Lorvovia.ZurichReader.ISNOMInterferogramConsumer, Lorvovia.ZurichReader.ISNOMConsumer, Lorvovia.ZurichReader.IPointSpectraConsumer, Lorvovia.ZurichReader.ISNOMBroadbandConsumer
+    public partial class ControlPanelSNOM : AnalysisStudio.ControlPanel, IRealtimeComponent, IRegistryPersistence, IArrayController2, IArrayControllerBase, ISNOMInterferogramConsumer, ISNOMConsumer, IPointSpectraConsumer, ISNOMBroadbandConsumer
     {
         #region Events/Delegates
         private void ControlPanelSNOM_EnabledChanged(object sender, EventArgs e)

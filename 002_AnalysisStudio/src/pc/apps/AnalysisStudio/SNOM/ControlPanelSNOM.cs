@@ -19,6 +19,7 @@ using System.Collections.Concurrent;
 
 using AnalysisStudio;
 using AnalysisStudio.Actuators;
+using AnalysisStudio.NanoIR;
 
 namespace AnalysisStudio.SNOM
 {

@@ -18,7 +18,9 @@ namespace AnalysisStudio.Sweep
 			DIO0_High = 0x10,
 			DIO0_Low = 0x20,
 			DIO1_High = 0x40,
-			DIO1_Low = 0x80
+			DIO1_Low = 0x80,
+			DIO16_Rising = 0x100,
+			DIO17_Rising = 0x400
 		}
 
 		private Lorvovia.Zurich.ZurichAPI zi = null;
