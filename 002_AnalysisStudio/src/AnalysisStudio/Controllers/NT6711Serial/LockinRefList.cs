@@ -45,6 +45,24 @@ namespace AnalysisStudio
     }
 
     /// <summary>
+    /// The lock-in inputs the IR-6455 offers.
+    /// </summary>
+    public static class LockinInputList
+    {
+        public static readonly List<LockinInputDefinition> Items = new List<LockinInputDefinition>
+        {
+            new LockinInputDefinition("Deflection", LOCKIN_INPUT.DEFLECTION),
+            new LockinInputDefinition("Lateral", LOCKIN_INPUT.LATERAL),
+            new LockinInputDefinition("HSADC3", LOCKIN_INPUT.HSADC3),
+        };
+
+        public static LockinInputDefinition Get(LOCKIN_INPUT input)
+        {
+            return Items.First(item => item.Input == input);
+        }
+    }
+
+    /// <summary>
     /// A lock-in time constant mode as shown in a list.
     /// </summary>
     public class LockinTcModeDefinition
