@@ -978,7 +978,7 @@ namespace AnalysisStudio.LCR
 						throw new Exception("bad sweep parameters");
 					}
 					rtDirector.AFM.CoerceAFMMode(AnalysisStudio.AFM.AFMMode.LCR);
-					rtDirector.Sweep.StartSweep(sweepParameters, renderOnly: false);
+					rtDirector.Sweep.StartSweep(sweepParameters);
 				}
 				catch (Exception e)
 				{

@@ -12,6 +12,8 @@ namespace AnalysisStudio.SNOM
         {
             DataRate,
             DistanceSync,
+            TemporalVelocity = DataRate,
+            SpatialVelocity = DistanceSync,
         }
 
         private System.ComponentModel.IContainer components;

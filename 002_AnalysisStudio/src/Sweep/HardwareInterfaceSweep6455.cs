@@ -73,7 +73,7 @@ namespace AnalysisStudio.Sweep
 
             var eofTTL = eof;
 
-            m_irUsb.syncTTLConfigure(SyncTrigger.ExpEndOfFile, eofTTL.Enabled, eofTTL.GetPin(), eofTTL.PulseWidth.ConvertValue(Prefix.Milli), useForceCurveTrigger);
+            m_irUsb.syncTTLConfigure(SyncTrigger.EndOfFrame, eofTTL.Enabled, eofTTL.GetPin(), eofTTL.PulseWidth.ConvertValue(Prefix.Milli), useForceCurveTrigger);
 
             // Check if TTL Pulse config is null to prevent crash
             var eol = ConfigFile<ConfigFileIR6455>.Config.PulseEOL;
@@ -86,10 +86,10 @@ namespace AnalysisStudio.Sweep
 
             var eolTTL = eol;
 
-            m_irUsb.syncTTLConfigure(SyncTrigger.ExpEndOfSweepLine, eolTTL.IsEnabled(), eolTTL.GetPin(), eolTTL.PulseWidth.ConvertValue(Prefix.Milli), useForceCurveTrigger);
+            m_irUsb.syncTTLConfigure(SyncTrigger.ScanLine, eolTTL.IsEnabled(), eolTTL.GetPin(), eolTTL.PulseWidth.ConvertValue(Prefix.Milli), useForceCurveTrigger);
 
-            m_irUsb.syncTTLConfigure(SyncTrigger.ForceCurveStart, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.EnabledForceCurve, 0, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.PulseWidthMsec, useForceCurveTrigger);
-            m_irUsb.syncTTLConfigure(SyncTrigger.DataCaptureStart, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.EnabledDataAcq, 0, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.PulseWidthMsec, useForceCurveTrigger);
+            m_irUsb.syncTTLConfigure(SyncTrigger.ForceCurve, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.EnabledForceCurve, 0, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.PulseWidthMsec, useForceCurveTrigger);
+            m_irUsb.syncTTLConfigure(SyncTrigger.DataAcq, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.EnabledDataAcq, 0, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.PulseWidthMsec, useForceCurveTrigger);
         }
 
         void ISweepProvider.Start(Lorvovia.Data.DataChannel sweepChannel, double sweepStart, double sweepEnd, TimeSpan sweepTime, int resolution, IEnumerable<DataChannel> acqChannels, bool biDirectional, int numIterations)
@@ -135,9 +135,9 @@ namespace AnalysisStudio.Sweep
                 m_irUsb.sweepSetDeflectionMax(10, 10);
 
                 // Set all triggers to none.
-                for (var trigger = SweepTrigger.Trigger1; trigger < SweepTrigger.NumChannels; trigger++)
+                for (var trigger = SweepTrigger.Trig1; trigger < SweepTrigger.NumTriggers; trigger++)
                 {
-                    m_irUsb.sweepSetTrigger(trigger, SweepTriggerMode.None, TriggerPolarity.Falling, string.Empty, 0.0);
+                    m_irUsb.sweepSetTrigger(trigger, SweepTriggerMode.Disabled, TriggerPolarity.Falling, string.Empty, 0.0);
                 }
 
                 var scanRate = (resolution - 1) / sweepTime.TotalSeconds;

@@ -15,7 +15,7 @@ namespace AnalysisStudio.Actuators
         double Position { get; }        
         bool IsMoving { get; }
         void MoveTo(double position);        
-        void WaitStopped(TimeSpan timeout, System.Threading.WaitHandle cxEvent);
+        void WaitStopped(TimeSpan timeout, System.Threading.WaitHandle cxEvent = null);
         void Stop();
         IStep[] StepControl { get;  }
         void StepPos(IStep step);

@@ -215,7 +215,7 @@ namespace AnalysisStudio.Actuators
 		///     The motor scale to set as active.
 		/// </param>
 		/// <remarks></remarks>
-		public bool SetMode(ReferenceMirrorMotorScale mode, WaitHandle cxEvent)
+		public bool SetMode(ReferenceMirrorMotorScale mode, WaitHandle cxEvent = null)
 		{
 			var oldMode = CurrentMode;
 

@@ -449,7 +449,7 @@ namespace AnalysisStudio.SNOM
                         InterferogramParameters interfParms = this.GetInterferogramParameters();
                         if (rtDirector.SNOM.IsBroadbandSpectraReady)
                         {
-                            if (this.GetBroadbandReferenceStatus() == ControlPanelSNOMSettings.BroadbandReferenceStatus.NoFile && !ShowRawSpectra)
+                            if (this.GetBroadbandReferenceStatus() == RefStatus.NotLoaded && !ShowRawSpectra)
                             {
                                 DialogResult notRefResult = MessageBox.Show("No data will be visible. Without a reference only raw spectrum data can be acquired, but this is set to not be displayed. Would you like to set raw spectra to be displayed.",
                                     "Data", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);

@@ -320,7 +320,7 @@ namespace AnalysisStudio.SNOM
 
 			if (rtDirector.Actuators.ReferenceMirrorMotorManager != null)
 			{
-				ReferenceMirrorMotorScale refMirrorMode = rtDirector.SNOM.IsNarrowband ? ReferenceMirrorMotorScale.Micrometer : ReferenceMirrorMotorScale.Millimeter;
+				ReferenceMirrorMotorScale refMirrorMode = rtDirector.SNOM.IsNarrowband ? ReferenceMirrorMotorScale.Fine : ReferenceMirrorMotorScale.Coarse;
 				rtDirector.Actuators.ReferenceMirrorMotorManager.SetMode(refMirrorMode, cxEvent);
 			}
 		}

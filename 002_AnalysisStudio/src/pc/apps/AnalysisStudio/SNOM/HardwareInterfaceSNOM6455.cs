@@ -69,11 +69,11 @@ namespace AnalysisStudio.SNOM
 			switch (value)
 			{
 				case AcqTrigger.AcqStart:
-					return AcqTriggerOption.IR6455ACQTRIG_ACQSTART;
+					return AcqTriggerOption.AcqStart;
 				case AcqTrigger.DataPoint:
-					return AcqTriggerOption.IR6455ACQTRIG_DATAPOINT;
+					return AcqTriggerOption.DataPoint;
 				case AcqTrigger.None:
-					return AcqTriggerOption.IR6455ACQTRIG_NONE;
+					return AcqTriggerOption.None;
 				default:
 					throw new ArgumentOutOfRangeException();
 			}
@@ -269,8 +269,8 @@ namespace AnalysisStudio.SNOM
 				}
 
 				Controller.acqSetup(acqPoints, 1 / dataRate, 1 / dataRate,
-					Convert(triggerOpt), TriggerSource.IR6455TRIG_INTERNAL,
-					TriggerEdge.IR6455TRIG_RISING, 1);
+					Convert(triggerOpt), TriggerSource.Soft,
+					TriggerEdge.Rising, 1);
 				Controller.acqStart(1);
 			}
 			catch (Exception ex)

@@ -5,6 +5,8 @@ using Lorvovia.Config;
 using Lorvovia.Data;
 using Lorvovia.IRLaserCtrl;
 using Lorvovia.Metric;
+using Lorvovia.PlugIns;
+using Lorvovia.PlugIns.Analysis;
 using AnalysisStudio.Actuators;
 using AnalysisStudio.AFM;
 using AnalysisStudio.Controls;
@@ -890,7 +892,7 @@ namespace AnalysisStudio.SNOM
         {
             get
             {
-                return IRLaser != null && IRLaser.LaserCtrl != null ? IRLaser.LaserCtrl.GetBandwidth() : Lorvovia.IRLaserCtrl.Bandwidth.Narrow;
+                return IRLaser != null && IRLaser.LaserCtrl != null ? IRLaser.LaserCtrl.GetBandwidth() : Lorvovia.IRLaserCtrl.Bandwidth.Narrowband;
             }
         }
 
@@ -906,7 +908,7 @@ namespace AnalysisStudio.SNOM
         {
             get
             {
-                return this.IsBandwidthSupported(Lorvovia.IRLaserCtrl.Bandwidth.Narrow);
+                return this.IsBandwidthSupported(Lorvovia.IRLaserCtrl.Bandwidth.Narrowband);
             }
         }
 
@@ -935,7 +937,7 @@ namespace AnalysisStudio.SNOM
         {
             get
             {
-                return CurrentBandwidth == Bandwidth.Narrow;
+                return CurrentBandwidth == Bandwidth.Narrowband;
             }
         }
 
@@ -1433,7 +1435,7 @@ namespace AnalysisStudio.SNOM
                     if (useZurich)
                     {
                         if (!interfParms.PositionSyncEnabled && Lorvovia.Config.ControllerConfig.IR6455 == m_rtDirector.HardwareConfig.Controller)
-                            m_rtDirector.Hardware.IR6455.syncTTLConfigure(Lorvovia.Ir6455Usb.SyncTrigger.NonSync, false, 0, 0, false);
+                            m_rtDirector.Hardware.IR6455.syncTTLConfigure((Lorvovia.Ir6455Usb.SyncTrigger)0, false, 0, 0, false);
                     }
 
                     // wait for acquisition to move to next channel
