@@ -1,0 +1,1529 @@
+namespace AnalysisStudio.SNOM
+{
+	partial class ControlPanelSNOM
+	{
+		#region Component Designer generated code
+
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+			this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
+			this.clickToolStrip1 = new AnalysisStudio.Controls.ClickToolStrip();
+			this.buttonStartLaser = new System.Windows.Forms.ToolStripButton();
+			this.buttonStopLaser = new System.Windows.Forms.ToolStripButton();
+			this.buttonOptimize = new System.Windows.Forms.ToolStripButton();
+			this.buttonOptimize2 = new System.Windows.Forms.ToolStripButton();
+			this.cbSNOMMode = new System.Windows.Forms.ToolStripComboBox();
+			this.gbSpectra = new Lorvovia.Controls.ControlTAGroupBox();
+			this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
+			this.paramWavenumber = new System.Windows.Forms.TableLayoutPanel();
+			this.label1 = new System.Windows.Forms.Label();
+			this.tbWavenumber = new Lorvovia.Metric.DataTextBox();
+			this.paramLaserPower = new System.Windows.Forms.TableLayoutPanel();
+			this.label2 = new System.Windows.Forms.Label();
+			this.tbLaserPower = new Lorvovia.Metric.DataTextBox();
+			this.paramLaserPowerDiscrete = new System.Windows.Forms.TableLayoutPanel();
+			this.label4 = new System.Windows.Forms.Label();
+			this.cbLaserPowerDiscrete = new System.Windows.Forms.ComboBox();
+			this.paramPolarization = new System.Windows.Forms.TableLayoutPanel();
+			this.tbPolarization = new Lorvovia.Metric.DataTextBox();
+			this.lblPolarization = new System.Windows.Forms.Label();
+			this.paramPolarizationDiscrete = new System.Windows.Forms.TableLayoutPanel();
+			this.label29 = new System.Windows.Forms.Label();
+			this.cbPolarizationDiscrete = new System.Windows.Forms.ComboBox();
+			this.gbGeneral = new Lorvovia.Controls.ControlTAGroupBox();
+			this.flowLayoutPanel2 = new System.Windows.Forms.FlowLayoutPanel();
+			this.paramLaserStatus = new System.Windows.Forms.TableLayoutPanel();
+			this.labelLaserStatus = new System.Windows.Forms.Label();
+			this.gbInterferogram = new Lorvovia.Controls.ControlTAGroupBox();
+			this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
+			this.graphInterferogram = new Lorvovia.Controls.ControlTAGraph();
+			this.tableLayoutPanel3 = new System.Windows.Forms.TableLayoutPanel();
+			this.label12 = new System.Windows.Forms.Label();
+			this.ledLaser = new Lorvovia.Controls.ControlTAMeterBar();
+			this.paramImagingEnabled = new System.Windows.Forms.TableLayoutPanel();
+			this.chkImagingEnabled = new System.Windows.Forms.CheckBox();
+			this.label15 = new System.Windows.Forms.Label();
+			this.paramTimeConstant = new System.Windows.Forms.TableLayoutPanel();
+			this.tbTimeConstant = new Lorvovia.Metric.DataTextBox();
+			this.label3 = new System.Windows.Forms.Label();
+			this.paramRefPos = new System.Windows.Forms.TableLayoutPanel();
+			this.tbReferencePos = new Lorvovia.Metric.DataTextBox();
+			this.label6 = new System.Windows.Forms.Label();
+			this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+			this.toolStripButtonSweep = new System.Windows.Forms.ToolStripButton();
+			this.toolStripButtonAbort = new System.Windows.Forms.ToolStripButton();
+			this.toolStripButtonCapture = new System.Windows.Forms.ToolStripButton();
+			this.toolStripButtonSettings = new System.Windows.Forms.ToolStripButton();
+			this.signalMeter = new Lorvovia.Controls.IRPowerMeter();
+			this.labelMeter = new System.Windows.Forms.Label();
+			this.buttonMeterReset = new System.Windows.Forms.Button();
+			this.paramIRFocus = new System.Windows.Forms.TableLayoutPanel();
+			this.buttonIRFocusDn = new System.Windows.Forms.Button();
+			this.buttonIRFocusUp = new System.Windows.Forms.Button();
+			this.labelIRFocusPos = new System.Windows.Forms.Label();
+			this.label27 = new System.Windows.Forms.Label();
+			this.toolStripButtonContinuous = new System.Windows.Forms.ToolStripButton();
+			this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+			this.tableLayoutPanel4 = new System.Windows.Forms.TableLayoutPanel();
+			this.layoutSpectra = new System.Windows.Forms.FlowLayoutPanel();
+			this.m_paramSpectraSize = new System.Windows.Forms.TableLayoutPanel();
+			this.label9 = new System.Windows.Forms.Label();
+			this.rbResPt = new System.Windows.Forms.RadioButton();
+			this.tbSpectraSize = new Lorvovia.Metric.DataTextBox();
+			this.m_paramSpectraPointRes = new System.Windows.Forms.TableLayoutPanel();
+			this.tbSpectraPointRes = new Lorvovia.Metric.DataTextBox();
+			this.rbSpectraPointRes = new System.Windows.Forms.RadioButton();
+			this.m_labelSpectraPointRes = new System.Windows.Forms.Label();
+			this.m_paramStartWavenumber = new System.Windows.Forms.TableLayoutPanel();
+			this.label8 = new System.Windows.Forms.Label();
+			this.tbStartWavenumber = new Lorvovia.Metric.DataTextBox();
+			this.m_paramEndWavenumber = new System.Windows.Forms.TableLayoutPanel();
+			this.label13 = new System.Windows.Forms.Label();
+			this.tbEndWavenumber = new Lorvovia.Metric.DataTextBox();
+			this.m_paramMultiInfo1 = new System.Windows.Forms.TableLayoutPanel();
+			this.m_labelMultiInfo1 = new System.Windows.Forms.Label();
+			this.m_paramMultiInfo2 = new System.Windows.Forms.TableLayoutPanel();
+			this.m_labelMultiInfo2 = new System.Windows.Forms.Label();
+			this.m_paramMultiInfo3 = new System.Windows.Forms.TableLayoutPanel();
+			this.m_labelMultiInfo3 = new System.Windows.Forms.Label();
+			this.m_paramEnableMulti = new System.Windows.Forms.TableLayoutPanel();
+			this.m_chkEnableMulti = new System.Windows.Forms.CheckBox();
+			this.label35 = new System.Windows.Forms.Label();
+			this.btnMultiConfig = new System.Windows.Forms.Button();
+			this.chkAutoTC = new System.Windows.Forms.CheckBox();
+			this.buttonAcquireSpectra = new System.Windows.Forms.ToolStripButton();
+			this.tbSpectrumCount = new System.Windows.Forms.ToolStripTextBox();
+			this.lblSpectrumCount = new System.Windows.Forms.ToolStripLabel();
+			this.buttonCancel = new System.Windows.Forms.ToolStripButton();
+			this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
+			this.buttonSpectraArray = new System.Windows.Forms.ToolStripButton();
+			this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
+			this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
+			this.tbReferenceInterleavePos = new Lorvovia.Metric.DataTextBox();
+			this.tableLayoutPanel5 = new System.Windows.Forms.TableLayoutPanel();
+			this.tbRefSamplePosY = new Lorvovia.Metric.DataTextBox();
+			this.tbRefSamplePosX = new Lorvovia.Metric.DataTextBox();
+			this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
+			this.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
+			this.buttonAlignInterferometer = new System.Windows.Forms.ToolStripButton();
+			this.buttonTuneInterferometer = new System.Windows.Forms.ToolStripButton();
+			this.paramRefArmAtten = new System.Windows.Forms.TableLayoutPanel();
+			this.label5 = new System.Windows.Forms.Label();
+			this.cbRefArmAtten = new System.Windows.Forms.ComboBox();
+			this.label14 = new System.Windows.Forms.Label();
+			this.label16 = new System.Windows.Forms.Label();
+			this.buttonCopyRefLoc = new System.Windows.Forms.Button();
+			this.paramHarmonic = new System.Windows.Forms.TableLayoutPanel();
+			this.tbHarmonic = new Lorvovia.Metric.DataTextBox();
+			this.label17 = new System.Windows.Forms.Label();
+			this.gbPower = new System.Windows.Forms.GroupBox();
+			this.flowLayoutPanel3 = new System.Windows.Forms.FlowLayoutPanel();
+			this.gbLockin = new System.Windows.Forms.GroupBox();
+			this.flowLayoutPanel4 = new System.Windows.Forms.FlowLayoutPanel();
+			this.gbRefSite = new System.Windows.Forms.GroupBox();
+			this.paramZeroLockinPhase = new System.Windows.Forms.TableLayoutPanel();
+			this.btnZeroLockinPhase = new System.Windows.Forms.Button();
+			this.gbReference = new System.Windows.Forms.GroupBox();
+			this.flowLayoutPanel5 = new System.Windows.Forms.FlowLayoutPanel();
+			this.labelReferenceStatus = new System.Windows.Forms.Label();
+			this.buttonLoadReference = new System.Windows.Forms.Button();
+			this.buttonClearReference = new System.Windows.Forms.Button();
+			this.buttonShowReference = new System.Windows.Forms.Button();
+			this.tbPhaseOffset = new Lorvovia.Metric.DataTextBox();
+			this.label7 = new System.Windows.Forms.Label();
+			this.toolTipButtonZeroLockinPhase = new System.Windows.Forms.ToolTip(this.components);
+			this.gbImaging = new System.Windows.Forms.GroupBox();
+			this.flowLayoutPanel6 = new System.Windows.Forms.FlowLayoutPanel();
+			this.tableLayoutPanel7 = new System.Windows.Forms.TableLayoutPanel();
+			this.btnTuneInterferometer = new System.Windows.Forms.Button();
+			this.toolTipTuneInterferometer = new System.Windows.Forms.ToolTip(this.components);
+			this.rbAbsorption = new System.Windows.Forms.RadioButton();
+			this.rbReflection = new System.Windows.Forms.RadioButton();
+			this.paramZeroLockinPhase2 = new System.Windows.Forms.TableLayoutPanel();
+			this.btnZeroLockinPhase2 = new System.Windows.Forms.Button();
+			this.paramAverages = new System.Windows.Forms.TableLayoutPanel();
+			this.label11 = new System.Windows.Forms.Label();
+			this.tbSpectraAverages = new Lorvovia.Metric.DataTextBox();
+			this.paramSpectraProgress = new System.Windows.Forms.TableLayoutPanel();
+			this.spectraProgressBar = new Lorvovia.Controls.TextProgressBar();
+			this.tableLayoutPanel8 = new System.Windows.Forms.TableLayoutPanel();
+			this.gbMode = new Lorvovia.Controls.ControlTAGroupBox();
+			this.tableLayoutPanel9 = new System.Windows.Forms.TableLayoutPanel();
+			this.rbSpectra = new System.Windows.Forms.RadioButton();
+			this.rbImaging = new System.Windows.Forms.RadioButton();
+			this.btnAlignLaserToProbe = new System.Windows.Forms.ToolStripButton();
+			this.tableLayoutPanel6 = new System.Windows.Forms.TableLayoutPanel();
+			this.tableLayoutPanel1.SuspendLayout();
+			this.clickToolStrip1.SuspendLayout();
+			this.gbSpectra.SuspendLayout();
+			this.flowLayoutPanel1.SuspendLayout();
+			this.paramWavenumber.SuspendLayout();
+			this.paramLaserPower.SuspendLayout();
+			this.paramLaserPowerDiscrete.SuspendLayout();
+			this.paramPolarization.SuspendLayout();
+			this.paramPolarizationDiscrete.SuspendLayout();
+			this.gbGeneral.SuspendLayout();
+			this.flowLayoutPanel2.SuspendLayout();
+			this.paramLaserStatus.SuspendLayout();
+			this.gbInterferogram.SuspendLayout();
+			this.tableLayoutPanel2.SuspendLayout();
+			this.tableLayoutPanel3.SuspendLayout();
+			this.paramImagingEnabled.SuspendLayout();
+			this.paramTimeConstant.SuspendLayout();
+			this.paramRefPos.SuspendLayout();
+			this.paramIRFocus.SuspendLayout();
+			this.tableLayoutPanel4.SuspendLayout();
+			this.layoutSpectra.SuspendLayout();
+			this.m_paramSpectraSize.SuspendLayout();
+			this.m_paramSpectraPointRes.SuspendLayout();
+			this.m_paramStartWavenumber.SuspendLayout();
+			this.m_paramEndWavenumber.SuspendLayout();
+			this.m_paramMultiInfo1.SuspendLayout();
+			this.m_paramMultiInfo2.SuspendLayout();
+			this.m_paramMultiInfo3.SuspendLayout();
+			this.m_paramEnableMulti.SuspendLayout();
+			this.tableLayoutPanel5.SuspendLayout();
+			this.paramRefArmAtten.SuspendLayout();
+			this.paramHarmonic.SuspendLayout();
+			this.gbPower.SuspendLayout();
+			this.flowLayoutPanel3.SuspendLayout();
+			this.gbLockin.SuspendLayout();
+			this.flowLayoutPanel4.SuspendLayout();
+			this.gbRefSite.SuspendLayout();
+			this.paramZeroLockinPhase.SuspendLayout();
+			this.gbReference.SuspendLayout();
+			this.flowLayoutPanel5.SuspendLayout();
+			this.gbImaging.SuspendLayout();
+			this.flowLayoutPanel6.SuspendLayout();
+			this.tableLayoutPanel7.SuspendLayout();
+			this.paramZeroLockinPhase2.SuspendLayout();
+			this.paramAverages.SuspendLayout();
+			this.paramSpectraProgress.SuspendLayout();
+			this.tableLayoutPanel8.SuspendLayout();
+			this.gbMode.SuspendLayout();
+			this.tableLayoutPanel9.SuspendLayout();
+			this.tableLayoutPanel6.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// tableLayoutPanel1
+			// 
+			this.tableLayoutPanel1.ColumnCount = 2;
+			this.tableLayoutPanel1.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.tableLayoutPanel1.AutoSize = true;
+			this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel1.Name = "tableLayoutPanel1";
+			this.tableLayoutPanel1.TabIndex = 0;
+			// 
+			// clickToolStrip1
+			// 
+			this.clickToolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.buttonStartLaser,
+			this.buttonStopLaser,
+			this.buttonOptimize,
+			this.buttonOptimize2,
+			this.cbSNOMMode,
+			this.toolStripSeparator1,
+			this.toolStripButtonSweep,
+			this.toolStripButtonAbort,
+			this.toolStripButtonCapture,
+			this.toolStripButtonSettings,
+			this.toolStripButtonContinuous,
+			this.toolStripSeparator2,
+			this.buttonAcquireSpectra,
+			this.tbSpectrumCount,
+			this.lblSpectrumCount,
+			this.buttonCancel,
+			this.toolStripSeparator3,
+			this.buttonSpectraArray,
+			this.toolStripSeparator5,
+			this.toolStripSeparator4,
+			this.toolStripSeparator6,
+			this.toolStripSeparator7,
+			this.buttonAlignInterferometer,
+			this.buttonTuneInterferometer,
+			this.btnAlignLaserToProbe});
+			this.clickToolStrip1.Dock = System.Windows.Forms.DockStyle.Top;
+			this.clickToolStrip1.Name = "clickToolStrip1";
+			this.clickToolStrip1.TabIndex = 1;
+			// 
+			// buttonStartLaser
+			// 
+			this.buttonStartLaser.Text = "Start Laser";
+			this.buttonStartLaser.Name = "buttonStartLaser";
+			this.buttonStartLaser.Click += new System.EventHandler(this.buttonStartLaser_Click);
+			// 
+			// buttonStopLaser
+			// 
+			this.buttonStopLaser.Text = "Stop Laser";
+			this.buttonStopLaser.Name = "buttonStopLaser";
+			this.buttonStopLaser.Click += new System.EventHandler(this.buttonStopLaser_Click);
+			// 
+			// buttonOptimize
+			// 
+			this.buttonOptimize.Text = "Optimize";
+			this.buttonOptimize.Name = "buttonOptimize";
+			this.buttonOptimize.Click += new System.EventHandler(this.buttonOptimize_Click);
+			// 
+			// buttonOptimize2
+			// 
+			this.buttonOptimize2.Text = "Optimize2";
+			this.buttonOptimize2.Name = "buttonOptimize2";
+			this.buttonOptimize2.Click += new System.EventHandler(this.buttonOptimize2_Click);
+			// 
+			// cbSNOMMode
+			// 
+			this.cbSNOMMode.Text = "SNOMMode";
+			this.cbSNOMMode.Name = "cbSNOMMode";
+			this.cbSNOMMode.SelectedIndexChanged += new System.EventHandler(this.cbSNOMMode_SelectedIndexChanged);
+			// 
+			// gbSpectra
+			// 
+			this.gbSpectra.Controls.Add(this.flowLayoutPanel1);
+			this.gbSpectra.Controls.Add(this.paramWavenumber);
+			this.gbSpectra.Controls.Add(this.paramLaserPower);
+			this.gbSpectra.Controls.Add(this.paramLaserPowerDiscrete);
+			this.gbSpectra.Controls.Add(this.paramPolarization);
+			this.gbSpectra.Controls.Add(this.paramPolarizationDiscrete);
+			this.gbSpectra.AutoSize = true;
+			this.gbSpectra.Dock = System.Windows.Forms.DockStyle.Left;
+			this.gbSpectra.Text = "Spectra";
+			this.gbSpectra.Name = "gbSpectra";
+			this.gbSpectra.TabIndex = 2;
+			// 
+			// flowLayoutPanel1
+			// 
+			this.flowLayoutPanel1.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.flowLayoutPanel1.AutoSize = true;
+			this.flowLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.flowLayoutPanel1.Name = "flowLayoutPanel1";
+			this.flowLayoutPanel1.TabIndex = 3;
+			// 
+			// paramWavenumber
+			// 
+			this.paramWavenumber.Controls.Add(this.label1);
+			this.paramWavenumber.Controls.Add(this.tbWavenumber);
+			this.paramWavenumber.ColumnCount = 2;
+			this.paramWavenumber.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramWavenumber.AutoSize = true;
+			this.paramWavenumber.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramWavenumber.Name = "paramWavenumber";
+			this.paramWavenumber.TabIndex = 4;
+			// 
+			// label1
+			// 
+			this.label1.AutoSize = true;
+			this.label1.Text = "1";
+			this.label1.Name = "label1";
+			this.label1.TabIndex = 5;
+			// 
+			// tbWavenumber
+			// 
+			this.tbWavenumber.Size = new System.Drawing.Size(100, 20);
+			this.tbWavenumber.Name = "tbWavenumber";
+			this.tbWavenumber.TabIndex = 6;
+			// 
+			// paramLaserPower
+			// 
+			this.paramLaserPower.Controls.Add(this.label2);
+			this.paramLaserPower.Controls.Add(this.tbLaserPower);
+			this.paramLaserPower.ColumnCount = 2;
+			this.paramLaserPower.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramLaserPower.AutoSize = true;
+			this.paramLaserPower.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramLaserPower.Name = "paramLaserPower";
+			this.paramLaserPower.TabIndex = 7;
+			// 
+			// label2
+			// 
+			this.label2.AutoSize = true;
+			this.label2.Text = "2";
+			this.label2.Name = "label2";
+			this.label2.TabIndex = 8;
+			// 
+			// tbLaserPower
+			// 
+			this.tbLaserPower.Size = new System.Drawing.Size(100, 20);
+			this.tbLaserPower.Name = "tbLaserPower";
+			this.tbLaserPower.TabIndex = 9;
+			this.tbLaserPower.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbLaserPower_ValueUpdated);
+			// 
+			// paramLaserPowerDiscrete
+			// 
+			this.paramLaserPowerDiscrete.Controls.Add(this.label4);
+			this.paramLaserPowerDiscrete.Controls.Add(this.cbLaserPowerDiscrete);
+			this.paramLaserPowerDiscrete.ColumnCount = 2;
+			this.paramLaserPowerDiscrete.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramLaserPowerDiscrete.AutoSize = true;
+			this.paramLaserPowerDiscrete.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramLaserPowerDiscrete.Name = "paramLaserPowerDiscrete";
+			this.paramLaserPowerDiscrete.TabIndex = 10;
+			// 
+			// label4
+			// 
+			this.label4.AutoSize = true;
+			this.label4.Text = "4";
+			this.label4.Name = "label4";
+			this.label4.TabIndex = 11;
+			// 
+			// cbLaserPowerDiscrete
+			// 
+			this.cbLaserPowerDiscrete.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.cbLaserPowerDiscrete.Name = "cbLaserPowerDiscrete";
+			this.cbLaserPowerDiscrete.TabIndex = 12;
+			this.cbLaserPowerDiscrete.SelectedIndexChanged += new System.EventHandler(this.cbLaserPowerDiscrete_SelectedIndexChanged);
+			// 
+			// paramPolarization
+			// 
+			this.paramPolarization.Controls.Add(this.tbPolarization);
+			this.paramPolarization.Controls.Add(this.lblPolarization);
+			this.paramPolarization.ColumnCount = 2;
+			this.paramPolarization.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramPolarization.AutoSize = true;
+			this.paramPolarization.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramPolarization.Name = "paramPolarization";
+			this.paramPolarization.TabIndex = 13;
+			// 
+			// tbPolarization
+			// 
+			this.tbPolarization.Size = new System.Drawing.Size(100, 20);
+			this.tbPolarization.Name = "tbPolarization";
+			this.tbPolarization.TabIndex = 14;
+			this.tbPolarization.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbPolarization_ValueUpdated);
+			// 
+			// lblPolarization
+			// 
+			this.lblPolarization.AutoSize = true;
+			this.lblPolarization.Text = "Polarization";
+			this.lblPolarization.Name = "lblPolarization";
+			this.lblPolarization.TabIndex = 15;
+			// 
+			// paramPolarizationDiscrete
+			// 
+			this.paramPolarizationDiscrete.Controls.Add(this.label29);
+			this.paramPolarizationDiscrete.Controls.Add(this.cbPolarizationDiscrete);
+			this.paramPolarizationDiscrete.ColumnCount = 2;
+			this.paramPolarizationDiscrete.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramPolarizationDiscrete.AutoSize = true;
+			this.paramPolarizationDiscrete.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramPolarizationDiscrete.Name = "paramPolarizationDiscrete";
+			this.paramPolarizationDiscrete.TabIndex = 16;
+			// 
+			// label29
+			// 
+			this.label29.AutoSize = true;
+			this.label29.Text = "29";
+			this.label29.Name = "label29";
+			this.label29.TabIndex = 17;
+			// 
+			// cbPolarizationDiscrete
+			// 
+			this.cbPolarizationDiscrete.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.cbPolarizationDiscrete.Name = "cbPolarizationDiscrete";
+			this.cbPolarizationDiscrete.TabIndex = 18;
+			this.cbPolarizationDiscrete.SelectedIndexChanged += new System.EventHandler(this.cbPolarizationDiscrete_SelectedIndexChanged);
+			// 
+			// gbGeneral
+			// 
+			this.gbGeneral.Controls.Add(this.flowLayoutPanel2);
+			this.gbGeneral.Controls.Add(this.paramLaserStatus);
+			this.gbGeneral.AutoSize = true;
+			this.gbGeneral.Dock = System.Windows.Forms.DockStyle.Left;
+			this.gbGeneral.Text = "General";
+			this.gbGeneral.Name = "gbGeneral";
+			this.gbGeneral.TabIndex = 19;
+			// 
+			// flowLayoutPanel2
+			// 
+			this.flowLayoutPanel2.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.flowLayoutPanel2.AutoSize = true;
+			this.flowLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.flowLayoutPanel2.Name = "flowLayoutPanel2";
+			this.flowLayoutPanel2.TabIndex = 20;
+			// 
+			// paramLaserStatus
+			// 
+			this.paramLaserStatus.Controls.Add(this.labelLaserStatus);
+			this.paramLaserStatus.ColumnCount = 2;
+			this.paramLaserStatus.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramLaserStatus.AutoSize = true;
+			this.paramLaserStatus.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramLaserStatus.Name = "paramLaserStatus";
+			this.paramLaserStatus.TabIndex = 21;
+			// 
+			// labelLaserStatus
+			// 
+			this.labelLaserStatus.AutoSize = true;
+			this.labelLaserStatus.Text = "Laser Status";
+			this.labelLaserStatus.Name = "labelLaserStatus";
+			this.labelLaserStatus.TabIndex = 22;
+			// 
+			// gbInterferogram
+			// 
+			this.gbInterferogram.Controls.Add(this.tableLayoutPanel2);
+			this.gbInterferogram.Controls.Add(this.tableLayoutPanel3);
+			this.gbInterferogram.Controls.Add(this.paramImagingEnabled);
+			this.gbInterferogram.Controls.Add(this.paramTimeConstant);
+			this.gbInterferogram.Controls.Add(this.paramRefPos);
+			this.gbInterferogram.Controls.Add(this.paramIRFocus);
+			this.gbInterferogram.Controls.Add(this.tableLayoutPanel4);
+			this.gbInterferogram.Controls.Add(this.layoutSpectra);
+			this.gbInterferogram.Controls.Add(this.m_paramSpectraSize);
+			this.gbInterferogram.Controls.Add(this.m_paramSpectraPointRes);
+			this.gbInterferogram.Controls.Add(this.m_paramStartWavenumber);
+			this.gbInterferogram.Controls.Add(this.m_paramEndWavenumber);
+			this.gbInterferogram.Controls.Add(this.m_paramMultiInfo1);
+			this.gbInterferogram.Controls.Add(this.m_paramMultiInfo2);
+			this.gbInterferogram.Controls.Add(this.m_paramMultiInfo3);
+			this.gbInterferogram.Controls.Add(this.m_paramEnableMulti);
+			this.gbInterferogram.Controls.Add(this.tableLayoutPanel5);
+			this.gbInterferogram.Controls.Add(this.paramRefArmAtten);
+			this.gbInterferogram.Controls.Add(this.paramHarmonic);
+			this.gbInterferogram.AutoSize = true;
+			this.gbInterferogram.Dock = System.Windows.Forms.DockStyle.Left;
+			this.gbInterferogram.Text = "Interferogram";
+			this.gbInterferogram.Name = "gbInterferogram";
+			this.gbInterferogram.TabIndex = 23;
+			// 
+			// tableLayoutPanel2
+			// 
+			this.tableLayoutPanel2.ColumnCount = 2;
+			this.tableLayoutPanel2.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.tableLayoutPanel2.AutoSize = true;
+			this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel2.Name = "tableLayoutPanel2";
+			this.tableLayoutPanel2.TabIndex = 24;
+			// 
+			// graphInterferogram
+			// 
+			this.graphInterferogram.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.graphInterferogram.Name = "graphInterferogram";
+			this.graphInterferogram.TabIndex = 25;
+			// 
+			// tableLayoutPanel3
+			// 
+			this.tableLayoutPanel3.Controls.Add(this.label12);
+			this.tableLayoutPanel3.Controls.Add(this.ledLaser);
+			this.tableLayoutPanel3.ColumnCount = 2;
+			this.tableLayoutPanel3.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.tableLayoutPanel3.AutoSize = true;
+			this.tableLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel3.Name = "tableLayoutPanel3";
+			this.tableLayoutPanel3.TabIndex = 26;
+			// 
+			// label12
+			// 
+			this.label12.AutoSize = true;
+			this.label12.Text = "12";
+			this.label12.Name = "label12";
+			this.label12.TabIndex = 27;
+			// 
+			// ledLaser
+			// 
+			this.ledLaser.Name = "ledLaser";
+			this.ledLaser.TabIndex = 28;
+			// 
+			// paramImagingEnabled
+			// 
+			this.paramImagingEnabled.Controls.Add(this.chkImagingEnabled);
+			this.paramImagingEnabled.Controls.Add(this.label15);
+			this.paramImagingEnabled.ColumnCount = 2;
+			this.paramImagingEnabled.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramImagingEnabled.AutoSize = true;
+			this.paramImagingEnabled.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramImagingEnabled.Name = "paramImagingEnabled";
+			this.paramImagingEnabled.TabIndex = 29;
+			// 
+			// chkImagingEnabled
+			// 
+			this.chkImagingEnabled.AutoSize = true;
+			this.chkImagingEnabled.Text = "Imaging Enabled";
+			this.chkImagingEnabled.Name = "chkImagingEnabled";
+			this.chkImagingEnabled.TabIndex = 30;
+			this.chkImagingEnabled.CheckedChanged += new System.EventHandler(this.chkImagingEnabled_CheckedChanged);
+			// 
+			// label15
+			// 
+			this.label15.AutoSize = true;
+			this.label15.Text = "15";
+			this.label15.Name = "label15";
+			this.label15.TabIndex = 31;
+			// 
+			// paramTimeConstant
+			// 
+			this.paramTimeConstant.Controls.Add(this.tbTimeConstant);
+			this.paramTimeConstant.Controls.Add(this.label3);
+			this.paramTimeConstant.ColumnCount = 2;
+			this.paramTimeConstant.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramTimeConstant.AutoSize = true;
+			this.paramTimeConstant.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramTimeConstant.Name = "paramTimeConstant";
+			this.paramTimeConstant.TabIndex = 32;
+			// 
+			// tbTimeConstant
+			// 
+			this.tbTimeConstant.Size = new System.Drawing.Size(100, 20);
+			this.tbTimeConstant.Name = "tbTimeConstant";
+			this.tbTimeConstant.TabIndex = 33;
+			this.tbTimeConstant.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbTimeConstant_ValueUpdated);
+			// 
+			// label3
+			// 
+			this.label3.AutoSize = true;
+			this.label3.Text = "3";
+			this.label3.Name = "label3";
+			this.label3.TabIndex = 34;
+			// 
+			// paramRefPos
+			// 
+			this.paramRefPos.Controls.Add(this.tbReferencePos);
+			this.paramRefPos.Controls.Add(this.label6);
+			this.paramRefPos.Controls.Add(this.signalMeter);
+			this.paramRefPos.Controls.Add(this.labelMeter);
+			this.paramRefPos.Controls.Add(this.buttonMeterReset);
+			this.paramRefPos.ColumnCount = 2;
+			this.paramRefPos.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramRefPos.AutoSize = true;
+			this.paramRefPos.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramRefPos.Name = "paramRefPos";
+			this.paramRefPos.TabIndex = 35;
+			// 
+			// tbReferencePos
+			// 
+			this.tbReferencePos.Size = new System.Drawing.Size(100, 20);
+			this.tbReferencePos.Name = "tbReferencePos";
+			this.tbReferencePos.TabIndex = 36;
+			this.tbReferencePos.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbReferencePos_ValueUpdated);
+			// 
+			// label6
+			// 
+			this.label6.AutoSize = true;
+			this.label6.Text = "6";
+			this.label6.Name = "label6";
+			this.label6.TabIndex = 37;
+			// 
+			// toolStripSeparator1
+			// 
+			this.toolStripSeparator1.Name = "toolStripSeparator1";
+			// 
+			// toolStripButtonSweep
+			// 
+			this.toolStripButtonSweep.Text = "Sweep";
+			this.toolStripButtonSweep.Name = "toolStripButtonSweep";
+			this.toolStripButtonSweep.Click += new System.EventHandler(this.buttonSweep_Click);
+			// 
+			// toolStripButtonAbort
+			// 
+			this.toolStripButtonAbort.Text = "Abort";
+			this.toolStripButtonAbort.Name = "toolStripButtonAbort";
+			this.toolStripButtonAbort.Click += new System.EventHandler(this.buttonAbort_Click);
+			// 
+			// toolStripButtonCapture
+			// 
+			this.toolStripButtonCapture.Text = "Capture";
+			this.toolStripButtonCapture.Name = "toolStripButtonCapture";
+			this.toolStripButtonCapture.Click += new System.EventHandler(this.buttonCapture_Click);
+			// 
+			// toolStripButtonSettings
+			// 
+			this.toolStripButtonSettings.Text = "Settings";
+			this.toolStripButtonSettings.Name = "toolStripButtonSettings";
+			this.toolStripButtonSettings.Click += new System.EventHandler(this.buttonSettings_Click);
+			// 
+			// signalMeter
+			// 
+			this.signalMeter.Name = "signalMeter";
+			this.signalMeter.TabIndex = 38;
+			// 
+			// labelMeter
+			// 
+			this.labelMeter.AutoSize = true;
+			this.labelMeter.Text = "Meter";
+			this.labelMeter.Name = "labelMeter";
+			this.labelMeter.TabIndex = 39;
+			// 
+			// buttonMeterReset
+			// 
+			this.buttonMeterReset.AutoSize = true;
+			this.buttonMeterReset.Text = "Meter Reset";
+			this.buttonMeterReset.Name = "buttonMeterReset";
+			this.buttonMeterReset.TabIndex = 40;
+			this.buttonMeterReset.Click += new System.EventHandler(this.buttonMeterReset_Click);
+			// 
+			// paramIRFocus
+			// 
+			this.paramIRFocus.Controls.Add(this.buttonIRFocusDn);
+			this.paramIRFocus.Controls.Add(this.buttonIRFocusUp);
+			this.paramIRFocus.Controls.Add(this.labelIRFocusPos);
+			this.paramIRFocus.Controls.Add(this.label27);
+			this.paramIRFocus.ColumnCount = 2;
+			this.paramIRFocus.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramIRFocus.AutoSize = true;
+			this.paramIRFocus.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramIRFocus.Name = "paramIRFocus";
+			this.paramIRFocus.TabIndex = 41;
+			// 
+			// buttonIRFocusDn
+			// 
+			this.buttonIRFocusDn.AutoSize = true;
+			this.buttonIRFocusDn.Text = "IRFocus Dn";
+			this.buttonIRFocusDn.Name = "buttonIRFocusDn";
+			this.buttonIRFocusDn.TabIndex = 42;
+			// 
+			// buttonIRFocusUp
+			// 
+			this.buttonIRFocusUp.AutoSize = true;
+			this.buttonIRFocusUp.Text = "IRFocus Up";
+			this.buttonIRFocusUp.Name = "buttonIRFocusUp";
+			this.buttonIRFocusUp.TabIndex = 43;
+			// 
+			// labelIRFocusPos
+			// 
+			this.labelIRFocusPos.AutoSize = true;
+			this.labelIRFocusPos.Text = "IRFocus Pos";
+			this.labelIRFocusPos.Name = "labelIRFocusPos";
+			this.labelIRFocusPos.TabIndex = 44;
+			// 
+			// label27
+			// 
+			this.label27.AutoSize = true;
+			this.label27.Text = "27";
+			this.label27.Name = "label27";
+			this.label27.TabIndex = 45;
+			// 
+			// toolStripButtonContinuous
+			// 
+			this.toolStripButtonContinuous.Text = "Continuous";
+			this.toolStripButtonContinuous.Name = "toolStripButtonContinuous";
+			this.toolStripButtonContinuous.Click += new System.EventHandler(this.buttonContinuous_Click);
+			// 
+			// toolStripSeparator2
+			// 
+			this.toolStripSeparator2.Name = "toolStripSeparator2";
+			// 
+			// tableLayoutPanel4
+			// 
+			this.tableLayoutPanel4.ColumnCount = 2;
+			this.tableLayoutPanel4.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.tableLayoutPanel4.AutoSize = true;
+			this.tableLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel4.Name = "tableLayoutPanel4";
+			this.tableLayoutPanel4.TabIndex = 46;
+			// 
+			// layoutSpectra
+			// 
+			this.layoutSpectra.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.layoutSpectra.AutoSize = true;
+			this.layoutSpectra.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.layoutSpectra.Name = "layoutSpectra";
+			this.layoutSpectra.TabIndex = 47;
+			// 
+			// m_paramSpectraSize
+			// 
+			this.m_paramSpectraSize.Controls.Add(this.label9);
+			this.m_paramSpectraSize.Controls.Add(this.rbResPt);
+			this.m_paramSpectraSize.Controls.Add(this.tbSpectraSize);
+			this.m_paramSpectraSize.ColumnCount = 2;
+			this.m_paramSpectraSize.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.m_paramSpectraSize.AutoSize = true;
+			this.m_paramSpectraSize.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramSpectraSize.Name = "m_paramSpectraSize";
+			this.m_paramSpectraSize.TabIndex = 48;
+			// 
+			// label9
+			// 
+			this.label9.AutoSize = true;
+			this.label9.Text = "9";
+			this.label9.Name = "label9";
+			this.label9.TabIndex = 49;
+			// 
+			// rbResPt
+			// 
+			this.rbResPt.AutoSize = true;
+			this.rbResPt.Text = "Res Pt";
+			this.rbResPt.Name = "rbResPt";
+			this.rbResPt.TabIndex = 50;
+			this.rbResPt.CheckedChanged += new System.EventHandler(this.rbResPt_CheckedChanged);
+			// 
+			// tbSpectraSize
+			// 
+			this.tbSpectraSize.Size = new System.Drawing.Size(100, 20);
+			this.tbSpectraSize.Name = "tbSpectraSize";
+			this.tbSpectraSize.TabIndex = 51;
+			this.tbSpectraSize.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbSpectraSize_ValueUpdated);
+			// 
+			// m_paramSpectraPointRes
+			// 
+			this.m_paramSpectraPointRes.Controls.Add(this.tbSpectraPointRes);
+			this.m_paramSpectraPointRes.Controls.Add(this.rbSpectraPointRes);
+			this.m_paramSpectraPointRes.Controls.Add(this.m_labelSpectraPointRes);
+			this.m_paramSpectraPointRes.ColumnCount = 2;
+			this.m_paramSpectraPointRes.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.m_paramSpectraPointRes.AutoSize = true;
+			this.m_paramSpectraPointRes.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramSpectraPointRes.Name = "m_paramSpectraPointRes";
+			this.m_paramSpectraPointRes.TabIndex = 52;
+			// 
+			// tbSpectraPointRes
+			// 
+			this.tbSpectraPointRes.Size = new System.Drawing.Size(100, 20);
+			this.tbSpectraPointRes.Name = "tbSpectraPointRes";
+			this.tbSpectraPointRes.TabIndex = 53;
+			this.tbSpectraPointRes.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbSpectraPointRes_ValueUpdated);
+			// 
+			// rbSpectraPointRes
+			// 
+			this.rbSpectraPointRes.AutoSize = true;
+			this.rbSpectraPointRes.Text = "Spectra Point Res";
+			this.rbSpectraPointRes.Name = "rbSpectraPointRes";
+			this.rbSpectraPointRes.TabIndex = 54;
+			this.rbSpectraPointRes.CheckedChanged += new System.EventHandler(this.rbSpectraPointRes_CheckedChanged);
+			// 
+			// m_labelSpectraPointRes
+			// 
+			this.m_labelSpectraPointRes.AutoSize = true;
+			this.m_labelSpectraPointRes.Text = "Spectra Point Res";
+			this.m_labelSpectraPointRes.Name = "m_labelSpectraPointRes";
+			this.m_labelSpectraPointRes.TabIndex = 55;
+			// 
+			// m_paramStartWavenumber
+			// 
+			this.m_paramStartWavenumber.Controls.Add(this.label8);
+			this.m_paramStartWavenumber.Controls.Add(this.tbStartWavenumber);
+			this.m_paramStartWavenumber.ColumnCount = 2;
+			this.m_paramStartWavenumber.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.m_paramStartWavenumber.AutoSize = true;
+			this.m_paramStartWavenumber.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramStartWavenumber.Name = "m_paramStartWavenumber";
+			this.m_paramStartWavenumber.TabIndex = 56;
+			// 
+			// label8
+			// 
+			this.label8.AutoSize = true;
+			this.label8.Text = "8";
+			this.label8.Name = "label8";
+			this.label8.TabIndex = 57;
+			// 
+			// tbStartWavenumber
+			// 
+			this.tbStartWavenumber.Size = new System.Drawing.Size(100, 20);
+			this.tbStartWavenumber.Name = "tbStartWavenumber";
+			this.tbStartWavenumber.TabIndex = 58;
+			this.tbStartWavenumber.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbStartWavenumber_ValueUpdated);
+			// 
+			// m_paramEndWavenumber
+			// 
+			this.m_paramEndWavenumber.Controls.Add(this.label13);
+			this.m_paramEndWavenumber.Controls.Add(this.tbEndWavenumber);
+			this.m_paramEndWavenumber.ColumnCount = 2;
+			this.m_paramEndWavenumber.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.m_paramEndWavenumber.AutoSize = true;
+			this.m_paramEndWavenumber.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramEndWavenumber.Name = "m_paramEndWavenumber";
+			this.m_paramEndWavenumber.TabIndex = 59;
+			// 
+			// label13
+			// 
+			this.label13.AutoSize = true;
+			this.label13.Text = "13";
+			this.label13.Name = "label13";
+			this.label13.TabIndex = 60;
+			// 
+			// tbEndWavenumber
+			// 
+			this.tbEndWavenumber.Size = new System.Drawing.Size(100, 20);
+			this.tbEndWavenumber.Name = "tbEndWavenumber";
+			this.tbEndWavenumber.TabIndex = 61;
+			this.tbEndWavenumber.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbEndWavenumber_ValueUpdated);
+			// 
+			// m_paramMultiInfo1
+			// 
+			this.m_paramMultiInfo1.Controls.Add(this.m_labelMultiInfo1);
+			this.m_paramMultiInfo1.ColumnCount = 2;
+			this.m_paramMultiInfo1.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.m_paramMultiInfo1.AutoSize = true;
+			this.m_paramMultiInfo1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramMultiInfo1.Name = "m_paramMultiInfo1";
+			this.m_paramMultiInfo1.TabIndex = 62;
+			// 
+			// m_labelMultiInfo1
+			// 
+			this.m_labelMultiInfo1.AutoSize = true;
+			this.m_labelMultiInfo1.Text = "Multi Info1";
+			this.m_labelMultiInfo1.Name = "m_labelMultiInfo1";
+			this.m_labelMultiInfo1.TabIndex = 63;
+			// 
+			// m_paramMultiInfo2
+			// 
+			this.m_paramMultiInfo2.Controls.Add(this.m_labelMultiInfo2);
+			this.m_paramMultiInfo2.ColumnCount = 2;
+			this.m_paramMultiInfo2.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.m_paramMultiInfo2.AutoSize = true;
+			this.m_paramMultiInfo2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramMultiInfo2.Name = "m_paramMultiInfo2";
+			this.m_paramMultiInfo2.TabIndex = 64;
+			// 
+			// m_labelMultiInfo2
+			// 
+			this.m_labelMultiInfo2.AutoSize = true;
+			this.m_labelMultiInfo2.Text = "Multi Info2";
+			this.m_labelMultiInfo2.Name = "m_labelMultiInfo2";
+			this.m_labelMultiInfo2.TabIndex = 65;
+			// 
+			// m_paramMultiInfo3
+			// 
+			this.m_paramMultiInfo3.Controls.Add(this.m_labelMultiInfo3);
+			this.m_paramMultiInfo3.ColumnCount = 2;
+			this.m_paramMultiInfo3.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.m_paramMultiInfo3.AutoSize = true;
+			this.m_paramMultiInfo3.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramMultiInfo3.Name = "m_paramMultiInfo3";
+			this.m_paramMultiInfo3.TabIndex = 66;
+			// 
+			// m_labelMultiInfo3
+			// 
+			this.m_labelMultiInfo3.AutoSize = true;
+			this.m_labelMultiInfo3.Text = "Multi Info3";
+			this.m_labelMultiInfo3.Name = "m_labelMultiInfo3";
+			this.m_labelMultiInfo3.TabIndex = 67;
+			// 
+			// m_paramEnableMulti
+			// 
+			this.m_paramEnableMulti.Controls.Add(this.m_chkEnableMulti);
+			this.m_paramEnableMulti.Controls.Add(this.label35);
+			this.m_paramEnableMulti.Controls.Add(this.btnMultiConfig);
+			this.m_paramEnableMulti.Controls.Add(this.chkAutoTC);
+			this.m_paramEnableMulti.Controls.Add(this.tbReferenceInterleavePos);
+			this.m_paramEnableMulti.ColumnCount = 2;
+			this.m_paramEnableMulti.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.m_paramEnableMulti.AutoSize = true;
+			this.m_paramEnableMulti.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramEnableMulti.Name = "m_paramEnableMulti";
+			this.m_paramEnableMulti.TabIndex = 68;
+			// 
+			// m_chkEnableMulti
+			// 
+			this.m_chkEnableMulti.AutoSize = true;
+			this.m_chkEnableMulti.Text = "Enable Multi";
+			this.m_chkEnableMulti.Name = "m_chkEnableMulti";
+			this.m_chkEnableMulti.TabIndex = 69;
+			this.m_chkEnableMulti.CheckedChanged += new System.EventHandler(this.m_chkEnableMulti_CheckedChanged);
+			// 
+			// label35
+			// 
+			this.label35.AutoSize = true;
+			this.label35.Text = "35";
+			this.label35.Name = "label35";
+			this.label35.TabIndex = 70;
+			// 
+			// btnMultiConfig
+			// 
+			this.btnMultiConfig.AutoSize = true;
+			this.btnMultiConfig.Text = "Multi Config";
+			this.btnMultiConfig.Name = "btnMultiConfig";
+			this.btnMultiConfig.TabIndex = 71;
+			// 
+			// chkAutoTC
+			// 
+			this.chkAutoTC.AutoSize = true;
+			this.chkAutoTC.Text = "Auto TC";
+			this.chkAutoTC.Name = "chkAutoTC";
+			this.chkAutoTC.TabIndex = 72;
+			this.chkAutoTC.CheckedChanged += new System.EventHandler(this.chkAutoTC_CheckedChanged);
+			// 
+			// buttonAcquireSpectra
+			// 
+			this.buttonAcquireSpectra.Text = "Acquire Spectra";
+			this.buttonAcquireSpectra.Name = "buttonAcquireSpectra";
+			this.buttonAcquireSpectra.Click += new System.EventHandler(this.buttonAcquireSpectra_Click);
+			// 
+			// tbSpectrumCount
+			// 
+			this.tbSpectrumCount.Text = "Spectrum Count";
+			this.tbSpectrumCount.Name = "tbSpectrumCount";
+			// 
+			// lblSpectrumCount
+			// 
+			this.lblSpectrumCount.Text = "Spectrum Count";
+			this.lblSpectrumCount.Name = "lblSpectrumCount";
+			// 
+			// buttonCancel
+			// 
+			this.buttonCancel.Text = "Cancel";
+			this.buttonCancel.Name = "buttonCancel";
+			this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
+			// 
+			// toolStripSeparator3
+			// 
+			this.toolStripSeparator3.Name = "toolStripSeparator3";
+			// 
+			// buttonSpectraArray
+			// 
+			this.buttonSpectraArray.Text = "Spectra Array";
+			this.buttonSpectraArray.Name = "buttonSpectraArray";
+			this.buttonSpectraArray.Click += new System.EventHandler(this.buttonSpectraArray_Click);
+			// 
+			// toolStripSeparator5
+			// 
+			this.toolStripSeparator5.Name = "toolStripSeparator5";
+			// 
+			// toolStripSeparator4
+			// 
+			this.toolStripSeparator4.Name = "toolStripSeparator4";
+			// 
+			// tbReferenceInterleavePos
+			// 
+			this.tbReferenceInterleavePos.Size = new System.Drawing.Size(100, 20);
+			this.tbReferenceInterleavePos.Name = "tbReferenceInterleavePos";
+			this.tbReferenceInterleavePos.TabIndex = 73;
+			this.tbReferenceInterleavePos.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbReferenceInterleavePos_ValueUpdated);
+			// 
+			// tableLayoutPanel5
+			// 
+			this.tableLayoutPanel5.Controls.Add(this.tbRefSamplePosY);
+			this.tableLayoutPanel5.Controls.Add(this.tbRefSamplePosX);
+			this.tableLayoutPanel5.ColumnCount = 2;
+			this.tableLayoutPanel5.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.tableLayoutPanel5.AutoSize = true;
+			this.tableLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel5.Name = "tableLayoutPanel5";
+			this.tableLayoutPanel5.TabIndex = 74;
+			// 
+			// tbRefSamplePosY
+			// 
+			this.tbRefSamplePosY.Size = new System.Drawing.Size(100, 20);
+			this.tbRefSamplePosY.Name = "tbRefSamplePosY";
+			this.tbRefSamplePosY.TabIndex = 75;
+			// 
+			// tbRefSamplePosX
+			// 
+			this.tbRefSamplePosX.Size = new System.Drawing.Size(100, 20);
+			this.tbRefSamplePosX.Name = "tbRefSamplePosX";
+			this.tbRefSamplePosX.TabIndex = 76;
+			// 
+			// toolStripSeparator6
+			// 
+			this.toolStripSeparator6.Name = "toolStripSeparator6";
+			// 
+			// toolStripSeparator7
+			// 
+			this.toolStripSeparator7.Name = "toolStripSeparator7";
+			// 
+			// buttonAlignInterferometer
+			// 
+			this.buttonAlignInterferometer.Text = "Align Interferometer";
+			this.buttonAlignInterferometer.Name = "buttonAlignInterferometer";
+			this.buttonAlignInterferometer.Click += new System.EventHandler(this.buttonAlignInterferometer_Click);
+			// 
+			// buttonTuneInterferometer
+			// 
+			this.buttonTuneInterferometer.Text = "Tune Interferometer";
+			this.buttonTuneInterferometer.Name = "buttonTuneInterferometer";
+			this.buttonTuneInterferometer.Click += new System.EventHandler(this.buttonTuneInterferometer_Click);
+			// 
+			// paramRefArmAtten
+			// 
+			this.paramRefArmAtten.Controls.Add(this.label5);
+			this.paramRefArmAtten.Controls.Add(this.cbRefArmAtten);
+			this.paramRefArmAtten.Controls.Add(this.label14);
+			this.paramRefArmAtten.Controls.Add(this.label16);
+			this.paramRefArmAtten.Controls.Add(this.buttonCopyRefLoc);
+			this.paramRefArmAtten.ColumnCount = 2;
+			this.paramRefArmAtten.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramRefArmAtten.AutoSize = true;
+			this.paramRefArmAtten.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramRefArmAtten.Name = "paramRefArmAtten";
+			this.paramRefArmAtten.TabIndex = 77;
+			// 
+			// label5
+			// 
+			this.label5.AutoSize = true;
+			this.label5.Text = "5";
+			this.label5.Name = "label5";
+			this.label5.TabIndex = 78;
+			// 
+			// cbRefArmAtten
+			// 
+			this.cbRefArmAtten.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.cbRefArmAtten.Name = "cbRefArmAtten";
+			this.cbRefArmAtten.TabIndex = 79;
+			this.cbRefArmAtten.SelectedIndexChanged += new System.EventHandler(this.cbRefArmAtten_SelectedIndexChanged);
+			// 
+			// label14
+			// 
+			this.label14.AutoSize = true;
+			this.label14.Text = "14";
+			this.label14.Name = "label14";
+			this.label14.TabIndex = 80;
+			// 
+			// label16
+			// 
+			this.label16.AutoSize = true;
+			this.label16.Text = "16";
+			this.label16.Name = "label16";
+			this.label16.TabIndex = 81;
+			// 
+			// buttonCopyRefLoc
+			// 
+			this.buttonCopyRefLoc.AutoSize = true;
+			this.buttonCopyRefLoc.Text = "Copy Ref Loc";
+			this.buttonCopyRefLoc.Name = "buttonCopyRefLoc";
+			this.buttonCopyRefLoc.TabIndex = 82;
+			this.buttonCopyRefLoc.Click += new System.EventHandler(this.buttonCopyRefLoc_Click);
+			// 
+			// paramHarmonic
+			// 
+			this.paramHarmonic.Controls.Add(this.tbHarmonic);
+			this.paramHarmonic.Controls.Add(this.label17);
+			this.paramHarmonic.ColumnCount = 2;
+			this.paramHarmonic.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramHarmonic.AutoSize = true;
+			this.paramHarmonic.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramHarmonic.Name = "paramHarmonic";
+			this.paramHarmonic.TabIndex = 83;
+			// 
+			// tbHarmonic
+			// 
+			this.tbHarmonic.Size = new System.Drawing.Size(100, 20);
+			this.tbHarmonic.Name = "tbHarmonic";
+			this.tbHarmonic.TabIndex = 84;
+			this.tbHarmonic.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbHarmonic_ValueUpdated);
+			// 
+			// label17
+			// 
+			this.label17.AutoSize = true;
+			this.label17.Text = "17";
+			this.label17.Name = "label17";
+			this.label17.TabIndex = 85;
+			// 
+			// gbPower
+			// 
+			this.gbPower.Controls.Add(this.flowLayoutPanel3);
+			this.gbPower.AutoSize = true;
+			this.gbPower.Dock = System.Windows.Forms.DockStyle.Left;
+			this.gbPower.Text = "Power";
+			this.gbPower.Name = "gbPower";
+			this.gbPower.TabIndex = 86;
+			// 
+			// flowLayoutPanel3
+			// 
+			this.flowLayoutPanel3.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.flowLayoutPanel3.AutoSize = true;
+			this.flowLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.flowLayoutPanel3.Name = "flowLayoutPanel3";
+			this.flowLayoutPanel3.TabIndex = 87;
+			// 
+			// gbLockin
+			// 
+			this.gbLockin.Controls.Add(this.flowLayoutPanel4);
+			this.gbLockin.AutoSize = true;
+			this.gbLockin.Dock = System.Windows.Forms.DockStyle.Left;
+			this.gbLockin.Text = "Lockin";
+			this.gbLockin.Name = "gbLockin";
+			this.gbLockin.TabIndex = 88;
+			// 
+			// flowLayoutPanel4
+			// 
+			this.flowLayoutPanel4.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.flowLayoutPanel4.AutoSize = true;
+			this.flowLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.flowLayoutPanel4.Name = "flowLayoutPanel4";
+			this.flowLayoutPanel4.TabIndex = 89;
+			// 
+			// gbRefSite
+			// 
+			this.gbRefSite.Controls.Add(this.paramZeroLockinPhase);
+			this.gbRefSite.AutoSize = true;
+			this.gbRefSite.Dock = System.Windows.Forms.DockStyle.Left;
+			this.gbRefSite.Text = "Ref Site";
+			this.gbRefSite.Name = "gbRefSite";
+			this.gbRefSite.TabIndex = 90;
+			// 
+			// paramZeroLockinPhase
+			// 
+			this.paramZeroLockinPhase.Controls.Add(this.btnZeroLockinPhase);
+			this.paramZeroLockinPhase.ColumnCount = 2;
+			this.paramZeroLockinPhase.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramZeroLockinPhase.AutoSize = true;
+			this.paramZeroLockinPhase.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramZeroLockinPhase.Name = "paramZeroLockinPhase";
+			this.paramZeroLockinPhase.TabIndex = 91;
+			// 
+			// btnZeroLockinPhase
+			// 
+			this.btnZeroLockinPhase.AutoSize = true;
+			this.btnZeroLockinPhase.Text = "Zero Lockin Phase";
+			this.btnZeroLockinPhase.Name = "btnZeroLockinPhase";
+			this.btnZeroLockinPhase.TabIndex = 92;
+			this.btnZeroLockinPhase.Click += new System.EventHandler(this.btnZeroLockinPhase_Click);
+			// 
+			// gbReference
+			// 
+			this.gbReference.Controls.Add(this.flowLayoutPanel5);
+			this.gbReference.AutoSize = true;
+			this.gbReference.Dock = System.Windows.Forms.DockStyle.Left;
+			this.gbReference.Text = "Reference";
+			this.gbReference.Name = "gbReference";
+			this.gbReference.TabIndex = 93;
+			// 
+			// flowLayoutPanel5
+			// 
+			this.flowLayoutPanel5.Controls.Add(this.labelReferenceStatus);
+			this.flowLayoutPanel5.Controls.Add(this.buttonLoadReference);
+			this.flowLayoutPanel5.Controls.Add(this.buttonClearReference);
+			this.flowLayoutPanel5.Controls.Add(this.buttonShowReference);
+			this.flowLayoutPanel5.Controls.Add(this.tbPhaseOffset);
+			this.flowLayoutPanel5.Controls.Add(this.label7);
+			this.flowLayoutPanel5.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.flowLayoutPanel5.AutoSize = true;
+			this.flowLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.flowLayoutPanel5.Name = "flowLayoutPanel5";
+			this.flowLayoutPanel5.TabIndex = 94;
+			// 
+			// labelReferenceStatus
+			// 
+			this.labelReferenceStatus.AutoSize = true;
+			this.labelReferenceStatus.Text = "Reference Status";
+			this.labelReferenceStatus.Name = "labelReferenceStatus";
+			this.labelReferenceStatus.TabIndex = 95;
+			// 
+			// buttonLoadReference
+			// 
+			this.buttonLoadReference.AutoSize = true;
+			this.buttonLoadReference.Text = "Load Reference";
+			this.buttonLoadReference.Name = "buttonLoadReference";
+			this.buttonLoadReference.TabIndex = 96;
+			this.buttonLoadReference.Click += new System.EventHandler(this.buttonLoadReference_Click);
+			// 
+			// buttonClearReference
+			// 
+			this.buttonClearReference.AutoSize = true;
+			this.buttonClearReference.Text = "Clear Reference";
+			this.buttonClearReference.Name = "buttonClearReference";
+			this.buttonClearReference.TabIndex = 97;
+			this.buttonClearReference.Click += new System.EventHandler(this.buttonClearReference_Click);
+			// 
+			// buttonShowReference
+			// 
+			this.buttonShowReference.AutoSize = true;
+			this.buttonShowReference.Text = "Show Reference";
+			this.buttonShowReference.Name = "buttonShowReference";
+			this.buttonShowReference.TabIndex = 98;
+			this.buttonShowReference.Click += new System.EventHandler(this.buttonShowReference_Click);
+			// 
+			// tbPhaseOffset
+			// 
+			this.tbPhaseOffset.Size = new System.Drawing.Size(100, 20);
+			this.tbPhaseOffset.Name = "tbPhaseOffset";
+			this.tbPhaseOffset.TabIndex = 99;
+			this.tbPhaseOffset.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbPhaseOffset_ValueUpdated);
+			// 
+			// label7
+			// 
+			this.label7.AutoSize = true;
+			this.label7.Text = "7";
+			this.label7.Name = "label7";
+			this.label7.TabIndex = 100;
+			// 
+			// gbImaging
+			// 
+			this.gbImaging.Controls.Add(this.flowLayoutPanel6);
+			this.gbImaging.Controls.Add(this.tableLayoutPanel7);
+			this.gbImaging.Controls.Add(this.paramZeroLockinPhase2);
+			this.gbImaging.Controls.Add(this.paramAverages);
+			this.gbImaging.Controls.Add(this.paramSpectraProgress);
+			this.gbImaging.Controls.Add(this.tableLayoutPanel8);
+			this.gbImaging.AutoSize = true;
+			this.gbImaging.Dock = System.Windows.Forms.DockStyle.Left;
+			this.gbImaging.Text = "Imaging";
+			this.gbImaging.Name = "gbImaging";
+			this.gbImaging.TabIndex = 101;
+			// 
+			// flowLayoutPanel6
+			// 
+			this.flowLayoutPanel6.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.flowLayoutPanel6.AutoSize = true;
+			this.flowLayoutPanel6.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.flowLayoutPanel6.Name = "flowLayoutPanel6";
+			this.flowLayoutPanel6.TabIndex = 102;
+			// 
+			// tableLayoutPanel7
+			// 
+			this.tableLayoutPanel7.Controls.Add(this.btnTuneInterferometer);
+			this.tableLayoutPanel7.Controls.Add(this.rbAbsorption);
+			this.tableLayoutPanel7.Controls.Add(this.rbReflection);
+			this.tableLayoutPanel7.ColumnCount = 2;
+			this.tableLayoutPanel7.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.tableLayoutPanel7.AutoSize = true;
+			this.tableLayoutPanel7.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel7.Name = "tableLayoutPanel7";
+			this.tableLayoutPanel7.TabIndex = 103;
+			// 
+			// btnTuneInterferometer
+			// 
+			this.btnTuneInterferometer.AutoSize = true;
+			this.btnTuneInterferometer.Text = "Tune Interferometer";
+			this.btnTuneInterferometer.Name = "btnTuneInterferometer";
+			this.btnTuneInterferometer.TabIndex = 104;
+			// 
+			// rbAbsorption
+			// 
+			this.rbAbsorption.AutoSize = true;
+			this.rbAbsorption.Text = "Absorption";
+			this.rbAbsorption.Name = "rbAbsorption";
+			this.rbAbsorption.TabIndex = 105;
+			// 
+			// rbReflection
+			// 
+			this.rbReflection.AutoSize = true;
+			this.rbReflection.Text = "Reflection";
+			this.rbReflection.Name = "rbReflection";
+			this.rbReflection.TabIndex = 106;
+			// 
+			// paramZeroLockinPhase2
+			// 
+			this.paramZeroLockinPhase2.Controls.Add(this.btnZeroLockinPhase2);
+			this.paramZeroLockinPhase2.ColumnCount = 2;
+			this.paramZeroLockinPhase2.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramZeroLockinPhase2.AutoSize = true;
+			this.paramZeroLockinPhase2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramZeroLockinPhase2.Name = "paramZeroLockinPhase2";
+			this.paramZeroLockinPhase2.TabIndex = 107;
+			// 
+			// btnZeroLockinPhase2
+			// 
+			this.btnZeroLockinPhase2.AutoSize = true;
+			this.btnZeroLockinPhase2.Text = "Zero Lockin Phase2";
+			this.btnZeroLockinPhase2.Name = "btnZeroLockinPhase2";
+			this.btnZeroLockinPhase2.TabIndex = 108;
+			// 
+			// paramAverages
+			// 
+			this.paramAverages.Controls.Add(this.label11);
+			this.paramAverages.Controls.Add(this.tbSpectraAverages);
+			this.paramAverages.ColumnCount = 2;
+			this.paramAverages.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramAverages.AutoSize = true;
+			this.paramAverages.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramAverages.Name = "paramAverages";
+			this.paramAverages.TabIndex = 109;
+			// 
+			// label11
+			// 
+			this.label11.AutoSize = true;
+			this.label11.Text = "11";
+			this.label11.Name = "label11";
+			this.label11.TabIndex = 110;
+			// 
+			// tbSpectraAverages
+			// 
+			this.tbSpectraAverages.Size = new System.Drawing.Size(100, 20);
+			this.tbSpectraAverages.Name = "tbSpectraAverages";
+			this.tbSpectraAverages.TabIndex = 111;
+			this.tbSpectraAverages.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbSpectraAverages_ValueUpdated);
+			// 
+			// paramSpectraProgress
+			// 
+			this.paramSpectraProgress.Controls.Add(this.spectraProgressBar);
+			this.paramSpectraProgress.ColumnCount = 2;
+			this.paramSpectraProgress.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramSpectraProgress.AutoSize = true;
+			this.paramSpectraProgress.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramSpectraProgress.Name = "paramSpectraProgress";
+			this.paramSpectraProgress.TabIndex = 112;
+			// 
+			// spectraProgressBar
+			// 
+			this.spectraProgressBar.Name = "spectraProgressBar";
+			this.spectraProgressBar.TabIndex = 113;
+			// 
+			// tableLayoutPanel8
+			// 
+			this.tableLayoutPanel8.ColumnCount = 2;
+			this.tableLayoutPanel8.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.tableLayoutPanel8.AutoSize = true;
+			this.tableLayoutPanel8.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel8.Name = "tableLayoutPanel8";
+			this.tableLayoutPanel8.TabIndex = 114;
+			// 
+			// gbMode
+			// 
+			this.gbMode.Controls.Add(this.tableLayoutPanel9);
+			this.gbMode.Controls.Add(this.tableLayoutPanel6);
+			this.gbMode.AutoSize = true;
+			this.gbMode.Dock = System.Windows.Forms.DockStyle.Left;
+			this.gbMode.Text = "Mode";
+			this.gbMode.Name = "gbMode";
+			this.gbMode.TabIndex = 115;
+			// 
+			// tableLayoutPanel9
+			// 
+			this.tableLayoutPanel9.Controls.Add(this.rbSpectra);
+			this.tableLayoutPanel9.Controls.Add(this.rbImaging);
+			this.tableLayoutPanel9.ColumnCount = 2;
+			this.tableLayoutPanel9.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.tableLayoutPanel9.AutoSize = true;
+			this.tableLayoutPanel9.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel9.Name = "tableLayoutPanel9";
+			this.tableLayoutPanel9.TabIndex = 116;
+			// 
+			// rbSpectra
+			// 
+			this.rbSpectra.AutoSize = true;
+			this.rbSpectra.Text = "Spectra";
+			this.rbSpectra.Name = "rbSpectra";
+			this.rbSpectra.TabIndex = 117;
+			this.rbSpectra.CheckedChanged += new System.EventHandler(this.rbSpectra_CheckedChanged);
+			// 
+			// rbImaging
+			// 
+			this.rbImaging.AutoSize = true;
+			this.rbImaging.Text = "Imaging";
+			this.rbImaging.Name = "rbImaging";
+			this.rbImaging.TabIndex = 118;
+			this.rbImaging.CheckedChanged += new System.EventHandler(this.rbImaging_CheckedChanged);
+			// 
+			// btnAlignLaserToProbe
+			// 
+			this.btnAlignLaserToProbe.Text = "Align Laser To Probe";
+			this.btnAlignLaserToProbe.Name = "btnAlignLaserToProbe";
+			this.btnAlignLaserToProbe.Click += new System.EventHandler(this.btnAlignLaserToProbe_Click);
+			// 
+			// tableLayoutPanel6
+			// 
+			this.tableLayoutPanel6.ColumnCount = 2;
+			this.tableLayoutPanel6.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.tableLayoutPanel6.AutoSize = true;
+			this.tableLayoutPanel6.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel6.Name = "tableLayoutPanel6";
+			this.tableLayoutPanel6.TabIndex = 119;
+			// 
+			// ControlPanelSNOM
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.Controls.Add(this.graphInterferogram);
+			this.Controls.Add(this.tableLayoutPanel1);
+			this.Controls.Add(this.gbSpectra);
+			this.Controls.Add(this.gbGeneral);
+			this.Controls.Add(this.gbInterferogram);
+			this.Controls.Add(this.gbPower);
+			this.Controls.Add(this.gbLockin);
+			this.Controls.Add(this.gbRefSite);
+			this.Controls.Add(this.gbReference);
+			this.Controls.Add(this.gbImaging);
+			this.Controls.Add(this.gbMode);
+			this.Controls.Add(this.clickToolStrip1);
+			this.Name = "ControlPanelSNOM";
+			this.Size = new System.Drawing.Size(710, 209);
+			this.tableLayoutPanel6.ResumeLayout(false);
+			this.tableLayoutPanel6.PerformLayout();
+			this.tableLayoutPanel9.ResumeLayout(false);
+			this.tableLayoutPanel9.PerformLayout();
+			this.gbMode.ResumeLayout(false);
+			this.gbMode.PerformLayout();
+			this.tableLayoutPanel8.ResumeLayout(false);
+			this.tableLayoutPanel8.PerformLayout();
+			this.paramSpectraProgress.ResumeLayout(false);
+			this.paramSpectraProgress.PerformLayout();
+			this.paramAverages.ResumeLayout(false);
+			this.paramAverages.PerformLayout();
+			this.paramZeroLockinPhase2.ResumeLayout(false);
+			this.paramZeroLockinPhase2.PerformLayout();
+			this.tableLayoutPanel7.ResumeLayout(false);
+			this.tableLayoutPanel7.PerformLayout();
+			this.flowLayoutPanel6.ResumeLayout(false);
+			this.flowLayoutPanel6.PerformLayout();
+			this.gbImaging.ResumeLayout(false);
+			this.gbImaging.PerformLayout();
+			this.flowLayoutPanel5.ResumeLayout(false);
+			this.flowLayoutPanel5.PerformLayout();
+			this.gbReference.ResumeLayout(false);
+			this.gbReference.PerformLayout();
+			this.paramZeroLockinPhase.ResumeLayout(false);
+			this.paramZeroLockinPhase.PerformLayout();
+			this.gbRefSite.ResumeLayout(false);
+			this.gbRefSite.PerformLayout();
+			this.flowLayoutPanel4.ResumeLayout(false);
+			this.flowLayoutPanel4.PerformLayout();
+			this.gbLockin.ResumeLayout(false);
+			this.gbLockin.PerformLayout();
+			this.flowLayoutPanel3.ResumeLayout(false);
+			this.flowLayoutPanel3.PerformLayout();
+			this.gbPower.ResumeLayout(false);
+			this.gbPower.PerformLayout();
+			this.paramHarmonic.ResumeLayout(false);
+			this.paramHarmonic.PerformLayout();
+			this.paramRefArmAtten.ResumeLayout(false);
+			this.paramRefArmAtten.PerformLayout();
+			this.tableLayoutPanel5.ResumeLayout(false);
+			this.tableLayoutPanel5.PerformLayout();
+			this.m_paramEnableMulti.ResumeLayout(false);
+			this.m_paramEnableMulti.PerformLayout();
+			this.m_paramMultiInfo3.ResumeLayout(false);
+			this.m_paramMultiInfo3.PerformLayout();
+			this.m_paramMultiInfo2.ResumeLayout(false);
+			this.m_paramMultiInfo2.PerformLayout();
+			this.m_paramMultiInfo1.ResumeLayout(false);
+			this.m_paramMultiInfo1.PerformLayout();
+			this.m_paramEndWavenumber.ResumeLayout(false);
+			this.m_paramEndWavenumber.PerformLayout();
+			this.m_paramStartWavenumber.ResumeLayout(false);
+			this.m_paramStartWavenumber.PerformLayout();
+			this.m_paramSpectraPointRes.ResumeLayout(false);
+			this.m_paramSpectraPointRes.PerformLayout();
+			this.m_paramSpectraSize.ResumeLayout(false);
+			this.m_paramSpectraSize.PerformLayout();
+			this.layoutSpectra.ResumeLayout(false);
+			this.layoutSpectra.PerformLayout();
+			this.tableLayoutPanel4.ResumeLayout(false);
+			this.tableLayoutPanel4.PerformLayout();
+			this.paramIRFocus.ResumeLayout(false);
+			this.paramIRFocus.PerformLayout();
+			this.paramRefPos.ResumeLayout(false);
+			this.paramRefPos.PerformLayout();
+			this.paramTimeConstant.ResumeLayout(false);
+			this.paramTimeConstant.PerformLayout();
+			this.paramImagingEnabled.ResumeLayout(false);
+			this.paramImagingEnabled.PerformLayout();
+			this.tableLayoutPanel3.ResumeLayout(false);
+			this.tableLayoutPanel3.PerformLayout();
+			this.tableLayoutPanel2.ResumeLayout(false);
+			this.tableLayoutPanel2.PerformLayout();
+			this.gbInterferogram.ResumeLayout(false);
+			this.gbInterferogram.PerformLayout();
+			this.paramLaserStatus.ResumeLayout(false);
+			this.paramLaserStatus.PerformLayout();
+			this.flowLayoutPanel2.ResumeLayout(false);
+			this.flowLayoutPanel2.PerformLayout();
+			this.gbGeneral.ResumeLayout(false);
+			this.gbGeneral.PerformLayout();
+			this.paramPolarizationDiscrete.ResumeLayout(false);
+			this.paramPolarizationDiscrete.PerformLayout();
+			this.paramPolarization.ResumeLayout(false);
+			this.paramPolarization.PerformLayout();
+			this.paramLaserPowerDiscrete.ResumeLayout(false);
+			this.paramLaserPowerDiscrete.PerformLayout();
+			this.paramLaserPower.ResumeLayout(false);
+			this.paramLaserPower.PerformLayout();
+			this.paramWavenumber.ResumeLayout(false);
+			this.paramWavenumber.PerformLayout();
+			this.flowLayoutPanel1.ResumeLayout(false);
+			this.flowLayoutPanel1.PerformLayout();
+			this.gbSpectra.ResumeLayout(false);
+			this.gbSpectra.PerformLayout();
+			this.clickToolStrip1.ResumeLayout(false);
+			this.clickToolStrip1.PerformLayout();
+			this.tableLayoutPanel1.ResumeLayout(false);
+			this.tableLayoutPanel1.PerformLayout();
+			this.ResumeLayout(false);
+			this.PerformLayout();
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,770 @@
+namespace AnalysisStudio.LCR
+{
+	partial class ControlPanelLCR
+	{
+		#region Component Designer generated code
+
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+			this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
+			this.gbSweep = new Lorvovia.Controls.ControlTAGroupBox();
+			this.layoutPanelSweep = new System.Windows.Forms.FlowLayoutPanel();
+			this.label1 = new System.Windows.Forms.Label();
+			this.tbStart = new Lorvovia.Metric.DataTextBox();
+			this.paramEnd = new System.Windows.Forms.TableLayoutPanel();
+			this.label2 = new System.Windows.Forms.Label();
+			this.tbEnd = new Lorvovia.Metric.DataTextBox();
+			this.paramSweepRate = new System.Windows.Forms.TableLayoutPanel();
+			this.label3 = new System.Windows.Forms.Label();
+			this.tbSweepRate = new Lorvovia.Metric.DataTextBox();
+			this.paramDataRate = new System.Windows.Forms.TableLayoutPanel();
+			this.label4 = new System.Windows.Forms.Label();
+			this.tbDataRate = new Lorvovia.Metric.DataTextBox();
+			this.paramEnableImaging = new System.Windows.Forms.TableLayoutPanel();
+			this.label5 = new System.Windows.Forms.Label();
+			this.chkEnableImaging = new System.Windows.Forms.CheckBox();
+			this.gbDrive = new Lorvovia.Controls.ControlTAGroupBox();
+			this.layoutPanelDrive = new System.Windows.Forms.FlowLayoutPanel();
+			this.paramDriveFrequency = new System.Windows.Forms.TableLayoutPanel();
+			this.label6 = new System.Windows.Forms.Label();
+			this.tbDriveFrequency = new Lorvovia.Metric.DataTextBox();
+			this.paramDriveStrength = new System.Windows.Forms.TableLayoutPanel();
+			this.label7 = new System.Windows.Forms.Label();
+			this.tbDriveStrength = new Lorvovia.Metric.DataTextBox();
+			this.paramStart = new System.Windows.Forms.TableLayoutPanel();
+			this.clickToolStrip1 = new AnalysisStudio.Controls.ClickToolStrip();
+			this.buttonSweep = new System.Windows.Forms.ToolStripButton();
+			this.buttonAbort = new System.Windows.Forms.ToolStripButton();
+			this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+			this.buttonArray = new System.Windows.Forms.ToolStripButton();
+			this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+			this.buttonSettings = new System.Windows.Forms.ToolStripButton();
+			this.gbImaging = new Lorvovia.Controls.ControlTAGroupBox();
+			this.paramSweepDuration = new System.Windows.Forms.TableLayoutPanel();
+			this.tb_duration = new Lorvovia.Metric.DataTextBox();
+			this.paramTrackingFreqRange = new System.Windows.Forms.TableLayoutPanel();
+			this.tb_frequencyWidth = new Lorvovia.Metric.DataTextBox();
+			this.label13 = new System.Windows.Forms.Label();
+			this.label9 = new System.Windows.Forms.Label();
+			this.paramEnableImaging2 = new System.Windows.Forms.TableLayoutPanel();
+			this.cb_enableImaging = new System.Windows.Forms.CheckBox();
+			this.paramSweepPoints = new System.Windows.Forms.TableLayoutPanel();
+			this.tb_numOfPoints = new Lorvovia.Metric.DataTextBox();
+			this.label11 = new System.Windows.Forms.Label();
+			this.paramTrackingThreshold = new System.Windows.Forms.TableLayoutPanel();
+			this.tbTrackThreshold = new Lorvovia.Metric.DataTextBox();
+			this.label10 = new System.Windows.Forms.Label();
+			this.paramTrackingMaxFreq = new System.Windows.Forms.TableLayoutPanel();
+			this.tbTrackMaxFreq = new Lorvovia.Metric.DataTextBox();
+			this.label12 = new System.Windows.Forms.Label();
+			this.paramTrackingMinFreq = new System.Windows.Forms.TableLayoutPanel();
+			this.tbTrackMinFreq = new Lorvovia.Metric.DataTextBox();
+			this.label14 = new System.Windows.Forms.Label();
+			this.paramFilterEnable = new System.Windows.Forms.TableLayoutPanel();
+			this.label15 = new System.Windows.Forms.Label();
+			this.chkFilterEnable = new System.Windows.Forms.CheckBox();
+			this.paramFilterPoints = new System.Windows.Forms.TableLayoutPanel();
+			this.tbFilterPoints = new Lorvovia.Metric.DataTextBox();
+			this.label16 = new System.Windows.Forms.Label();
+			this.label17 = new System.Windows.Forms.Label();
+			this.linkShowMoreOrLess = new System.Windows.Forms.LinkLabel();
+			this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
+			this.flowLayoutPanel2 = new System.Windows.Forms.FlowLayoutPanel();
+			this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
+			this.paramFilterDecay = new System.Windows.Forms.TableLayoutPanel();
+			this.tbFilterDecay = new Lorvovia.Metric.DataTextBox();
+			this.label8 = new System.Windows.Forms.Label();
+			this.tableLayoutPanel7 = new System.Windows.Forms.TableLayoutPanel();
+			this.tableLayoutPanel1.SuspendLayout();
+			this.gbSweep.SuspendLayout();
+			this.layoutPanelSweep.SuspendLayout();
+			this.paramEnd.SuspendLayout();
+			this.paramSweepRate.SuspendLayout();
+			this.paramDataRate.SuspendLayout();
+			this.paramEnableImaging.SuspendLayout();
+			this.gbDrive.SuspendLayout();
+			this.layoutPanelDrive.SuspendLayout();
+			this.paramDriveFrequency.SuspendLayout();
+			this.paramDriveStrength.SuspendLayout();
+			this.paramStart.SuspendLayout();
+			this.clickToolStrip1.SuspendLayout();
+			this.gbImaging.SuspendLayout();
+			this.paramSweepDuration.SuspendLayout();
+			this.paramTrackingFreqRange.SuspendLayout();
+			this.paramEnableImaging2.SuspendLayout();
+			this.paramSweepPoints.SuspendLayout();
+			this.paramTrackingThreshold.SuspendLayout();
+			this.paramTrackingMaxFreq.SuspendLayout();
+			this.paramTrackingMinFreq.SuspendLayout();
+			this.paramFilterEnable.SuspendLayout();
+			this.paramFilterPoints.SuspendLayout();
+			this.tableLayoutPanel2.SuspendLayout();
+			this.flowLayoutPanel2.SuspendLayout();
+			this.flowLayoutPanel1.SuspendLayout();
+			this.paramFilterDecay.SuspendLayout();
+			this.tableLayoutPanel7.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// tableLayoutPanel1
+			// 
+			this.tableLayoutPanel1.ColumnCount = 2;
+			this.tableLayoutPanel1.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.tableLayoutPanel1.AutoSize = true;
+			this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel1.Name = "tableLayoutPanel1";
+			this.tableLayoutPanel1.TabIndex = 0;
+			// 
+			// gbSweep
+			// 
+			this.gbSweep.Controls.Add(this.layoutPanelSweep);
+			this.gbSweep.Controls.Add(this.paramEnd);
+			this.gbSweep.Controls.Add(this.paramSweepRate);
+			this.gbSweep.Controls.Add(this.paramDataRate);
+			this.gbSweep.Controls.Add(this.paramEnableImaging);
+			this.gbSweep.AutoSize = true;
+			this.gbSweep.Dock = System.Windows.Forms.DockStyle.Left;
+			this.gbSweep.Text = "Sweep";
+			this.gbSweep.Name = "gbSweep";
+			this.gbSweep.TabIndex = 1;
+			// 
+			// layoutPanelSweep
+			// 
+			this.layoutPanelSweep.Controls.Add(this.label1);
+			this.layoutPanelSweep.Controls.Add(this.tbStart);
+			this.layoutPanelSweep.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.layoutPanelSweep.AutoSize = true;
+			this.layoutPanelSweep.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.layoutPanelSweep.Name = "layoutPanelSweep";
+			this.layoutPanelSweep.TabIndex = 2;
+			// 
+			// label1
+			// 
+			this.label1.AutoSize = true;
+			this.label1.Text = "1";
+			this.label1.Name = "label1";
+			this.label1.TabIndex = 3;
+			// 
+			// tbStart
+			// 
+			this.tbStart.Size = new System.Drawing.Size(100, 20);
+			this.tbStart.Name = "tbStart";
+			this.tbStart.TabIndex = 4;
+			// 
+			// paramEnd
+			// 
+			this.paramEnd.Controls.Add(this.label2);
+			this.paramEnd.Controls.Add(this.tbEnd);
+			this.paramEnd.ColumnCount = 2;
+			this.paramEnd.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramEnd.AutoSize = true;
+			this.paramEnd.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramEnd.Name = "paramEnd";
+			this.paramEnd.TabIndex = 5;
+			// 
+			// label2
+			// 
+			this.label2.AutoSize = true;
+			this.label2.Text = "2";
+			this.label2.Name = "label2";
+			this.label2.TabIndex = 6;
+			// 
+			// tbEnd
+			// 
+			this.tbEnd.Size = new System.Drawing.Size(100, 20);
+			this.tbEnd.Name = "tbEnd";
+			this.tbEnd.TabIndex = 7;
+			// 
+			// paramSweepRate
+			// 
+			this.paramSweepRate.Controls.Add(this.label3);
+			this.paramSweepRate.Controls.Add(this.tbSweepRate);
+			this.paramSweepRate.ColumnCount = 2;
+			this.paramSweepRate.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramSweepRate.AutoSize = true;
+			this.paramSweepRate.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramSweepRate.Name = "paramSweepRate";
+			this.paramSweepRate.TabIndex = 8;
+			// 
+			// label3
+			// 
+			this.label3.AutoSize = true;
+			this.label3.Text = "3";
+			this.label3.Name = "label3";
+			this.label3.TabIndex = 9;
+			// 
+			// tbSweepRate
+			// 
+			this.tbSweepRate.Size = new System.Drawing.Size(100, 20);
+			this.tbSweepRate.Name = "tbSweepRate";
+			this.tbSweepRate.TabIndex = 10;
+			// 
+			// paramDataRate
+			// 
+			this.paramDataRate.Controls.Add(this.label4);
+			this.paramDataRate.Controls.Add(this.tbDataRate);
+			this.paramDataRate.ColumnCount = 2;
+			this.paramDataRate.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramDataRate.AutoSize = true;
+			this.paramDataRate.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramDataRate.Name = "paramDataRate";
+			this.paramDataRate.TabIndex = 11;
+			// 
+			// label4
+			// 
+			this.label4.AutoSize = true;
+			this.label4.Text = "4";
+			this.label4.Name = "label4";
+			this.label4.TabIndex = 12;
+			// 
+			// tbDataRate
+			// 
+			this.tbDataRate.Size = new System.Drawing.Size(100, 20);
+			this.tbDataRate.Name = "tbDataRate";
+			this.tbDataRate.TabIndex = 13;
+			// 
+			// paramEnableImaging
+			// 
+			this.paramEnableImaging.Controls.Add(this.label5);
+			this.paramEnableImaging.Controls.Add(this.chkEnableImaging);
+			this.paramEnableImaging.ColumnCount = 2;
+			this.paramEnableImaging.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramEnableImaging.AutoSize = true;
+			this.paramEnableImaging.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramEnableImaging.Name = "paramEnableImaging";
+			this.paramEnableImaging.TabIndex = 14;
+			// 
+			// label5
+			// 
+			this.label5.AutoSize = true;
+			this.label5.Text = "5";
+			this.label5.Name = "label5";
+			this.label5.TabIndex = 15;
+			// 
+			// chkEnableImaging
+			// 
+			this.chkEnableImaging.AutoSize = true;
+			this.chkEnableImaging.Text = "Enable Imaging";
+			this.chkEnableImaging.Name = "chkEnableImaging";
+			this.chkEnableImaging.TabIndex = 16;
+			this.chkEnableImaging.CheckedChanged += new System.EventHandler(this.chkEnableImaging_CheckedChanged);
+			// 
+			// gbDrive
+			// 
+			this.gbDrive.Controls.Add(this.layoutPanelDrive);
+			this.gbDrive.Controls.Add(this.paramDriveFrequency);
+			this.gbDrive.Controls.Add(this.paramDriveStrength);
+			this.gbDrive.Controls.Add(this.paramStart);
+			this.gbDrive.AutoSize = true;
+			this.gbDrive.Dock = System.Windows.Forms.DockStyle.Left;
+			this.gbDrive.Text = "Drive";
+			this.gbDrive.Name = "gbDrive";
+			this.gbDrive.TabIndex = 17;
+			// 
+			// layoutPanelDrive
+			// 
+			this.layoutPanelDrive.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.layoutPanelDrive.AutoSize = true;
+			this.layoutPanelDrive.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.layoutPanelDrive.Name = "layoutPanelDrive";
+			this.layoutPanelDrive.TabIndex = 18;
+			// 
+			// paramDriveFrequency
+			// 
+			this.paramDriveFrequency.Controls.Add(this.label6);
+			this.paramDriveFrequency.Controls.Add(this.tbDriveFrequency);
+			this.paramDriveFrequency.ColumnCount = 2;
+			this.paramDriveFrequency.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramDriveFrequency.AutoSize = true;
+			this.paramDriveFrequency.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramDriveFrequency.Name = "paramDriveFrequency";
+			this.paramDriveFrequency.TabIndex = 19;
+			// 
+			// label6
+			// 
+			this.label6.AutoSize = true;
+			this.label6.Text = "6";
+			this.label6.Name = "label6";
+			this.label6.TabIndex = 20;
+			// 
+			// tbDriveFrequency
+			// 
+			this.tbDriveFrequency.Size = new System.Drawing.Size(100, 20);
+			this.tbDriveFrequency.Name = "tbDriveFrequency";
+			this.tbDriveFrequency.TabIndex = 21;
+			this.tbDriveFrequency.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbDriveFrequency_ValueUpdated);
+			// 
+			// paramDriveStrength
+			// 
+			this.paramDriveStrength.Controls.Add(this.label7);
+			this.paramDriveStrength.Controls.Add(this.tbDriveStrength);
+			this.paramDriveStrength.ColumnCount = 2;
+			this.paramDriveStrength.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramDriveStrength.AutoSize = true;
+			this.paramDriveStrength.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramDriveStrength.Name = "paramDriveStrength";
+			this.paramDriveStrength.TabIndex = 22;
+			// 
+			// label7
+			// 
+			this.label7.AutoSize = true;
+			this.label7.Text = "7";
+			this.label7.Name = "label7";
+			this.label7.TabIndex = 23;
+			// 
+			// tbDriveStrength
+			// 
+			this.tbDriveStrength.Size = new System.Drawing.Size(100, 20);
+			this.tbDriveStrength.Name = "tbDriveStrength";
+			this.tbDriveStrength.TabIndex = 24;
+			this.tbDriveStrength.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbDriveStrength_ValueUpdated);
+			// 
+			// paramStart
+			// 
+			this.paramStart.ColumnCount = 2;
+			this.paramStart.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramStart.AutoSize = true;
+			this.paramStart.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramStart.Name = "paramStart";
+			this.paramStart.TabIndex = 25;
+			// 
+			// clickToolStrip1
+			// 
+			this.clickToolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.buttonSweep,
+			this.buttonAbort,
+			this.toolStripSeparator1,
+			this.buttonArray,
+			this.toolStripSeparator2,
+			this.buttonSettings});
+			this.clickToolStrip1.Dock = System.Windows.Forms.DockStyle.Top;
+			this.clickToolStrip1.Name = "clickToolStrip1";
+			this.clickToolStrip1.TabIndex = 26;
+			// 
+			// buttonSweep
+			// 
+			this.buttonSweep.Text = "Sweep";
+			this.buttonSweep.Name = "buttonSweep";
+			this.buttonSweep.Click += new System.EventHandler(this.buttonSweep_Click);
+			// 
+			// buttonAbort
+			// 
+			this.buttonAbort.Text = "Abort";
+			this.buttonAbort.Name = "buttonAbort";
+			this.buttonAbort.Click += new System.EventHandler(this.buttonAbort_Click);
+			// 
+			// toolStripSeparator1
+			// 
+			this.toolStripSeparator1.Name = "toolStripSeparator1";
+			// 
+			// buttonArray
+			// 
+			this.buttonArray.Text = "Array";
+			this.buttonArray.Name = "buttonArray";
+			this.buttonArray.Click += new System.EventHandler(this.buttonArray_Click);
+			// 
+			// toolStripSeparator2
+			// 
+			this.toolStripSeparator2.Name = "toolStripSeparator2";
+			// 
+			// buttonSettings
+			// 
+			this.buttonSettings.Text = "Settings";
+			this.buttonSettings.Name = "buttonSettings";
+			this.buttonSettings.Click += new System.EventHandler(this.buttonSettings_Click);
+			// 
+			// gbImaging
+			// 
+			this.gbImaging.Controls.Add(this.paramSweepDuration);
+			this.gbImaging.Controls.Add(this.paramTrackingFreqRange);
+			this.gbImaging.Controls.Add(this.paramEnableImaging2);
+			this.gbImaging.Controls.Add(this.paramSweepPoints);
+			this.gbImaging.Controls.Add(this.paramTrackingThreshold);
+			this.gbImaging.Controls.Add(this.paramTrackingMaxFreq);
+			this.gbImaging.Controls.Add(this.paramTrackingMinFreq);
+			this.gbImaging.Controls.Add(this.paramFilterEnable);
+			this.gbImaging.Controls.Add(this.paramFilterPoints);
+			this.gbImaging.Controls.Add(this.tableLayoutPanel2);
+			this.gbImaging.Controls.Add(this.flowLayoutPanel2);
+			this.gbImaging.Controls.Add(this.flowLayoutPanel1);
+			this.gbImaging.Controls.Add(this.paramFilterDecay);
+			this.gbImaging.Controls.Add(this.tableLayoutPanel7);
+			this.gbImaging.AutoSize = true;
+			this.gbImaging.Dock = System.Windows.Forms.DockStyle.Left;
+			this.gbImaging.Text = "Imaging";
+			this.gbImaging.Name = "gbImaging";
+			this.gbImaging.TabIndex = 27;
+			// 
+			// paramSweepDuration
+			// 
+			this.paramSweepDuration.Controls.Add(this.tb_duration);
+			this.paramSweepDuration.ColumnCount = 2;
+			this.paramSweepDuration.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramSweepDuration.AutoSize = true;
+			this.paramSweepDuration.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramSweepDuration.Name = "paramSweepDuration";
+			this.paramSweepDuration.TabIndex = 28;
+			// 
+			// tb_duration
+			// 
+			this.tb_duration.Size = new System.Drawing.Size(100, 20);
+			this.tb_duration.Name = "tb_duration";
+			this.tb_duration.TabIndex = 29;
+			this.tb_duration.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tb_duration_ValueUpdated);
+			// 
+			// paramTrackingFreqRange
+			// 
+			this.paramTrackingFreqRange.Controls.Add(this.tb_frequencyWidth);
+			this.paramTrackingFreqRange.Controls.Add(this.label13);
+			this.paramTrackingFreqRange.Controls.Add(this.label9);
+			this.paramTrackingFreqRange.ColumnCount = 2;
+			this.paramTrackingFreqRange.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramTrackingFreqRange.AutoSize = true;
+			this.paramTrackingFreqRange.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramTrackingFreqRange.Name = "paramTrackingFreqRange";
+			this.paramTrackingFreqRange.TabIndex = 30;
+			// 
+			// tb_frequencyWidth
+			// 
+			this.tb_frequencyWidth.Size = new System.Drawing.Size(100, 20);
+			this.tb_frequencyWidth.Name = "tb_frequencyWidth";
+			this.tb_frequencyWidth.TabIndex = 31;
+			this.tb_frequencyWidth.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tb_frequencyWidth_ValueUpdated);
+			// 
+			// label13
+			// 
+			this.label13.AutoSize = true;
+			this.label13.Text = "13";
+			this.label13.Name = "label13";
+			this.label13.TabIndex = 32;
+			// 
+			// label9
+			// 
+			this.label9.AutoSize = true;
+			this.label9.Text = "9";
+			this.label9.Name = "label9";
+			this.label9.TabIndex = 33;
+			// 
+			// paramEnableImaging2
+			// 
+			this.paramEnableImaging2.Controls.Add(this.cb_enableImaging);
+			this.paramEnableImaging2.ColumnCount = 2;
+			this.paramEnableImaging2.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramEnableImaging2.AutoSize = true;
+			this.paramEnableImaging2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramEnableImaging2.Name = "paramEnableImaging2";
+			this.paramEnableImaging2.TabIndex = 34;
+			// 
+			// cb_enableImaging
+			// 
+			this.cb_enableImaging.AutoSize = true;
+			this.cb_enableImaging.Text = "cb_enable Imaging";
+			this.cb_enableImaging.Name = "cb_enableImaging";
+			this.cb_enableImaging.TabIndex = 35;
+			this.cb_enableImaging.CheckedChanged += new System.EventHandler(this.cb_enableImaging_CheckedChanged);
+			// 
+			// paramSweepPoints
+			// 
+			this.paramSweepPoints.Controls.Add(this.tb_numOfPoints);
+			this.paramSweepPoints.Controls.Add(this.label11);
+			this.paramSweepPoints.ColumnCount = 2;
+			this.paramSweepPoints.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramSweepPoints.AutoSize = true;
+			this.paramSweepPoints.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramSweepPoints.Name = "paramSweepPoints";
+			this.paramSweepPoints.TabIndex = 36;
+			// 
+			// tb_numOfPoints
+			// 
+			this.tb_numOfPoints.Size = new System.Drawing.Size(100, 20);
+			this.tb_numOfPoints.Name = "tb_numOfPoints";
+			this.tb_numOfPoints.TabIndex = 37;
+			this.tb_numOfPoints.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tb_numOfPoints_ValueUpdated);
+			// 
+			// label11
+			// 
+			this.label11.AutoSize = true;
+			this.label11.Text = "11";
+			this.label11.Name = "label11";
+			this.label11.TabIndex = 38;
+			// 
+			// paramTrackingThreshold
+			// 
+			this.paramTrackingThreshold.Controls.Add(this.tbTrackThreshold);
+			this.paramTrackingThreshold.Controls.Add(this.label10);
+			this.paramTrackingThreshold.ColumnCount = 2;
+			this.paramTrackingThreshold.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramTrackingThreshold.AutoSize = true;
+			this.paramTrackingThreshold.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramTrackingThreshold.Name = "paramTrackingThreshold";
+			this.paramTrackingThreshold.TabIndex = 39;
+			// 
+			// tbTrackThreshold
+			// 
+			this.tbTrackThreshold.Size = new System.Drawing.Size(100, 20);
+			this.tbTrackThreshold.Name = "tbTrackThreshold";
+			this.tbTrackThreshold.TabIndex = 40;
+			this.tbTrackThreshold.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbTrackThreshold_ValueUpdated);
+			// 
+			// label10
+			// 
+			this.label10.AutoSize = true;
+			this.label10.Text = "10";
+			this.label10.Name = "label10";
+			this.label10.TabIndex = 41;
+			// 
+			// paramTrackingMaxFreq
+			// 
+			this.paramTrackingMaxFreq.Controls.Add(this.tbTrackMaxFreq);
+			this.paramTrackingMaxFreq.Controls.Add(this.label12);
+			this.paramTrackingMaxFreq.ColumnCount = 2;
+			this.paramTrackingMaxFreq.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramTrackingMaxFreq.AutoSize = true;
+			this.paramTrackingMaxFreq.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramTrackingMaxFreq.Name = "paramTrackingMaxFreq";
+			this.paramTrackingMaxFreq.TabIndex = 42;
+			// 
+			// tbTrackMaxFreq
+			// 
+			this.tbTrackMaxFreq.Size = new System.Drawing.Size(100, 20);
+			this.tbTrackMaxFreq.Name = "tbTrackMaxFreq";
+			this.tbTrackMaxFreq.TabIndex = 43;
+			this.tbTrackMaxFreq.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbTrackMaxFreq_ValueUpdated);
+			// 
+			// label12
+			// 
+			this.label12.AutoSize = true;
+			this.label12.Text = "12";
+			this.label12.Name = "label12";
+			this.label12.TabIndex = 44;
+			// 
+			// paramTrackingMinFreq
+			// 
+			this.paramTrackingMinFreq.Controls.Add(this.tbTrackMinFreq);
+			this.paramTrackingMinFreq.Controls.Add(this.label14);
+			this.paramTrackingMinFreq.ColumnCount = 2;
+			this.paramTrackingMinFreq.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramTrackingMinFreq.AutoSize = true;
+			this.paramTrackingMinFreq.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramTrackingMinFreq.Name = "paramTrackingMinFreq";
+			this.paramTrackingMinFreq.TabIndex = 45;
+			// 
+			// tbTrackMinFreq
+			// 
+			this.tbTrackMinFreq.Size = new System.Drawing.Size(100, 20);
+			this.tbTrackMinFreq.Name = "tbTrackMinFreq";
+			this.tbTrackMinFreq.TabIndex = 46;
+			this.tbTrackMinFreq.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbTrackMinFreq_ValueUpdated);
+			// 
+			// label14
+			// 
+			this.label14.AutoSize = true;
+			this.label14.Text = "14";
+			this.label14.Name = "label14";
+			this.label14.TabIndex = 47;
+			// 
+			// paramFilterEnable
+			// 
+			this.paramFilterEnable.Controls.Add(this.label15);
+			this.paramFilterEnable.Controls.Add(this.chkFilterEnable);
+			this.paramFilterEnable.ColumnCount = 2;
+			this.paramFilterEnable.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramFilterEnable.AutoSize = true;
+			this.paramFilterEnable.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramFilterEnable.Name = "paramFilterEnable";
+			this.paramFilterEnable.TabIndex = 48;
+			// 
+			// label15
+			// 
+			this.label15.AutoSize = true;
+			this.label15.Text = "15";
+			this.label15.Name = "label15";
+			this.label15.TabIndex = 49;
+			// 
+			// chkFilterEnable
+			// 
+			this.chkFilterEnable.AutoSize = true;
+			this.chkFilterEnable.Text = "Filter Enable";
+			this.chkFilterEnable.Name = "chkFilterEnable";
+			this.chkFilterEnable.TabIndex = 50;
+			this.chkFilterEnable.CheckedChanged += new System.EventHandler(this.chkFilterEnable_CheckedChanged);
+			// 
+			// paramFilterPoints
+			// 
+			this.paramFilterPoints.Controls.Add(this.tbFilterPoints);
+			this.paramFilterPoints.Controls.Add(this.label16);
+			this.paramFilterPoints.Controls.Add(this.label17);
+			this.paramFilterPoints.Controls.Add(this.linkShowMoreOrLess);
+			this.paramFilterPoints.ColumnCount = 2;
+			this.paramFilterPoints.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramFilterPoints.AutoSize = true;
+			this.paramFilterPoints.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramFilterPoints.Name = "paramFilterPoints";
+			this.paramFilterPoints.TabIndex = 51;
+			// 
+			// tbFilterPoints
+			// 
+			this.tbFilterPoints.Size = new System.Drawing.Size(100, 20);
+			this.tbFilterPoints.Name = "tbFilterPoints";
+			this.tbFilterPoints.TabIndex = 52;
+			this.tbFilterPoints.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbFilterPoints_ValueUpdated);
+			// 
+			// label16
+			// 
+			this.label16.AutoSize = true;
+			this.label16.Text = "16";
+			this.label16.Name = "label16";
+			this.label16.TabIndex = 53;
+			// 
+			// label17
+			// 
+			this.label17.AutoSize = true;
+			this.label17.Text = "17";
+			this.label17.Name = "label17";
+			this.label17.TabIndex = 54;
+			// 
+			// linkShowMoreOrLess
+			// 
+			this.linkShowMoreOrLess.AutoSize = true;
+			this.linkShowMoreOrLess.Text = "link Show More Or Less";
+			this.linkShowMoreOrLess.Name = "linkShowMoreOrLess";
+			this.linkShowMoreOrLess.TabIndex = 55;
+			this.linkShowMoreOrLess.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkShowMoreOrLess_LinkClicked);
+			// 
+			// tableLayoutPanel2
+			// 
+			this.tableLayoutPanel2.ColumnCount = 2;
+			this.tableLayoutPanel2.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.tableLayoutPanel2.AutoSize = true;
+			this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel2.Name = "tableLayoutPanel2";
+			this.tableLayoutPanel2.TabIndex = 56;
+			// 
+			// flowLayoutPanel2
+			// 
+			this.flowLayoutPanel2.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.flowLayoutPanel2.AutoSize = true;
+			this.flowLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.flowLayoutPanel2.Name = "flowLayoutPanel2";
+			this.flowLayoutPanel2.TabIndex = 57;
+			// 
+			// flowLayoutPanel1
+			// 
+			this.flowLayoutPanel1.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.flowLayoutPanel1.AutoSize = true;
+			this.flowLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.flowLayoutPanel1.Name = "flowLayoutPanel1";
+			this.flowLayoutPanel1.TabIndex = 58;
+			// 
+			// paramFilterDecay
+			// 
+			this.paramFilterDecay.Controls.Add(this.tbFilterDecay);
+			this.paramFilterDecay.Controls.Add(this.label8);
+			this.paramFilterDecay.ColumnCount = 2;
+			this.paramFilterDecay.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramFilterDecay.AutoSize = true;
+			this.paramFilterDecay.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramFilterDecay.Name = "paramFilterDecay";
+			this.paramFilterDecay.TabIndex = 59;
+			// 
+			// tbFilterDecay
+			// 
+			this.tbFilterDecay.Size = new System.Drawing.Size(100, 20);
+			this.tbFilterDecay.Name = "tbFilterDecay";
+			this.tbFilterDecay.TabIndex = 60;
+			this.tbFilterDecay.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbFilterDecay_ValueUpdated);
+			// 
+			// label8
+			// 
+			this.label8.AutoSize = true;
+			this.label8.Text = "8";
+			this.label8.Name = "label8";
+			this.label8.TabIndex = 61;
+			// 
+			// tableLayoutPanel7
+			// 
+			this.tableLayoutPanel7.ColumnCount = 2;
+			this.tableLayoutPanel7.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.tableLayoutPanel7.AutoSize = true;
+			this.tableLayoutPanel7.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel7.Name = "tableLayoutPanel7";
+			this.tableLayoutPanel7.TabIndex = 62;
+			// 
+			// ControlPanelLCR
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.Controls.Add(this.tableLayoutPanel1);
+			this.Controls.Add(this.gbSweep);
+			this.Controls.Add(this.gbDrive);
+			this.Controls.Add(this.gbImaging);
+			this.Controls.Add(this.clickToolStrip1);
+			this.Name = "ControlPanelLCR";
+			this.Size = new System.Drawing.Size(710, 209);
+			this.tableLayoutPanel7.ResumeLayout(false);
+			this.tableLayoutPanel7.PerformLayout();
+			this.paramFilterDecay.ResumeLayout(false);
+			this.paramFilterDecay.PerformLayout();
+			this.flowLayoutPanel1.ResumeLayout(false);
+			this.flowLayoutPanel1.PerformLayout();
+			this.flowLayoutPanel2.ResumeLayout(false);
+			this.flowLayoutPanel2.PerformLayout();
+			this.tableLayoutPanel2.ResumeLayout(false);
+			this.tableLayoutPanel2.PerformLayout();
+			this.paramFilterPoints.ResumeLayout(false);
+			this.paramFilterPoints.PerformLayout();
+			this.paramFilterEnable.ResumeLayout(false);
+			this.paramFilterEnable.PerformLayout();
+			this.paramTrackingMinFreq.ResumeLayout(false);
+			this.paramTrackingMinFreq.PerformLayout();
+			this.paramTrackingMaxFreq.ResumeLayout(false);
+			this.paramTrackingMaxFreq.PerformLayout();
+			this.paramTrackingThreshold.ResumeLayout(false);
+			this.paramTrackingThreshold.PerformLayout();
+			this.paramSweepPoints.ResumeLayout(false);
+			this.paramSweepPoints.PerformLayout();
+			this.paramEnableImaging2.ResumeLayout(false);
+			this.paramEnableImaging2.PerformLayout();
+			this.paramTrackingFreqRange.ResumeLayout(false);
+			this.paramTrackingFreqRange.PerformLayout();
+			this.paramSweepDuration.ResumeLayout(false);
+			this.paramSweepDuration.PerformLayout();
+			this.gbImaging.ResumeLayout(false);
+			this.gbImaging.PerformLayout();
+			this.clickToolStrip1.ResumeLayout(false);
+			this.clickToolStrip1.PerformLayout();
+			this.paramStart.ResumeLayout(false);
+			this.paramStart.PerformLayout();
+			this.paramDriveStrength.ResumeLayout(false);
+			this.paramDriveStrength.PerformLayout();
+			this.paramDriveFrequency.ResumeLayout(false);
+			this.paramDriveFrequency.PerformLayout();
+			this.layoutPanelDrive.ResumeLayout(false);
+			this.layoutPanelDrive.PerformLayout();
+			this.gbDrive.ResumeLayout(false);
+			this.gbDrive.PerformLayout();
+			this.paramEnableImaging.ResumeLayout(false);
+			this.paramEnableImaging.PerformLayout();
+			this.paramDataRate.ResumeLayout(false);
+			this.paramDataRate.PerformLayout();
+			this.paramSweepRate.ResumeLayout(false);
+			this.paramSweepRate.PerformLayout();
+			this.paramEnd.ResumeLayout(false);
+			this.paramEnd.PerformLayout();
+			this.layoutPanelSweep.ResumeLayout(false);
+			this.layoutPanelSweep.PerformLayout();
+			this.gbSweep.ResumeLayout(false);
+			this.gbSweep.PerformLayout();
+			this.tableLayoutPanel1.ResumeLayout(false);
+			this.tableLayoutPanel1.PerformLayout();
+			this.ResumeLayout(false);
+			this.PerformLayout();
+		}
+
+		#endregion
+	}
+}
