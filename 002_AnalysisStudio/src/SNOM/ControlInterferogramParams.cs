@@ -14,6 +14,8 @@ namespace AnalysisStudio.SNOM
             DistanceSync,
             TemporalVelocity = DataRate,
             SpatialVelocity = DistanceSync,
+            AutoCalculateSweepData = DataRate,
+            AutoCalculateSweepRate = DistanceSync,
         }
 
         private System.ComponentModel.IContainer components;

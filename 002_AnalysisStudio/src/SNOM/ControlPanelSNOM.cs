@@ -60,12 +60,12 @@ namespace AnalysisStudio.SNOM
             if (monitorThread != null)
             {
                 monitorThread.Interrupt();
-                monitorThread.Join(ControlPanel.TimeOutThreadJoin);
+                monitorThread.Join(TimeOutThreadJoin);
             }
             if( signalThread != null )
             {
                 signalThread.Interrupt();
-                signalThread.Join(ControlPanel.TimeOutThreadJoin);
+                signalThread.Join(TimeOutThreadJoin);
             }
         }
         #endregion  // Public Members
@@ -662,6 +662,14 @@ namespace AnalysisStudio.SNOM
         }
 
         #endregion
+
+        /// <summary>
+        /// Clear the abort request so the next acquisition can run.
+        /// </summary>
+        private void ResetAbortEvent()
+        {
+            cxEvent.Reset();
+        }
 
         internal enum RefStatus
         {

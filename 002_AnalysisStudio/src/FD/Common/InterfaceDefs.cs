@@ -136,7 +136,7 @@ namespace AnalysisStudio
     {
         ArrayControllerResult BeginArray();
         void EndArray();
-        ArrayControllerResult? StartScan(int index, WaitHandle cxEvent, Action<ArrayControllerResult, Exception> callback);
+        ArrayControllerResult? StartScan(int index, WaitHandle cxEvent, Action<ArrayControllerResult, Exception> callback = null);
     }
 
     public interface IArrayControllerHyper : IArrayControllerBase

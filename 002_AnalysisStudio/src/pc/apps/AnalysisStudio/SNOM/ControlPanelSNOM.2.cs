@@ -35,7 +35,7 @@ namespace AnalysisStudio.SNOM
         {
             Action obtainZPD = () =>
             {
-                MessagePublisherWindow msgDlg = null;
+                ActionFormMessage msgDlg = null;
 
                 if (rtDirector == null)
                     return;
@@ -79,6 +79,30 @@ namespace AnalysisStudio.SNOM
             };
 
             obtainZPD();
+        }
+
+        /// <summary>
+        /// With the laser on, sweep the reference mirror, take the interferogram's peak as the ZPD position and show it in the settings.
+        /// </summary>
+        private void OnZpdDone(ChannelDefinition sweepChannel, InterferogramParameters interfParms, bool biDirectional, Lorvovia.Data.DataChannel acqChannel, ActionFormMessage msgDlg)
+        {
+            Exception err = null;
+            try
+            {
+                double zpd = rtDirector.SNOM.SearchForZPDPosition(interfParms, acqChannel, sweepChannel, cxEvent, biDirectional);
+                if (!cxEvent.WaitOne(0))
+                    this.Invoke(new Action(() => { controlPanelSettings.ZPDPosition = zpd; }));
+            }
+            catch (Exception ex)
+            { err = ex; }
+            finally
+            {
+                if (msgDlg != null)
+                    msgDlg.Invoke(new Action(() => msgDlg.Close()));
+                OnAcqComplete(err);
+            }
+            if (err != null)
+                Program.ShowErrorMessage(err, "ZPD Search Error");
         }
 
         private void controlPanelSettings_AbortRequested(object sender, EventArgs e)

@@ -75,7 +75,7 @@ namespace AnalysisStudio.SNOM
 
         // Absolute
         // X Syncronus
-        private void StartIR(double wn, WaitHandle cxEvent, Action<Exception> callback)
+        private void StartIR(double wn, WaitHandle cxEvent, Action<Exception> callback = null)
         {
             if (callback == null)
             {
@@ -330,7 +330,7 @@ namespace AnalysisStudio.SNOM
         }
 
         // Asynchronous
-        private void OnAcqComplete(Exception err)
+        private void OnAcqComplete(Exception err = null)
         {
             List<Exception> errors = new List<Exception>();
             try
