@@ -670,7 +670,7 @@ namespace AnalysisStudio.SNOM
                                         {
                                             Program.ShowErrorMessage(err, "Error");
                                         }
-                                    });
+                                    }, true, 1);
 
                                 this.BeginInvoke(new Action(() => { m_ToolStripButtonCapture.Enabled = AcqParameters != null; }));
                             }

@@ -29,7 +29,8 @@ namespace AnalysisStudio.Force
         ABSOLUTE,           // An absolute limit will be set.
         RELATIVE,           // A relative limit of the initial line of the curve will be set.
         FEEDBACK_ABSOLUTE,  // An absolute limit will be set on the PID feedback signal.
-        FEEDBACK_RELATIVE   // Arelative limit will be set on the PID feedback signal.
+        FEEDBACK_RELATIVE,  // Arelative limit will be set on the PID feedback signal.
+        ZSweep = DISABLED   // No limit: the whole Z range is swept.
     };
 
    /// <summary>

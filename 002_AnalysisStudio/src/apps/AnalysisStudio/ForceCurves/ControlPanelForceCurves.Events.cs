@@ -544,7 +544,7 @@ namespace AnalysisStudio.Force
                 if (m_rtManagerAFM.IsEngaged)
                 {
 					//set the z-range and z-start to reasonable numbers once engaged
-					if ((!HasAcquiredSinceEngaged) || (m_rtManagerAFM.Controller.FeedbackIsEnabled && (ForceCurveZLimitMode.SearchAtStart != LimitMode)))
+					if ((!HasAcquiredSinceEngaged) || (m_rtManagerAFM.Controller.FeedbackIsEnabled && (ForceLimitMode.RELATIVE != LimitMode)))
 					{
 						double height = PiezoVoltageToHeight(m_rtManagerAFM.Controller.Height);
 						double maxVertical = PiezoVoltageToHeight(-10.0);

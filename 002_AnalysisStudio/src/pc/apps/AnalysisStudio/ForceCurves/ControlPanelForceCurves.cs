@@ -619,7 +619,7 @@ namespace AnalysisStudio.Force
                         bool trig2 = Lorvovia.Config.ConfigFile<Lorvovia.Config.ConfigFileIR6455>.Config.LaserPulseSource.Equals(Lorvovia.Config.ConfigFileIR6455.LaserPulse.Trig2);
                         m_rtManagerIR.IRConfigureHSCoAvg(Lorvovia.Config.ConfigFile<Lorvovia.Config.ConfigFileIR6455>.Config.HSSampleRate,
                             m_rtManagerIR.CoaveragesLog2, NanoIR.CoAvgReArm.Automatic,
-                            trig2 ? NanoIR.CoAvgTrigger.TRIG2 : NanoIR.CoAvgTrigger.PULSE,
+                            trig2 ? NanoIR.CoAvgTrigger.HiRes1 : NanoIR.CoAvgTrigger.External,
                             Lorvovia.Config.ConfigFile<Lorvovia.Config.ConfigFileIR6455>.Config.Delay);
 
                         m_rtManagerIR.IRSetWavelength();

@@ -1117,7 +1117,7 @@ namespace AnalysisStudio.NanoTA
             else
                 ClearCalibration();
 
-            m_toolStripCapture.Visible = m_rtManager.Hardware.System == SystemConfig.NanoTA && HardwareInterfaceAFMNanoscope.HasNanoscope;
+            m_toolStripCapture.Visible = m_rtManager.Hardware.System == SystemConfig.NANOTA2 && HardwareInterfaceAFMNanoscope.HasNanoscope;
             var showArray = m_rtManager.Hardware.HasScanStage || m_rtManager.Hardware.HasMotorStage || m_toolStripCapture.Visible;
             m_toolStripButtonArray.Visible = toolStripSeparatorArray.Visible = showArray;
             m_rtManagerAFM.EngageSettings.NanoTA.ScanWithZFeedback = m_chkRampWithZFeedback.Checked;
