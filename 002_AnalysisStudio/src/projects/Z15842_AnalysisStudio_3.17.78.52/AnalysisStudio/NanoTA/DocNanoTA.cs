@@ -18,6 +18,7 @@ using AnalysisStudio.Controls;
 using AnalysisStudio.Hyperspectral;
 using System.Drawing;
 using Lorvovia.PlugIns.Analysis2D;
+using Range = NationalInstruments.UI.Range;
 
 namespace AnalysisStudio.NanoTA
 {
@@ -2518,7 +2519,7 @@ namespace AnalysisStudio.NanoTA
         }
         protected void AddCalibration(string id)
         {
-            if (m_calManager.Type != ThermalCalibrationType.None)
+            if (m_calManager.Type != CalibrationType.NONE)
             {
                 Dirty = true;
                 Calibration calibration = m_calManager.ToAXD();
