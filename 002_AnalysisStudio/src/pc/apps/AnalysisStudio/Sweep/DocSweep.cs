@@ -666,7 +666,7 @@ namespace AnalysisStudio.Sweep
         public TreeNode CreateWaveformNode(AXDSweepWaveform waveform)
         {
             AXDSweep sweep = waveform.Sweep;
-            String prefix = DataUnit.GetPrefix(sweep.Units); // NOTE: ignore the prefix for now
+            var prefix = DataUnit.GetPrefix(sweep.Units); // NOTE: ignore the prefix for now
             double xStart = sweep.Start;
             double xEnd = sweep.End;
             double xIncrement = (xStart < xEnd ? 1 : -1) * Math.Abs(sweep.SweepRate / sweep.DataRate);
