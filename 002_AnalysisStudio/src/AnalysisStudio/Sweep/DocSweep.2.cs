@@ -744,7 +744,7 @@ namespace AnalysisStudio.Sweep
 					if (nodeType == SignalTreeNodeType.WAVEFORM)
 					{
 						((WaveformPlot)selectedNode.Tag).LineWidth = 2f;
-						((CartesianPlot)selectedNode.Tag).AntiAliased = true;
+						((WaveformPlot)selectedNode.Tag).AntiAliased = true;
 						m_map.SelectMarker(selectedNode.Name);
 					}
 					else if (nodeType == SignalTreeNodeType.CURSOR)
@@ -783,7 +783,7 @@ namespace AnalysisStudio.Sweep
 				if (ControlDataTree.GetNodeType(node) == SignalTreeNodeType.WAVEFORM)
 				{
 					((WaveformPlot)node.Tag).LineWidth = 1f;
-					((CartesianPlot)node.Tag).AntiAliased = false;
+					((WaveformPlot)node.Tag).AntiAliased = false;
 				}
 				else if (ControlDataTree.GetNodeType(node) == SignalTreeNodeType.CURSOR)
 				{
