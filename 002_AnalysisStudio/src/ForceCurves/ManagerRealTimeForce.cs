@@ -164,7 +164,7 @@ namespace AnalysisStudio.Force
 		{
 			get
 			{
-				return (null != this.ForceProvider) && (ForceState.BUSY >= this.ForceProvider.State);
+				return (null != this.ForceProvider) && (ForceState.RUNNING >= this.ForceProvider.State);
 			}
 		}
 		public bool IsContinuouslyRunning
@@ -234,9 +234,9 @@ namespace AnalysisStudio.Force
 
 					IForceDistanceProvider provider = this.ForceProvider;
 					bool isUnwrapping = true;
-					DataChannel[] lorvoviaChannels = ((acqChannels.LorvoviaSourceChannels()).ToArray());
-					DataChannel[] ziChannels = (acqChannels.ZISourceChannels()).ToArray();
-					CompoundChannel[] compoundChannels = ((acqChannels.CompoundChannels().Select(ch => ch.CreateChannel())).Cast<CompoundChannel>()).ToArray();
+					DataChannel[] lorvoviaChannels = DataChannel.LorvoviaSourceChannels(acqChannels).ToArray();
+					DataChannel[] ziChannels = DataChannel.ZISourceChannels(acqChannels).ToArray();
+					CompoundChannel[] compoundChannels = ((DataChannel.CompoundChannels(acqChannels).Select(ch => ch.CreateChannel())).Cast<CompoundChannel>()).ToArray();
 
 					try
 					{
@@ -369,7 +369,7 @@ namespace AnalysisStudio.Force
 								dataCount[currentLineNumber] = 0; // Initialize counter for new line.
 							}
 
-							if((ForceState.BUSY < state) && (ForceState.TRIGGERED != state)) // State.Failed, State.Aborted, etc.
+							if((ForceState.RUNNING < state) && (ForceState.TRIGGERED != state)) // State.Failed, State.Aborted, etc.
 								break;
 						} while(!cxEvent.WaitOne(TimeSpan.FromMilliseconds(50.0)));
 					}
