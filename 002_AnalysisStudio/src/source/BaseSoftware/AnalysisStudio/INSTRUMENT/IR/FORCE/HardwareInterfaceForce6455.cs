@@ -85,17 +85,17 @@ namespace AnalysisStudio.Force
             {
                 var ttlPulseEOF = ConfigFile<ConfigFileIR6455>.Config.PulseEOF ?? new IR6455TTLOut { Enabled = false };
 
-                m_irUsb.syncTTLConfigure(SyncTrigger.AfterSweepAndTuning, ttlPulseEOF.Enabled, ttlPulseEOF.GetPin(), ttlPulseEOF.PulseWidth.ConvertValue(Prefix.milli), sendFilterPause);
+                m_irUsb.syncTTLConfigure(SyncTrigger.EndOfFrame, ttlPulseEOF.Enabled, ttlPulseEOF.GetPin(), ttlPulseEOF.PulseWidth.ConvertValue(Prefix.milli), sendFilterPause);
             }
 
             {
                 var ttlPulseEOL = ConfigFile<ConfigFileIR6455>.Config.PulseEOL ?? new IR6455TTLOut { Enabled = false };
 
-                m_irUsb.syncTTLConfigure(SyncTrigger.AfterEachLine, ttlPulseEOL.IsEnabled(), ttlPulseEOL.GetPin(), ttlPulseEOL.PulseWidth.ConvertValue(Prefix.milli), sendFilterPause);
+                m_irUsb.syncTTLConfigure(SyncTrigger.ScanLine, ttlPulseEOL.IsEnabled(), ttlPulseEOL.GetPin(), ttlPulseEOL.PulseWidth.ConvertValue(Prefix.milli), sendFilterPause);
             }
 
-            m_irUsb.syncTTLConfigure(SyncTrigger.BeforeScanToScanPos, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.EnabledForceCurve, 0, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.PulseWidthMsec, sendFilterPause);
-            m_irUsb.syncTTLConfigure(SyncTrigger.AfterAFMPreparation, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.EnabledDataAcq, 0, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.PulseWidthMsec, sendFilterPause);
+            m_irUsb.syncTTLConfigure(SyncTrigger.ForceCurve, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.EnabledForceCurve, 0, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.PulseWidthMsec, sendFilterPause);
+            m_irUsb.syncTTLConfigure(SyncTrigger.DataAcq, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.EnabledDataAcq, 0, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.PulseWidthMsec, sendFilterPause);
         }
 
 
@@ -103,11 +103,11 @@ namespace AnalysisStudio.Force
         {
             switch (mode)
             {
-                case ForceLimitMode.DISABLED: return Lorvovia.Ir6455Usb.SweepTriggerMode.DISABLED;
-                case ForceLimitMode.ABSOLUTE: return Lorvovia.Ir6455Usb.SweepTriggerMode.ABSOLUTE;
-                case ForceLimitMode.RELATIVE: return Lorvovia.Ir6455Usb.SweepTriggerMode.RELATIVE;
-                case ForceLimitMode.FEEDBACK_ABSOLUTE: return Lorvovia.Ir6455Usb.SweepTriggerMode.ABSOLUTE_BLOCKED;
-                case ForceLimitMode.FEEDBACK_RELATIVE: return Lorvovia.Ir6455Usb.SweepTriggerMode.RELATIVE_BLOCKED;
+                case ForceLimitMode.DISABLED: return Lorvovia.Ir6455Usb.SweepTriggerMode.Disabled;
+                case ForceLimitMode.ABSOLUTE: return Lorvovia.Ir6455Usb.SweepTriggerMode.AbsoluteValue;
+                case ForceLimitMode.RELATIVE: return Lorvovia.Ir6455Usb.SweepTriggerMode.RelativeValue;
+                case ForceLimitMode.FEEDBACK_ABSOLUTE: return Lorvovia.Ir6455Usb.SweepTriggerMode.FeedbackAbsolute;
+                case ForceLimitMode.FEEDBACK_RELATIVE: return Lorvovia.Ir6455Usb.SweepTriggerMode.FeedbackRelative;
             }
 
             throw new ArgumentOutOfRangeException("Unrecognized force-limit mode was specified.");
@@ -117,8 +117,8 @@ namespace AnalysisStudio.Force
         {
             switch (polarity)
             {
-                case ForceLimitPolarity.Negative: return Lorvovia.Ir6455Usb.TriggerPolarity.NEGATIVE;
-                case ForceLimitPolarity.Positive: return Lorvovia.Ir6455Usb.TriggerPolarity.POSITIVE;
+                case ForceLimitPolarity.Negative: return Lorvovia.Ir6455Usb.TriggerPolarity.Falling;
+                case ForceLimitPolarity.Positive: return Lorvovia.Ir6455Usb.TriggerPolarity.Rising;
             }
 
             throw new ArgumentOutOfRangeException("Unrecognized force-limit trigger polarity was specified.");
@@ -135,13 +135,13 @@ namespace AnalysisStudio.Force
 
         void IForceDistanceProvider.ConfigureTrigger(Lorvovia.Data.DataChannel triggerChannel, ForceLimitMode triggerMode, ForceLimitPolarity triggerPolarity, double triggerValue)
         {
-            for (var i = Lorvovia.Ir6455Usb.SweepTrigger.TRIGGER1; i < Lorvovia.Ir6455Usb.SweepTrigger.TRIGGER_COUNT; ++i)
+            for (var i = Lorvovia.Ir6455Usb.SweepTrigger.Trig1; i < Lorvovia.Ir6455Usb.SweepTrigger.NumTriggers; ++i)
             {
-                m_irUsb.sweepSetTrigger(i, Lorvovia.Ir6455Usb.SweepTriggerMode.DISABLED, Lorvovia.Ir6455Usb.TriggerPolarity.NEGATIVE, string.Empty, 0);
+                m_irUsb.sweepSetTrigger(i, Lorvovia.Ir6455Usb.SweepTriggerMode.Disabled, Lorvovia.Ir6455Usb.TriggerPolarity.Falling, string.Empty, 0);
             }
 
             //Trigger always uses TRIGGER1
-            m_irUsb.sweepSetTrigger(Lorvovia.Ir6455Usb.SweepTrigger.TRIGGER1, Convert(triggerMode), Convert(triggerPolarity), triggerChannel.DataSignal, triggerChannel.InverseScaleAndOffset(triggerValue, Prefix.None));
+            m_irUsb.sweepSetTrigger(Lorvovia.Ir6455Usb.SweepTrigger.Trig1, Convert(triggerMode), Convert(triggerPolarity), triggerChannel.DataSignal, triggerChannel.InverseScaleAndOffset(triggerValue, Prefix.None));
         }
 
         void IForceDistanceProvider.Start(double freqHz, int resolution, double zStart, double zRange, IEnumerable<Lorvovia.Data.DataChannel> acqChannels, int numIterations)
@@ -164,7 +164,7 @@ namespace AnalysisStudio.Force
                             //set LockIn2 channel TC for Lockin2Channel type to (rampTime)/(resolution - 1). This corresponds to a measurement bandwidth equal to 
                             //sampling rate > TC
                             double tempTC = (rampTime) / (resolution - 1);
-                            m_irUsb.lockinSetTimeConstant(Lorvovia.Ir6455Usb.LOCKIN.LOCK_IN_2, tempTC);
+                            m_irUsb.lockinSetTimeConstant(Lorvovia.Ir6455Usb.LOCKIN.Lockin2, tempTC);
                             m_irUsb.sweepSetChannel(i, acqChannel.DataSignal, false);
                         }
                         else
@@ -197,7 +197,7 @@ namespace AnalysisStudio.Force
                 m_irUsb.SetZPiezoVoltage(-1.0 * holdZ.InverseScaleAndOffset(zStart, Prefix.None), TimeSpan.FromMilliseconds(20).TotalSeconds);
 
                 int countDown = 5;
-                while ((Lorvovia.Ir6455Usb.ScannerState.SWEEPING == m_irUsb.ScanGetState()) && (countDown-- > 0))
+                while ((Lorvovia.Ir6455Usb.ScannerState.SCANNER_RUNNING == m_irUsb.ScanGetState()) && (countDown-- > 0))
                 {
                     Thread.Sleep(TimeSpan.FromMilliseconds(10));
                 }
