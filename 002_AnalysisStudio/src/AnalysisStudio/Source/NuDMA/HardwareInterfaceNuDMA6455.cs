@@ -285,7 +285,7 @@ namespace AnalysisStudio.NuDMA
                     {
                         case HSCaptureChannel.Deflection:
                             {
-                                if (m_controller.FIFOSize(CoAverageChannel.Deflection) <= 0)
+                                if (m_controller.FIFOSize(CoAverageChannel.DEFLECTION) <= 0)
                                 {
                                     return false;
                                 }
@@ -293,7 +293,7 @@ namespace AnalysisStudio.NuDMA
                             break;
                         case HSCaptureChannel.DeflectionFFT:
                             {
-                                if (m_controller.FIFOSize(CoAverageChannel.DeflectionFFT) <= 0)
+                                if (m_controller.FIFOSize(CoAverageChannel.DEFLECTION_FFT) <= 0)
                                 {
                                     return false;
                                 }
@@ -313,10 +313,10 @@ namespace AnalysisStudio.NuDMA
             switch (channel)
             {
                 case HSCaptureChannel.Deflection:
-                    coAvgChannel = CoAverageChannel.Deflection;
+                    coAvgChannel = CoAverageChannel.DEFLECTION;
                     break;
                 case HSCaptureChannel.DeflectionFFT:
-                    coAvgChannel = CoAverageChannel.DeflectionFFT;
+                    coAvgChannel = CoAverageChannel.DEFLECTION_FFT;
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("Unsupported HS Channel was specified.");
@@ -326,7 +326,7 @@ namespace AnalysisStudio.NuDMA
             {
                 var hsData = new double[coAverages.Length];
                 const double VoltsPerBit = 1.0 / 32767.0;
-                double dataOffset = coAvgChannel == CoAverageChannel.DeflectionFFT ? 0 : -32767;
+                double dataOffset = coAvgChannel == CoAverageChannel.DEFLECTION_FFT ? 0 : -32767;
                 for (var n = 0; n < coAverages.Length; n++)
                 {
                     hsData[n] = (coAverages[n] + dataOffset) * VoltsPerBit;
