@@ -207,8 +207,9 @@ public class IR6455Controller
 			case "acqGetState": case "acqSuspend": case "acqGetCurrentLineNumber": case "acqGetHSAcqNumber":
 			case "sweepGetState": case "sweepGetCurrentLineNumber": case "nuDMAGetState": case "nuDMAGetCurrentTrace":
 			case "nuDMAGetCurrentSweep": case "nanoTAGetRampState": case "nanoTAGetChannelDataSize": case "motorIsMoving":
-			case "motorIsAtLimit": case "motorLimitState": case "shiftRegisterGetBits": case "allMotionSendAndReceive":
+			case "motorIsAtLimit": case "motorLimitState": case "shiftRegisterGetBits":
 				return " 0";
+			case "allMotionSendAndReceive": return " 96"; // AllMotion status byte 0x60: ready
 			default: return "";
 		}
 	}
