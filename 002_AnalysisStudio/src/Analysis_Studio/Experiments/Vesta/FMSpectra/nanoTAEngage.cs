@@ -5,6 +5,7 @@ using Lorvovia;
 using Lorvovia.Stage;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.AXD;
+using nanoTA6711Serial;
 
 
 namespace AnalysisStudio.Vesta
