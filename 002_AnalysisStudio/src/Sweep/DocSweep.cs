@@ -337,7 +337,7 @@ namespace AnalysisStudio.Sweep {
 				m_graph.XAxes.Clear();
 			}
 
-			TreeNode groupNode = new TreeNode(CreateNewScanGroupLabel(), (int)SignalTreeNodeType.GROUP, (int)SignalTreeNodeType.GROUP) { Name = Guid.NewGuid().ToString(), Checked = true };
+			TreeNode groupNode = new TreeNode(CreateNewScanGroupLabel(), Constants.IMGLIST_MEMORY_SCAN, Constants.IMGLIST_MEMORY_SCAN) { Name = Guid.NewGuid().ToString(), Checked = true };
 			m_dataTree.Nodes.Add(groupNode);
 
 			Dictionary<TreeNode, SweepData> nodeData = new Dictionary<TreeNode, SweepData>();
@@ -446,7 +446,7 @@ namespace AnalysisStudio.Sweep {
 				m_graph.XAxes.Clear();
 			}
 
-            TreeNode groupNode = new TreeNode(CreateNewScanGroupLabel(), (int)SignalTreeNodeType.GROUP, (int)SignalTreeNodeType.GROUP);
+            TreeNode groupNode = new TreeNode(CreateNewScanGroupLabel(), Constants.IMGLIST_MEMORY_SCAN, Constants.IMGLIST_MEMORY_SCAN);
             groupNode.Name = Guid.NewGuid().ToString();
             groupNode.Checked = true;
 
@@ -465,7 +465,7 @@ namespace AnalysisStudio.Sweep {
                     continue;
                 }
 
-                TreeNode node = new TreeNode(spectra.Label, (int)SignalTreeNodeType.GROUP, (int)SignalTreeNodeType.GROUP);
+                TreeNode node = new TreeNode(spectra.Label, Constants.IMGLIST_MEMORY_SCAN, Constants.IMGLIST_MEMORY_SCAN);
                 node.Name = Guid.NewGuid().ToString();
 	            node.Checked = true;
 
