@@ -555,7 +555,7 @@ namespace AnalysisStudio.Sweep {
         #region Control Event Handlers
         private void btnStartIR_Click(object sender, EventArgs e) {
             try {
-                var laserControl = rtDirector.NanoIR;
+                ILaserControl laserControl = rtDirector.NanoIR;
                 if(laserControl == null) { throw new Exception("Unable to get laser control interface."); }
                 btnStartIR.Enabled = false;
                 laserCxEvent.Reset();
@@ -593,7 +593,7 @@ namespace AnalysisStudio.Sweep {
         private void btnStopIR_Click(object sender, EventArgs e) {
             try {
                 laserCxEvent.Set();
-                var laserControl = rtDirector.NanoIR;
+                ILaserControl laserControl = rtDirector.NanoIR;
                 if(laserControl == null) { throw new Exception("Unable to get laser control interface."); }
                 laserControl.Stop(null, (err) => {
                     if(err != null) {
