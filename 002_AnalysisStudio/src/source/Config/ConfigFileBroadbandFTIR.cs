@@ -1,5 +1,7 @@
 using System.Xml.Serialization;
 using static AnalysisStudio.NanoIR.UtilityIROptimizeWPF;
+using Lorvovia.Interferometers;
+using Lorvovia.Interferometers.InterferometerSimulator;
 
 namespace Lorvovia.Config
 {

@@ -1,4 +1,5 @@
 using Lorvovia.Config;
+using Lorvovia.Interferometers;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
