@@ -306,6 +306,11 @@ namespace AnalysisStudio
 
         #region INanoIRConsumer Members
 
+        void INanoIRConsumer.ReceiveHSCaptureData(int sweepNumber, HSCaptureChannel acqChannel, double[] data, double wavenumber, double irPower)
+        {
+            // the document plots spectra (ReceiveData); high-speed capture traces are not part of them
+        }
+
         void INanoIRConsumer.DataBegin(double startWaveNum, double endWaveNum, int numPts, int coavgSpectraCount, double irPower, IEnumerable<DataChannel> acqChannels)
         {
             if (InvokeRequired)

@@ -10,6 +10,7 @@ using Lorvovia.Config;
 using Lorvovia.Data;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.IRLaserCtrl;
+using FocusLocation = Lorvovia.IRLaserCtrl.IRLaserCtrl.FocusLocation;
 using Lorvovia.Stage;
 using Lorvovia.Utilities;
 using static Lorvovia.Utilities.MessageBox;
@@ -55,7 +56,7 @@ namespace AnalysisStudio.NanoIR
                 IRCollectingBackground = false;
                 HRCoAvgTrigEnabled = false;
 
-                IRLaser.LaserCtrl.Focus = FocusLocation.TopLeft;
+                IRLaser.LaserCtrl.Focus = FocusLocation.TIP;
                 
                 IRCoAverageStartACQThread();
 
@@ -188,6 +189,19 @@ namespace AnalysisStudio.NanoIR
             get { return IsLaserReady; }
         }
 
+        // set while a tune is under way
+        volatile bool ilcTuning;
+
+        bool ILaserControl.IsTuned
+        {
+            get { return !ilcTuning; }
+        }
+
+        bool ILaserControl.IsMoving
+        {
+            get { return ilcTuning; }
+        }
+
         IBoxcar ILaserControl.Boxcar
         {
             get { return BoxcarCoAverager; }
@@ -220,9 +234,11 @@ namespace AnalysisStudio.NanoIR
                     try
                     {
                         Program.WriteDebugToLog(string.Format("ILaserControl.Tune: tune to wavenumber, {0}", wavenumber));
+                        ilcTuning = true;
                         IRLaser.SetWavelength(wavenumber);
                     }
                     catch (Exception ex) { errors.Add(ex); }
+                    finally { ilcTuning = false; }
 
                     if (errors.Any())
                     {
@@ -517,10 +533,10 @@ namespace AnalysisStudio.NanoIR
             switch (obj)
             {
                 case BeamTarget.PowerMeter:
-                    return FocusLocation.PowerMeter;
+                    return FocusLocation.POWERMETER;
 
                 case BeamTarget.Tip:
-                    return FocusLocation.TopLeft;
+                    return FocusLocation.TIP;
 
                 default:
                     throw new ArgumentOutOfRangeException("BeamTarget");
@@ -531,10 +547,10 @@ namespace AnalysisStudio.NanoIR
         {
             switch (obj)
             {
-                case FocusLocation.PowerMeter:
+                case FocusLocation.POWERMETER:
                     return BeamTarget.PowerMeter;
 
-                case FocusLocation.TopLeft:
+                case FocusLocation.TIP:
                     return BeamTarget.Tip;
 
                 default:

@@ -463,6 +463,12 @@ namespace AnalysisStudio.Mirage
             }
         }
 
+        void INanoIRConsumer.ReceiveHSCaptureData(
+            int sweepNumber, HSCaptureChannel acqChannel, double[] data, double wavenumber, double irPower)
+        {
+            // the progress counts spectrum points only; high-speed capture traces don't advance it
+        }
+
         void INanoIRConsumer.DataComplete()
         {
             // Do not use Control::Invoke in this context. This callback might be executed in the 

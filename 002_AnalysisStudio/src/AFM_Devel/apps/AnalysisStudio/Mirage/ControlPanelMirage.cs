@@ -274,17 +274,17 @@ namespace AnalysisStudio.Mirage
             stripChart.ClearAllData();
         }
 
-        private void NanoIR_LaserReady(object sender, IRLaserStartupEventArgs e)
+        private void NanoIR_LaserReady(object sender, NanoIR.IRLaserStartupEventArgs e)
         {
-            if (e.Status == IRLaserStartupEventArgs.StartupStatus.Ready)
+            if (e.Status == NanoIR.IRLaserStartupEventArgs.StartupStatus.Ready)
             {
                 SetLaserStatus(true);
             }
-            else if (e.Status == IRLaserStartupEventArgs.StartupStatus.WarmingUp)
+            else if (e.Status == NanoIR.IRLaserStartupEventArgs.StartupStatus.WarmingUp)
             {
                 SetLaserWarning("IR Laser Warming Up");
             }
-            else if (e.Status == IRLaserStartupEventArgs.StartupStatus.Failed)
+            else if (e.Status == NanoIR.IRLaserStartupEventArgs.StartupStatus.Failed)
             {
                 SetLaserError("IR Laser Error");
             }

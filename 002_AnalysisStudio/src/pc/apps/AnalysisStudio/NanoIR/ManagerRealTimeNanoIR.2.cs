@@ -18,7 +18,6 @@ using System.Collections.Concurrent;
 
 namespace AnalysisStudio.NanoIR
 {
-	using static Lorvovia.Config.ConfigFileNanoIR.NanoIR;
 
 	public partial class ManagerRealTimeNanoIR : ManagerRealTime, IOptimizeProvider, ILaserControl, IHyperProvider
 	{
