@@ -34,6 +34,11 @@ namespace AnalysisStudio.NanoIR
         private double pulseRatePLLPGain = 10.0;
         private double pulseRatePLLPhaseOffset;
 
+        /// <summary>
+        /// Set by the acquisition while the beam optics settle between laser stages
+        /// </summary>
+        public bool IsInstrumentPaused { get; set; }
+
         public HardwareInterfaceNanoIR6455(Ir6455Usb irUsb)
         {
             Controller = irUsb;
