@@ -836,7 +836,7 @@ namespace AnalysisStudio.SNOM
             }
         }
 
-        void INanoIRProviderLS.Start(IEnumerable<Lorvovia.Data.DataChannel> acqChannels, int numPoints, double timeConstantSec, double delaySec, AcqTrigger triggerOpt, int numIterations, int skipDataCount,
+        void INanoIRProviderLS.Start(IEnumerable<Lorvovia.Data.DataChannel> acqChannels, int numPoints, double timeConstantSec, double delaySec, NanoIR.AcqTrigger triggerOpt, int numIterations, int skipDataCount,
             int trigSubsample)
         {
             if (Lorvovia.Data.DataChannel.CompoundChannels(acqChannels).Any())
