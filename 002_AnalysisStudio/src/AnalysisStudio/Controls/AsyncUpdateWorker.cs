@@ -20,11 +20,14 @@ namespace AnalysisStudio.Controls
         /// Event driven thread to handle slow updates asynchronously.
         /// </summary>
         /// <param name="updateMethod">Method to execute in the update thread.</param>
-        public AsyncUpdateWorker(Action updateMethod)
+        /// <param name="name">Name of the update thread.</param>
+        public AsyncUpdateWorker(Action updateMethod, string name = null)
         {
             this.updateMethod = updateMethod;
 
             InitUpdateThread();
+            if (name != null)
+                updateThread.Name = name;
         }
         #endregion // Constructors
 

@@ -22,6 +22,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
+using AnalysisStudio.Controls;
 
 namespace AnalysisStudio.NanoIR
 {

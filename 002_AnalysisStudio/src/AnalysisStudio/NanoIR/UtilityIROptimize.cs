@@ -13,6 +13,7 @@ using Lorvovia.Plot2D;
 using Lorvovia.Utilities;
 
 using AnalysisStudio.Actuators;
+using AnalysisStudio.Controls;
 
 namespace AnalysisStudio.NanoIR
 {

@@ -12,6 +12,7 @@ using AnalysisStudio.NanoIR;
 
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
+using AnalysisStudio.Controls;
 
 namespace AnalysisStudio.Mirage {
     public partial class UtilityCollectMirageBackground : Form, IRegistryPersistence {

@@ -10,6 +10,7 @@ using Lorvovia.Data;
 using Lorvovia.IRLaserCtrl;
 using Lorvovia.Metric;
 using Lorvovia.PlugIns;
+using AnalysisStudio.Controls;
 
 namespace AnalysisStudio.NanoIR
 {

@@ -14,6 +14,7 @@ using AnalysisStudio.Actuators;
 using AnalysisStudio.Hyperspectral;
 using Lorvovia.IIC;
 using Lorvovia.IRLaserCtrl;
+using AnalysisStudio.Controls;
 
 
 namespace AnalysisStudio.NanoIR
