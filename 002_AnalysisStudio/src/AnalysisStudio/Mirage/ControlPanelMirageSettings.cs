@@ -1,7 +1,4 @@
-using System.Collections.Generic;
-using System.Linq;
 using Lorvovia.Config;
-using Lorvovia.Data;
 using Lorvovia.Metric;
 
 namespace AnalysisStudio.Mirage
@@ -18,22 +15,6 @@ namespace AnalysisStudio.Mirage
         }
 
         protected override string RegistryPath { get { return "\\Mirage\\Settings"; } }
-
-        /// <summary>
-        /// The channels shown on the panel's meters
-        /// </summary>
-        public IEnumerable<DataChannel> MirageMeterChannels
-        {
-            get
-            {
-                var settings = ConfigFile<ConfigFileMirage>.Config.Settings;
-                if (settings == null || settings.meterSignals == null)
-                    return new DataChannel[0];
-                return settings.meterSignals
-                    .Select(ms => ConfigFile<ConfigFileDataChannels>.Config.GetChannel(ms.dataSignal))
-                    .Where(ch => ch != null).ToList();
-            }
-        }
 
         /// <summary>
         /// Keep the range chosen on the panel's blue (first) meter in the mIRage configuration

@@ -20,6 +20,7 @@ namespace AnalysisStudio.NanoIR
             this.lblChannels = new System.Windows.Forms.Label();
             this.clbChannels = new System.Windows.Forms.CheckedListBox();
             this.chkAlternateSweep = new System.Windows.Forms.CheckBox();
+            this.chkAttenuation = new System.Windows.Forms.CheckBox();
             this.SuspendLayout();
             // 
             // lblChannels
@@ -48,14 +49,24 @@ namespace AnalysisStudio.NanoIR
             this.chkAlternateSweep.TabIndex = 1;
             this.chkAlternateSweep.Text = "Alternate sweep direction";
             // 
+            // chkAttenuation
+            // 
+            this.chkAttenuation.AutoSize = true;
+            this.chkAttenuation.Location = new System.Drawing.Point(12, 215);
+            this.chkAttenuation.Name = "chkAttenuation";
+            this.chkAttenuation.Size = new System.Drawing.Size(171, 17);
+            this.chkAttenuation.TabIndex = 2;
+            this.chkAttenuation.Text = "Record attenuation";
+            // 
             // ControlPanelIRSettings
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(260, 220);
+            this.ClientSize = new System.Drawing.Size(260, 243);
             this.Controls.Add(this.lblChannels);
             this.Controls.Add(this.clbChannels);
             this.Controls.Add(this.chkAlternateSweep);
+            this.Controls.Add(this.chkAttenuation);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Name = "ControlPanelIRSettings";
             this.ShowInTaskbar = false;
@@ -69,5 +80,6 @@ namespace AnalysisStudio.NanoIR
         private System.Windows.Forms.Label lblChannels;
         private System.Windows.Forms.CheckedListBox clbChannels;
         private System.Windows.Forms.CheckBox chkAlternateSweep;
+        private System.Windows.Forms.CheckBox chkAttenuation;
     }
 }

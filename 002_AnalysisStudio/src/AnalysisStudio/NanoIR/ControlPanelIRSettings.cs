@@ -42,6 +42,31 @@ namespace AnalysisStudio.NanoIR
             set { chkAlternateSweep.Checked = value; }
         }
 
+        /// <summary>
+        /// Whether spectra record the attenuation as a channel of their own
+        /// </summary>
+        public bool Attenuation
+        {
+            get { return chkAttenuation.Checked; }
+            set { chkAttenuation.Checked = value; }
+        }
+
+        /// <summary>
+        /// The channels shown on the mIRage meters
+        /// </summary>
+        public IEnumerable<DataChannel> MirageMeterChannels
+        {
+            get
+            {
+                var settings = ConfigFile<ConfigFileMirage>.Config.Settings;
+                if (settings == null || settings.meterSignals == null)
+                    return new DataChannel[0];
+                return settings.meterSignals
+                    .Select(ms => ConfigFile<ConfigFileDataChannels>.Config.GetChannel(ms.dataSignal))
+                    .Where(ch => ch != null).ToList();
+            }
+        }
+
         void BeginInvokeIfCreated(Action action)
         {
             // ItemCheck fires before the check state changes
@@ -89,7 +114,7 @@ namespace AnalysisStudio.NanoIR
         {
             var selected = new HashSet<string>(AcqChannels.Select(ch => ch.DataSignal), StringComparer.InvariantCultureIgnoreCase);
             clbChannels.Items.Clear();
-            foreach (var ch in ConfigFile<ConfigFileDataChannels>.Config.ChannelsList.Where(ch => ch.Enabled))
+            foreach (var ch in ConfigFile<ConfigFileDataChannels>.Config.Channels.Cast<DataChannel>().Where(ch => ch.Enabled))
                 clbChannels.Items.Add(ch, selected.Contains(ch.DataSignal));
         }
 
@@ -103,6 +128,7 @@ namespace AnalysisStudio.NanoIR
             {
                 Program.RegSet(rk, "channels", string.Join(";", AcqChannels.Select(ch => ch.DataSignal)));
                 Program.RegSet(rk, "alternateSweep", AlternateSweepDirection);
+                Program.RegSet(rk, "attenuation", Attenuation);
             }
         }
 
@@ -116,6 +142,7 @@ namespace AnalysisStudio.NanoIR
                 for (int i = 0; i < clbChannels.Items.Count; ++i)
                     clbChannels.SetItemChecked(i, signals.Contains(((DataChannel)clbChannels.Items[i]).DataSignal));
                 AlternateSweepDirection = bool.TryParse(Program.RegGet(rk, "alternateSweep", "False"), out bool alt) && alt;
+                Attenuation = bool.TryParse(Program.RegGet(rk, "attenuation", "False"), out bool att) && att;
             }
         }
 
