@@ -37,7 +37,7 @@ namespace AnalysisStudio.NanoIR
 				throw new ArgumentException(string.Format("Actuator '{0}' can not be oscillated.", osc.Name), "osc");
 			}
 			cxEvent = (cxEvent ?? new System.Threading.ManualResetEvent(false));
-			if (ManagerRealTime.IsCanceled(cxEvent, 0))
+			if (IsCanceled(cxEvent, 0))
 			{
 				return 0.0;
 			}
@@ -224,7 +224,7 @@ namespace AnalysisStudio.NanoIR
 					}
 					this.IRCollectingBackground = true;
 					IRLaser.LaserCtrl.Focus = target;
-					if (ManagerRealTime.IsCanceled(cxEvents, 0))
+					if (IsCanceled(cxEvents, 0))
 					{
 						return;
 					}
@@ -302,7 +302,7 @@ namespace AnalysisStudio.NanoIR
 				try
 				{
 					cxEvent = (cxEvent ?? new System.Threading.ManualResetEvent(false));
-					if (!ManagerRealTime.IsCanceled(cxEvent, 0))
+					if (!IsCanceled(cxEvent, 0))
 					{
 						if (biDirectional)
 						{
@@ -392,7 +392,7 @@ namespace AnalysisStudio.NanoIR
 											waveform.WaitStopped(TimeSpan.FromSeconds(6.0), cxEvent);
 											waveform.StartWaveform(oscFreq, waveform.Value, oscAmp);
 										}
-										if (ManagerRealTime.IsCanceled(cxEvent, boxcarControl.SettleTime))
+										if (IsCanceled(cxEvent, boxcarControl.SettleTime))
 										{
 											return;
 										}
@@ -407,8 +407,8 @@ namespace AnalysisStudio.NanoIR
 											do
 											{
 											}
-											while (0 >= laserController.Boxcar.DataReady(hschannel) && !ManagerRealTime.IsCanceled(cxEvent, TimeSpan.FromMilliseconds(50.0)));
-											if (ManagerRealTime.IsCanceled(cxEvent, 0))
+											while (0 >= laserController.Boxcar.DataReady(hschannel) && !IsCanceled(cxEvent, TimeSpan.FromMilliseconds(50.0)));
+											if (IsCanceled(cxEvent, 0))
 											{
 												return;
 											}

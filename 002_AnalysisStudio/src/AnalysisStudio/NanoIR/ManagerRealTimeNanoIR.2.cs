@@ -372,7 +372,7 @@ namespace AnalysisStudio.NanoIR
         /// </summary>
         public double TestLaserHealth(double wavenumber,
             AnalysisStudio.Document.Calibration.IRBackground reference,
-            WaitHandle cxEvent, Action<double, Exception> callback)
+            WaitHandle cxEvent, Action<double, Exception> callback = null)
         {
             try
             {

@@ -95,7 +95,7 @@ namespace AnalysisStudio.NanoIR
                 throw new Exception("Insufficient system resources.");
             }
         }
-        public void TurnOnAlignmentLaser(Boolean moveBeamPath, WaitHandle cxEvent, Action<Boolean, Exception> callback)
+        public void TurnOnAlignmentLaser(Boolean moveBeamPath = true, WaitHandle cxEvent = null, Action<Boolean, Exception> callback = null)
         {
             if (null == callback)
             {

@@ -200,7 +200,7 @@ namespace AnalysisStudio.NanoIR
 
     public interface INanoIRProviderLS : INanoIRProviderBase
     {
-        void Start(IEnumerable<DataChannel> acqChannels, int numPoints, double timeConstantSec, double delaySec, AcqTrigger triggerOpt, int numIterations, int skipDataCount, int trigSubsample);
+        void Start(IEnumerable<DataChannel> acqChannels, int numPoints, double timeConstantSec, double delaySec, AcqTrigger triggerOpt, int numIterations, int skipDataCount = 0, int trigSubsample = 1);
         void Stop();
         AcqState Suspend();
         void Resume(AcqState state);

@@ -11,6 +11,7 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using uEye;
+using Ir6455Usb = Lorvovia.Ir6455Usb;
 
 namespace AnalysisStudio.NanoIR
 {
@@ -23,6 +24,9 @@ namespace AnalysisStudio.NanoIR
         private ManagerRealTimeActuators m_rtManagerActuators;
         private ConfigFileFocusCalibration m_focusCal;
         private ConfigFileAxisFocusCorrection m_focusXAxisCal;
+
+        // columns of the focus tables: wavenumber (or stage position) and focus
+        private enum CalItem { Wavenumber = ConfigFileFocusCalibration.TableColumn.WAVENUMBER, FocusValue = ConfigFileFocusCalibration.TableColumn.FOCUSPOSITION }
         private bool m_updatedOnce = false;
         private ManualResetEvent m_cxLaserEvent = new ManualResetEvent(false);
 

@@ -851,7 +851,7 @@ namespace AnalysisStudio.NanoIR
         {
             try
             {
-                new ActionFormBuildDefaultTableQuery(m_rtDirector).ShowDialog(this);
+                new ActionFormBuildDefaultTableByOffset(m_rtDirector).ShowDialog(this);
                 m_rtManagerNanoIR.IRLaser.LaserCtrl.LoadMirrorCalibration(Program.FilePath(@"MirrorCalibration.tbl"));
                 m_mirrorCal = m_rtManagerNanoIR.IRLaser.LaserCtrl.CalFile;
                 LoadCalibrationEntries();

@@ -324,7 +324,7 @@ namespace AnalysisStudio.NanoIR
             double completeness = (double)(m_curPt + 1) / (Resolution * Resolution);
             UpdateProgressBar(completeness, message);
         }
-        void UpdateProgressBar(double completeness, string message)
+        void UpdateProgressBar(double completeness, string message = "")
         {
             Action<double, string> update = (_completeness, _message) =>
             {
