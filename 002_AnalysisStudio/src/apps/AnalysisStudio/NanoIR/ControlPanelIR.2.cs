@@ -148,9 +148,9 @@ namespace AnalysisStudio.NanoIR
             // configure the imaging coaverages
             rtDirector.NanoIR.IRConfigureHSCoAvg(
                 sampleRate: ConfigFile<ConfigFileIR6455>.Config.HSSampleRate,
-                packSizeLog2: ImagingCoaveragesLog2,
-                rearm: CoAvgReArm.Automatic,
-                trigger: trigger,
+                coaveragesLog2: ImagingCoaveragesLog2,
+                arm: CoAvgReArm.Automatic,
+                trig: trigger,
                 delay: rtDirector.NanoIR.IR6455Config.Delay);
 
             rtDirector.NanoIR.IRImagingCoAverages = (int)Math.Pow(2.0, ImagingCoaveragesLog2);
@@ -384,8 +384,8 @@ namespace AnalysisStudio.NanoIR
             rtDirector.NanoIR.IRConfigureFreqDetect(
                 m_tbFreqSearchLoc.DataValue.ConvertValue(Prefix.None),
                 m_tbFreqSearchWidth.DataValue.ConvertValue(Prefix.None),
-                bEnable: !bDefeat && m_chkBandPassEn.Checked,
-                IR6455BandpassFilter: ConfigFile<ConfigFileNanoIR>.Config.BandpassFilter.Force);
+                bandPassEn: !bDefeat && m_chkBandPassEn.Checked,
+                filterForce: ConfigFile<ConfigFileNanoIR>.Config.BandpassFilter.Force);
         }
 
         private void AutoSetPulseRate(WaitHandle cxEvent)
@@ -599,8 +599,8 @@ namespace AnalysisStudio.NanoIR
             rtDirector.NanoIR.IRConfigureFreqDetect(
                 m_tbFreqSearchLoc.DataValue.ConvertValue(Prefix.None),
                 m_tbFreqSearchWidth.DataValue.ConvertValue(Prefix.None),
-                bEnable: m_chkBandPassEn.Checked,
-                IR6455BandpassFilter: ConfigFile<ConfigFileNanoIR>.Config.BandpassFilter.Force);
+                bandPassEn: m_chkBandPassEn.Checked,
+                filterForce: ConfigFile<ConfigFileNanoIR>.Config.BandpassFilter.Force);
 
             foreach (PlugInDataChain pic in rtDirector.NanoIR.IRDefaultChannels)
             {

@@ -23,6 +23,8 @@ using Lorvovia.Metric.Wpf;
 using AnalysisStudio.Actuators;
 using AnalysisStudio.NanoIR;
 using DataTextBox = Lorvovia.Metric.Wpf.DataTextBox;
+using Parameter = Lorvovia.IRLaserCtrl.Parameter;
+using FFTWindow = AnalysisStudio.NanoIR.FFTWindow;
 
 
 namespace AnalysisStudio.BroadbandFTIR
@@ -1146,12 +1148,12 @@ namespace AnalysisStudio.BroadbandFTIR
 								double prevXpos = cursor.XPosition;
 								m_plotDeflection.PlotY(data);
 								cursor.XPosition = prevXpos;
-								m_meterDeflection.Value = Math.Abs(data.Max() - data.Min());
+								m_meterDeflection.ColorHeight = Math.Abs(data.Max() - data.Min());
 							}
 							else
 							{
 								m_plotDeflection.ClearData();
-								m_meterDeflection.Value = 0;
+								m_meterDeflection.ColorHeight = 0;
 							}
 						}
 						finally
@@ -1177,12 +1179,12 @@ namespace AnalysisStudio.BroadbandFTIR
 
 								m_plotFFT.PlotY(data, 0, fullLen, m_plotFFT.DefaultStart, m_plotFFT.DefaultIncrement);
 								cursor.XPosition = prevXpos;
-								m_meterFFT.Value = Math.Abs(data.Max() - data.Min());
+								m_meterFFT.ColorHeight = Math.Abs(data.Max() - data.Min());
 							}
 							else
 							{
 								m_plotFFT.ClearData();
-								m_meterFFT.Value = 0;
+								m_meterFFT.ColorHeight = 0;
 							}
 						}
 						finally

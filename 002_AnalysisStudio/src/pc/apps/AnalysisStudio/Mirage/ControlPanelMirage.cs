@@ -295,7 +295,7 @@ namespace AnalysisStudio.Mirage
                 var success = rtDirector.NanoIR;
                 if (success == null)
                     throw new Exception("Unable to get laser control interface.");
-                return success.IsEmitting;
+                return ((ILaserControl)success).IsEmitting;
             }
         }
 
