@@ -12,6 +12,10 @@ namespace AnalysisStudio.SNOM
         {
             DataRate,
             DistanceSync,
+            TemporalVelocity = DataRate,
+            SpatialVelocity = DistanceSync,
+            AutoCalculateSweepData = DataRate,
+            AutoCalculateSweepRate = DistanceSync,
         }
 
         private System.ComponentModel.IContainer components;

@@ -16,6 +16,7 @@ namespace AnalysisStudio.SNOM
     using System.Threading;
     using System.Windows.Forms;
     using System.Windows.Interop;
+    using Range = NationalInstruments.UI.Range;
 
     public partial class UtilityAlignInterferometer : Form, IRealtimeComponent, IRegistryPersistence
     {
@@ -670,7 +671,7 @@ namespace AnalysisStudio.SNOM
                                         {
                                             Program.ShowErrorMessage(err, "Error");
                                         }
-                                    });
+                                    }, true, 1);
 
                                 this.BeginInvoke(new Action(() => { m_ToolStripButtonCapture.Enabled = AcqParameters != null; }));
                             }

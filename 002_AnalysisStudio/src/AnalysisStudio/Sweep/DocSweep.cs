@@ -20,6 +20,8 @@ using Lorvovia.Plot;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 using System.IO;
+using MessageBox = Lorvovia.Utilities.MessageBox;
+using Image = Lorvovia.AXD.Image;
 
 namespace AnalysisStudio.Sweep
 {
@@ -305,7 +307,7 @@ namespace AnalysisStudio.Sweep
                     }
                 }
 
-                else if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral || srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral3)
+                else if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral3)
                 {
                     foreach (DataChannel ch in srcDoc.HyperDataChannels)
                     {
@@ -442,7 +444,7 @@ namespace AnalysisStudio.Sweep
                 {
                     return true;
                 }
-                if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral || srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral3)
+                if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral3)
                 {
                     return srcDoc.CopyImages.Count > 0 ? true : false;
                 }

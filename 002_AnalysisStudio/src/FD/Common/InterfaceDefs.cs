@@ -95,6 +95,9 @@ namespace AnalysisStudio
         OPUSChannel = 7,
         CURSOR = 8,
         UNKNOWN = 9,
+        // the scan (nanoTA) and sweep documents name their group nodes so
+        SCAN = GROUP,
+        SWEEP = GROUP,
     }
 
     public enum SpectraImages
@@ -136,7 +139,7 @@ namespace AnalysisStudio
     {
         ArrayControllerResult BeginArray();
         void EndArray();
-        ArrayControllerResult? StartScan(int index, WaitHandle cxEvent, Action<ArrayControllerResult, Exception> callback);
+        ArrayControllerResult? StartScan(int index, WaitHandle cxEvent, Action<ArrayControllerResult, Exception> callback = null);
     }
 
     public interface IArrayControllerHyper : IArrayControllerBase

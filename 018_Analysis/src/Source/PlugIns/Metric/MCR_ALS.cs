@@ -1,4 +1,3 @@
-using Analysis.Matrix;
 using System;
 using System.Collections.Generic;
 using System.Linq;
