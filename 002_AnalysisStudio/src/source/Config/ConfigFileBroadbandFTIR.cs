@@ -1,6 +1,4 @@
 using System.Xml.Serialization;
-using Lorvovia.Interferometers;
-using static Lorvovia.Interferometers.InterferometerSimulator;
 using static AnalysisStudio.NanoIR.UtilityIROptimizeWPF;
 using Lorvovia.Interferometers;
 using Lorvovia.Interferometers.InterferometerSimulator;
