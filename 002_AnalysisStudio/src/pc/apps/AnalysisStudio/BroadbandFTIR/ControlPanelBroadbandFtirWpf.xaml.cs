@@ -24,7 +24,6 @@ using AnalysisStudio.Actuators;
 using AnalysisStudio.NanoIR;
 using Parameter = Lorvovia.IRLaserCtrl.Parameter;
 using DataTextBox = Lorvovia.Metric.Wpf.DataTextBox;
-using Parameter = Lorvovia.IRLaserCtrl.Parameter;
 using FFTWindow = AnalysisStudio.NanoIR.FFTWindow;
 
 
