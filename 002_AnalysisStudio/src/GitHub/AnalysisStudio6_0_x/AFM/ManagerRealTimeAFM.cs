@@ -869,7 +869,7 @@ namespace AnalysisStudio.AFM
 						m_stageConfig.HasHeadX && stageComMap.ContainsKey(m_stageConfig.HeadX) ? stageComMap[m_stageConfig.HeadX] : null,
 						m_stageConfig.HasHeadX ? m_stageConfig.HeadX.Type : null,
 						m_stageConfig.HasHeadY && stageComMap.ContainsKey(m_stageConfig.HeadY) ? stageComMap[m_stageConfig.HeadY] : null,
-						m_stageConfig.HasHeadY ? m_stageConfig.HeadY.Type : null);
+						m_stageConfig.HasHeadY ? m_stageConfig.HeadY.Type : null, null, null);
 				}
 
 				if (m_stageConfig.HasOpticalFocus)
