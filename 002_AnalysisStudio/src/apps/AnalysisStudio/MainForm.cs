@@ -602,7 +602,7 @@ namespace AnalysisStudio
                     UtilityUpdateIR6455 form = new UtilityUpdateIR6455(RTDirector.NanoIR.IR6455,false);
                     form.ShowDialog(this);
                 }
-                else if (RTDirector.HardwareConfig.Controller == ControllerConfig.IR6455)
+                else if (RTDirector.HardwareConfig.Controller == ControllerConfig.TA6711)
                 {
                     UtilityUpdateFirmware form = new UtilityUpdateFirmware(RTDirector.NanoTA.HardwareInterface);
                     form.ShowDialog(this);
@@ -642,7 +642,7 @@ namespace AnalysisStudio
 			{
 				if (ControllerConfig.IR6455 == m_rtDirector.HardwareConfig.Controller )
 				{
-					AnalysisStudio.Ctrl.ConfigFormIR6455	form = new AnalysisStudio.Ctrl.ConfigFormIR6455(m_rtDirector);
+					ConfigFormIR6455	form = new ConfigFormIR6455(m_rtDirector);
 
 					if (form.ShowDialog(this) == DialogResult.OK)
 					{
