@@ -858,7 +858,7 @@ namespace AnalysisStudio
 
                     if(m_rtDirector != null && m_rtDirector.AFM != null && m_rtDirector.IsInitialized())
                     {
-                        if (m_rtDirector.AFM.IsEngaged && m_rtDirector.AFM.AFMMode != WithdrawalMode.WITHDRAWN)
+                        if (m_rtDirector.AFM.IsEngaged && m_rtDirector.AFM.AFMMode != AnalysisStudio.AFM.AFMMode.Contact)
                         {
                             this.m_rtDirector.AFM.Withdraw(delegate (Exception ex) {
                                 if (ex != null)
