@@ -25,6 +25,7 @@ using WeifenLuo.WinFormsUI.Docking;
 using MessageBoxEx = Lorvovia.Utilities.MessageBox.Forms;
 using Lorvovia.AFMAutomation.Nanoscope;
 using AnalysisStudio.NanoTA;
+using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
 
 namespace AnalysisStudio
 {
@@ -375,9 +376,9 @@ namespace AnalysisStudio
                 {
                     ((ISNOMControls)form).SNOMControls.PreAcquire += new Action(SNOMControls_PreAcquire);
                 }
-                if (form is Mirage.IMirageControls)
+                if (form is IMirageControls)
                 {
-                    ((Mirage.IMirageControls)form).MirageControls.PreAcquire += new NanoIR.PreAcquireHandler(MirageControls_PreAcquire);
+                    ((IMirageControls)form).MirageControls.PreAcquire += new NanoIR.PreAcquireHandler(MirageControls_PreAcquire);
                 }
             }
         }
@@ -451,9 +452,9 @@ namespace AnalysisStudio
                 {
                     ((ISNOMControls)form).SNOMControls.PreAcquire -= new Action(SNOMControls_PreAcquire);
                 }
-                if (form is Mirage.IMirageControls)
+                if (form is IMirageControls)
                 {
-                    ((Mirage.IMirageControls)form).MirageControls.PreAcquire -= new NanoIR.PreAcquireHandler(MirageControls_PreAcquire);
+                    ((IMirageControls)form).MirageControls.PreAcquire -= new NanoIR.PreAcquireHandler(MirageControls_PreAcquire);
                 }
             }
         }

@@ -11,6 +11,7 @@ using Lorvovia.Plot;
 using AnalysisStudio.Force;
 using AnalysisStudio.NuDMA;
 using AnalysisStudio.NanoTA;
+using Cursor = System.Windows.Forms.Cursor;
 
 namespace AnalysisStudio.Sweep
 {
@@ -533,7 +534,7 @@ namespace AnalysisStudio.Sweep
             AXDSweep sweep = GetSweep(id);
             if (sweep != null)
             {
-                if (rtDirector.ThermalCal.Type != ThermalCalibrationType.NONE &&
+                if (rtDirector.ThermalCal.Type != AnalysisStudio.NanoTA.CalibrationType.NONE &&
                     CanCalibrateChannel(sweep.SweepChannel))
                 {
                     Dirty = true;
