@@ -14,7 +14,7 @@ namespace AnalysisStudio
                     this.FirmwareVersion = rtDirector.NanoIR.IR6455.getVersion();
                     this.FPGAVersion = rtDirector.NanoIR.IR6455.getFpgaVersion();
                 }
-                else if(rtDirector.HardwareConfig.Controller == Lorvovia.Config.ControllerConfig.NanoTA)
+                else if(rtDirector.HardwareConfig.Controller == Lorvovia.Config.ControllerConfig.TA6711)
                 {
                     this.FirmwareVersion = rtDirector.NanoTA.HardwareInterface.Version();
                 }
