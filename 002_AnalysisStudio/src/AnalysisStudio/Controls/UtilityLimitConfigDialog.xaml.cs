@@ -13,10 +13,13 @@ namespace AnalysisStudio
         public UtilityLimitConfigDialog()
         {
             InitializeComponent();
-            DataContext = this;
         }
 
-        public string HelperText { get; set; } = "Configure the axis limits.";
+        public string HelperText
+        {
+            get { return textBlockMain.Text; }
+            set { textBlockMain.Text = value; }
+        }
 
         /// <summary> The axis the limits apply to. </summary>
         public StageAxis Axis { get; set; }
