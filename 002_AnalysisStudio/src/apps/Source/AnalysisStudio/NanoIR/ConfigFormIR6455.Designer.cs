@@ -214,7 +214,7 @@ namespace AnalysisStudio
             this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel5.Controls.Add(this.m_cb10xGain1, 0, 0);
             this.tableLayoutPanel5.Controls.Add(this.m_cbHighPassFilter1, 0, 1);
-            this.tableLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel5.Location = new System.Drawing.Point(6, 19);
             this.tableLayoutPanel5.Name = "tableLayoutPanel5";
             this.tableLayoutPanel5.RowCount = 2;
             this.tableLayoutPanel5.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -225,7 +225,7 @@ namespace AnalysisStudio
             // 
             this.m_gbInput1.AutoSize = true;
             this.m_gbInput1.Controls.Add(this.tableLayoutPanel5);
-            this.m_gbInput1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_gbInput1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_gbInput1.Name = "m_gbInput1";
             this.m_gbInput1.TabIndex = 4;
             this.m_gbInput1.TabStop = false;
@@ -256,7 +256,7 @@ namespace AnalysisStudio
             this.tableLayoutPanel6.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel6.Controls.Add(this.m_cb10xGain2, 0, 0);
             this.tableLayoutPanel6.Controls.Add(this.m_cbHighPassFilter2, 0, 1);
-            this.tableLayoutPanel6.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel6.Location = new System.Drawing.Point(6, 19);
             this.tableLayoutPanel6.Name = "tableLayoutPanel6";
             this.tableLayoutPanel6.RowCount = 2;
             this.tableLayoutPanel6.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -267,7 +267,7 @@ namespace AnalysisStudio
             // 
             this.m_gbInput2.AutoSize = true;
             this.m_gbInput2.Controls.Add(this.tableLayoutPanel6);
-            this.m_gbInput2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_gbInput2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_gbInput2.Name = "m_gbInput2";
             this.m_gbInput2.TabIndex = 8;
             this.m_gbInput2.TabStop = false;
@@ -298,7 +298,7 @@ namespace AnalysisStudio
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel1.Controls.Add(this.m_cb10xGain3, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.m_cbHighPassFilter3, 0, 1);
-            this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel1.Location = new System.Drawing.Point(6, 19);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.RowCount = 2;
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -309,7 +309,7 @@ namespace AnalysisStudio
             // 
             this.m_gbInput3.AutoSize = true;
             this.m_gbInput3.Controls.Add(this.tableLayoutPanel1);
-            this.m_gbInput3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_gbInput3.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_gbInput3.Name = "m_gbInput3";
             this.m_gbInput3.TabIndex = 12;
             this.m_gbInput3.TabStop = false;
@@ -325,7 +325,7 @@ namespace AnalysisStudio
             this.m_gbInputs.Controls.Add(this.m_gbInput1, 0, 0);
             this.m_gbInputs.Controls.Add(this.m_gbInput2, 1, 0);
             this.m_gbInputs.Controls.Add(this.m_gbInput3, 2, 0);
-            this.m_gbInputs.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_gbInputs.Location = new System.Drawing.Point(6, 19);
             this.m_gbInputs.Name = "m_gbInputs";
             this.m_gbInputs.RowCount = 1;
             this.m_gbInputs.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -434,7 +434,7 @@ namespace AnalysisStudio
             this.tableLayoutPanel15.SetColumnSpan(this.m_chkLowPassEnable1, 2);
             this.tableLayoutPanel15.Controls.Add(this.label25, 0, 5);
             this.tableLayoutPanel15.Controls.Add(this.m_cbLockin1SampleRate, 1, 5);
-            this.tableLayoutPanel15.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel15.Location = new System.Drawing.Point(6, 19);
             this.tableLayoutPanel15.Name = "tableLayoutPanel15";
             this.tableLayoutPanel15.RowCount = 6;
             this.tableLayoutPanel15.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -449,7 +449,7 @@ namespace AnalysisStudio
             // 
             this.groupLockin1.AutoSize = true;
             this.groupLockin1.Controls.Add(this.tableLayoutPanel15);
-            this.groupLockin1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupLockin1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.groupLockin1.Name = "groupLockin1";
             this.groupLockin1.TabIndex = 25;
             this.groupLockin1.TabStop = false;
@@ -580,7 +580,7 @@ namespace AnalysisStudio
             this.tableLayoutPanel2.SetColumnSpan(this.m_chkLowPassEnable2, 2);
             this.tableLayoutPanel2.Controls.Add(this.label21, 0, 6);
             this.tableLayoutPanel2.Controls.Add(this.m_cbLockin2SampleRate, 1, 6);
-            this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel2.Location = new System.Drawing.Point(6, 19);
             this.tableLayoutPanel2.Name = "tableLayoutPanel2";
             this.tableLayoutPanel2.RowCount = 7;
             this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -596,7 +596,7 @@ namespace AnalysisStudio
             // 
             this.m_gbLockin.AutoSize = true;
             this.m_gbLockin.Controls.Add(this.tableLayoutPanel2);
-            this.m_gbLockin.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_gbLockin.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_gbLockin.Name = "m_gbLockin";
             this.m_gbLockin.TabIndex = 39;
             this.m_gbLockin.TabStop = false;
@@ -650,7 +650,7 @@ namespace AnalysisStudio
             this.tableLayoutPanel13.Controls.Add(this.tbLowPassCutoff, 1, 0);
             this.tableLayoutPanel13.Controls.Add(this.label23, 0, 1);
             this.tableLayoutPanel13.Controls.Add(this.tbLowPassSlope, 1, 1);
-            this.tableLayoutPanel13.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel13.Location = new System.Drawing.Point(6, 19);
             this.tableLayoutPanel13.Name = "tableLayoutPanel13";
             this.tableLayoutPanel13.RowCount = 2;
             this.tableLayoutPanel13.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -661,7 +661,7 @@ namespace AnalysisStudio
             // 
             this.groupLowPass.AutoSize = true;
             this.groupLowPass.Controls.Add(this.tableLayoutPanel13);
-            this.groupLowPass.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupLowPass.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.groupLowPass.Name = "groupLowPass";
             this.groupLowPass.TabIndex = 45;
             this.groupLowPass.TabStop = false;
@@ -778,7 +778,7 @@ namespace AnalysisStudio
             this.tableLayoutPanel4.Controls.Add(this.m_cbLCRDrive, 1, 2);
             this.tableLayoutPanel4.Controls.Add(this.label9, 0, 3);
             this.tableLayoutPanel4.Controls.Add(this.m_cbAuxDrive, 1, 3);
-            this.tableLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel4.Location = new System.Drawing.Point(6, 19);
             this.tableLayoutPanel4.Name = "tableLayoutPanel4";
             this.tableLayoutPanel4.RowCount = 4;
             this.tableLayoutPanel4.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -791,7 +791,7 @@ namespace AnalysisStudio
             // 
             this.m_gbSignalDrive.AutoSize = true;
             this.m_gbSignalDrive.Controls.Add(this.tableLayoutPanel4);
-            this.m_gbSignalDrive.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_gbSignalDrive.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_gbSignalDrive.Name = "m_gbSignalDrive";
             this.m_gbSignalDrive.TabIndex = 57;
             this.m_gbSignalDrive.TabStop = false;
@@ -841,7 +841,7 @@ namespace AnalysisStudio
             this.tableLayoutPanel19.Controls.Add(this.m_cbZDriveRoute, 1, 0);
             this.tableLayoutPanel19.Controls.Add(this.label29, 0, 1);
             this.tableLayoutPanel19.Controls.Add(this.m_cbTappingDriveRoute, 1, 1);
-            this.tableLayoutPanel19.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel19.Location = new System.Drawing.Point(6, 19);
             this.tableLayoutPanel19.Name = "tableLayoutPanel19";
             this.tableLayoutPanel19.RowCount = 2;
             this.tableLayoutPanel19.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -852,7 +852,7 @@ namespace AnalysisStudio
             // 
             this.m_gbSignalRouting.AutoSize = true;
             this.m_gbSignalRouting.Controls.Add(this.tableLayoutPanel19);
-            this.m_gbSignalRouting.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_gbSignalRouting.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_gbSignalRouting.Name = "m_gbSignalRouting";
             this.m_gbSignalRouting.TabIndex = 63;
             this.m_gbSignalRouting.TabStop = false;
@@ -980,7 +980,7 @@ namespace AnalysisStudio
             this.tableLayoutPanel11.SetColumnSpan(this.chkTrig1DelayedPulse, 2);
             this.tableLayoutPanel11.Controls.Add(this.labelTrig1DelayedPulseDelay, 0, 4);
             this.tableLayoutPanel11.Controls.Add(this.tbTrig1DelayedPulseDelay, 1, 4);
-            this.tableLayoutPanel11.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel11.Location = new System.Drawing.Point(6, 19);
             this.tableLayoutPanel11.Name = "tableLayoutPanel11";
             this.tableLayoutPanel11.RowCount = 5;
             this.tableLayoutPanel11.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -994,7 +994,7 @@ namespace AnalysisStudio
             // 
             this.m_gbTriggerOut1.AutoSize = true;
             this.m_gbTriggerOut1.Controls.Add(this.tableLayoutPanel11);
-            this.m_gbTriggerOut1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_gbTriggerOut1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_gbTriggerOut1.Name = "m_gbTriggerOut1";
             this.m_gbTriggerOut1.TabIndex = 77;
             this.m_gbTriggerOut1.TabStop = false;
@@ -1098,7 +1098,7 @@ namespace AnalysisStudio
             this.tableLayoutPanel12.Controls.Add(this.tbTrig2HoldTime, 1, 3);
             this.tableLayoutPanel12.Controls.Add(this.label19, 0, 4);
             this.tableLayoutPanel12.Controls.Add(this.tbTrig2RestTime, 1, 4);
-            this.tableLayoutPanel12.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel12.Location = new System.Drawing.Point(6, 19);
             this.tableLayoutPanel12.Name = "tableLayoutPanel12";
             this.tableLayoutPanel12.RowCount = 5;
             this.tableLayoutPanel12.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -1112,7 +1112,7 @@ namespace AnalysisStudio
             // 
             this.gbTrigOut2.AutoSize = true;
             this.gbTrigOut2.Controls.Add(this.tableLayoutPanel12);
-            this.gbTrigOut2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gbTrigOut2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.gbTrigOut2.Name = "gbTrigOut2";
             this.gbTrigOut2.TabIndex = 88;
             this.gbTrigOut2.TabStop = false;
@@ -1184,7 +1184,7 @@ namespace AnalysisStudio
             this.tableLayoutPanel3.Controls.Add(this.cbEOLPulsePin, 1, 1);
             this.tableLayoutPanel3.Controls.Add(this.chkAFMIRAmplitude, 0, 2);
             this.tableLayoutPanel3.Controls.Add(this.cbAFMIRAmpDAC, 1, 2);
-            this.tableLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel3.Location = new System.Drawing.Point(6, 19);
             this.tableLayoutPanel3.Name = "tableLayoutPanel3";
             this.tableLayoutPanel3.RowCount = 3;
             this.tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -1196,7 +1196,7 @@ namespace AnalysisStudio
             // 
             this.gbOtherTTL.AutoSize = true;
             this.gbOtherTTL.Controls.Add(this.tableLayoutPanel3);
-            this.gbOtherTTL.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gbOtherTTL.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.gbOtherTTL.Name = "gbOtherTTL";
             this.gbOtherTTL.TabIndex = 96;
             this.gbOtherTTL.TabStop = false;
@@ -1335,7 +1335,7 @@ namespace AnalysisStudio
             this.tableLayoutPanel7.Controls.Add(this.m_tbSettleTime, 1, 3);
             this.tableLayoutPanel7.Controls.Add(this.label2, 0, 4);
             this.tableLayoutPanel7.Controls.Add(this.m_cbDGMode, 1, 4);
-            this.tableLayoutPanel7.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel7.Location = new System.Drawing.Point(6, 19);
             this.tableLayoutPanel7.Name = "tableLayoutPanel7";
             this.tableLayoutPanel7.RowCount = 5;
             this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -1349,7 +1349,7 @@ namespace AnalysisStudio
             // 
             this.m_gbRingAcq.AutoSize = true;
             this.m_gbRingAcq.Controls.Add(this.tableLayoutPanel7);
-            this.m_gbRingAcq.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_gbRingAcq.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_gbRingAcq.Name = "m_gbRingAcq";
             this.m_gbRingAcq.TabIndex = 110;
             this.m_gbRingAcq.TabStop = false;
@@ -1421,7 +1421,7 @@ namespace AnalysisStudio
             this.tableLayoutPanel8.Controls.Add(this.m_cbBackgroundSampleRate, 1, 1);
             this.tableLayoutPanel8.Controls.Add(this.label31, 0, 2);
             this.tableLayoutPanel8.Controls.Add(this.tbBackgroundSampleSize, 1, 2);
-            this.tableLayoutPanel8.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel8.Location = new System.Drawing.Point(6, 19);
             this.tableLayoutPanel8.Name = "tableLayoutPanel8";
             this.tableLayoutPanel8.RowCount = 3;
             this.tableLayoutPanel8.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -1433,7 +1433,7 @@ namespace AnalysisStudio
             // 
             this.m_gbBackgroundAcq.AutoSize = true;
             this.m_gbBackgroundAcq.Controls.Add(this.tableLayoutPanel8);
-            this.m_gbBackgroundAcq.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_gbBackgroundAcq.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_gbBackgroundAcq.Name = "m_gbBackgroundAcq";
             this.m_gbBackgroundAcq.TabIndex = 118;
             this.m_gbBackgroundAcq.TabStop = false;
@@ -1494,7 +1494,7 @@ namespace AnalysisStudio
             this.tableLayoutPanel9.Controls.Add(this.m_chkEnableIRPowerAcq, 0, 2);
             this.tableLayoutPanel9.Controls.Add(this.m_chkEnableAntiBacklash, 0, 3);
             this.tableLayoutPanel9.Controls.Add(this.chkPerStageBeamAdjust, 0, 4);
-            this.tableLayoutPanel9.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel9.Location = new System.Drawing.Point(6, 19);
             this.tableLayoutPanel9.Name = "tableLayoutPanel9";
             this.tableLayoutPanel9.RowCount = 5;
             this.tableLayoutPanel9.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -1508,7 +1508,7 @@ namespace AnalysisStudio
             // 
             this.m_gbBeamPath.AutoSize = true;
             this.m_gbBeamPath.Controls.Add(this.tableLayoutPanel9);
-            this.m_gbBeamPath.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_gbBeamPath.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_gbBeamPath.Name = "m_gbBeamPath";
             this.m_gbBeamPath.TabIndex = 125;
             this.m_gbBeamPath.TabStop = false;
@@ -1562,7 +1562,7 @@ namespace AnalysisStudio
             this.tableLayoutPanel20.Controls.Add(this.label33, 0, 1);
             this.tableLayoutPanel20.Controls.Add(this.tbDeviceId, 1, 1);
             this.tableLayoutPanel20.Controls.Add(this.btnSetDeviceId, 1, 2);
-            this.tableLayoutPanel20.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel20.Location = new System.Drawing.Point(6, 19);
             this.tableLayoutPanel20.Name = "tableLayoutPanel20";
             this.tableLayoutPanel20.RowCount = 3;
             this.tableLayoutPanel20.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -1574,7 +1574,7 @@ namespace AnalysisStudio
             // 
             this.gbDevice.AutoSize = true;
             this.gbDevice.Controls.Add(this.tableLayoutPanel20);
-            this.gbDevice.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gbDevice.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.gbDevice.Name = "gbDevice";
             this.gbDevice.TabIndex = 131;
             this.gbDevice.TabStop = false;
@@ -1647,6 +1647,7 @@ namespace AnalysisStudio
             this.tableLayoutPanel10.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel10.Controls.Add(this.m_btnOK, 0, 0);
             this.tableLayoutPanel10.Controls.Add(this.m_btnCancel, 1, 0);
+            this.tableLayoutPanel10.Location = new System.Drawing.Point(6, 19);
             this.tableLayoutPanel10.Name = "tableLayoutPanel10";
             this.tableLayoutPanel10.RowCount = 1;
             this.tableLayoutPanel10.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -1667,6 +1668,8 @@ namespace AnalysisStudio
             this.tableLayoutPanel18.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this.tableLayoutPanel18.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this.tableLayoutPanel18.TabIndex = 139;
+            this.tableLayoutPanel18.AutoSize = false;
+            this.tableLayoutPanel18.ColumnStyles[0] = new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F);
             this.tableLayoutPanel18.RowStyles[0] = new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F);
             // 
             // ConfigFormIR6455
