@@ -273,13 +273,12 @@ namespace AnalysisStudio
             // 
             // m_gbOptions
             // 
-            this.m_gbOptions.AutoSize = true;
             this.tableLayoutPanel1.SetColumnSpan(this.m_gbOptions, 2);
             this.m_gbOptions.Controls.Add(this.flowLayoutPanel1);
             this.m_gbOptions.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_gbOptions.Location = new System.Drawing.Point(3, 138);
             this.m_gbOptions.Name = "m_gbOptions";
-            this.m_gbOptions.Size = new System.Drawing.Size(280, 203);
+            this.m_gbOptions.Size = new System.Drawing.Size(280, 212);
             this.m_gbOptions.TabIndex = 10;
             this.m_gbOptions.TabStop = false;
             this.m_gbOptions.Text = "Acquisition options (grey: controller default)";
@@ -324,8 +323,8 @@ namespace AnalysisStudio
             this.tableLayoutPanel1.Controls.Add(this.m_gbOptions, 0, 5);
             this.tableLayoutPanel1.Controls.Add(this.m_btnOK, 0, 6);
             this.tableLayoutPanel1.Controls.Add(this.m_btnCancel, 1, 6);
-            this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tableLayoutPanel1.Location = new System.Drawing.Point(0, 0);
+            this.tableLayoutPanel1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.tableLayoutPanel1.Location = new System.Drawing.Point(3, 3);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.RowCount = 7;
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -343,6 +342,8 @@ namespace AnalysisStudio
             this.AcceptButton = this.m_btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.CancelButton = this.m_btnCancel;
             this.ClientSize = new System.Drawing.Size(286, 376);
             this.Controls.Add(this.tableLayoutPanel1);
