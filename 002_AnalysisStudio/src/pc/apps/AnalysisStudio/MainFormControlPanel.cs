@@ -193,7 +193,7 @@ namespace AnalysisStudio
                 case DirectorOfRealtimeManagement.AcqMode.AFM:
                     return new ControlPanel[] { m_controlPanelScan, m_controlPanelDrift, m_controlPanelDirectOut };
                 case DirectorOfRealtimeManagement.AcqMode.NanoTA:
-                    return new ControlPanel[] { m_controlPanelScan, m_controlPanelRamp, m_controlPanelNanoTAMeter };
+                    return new ControlPanel[] { m_controlPanelRamp, m_controlPanelNanoTAMeter };
                 case DirectorOfRealtimeManagement.AcqMode.NanoIR:
                     return new ControlPanel[] { m_controlPanelScan, m_controlPanelIR, m_controlPanelFocus };
                 case DirectorOfRealtimeManagement.AcqMode.Sweep:
