@@ -333,8 +333,9 @@ namespace AnalysisStudio
             // 
             // label11
             // 
-            this.label11.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label11.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label11.AutoSize = true;
+            this.label11.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label11.Name = "label11";
             this.label11.TabIndex = 14;
             this.label11.Text = "Input";
@@ -350,8 +351,9 @@ namespace AnalysisStudio
             // 
             // label12
             // 
-            this.label12.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label12.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label12.AutoSize = true;
+            this.label12.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label12.Name = "label12";
             this.label12.TabIndex = 16;
             this.label12.Text = "Reference";
@@ -367,8 +369,9 @@ namespace AnalysisStudio
             // 
             // label24
             // 
-            this.label24.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label24.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label24.AutoSize = true;
+            this.label24.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label24.Name = "label24";
             this.label24.TabIndex = 18;
             this.label24.Text = "Time constant";
@@ -403,8 +406,9 @@ namespace AnalysisStudio
             // 
             // label25
             // 
-            this.label25.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label25.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label25.AutoSize = true;
+            this.label25.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label25.Name = "label25";
             this.label25.TabIndex = 22;
             this.label25.Text = "Sample rate";
@@ -457,8 +461,9 @@ namespace AnalysisStudio
             // 
             // label13
             // 
-            this.label13.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label13.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label13.AutoSize = true;
+            this.label13.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label13.Name = "label13";
             this.label13.TabIndex = 26;
             this.label13.Text = "Input";
@@ -474,8 +479,9 @@ namespace AnalysisStudio
             // 
             // label14
             // 
-            this.label14.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label14.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label14.AutoSize = true;
+            this.label14.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label14.Name = "label14";
             this.label14.TabIndex = 28;
             this.label14.Text = "Reference";
@@ -491,8 +497,9 @@ namespace AnalysisStudio
             // 
             // label16
             // 
-            this.label16.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label16.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label16.AutoSize = true;
+            this.label16.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label16.Name = "label16";
             this.label16.TabIndex = 30;
             this.label16.Text = "Reference multiplier";
@@ -510,8 +517,9 @@ namespace AnalysisStudio
             // 
             // label27
             // 
-            this.label27.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label27.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label27.AutoSize = true;
+            this.label27.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label27.Name = "label27";
             this.label27.TabIndex = 32;
             this.label27.Text = "Time constant";
@@ -547,8 +555,9 @@ namespace AnalysisStudio
             // 
             // label21
             // 
-            this.label21.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label21.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label21.AutoSize = true;
+            this.label21.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label21.Name = "label21";
             this.label21.TabIndex = 36;
             this.label21.Text = "Sample rate";
@@ -604,8 +613,9 @@ namespace AnalysisStudio
             // 
             // label22
             // 
-            this.label22.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label22.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label22.AutoSize = true;
+            this.label22.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label22.Name = "label22";
             this.label22.TabIndex = 40;
             this.label22.Text = "Cutoff";
@@ -623,8 +633,9 @@ namespace AnalysisStudio
             // 
             // label23
             // 
-            this.label23.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label23.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label23.AutoSize = true;
+            this.label23.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label23.Name = "label23";
             this.label23.TabIndex = 42;
             this.label23.Text = "Slope";
@@ -698,8 +709,9 @@ namespace AnalysisStudio
             // 
             // label5
             // 
-            this.label5.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label5.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label5.AutoSize = true;
+            this.label5.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label5.Name = "label5";
             this.label5.TabIndex = 48;
             this.label5.Text = "Tapping";
@@ -715,8 +727,9 @@ namespace AnalysisStudio
             // 
             // label17
             // 
-            this.label17.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label17.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label17.AutoSize = true;
+            this.label17.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label17.Name = "label17";
             this.label17.TabIndex = 50;
             this.label17.Text = "Force modulation";
@@ -732,8 +745,9 @@ namespace AnalysisStudio
             // 
             // label8
             // 
-            this.label8.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label8.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label8.AutoSize = true;
+            this.label8.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label8.Name = "label8";
             this.label8.TabIndex = 52;
             this.label8.Text = "LCR";
@@ -749,8 +763,9 @@ namespace AnalysisStudio
             // 
             // label9
             // 
-            this.label9.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label9.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label9.AutoSize = true;
+            this.label9.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label9.Name = "label9";
             this.label9.TabIndex = 54;
             this.label9.Text = "Auxiliary";
@@ -799,8 +814,9 @@ namespace AnalysisStudio
             // 
             // label28
             // 
-            this.label28.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label28.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label28.AutoSize = true;
+            this.label28.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label28.Name = "label28";
             this.label28.TabIndex = 58;
             this.label28.Text = "Z drive";
@@ -816,8 +832,9 @@ namespace AnalysisStudio
             // 
             // label29
             // 
-            this.label29.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label29.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label29.AutoSize = true;
+            this.label29.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label29.Name = "label29";
             this.label29.TabIndex = 60;
             this.label29.Text = "Tapping drive";
@@ -860,8 +877,9 @@ namespace AnalysisStudio
             // 
             // label113
             // 
-            this.label113.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label113.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label113.AutoSize = true;
+            this.label113.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label113.Name = "label113";
             this.label113.TabIndex = 64;
             this.label113.Text = "Pulse";
@@ -893,8 +911,9 @@ namespace AnalysisStudio
             // 
             // label112
             // 
-            this.label112.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label112.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label112.AutoSize = true;
+            this.label112.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label112.Name = "label112";
             this.label112.TabIndex = 68;
             this.label112.Text = "Pulse width";
@@ -947,8 +966,9 @@ namespace AnalysisStudio
             // 
             // labelTrig1DelayedPulseDelay
             // 
-            this.labelTrig1DelayedPulseDelay.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.labelTrig1DelayedPulseDelay.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.labelTrig1DelayedPulseDelay.AutoSize = true;
+            this.labelTrig1DelayedPulseDelay.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.labelTrig1DelayedPulseDelay.Name = "labelTrig1DelayedPulseDelay";
             this.labelTrig1DelayedPulseDelay.TabIndex = 74;
             this.labelTrig1DelayedPulseDelay.Text = "Delay";
@@ -1002,8 +1022,9 @@ namespace AnalysisStudio
             // 
             // label15
             // 
-            this.label15.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label15.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label15.AutoSize = true;
+            this.label15.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label15.Name = "label15";
             this.label15.TabIndex = 78;
             this.label15.Text = "Laser pulse source";
@@ -1027,8 +1048,9 @@ namespace AnalysisStudio
             // 
             // label4
             // 
-            this.label4.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label4.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label4.AutoSize = true;
+            this.label4.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label4.Name = "label4";
             this.label4.TabIndex = 81;
             this.label4.Text = "Delay";
@@ -1046,8 +1068,9 @@ namespace AnalysisStudio
             // 
             // label10
             // 
-            this.label10.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label10.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label10.AutoSize = true;
+            this.label10.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label10.Name = "label10";
             this.label10.TabIndex = 83;
             this.label10.Text = "Hold time";
@@ -1065,8 +1088,9 @@ namespace AnalysisStudio
             // 
             // label19
             // 
-            this.label19.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label19.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label19.AutoSize = true;
+            this.label19.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label19.Name = "label19";
             this.label19.TabIndex = 85;
             this.label19.Text = "Rest time";
@@ -1233,8 +1257,9 @@ namespace AnalysisStudio
             // 
             // label3
             // 
-            this.label3.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label3.AutoSize = true;
+            this.label3.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label3.Name = "label3";
             this.label3.TabIndex = 99;
             this.label3.Text = "Input";
@@ -1250,8 +1275,9 @@ namespace AnalysisStudio
             // 
             // label6
             // 
-            this.label6.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label6.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label6.AutoSize = true;
+            this.label6.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label6.Name = "label6";
             this.label6.TabIndex = 101;
             this.label6.Text = "Sample rate";
@@ -1267,8 +1293,9 @@ namespace AnalysisStudio
             // 
             // label18
             // 
-            this.label18.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label18.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label18.AutoSize = true;
+            this.label18.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label18.Name = "label18";
             this.label18.TabIndex = 103;
             this.label18.Text = "Delay";
@@ -1285,8 +1312,9 @@ namespace AnalysisStudio
             // 
             // label7
             // 
-            this.label7.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label7.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label7.AutoSize = true;
+            this.label7.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label7.Name = "label7";
             this.label7.TabIndex = 105;
             this.label7.Text = "Settle time";
@@ -1303,8 +1331,9 @@ namespace AnalysisStudio
             // 
             // label2
             // 
-            this.label2.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label2.AutoSize = true;
+            this.label2.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label2.Name = "label2";
             this.label2.TabIndex = 107;
             this.label2.Text = "DG mode";
@@ -1357,8 +1386,9 @@ namespace AnalysisStudio
             // 
             // label1
             // 
-            this.label1.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label1.AutoSize = true;
+            this.label1.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label1.Name = "label1";
             this.label1.TabIndex = 111;
             this.label1.Text = "Delay";
@@ -1375,8 +1405,9 @@ namespace AnalysisStudio
             // 
             // label30
             // 
-            this.label30.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label30.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label30.AutoSize = true;
+            this.label30.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label30.Name = "label30";
             this.label30.TabIndex = 113;
             this.label30.Text = "Sample rate";
@@ -1392,8 +1423,9 @@ namespace AnalysisStudio
             // 
             // label31
             // 
-            this.label31.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label31.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label31.AutoSize = true;
+            this.label31.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label31.Name = "label31";
             this.label31.TabIndex = 115;
             this.label31.Text = "Sample size";
@@ -1525,8 +1557,9 @@ namespace AnalysisStudio
             // 
             // label33
             // 
-            this.label33.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label33.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.label33.AutoSize = true;
+            this.label33.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
             this.label33.Name = "label33";
             this.label33.TabIndex = 127;
             this.label33.Text = "Device id";
