@@ -61,6 +61,13 @@ namespace PopupControl
             Show(new Point(area.Left, area.Bottom));
         }
 
+        // Lets a hosted control pass its window messages for resizing the popup; this popup is not resizable by its
+        // edges, so no message is taken (the control handles it as usual).
+        public bool ProcessResizing(ref Message m)
+        {
+            return false;
+        }
+
         protected override void OnOpened(EventArgs e)
         {
             if (FocusOnOpen)
