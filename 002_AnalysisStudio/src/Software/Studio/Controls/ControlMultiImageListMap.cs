@@ -1034,6 +1034,9 @@ namespace AnalysisStudio.Controls
         }
 
         AXDCollection<AFMUIChannel> m_uiChannels = new AXDCollection<AFMUIChannel>();
+        // The channels the maps show, as the documents' layouts name them.
+        public AXDCollection<AFMUIChannel> SelectedChannels { get { return m_uiChannels; } }
+
         public AXDCollection<AFMUIChannel> UIChannels
         {
             get { return m_uiChannels; }
