@@ -123,7 +123,7 @@ namespace AnalysisStudio.NanoTA
 			m_tmpPeakFind.MapMode = true;
 			m_tmpPeakFind.MapMode = true;
 			m_tmpPeakFindCtrls.XMetric = (this.Calibrated) ? Lorvovia.Metric.Metric.Celsius : Lorvovia.Metric.Metric.Volt;
-			m_tmpPeakFindCtrls.UpdateParameters += new Lorvovia.PlugIns.Analysis.ControlParameters.UpdateParametersHandler(m_tmpPeakFindCtrls_UpdateParameters);
+			m_tmpPeakFindCtrls.UpdateParameters += new Lorvovia.PlugIns.ControlParameters.UpdateParametersHandler(m_tmpPeakFindCtrls_UpdateParameters);
 
 			// Initializing map configuration.
 			this.m_map.Plotter.AxisUseVertexUnits = true;
@@ -830,9 +830,9 @@ namespace AnalysisStudio.NanoTA
 			}
 
 			m_updating = true; // this is added to prevent SyncAllInputParamsToControls() from potentially calling the Update Controller handler and thus performing unnecessary calculations
-			m_tmpPeakFindCtrls.UpdateParameters -= new Lorvovia.PlugIns.Analysis.ControlParameters.UpdateParametersHandler(m_tmpPeakFindCtrls_UpdateParameters);
+			m_tmpPeakFindCtrls.UpdateParameters -= new Lorvovia.PlugIns.ControlParameters.UpdateParametersHandler(m_tmpPeakFindCtrls_UpdateParameters);
 			m_tmpPeakFindCtrls.XMetric = (this.Calibrated) ? Lorvovia.Metric.Metric.Celsius : Lorvovia.Metric.Metric.Volt;
-			m_tmpPeakFindCtrls.UpdateParameters += new Lorvovia.PlugIns.Analysis.ControlParameters.UpdateParametersHandler(m_tmpPeakFindCtrls_UpdateParameters);
+			m_tmpPeakFindCtrls.UpdateParameters += new Lorvovia.PlugIns.ControlParameters.UpdateParametersHandler(m_tmpPeakFindCtrls_UpdateParameters);
 			m_updating = false;
 
 			PlugInDataCollection plugInData = GetPlugInData();

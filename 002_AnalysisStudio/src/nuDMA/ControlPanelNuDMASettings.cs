@@ -276,23 +276,23 @@ namespace AnalysisStudio.NuDMA
 
         public void ModeRestoreState(NanoTAModeState state)
         {
-            Lorvovia.nanoTA6711Serial.FeedbackModes mode = (Lorvovia.nanoTA6711Serial.FeedbackModes)state.feedbackMode;
+            nanoTA6711Serial.FeedbackModes mode = (nanoTA6711Serial.FeedbackModes)state.feedbackMode;
 
             if (m_rbModeSingle.Checked || m_rbModeMirror.Checked)
             {
                 m_rbFeedbackDual.Checked = false;
 
-                m_rbFeedbackNone.Checked = mode == Lorvovia.nanoTA6711Serial.FeedbackModes.MODE_OFF;
-                m_rbFeedbackPower.Checked = mode == Lorvovia.nanoTA6711Serial.FeedbackModes.MODE_POWER;
-                m_rbFeedbackResistance.Checked = mode == Lorvovia.nanoTA6711Serial.FeedbackModes.MODE_R;
+                m_rbFeedbackNone.Checked = mode == nanoTA6711Serial.FeedbackModes.MODE_OFF;
+                m_rbFeedbackPower.Checked = mode == nanoTA6711Serial.FeedbackModes.MODE_POWER;
+                m_rbFeedbackResistance.Checked = mode == nanoTA6711Serial.FeedbackModes.MODE_R;
             }
             else
             {
                 m_rbFeedbackPower.Checked = false;
                 m_rbFeedbackResistance.Checked = false;
 
-                m_rbFeedbackNone.Checked = mode == Lorvovia.nanoTA6711Serial.FeedbackModes.MODE_OFF;
-                m_rbFeedbackDual.Checked = mode == Lorvovia.nanoTA6711Serial.FeedbackModes.MODE_DUAL;
+                m_rbFeedbackNone.Checked = mode == nanoTA6711Serial.FeedbackModes.MODE_OFF;
+                m_rbFeedbackDual.Checked = mode == nanoTA6711Serial.FeedbackModes.MODE_DUAL;
             }
 
             m_tbIGain.Value = state.iGain;
@@ -567,12 +567,12 @@ namespace AnalysisStudio.NuDMA
             get
             {
                 if (m_rbFeedbackDual.Checked)
-                    return (int)Lorvovia.nanoTA6711Serial.FeedbackModes.MODE_DUAL;
+                    return (int)nanoTA6711Serial.FeedbackModes.MODE_DUAL;
                 else if (m_rbFeedbackPower.Checked)
-                    return (int)Lorvovia.nanoTA6711Serial.FeedbackModes.MODE_POWER;
+                    return (int)nanoTA6711Serial.FeedbackModes.MODE_POWER;
                 else if (m_rbFeedbackResistance.Checked)
-                    return (int)Lorvovia.nanoTA6711Serial.FeedbackModes.MODE_R;
-                return (int)Lorvovia.nanoTA6711Serial.FeedbackModes.MODE_OFF;
+                    return (int)nanoTA6711Serial.FeedbackModes.MODE_R;
+                return (int)nanoTA6711Serial.FeedbackModes.MODE_OFF;
             }
         }
 

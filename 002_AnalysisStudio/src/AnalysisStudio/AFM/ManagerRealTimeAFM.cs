@@ -624,9 +624,9 @@ namespace AnalysisStudio.AFM
                     double value = sensor.Value();
                     return DataValue.Convert(value, Prefix.m, sensor.Prefix);
                 }
-                if (channel is AnalysisStudio.AFM.IMeterable)
+                if (channel is AnalysisStudio.IMeterable)
                 {
-                    return (channel as AnalysisStudio.AFM.IMeterable).Sample();
+                    return (channel as AnalysisStudio.IMeterable).Sample();
                 }
                 throw new ArgumentException("Object is not a known data source.");
             }

@@ -120,7 +120,7 @@ namespace AnalysisStudio
                         {
                             if (plugIn.View is ControlParameters)
                             {
-                                (plugIn.View as ControlParameters).UpdateParameters += new Lorvovia.PlugIns.Analysis.ControlParameters.UpdateParametersHandler(DocIR_UpdateParameters);
+                                (plugIn.View as ControlParameters).UpdateParameters += new Lorvovia.PlugIns.ControlParameters.UpdateParametersHandler(DocIR_UpdateParameters);
                             }
                         }
                     }
@@ -140,7 +140,7 @@ namespace AnalysisStudio
                         {
                             if (plugIn.View is ControlParameters)
                             {
-                                (plugIn.View as ControlParameters).UpdateParameters -= new Lorvovia.PlugIns.Analysis.ControlParameters.UpdateParametersHandler(DocIR_UpdateParameters);
+                                (plugIn.View as ControlParameters).UpdateParameters -= new Lorvovia.PlugIns.ControlParameters.UpdateParametersHandler(DocIR_UpdateParameters);
                             }
                         }
                     }
@@ -447,7 +447,7 @@ namespace AnalysisStudio
 			{
 				if (plugIn.View is ControlParameters)
 				{
-					(plugIn.View as ControlParameters).UpdateParameters += new Lorvovia.PlugIns.Analysis.ControlParameters.UpdateParametersHandler(DocIR_UpdateParameters);
+					(plugIn.View as ControlParameters).UpdateParameters += new Lorvovia.PlugIns.ControlParameters.UpdateParametersHandler(DocIR_UpdateParameters);
 				}
 
 				chainCtrl.AddPlugIn(plugIn);

@@ -642,7 +642,7 @@ namespace AnalysisStudio
 			{
 				if (ControllerConfig.IR6455 == m_rtDirector.HardwareConfig.Controller )
 				{
-					AnalysisStudio.Ctrl.ConfigFormIR6455	form = new AnalysisStudio.Ctrl.ConfigFormIR6455(m_rtDirector);
+					AnalysisStudio.ConfigFormIR6455	form = new AnalysisStudio.ConfigFormIR6455(m_rtDirector);
 
 					if (form.ShowDialog(this) == DialogResult.OK)
 					{

@@ -3,7 +3,7 @@ namespace AnalysisStudio
     public class LockinInputDefinition
     {
 
-        public LockinInputDefinition(string username, Lorvovia.nanoTA6711Serial.LOCKIN_INPUT input)
+        public LockinInputDefinition(string username, nanoTA6711Serial.LOCKIN_INPUT input)
         {
             this.username = username;
             this.input = input;
@@ -16,9 +16,9 @@ namespace AnalysisStudio
 
         public string UserName => username;
 
-        public Lorvovia.nanoTA6711Serial.LOCKIN_INPUT Input => input;
+        public nanoTA6711Serial.LOCKIN_INPUT Input => input;
 
         private string username;
-        private Lorvovia.nanoTA6711Serial.LOCKIN_INPUT input;
+        private nanoTA6711Serial.LOCKIN_INPUT input;
     }
 }

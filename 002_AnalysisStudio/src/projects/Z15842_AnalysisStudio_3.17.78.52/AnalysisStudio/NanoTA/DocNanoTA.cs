@@ -3476,8 +3476,8 @@ namespace AnalysisStudio.NanoTA
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DocNanoTA));
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             AFMChannelView afmChannelView1 = new AFMChannelView();
-            Lorvovia.AXD.AFMUIChannel afmChannel1 = new Lorvovia.AXD.AFMUIChannel();
-            Lorvovia.AXD.AFMUIChannel afmChannel2 = new Lorvovia.AXD.AFMUIChannel();
+            AFMUIChannel afmChannel1 = new AFMUIChannel();
+            AFMUIChannel afmChannel2 = new AFMUIChannel();
             this.m_splitContainerTA = new System.Windows.Forms.SplitContainer();
             this.m_gbRampList = new Lorvovia.Controls.ControlTAGroupBox();
             this.m_dataTree = new ControlDataTree();
