@@ -642,11 +642,7 @@ namespace AnalysisStudio
 			{
 				if (ControllerConfig.IR6455 == m_rtDirector.HardwareConfig.Controller )
 				{
-<<<<<<< HEAD
 					ConfigFormIR6455	form = new ConfigFormIR6455(m_rtDirector);
-=======
-					AnalysisStudio.ConfigFormIR6455	form = new AnalysisStudio.ConfigFormIR6455(m_rtDirector);
->>>>>>> app
 
 					if (form.ShowDialog(this) == DialogResult.OK)
 					{
