@@ -279,21 +279,21 @@ namespace AnalysisStudio.AFM
             return FindDetuneFrequency(offsetFraction, sweepData, sweepParams.Start, sweepParams.End);
         }
 
-        public double SweepAdjustStrengthUntilPeakValueWithinLimits(AnalysisStudio.Sweep.SweepParameters sweepParams, DataChannel acqDataChannel, WaitHandle cxEvent, double peakMax, double peakMin, int maxIterations, Action<uint, DataChannel, double[]> rxDataPacketCallback_PlotData = null)
+        public double SweepAdjustStrengthUntilPeakValueWithinLimits(AnalysisStudio.Sweep.SweepParameters sweepParams, DataChannel acqDataChannel, WaitHandle cxEvent, double amplitudeMax_V, double amplitudeMin_V, int steps, Action<uint, DataChannel, double[]> rxDataPacketCallback = null)
         {
             double driveStrength = Controller.DriveAmplitude;
             Tuple<double, double> peak = new Tuple<double, double>(0, 0); // (frequency:Hz, amplitude:Volts)
             double ampVolts = 0;
 
-            for (int iteration = 0; iteration < maxIterations; ++iteration)
+            for (int iteration = 0; iteration < steps; ++iteration)
             {
-                peak = SweepAndFindPeak(sweepParams, cxEvent, iteration == 0 ? rxDataPacketCallback_PlotData : null);
+                peak = SweepAndFindPeak(sweepParams, cxEvent, iteration == 0 ? rxDataPacketCallback : null);
                 ampVolts = Lorvovia.Metric.DataValue.Convert(peak.Item2, Prefix.m, acqDataChannel.Prefix);
-                if (ampVolts > peakMax)
+                if (ampVolts > amplitudeMax_V)
                 {
                     driveStrength = driveStrength * 0.5;
                 }
-                else if (ampVolts < peakMin)
+                else if (ampVolts < amplitudeMin_V)
                 {
                     driveStrength = driveStrength + 0.1;
                 }
@@ -306,11 +306,11 @@ namespace AnalysisStudio.AFM
                 Controller.DriveAmplitude = driveStrength;
                 CancelException.CheckForCancel(cxEvent);
             }
-            if (ampVolts > peakMax)
+            if (ampVolts > amplitudeMax_V)
             {
                 throw new Exception("Amplitude too high");
             }
-            if (ampVolts < peakMin)
+            if (ampVolts < amplitudeMin_V)
             {
                 throw new Exception("Amplitude too low");
             }
@@ -357,18 +357,18 @@ namespace AnalysisStudio.AFM
             StartPiezoSaverTimer();
         }
 
-        public void SetPiezoVoltage(double volts)
+        public void SetPiezoVoltage(double dVoltage)
         {
             if (!Hardware.HasZPiezo)
             {
                 return;
             }
 
-            volts = Math.Min(10, Math.Max(-10, volts));
+            dVoltage = Math.Min(10, Math.Max(-10, dVoltage));
 
             if (Controller is HardwareInterfaceAFM6455)
             {
-                ((HardwareInterfaceAFM6455)Controller).SetZPiezoVoltage(volts, 0.010 /* 10ms */);
+                ((HardwareInterfaceAFM6455)Controller).SetZPiezoVoltage(dVoltage, 0.010 /* 10ms */);
             }
             else
             {
@@ -379,12 +379,12 @@ namespace AnalysisStudio.AFM
                 Controller.FeedbackLimitMax = 10;
                 Controller.IGain = 10;
                 Controller.PGain = 1;
-                Controller.Setpoint = volts;
+                Controller.Setpoint = dVoltage;
                 Controller.EnableFeedback();
             }
 
             int count = 10;
-            while ((count-- > 0) && (0.010 < System.Math.Abs(volts - Controller.Height)))
+            while ((count-- > 0) && (0.010 < System.Math.Abs(dVoltage - Controller.Height)))
             {
                 Thread.Sleep(10);
             }
@@ -485,9 +485,9 @@ namespace AnalysisStudio.AFM
             IsAFMModeCoerced = true;
         }
 
-        public void SetAFMMode(AFMMode mode, bool doForce = false)
+        public void SetAFMMode(AFMMode mode, bool force = false)
         {
-            if( (mode == AFMMode) && !doForce)
+            if( (mode == AFMMode) && !force)
             {
                 return;
             }
@@ -685,12 +685,12 @@ namespace AnalysisStudio.AFM
             }
             if (m_stageConfig != null)
             {
-                actuators.Add(new AnalysisStudio.Actuators.StageMotor("Optical Focus", m_stageConfig.OpticalFocus, base.OpticalFocus));
+                actuators.Add(new AnalysisStudio.Actuators.StageMotor("Optical Focus", m_stageConfig.OpticalFocus, OpticalFocus));
             }
             return actuators.ToArray();
         }
 
-        public void UnloadSample(WaitHandle cxEvent, Action<Exception> callback)
+        public void UnloadSample(WaitHandle cxEvent, Action<Exception> callback = null)
         {
             if(callback == null)
             {
@@ -752,7 +752,7 @@ namespace AnalysisStudio.AFM
             }
         }
 
-        public void LoadSample(WaitHandle cxEvent, Action<Exception> callback, bool restoreSampleZ = false)
+        public void LoadSample(WaitHandle cxEvent, Action<Exception> callback = null, bool restoreSampleZ = false)
         {
             if (callback == null)
             {

@@ -14,6 +14,7 @@ namespace Lorvovia.Config
         Mirage,
         NANOIR3,
         NANOIR3S,
-        NotConfigured
+        NotConfigured,
+        AFM3D
     }
 }
