@@ -1234,7 +1234,7 @@ namespace AnalysisStudio.NanoIR
                 {
                     buttonGreenOff.Enabled = false;
 
-                    rtDirector.NanoIR.TurnOffAlignmentLaser(completion: (on, err) =>
+                    rtDirector.NanoIR.TurnOffAlignmentLaser(callback: (on, err) =>
                     {
                         try { this.Invoke(new Action(() =>
                         {
@@ -1261,7 +1261,7 @@ namespace AnalysisStudio.NanoIR
                 {
                     buttonGreenOn.Enabled = false;
 
-                    rtDirector.NanoIR.TurnOnAlignmentLaser(true, completion: (on, err) =>
+                    rtDirector.NanoIR.TurnOnAlignmentLaser(true, callback: (on, err) =>
                     {
                         try
                         {

@@ -103,7 +103,7 @@ namespace AnalysisStudio.NanoIR
             if (rtDirector != null && rtDirector.NanoIR != null)
             {
                buttonGreenOff.Enabled = false;
-               rtDirector.NanoIR.TurnOffAlignmentLaser(null, processException: (on, err) =>
+               rtDirector.NanoIR.TurnOffAlignmentLaser(null, callback: (on, err) =>
                {
                   try
                   {
@@ -138,9 +138,9 @@ namespace AnalysisStudio.NanoIR
             {
                buttonGreenOn.Enabled = false;
                rtDirector.NanoIR.TurnOnAlignmentLaser(
-                  onOrOffWithModulation: true,
-                  error: null,
-                  processException: (on, err) =>
+                  moveBeamPath: true,
+                  cxEvent: null,
+                  callback: (on, err) =>
                   {
                      try
                      {

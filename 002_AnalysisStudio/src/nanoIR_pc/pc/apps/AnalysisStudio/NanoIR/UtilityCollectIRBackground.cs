@@ -448,29 +448,29 @@ namespace AnalysisStudio.NanoIR
                     rtDirector.NanoIR.CollectSteppedBackground(spectraConfig, LockinTimeConstantSec, loc, new DataChannel[] { lockinChannel }, new WaitHandle[] { cxEvent },
                         new Action<int, DataChannel, double, double, double>((index, channel, data, wavenumber, irpower) =>
                             rxLSDataCallback(index, channel, new double[] { data }, new double[] { wavenumber }, new double[] { irpower })),
-                        completeCallback, numberOfAverages: (int)m_tbAverageNBackgrounds.Value);
+                        completeCallback, iterations: (int)m_tbAverageNBackgrounds.Value);
                 }
             }
             else if (UseOscillator)
             {
                 if (UseFastBackground)
                 {
-                    rtDirector.NanoIR.FastCollectBackground(spectraConfig, 0, sweepRate, loc, cxEvent, fastDataReceived, (ex, secPerPt) => { measuredSecondsPerPoint = secPerPt; completeCallback(ex); }, numberOfAverages: (int)m_tbAverageNBackgrounds.Value, actuator: OscillatorActuator, oscillatorFrequency: OscillatorFrequency, oscillatorAmplitude: OscillatorAmplitude);
+                    rtDirector.NanoIR.FastCollectBackground(spectraConfig, 0, sweepRate, loc, cxEvent, fastDataReceived, (ex, secPerPt) => { measuredSecondsPerPoint = secPerPt; completeCallback(ex); }, iterations: (int)m_tbAverageNBackgrounds.Value, osc: OscillatorActuator, oscFreq: OscillatorFrequency, oscAmp: OscillatorAmplitude);
                 }
                 else
                 {
-                    rtDirector.NanoIR.CollectSteppedBackground(spectraConfig, loc, cxEvent, fastDataReceived, completeCallback, numberOfAverages: (int)m_tbAverageNBackgrounds.Value, actuator: OscillatorActuator, oscillatorFrequency: OscillatorFrequency, oscillatorAmplitude: OscillatorAmplitude);
+                    rtDirector.NanoIR.CollectSteppedBackground(spectraConfig, loc, cxEvent, fastDataReceived, completeCallback, iterations: (int)m_tbAverageNBackgrounds.Value, osc: OscillatorActuator, oscFreq: OscillatorFrequency, oscAmp: OscillatorAmplitude);
                 }
             }
             else
             {
                 if (UseFastBackground)
                 {
-                    rtDirector.NanoIR.FastCollectBackground(spectraConfig, 0, sweepRate, loc, cxEvent, fastDataReceived, (ex, secPerPt) => { measuredSecondsPerPoint = secPerPt; completeCallback(ex); }, numberOfAverages: (int)m_tbAverageNBackgrounds.Value);
+                    rtDirector.NanoIR.FastCollectBackground(spectraConfig, 0, sweepRate, loc, cxEvent, fastDataReceived, (ex, secPerPt) => { measuredSecondsPerPoint = secPerPt; completeCallback(ex); }, iterations: (int)m_tbAverageNBackgrounds.Value);
                 }
                 else
                 {
-                    rtDirector.NanoIR.CollectSteppedBackground(spectraConfig, loc, cxEvent, fastDataReceived, completeCallback, numberOfAverages: (int)m_tbAverageNBackgrounds.Value);
+                    rtDirector.NanoIR.CollectSteppedBackground(spectraConfig, loc, cxEvent, fastDataReceived, completeCallback, iterations: (int)m_tbAverageNBackgrounds.Value);
                 }
             }
             if (callback == null) // If blocking, then wait for completion
