@@ -556,9 +556,9 @@ namespace AnalysisStudio
                         return true;
                     }
                 }
-                else if (srcDoc is DocHyperspectral)
+                else if (srcDoc is DocHyperspectral3)
                 {
-                    DocHyperspectral h = srcDoc as DocHyperspectral;
+                    DocHyperspectral3 h = srcDoc as DocHyperspectral3;
                     if (h.CopyImages.Count > 0 || h.CopiedVertices() != null)
                     {
                         return true;

@@ -83,9 +83,9 @@ namespace AnalysisStudio
                     return;
                 }
             }
-            else if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral)
+            else if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral3)
             {
-                AnalysisStudio.Hyperspectral.DocHyperspectral docHyper = srcDoc as AnalysisStudio.Hyperspectral.DocHyperspectral;
+                AnalysisStudio.Hyperspectral.DocHyperspectral3 docHyper = srcDoc as AnalysisStudio.Hyperspectral.DocHyperspectral3;
 
                 // Add in the hyperspectral channels to this set
                 foreach (DataChannel dataChannel in docHyper.HyperDataChannels)
