@@ -194,11 +194,15 @@ namespace AnalysisStudio.Hyperspectral
                 channels.AddRange(hyper.DataChannels.Select(ch => new DataChannel(ch.DataSignal, ch.Label, ch.Units, ch.Scale, ch.Offset)));
             if (hyper.Spectra != null)
             {
-                // spectra of one location follow one another, one per channel
-                int perLocation = Math.Max(1, channels.Count);
-                int i = 0;
+                // the spectra of one location (one per channel) share its index
+                var locations = new List<string>();
                 foreach (var s in hyper.Spectra)
-                    spectra.Add(new HyperspectraData(s, channels) { Index = i++ / perLocation, Coaverages = 1 });
+                {
+                    string key = s.xCoor + ";" + s.yCoor;
+                    if (!locations.Contains(key))
+                        locations.Add(key);
+                    spectra.Add(new HyperspectraData(s, channels) { Index = locations.IndexOf(key), Coaverages = 1 });
+                }
             }
             foreach (var s in spectra.Where(s => !channels.Any(ch => ch.DataSignal == s.Channel.DataSignal)))
                 channels.Add(s.Channel);
