@@ -15,8 +15,8 @@ using System.Threading;
 public class IR6455Controller
 {
 	public int DeviceId = 0;
-	public string FirmwareVersion = "1.0.0";
-	public string FpgaVersion = "1.0";
+	public string FirmwareVersion = "1.0.1";	// the build and FPGA version AnalysisStudio requires (IR6455Info)
+	public string FpgaVersion = "1.1";
 
 	/// <summary>Flips a bit of the next data block received (a corrupted transfer).</summary>
 	public bool CorruptNextData;

@@ -60,7 +60,12 @@ namespace Lorvovia.Ir6455Usb
 		GAINB,
 		LASERALIGN,
 		dOut7,
-		dOut8
+		dOut8,
+		NumBits,	// the 2s switches the tip preload on it
+		ZConBandwidth,
+		ZTraceBandwidth,
+		DeflectionTraceBandwidth,
+		Switch1 = dOut1, BD_SW_1 = dOut1, BD_SW_2 = LCRENABLE, BD_SW_3 = dOut3, BD_SW_5 = GAINB, BD_SW_7 = dOut7
 	}
 
 	public enum CoAverageChannel
@@ -68,7 +73,9 @@ namespace Lorvovia.Ir6455Usb
 		DEFLECTION,
 		DEFLECTION_FFT,
 		FRICTION,
-		LASERPOWER
+		LASERPOWER,
+		Deflection = DEFLECTION, DeflectionFFT = DEFLECTION_FFT,
+		DeflectionFft = DEFLECTION, DeflectionPsd = DEFLECTION_FFT, LateralPsd = FRICTION, PowerPsd = LASERPOWER
 	}
 
 	public enum EngageStatus
@@ -111,7 +118,8 @@ namespace Lorvovia.Ir6455Usb
 	{
 		IN1 = 1,
 		IN2,
-		IN3
+		IN3,
+		HS1 = IN1, HS2 = IN2, HS3 = IN3, HSInput1 = IN1, Internal = IN1, DEFLECTION = IN1, HSADC2 = IN2, HSADC3 = IN3
 	}
 
 	public enum HSSampleRate
@@ -515,7 +523,8 @@ namespace Lorvovia.Ir6455Usb
 		DELAYING,
 		HEATING,
 		HOLDING,
-		DONE
+		DONE,
+		TH_STATE_BELOW_THRESHP = DONE
 	}
 
 	public enum TriggerEdge
