@@ -7,7 +7,8 @@ using System.IO.Ports;
 namespace Lorvovia.IRLaserCtrl
 {
 	public enum Bandwidth { Narrowband = 0, Broadband = 1 }
-	public enum EmitMode { InternalPulse = 0, ExternalTrig = 1, ExternalPulse = 2, CW = 3, Internal = InternalPulse }
+	public enum EmitMode { InternalPulse = 0, ExternalTrig = 1, ExternalPulse = 2, CW = 3, OPO = 4, Internal = InternalPulse,
+		Continuous = CW, Nanosecond = InternalPulse, Microsecond = ExternalTrig, Periodic = ExternalPulse, Deferred = ExternalPulse }
 
 	public abstract class IRLaserCtrlSerial : IRLaserCtrl, ISerialCom, IDisposable
 	{
