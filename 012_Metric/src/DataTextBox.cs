@@ -343,7 +343,10 @@ namespace Lorvovia.Metric
         #endregion
 
         #region Increment data properties
-        public enum IncrementType { PercentRange, PercentValue, ConstValue };
+        public enum IncrementType { PercentRange, PercentValue, ConstValue,
+            None, ONE,  // no step of their own: the box steps by IncrementMin
+            Percent = PercentRange, NormalIncrement = PercentRange, Linear = PercentRange, LowerUpperLimits = PercentRange, Unit = PercentRange,
+            LogIncrement = PercentValue, SignificantDigit = PercentValue, Constant = ConstValue, Static = ConstValue };
 
         public IncrementType IncrementBehavior { get; set; }
 

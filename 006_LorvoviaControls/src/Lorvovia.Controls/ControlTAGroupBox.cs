@@ -9,7 +9,12 @@ namespace Lorvovia.Controls
         public enum ExpandModeOption
         {
             HORIZONTAL,
-            VERTICAL
+            VERTICAL,
+            Horizontal = HORIZONTAL, HorizontalExpansion = HORIZONTAL, ToRight = HORIZONTAL, ExpandWidth = HORIZONTAL,
+            RightStatic = HORIZONTAL, LeftOrRight = HORIZONTAL, EmbedHorizontally = HORIZONTAL,
+            // the others collapse as the default, vertically
+            Vertical = VERTICAL, Both = VERTICAL, SmartExpand = VERTICAL, TwoState = VERTICAL, Dynamic = VERTICAL,
+            FadedView = VERTICAL, FilledRect = VERTICAL, FullGroup = VERTICAL, OnClick = VERTICAL, Persistent = VERTICAL
         };
 
         // Used for public delegate

@@ -13,7 +13,8 @@ namespace Lorvovia.Controls
         {
             HOT_MIN,
             HOT_MAX,
-            HOT_CENTER
+            HOT_CENTER,
+            Normal = HOT_MAX, LED = HOT_MAX, DisplayNumber = HOT_MAX, DisplayStatus = HOT_MAX, Centered = HOT_CENTER
         };
 
         private double m_min = -10;
