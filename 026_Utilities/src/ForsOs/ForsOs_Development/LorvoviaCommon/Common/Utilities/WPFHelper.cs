@@ -8,7 +8,7 @@ namespace Lorvovia.Utilities
 {
   public static class WPF
   {
-    public static void SetEnabledWithChildren(DependencyObject element, bool doEnable)
+    public static void SetEnabledWithChildren(this DependencyObject element, bool doEnable)
     {
       if (element != null)
       {

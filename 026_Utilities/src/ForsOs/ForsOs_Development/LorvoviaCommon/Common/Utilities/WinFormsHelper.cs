@@ -4,7 +4,7 @@ namespace Lorvovia.Utilities
 {
   public static class Winforms
   {
-    public static void DisableWithChildren(Control ctrl)
+    public static void DisableWithChildren(this Control ctrl)
     {
       foreach (Control subControl in ctrl.Controls)
         DisableWithChildren(subControl);
@@ -12,7 +12,7 @@ namespace Lorvovia.Utilities
       ctrl.Enabled = false;
     }
 
-    public static void EnableWithParents(Control ctrl)
+    public static void EnableWithParents(this Control ctrl)
     {
       if (ctrl != null)
       {
@@ -21,7 +21,7 @@ namespace Lorvovia.Utilities
       }
     }
 
-    public static void EnableWithChildren(Control ctrl)
+    public static void EnableWithChildren(this Control ctrl)
     {
       ctrl.Enabled = true;
 
