@@ -14,6 +14,15 @@ namespace NationalInstruments
         protected virtual int CompareParameters(EnumObject other) { return ReferenceEquals(this, other) ? 0 : 1; }
 
         public override string ToString() { return Name; }
+
+        /// <summary> The value of the given name among the public static values of type (LineStyle, PointStyle...). </summary>
+        public static object Parse(Type type, string name)
+        {
+            var found = type.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static)
+                .FirstOrDefault(f => type.IsAssignableFrom(f.FieldType) && string.Equals(f.Name, (name ?? string.Empty).Trim(), StringComparison.OrdinalIgnoreCase));
+            if (null == found) { throw new ArgumentException($"'{name}' is not a value of {type.Name}."); }
+            return found.GetValue(null);
+        }
     }
 }
 
