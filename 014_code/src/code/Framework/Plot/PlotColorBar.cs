@@ -16,7 +16,7 @@ namespace Lorvovia.Plot
     public abstract class PlotColorBar : System.Windows.Forms.UserControl
     {
         private bool m_hasBorder = false;
-        public enum ColorBarOrientation { VERTICAL, HORIZONTAL };
+        public enum ColorBarOrientation { VERTICAL, HORIZONTAL, Vertical = VERTICAL, Horizontal = HORIZONTAL };
         #region member variables
 
         private PlotObjectAxis m_axisC;
