@@ -343,7 +343,7 @@ namespace AnalysisStudio.NanoIR
 							}
 							BeamSteeringControl beamSteeringControl = new BeamSteeringControl
 							{
-								Target = this.ConvertFocusLocation(target),
+								Target = ConvertFocusLocation(target),
 								Wavenumber = config.Start,
 								Power = config.StartPower,
 								Polarization = config.Polarization.GetValueOrDefault(0.0),

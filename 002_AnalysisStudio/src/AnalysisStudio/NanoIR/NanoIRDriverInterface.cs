@@ -50,7 +50,7 @@ namespace AnalysisStudio.NanoIR
         void StopEmit(System.Threading.WaitHandle cxEvent = null, Action<Exception> callback = null);
         void SteerBeam(BeamSteeringControl steeringControl, System.Threading.WaitHandle cxEvent = null, Action<Exception> callback = null);
         void BlockBeam(System.Threading.WaitHandle cxEvent = null, Action<Exception> callback = null);
-        void Start(BeamSteeringControl steerOptions, BoxcarControl trigOptions, System.Threading.WaitHandle cxEvent = null, Action<double, Exception> callback = null);
+        void Start(BeamSteeringControl steerOptions, BoxcarControl trigOptions = null, System.Threading.WaitHandle cxEvent = null, Action<double, Exception> callback = null);
         void Stop(System.Threading.WaitHandle cxEvent = null, Action<Exception> callback = null);
         void TuneTo(BeamSteeringControl steerOptions, System.Threading.WaitHandle cxEvent = null, Action<double, Exception> callback = null);
         bool ValidWavenumber(double wavenumber);
@@ -88,7 +88,7 @@ namespace AnalysisStudio.NanoIR
         double[] GetRangeArrayUm(SteeringSet set, int numZooms, int resolution);
         double GetActuatorTableOffset(IActuator actuator, double wavenumber);
 
-        void Optimize(OptimizeAxisInfo x, OptimizeAxisInfo y, Pattern pattern, TimeSpan firstPointSettleTime, TimeSpan perPointSettleTime, TimeSpan timeConstant, IBoxcar acqTrigger, IEnumerable<HSDataChannel> hsChannels, IEnumerable<DataChannel> lsChannels, HSOptimizeDataHandler rxHSDataCallback, LSOptimizeDataHandler rxLSDataCallback, System.Threading.WaitHandle cxEvent, OptimizeCompleteHandler completeCallback);
+        void Optimize(OptimizeAxisInfo x, OptimizeAxisInfo y, Pattern pattern, TimeSpan firstPointSettleTime, TimeSpan perPointSettleTime, TimeSpan timeConstant, IBoxcar acqTrigger, IEnumerable<HSDataChannel> hsChannels, IEnumerable<DataChannel> lsChannels, HSOptimizeDataHandler rxHSDataCallback, LSOptimizeDataHandler rxLSDataCallback, System.Threading.WaitHandle cxEvent, OptimizeCompleteHandler completeCallback = null);
     }
 
     public enum Pattern
