@@ -4,7 +4,8 @@ namespace Lorvovia.Ir6455Usb
 	{
 		AwgA,
 		AwgB,
-		AwgAux
+		AwgAux,
+		ID_AWG0 = AwgA, ID_AWG1 = AwgB, ID_AWG2 = AwgAux
 	}
 
 	public enum AWGMode
@@ -14,20 +15,23 @@ namespace Lorvovia.Ir6455Usb
 		DUAL,
 		AUX,
 		CHIRP,
-		AC_REF
+		AC_REF,
+		DISABLED = CONTACT, FIXED = AC, SINE = AUX, ARBITRARY = AC_REF
 	}
 
 	public enum AWGOUT
 	{
 		HSDAC1,
-		HSDAC2
+		HSDAC2,
+		DAC0 = HSDAC1, DAC1 = HSDAC2
 	}
 
 	public enum AcqTriggerOption
 	{
 		None,
 		AcqStart,
-		DataPoint
+		DataPoint,
+		NONE = None, ACQSTART = AcqStart, DATAPOINT = DataPoint
 	}
 
 	public enum AnalogAmplitude
@@ -38,7 +42,8 @@ namespace Lorvovia.Ir6455Usb
 	public enum BoxcarReArm
 	{
 		Automatic,
-		Manual
+		Manual,
+		EXPLICIT = Manual
 	}
 
 	public enum BoxcarTrigger
@@ -48,7 +53,8 @@ namespace Lorvovia.Ir6455Usb
 		Boxcar0,
 		Boxcar1,
 		AWGSync0,
-		AWGSync1
+		AWGSync1,
+		HS1On = Soft, LowRes0 = Boxcar0, LowRes1 = Boxcar1, HiRes0 = AWGSync0, HiRes1 = AWGSync1
 	}
 
 	public enum CalBoardSwitch
@@ -75,7 +81,9 @@ namespace Lorvovia.Ir6455Usb
 		FRICTION,
 		LASERPOWER,
 		Deflection = DEFLECTION, DeflectionFFT = DEFLECTION_FFT,
-		DeflectionFft = DEFLECTION, DeflectionPsd = DEFLECTION_FFT, LateralPsd = FRICTION, PowerPsd = LASERPOWER
+		DeflectionFft = DEFLECTION, DeflectionPsd = DEFLECTION_FFT, LateralPsd = FRICTION, PowerPsd = LASERPOWER,
+		Channel0 = DEFLECTION, Ch0CH = DEFLECTION, FFT = DEFLECTION_FFT, Chan1 = DEFLECTION_FFT, Ch1CH = DEFLECTION_FFT,
+		Ch3CH = LASERPOWER, CHAN_03 = LASERPOWER, PowerMeter = LASERPOWER, POWER_METER = LASERPOWER, IR_Monitor = LASERPOWER
 	}
 
 	public enum EngageStatus
@@ -84,28 +92,33 @@ namespace Lorvovia.Ir6455Usb
 		NOT_DONE,
 		CANCELLED,
 		SUM_LOST,
-		Z_LIMIT
+		Z_LIMIT,
+		NO_ERROR = DONE, ENG_IN_PROGRESS = NOT_DONE, ENG_CANCELED = CANCELLED, ENG_SUM_LOST = SUM_LOST, ENG_Z_LIMIT = Z_LIMIT
 	}
 
 	public enum FFTWindow
 	{
 		Rectangle,
 		HalfGaussian,
-		Gaussian
+		Gaussian,
+		Hanning,
+		RECTANGLE = Rectangle, HALF_GAUSSIAN = HalfGaussian, GAUSSIAN = Gaussian
 	}
 
 	public enum FrequencyMode
 	{
 		NORMAL,
 		C_PLUS_M,
-		C_MINUS_M = -1
+		C_MINUS_M = -1,
+		Contact = NORMAL
 	}
 
 	public enum HSADC
 	{
 		HSADC1,
 		HSADC2,
-		HSADC3
+		HSADC3,
+		Deflection = HSADC1, Lateral = HSADC2, LaserPower = HSADC3
 	}
 
 	public enum HSControlBit
@@ -386,7 +399,9 @@ namespace Lorvovia.Ir6455Usb
 		LIFT,
 		CHANNEL,
 		SUSPEND,
-		KPFM
+		KPFM,
+		REFBLK,
+		NO_INTERLEAVE = NONE, SURFACE_SENSE = LIFT, CHANNEL_DAC = CHANNEL, REFBLK2 = KPFM
 	}
 
 	public enum LOCKIN
@@ -396,7 +411,8 @@ namespace Lorvovia.Ir6455Usb
 		LOCKIN1 = Lockin1,
 		LOCKIN2 = Lockin2,
 		ONE = Lockin1,
-		TWO = Lockin2
+		TWO = Lockin2,
+		LOCKIN_0 = Lockin1, LOCKIN_1 = Lockin1, LOCKIN_2 = Lockin2, LI2 = Lockin2
 	}
 
 	public enum LSDAC
@@ -411,14 +427,16 @@ namespace Lorvovia.Ir6455Usb
 		SWITCH1,
 		SWITCH2,
 		OPTO1,
-		OPTO2
+		OPTO2,
+		Limit1 = SWITCH1, Limit2 = SWITCH2, Opto = OPTO1
 	}
 
 	public enum LockinRefSource
 	{
 		Freq1,
 		Freq2,
-		Trig2
+		Trig2,
+		FREQ1 = Freq1, FREQ2 = Freq2, TRIG2 = Trig2, Trig2SignalSync_AZ = Trig2, EXT_DIV = Trig2
 	}
 
 	public enum Mode
@@ -477,7 +495,8 @@ namespace Lorvovia.Ir6455Usb
 		SCANNER_MOVE,
 		SCANNER_SUSPENDED,
 		SCANNER_ERROR,
-		SCANNER_FIFOFULL
+		SCANNER_FIFOFULL,
+		RUNNING = SCANNER_RUNNING, STOPPED = SCANNER_STOPPED, MOVING = SCANNER_MOVE, SUSPENDED = SCANNER_SUSPENDED, ERROR = SCANNER_ERROR, FIFO_FULL = SCANNER_FIFOFULL
 	}
 
 	public enum SweepTrigger
@@ -485,7 +504,8 @@ namespace Lorvovia.Ir6455Usb
 		Trig1,
 		Trig2,
 		AcqStart,
-		NumTriggers
+		NumTriggers,
+		BEGIN = Trig1, FIRE_0 = Trig1, END = NumTriggers, INVALID = NumTriggers
 	}
 
 	public enum SweepTriggerMode
@@ -496,7 +516,8 @@ namespace Lorvovia.Ir6455Usb
 		FeedbackAbsolute,
 		FeedbackRelative,
 		TTL,
-		NumTriggerModes
+		NumTriggerModes,
+		DISABLED = Disabled, TRIGGER_NONE = Disabled, THRESHOLD_MOVE = FeedbackAbsolute, THRESHOLD_PAUSE = FeedbackRelative
 	}
 
 	public enum SyncTrigger
@@ -504,7 +525,8 @@ namespace Lorvovia.Ir6455Usb
 		ScanLine = 1,
 		ForceCurve = 2,
 		DataAcq = 4,
-		EndOfFrame = 8
+		EndOfFrame = 8,
+		SYNC_TRACE_END_OF_LINE = ScanLine, SYNC_TRIG_SWEEP_START = ForceCurve, SYNC_DATA_ACQUIRE = DataAcq, SYNC_TRACE_END_OF_FRAME = EndOfFrame, TTL2 = ForceCurve, TTL3 = DataAcq
 	}
 
 	public enum TC
@@ -531,13 +553,15 @@ namespace Lorvovia.Ir6455Usb
 	{
 		Falling = 1,
 		Rising,
-		Dual
+		Dual,
+		TRIGGER_NEGATIVE = Falling, TRIGGER_POSITIVE = Rising, TRIGGER_DOUBLE = Dual
 	}
 
 	public enum TriggerPolarity
 	{
 		Falling,
-		Rising
+		Rising,
+		RISING = Rising, LO_TO_HI = Rising, Pos = Rising, Neg = Falling
 	}
 
 	public enum TriggerRoute
@@ -546,7 +570,8 @@ namespace Lorvovia.Ir6455Usb
 		Trig1,
 		Trig2,
 		DualDelayed1,
-		DualDelayed2
+		DualDelayed2,
+		Trig1DelayToTrig2 = DualDelayed1
 	}
 
 	public enum TriggerSource
@@ -556,7 +581,8 @@ namespace Lorvovia.Ir6455Usb
 		TTL1,
 		TTL2,
 		TTL3,
-		TTL4
+		TTL4,
+		TSORCE_SOFT = Soft, TSORCE_TTL0 = TTL0, TSORCE_TTL1 = TTL1, TSORCE_TTL2 = TTL2, TSORCE_TTL3 = TTL3, TSORCE_TTL4 = TTL4
 	}
 
 	public enum UploadStatus
@@ -575,6 +601,7 @@ namespace Lorvovia.Ir6455Usb
 	{
 		LSDAC,
 		HSDAC0,
-		HSDAC1
+		HSDAC1,
+		Standard_ZFB = LSDAC, Standard_ZFB_Sweep = HSDAC0
 	}
 }
