@@ -114,5 +114,22 @@ namespace AnalysisStudio.NanoIR
         private ChannelListView _channel3Selection;
         private ChannelListView _channel4Selection;
         private ObservableCollection<ChannelListView> _availableChannels = new ObservableCollection<ChannelListView>();
+
+        // the scan: points per line of the square pattern, the channel optimized and where the beam points
+        private const int StandardCoverages = 128;
+        public int PointsPerLine { get; set; } = 11;
+        public ObservableCollection<ChannelListView> ChannelCollection { get; } = new ObservableCollection<ChannelListView>();
+        public ChannelListView SelectedChannel { get; set; }
+        public double SelectedWaveNumber { get; set; }
+        public double SelectedXCoordinateLabel { get; set; }
+        public double SelectedYCoordinateLabel { get; set; }
+        public IRLaserOffset SelectedOptimizedIRPos { get; set; }
+        public int SliderValue { get; set; }
+        public double SelectedZoom { get; set; }
+        public bool Interpolation { get; set; } = true;
+        public double IRFocusTextBox { get; set; }
+        public double IRFocusStepSizeTextBox { get; set; }
+        public string IRFocusLabel { get; set; }
+        public double ProgressBarValue { get; set; }
     }
 }
