@@ -127,6 +127,8 @@ namespace AnalysisStudio.NanoIR
         public int SliderValue { get; set; }
         public double SelectedZoom { get; set; }
         public bool Interpolation { get; set; } = true;
+        public ObservableCollection<SteeringSet> SteeringSetCollection { get; } = new ObservableCollection<SteeringSet>();
+        public SteeringSet SelectedSteeringSet { get; set; }
         public double IRFocusTextBox { get; set; }
         public double IRFocusStepSizeTextBox { get; set; }
         public string IRFocusLabel { get; set; }
