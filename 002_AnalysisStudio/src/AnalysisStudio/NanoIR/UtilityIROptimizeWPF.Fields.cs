@@ -53,6 +53,8 @@ namespace AnalysisStudio.NanoIR
         private Dictionary<DataChannel, double[]> Results = new Dictionary<DataChannel, double[]>();
         private Dictionary<string, string> thresholdValues = new Dictionary<string, string>();
         private List<LaserStageTicks> m_laserList = new List<LaserStageTicks>();
+        private readonly Lorvovia.Plot2D.PlotFactory2D m_plotFactory = new Lorvovia.Plot2D.PlotFactory2D();
+        private Lorvovia.Plot.PlotObjectHeightMap m_heightMap;
         private ObservableCollection<IRLaserOffset> OptimizedIRPosCollection = new ObservableCollection<IRLaserOffset>();
 
         private List<double> m_focusCaptureOmegaX = new List<double>();
