@@ -50,7 +50,7 @@ namespace AnalysisStudio.NanoIR
         private double m_lastPolarization;
         private double m_lastAttenuation;
         private Dictionary<string, List<IRLaserOffset>> m_polarizerFocusOffsets = new Dictionary<string, List<IRLaserOffset>>();
-        private Dictionary<DataChannel, double[]> Results = new Dictionary<DataChannel, double[]>();
+        private Dictionary<object, double[]> Results = new Dictionary<object, double[]>();
         private Dictionary<string, string> thresholdValues = new Dictionary<string, string>();
         private List<LaserStageTicks> m_laserList = new List<LaserStageTicks>();
         private readonly Lorvovia.Plot2D.PlotFactory2D m_plotFactory = new Lorvovia.Plot2D.PlotFactory2D();
