@@ -46,6 +46,7 @@ namespace AnalysisStudio.Hyperspectral
     {
         Complete,
         Canceled,
-        Error
+        Error,
+        Success = Complete, Completed = Complete, Stopped = Canceled, Failure = Error, Exception = Error
     };
 }

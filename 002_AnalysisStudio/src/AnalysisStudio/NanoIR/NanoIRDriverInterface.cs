@@ -16,7 +16,8 @@ namespace AnalysisStudio.NanoIR
         STOPPED,
         COMPLETE,
         TRIGGERED,
-        ERROR
+        ERROR,
+        IDLE = STOPPED
     }
 
     public enum BeamTarget
@@ -129,7 +130,13 @@ namespace AnalysisStudio.NanoIR
         HiRes1 = 5,
 
         [Description("When Armed")]
-        WhenArmed = 6
+        WhenArmed = 6,
+
+        // names the callers use: the laser's pulse on Trig2 (hi-res line), the other hi-res line, and the external/free-running source
+        Trig2 = HiRes1, ForwardTrig2 = HiRes1, TriggerInput = HiRes1, PulseTrigger = HiRes1, SOURCE_PULSE = HiRes1, Laser2Trigger = HiRes1, CoAvgTrigSrcLaser = HiRes1,
+        Trig2Invert = HiRes0, Source = HiRes0,
+        Polarization = External, Scan = External, FreeRunning = External, SOURCE_INTERNAL = External, SystemTrigger = External, CoAvgTrigSrcTrigBox = External,
+        SoftTrigger = Software
     }
 
     public enum FFTWindow

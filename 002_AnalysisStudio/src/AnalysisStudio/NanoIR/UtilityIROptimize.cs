@@ -233,7 +233,7 @@ namespace AnalysisStudio.NanoIR
 
                         int x = m_index % Resolution;
                         int y = Resolution - m_index / Resolution - 1;
-                        m_heightMap.Data[(Resolution * y) + x] = Convert.ToSingle(Results[SelectedChannel][m_index]);
+                        m_heightMap.Data[(Resolution * y) + x] = System.Convert.ToSingle(Results[SelectedChannel][m_index]);
                     }
                     else //m_rowCount % 2 is 1
                     {
@@ -251,7 +251,7 @@ namespace AnalysisStudio.NanoIR
 
                         int x = (m_index - Resolution) % Resolution;
                         int y = Resolution - (m_index - Resolution) / Resolution - 1;
-                        m_heightMap.Data[(Resolution * y) + x] = Convert.ToSingle(Results[SelectedChannel][m_index - Resolution]);
+                        m_heightMap.Data[(Resolution * y) + x] = System.Convert.ToSingle(Results[SelectedChannel][m_index - Resolution]);
 
                         m_index -= 2;
                     }
@@ -260,7 +260,7 @@ namespace AnalysisStudio.NanoIR
                     if (m_curPt == 0)
                     {
                         for (int i = 0; i < m_heightMap.Data.Length; i++)
-                            m_heightMap.Data[i] = Convert.ToSingle(Results[SelectedChannel][m_curPt]);
+                            m_heightMap.Data[i] = System.Convert.ToSingle(Results[SelectedChannel][m_curPt]);
                     }
 
                     if(!m_quiet)

@@ -45,6 +45,7 @@ namespace AnalysisStudio
     {
         Continue = 0,
         Abort = 1,
+        Success = Continue,
     }
 
     public enum DigitalRelayState

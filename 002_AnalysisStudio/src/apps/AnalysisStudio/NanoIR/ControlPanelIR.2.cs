@@ -911,6 +911,7 @@ namespace AnalysisStudio.NanoIR
         {
             Stepped = 0,
             Fast = 1,
+            Image = Stepped,
         }
 
         /// <summary>

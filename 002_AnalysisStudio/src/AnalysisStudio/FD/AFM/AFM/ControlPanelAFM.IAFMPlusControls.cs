@@ -146,7 +146,8 @@ namespace AnalysisStudio.AFM
     public enum ZFBState
     {
         Off,
-        On
+        On,
+        Suspend // held off while moving, back on at rest
     }
 
     public interface IFastEngageProvider

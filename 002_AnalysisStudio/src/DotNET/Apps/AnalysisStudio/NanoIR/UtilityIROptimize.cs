@@ -79,7 +79,7 @@ namespace AnalysisStudio.NanoIR
                     int col = (int)(m_index % Resolution);
                     int row = Resolution - (int)(m_index / Resolution) - 1;
                     m_heightMap.Data[Resolution * row + col] = 
-                        Convert.ToSingle(Results[SelectedChannel][m_index]);
+                        System.Convert.ToSingle(Results[SelectedChannel][m_index]);
             }
                 else // odd rows going right to left (decreasing X)
             {
@@ -91,14 +91,14 @@ namespace AnalysisStudio.NanoIR
                     int col = ((int)m_index-Resolution) % Resolution;
                     int row = Resolution - ((int)m_index - Resolution) / Resolution - 1;
                     m_heightMap.Data[Resolution * row + col] = 
-                        Convert.ToSingle(Results[SelectedChannel][m_index-Resolution]);
+                        System.Convert.ToSingle(Results[SelectedChannel][m_index-Resolution]);
 
                     m_index = m_index - 2; //we track the index ourselves because texture index math on odd rows is unintuitive
                 }
                 if (m_curPt == 0)
                 {
                     for (var i = 0; i < m_heightMap.Data.Length; i++)
-                        m_heightMap.Data[i] = Convert.ToSingle(Results[SelectedChannel][m_curPt]);
+                        m_heightMap.Data[i] = System.Convert.ToSingle(Results[SelectedChannel][m_curPt]);
                 }
                 #endregion
                 #region Update progress bar

@@ -157,7 +157,7 @@ namespace AnalysisStudio.NanoIR
 
 			Program.WriteDebugToLog("IRConfigureHSCoAvg: ConfigureHSCapture");
 			// Configure the IR based on the settings calculated.
-			IR6455.ConfigureHSCapture(sampleRate, coaveragesLog2, sampleSize, Lorvovia.Config.ConfigFileIR6455.Config.EnableRingFFT, FFTWindow.Hanning);
+			IR6455.ConfigureHSCapture(sampleRate, coaveragesLog2, sampleSize, Lorvovia.Config.ConfigFileIR6455.Config.EnableRingFFT, Lorvovia.Ir6455Usb.FFTWindow.Gaussian); // the controller has no Hanning window: its nearest
 
 			Program.WriteDebugToLog("IRConfigureHSCoAvg: ConfigureHSTrigger");
 			// In point sensing mode, control whether we trigger on Data Ready or

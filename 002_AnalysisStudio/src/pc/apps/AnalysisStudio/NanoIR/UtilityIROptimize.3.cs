@@ -440,7 +440,7 @@ namespace AnalysisStudio.NanoIR
                 {
                     for( int col = 0; col < m_heightMap.Columns; col++ )
                     {
-                        m_heightMap.Data[(Resolution - row - 1) * Resolution + col] = Convert.ToSingle( Results[selectedChannel][row * Resolution + col] );
+                        m_heightMap.Data[(Resolution - row - 1) * Resolution + col] = System.Convert.ToSingle( Results[selectedChannel][row * Resolution + col] );
                     }
                 }
             }
