@@ -136,7 +136,7 @@ namespace AnalysisStudio.NanoIR
             public Int32 resolution;
             public string dataSignal;
         }
-        private enum Strategy { TIP, METER, M20M30, MREF }
+        private enum Strategy { TIP, METER, M20M30, MREF, OPD }
 
         private enum SteeringSet { M13M14, M20M30, MREF };
         private enum SteeringAxis { X, Y };
