@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.IO;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms.Integration;
 
 using Lorvovia.Plot;
@@ -8,6 +9,7 @@ using Lorvovia.PlugIns;
 using Lorvovia.Plot2D;
 using Lorvovia.AXD;
 using Lorvovia.Data;
+using Lorvovia.HDF5;
 
 using AnalysisStudio.NanoIR;
 using AnalysisStudio.SNOM;
@@ -271,17 +273,71 @@ namespace AnalysisStudio
 
         public bool HasHDF5Support
         {
-            get { return m_docIR.HasHDF5Support; }
+            get { return true; }
         }
 
+        /// <summary>
+        /// Writes the document's spectra to an .ahdf (NanoIR) file: one measurement per spectrum holding its channel.
+        /// </summary>
         public bool ExportToHDF5(string filepath)
         {
-            return m_docIR.ExportToHDF5(filepath);
+            using (var hdf = new DocNanoIR())
+            {
+                hdf.Create(filepath);
+                foreach (PlugInData1D spectrum in m_docIR.GetAllPlugInData().OfType<PlugInData1D>())
+                {
+                    var meas = new MeasurementSpectra(hdf.GetUniqueName(), (ulong)spectrum.Length);
+                    hdf.AddMeasurementSpectra(meas);
+                    if (meas.HID == -1)
+                        return false;
+                    meas.Label.Value = spectrum.Name ?? "";
+                    meas.StartWaveNumber.Value = spectrum.Start;
+                    meas.EndWaveNumber.Value = spectrum.End;
+                    meas.DataPoints.Value = spectrum.Length;
+                    meas.SampleRate.Value = spectrum.SampleRate;
+                    meas.TimeStamp.Value = System.DateTime.Now.ToString("o");
+                    meas.Visible.Value = spectrum.IsVisible;
+
+                    var chan = new ChannelSpectra(hdf.GetUniqueName());
+                    meas.AddChannel(chan);
+                    chan.Label.Value = spectrum.Name ?? "";
+                    chan.DataChannel.Value = spectrum.DataType ?? "";
+                    chan.Start.Value = spectrum.Start;
+                    chan.Resolution.Value = spectrum.Resolution;
+                    chan.Visible.Value = spectrum.IsVisible;
+                    chan.LineColor.Value = spectrum.Color ?? "";
+                    chan.WriteSpectra(spectrum.Data.Select(v => (float)v).ToArray());
+                }
+            }
+            return true;
         }
 
+        /// <summary>
+        /// Reads the spectra of an .ahdf (NanoIR) file into the document: each channel of each measurement becomes a spectrum.
+        /// </summary>
         public bool ImportFromHDF5(string filepath)
         {
-            return m_docIR.ImportFromHDF5(filepath);
+            if (DocHDF.GetType(filepath) != DocHDF.Type.NanoIR)
+                return false;
+            var input = new PlugInDataCollection();
+            using (var hdf = new DocNanoIR())
+            {
+                hdf.Open(filepath);
+                foreach (MeasurementSpectra meas in hdf.MeasurementsSpectra)
+                    foreach (ChannelSpectra chan in meas.Channels)
+                    {
+                        var spectrum = new PlugInData1DIR(chan.ReadSpectra().Select(v => (double)v).ToArray(), chan.Start.Value, chan.Resolution.Value);
+                        spectrum.Name = string.IsNullOrEmpty(chan.Label.Value) ? meas.Label.Value : chan.Label.Value;
+                        spectrum.DataType = chan.DataChannel.Value;
+                        spectrum.SampleRate = meas.SampleRate.Value;
+                        spectrum.IsVisible = chan.Visible.Value;
+                        if (!string.IsNullOrEmpty(chan.LineColor.Value))
+                            spectrum.Color = chan.LineColor.Value;
+                        input.Add(spectrum);
+                    }
+            }
+            m_docIR.SetPlugInData(input);
+            return true;
         }
 
         public bool CanCut()
