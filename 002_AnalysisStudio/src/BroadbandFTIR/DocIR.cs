@@ -101,16 +101,16 @@ namespace AnalysisStudio
                 Func<TreeNode, SpectrumDataItem> wfmNodeDataItem = node => new SpectrumDataItem
                 {
                     name = node.Text,
-                    xunits = ((WaveformPlot)node.Tag).XAxis.Label,
-                    xstart = ((WaveformPlot)node.Tag).XData[0],
-                    xincr = ((WaveformPlot)node.Tag).XData[1] - ((WaveformPlot)node.Tag).XData[0],
-                    channel = config.ExpectedSpectraChannel,
-                    yunits = ((WaveformPlot)node.Tag).YAxis.Label,
+                    xunits = ((WaveformPlot)node.Tag).XAxis.Caption,
+                    xstart = ((WaveformPlot)node.Tag).GetXData()[0],
+                    xincr = ((WaveformPlot)node.Tag).GetXData()[1] - ((WaveformPlot)node.Tag).GetXData()[0],
+                    channel = ((WaveformPlot)node.Tag).Tag as string,
+                    yunits = ((WaveformPlot)node.Tag).YAxis.Caption,
                     ydata = ((WaveformPlot)node.Tag).GetYData()
                 };
                 Func<IRDocSpectraCommon, IEnumerable<SpectrumDataItem>> spectrumExtras = spectrum => {
                     if (spectrum == null) return Enumerable.Empty<SpectrumDataItem>();
-                    Spectrum i0 = GetBackground(spectrum.BackgroundID);
+                    IRBackground i0 = GetBackground(spectrum.BackgroundID);
                     List<SpectrumDataItem> data = new List<SpectrumDataItem>
                     {
                         new SpectrumDataItem
@@ -119,7 +119,7 @@ namespace AnalysisStudio
                             xunits = spectrum.WvInc1Units,
                             xstart = 0,
                             xincr = spectrum.WvIncrement1,
-                            channel = config.ExpectedSpectraChannel,
+                            channel = string.Empty,
                             yunits = "Attenuation",
                             ydata = spectrum.Attenuation
                         },

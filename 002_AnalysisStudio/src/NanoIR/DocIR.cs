@@ -328,7 +328,7 @@ namespace AnalysisStudio
                         s.ReferenceLocation = spectrum.ReferenceLocation == null ? null :
                             new TipLocation(spectrum.ReferenceLocation.X, spectrum.ReferenceLocation.Y);
                         s.ShowRawSpectra = spectrum.ViewParams != null && spectrum.ViewParams.ShowRawSpectra;
-                        s.SpectrumStyle = spectrum.ViewParams == null ? SpectrumRepresentation.Auto : (SpectrumRepresentation)spectrum.ViewParams.SpectrumStyle;
+                        s.SpectrumStyle = spectrum.ViewParams == null ? SpectrumRepresentation.MagnitudePhase : (SpectrumRepresentation)spectrum.ViewParams.SpectrumStyle;
                         s.RmsResiduals = new Dictionary<DataChannel, double[]>();
                         foreach (AXDChannelData acq in spectrum.RmsResiduals)
                         {

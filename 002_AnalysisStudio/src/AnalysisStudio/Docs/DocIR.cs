@@ -163,6 +163,7 @@ namespace AnalysisStudio
 			RawSamplePhase,
 			RawReferenceMagnitude,
 			RawReferencePhase,
+			Raw = Unknown,
 		}
 	}
 
@@ -172,6 +173,9 @@ namespace AnalysisStudio
 	public abstract class IRDocSpectraCommon : ICloneable
 	{
 		public string Label = "";
+		public string Name { get { return Label; } }
+		public string WvInc1Units { get { return "cm-1"; } }
+		public double WvIncrement1 { get { return DataPoints > 1 ? (EndWavenumber - StartWavenumber) / (DataPoints - 1) : 0.0; } }
  
 		public int DataPoints = 0;
 		public int coavgSpectraCount = 1;	//added for SNOM this represents a counter to count the amount of spectra co added

@@ -65,7 +65,7 @@ namespace AnalysisStudio
         private TreeNode CloneTree(TreeNode srcNode, DocIR srcDoc)
         {
             // make a copy of root
-            TreeNode node = base.DuplicateNode(srcNode, srcDoc);
+            TreeNode node = DuplicateNode(srcNode, srcDoc);
 
             // for each child within the source node
             foreach (TreeNode src in srcNode.Nodes)

@@ -654,10 +654,10 @@ namespace AnalysisStudio
                                         sweepTime = srcSpectrum.InterferogramParams.SweepTime,
                                         acqPoints = srcSpectrum.InterferogramParams.AcquisitionPointCount,
                                         biDirectional = srcSpectrum.InterferogramIsBiDirectional,
+                                        isBroadband = srcSpectrum.IsBroadband,
                                         DataSignals = new AXDCollection<string>(srcSpectrum.InterferogramParams.AcquisitionChannels.Select(ch => ch.DataSignal)),
                                     },
                                     ReferenceLocation = srcSpectrum.ReferenceLocation == null ? null : new Position(srcSpectrum.ReferenceLocation.X, srcSpectrum.ReferenceLocation.Y, 0),
-                                    isBroadband = srcSpectrum.IsBroadband,
                                     ViewParams = new AXDSNOMSpectraViewParams()
                                     {
                                         ShowRawSpectra = srcSpectrum.ShowRawSpectra,

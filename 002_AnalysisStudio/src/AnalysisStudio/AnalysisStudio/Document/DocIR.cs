@@ -619,7 +619,7 @@ namespace AnalysisStudio
 
                     try
                     {
-                        testMagnitudePhaseinDeg = PlugInSnomSpectrum.CalculateSnomSpectrum(xAxis, interferogramDataTest, eWavenumberStart, eWavenumberEnd, dropSampleCount, zeroPadding, apodizationType, ref wavenumberIncrActual, ref bkFFT, ref wavenumberStartActual,
+                        testMagnitudePhaseinDeg = PlugInSnomSpectrum.CalculateSnomSpectrum(xAxis, interferogramDataTest, eWavenumberStart, eWavenumberEnd, dropSampleCount, zeroPadding, apodizationType, out wavenumberIncrActual, out bkFFT, out wavenumberStartActual,
                                 CircularShiftType.AroundCenterBurst, indexOfCenterburst, phaseOffsetDeg);
 
                         acqSpectra.WavenumberStartActual = wavenumberStartActual;
@@ -731,7 +731,7 @@ namespace AnalysisStudio
 
                     try
                     {
-                        RefMagnitudePhasein = PlugInSnomSpectrum.CalculateSnomSpectrum(xAxis, interferogramDataReference, eWavenumberStart, eWavenumberEnd, dropSampleCount, zeroPadding, apodizationType, ref wavenumberIncrActual, ref bkFFT, ref wavenumberStartActual,
+                        RefMagnitudePhasein = PlugInSnomSpectrum.CalculateSnomSpectrum(xAxis, interferogramDataReference, eWavenumberStart, eWavenumberEnd, dropSampleCount, zeroPadding, apodizationType, out wavenumberIncrActual, out bkFFT, out wavenumberStartActual,
                                 CircularShiftType.AroundCenterBurst, 0, 0.0);
 
                         acqSpectra.WavenumberStartActual = wavenumberStartActual;

@@ -6,6 +6,7 @@ using Lorvovia.Plot2D;
 using Lorvovia.PlugIns;
 using Lorvovia.PlugIns.Analysis;
 using AnalysisStudio.Controls;
+using AnalysisStudio.Controls.WPFTreeView;
 using AnalysisStudio.SNOM;
 using NationalInstruments.UI;
 using System;
