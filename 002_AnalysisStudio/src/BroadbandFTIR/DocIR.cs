@@ -110,7 +110,7 @@ namespace AnalysisStudio
                 };
                 Func<IRDocSpectraCommon, IEnumerable<SpectrumDataItem>> spectrumExtras = spectrum => {
                     if (spectrum == null) return Enumerable.Empty<SpectrumDataItem>();
-                    IRBackground i0 = GetBackground(spectrum.BackgroundID);
+                    var i0 = GetBackground(spectrum.BackgroundID);
                     List<SpectrumDataItem> data = new List<SpectrumDataItem>
                     {
                         new SpectrumDataItem
