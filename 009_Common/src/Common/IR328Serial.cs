@@ -465,7 +465,8 @@ namespace Lorvovia.IR328
         {
             STATIC,
             RAMPING,
-            WAVEFORM
+            WAVEFORM,
+            STATUS_DONE = STATIC, STATUS_RAMP = RAMPING, STATUS_WAVE = WAVEFORM
         }
     }
 }

@@ -105,7 +105,8 @@ namespace Lorvovia.IRLaserCtrl
             /// <summary>
             /// Parameter is measured at the end of a "held-position" ATR probe. (ALL cold-mirror assembly positions)
             /// </summary>
-            TIP = 1
+            TIP = 1,
+            Tip = TIP, Cantilever = TIP, Deflect = TIP, METER = POWERMETER, Meter = POWERMETER, IR_POWER = POWERMETER, IRDetector = POWERMETER
         }
 
         /// <summary>
@@ -146,7 +147,8 @@ namespace Lorvovia.IRLaserCtrl
             M13M14,
             M20M30,
             OAPXY,
-            OAPXY2
+            OAPXY2,
+            TILT = M13M14, GALVO = M20M30, AXIS_ADJ = OAPXY, SNOM = OAPXY2
         }
 
         /// <summary>

@@ -6,7 +6,7 @@ using System.IO.Ports;
 
 namespace Lorvovia.IRLaserCtrl
 {
-	public enum Bandwidth { Narrowband = 0, Broadband = 1 }
+	public enum Bandwidth { Narrowband = 0, Broadband = 1, HighNumericalAperture = Narrowband, LowTemporalWidth = Broadband, Wide = Broadband }
 	public enum EmitMode { InternalPulse = 0, ExternalTrig = 1, ExternalPulse = 2, CW = 3, OPO = 4, Internal = InternalPulse,
 		Continuous = CW, Nanosecond = InternalPulse, Microsecond = ExternalTrig, Periodic = ExternalPulse, Deferred = ExternalPulse }
 

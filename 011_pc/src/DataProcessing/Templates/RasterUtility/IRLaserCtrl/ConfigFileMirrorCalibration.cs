@@ -11,7 +11,10 @@ namespace Lorvovia.IRLaserCtrl
         public enum TableColumn
         {
             WAVENUMBER = 0, M12METER, M12TIP, M13METER, M13TIP, M14METER, M14TIP, M20, M30, MREFX, MREFY,
-            NUM_COLUMNS
+            NUM_COLUMNS,
+            M13Tip = M13TIP, M14Tip = M14TIP, M13TipACDCMotorSetting = M13TIP, M14TipACDCMotorSetting = M14TIP,
+            M13ElectroOptic = M13METER, M14ElectroOptic = M14METER, M13MeterMotorSetting = M13METER, M14MeterMotorSetting = M14METER,
+            M20ACDCMotorSetting = M20, M30ACDCMotorSetting = M30, MREFxMotorSetting = MREFX, MREFyMotorSetting = MREFY
         };
 
         public double GetSafeTableValue(int m, int n)

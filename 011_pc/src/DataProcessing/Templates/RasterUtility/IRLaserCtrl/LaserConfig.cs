@@ -367,7 +367,7 @@ namespace Lorvovia.IRLaserCtrl
             if (Stage.Length > 1)
             {
                 List<Tuple<LaserStage, LaserStage>> overlaps = new List<Tuple<LaserStage, LaserStage>>();
-                foreach (Bandwidth bw in Enum.GetValues(typeof(Bandwidth)))
+                foreach (Bandwidth bw in Enum.GetValues(typeof(Bandwidth)).Cast<Bandwidth>().Distinct())
                 {
                     LaserStage[] bwStages = Stage.Where(x => x.Bandwidth == bw).OrderBy(x => x.Min).ToArray();
                     for (int i = 1; i < bwStages.Length; i++)
