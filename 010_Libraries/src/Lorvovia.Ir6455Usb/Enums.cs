@@ -445,7 +445,9 @@ namespace Lorvovia.Ir6455Usb
 		NANOIR,
 		THERMALTUNE,
 		NUDMA,
-		HSACQ
+		HSACQ,
+		AFMMode = AFMONLY, Off = AFMONLY, NanoIR = NANOIR, Pulsed = NANOIR, CoAverage = NANOIR, Coavg = NANOIR,
+		ThermalTune = THERMALTUNE, ContactResonance = NUDMA, NanoIRHS = HSACQ, ContnousSampling = HSACQ
 	}
 
 	public enum Motor

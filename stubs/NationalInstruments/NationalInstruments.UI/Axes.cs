@@ -54,6 +54,9 @@ namespace NationalInstruments.UI
 
         public string Caption { get { return caption; } set { caption = value ?? string.Empty; OnChanged(); } }
 
+        /// <summary> The caption, under the name the BroadbandFTIR document reads it by. </summary>
+        public string Label { get { return Caption; } set { Caption = value; } }
+
         public Font CaptionFont { get; set; }
 
         public Color CaptionForeColor { get; set; }

@@ -63,6 +63,8 @@ namespace NationalInstruments.UI
 
         public double[] GetXData() { return xs.ToArray(); }
 
+        public double[] XData { get { return GetXData(); } }
+
         public double[] GetYData() { return ys.ToArray(); }
 
         public override void ClearData()

@@ -15,7 +15,7 @@ namespace Lorvovia.IRLaserCtrl
 			this.Copy(obj);
 		}
 
-		public IRLaserOffset( double wavenumber, double x, double y, double umPerUnitX, double umPerUnitY, double beamShapeFactor )
+		public IRLaserOffset( double wavenumber, double x, double y, double umPerUnitX, double umPerUnitY, double beamShapeFactor = 1.0 )
 		{
 			Wavenumber = wavenumber;
 			X = x;

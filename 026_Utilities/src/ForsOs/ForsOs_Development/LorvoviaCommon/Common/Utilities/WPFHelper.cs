@@ -24,7 +24,7 @@ namespace Lorvovia.Utilities
       }
     }
 
-    public static void SetEnabledWithParents(DependencyObject element, bool doEnable)
+    public static void SetEnabledWithParents(this DependencyObject element, bool doEnable)
     {
       if (element != null)
       {
