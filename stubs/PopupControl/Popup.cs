@@ -39,6 +39,10 @@ namespace PopupControl
 
         public PopupAnimations HidingAnimation { get; set; }
 
+        /// <summary> Whether the popup took a window message of its content to resize itself: this popup is not
+        /// resized by dragging, so the content processes every message. </summary>
+        public bool ProcessResizing(ref Message m) { return false; }
+
         protected override void OnOpened(EventArgs e)
         {
             if (FocusOnOpen)
