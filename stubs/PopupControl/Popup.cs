@@ -39,9 +39,34 @@ namespace PopupControl
 
         public PopupAnimations HidingAnimation { get; set; }
 
-        /// <summary> Whether the popup took a window message of its content to resize itself: this popup is not
-        /// resized by dragging, so the content processes every message. </summary>
-        public bool ProcessResizing(ref Message m) { return false; }
+        // Drops the popup under a control.
+        public void Show(Control control)
+        {
+            if (control == null)
+                throw new ArgumentNullException("control");
+            Show(control, control.ClientRectangle);
+        }
+
+        // Drops the popup under an area of a control (client coordinates).
+        public void Show(Control control, Rectangle area)
+        {
+            if (control == null)
+                throw new ArgumentNullException("control");
+            Show(control.RectangleToScreen(area));
+        }
+
+        // Drops the popup under an area of the screen.
+        public void Show(Rectangle area)
+        {
+            Show(new Point(area.Left, area.Bottom));
+        }
+
+        // Lets a hosted control pass its window messages for resizing the popup; this popup is not resizable by its
+        // edges, so no message is taken (the control handles it as usual).
+        public bool ProcessResizing(ref Message m)
+        {
+            return false;
+        }
 
         protected override void OnOpened(EventArgs e)
         {

@@ -108,7 +108,7 @@ namespace AnalysisStudio.Actuators
 
     public interface IInitializableActuator
     {
-        void Initialize(System.Threading.WaitHandle cxEvent, Action<Exception> callback);
+        void Initialize(System.Threading.WaitHandle cxEvent = null, Action<Exception> callback = null);
     }
 
     public interface ILinearAdjustmentActuatorConfig

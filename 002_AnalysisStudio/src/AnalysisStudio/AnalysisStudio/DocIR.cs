@@ -83,9 +83,9 @@ namespace AnalysisStudio
                     return;
                 }
             }
-            else if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral)
+            else if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral3)
             {
-                AnalysisStudio.Hyperspectral.DocHyperspectral docHyper = srcDoc as AnalysisStudio.Hyperspectral.DocHyperspectral;
+                AnalysisStudio.Hyperspectral.DocHyperspectral3 docHyper = srcDoc as AnalysisStudio.Hyperspectral.DocHyperspectral3;
 
                 // Add in the hyperspectral channels to this set
                 foreach (DataChannel dataChannel in docHyper.HyperDataChannels)
@@ -307,6 +307,11 @@ namespace AnalysisStudio
         }
 
         #region INanoIRConsumer Members
+
+        void INanoIRConsumer.ReceiveHSCaptureData(int sweepNumber, HSCaptureChannel acqChannel, double[] data, double wavenumber, double irPower)
+        {
+            // the document plots spectra (ReceiveData); high-speed capture traces are not part of them
+        }
 
         void INanoIRConsumer.DataBegin(double startWaveNum, double endWaveNum, int numPts, int coavgSpectraCount, double irPower, IEnumerable<DataChannel> acqChannels)
         {
