@@ -101,7 +101,6 @@ namespace Lorvovia.Ir6455Usb
 		Rectangle,
 		HalfGaussian,
 		Gaussian,
-		Hanning,
 		RECTANGLE = Rectangle, HALF_GAUSSIAN = HalfGaussian, GAUSSIAN = Gaussian
 	}
 
@@ -401,7 +400,7 @@ namespace Lorvovia.Ir6455Usb
 		SUSPEND,
 		KPFM,
 		REFBLK,
-		NO_INTERLEAVE = NONE, SURFACE_SENSE = LIFT, CHANNEL_DAC = CHANNEL, REFBLK2 = KPFM
+		SURFACE_SENSE = LIFT, CHANNEL_DAC = CHANNEL, REFBLK2 = KPFM
 	}
 
 	public enum LOCKIN
