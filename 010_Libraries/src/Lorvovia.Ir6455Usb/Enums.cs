@@ -445,7 +445,7 @@ namespace Lorvovia.Ir6455Usb
 		THERMALTUNE,
 		NUDMA,
 		HSACQ,
-		AFMMode = AFMONLY, Off = AFMONLY, NanoIR = NANOIR, Pulsed = NANOIR, CoAverage = NANOIR, Coavg = NANOIR,
+		AFMMode = AFMONLY, Off = AFMONLY, NanoIR = NANOIR, Pulsed = NANOIR, CoAverage = NANOIR, Coavg = NANOIR, Scan = NANOIR, Stamp = NANOIR,
 		ThermalTune = THERMALTUNE, ContactResonance = NUDMA, NanoIRHS = HSACQ, ContnousSampling = HSACQ
 	}
 
@@ -527,7 +527,7 @@ namespace Lorvovia.Ir6455Usb
 		ForceCurve = 2,
 		DataAcq = 4,
 		EndOfFrame = 8,
-		SYNC_TRACE_END_OF_LINE = ScanLine, SYNC_TRIG_SWEEP_START = ForceCurve, SYNC_DATA_ACQUIRE = DataAcq, SYNC_TRACE_END_OF_FRAME = EndOfFrame, TTL2 = ForceCurve, TTL3 = DataAcq
+		SYNC_TRACE_END_OF_LINE = ScanLine, SYNC_TRIG_SWEEP_START = ForceCurve, SYNC_DATA_ACQUIRE = DataAcq, SYNC_TRACE_END_OF_FRAME = EndOfFrame, TTL2 = ForceCurve, TTL3 = DataAcq, EMPS_TTL0 = EndOfFrame, EMPS_TTL1 = ScanLine
 	}
 
 	public enum TC
@@ -583,6 +583,7 @@ namespace Lorvovia.Ir6455Usb
 		TTL2,
 		TTL3,
 		TTL4,
+		None,	// no source: the trigger is off
 		TSORCE_SOFT = Soft, TSORCE_TTL0 = TTL0, TSORCE_TTL1 = TTL1, TSORCE_TTL2 = TTL2, TSORCE_TTL3 = TTL3, TSORCE_TTL4 = TTL4
 	}
 
