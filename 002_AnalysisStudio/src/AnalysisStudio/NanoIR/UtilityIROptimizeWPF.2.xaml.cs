@@ -15,6 +15,7 @@ using Lorvovia;
 using Lorvovia.Config;
 using Lorvovia.Controls;
 using Lorvovia.Data;
+using Lorvovia.IRLaserCtrl;
 using Lorvovia.Logger;
 using Lorvovia.Metric;
 
@@ -207,7 +208,7 @@ namespace AnalysisStudio.NanoIR
                     strUseAutoCenter = "false",
                 };
 
-                switch (Config.ConfigFile<ConfigFileHardware>.Config.System)
+                switch (Lorvovia.Config.ConfigFile<ConfigFileHardware>.Config.System)
                 {
                     case SystemConfig.NANOIR:
                         {
@@ -798,6 +799,7 @@ namespace AnalysisStudio.NanoIR
 
             // Selected position
             SelectedWnLabel = new DataTextBox { Width = 100, Margin = new Thickness(2) };
+            SelectedWnLabel.SetBinding(DataTextBox.ValueProperty, new Binding("SelectedWaveNumber") { Mode = BindingMode.TwoWay });
             SelectedXLabel = new Label { MinWidth = 80 };
             SelectedXLabel.SetBinding(ContentControl.ContentProperty, new Binding("SelectedXCoordinateLabel"));
             SelectedYLabel = new Label { MinWidth = 80 };
@@ -887,6 +889,8 @@ namespace AnalysisStudio.NanoIR
 
             SteeringSetLabel = new Label { Content = "Steering Set" };
             SteeringSetTextbox = new ComboBox { MinWidth = 100, Margin = new Thickness(2) };
+            SteeringSetTextbox.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("SteeringSetCollection"));
+            SteeringSetTextbox.SetBinding(Selector.SelectedItemProperty, new Binding("SelectedSteeringSet") { Mode = BindingMode.TwoWay });
             advancedPanel.Children.Add(CreateRow(SteeringSetLabel, SteeringSetTextbox));
 
             RefArmLabel = new Label { Content = "Ref-Arm" };
@@ -915,7 +919,8 @@ namespace AnalysisStudio.NanoIR
             GraphRow = new RowDefinition { Height = new GridLength(1, GridUnitType.Star) };
             GraphGrid.RowDefinitions.Add(GraphRow);
 
-            ZoomSlider = new Slider { Orientation = Orientation.Vertical, Margin = new Thickness(2) };
+            ZoomSlider = new Slider { Orientation = Orientation.Vertical, Margin = new Thickness(2), IsSnapToTickEnabled = true, TickFrequency = 1 };
+            ZoomSlider.SetBinding(RangeBase.ValueProperty, new Binding("SliderValue") { Mode = BindingMode.TwoWay });
             PlaceInGrid(GraphGrid, ZoomSlider, 0, 0);
 
             Map2D = new PlotImageMap2DWPF();
@@ -933,6 +938,7 @@ namespace AnalysisStudio.NanoIR
             bottomGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
 
             ProgressBar = new ProgressBar { Height = 16, Margin = new Thickness(2) };
+            ProgressBar.SetBinding(RangeBase.ValueProperty, new Binding("ProgressBarValue"));
             PlaceInGrid(bottomGrid, ProgressBar, 0, 0);
 
             OKBtn = new Button { Content = "OK", MinWidth = 75, Margin = new Thickness(2) };

@@ -50,10 +50,8 @@ namespace AnalysisStudio.NanoIR
         private double m_lastPolarization;
         private double m_lastAttenuation;
         private Dictionary<string, List<IRLaserOffset>> m_polarizerFocusOffsets = new Dictionary<string, List<IRLaserOffset>>();
-        private Dictionary<DataChannel, double[]> Results = new Dictionary<DataChannel, double[]>();
         private Dictionary<string, string> thresholdValues = new Dictionary<string, string>();
         private List<LaserStageTicks> m_laserList = new List<LaserStageTicks>();
-        private ObservableCollection<IRLaserOffset> OptimizedIRPosCollection = new ObservableCollection<IRLaserOffset>();
 
         private List<double> m_focusCaptureOmegaX = new List<double>();
         private List<double> m_focusCaptureOmegaY = new List<double>();
@@ -117,19 +115,10 @@ namespace AnalysisStudio.NanoIR
 
         // the scan: points per line of the square pattern, the channel optimized and where the beam points
         private const int StandardCoverages = 128;
-        public int PointsPerLine { get; set; } = 11;
         public ObservableCollection<ChannelListView> ChannelCollection { get; } = new ObservableCollection<ChannelListView>();
-        public ChannelListView SelectedChannel { get; set; }
-        public double SelectedWaveNumber { get; set; }
-        public double SelectedXCoordinateLabel { get; set; }
-        public double SelectedYCoordinateLabel { get; set; }
-        public IRLaserOffset SelectedOptimizedIRPos { get; set; }
-        public int SliderValue { get; set; }
-        public double SelectedZoom { get; set; }
         public bool Interpolation { get; set; } = true;
         public double IRFocusTextBox { get; set; }
         public double IRFocusStepSizeTextBox { get; set; }
         public string IRFocusLabel { get; set; }
-        public double ProgressBarValue { get; set; }
     }
 }

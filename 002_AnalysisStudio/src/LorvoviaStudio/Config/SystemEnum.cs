@@ -15,6 +15,9 @@ namespace Lorvovia.Config
         NANOIR3,
         NANOIR3S,
         NotConfigured,
-        AFM3D
+        AFM3D,
+        VISTA_AFMIR,
+        FILLMORE,
+        DATAPORT_FTIR
     }
 }

@@ -336,7 +336,7 @@ namespace AnalysisStudio.NanoIR
         }
 
 
-        private void SetFocusCaptureChannels(IEnumerable<FocusCaptureChannel> chans)
+        private void SetFocusCaptureChannels(params FocusCaptureChannel[] chans)
         {
             var channels = chans.Distinct().ToArray();
             int i = 0;

@@ -82,8 +82,8 @@ namespace AnalysisStudio.NanoIR
                     OptimizeAxisInfo yActuatorAxis = CreateAxisInfo(yAct, yActuatorLocation, (m_availableZoom[SliderValue] / steering.UnitsPerY ));
                     xLoc = ((xActuatorAxis.CenterPos - xOffset) * steering.UnitsPerX);
                     yLoc = ((yActuatorAxis.CenterPos - yOffset) * steering.UnitsPerY);
-                    m_heightMap.PositionXUm = Convert.ToSingle( xLoc - m_availableZoom[SliderValue] / 2);
-                    m_heightMap.PositionYUm = Convert.ToSingle( yLoc - m_availableZoom[SliderValue] / 2);
+                    m_heightMap.PositionXUm = System.Convert.ToSingle( xLoc - m_availableZoom[SliderValue] / 2);
+                    m_heightMap.PositionYUm = System.Convert.ToSingle( yLoc - m_availableZoom[SliderValue] / 2);
                     Exception dispatchException = null;
                     this.Dispatcher.Invoke(() => 
                         { 
@@ -114,7 +114,7 @@ namespace AnalysisStudio.NanoIR
                         Coaverages = hsChannels == null ? 0 : StandardCoverages,
                         SampleRateHz = ConfigFile< ConfigFileIR6455 >.Config.SampleRateValue(),
                         CaptureDelayUs = ConfigFile< ConfigFileIR6455 >.Config.Delay,
-                        Trigger = (ConfigFileIR6455.LaserPulse.Trig2 == ConfigFile< ConfigFileIR6455 >.Config.LaserPulseSource) ? CoAvgTrigger.ForwardTrig2 : CoAvgTrigger.SoftTrigger,
+                        Trigger = (ConfigFileIR6455.LaserPulse.Trig2 == ConfigFile< ConfigFileIR6455 >.Config.LaserPulseSource) ? CoAvgTrigger.HiRes1 : CoAvgTrigger.Software,
                         ReArm = CoAvgReArm.Manual,
                         SettleTime = TimeSpan.FromMilliseconds( DataValue.Convert( SettleTime, Prefix.milli, Prefix.micro ) ),
                     };
@@ -188,13 +188,13 @@ namespace AnalysisStudio.NanoIR
                                         Program.WriteDebugToLog($"IR optimize: optimizeControl.Optimize rxHSDataCallback add data to height map", "RunOptimize", "C:\\Builds\\Jenkins\\workspace\\AnalysisStudio_317_Release\\src\\pc\\apps\\AnalysisStudio\\NanoIR\\UtilityIROptimizeWPF.xaml.cs", 3373);
                                         int x = dataIndex % PointsPerLine;
                                         int y = PointsPerLine - (dataIndex / PointsPerLine) - 1;
-                                        m_heightMap.Data[ PointsPerLine * y + x ] = Convert.ToSingle(Results[key][dataIndex]);
+                                        m_heightMap.Data[ PointsPerLine * y + x ] = System.Convert.ToSingle(Results[key][dataIndex]);
 
                                         if (pointNum == 0)
                                         {
                                             for (int i = 0; i < m_heightMap.Data.Length; i++)
                                             {
-                                                m_heightMap.Data[i] = Convert.ToSingle(Results[key][dataIndex]);
+                                                m_heightMap.Data[i] = System.Convert.ToSingle(Results[key][dataIndex]);
                                             }
                                         }
 
@@ -238,13 +238,13 @@ namespace AnalysisStudio.NanoIR
                                 {
                                     int x = dataIndex % PointsPerLine;
                                     int y = PointsPerLine - (dataIndex / PointsPerLine) - 1;
-                                    m_heightMap.Data[PointsPerLine * y + x] = Convert.ToSingle(rxValue);
+                                    m_heightMap.Data[PointsPerLine * y + x] = System.Convert.ToSingle(rxValue);
 
                                     if (pointNum == 0)
                                     {
                                         for (int i = 0; i < m_heightMap.Data.Length; i++)
                                         {
-                                            m_heightMap.Data[i] = Convert.ToSingle(rxValue);
+                                            m_heightMap.Data[i] = System.Convert.ToSingle(rxValue);
                                         }
                                     }
 
@@ -411,7 +411,7 @@ namespace AnalysisStudio.NanoIR
                                 Coaverages = StandardCoverages, // 128
                                 SampleRateHz = ConfigFile< ConfigFileIR6455 >.Config.SampleRateValue(),
                                 CaptureDelayUs = ConfigFile< ConfigFileIR6455 >.Config.Delay,
-                                Trigger = (ConfigFileIR6455.LaserPulse.Trig2 == ConfigFile< ConfigFileIR6455 >.Config.LaserPulseSource) ? CoAvgTrigger.ForwardTrig2 : CoAvgTrigger.SoftTrigger,
+                                Trigger = (ConfigFileIR6455.LaserPulse.Trig2 == ConfigFile< ConfigFileIR6455 >.Config.LaserPulseSource) ? CoAvgTrigger.HiRes1 : CoAvgTrigger.Software,
                                 ReArm = CoAvgReArm.Automatic
                             }, true, localHSCaptureKillEvent);
 
