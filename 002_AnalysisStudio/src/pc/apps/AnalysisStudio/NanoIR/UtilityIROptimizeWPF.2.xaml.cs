@@ -124,7 +124,7 @@ namespace AnalysisStudio.NanoIR
                     irLaserControl.Start(beamSteering, null, cxEvent);
                     if ( cxEvent.WaitOne( 0 ) ) return;
                     Program.WriteDebugToLog($"IR optimize: configure boxcare", "RunOptimize", "C:\\Builds\\Jenkins\\workspace\\AnalysisStudio_317_Release\\src\\pc\\apps\\AnalysisStudio\\NanoIR\\UtilityIROptimizeWPF.xaml.cs", 3296);
-                    irLaserControl.Boxcar.Configure( boxcar, cxEvent: cxEvent );
+                    irLaserControl.Boxcar.Configure( boxcar, armNow: false, cxEvent: cxEvent );
                     if ( cxEvent.WaitOne(0) ) return;
 
                     Program.WriteDebugToLog($"IR optimize: Laser steering started and boxcar averager configured", "RunOptimize", "C:\\Builds\\Jenkins\\workspace\\AnalysisStudio_317_Release\\src\\pc\\apps\\AnalysisStudio\\NanoIR\\UtilityIROptimizeWPF.xaml.cs", 3303);

@@ -198,7 +198,7 @@ namespace AnalysisStudio.NanoIR
 											SelectedXCoordinateLabel / SelectedSteeringSet.UnitsPerX,
 											SelectedYCoordinateLabel / SelectedSteeringSet.UnitsPerY,
 											SelectedSteeringSet.UnitsPerX,
-											SelectedSteeringSet.UnitsPerY, 1.0));
+											SelectedSteeringSet.UnitsPerY));
 										}
 										Exception error = null;
 										this.Dispatcher.Invoke(new Action(() =>
