@@ -52,6 +52,8 @@ namespace AnalysisStudio.NanoIR
         private Dictionary<string, List<IRLaserOffset>> m_polarizerFocusOffsets = new Dictionary<string, List<IRLaserOffset>>();
         private Dictionary<string, string> thresholdValues = new Dictionary<string, string>();
         private List<LaserStageTicks> m_laserList = new List<LaserStageTicks>();
+        private readonly Lorvovia.Plot2D.PlotFactory2D m_plotFactory = new Lorvovia.Plot2D.PlotFactory2D();
+        private Lorvovia.Plot.PlotObjectHeightMap m_heightMap;
 
         private List<double> m_focusCaptureOmegaX = new List<double>();
         private List<double> m_focusCaptureOmegaY = new List<double>();

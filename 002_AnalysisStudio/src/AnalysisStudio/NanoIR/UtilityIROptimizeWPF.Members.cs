@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Lorvovia.IRLaserCtrl;
-using Lorvovia.Plot2D;
 
 namespace AnalysisStudio.NanoIR
 {
@@ -12,8 +11,6 @@ namespace AnalysisStudio.NanoIR
         /// <summary>Zoom steps of the zoom slider (the WinForms window's slider runs 0..4).</summary>
         private const int NumZooms = 5;
 
-        private readonly PlotFactory2D m_plotFactory = new PlotFactory2D();
-        private PlotObjectHeightMap2DInterpolated m_heightMap;
         /// <summary>Scan range (µm) of each zoom step of the selected steering set.</summary>
         private double[] m_availableZoom = new double[0];
         /// <summary>Scan results per channel: keys are DataChannel or OptimizeChannelDefinition.</summary>
