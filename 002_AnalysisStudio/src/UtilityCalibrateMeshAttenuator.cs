@@ -703,7 +703,7 @@ namespace AnalysisStudio.NanoIR
 			rtmNanoIR.IRFocusLaser = true;
 			rtmNanoIR.IRLaser.LaserCtrl.Focus = IRLaserCtrl.FocusLocation.Direct;
 			rtmNanoIR.IRCoAverageStartACQThread();
-			var trigger = (rtmNanoIR.HRCoAvgTrigEnabled ? CoAvgTrigger.PulseTrigger : CoAvgTrigger.FreeRunning);
+			var trigger = (rtmNanoIR.HRCoAvgTrigEnabled ? CoAvgTrigger.HiRes1 : CoAvgTrigger.Software);
 			var sampleRate = (HSSampleRate)ConfigFileIR6455.SampleRateIndex(((null == ConfigFile<ConfigFileNanoIR>.Config.Background) ? new ConfigFileNanoIR.BackgroundSettings() : ConfigFile<ConfigFileNanoIR>.Config.Background).sampleRate.String);
 			var sampleSize = ((null == ConfigFile<ConfigFileNanoIR>.Config.Background) ? new ConfigFileNanoIR.BackgroundSettings() : ConfigFile<ConfigFileNanoIR>.Config.Background).sampleSize;
 			var delay = ((null == ConfigFile<ConfigFileNanoIR>.Config.Background) ? new ConfigFileNanoIR.BackgroundSettings() : ConfigFile<ConfigFileNanoIR>.Config.Background).delay.ConvertValue(Prefix.Micro);

@@ -645,7 +645,7 @@ namespace AnalysisStudio.NanoIR
             rtmNanoIR.IRLaser.LaserCtrl.Focus = IRLaserCtrl.FocusLocation.BL;
             rtmNanoIR.IRCoAverageStartACQThread();
 
-            CoAvgTrigger coAvgTrigger = (rtmNanoIR.HRCoAvgTrigEnabled) ? CoAvgTrigger.SOURCE_PULSE : CoAvgTrigger.SOURCE_INTERNAL;
+            CoAvgTrigger coAvgTrigger = (rtmNanoIR.HRCoAvgTrigEnabled) ? CoAvgTrigger.HiRes1 : CoAvgTrigger.Software;
             HSSampleRate rateIndex = (HSSampleRate)ConfigFileIR6455.SampleRateIndex((ConfigFile<ConfigFileNanoIR>.Config.Background ?? new ConfigFileNanoIR.BackgroundSettings()).sampleRate.String);
             int sampleSize = (ConfigFile<ConfigFileNanoIR>.Config.Background ?? new ConfigFileNanoIR.BackgroundSettings()).sampleSize;
             double delay = (double)(ConfigFile<ConfigFileNanoIR>.Config.Background ?? new ConfigFileNanoIR.BackgroundSettings()).delay.ConvertValue(Prefix.PREFIX_MICRO) / 1e-6;

@@ -36,7 +36,8 @@ namespace Lorvovia.Ir6455Usb
 
 	public enum AnalogAmplitude
 	{
-		AFMIR = 1
+		AFMIR = 1,
+		ANALOG_AMP_OUT_1 = AFMIR
 	}
 
 	public enum BoxcarReArm
@@ -83,7 +84,8 @@ namespace Lorvovia.Ir6455Usb
 		Deflection = DEFLECTION, DeflectionFFT = DEFLECTION_FFT,
 		DeflectionFft = DEFLECTION, DeflectionPsd = DEFLECTION_FFT, LateralPsd = FRICTION, PowerPsd = LASERPOWER,
 		Channel0 = DEFLECTION, Ch0CH = DEFLECTION, FFT = DEFLECTION_FFT, Chan1 = DEFLECTION_FFT, Ch1CH = DEFLECTION_FFT,
-		Ch3CH = LASERPOWER, CHAN_03 = LASERPOWER, PowerMeter = LASERPOWER, POWER_METER = LASERPOWER, IR_Monitor = LASERPOWER
+		Ch3CH = LASERPOWER, CHAN_03 = LASERPOWER, PowerMeter = LASERPOWER, POWER_METER = LASERPOWER, IR_Monitor = LASERPOWER,
+		HSTransmission = LASERPOWER
 	}
 
 	public enum EngageStatus
@@ -428,7 +430,8 @@ namespace Lorvovia.Ir6455Usb
 		SWITCH2,
 		OPTO1,
 		OPTO2,
-		Limit1 = SWITCH1, Limit2 = SWITCH2, Opto = OPTO1
+		Limit1 = SWITCH1, Limit2 = SWITCH2, Opto = OPTO1,
+		HOME = OPTO1
 	}
 
 	public enum LockinRefSource
@@ -447,7 +450,8 @@ namespace Lorvovia.Ir6455Usb
 		NUDMA,
 		HSACQ,
 		AFMMode = AFMONLY, Off = AFMONLY, NanoIR = NANOIR, Pulsed = NANOIR, CoAverage = NANOIR, Coavg = NANOIR,
-		ThermalTune = THERMALTUNE, ContactResonance = NUDMA, NanoIRHS = HSACQ, ContnousSampling = HSACQ
+		ThermalTune = THERMALTUNE, ContactResonance = NUDMA, NanoIRHS = HSACQ, ContnousSampling = HSACQ,
+		Scan = NANOIR
 	}
 
 	public enum Motor
@@ -498,7 +502,9 @@ namespace Lorvovia.Ir6455Usb
 		SCANNER_SUSPENDED,
 		SCANNER_ERROR,
 		SCANNER_FIFOFULL,
-		RUNNING = SCANNER_RUNNING, STOPPED = SCANNER_STOPPED, MOVING = SCANNER_MOVE, SUSPENDED = SCANNER_SUSPENDED, ERROR = SCANNER_ERROR, FIFO_FULL = SCANNER_FIFOFULL
+		RUNNING = SCANNER_RUNNING, STOPPED = SCANNER_STOPPED, MOVING = SCANNER_MOVE, SUSPENDED = SCANNER_SUSPENDED, ERROR = SCANNER_ERROR, FIFO_FULL = SCANNER_FIFOFULL,
+		SCANNER_SCOPE = SCANNER_FIFOFULL + 1,	// scope mode: the scanner repeats one line
+		Scope = SCANNER_SCOPE
 	}
 
 	public enum SweepTrigger
@@ -507,7 +513,8 @@ namespace Lorvovia.Ir6455Usb
 		Trig2,
 		AcqStart,
 		NumTriggers,
-		BEGIN = Trig1, FIRE_0 = Trig1, END = NumTriggers, INVALID = NumTriggers
+		BEGIN = Trig1, FIRE_0 = Trig1, END = NumTriggers, INVALID = NumTriggers,
+		ImmediateTrigger = Trig1, PAUSE_TRIGGER = Trig2
 	}
 
 	public enum SweepTriggerMode
@@ -519,7 +526,8 @@ namespace Lorvovia.Ir6455Usb
 		FeedbackRelative,
 		TTL,
 		NumTriggerModes,
-		DISABLED = Disabled, TRIGGER_NONE = Disabled, THRESHOLD_MOVE = FeedbackAbsolute, THRESHOLD_PAUSE = FeedbackRelative
+		DISABLED = Disabled, TRIGGER_NONE = Disabled, THRESHOLD_MOVE = FeedbackAbsolute, THRESHOLD_PAUSE = FeedbackRelative,
+		AfterDelay = AbsoluteValue
 	}
 
 	public enum SyncTrigger
@@ -528,7 +536,8 @@ namespace Lorvovia.Ir6455Usb
 		ForceCurve = 2,
 		DataAcq = 4,
 		EndOfFrame = 8,
-		SYNC_TRACE_END_OF_LINE = ScanLine, SYNC_TRIG_SWEEP_START = ForceCurve, SYNC_DATA_ACQUIRE = DataAcq, SYNC_TRACE_END_OF_FRAME = EndOfFrame, TTL2 = ForceCurve, TTL3 = DataAcq
+		SYNC_TRACE_END_OF_LINE = ScanLine, SYNC_TRIG_SWEEP_START = ForceCurve, SYNC_DATA_ACQUIRE = DataAcq, SYNC_TRACE_END_OF_FRAME = EndOfFrame, TTL2 = ForceCurve, TTL3 = DataAcq,
+		EMPS_TTL0 = EndOfFrame, EMPS_TTL1 = ScanLine
 	}
 
 	public enum TC

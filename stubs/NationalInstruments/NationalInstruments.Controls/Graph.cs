@@ -29,6 +29,9 @@ namespace NationalInstruments.Controls
     [Flags]
     public enum ScaleInteractionModes { None = 0 }
 
+    /// <summary> What dragging on a graph cursor does. </summary>
+    public enum CursorInteractionModes { DragMode, SelectionMode }
+
     /// <summary> Turns a value into the element that shows it. </summary>
     public class ValuePresenterArgs
     {

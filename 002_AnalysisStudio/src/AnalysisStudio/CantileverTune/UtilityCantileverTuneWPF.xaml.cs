@@ -1323,8 +1323,8 @@ namespace AnalysisStudio.CantileverTune
                 sweepParameters.Duration,
                 sweepParameters.AcqChannels,
                 sweepParameters.Resolution,
-                doContinuousAcquire: true,
-                abortHandle: m_cxEvent,
+                bUnwrapPhase: true,
+                cxEvent: m_cxEvent,
                 rxDataPacketCallback: rxDataPacketCallback);
             }
             catch (Exception ex)

@@ -695,9 +695,9 @@ namespace AnalysisStudio.Sweep
 			{
 				LoadDataGridData();
 			}
-			else if (option == ExportOption.MULTIPLE)
+			else if (option == ExportOption.SAMEASDOC)
 			{
-				LoadAllDataGridData(combine: true);
+				LoadAllDataGridData(true);
 			}
 			else
 			{

@@ -86,7 +86,7 @@ namespace Lorvovia.Data
 
         public static ScanLineDirection[] GetScanLineDirections(InterleaveMode iMode)
         {
-            if (iMode == InterleaveMode.NO_INTERLEAVE)
+            if (iMode == InterleaveMode.None)
             {
                 return new ScanLineDirection[] { 
                     new ScanLineDirection(ScanLineDir.PrimaryTrace, "Trace"),

@@ -1751,7 +1751,7 @@ namespace AnalysisStudio.CantileverTune
                             if (m_rtDirector.NanoIR.IR6455.hiResTriggerSweepIsComplete())
                             {
                                 Program.WriteDebugToLog("btnAutoTuneTestImaging_Click: IR6455.hiResTriggerSweepResult");
-                                m_rtDirector.NanoIR.IR6455.hiResTriggerSweepResult(ref pulseRate_Hz, ref rxData);
+                                m_rtDirector.NanoIR.IR6455.hiResTriggerSweepResult(out pulseRate_Hz, out rxData);
                                 if (null != rxData)
                                 {
                                     for (int i = 0; i < rxData.Length; ++i)

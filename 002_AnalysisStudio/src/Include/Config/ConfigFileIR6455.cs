@@ -85,7 +85,7 @@ public string strDeviceId = string.Empty;
 [XmlElement("TestMode")]
 public bool TestMode;
 [XmlElement("DGMode")]
-public DGMODE DGMode;
+public Lorvovia.IRLaserCtrl.DGMode DGMode;
 [XmlElement("BeamPathAntibacklash")]
 public bool BeamPathAntiBacklashEnabled = true;
 [XmlElement("BlockBeamPathOnLaserStop")]

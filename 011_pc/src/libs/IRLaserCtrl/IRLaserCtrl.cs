@@ -106,7 +106,8 @@ namespace Lorvovia.IRLaserCtrl
             /// Parameter is measured at the end of a "held-position" ATR probe. (ALL cold-mirror assembly positions)
             /// </summary>
             TIP = 1,
-            Tip = TIP, Cantilever = TIP, Deflect = TIP, METER = POWERMETER, Meter = POWERMETER, IR_POWER = POWERMETER, IRDetector = POWERMETER
+            Tip = TIP, Cantilever = TIP, Deflect = TIP, METER = POWERMETER, Meter = POWERMETER, IR_POWER = POWERMETER, IRDetector = POWERMETER,
+            Direct = POWERMETER, BL = POWERMETER, NIR = TIP
         }
 
         /// <summary>

@@ -53,8 +53,8 @@ namespace AnalysisStudio
 
         public ManagerRealTime()
 		{
-            m_scanPosition.X = 0.0;
-            m_scanPosition.Y = 0.0;
+            m_scanPosition.X = 0.0f;
+            m_scanPosition.Y = 0.0f;
 
             RegistryRestoreState();
 		}

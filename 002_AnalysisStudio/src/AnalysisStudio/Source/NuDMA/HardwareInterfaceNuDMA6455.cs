@@ -193,7 +193,7 @@ namespace AnalysisStudio.NuDMA
 
         void INuDMAProvider.Stop(bool abort)
         {
-            if ((this as INuDMAProvider).State == NuDMAState.IdleContinuous && !abort)
+            if ((this as INuDMAProvider).State == NuDMAState.CONTINUOUS && !abort)
             {
                 m_controller.nuDMACancelContinuous();
             }

@@ -69,7 +69,7 @@ namespace Lorvovia.Config
                 Handshake = Handshake.None
             };
 
-            Laser = ConfigFileLaser.LaserType.TwoToneSlowQCLNoEPO;
+            Laser = ConfigFileLaser.LaserType.DAYLIGHT_QCL;
             LaserName = null;
         }
         #endregion

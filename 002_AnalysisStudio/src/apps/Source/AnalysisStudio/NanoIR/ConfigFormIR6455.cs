@@ -694,7 +694,7 @@ namespace AnalysisStudio
 			if (this.loading)
 				return;
 
-			this.m_configFile.DGMode = (ConfigFileIR6455.DGMODE)this.m_cbDGMode.SelectedIndex;
+			this.m_configFile.DGMode = (Lorvovia.IRLaserCtrl.DGMode)this.m_cbDGMode.SelectedIndex;
 		}
 
 		private void m_tbSettleTime_ValueUpdated()

@@ -176,9 +176,9 @@ namespace AnalysisStudio.AFM
         {
             switch (dacNum)
             {
-                case 0: return LSDAC.DAC0;
-                case 1: return LSDAC.DAC1;
-                case 2: return LSDAC.DAC2;
+                case 0: return LSDAC.DAC1;
+                case 1: return LSDAC.DAC2;
+                case 2: return LSDAC.DAC3;
                 default: throw new ArgumentOutOfRangeException("Not a valid LSDAC index.");
             }
         }

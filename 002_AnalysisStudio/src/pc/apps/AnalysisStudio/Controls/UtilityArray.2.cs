@@ -602,8 +602,8 @@ namespace AnalysisStudio
           }
           if( arrayController != null && rtDirector.AFM != null )
           {
-            m_rbOptical.Enabled = !( rtDirector.AFM.Hardware.System == SystemConfig.AFM );
-            m_chkWithdrawOnCompletion.Enabled = !( rtDirector.AFM.Hardware.System == SystemConfig.AFM );
+            m_rbOptical.Enabled = !( rtDirector.AFM.Hardware.System == SystemConfig.AFMPLUS );
+            m_chkWithdrawOnCompletion.Enabled = !( rtDirector.AFM.Hardware.System == SystemConfig.AFMPLUS );
             if( ( !rtDirector.AFM.Hardware.HasScanStage && m_rbOptical.Enabled ) || IsMirage )
             {
               m_rbOptical.Checked = true;

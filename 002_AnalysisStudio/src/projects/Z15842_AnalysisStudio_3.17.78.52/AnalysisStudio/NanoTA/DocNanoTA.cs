@@ -745,7 +745,7 @@ namespace AnalysisStudio.NanoTA
             m_tabControl.SelectedIndex = 1;
             if (option == ExportOption.SELECTIONONLY)
                 LoadDataGridData();
-            else if (option == ExportOption.VISIBLE)
+            else if (option == ExportOption.SAMEASDOC)
             {
                 LoadAllDataGridData(true);
             }
