@@ -8,7 +8,7 @@ using NationalInstruments.Analysis.Dsp;
 
 namespace Lorvovia.PlugIns.Analysis
 {
-    [XmlRootAttribute(Namespace = "www.vendor.example", ElementName = "PlugInFFT", IsNullable = false)]
+    [XmlRootAttribute(Namespace = "www.anasysinstruments.com", ElementName = "PlugInFFT", IsNullable = false)]
     public class PlugInFFT : PlugInModify1D
     {
         private FormPlugInModify1D m_plugInForm;

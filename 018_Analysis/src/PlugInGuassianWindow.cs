@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 
 namespace Lorvovia.PlugIns.Analysis
 {
-    [XmlRootAttribute(Namespace = "www.vendor.example", ElementName = "PlugInGuassianWindow", IsNullable = false)]
+    [XmlRootAttribute(Namespace = "www.anasysinstruments.com", ElementName = "PlugInGuassianWindow", IsNullable = false)]
     public class PlugInGaussianWindow : PlugInModify1D
     {
         private FormPlugInModify1D m_plugInForm;

@@ -16,6 +16,11 @@ namespace Lorvovia.PlugIns
             m_data = new double[rows, cols];
         }
 
+        // for the XmlSerializer, which the IR channel configuration (002) builds over every public type here
+        public Matrix() : this(0, 0)
+        {
+        }
+
         private Matrix(double[,] data)
         {
             m_data = data;

@@ -14,6 +14,11 @@ namespace Lorvovia.PlugIns.Analysis
     /// </summary>
     public class PreviewPlugInData1DSelectRange
     {
+        // for the XmlSerializer, which plug-ins build over every public type of this assembly
+        public PreviewPlugInData1DSelectRange()
+        {
+        }
+
         public PreviewPlugInData1DSelectRange(double min, double max)
         {
             Min = min;

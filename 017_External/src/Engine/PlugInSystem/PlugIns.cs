@@ -251,11 +251,13 @@ namespace Lorvovia.PlugIns
             return types.ToArray();
         }
 
-        // Without WPF (Mono) the types built on WPF classes do not load: the others are listed.
+        // Without WPF (Mono) the types built on or holding WPF classes do not load: the others are listed.
         private static IEnumerable<Type> LoadableTypes(Assembly assembly)
         {
-            try { return assembly.GetTypes(); }
-            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
+            Type[] types;
+            try { types = assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { types = e.Types; }
+            return types.Where(t => { try { return t != null && typeof(object).IsAssignableFrom(t); } catch (TypeLoadException) { return false; } });
         }
 
         private static bool IsWpfElement(Type t)

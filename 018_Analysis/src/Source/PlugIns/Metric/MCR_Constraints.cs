@@ -9,7 +9,7 @@ namespace Lorvovia.PlugIns.Analysis.MCR
 	/// Forward and backward, the singular values of the growing row blocks show where each component
 	/// appears and disappears; profile k is the smaller of the k-th forward and the (n-1-k)-th backward curve.
 	/// </summary>
-	public class EvolvingFactorAnalysis
+	internal class EvolvingFactorAnalysis
 	{
 		public Matrix E;
 
@@ -44,7 +44,7 @@ namespace Lorvovia.PlugIns.Analysis.MCR
 	/// <summary>
 	/// The data reproduced from its first k principal components (the rank-k least-squares approximation).
 	/// </summary>
-	public class PCAReproduction
+	internal class PCAReproduction
 	{
 		public Matrix X;
 
@@ -63,7 +63,7 @@ namespace Lorvovia.PlugIns.Analysis.MCR
 	/// Trilinearity constraint: the column profile, cut in nexp equal blocks, is replaced by the rank-one
 	/// approximation of the blocks (the same shape in every experiment). T holds the area of each block (1 x nexp).
 	/// </summary>
-	public class Trilin
+	internal class Trilin
 	{
 		public Matrix T;
 
@@ -92,7 +92,7 @@ namespace Lorvovia.PlugIns.Analysis.MCR
 	/// <summary>
 	/// The constraints MCR-ALS applies to spectra and concentrations.
 	/// </summary>
-	public static class Constraints
+	internal static class Constraints
 	{
 		/// <summary>
 		/// Non-negative least squares (Lawson-Hanson): x >= 0 minimising |a x - b| for one column b.
