@@ -26,6 +26,127 @@ namespace AnalysisStudio.Tests.PlugIns
 
         static double[] Y(PlugIn p, int i = 0) { return ((PlugInData1D)p.Output[i]).Data; }
         static double V(PlugIn p, int i = 0) { return ((PlugInDataValue)p.Output[i]).Value; }
+        static double[] R(double[] v, int digits = 6) { return v.Select(x => Math.Round(x, digits)).ToArray(); }
+
+        // a plug-in parameter its dialog sets
+        static T Set<T>(T o, string field, object value)
+        {
+            for (var t = o.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                if (f != null) { f.SetValue(o, value); return o; }
+            }
+            throw new ArgumentException(field);
+        }
+
+        static readonly double[] A = { 1, 2, 3, 4, 5, 6, 7, 8 };
+        static PlugInData1D Gauss2(int n = 101, double res = 1) =>
+            Curve(n, x => 2 * Math.Exp(-Math.Pow((x - 30) / 5, 2)) + Math.Exp(-Math.Pow((x - 70) / 5, 2)), 0, res);
+
+        [Fact]
+        public void Arithmetic_CombinesTwoCurvesPointByPoint()
+        {
+            PlugInData1D a() => new PlugInData1D((double[])A.Clone(), 0, 1) { Name = "a" };
+            PlugInData1D b() => new PlugInData1D(A.Select(v => 2.0).ToArray(), 0, 1) { Name = "b" };
+            Assert.Equal(A.Select(v => v + 2), Y(Run(new PlugInAdd(), a(), b())));
+            Assert.Equal(A.Select(v => v - 2), Y(Run(new PlugInSubtract(), a(), b())));
+            Assert.Equal(A.Select(v => v * 2), Y(Run(new PlugInMultiply(), a(), b())));
+            Assert.Equal(A.Select(v => v / 2), Y(Run(new PlugInDivide(), a(), b())));
+            Assert.Equal(A.Select(v => (v + 2) / 2), Y(Run(new PlugInAverage(), a(), b())));
+        }
+
+        [Fact]
+        public void GainNormalizeOffset_ScaleAndShiftEachCurve()
+        {
+            PlugInData1D a() => new PlugInData1D((double[])A.Clone(), 0, 1) { Name = "a" };
+            Assert.Equal(A.Select(v => v * 2.5), Y(Run(Set(new PlugInGain(), "m_gain", 2.5), a())));
+            Assert.Equal(R(A.Select(v => (v - 1) / 7).ToArray()), R(Y(Run(new PlugInNormalize(), a()))));
+            Assert.Equal(R(A.Select(v => v / 3).ToArray()), R(Y(Run(Set(Set(new PlugInNormalizeConverge(), "m_xStart", 2.0), "m_yStart", 1.0), a()))));
+            Assert.Equal(A.Select(v => v - 3), Y(Run(new PlugInOffsetConstant { Offset = -3 }, a())));
+            var cascade = Run(Set(new PlugInOffsetCascade(), "m_stride", 10.0), a(), a());   // starts at x = 0, y = 0
+            Assert.Equal(new[] { 0.0, 10.0 }, new[] { Y(cascade, 0)[0], Y(cascade, 1)[0] });
+        }
+
+        [Fact]
+        public void Filters_SmoothDifferentiateIntegrateAndPassBands()
+        {
+            Assert.Equal(new[] { 0.0, 1, 1, 1, 0, 0 }, R(Y(Run(new PlugInSmooth(), new PlugInData1D(new[] { 0.0, 0, 3, 0, 0, 0 }, 0, 1)))));
+            var quadratic = Curve(21, x => x * x - 3 * x, 0, 2);
+            Assert.Equal(R(quadratic.Data), R(Y(Run(new PlugInSavitzkyGolay { PolynomialOrder = 2, SidePoints = 3 }, quadratic))));
+            Assert.Equal(R(quadratic.XData.Skip(2).Take(17).Select(x => 2 * x - 3).ToArray()), R(Y(Run(new PlugInDerivative(), quadratic)).Skip(2).Take(17).ToArray()));
+            Assert.Equal(R(new[] { 0.5, 1, 1.5, 2, 2.5 }), R(Y(Run(new PlugInIntegral(), Curve(5, x => 1, 0, 2)))));   // NI: x[-1] = initial
+
+            var step = Curve(400, x => x < 100 ? 0 : 1); step.SampleRate = 1000;
+            var low = Run(new PlugInIIRLowPass { CutoffFrequency = 50 }, step);
+            Assert.InRange(Y(low)[101], 0.0, 0.5);
+            Assert.Equal(1, Y(low)[399], 3);
+            Assert.Equal(0, Y(Run(new PlugInIIRHighPass { CutoffFrequency = 50 }, step))[399], 3);
+        }
+
+        [Fact]
+        public void FftAndWindows_GiveTheSpectrumAndTheWindowShape()
+        {
+            var cos = Curve(64, t => Math.Cos(2 * Math.PI * 8 * t / 64)); cos.SampleRate = 64;
+            var fft = Y(Run(new PlugInFFT(), cos));
+            Assert.Equal(new[] { 8, 32 }, new[] { Array.IndexOf(fft, fft.Max()), (int)Math.Round(fft.Max()) });
+
+            var window = Y(Run(new PlugInGaussianWindow { Omega = 0.25 }, Curve(40, x => 1)));
+            Assert.Equal(R(Enumerable.Range(0, 40).Select(i => Math.Exp(-i * i / (2 * 10.0 * 10))).ToArray()), R(window));
+
+            // mirror absorption: the correction peaks at 1240 cm-1 and vanishes from 1300 cm-1
+            var mirror = Run(new PlugInCorrectMirrorAbsorption { PolarizationAngle = 45, ScaleFactor = 0.5 }, Curve(11, x => 2, 1200, 0.1));
+            Assert.Equal(new[] { 3.0, 2.0 }, new[] { Y(mirror)[4], Y(mirror)[10] });
+        }
+
+        [Fact]
+        public void PeakFinders_LocateHeightAndWidthOfPeaks()
+        {
+            var peaks = new PlugInPeakFind();
+            peaks.Controls.RangeMode = PlugInPeakFind.RangeMode.FullRange;
+            peaks.Controls.FitWidth = 6;
+            peaks.Controls.PeakSelect = PlugInPeakFind.PeakSelect.LargestY;
+            Assert.Equal(30, V(Run(peaks, Gauss2())), 3);
+            peaks.Controls.PeakSelect = PlugInPeakFind.PeakSelect.LargestX;
+            Assert.Equal(70, V(Run(peaks, Gauss2())), 3);
+            peaks.Controls.RangeMode = PlugInPeakFind.RangeMode.BelowLimit;
+            peaks.Controls.Limit = 50;
+            peaks.Controls.PeakSelect = PlugInPeakFind.PeakSelect.SmallestY;
+            Assert.Equal(new[] { 30.0 }, R(Run(peaks, Gauss2()).PeakLocations, 2));
+
+            var amplitude = new PlugInPeakFindAmplitude();
+            amplitude.Controls.RangeMode = PlugInPeakFind.RangeMode.FullRange;
+            amplitude.Controls.FitWidth = 2;
+            Assert.Equal(new[] { 30.0, 2.0 }, R(Y(Run(amplitude, Gauss2())), 2));
+
+            // a Lorentzian at 50 with half width 5: the half-power points are 50 +- 5 * sqrt(sqrt(2) - 1)
+            var q = new PlugInQFactor();
+            q.Controls.Center = 50;
+            q.Controls.Width = 40;
+            double width = 10 * Math.Sqrt(Math.Sqrt(2) - 1);
+            Assert.Equal(R(new[] { 50, 50 / width, width }, 2), R(Y(Run(q, Curve(1001, x => 1 / (1 + Math.Pow((x - 50) / 5, 2)), 0, 10))), 2));
+        }
+
+        [Fact]
+        public void Mcr_SplitsMixturesIntoTheirComponents()
+        {
+            Func<double, double> s1 = x => Math.Exp(-Math.Pow((x - 20) / 5, 2)), s2 = x => Math.Exp(-Math.Pow((x - 40) / 5, 2));
+            var mixtures = Enumerable.Range(0, 8).Select(k => Curve(60, x => (k + 1) * s1(x) + (8 - k) * s2(x), 0, 1, "m" + k)).ToArray();
+            var mcr = new PlugInMCR();
+            Set(mcr, "m_plugInForm", new FormPlugInModify1D(mcr, (ControlParameters)mcr.View));
+            Run(mcr, mixtures);
+            var found = mcr.Output.Cast<PlugInData1D>().Select(d => Array.IndexOf(d.Data, d.Data.Max())).OrderBy(i => i);
+            Assert.Equal(new[] { 20, 40 }, found);
+        }
+
+        [Fact]
+        public void SineFit_RecoversTheSine()
+        {
+            var x = Enumerable.Range(0, 200).Select(i => i * 0.05).ToArray();
+            var y = x.Select(t => 2.5 * Math.Sin(3.0 * t + 0.7) + 1.2).ToArray();
+            var c = PlugInSineFitting.Fit(x, y);
+            Assert.Equal(new[] { 2.5, 1.2 }, R(new[] { Math.Abs(c.Amplitude), c.Offset }, 3));
+            Assert.True(PlugInSineFitting.RMSResidual(c, x, y) < 1e-3);
+        }
 
         [Fact]
         public void IRChannelChain_FindsTheRingFrequency_AndRoundTripsThroughXml()

@@ -94,7 +94,7 @@ namespace Lorvovia.PlugIns.Analysis
                 data.Data.CopyTo(dataOut.Data, 0); // special case for the first iteration; all further intensities will over-write the output data
 
                 // copy data already in the "output" if we are doing multiple passes
-                double[] dataIntermediate = (1 == m_intensity) ? dataOut.Data : new double[data.Length];
+                double[] dataIntermediate = (1 == m_intensity) ? data.Data : new double[data.Length];
 
                 for (int iter = 0; iter < m_intensity; ++iter)
                 {
