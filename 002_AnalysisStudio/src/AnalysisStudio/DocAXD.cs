@@ -10,8 +10,7 @@ using Lorvovia.Data;
 using Lorvovia.Plot;
 using Lorvovia.PlugIns;
 using Lorvovia.Stage;
-using Lorvovia.ZurichAPI;
-using Metric;
+using Lorvovia.Metric;
 using System.IO.Compression;
 using System.Xml.Serialization;
 using System.Drawing;
@@ -19,15 +18,12 @@ using System.Drawing;
 using WeifenLuo.WinFormsUI.Docking;
 using Microsoft.Win32;
 using System.Diagnostics;
-using Lorvovia.AIHDF5;
 using static Lorvovia.AXD.Document;
 using Lorvovia.Plot2D;
-using Lorvovia.Plot.Styles;
 
-using Exceptions.Constructs;
-using Lorvovia.Controls.Docking;
-using Exceptions.Herald;
-using Utilities;
+using Lorvovia.Utilities;
+using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
+using Image = System.Drawing.Image;
 
 namespace AnalysisStudio
 {
@@ -284,12 +280,12 @@ namespace AnalysisStudio
 
 		#region virtual Load AXD file functions
 
-		public virtual Document ToAXD()
+		public virtual Lorvovia.AXD.Document ToAXD()
 		{
 			return null;
 		}
 
-		public virtual void LoadAXD(Document doc)
+		public virtual void LoadAXD(Lorvovia.AXD.Document doc)
 		{
 		}
 
@@ -806,11 +802,11 @@ namespace AnalysisStudio
 				var isCompressed = ".axz" == Path.GetExtension(filepath).ToLower();
 
 				#region save AXD to disk file
-				Document doc;
+				Lorvovia.AXD.Document doc;
 				if (InvokeRequired)
 				{
 					Exception exObj = null;
-					doc = Invoke(new Func<Document>(() => { try { return ToAXD(); } catch (Exception ex) { exObj = ex; } return null; })) as Document;
+					doc = Invoke(new Func<Lorvovia.AXD.Document>(() => { try { return ToAXD(); } catch (Exception ex) { exObj = ex; } return null; })) as Lorvovia.AXD.Document;
 					if (exObj != null)
 						throw exObj;
 				}

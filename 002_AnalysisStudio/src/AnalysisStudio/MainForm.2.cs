@@ -1,23 +1,15 @@
 using Lorvovia.Config;
-using Lorvovia.Core;
 using Lorvovia.Metric;
-using Lorvovia.Plot.Data;
 using Lorvovia.PlugIns;
 using Lorvovia.Utilities;
 using AnalysisStudio.AFM;
 using AnalysisStudio.BroadbandFTIR;
-using AnalysisStudio.Config;
 using AnalysisStudio.Force;
 using AnalysisStudio.Hyperspectral;
 using AnalysisStudio.LCR;
 using AnalysisStudio.NanoTA;
 using AnalysisStudio.NuDMA;
-using AnalysisStudio.Services;
-using AnalysisStudio.Services.Interfaces;
 using AnalysisStudio.Sweep;
-using AnalysisStudio.Technique;
-using AnalysisStudio.Tools;
-using AnalysisStudio.View;
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -549,7 +541,7 @@ namespace AnalysisStudio
         {
             if (m_rtDirector.NanoTA.HardwareInterface.IsConnected())
             {
-                if (ThermalCalibration.Type == ThermalCalibration.TYPE.NONE)
+                if (ThermalCalibration.Type == CalibrationType.NONE)
                 {
                     UpdateHeatingVoltageDisplay(voltage.String);
                 }
@@ -561,7 +553,7 @@ namespace AnalysisStudio
             }
             else
             {
-                if (ThermalCalibration.Type == ThermalCalibration.TYPE.NONE)
+                if (ThermalCalibration.Type == CalibrationType.NONE)
                 {
                     UpdateHeatingVoltageDisplay("");
                 }

@@ -5,49 +5,24 @@ using System.Text;
 using System.Windows.Forms;
 using Lorvovia.Config;
 using Lorvovia.AXD;
-using Lorvovia.AXD.Upgrade;
 using Lorvovia.Plot;
-using Lorvovia.Plot.PropertyGrid;
-using Lorvovia.Plot.Renderer2D;
-using Lorvovia.Plot.Settings;
-using Lorvovia.Config.ConfigDirectories;
-using Lorvovia.Config.ConfigFileSNOM;
+using static Lorvovia.Config.ConfigFileSNOM;
 using Lorvovia.Data;
-using Lorvovia.Data.Marker;
-using Lorvovia.Hardware.AFM;
-using Lorvovia.Hardware.IR;
-using Lorvovia.Hardware.SNOM;
 using Lorvovia.Controls;
-using Lorvovia.Unit.UnitsAXD;
 using Lorvovia.Utilities;
 using AnalysisStudio.Controls;
-using AnalysisStudio.NanoIR.Plot;
-using Lorvovia.DataInterface;
-using ArgumentSetParam = Lorvovia.Plot.Settings.ArgumentSetParam;
 using AnalysisStudio.Document.Calibration;
 using Lorvovia.Metric;
-using MeasurementMode = Lorvovia.Hardware.IR.MeasurementMode;
-using SpectralUnits = Lorvovia.Core.SpectralUnits;
 using AXDAFMChannelTuple = System.Collections.Generic.KeyValuePair<string, string>;
 
 namespace AnalysisStudio
 {
     using NanoIR;
-    using SpectraDataConnectStatus = ManagerRealTimeDevice.SpectraDataConnectStatus;
     using BroadbandFTIR;
-    using NanoIR.Plot.Settings;
-    using NanoIR.PropertyGrid;
-    using NanoIR.Representation;
     using AnalysisStudio.SNOM;
-    using AnalysisStudio.SNOM.MechanicalIR;
     using System.Drawing;
     using System.IO;
     using System.Xml.Serialization;
-    using NationalInstruments.Common;
-    using Lorvovia.Core;
-    using Lorvovia.Utilities.Hdf;
-    using Lorvovia.Hardware.IR.BroadbandFTIR;
-    using Lorvovia.Ir;
     using AnalysisStudio.Hyperspectral;
 
     public partial class DocIR : DocAXD, INanoIRConsumer, IPointSpectraConsumer, ISNOMConsumer, ISNOMBroadbandConsumer, IOpusDataConsumer
@@ -55,7 +30,7 @@ namespace AnalysisStudio
         #region AXD document load/save
 
 
-        public override void LoadAXD(Document doc)
+        public override void LoadAXD(Lorvovia.AXD.Document doc)
         {
             if (doc.GetType() == typeof(DocumentFileAXDIR))
             {

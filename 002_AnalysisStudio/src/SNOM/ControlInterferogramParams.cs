@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using AnalysisStudio.Actuators;
 using Lorvovia.Metric;
-using Lorvovia.Config.ConfigFileSNOM;
+using static Lorvovia.Config.ConfigFileSNOM;
 
 namespace AnalysisStudio.SNOM
 {
@@ -12,6 +12,10 @@ namespace AnalysisStudio.SNOM
         {
             DataRate,
             DistanceSync,
+            TemporalVelocity = DataRate,
+            SpatialVelocity = DistanceSync,
+            AutoCalculateSweepData = DataRate,
+            AutoCalculateSweepRate = DistanceSync,
         }
 
         private System.ComponentModel.IContainer components;

@@ -5,32 +5,15 @@ using System.Numerics;
 using Lorvovia;
 using Lorvovia.AXD;
 using Lorvovia.Config;
-using Lorvovia.Config.ConfigFile;
 using Lorvovia.Data;
-using Lorvovia.Drawing;
-using Lorvovia.FormEx;
-using Lorvovia.Logging;
 using Lorvovia.Metric;
-using Lorvovia.Metric.Units;
 using Lorvovia.Utilities;
-using Lorvovia.ZurichAPI;
 using Lorvovia.Stage;
-using Lorvovia.Allocation;
-using Lorvovia.Bundles.BundleManager;
-using Lorvovia.EventExtensions;
 using Lorvovia.Ir6455Usb;
-using Lorvovia.IRLaser;
-using Lorvovia.Nanoscope;
-using AnalysisStudio.Calibration;
-using AnalysisStudio.Pi;
 using Lorvovia.Plot;
 using AnalysisStudio.Actuators;
-using AnalysisStudio.DAQ;
-using AnalysisStudio.Data;
 using AnalysisStudio.NanoIR;
-using AnalysisStudio.Plot;
-using Exceptions;
-using Faster_Raman;
+using Lorvovia.Exceptions;
 using NationalInstruments.Analysis.SpectralMeasurements;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
@@ -38,20 +21,11 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
-using Lorvovia.AbstractClasses;
-using Lorvovia.Things;
 using Control = System.Windows.Forms.Control;
-using ColorsNI = NationalInstruments.UI.ColorsNI;
 using EventArgs = System.EventArgs;
-using Lorvovia.LicControlClass;
 using AnalysisStudio.AFM;
-using AnalysisStudio.HardwareTests;
-using Lorvovia.Plot.NiGraphChanges;
-using Lorvovia.StageMotors.StagePhysicalMotors;
 using Aerotech.Ensemble;
 using NationalInstruments;
-using Lorvovia.Bundles.VersionBundles;
-using AnalysisStudio.NanoIR.PCIe;
 
 
 
@@ -86,12 +60,12 @@ namespace AnalysisStudio.SNOM
             if (monitorThread != null)
             {
                 monitorThread.Interrupt();
-                monitorThread.Join(ControlPanel.TimeOutThreadJoin);
+                monitorThread.Join(TimeOutThreadJoin);
             }
             if( signalThread != null )
             {
                 signalThread.Interrupt();
-                signalThread.Join(ControlPanel.TimeOutThreadJoin);
+                signalThread.Join(TimeOutThreadJoin);
             }
         }
         #endregion  // Public Members
@@ -688,6 +662,14 @@ namespace AnalysisStudio.SNOM
         }
 
         #endregion
+
+        /// <summary>
+        /// Clear the abort request so the next acquisition can run.
+        /// </summary>
+        private void ResetAbortEvent()
+        {
+            cxEvent.Reset();
+        }
 
         internal enum RefStatus
         {

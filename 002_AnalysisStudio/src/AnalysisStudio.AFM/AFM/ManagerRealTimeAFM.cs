@@ -9,26 +9,19 @@ using Lorvovia.PlugIns;
 using Lorvovia.Stage;
 using Lorvovia.Controls;
 using Lorvovia.Plot;
-using Lorvovia.MotionControl;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.Zurich;
 using System.Xml.Serialization;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
-using Lorvovia.Windows.Forms;
 using Lorvovia.PlugIns.Analysis;
 using Lorvovia.PlugIns.Analysis2D;
-using Lorvovia.Tools;
 using Lorvovia.Config;
 using System.Windows.Forms;
 using Lorvovia.Plot2D;
-using Lorvovia.AFMAutomation.RTM;
-using Lorvovia.Reflection;
 using Lorvovia.Utilities;
 using System.Timers;
-using Lorvovia.VersionInfo;
-using Lorvovia.Ir6455Usb.LaserMode;
 
 namespace AnalysisStudio.AFM
 {
@@ -576,7 +569,7 @@ namespace AnalysisStudio.AFM
         /// <param name="obj">The x-axis position of the sample stage.</param>
         private void Stage_OnXAxisMove(double obj)
         {
-            stagePositionLog.PositionY_um = obj;
+            stagePositionLog.PositionX_um = obj;
         }
 
         /// <summary>
@@ -585,7 +578,7 @@ namespace AnalysisStudio.AFM
         /// <param name="obj">The y-axis position of the sample stage.</param>
         private void Stage_OnYAxisMove(double obj)
         {
-            stagePositionLog.PositionX_um = obj;
+            stagePositionLog.PositionY_um = obj;
         }
 
         #endregion

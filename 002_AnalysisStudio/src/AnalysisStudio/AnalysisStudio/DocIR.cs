@@ -7,35 +7,23 @@ using System.Drawing.Imaging;
 using System.Linq;
 using System.Windows.Forms;
 using Lorvovia;
-using Lorvovia.Automation;
 using Lorvovia.AXD;
-using Lorvovia.AXD.Exceptions;
 
 using Lorvovia.Config;
 using Lorvovia.Utilities;
 using NationalInstruments.UI;
 using AnalysisStudio.AFM;
-using Lorvovia.SNOM;
 using Lorvovia.Data;
-using AnalysisStudio.AFM.NanoScope;
 using AnalysisStudio.Actuators;
 
-using Lorvovia.HyperSpectral;
-using AnalysisStudio.FILM;
 using AnalysisStudio.NanoIR;
 using AnalysisStudio.SNOM;
 using AnalysisStudio.BroadbandFTIR;
-using Opus = AnalysisStudio.BroadbandFTIR.Opus;
-using Lorvovia.MathLib;
-using Lorvovia.Hinters;
-using Lorvovia.AXD.Spectra.OPUS3;
-using DataSet = Lorvovia.Data.DataSet;
 using BFTIR = AnalysisStudio.BroadbandFTIR;
-using Lorvovia.UI;
-using Lorvovia.Utilities.MessageBox;
-using MM = global::AnalysisStudio.MathMatrices;
+using static Lorvovia.Utilities.MessageBox;
 using Lorvovia.AFMAutomation;
-using AnalysisStudio.Moab;
+using Lorvovia.PlugIns;
+using Lorvovia.Plot;
 
 namespace AnalysisStudio
 {
@@ -319,6 +307,11 @@ namespace AnalysisStudio
         }
 
         #region INanoIRConsumer Members
+
+        void INanoIRConsumer.ReceiveHSCaptureData(int sweepNumber, HSCaptureChannel acqChannel, double[] data, double wavenumber, double irPower)
+        {
+            // the document plots spectra (ReceiveData); high-speed capture traces are not part of them
+        }
 
         void INanoIRConsumer.DataBegin(double startWaveNum, double endWaveNum, int numPts, int coavgSpectraCount, double irPower, IEnumerable<DataChannel> acqChannels)
         {

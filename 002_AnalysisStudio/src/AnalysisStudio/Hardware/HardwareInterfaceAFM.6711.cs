@@ -1,8 +1,8 @@
 using System;
+using Lorvovia.Metric;
 
 namespace AnalysisStudio.AFM
 {
-	using Lorvovia.DAQ; using Lorvovia.Metric;
 
 	public class HardwareInterfaceAFM6711 : HardwareInterfaceAFM
 	{

@@ -1,18 +1,14 @@
 using Aerotech.Ensemble;
-using Lorvovia.AIHDF5;
 using Lorvovia.Data;
 using Lorvovia.DAQmx;
 using Lorvovia.Exceptions;
 using Lorvovia.IIC;
-using Lorvovia.Interferometers;
-using Lorvovia.IR328Serial;
 using Lorvovia.IRLaserCtrl;
 using Lorvovia.Ir6455Usb;
-using Lorvovia.nanoTA6711Serial;
 using Lorvovia.PlugIns;
 using Lorvovia.PlugIns.Analysis;
 using Lorvovia.Stage;
-using Logger;
+using Lorvovia.Logger;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
 using System;
@@ -26,6 +22,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
+using AnalysisStudio.Controls;
 
 namespace AnalysisStudio.NanoIR
 {

@@ -2,10 +2,8 @@ using Lorvovia;
 using Lorvovia.Controls;
 using Lorvovia.Config;
 using Lorvovia.IRLaserCtrl;
-using Lorvovia.IRLaserCtrl.UI;
 using Lorvovia.Utilities;
 using AnalysisStudio.Actuators;
-using AnalysisStudio.Properties;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -13,6 +11,7 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using uEye;
+using Ir6455Usb = Lorvovia.Ir6455Usb;
 
 namespace AnalysisStudio.NanoIR
 {
@@ -25,6 +24,9 @@ namespace AnalysisStudio.NanoIR
         private ManagerRealTimeActuators m_rtManagerActuators;
         private ConfigFileFocusCalibration m_focusCal;
         private ConfigFileAxisFocusCorrection m_focusXAxisCal;
+
+        // columns of the focus tables: wavenumber (or stage position) and focus
+        private enum CalItem { Wavenumber = ConfigFileFocusCalibration.TableColumn.WAVENUMBER, FocusValue = ConfigFileFocusCalibration.TableColumn.FOCUSPOSITION }
         private bool m_updatedOnce = false;
         private ManualResetEvent m_cxLaserEvent = new ManualResetEvent(false);
 
@@ -273,7 +275,7 @@ namespace AnalysisStudio.NanoIR
                     m_cxLaserEvent.Reset();
 
                     // Start the laser emissions
-                    m_rtManagerNanoIR.IR6455.setMode(Ir6455Usb.Mode.Pulsed);
+                    m_rtManagerNanoIR.IR6455.setMode(Lorvovia.Ir6455Usb.Mode.Pulsed);
                     m_rtManagerNanoIR.IRStartLaser(TimeSpan.FromSeconds(10), m_cxLaserEvent);
 
                 }
@@ -340,12 +342,12 @@ namespace AnalysisStudio.NanoIR
         }
 
 
-        private void m_rtManagerNanoIR_RxCoAverageData(Ir6455Usb.CoAverageChannel channel, 
+        private void m_rtManagerNanoIR_RxCoAverageData(Lorvovia.Ir6455Usb.CoAverageChannel channel, 
             int curPt, double[] data, double wavenumber)
         {
             try
             {
-                if (channel == Ir6455Usb.CoAverageChannel.DetectorChanA)
+                if (channel == Lorvovia.Ir6455Usb.CoAverageChannel.DetectorChanA)
                 {
                     m_defMeter.Value = CalculatePeakToPeakAmplitude(data);
                 }
@@ -380,7 +382,7 @@ namespace AnalysisStudio.NanoIR
                 m_cxLaserEvent.Reset();
 
                 // Start the laser emissions
-                m_rtManagerNanoIR.IR6455.setMode(Ir6455Usb.Mode.Pulsed);
+                m_rtManagerNanoIR.IR6455.setMode(Lorvovia.Ir6455Usb.Mode.Pulsed);
                 m_rtManagerNanoIR.IRStartLaser(
                     m_cxLaserEvent,
                     ex =>

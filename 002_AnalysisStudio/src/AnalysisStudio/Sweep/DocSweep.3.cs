@@ -1,7 +1,5 @@
 using Lorvovia.AXD;
 using Lorvovia.Controls;
-using Lorvovia.DataInterface;
-using Lorvovia.VersionInfo;
 using System.Xaml;
 using System;
 using System.Collections.Generic;
@@ -12,11 +10,9 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Shapes;
 
-using Line = NationalInstruments.UI.Line;
 
 using NIPlot = NationalInstruments.UI.WaveformPlot;
 
-using SweepLoopData = Lorvovia.DataInterface.FileStructures.SweepLoopData;
 
 namespace AnalysisStudio.Sweep
 {

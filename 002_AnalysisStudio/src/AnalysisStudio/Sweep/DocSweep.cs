@@ -19,8 +19,9 @@ using Lorvovia.Plot2D;
 using Lorvovia.Plot;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
-using AnalysisStudio.Spectral.SNOM;
 using System.IO;
+using MessageBox = Lorvovia.Utilities.MessageBox;
+using Image = Lorvovia.AXD.Image;
 
 namespace AnalysisStudio.Sweep
 {
@@ -109,53 +110,6 @@ namespace AnalysisStudio.Sweep
             }
             base.Dispose(disposing);
         }
-        #endregion
-
-        #region Component Designer generated code
-
-        private IContainer components;
-        private SplitContainer splitContainer1;
-        private SplitContainer splitContainer2;
-        private ControlTAGraph m_graph;
-        private ControlMultiImageListMap m_map;
-        private ImageList m_ilSignalTree;
-        private TabControl m_tabControl;
-        private TabPage tabGraph;
-        private TabPage tabData;
-        private DataGridView m_dataGrid;
-        private ContextMenuStrip m_signalTreeContextMenu;
-        private ToolStripMenuItem m_copyToolStripMenuItem;
-        private ToolStripMenuItem m_cutToolStripMenuItem;
-        private ToolStripMenuItem m_pasteToolStripMenuItem;
-        private ToolStripSeparator m_formatToolStripSeparator;
-        private ToolStripMenuItem m_copyFormatToolStripMenuItem;
-        private ToolStripMenuItem m_pasteFormatToolStripMenuItem;
-        private ToolStripSeparator toolStripSeparator1;
-        private ToolStripMenuItem m_renameToolStripMenuItem;
-        private ToolStripMenuItem m_deleteToolStripMenuItem;
-        private ToolStripSeparator toolStripSeparator2;
-        private ToolStripMenuItem m_collapseSelectedFoldersToolStripMenuItem;
-        private ToolStripMenuItem m_expandSelectedFoldersToolStripMenuItem;
-        private ToolStripMenuItem m_showToolStripMenuItem;
-        private ToolStripMenuItem hideToolStripMenuItem;
-        private ToolStripMenuItem selectToolStripMenuItem;
-        private ToolStripMenuItem m_selectAllToolStripMenuItem;
-        private ToolStripMenuItem m_selectLikeSignalsToolStripMenuItem;
-        private ToolStripSeparator m_renderToolStripSeparator;
-        private ToolStripMenuItem m_renderSpectraDataToolStripMenuItem;
-        private ControlTAGroupBox m_gbRampList;
-        private ControlDataTree m_dataTree;
-        private ControlTAGroupBox m_gbChannelVisibility;
-        private ControlChannelVisibility m_ctrlChannelVisibility;
-        private ToolStripMenuItem toolStripMenuItem1;
-        private ToolStripMenuItem m_insertFolderToolStripMenuItem;
-        private ToolStripMenuItem m_insertCursorToolStripMenuItem;
-        private ToolStripMenuItem exportToolStripMenuItem;
-        private ToolStripMenuItem fileExportTSVToolStripMenuItem;
-        private ToolStripMenuItem fileExportCSVToolStripMenuItem;
-        private ToolStripMenuItem fileExportGwyddionToolStripMenuItem;
-        private ToolStripSeparator toolStripSeparator3;
-        private TableLayoutPanel tableLayoutPanel1;
         #endregion
 
         #region RealtimeEnableHandlers
@@ -353,7 +307,7 @@ namespace AnalysisStudio.Sweep
                     }
                 }
 
-                else if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral || srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral3)
+                else if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral3)
                 {
                     foreach (DataChannel ch in srcDoc.HyperDataChannels)
                     {
@@ -490,7 +444,7 @@ namespace AnalysisStudio.Sweep
                 {
                     return true;
                 }
-                if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral || srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral3)
+                if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral3)
                 {
                     return srcDoc.CopyImages.Count > 0 ? true : false;
                 }

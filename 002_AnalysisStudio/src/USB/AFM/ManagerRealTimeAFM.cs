@@ -4,18 +4,14 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Threading;
 using Lorvovia;
-using Lorvovia.nanoTA6711Serial;
 using Lorvovia.Ir6455Usb;
-using Lorvovia.Interferometers;
 using Lorvovia.Stage;
 using AnalysisStudio.AFM;
 using AnalysisStudio.Force;
 using Lorvovia.Metric;
 using Lorvovia.Config;
-using CmdLib;
 using Lorvovia.Data;
 using Microsoft.Win32;
-using Lorvovia.Hardware;
 using System.Diagnostics;
 using Lorvovia.PlugIns.Analysis2D;
 
@@ -576,7 +572,7 @@ namespace AnalysisStudio.AFM
                                 }
                                 else if (IsAFMModeCoerced)
                                 {
-                                    SetAFMMode(RootAFMMode, forced: false);
+                                    SetAFMMode(RootAFMMode, force: false);
                                     IsAFMModeCoerced = false;
                                 }
                             }
@@ -936,7 +932,7 @@ namespace AnalysisStudio.AFM
                         WithdrawProc();
                         if (rtDirector.AFM.IsHotSwapEnabled && IsAFMModeCoerced)
                         {
-                            SetAFMMode(RootAFMMode, forced: false);
+                            SetAFMMode(RootAFMMode, force: false);
                             IsAFMModeCoerced = false;
                         }
                     }
@@ -1010,9 +1006,9 @@ namespace AnalysisStudio.AFM
             DoUpdateZFeedback();
         }
 
-        public bool WaitFeedbackStable(TimeSpan timeout, System.Threading.WaitHandle cxEvent=null)
+        public bool WaitFeedbackStable(TimeSpan timeout, System.Threading.WaitHandle cancelEvent=null)
         {
-            //Wait until the feedback status is stable or a timeout has elapsed. If cxEvent is not null this should wait on that event instead.
+            //Wait until the feedback status is stable or a timeout has elapsed. If cancelEvent is not null this should wait on that event instead.
             TimeSpan delay = TimeSpan.FromMilliseconds(50);
             int stability_count = 5; //Total samples will be stability_count+1
             DateTime deadline = DateTime.Now + timeout;
@@ -1020,11 +1016,11 @@ namespace AnalysisStudio.AFM
             int nCount = 0;
             while(DateTime.Now < deadline)
             {
-                if(cxEvent == null)
+                if(cancelEvent == null)
                 {
                     Thread.Sleep(delay);
                 }
-                else if(cxEvent.WaitOne(delay))
+                else if(cancelEvent.WaitOne(delay))
                 {
                     return false;
                 }

@@ -7,47 +7,26 @@ using Microsoft.Win32;
 using System.Drawing.Printing;
 using Lorvovia.Metric;
 using Lorvovia.AXD;
-using Lorvovia.ZurichAPI;
-using Lorvovia.Interferometers;
 using Lorvovia.Stage;
 using Lorvovia.PlugIns;
 using Lorvovia.PlugIns.Analysis;
 using Lorvovia.Config;
 using Lorvovia.Utilities;
-using Lorvovia.Utilities.Calculations;
-using Lorvovia.Controls.Pi3;
+using static Lorvovia.Utilities.Calculations;
 using AnalysisStudio.AFM;
-using AnalysisStudio.AFM.Scan;
-using AnalysisStudio.AFM.Ctrl;
 using AnalysisStudio.AFM.Engage;
-using AnalysisStudio.AFM.Nanorack;
-using AnalysisStudio.AFM.Approach;
 using AnalysisStudio.NanoIR;
 using AnalysisStudio.Sweep;
-using AnalysisStudio.AISP3k;
-using AnalysisStudio.Common;
 using AnalysisStudio.Controls;
-using AnalysisStudio.Define;
 using AnalysisStudio.NanoTA;
-using AnalysisStudio.Ctrl;
-using AnalysisStudio.PlugIns;
-using AnalysisStudio.PlugIns.Analysis2D;
 using WeifenLuo.WinFormsUI.Docking;
 using NationalInstruments.UI.WindowsForms;
 using NationalInstruments.UI;
 using NationalInstruments.DAQmx;
 using NationalInstruments;
 using XCJ=Xceed.Wpf.Toolkit;
-using NationalInstruments.Controls.Graphs.Charts;
-using NationalInstruments.Controls.Graphs.Common;
-using NationalInstruments.Controls.Graphs.XYGraph;
 using NationalInstruments.Analysis.Math;
-using NationalInstruments.UI.Graphs;
-using Lorvovia.AFMAutomation.Nanoscope.AspPacket;
 using Lorvovia.AFMAutomation.Nanoscope;
-using Lorvovia.AFMAutomation.Nanoscope.Analysis;
-using Lorvovia.Common;
-using Lorvovia.HardwareInterface.Nanoscope.Airnado;
 
 namespace AnalysisStudio
 {
@@ -623,7 +602,7 @@ namespace AnalysisStudio
                     UtilityUpdateIR6455 form = new UtilityUpdateIR6455(RTDirector.NanoIR.IR6455,false);
                     form.ShowDialog(this);
                 }
-                else if (RTDirector.HardwareConfig.Controller == ControllerConfig.IR6455)
+                else if (RTDirector.HardwareConfig.Controller == ControllerConfig.TA6711)
                 {
                     UtilityUpdateFirmware form = new UtilityUpdateFirmware(RTDirector.NanoTA.HardwareInterface);
                     form.ShowDialog(this);
@@ -663,7 +642,7 @@ namespace AnalysisStudio
 			{
 				if (ControllerConfig.IR6455 == m_rtDirector.HardwareConfig.Controller )
 				{
-					AnalysisStudio.Ctrl.ConfigFormIR6455	form = new AnalysisStudio.Ctrl.ConfigFormIR6455(m_rtDirector);
+					ConfigFormIR6455	form = new ConfigFormIR6455(m_rtDirector);
 
 					if (form.ShowDialog(this) == DialogResult.OK)
 					{

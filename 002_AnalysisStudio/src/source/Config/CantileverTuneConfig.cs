@@ -1,7 +1,5 @@
 using AnalysisStudio;
 using AnalysisStudio.AFM;
-using AnalysisStudio.Exceptions;
-using AnalysisStudio.Logging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +7,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using Lorvovia.Data;
 using System.Xml;
-using AnalysisStudio.Spm.Data.Singletons;
 
 namespace Lorvovia.Config
 {
@@ -66,9 +63,9 @@ namespace Lorvovia.Config
         /// <param name="sweepChannel">The channel to sweep.</param>
         /// <param name="acqChannels">The channels to acquire.</param>
         /// <returns></returns>
-        public virtual Sweep.SweepParameters ConvertToSweepParameters(double center, double limitMin, double limitMax, ChannelDefinition sweepChannel, List<DataChannel> acqChannels)
+        public virtual AnalysisStudio.Sweep.SweepParameters ConvertToSweepParameters(double center, double limitMin, double limitMax, ChannelDefinition sweepChannel, List<DataChannel> acqChannels)
         {
-            var sweepParams = new Sweep.SweepParameters()
+            var sweepParams = new AnalysisStudio.Sweep.SweepParameters()
             {
                 Start = Math.Min(Math.Max(center - Range * 0.5, limitMin), limitMax),
                 End = Math.Min(Math.Max(center + Range * 0.5, limitMin), limitMax),
@@ -121,7 +118,7 @@ namespace Lorvovia.Config
         public double PeakOffset_Percent { get; set; } = 0;
 
         /// <inheritdoc/>
-        public override Sweep.SweepParameters ConvertToSweepParameters(double center, double limitMin, double limitMax, ChannelDefinition sweepChannel, List<DataChannel> acqChannels)
+        public override AnalysisStudio.Sweep.SweepParameters ConvertToSweepParameters(double center, double limitMin, double limitMax, ChannelDefinition sweepChannel, List<DataChannel> acqChannels)
         {
             return base.ConvertToSweepParameters(center + Bias, limitMin, limitMax, sweepChannel, acqChannels); ;
         }

@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
-using AnalysisStudio.Logging;
-using AnalysisStudio.NanoIR.UtilityIROptimizeWPF;
+using static AnalysisStudio.NanoIR.UtilityIROptimizeWPF;
 using Lorvovia.Interferometers;
 using Lorvovia.Interferometers.InterferometerSimulator;
 

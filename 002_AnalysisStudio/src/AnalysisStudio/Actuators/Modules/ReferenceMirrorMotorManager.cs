@@ -14,7 +14,7 @@ namespace AnalysisStudio.Actuators
 
 	using Lorvovia.Config;
 	using Lorvovia.Metric;
-	using Logger;
+	using Lorvovia.Logger;
 
 	using System;
 	using System.Collections.Generic;
@@ -215,7 +215,7 @@ namespace AnalysisStudio.Actuators
 		///     The motor scale to set as active.
 		/// </param>
 		/// <remarks></remarks>
-		public bool SetMode(ReferenceMirrorMotorScale mode, WaitHandle cxEvent)
+		public bool SetMode(ReferenceMirrorMotorScale mode, WaitHandle cxEvent = null)
 		{
 			var oldMode = CurrentMode;
 

@@ -14,10 +14,10 @@ using AnalysisStudio.NanoIR;
 using Lorvovia.PlugIns.Analysis;
 using Lorvovia.Data;
 using NationalInstruments.UI;
-using Lorvovia.Config.ConfigFileNanoIR;
+using static Lorvovia.Config.ConfigFileNanoIR;
 using Lorvovia.Metric;
+using Lorvovia.PlugIns;
 using AnalysisStudio.Controls;
-using NationalInstruments.Common.Native;
 using AnalysisStudio.SNOM;
 using AnalysisStudio.BroadbandFTIR;
 

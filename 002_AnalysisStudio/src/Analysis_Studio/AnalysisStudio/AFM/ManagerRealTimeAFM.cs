@@ -6,12 +6,9 @@ using System.Threading;
 using System.Linq;
 using System.Text;
 using System.Collections.Generic;
-using System.Activities.Presentation;
 using System.Security.Cryptography;
 using System.Diagnostics;
 
-using Extensions;
-using Logger = Utilities.Logger;
 using Lorvovia;
 using Lorvovia.Utilities;
 using Lorvovia.Config;
@@ -19,10 +16,7 @@ using Lorvovia.Data;
 using Lorvovia.Stage;
 using Lorvovia.Metric;
 using Lorvovia.Exceptions;
-using Lorvovia.AXD.Drawing;
-using Lorvovia.Data.IO.HDF5;
 
-using AnalysisStudio.Dialogs;
 using AnalysisStudio.Controls;
 using Microsoft.Win32;
 using System.Windows.Media;
@@ -173,7 +167,7 @@ namespace AnalysisStudio.AFM
                             int line, point;
                             this.Controller.GetCurLineInfo(out line, out point);
 
-                            LineSegment segment = (this.IsInterleaved && point >= 2 * line) ? LineSegment.RETRACE : LineSegment.TRACE;
+                            LineSegment segment = (this.IsInterleaved && point >= 2 * line) ? LineSegment.Interleave : LineSegment.Primary;
                             this.ScanSuspendedNotify(segment);
                         }
                         prevState = state;
@@ -181,8 +175,8 @@ namespace AnalysisStudio.AFM
                         bool paint = false;
 
                         List<DataChannel> channels = this.GetInputChannels();
-                        List<DataChannel> nanoChannels = channels.Where(ch => !ch.IsZurichChannel).Distinct().ToList();
-                        List<DataChannel> ziChannels = channels.Where(ch => ch.IsZurichChannel).Distinct().ToList();
+                        List<DataChannel> nanoChannels = channels.Where(ch => !ch.IsZI).Distinct().ToList();
+                        List<DataChannel> ziChannels = channels.Where(ch => ch.IsZI).Distinct().ToList();
 
                         Dictionary<DataChannel, List<ScanLine>> datasetLines = new Dictionary<DataChannel, List<ScanLine>>();
                         var faults = new Dictionary<DataChannel, Exception>();
@@ -685,7 +679,7 @@ namespace AnalysisStudio.AFM
             }
         }
 
-        private void MoveLoadUnloadActuatorsToPosition(LoadUnloadPositionCache cache, WaitHandle cxEvent, Action<Exception> callback)
+        private void MoveLoadUnloadActuatorsToPosition(LoadUnloadPositionCache cache, WaitHandle cxEvent, Action<Exception> callback = null)
         {
             if (callback == null)
             {

@@ -9,13 +9,12 @@ using NationalInstruments.UI;
 using Lorvovia.AXD;
 using Lorvovia.Metric;
 using Lorvovia.Config;
-using Lorvovia.Config.ConfigFileSNOM;
+using static Lorvovia.Config.ConfigFileSNOM;
 using Lorvovia.Data;
 
 using AnalysisStudio.SNOM;
 
 using Logger = Lorvovia.Logger.Logger;
-using LogLevel = Lorvovia.Logger.LogLevel;
 
 namespace AnalysisStudio
 {

@@ -11,7 +11,6 @@ using Lorvovia.IRLaserCtrl;
 using System.IO;
 using Lorvovia.AFMAutomation.Nanoscope;
 using Lorvovia.Data;
-using Lorvovia.XmlUtilities;
 using System.Drawing;
 using System.Collections.Generic;
 using Microsoft.Win32;
@@ -24,7 +23,7 @@ using Lorvovia.AXD;
 
 namespace AnalysisStudio.NanoIR
 {
-    public partial class UtilityIROptimize : Form, Lorvovia.IRegistryPersistence
+    public partial class UtilityIROptimize : Form, IRegistryPersistence
     {
         private DirectorOfRealtimeManagement m_rtDirector;
         private ManagerRealTimeNanoIR m_rtmNanoIR;

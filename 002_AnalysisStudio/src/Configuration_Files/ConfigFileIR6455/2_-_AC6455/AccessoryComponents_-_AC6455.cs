@@ -1,12 +1,10 @@
 using System;
 using System.Linq;
 
-using Exceptions = Lorvovia.Config.ConfigFileHelpers.Exceptions;
 using System.ComponentModel;
 using Lorvovia.Metric;
 using System.Xml;
 using System.Xml.Serialization;
-using CmdLib;
 using NationalInstruments.UI.WindowsForms;
 using AnalysisStudio.Actuators;
 using NationalInstruments.UI;

@@ -1,7 +1,5 @@
-using Exceptions = Lorvovia.Config.ConfigFileHelpers.Exceptions;
 using Lorvovia.Metric;
 using System.Xml.Serialization;
-using CmdLib;
 using NationalInstruments.UI.WindowsForms;
 using AnalysisStudio.Actuators;
 using NationalInstruments.UI;

@@ -5,13 +5,13 @@ using System.Linq;
 
 using Lorvovia.Config;
 using Lorvovia.Data;
-using Lorvovia.Interferometers;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.Metric;
 using Lorvovia.Plot;
 using Lorvovia.Plot2D;
 using Lorvovia.Stage;
 using Lorvovia.Utilities;
+using SerialPortConfig = Lorvovia.Config.SerialPortConfig;
 
 namespace AnalysisStudio.AFM
 {
@@ -869,7 +869,7 @@ namespace AnalysisStudio.AFM
 						m_stageConfig.HasHeadX && stageComMap.ContainsKey(m_stageConfig.HeadX) ? stageComMap[m_stageConfig.HeadX] : null,
 						m_stageConfig.HasHeadX ? m_stageConfig.HeadX.Type : null,
 						m_stageConfig.HasHeadY && stageComMap.ContainsKey(m_stageConfig.HeadY) ? stageComMap[m_stageConfig.HeadY] : null,
-						m_stageConfig.HasHeadY ? m_stageConfig.HeadY.Type : null);
+						m_stageConfig.HasHeadY ? m_stageConfig.HeadY.Type : null, null, null);
 				}
 
 				if (m_stageConfig.HasOpticalFocus)

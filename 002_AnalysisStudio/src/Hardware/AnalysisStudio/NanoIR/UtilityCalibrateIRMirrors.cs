@@ -1,5 +1,4 @@
 using System;
-using System.Activities.Presentation.View;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
@@ -14,13 +13,11 @@ using Lorvovia.Metric;
 using Lorvovia.Plot;
 using Lorvovia.Plot2D;
 using AnalysisStudio.Actuators;
-using Exceptions;
-using UnderConstruction;
-using Utilities;
+using Lorvovia.Exceptions;
+using Lorvovia.Utilities;
 using Lorvovia.Ir6455Usb;
 using AnalysisStudio.Controls;
 using AnalysisStudio.NanoIR;
-using AnalysisStudio.LiveCell;
 using static Lorvovia.IRLaserCtrl.ConfigFileMirrorCalibration;
 
 namespace AnalysisStudio.NanoIR
@@ -854,7 +851,7 @@ namespace AnalysisStudio.NanoIR
         {
             try
             {
-                new ActionFormBuildDefaultTableQuery(m_rtDirector).ShowDialog(this);
+                new ActionFormBuildDefaultTableByOffset(m_rtDirector).ShowDialog(this);
                 m_rtManagerNanoIR.IRLaser.LaserCtrl.LoadMirrorCalibration(Program.FilePath(@"MirrorCalibration.tbl"));
                 m_mirrorCal = m_rtManagerNanoIR.IRLaser.LaserCtrl.CalFile;
                 LoadCalibrationEntries();

@@ -16,14 +16,12 @@ using NationalInstruments.UI.WindowsForms;
 using Lorvovia.Controls;
 using Lorvovia.Config;
 using AnalysisStudio.Controls;
-using TabControl = Lorvovia.Controls.TabControl;
 using AnalysisStudio.NanoIR;
 using NationalInstruments.Analysis.Dsp;
 using AnalysisStudio.SNOM;
 using AnalysisStudio.BroadbandFTIR;
 using AnalysisStudio.Document.Calibration;
 using AnalysisStudio.Document;
-using AnalysisStudio.Document.Modes;
 
 namespace AnalysisStudio
 {

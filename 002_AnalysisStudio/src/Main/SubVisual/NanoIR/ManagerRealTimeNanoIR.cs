@@ -10,6 +10,7 @@ using Lorvovia.Data;
 using Lorvovia.IRLaserCtrl;
 using Lorvovia.Metric;
 using Lorvovia.PlugIns;
+using AnalysisStudio.Controls;
 
 namespace AnalysisStudio.NanoIR
 {
@@ -168,23 +169,6 @@ namespace AnalysisStudio.NanoIR
             IRController.Stop();
         }
 
-
-        class SweepSpecifier
-        {
-            public readonly ILaserStage stage;
-            public readonly float wnStart, wnInterval;
-            public int numPoints;
-
-            public float wnEnd { get { return wnStart + (numPoints - 1) * wnInterval; } }
-
-            public SweepSpecifier(ILaserStage stage, float wnStart, float wnInterval, int numPoints)
-            {
-                this.stage = stage;
-                this.wnStart = wnStart;
-                this.wnInterval = wnInterval;
-                this.numPoints = numPoints;
-            }
-        }
 
         private Dictionary<ILaserStage, SweepSpecifier> BuildSweepsByStages(ILaser irLaser, double wnStart, double wnInterval, int nPoints)
         {

@@ -5,38 +5,24 @@ using System.Threading;
 using System.Windows.Forms;
 
 using Lorvovia;
-using Lorvovia.Actuators;
-using Lorvovia.AirCooledDiode;
-using Lorvovia.AIHDF5;
 using Lorvovia.AXD;
 using Lorvovia.Config;
-using Lorvovia.Constants;
 using Lorvovia.Data;
-using Lorvovia.Instruments;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.IRLaserCtrl;
+using FocusLocation = Lorvovia.IRLaserCtrl.IRLaserCtrl.FocusLocation;
 using Lorvovia.Stage;
 using Lorvovia.Utilities;
-using Lorvovia.Utilities.MessageBox;
+using static Lorvovia.Utilities.MessageBox;
 using Aerotech;
 using AnalysisStudio.AFM;
-using AnalysisStudio.NanoIR.StepAndCollect;
-using AnalysisStudio.ProgrammingPanel;
-using AnalysisStudio.ProgrammingPanel.Convextors;
-using AnalysisStudio.ProgrammingPanel.Mathematics;
-using AnalysisStudio.ToolBox;
 
-using ManagedBoxcar = Lorvovia.Ir6455Usb.ManagedBoxcar;
 using NationalInstruments.UI;
-using ViewPt = Lorvovia.Controls.ThreeByThree.ViewPt;
-using ReadOnlyViewPt = Lorvovia.Controls.ThreeByThree.ReadOnlyViewPt;
-using Interferometers = Lorvovia.Interferometers;
 
 using NamedSizeF = System.Collections.Generic.KeyValuePair<string, System.Drawing.SizeF>;
 using System.Collections.Concurrent;
-using AnalysisStudio.Utility;
-using Lorvovia.Robust;
 using AnalysisStudio.Hyperspectral;
+using Parameter = Lorvovia.IRLaserCtrl.Parameter;
 
 namespace AnalysisStudio.NanoIR
 {
@@ -71,7 +57,7 @@ namespace AnalysisStudio.NanoIR
                 IRCollectingBackground = false;
                 HRCoAvgTrigEnabled = false;
 
-                IRLaser.LaserCtrl.Focus = FocusLocation.TopLeft;
+                IRLaser.LaserCtrl.Focus = FocusLocation.TIP;
                 
                 IRCoAverageStartACQThread();
 
@@ -204,6 +190,19 @@ namespace AnalysisStudio.NanoIR
             get { return IsLaserReady; }
         }
 
+        // set while a tune is under way
+        volatile bool ilcTuning;
+
+        bool ILaserControl.IsTuned
+        {
+            get { return !ilcTuning; }
+        }
+
+        bool ILaserControl.IsMoving
+        {
+            get { return ilcTuning; }
+        }
+
         IBoxcar ILaserControl.Boxcar
         {
             get { return BoxcarCoAverager; }
@@ -236,9 +235,11 @@ namespace AnalysisStudio.NanoIR
                     try
                     {
                         Program.WriteDebugToLog(string.Format("ILaserControl.Tune: tune to wavenumber, {0}", wavenumber));
+                        ilcTuning = true;
                         IRLaser.SetWavelength(wavenumber);
                     }
                     catch (Exception ex) { errors.Add(ex); }
+                    finally { ilcTuning = false; }
 
                     if (errors.Any())
                     {
@@ -533,10 +534,10 @@ namespace AnalysisStudio.NanoIR
             switch (obj)
             {
                 case BeamTarget.PowerMeter:
-                    return FocusLocation.PowerMeter;
+                    return FocusLocation.POWERMETER;
 
                 case BeamTarget.Tip:
-                    return FocusLocation.TopLeft;
+                    return FocusLocation.TIP;
 
                 default:
                     throw new ArgumentOutOfRangeException("BeamTarget");
@@ -547,10 +548,10 @@ namespace AnalysisStudio.NanoIR
         {
             switch (obj)
             {
-                case FocusLocation.PowerMeter:
+                case FocusLocation.POWERMETER:
                     return BeamTarget.PowerMeter;
 
-                case FocusLocation.TopLeft:
+                case FocusLocation.TIP:
                     return BeamTarget.Tip;
 
                 default:

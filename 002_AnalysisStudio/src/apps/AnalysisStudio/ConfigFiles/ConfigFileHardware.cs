@@ -8,13 +8,11 @@ using System.Xml.Serialization;
 using Lorvovia.DAQmx;
 using Lorvovia.IRLaserCtrl;
 using Lorvovia.Metric;
-using Lorvovia.Plot.Data.Sources;
-using Lorvovia.Shared;
 using AnalysisStudio.AFM;
 using AnalysisStudio.Hardware;
-using AnalysisStudio.Hardware.AlignmentLaserControlEBox;
+using static AnalysisStudio.Hardware.AlignmentLaserControlEBox;
 using AnalysisStudio.Sensors;
-using Exceptions;
+using Lorvovia.Exceptions;
 
 namespace Lorvovia.Config
 {
@@ -971,9 +969,9 @@ namespace Lorvovia.Config
         }
     }
     [Serializable]
-    [XmlInclude(typeof (IR328RHTSensor.mr))]
-    [XmlInclude(typeof (IR328FDO2Sensor.mq))]
-    [XmlInclude(typeof (SensirionUSBRHTSensor.mt))]
+    [XmlInclude(typeof (IR328RHTSensor.IR328RHTConfig))]
+    [XmlInclude(typeof (IR328FDO2Sensor.IR328FDO2Config))]
+    [XmlInclude(typeof (SensirionUSBRHTSensor.SensirionRHTConfig))]
     public abstract class SensorConfig
     {
         public enum Signal

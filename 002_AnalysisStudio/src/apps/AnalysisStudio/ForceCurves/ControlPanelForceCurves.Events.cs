@@ -7,16 +7,16 @@ using System.Xml.Serialization;
 
 using NationalInstruments.UI;
 
-using Logger;
-using Exceptions;
+using Lorvovia.Logger;
+using Lorvovia.Exceptions;
 
 using Lorvovia.Ir6455Usb;
 using Lorvovia;
 using Lorvovia.Metric;
 using Lorvovia.Controls;
 using Lorvovia.Stage;
-using Lorvovia.Interferometers;
 using AnalysisStudio.AFM;
+using Range = NationalInstruments.UI.Range;
 
 namespace AnalysisStudio.Force
 {
@@ -545,7 +545,7 @@ namespace AnalysisStudio.Force
                 if (m_rtManagerAFM.IsEngaged)
                 {
 					//set the z-range and z-start to reasonable numbers once engaged
-					if ((!HasAcquiredSinceEngaged) || (m_rtManagerAFM.Controller.FeedbackIsEnabled && (ForceCurveZLimitMode.SearchAtStart != LimitMode)))
+					if ((!HasAcquiredSinceEngaged) || (m_rtManagerAFM.Controller.FeedbackIsEnabled && (ForceLimitMode.RELATIVE != LimitMode)))
 					{
 						double height = PiezoVoltageToHeight(m_rtManagerAFM.Controller.Height);
 						double maxVertical = PiezoVoltageToHeight(-10.0);

@@ -12,14 +12,9 @@ using Lorvovia.Config;
 using Lorvovia.Utilities;
 using System.Runtime.InteropServices;
 using System.Threading;
-using Lorvovia.Marshalling;
-using Lorvovia.Review;
-using Lorvovia.PlugIns.IR.Bridge;
 using Lorvovia.Logger;
-using Mirage;
-using Utilities = Lorvovia.Utilities.Utilities;
+using Utilities = Lorvovia.Utilities;
 using AnalysisStudio.AFM;
-using AnalysisStudio.NanoIR.RealForceFC;
 
 namespace AnalysisStudio.NanoIR
 {
@@ -153,9 +148,9 @@ namespace AnalysisStudio.NanoIR
             // configure the imaging coaverages
             rtDirector.NanoIR.IRConfigureHSCoAvg(
                 sampleRate: ConfigFile<ConfigFileIR6455>.Config.HSSampleRate,
-                packSizeLog2: ImagingCoaveragesLog2,
-                rearm: CoAvgReArm.Automatic,
-                trigger: trigger,
+                coaveragesLog2: ImagingCoaveragesLog2,
+                arm: CoAvgReArm.Automatic,
+                trig: trigger,
                 delay: rtDirector.NanoIR.IR6455Config.Delay);
 
             rtDirector.NanoIR.IRImagingCoAverages = (int)Math.Pow(2.0, ImagingCoaveragesLog2);
@@ -389,8 +384,8 @@ namespace AnalysisStudio.NanoIR
             rtDirector.NanoIR.IRConfigureFreqDetect(
                 m_tbFreqSearchLoc.DataValue.ConvertValue(Prefix.None),
                 m_tbFreqSearchWidth.DataValue.ConvertValue(Prefix.None),
-                bEnable: !bDefeat && m_chkBandPassEn.Checked,
-                IR6455BandpassFilter: ConfigFile<ConfigFileNanoIR>.Config.BandpassFilter.Force);
+                bandPassEn: !bDefeat && m_chkBandPassEn.Checked,
+                filterForce: ConfigFile<ConfigFileNanoIR>.Config.BandpassFilter.Force);
         }
 
         private void AutoSetPulseRate(WaitHandle cxEvent)
@@ -604,8 +599,8 @@ namespace AnalysisStudio.NanoIR
             rtDirector.NanoIR.IRConfigureFreqDetect(
                 m_tbFreqSearchLoc.DataValue.ConvertValue(Prefix.None),
                 m_tbFreqSearchWidth.DataValue.ConvertValue(Prefix.None),
-                bEnable: m_chkBandPassEn.Checked,
-                IR6455BandpassFilter: ConfigFile<ConfigFileNanoIR>.Config.BandpassFilter.Force);
+                bandPassEn: m_chkBandPassEn.Checked,
+                filterForce: ConfigFile<ConfigFileNanoIR>.Config.BandpassFilter.Force);
 
             foreach (PlugInDataChain pic in rtDirector.NanoIR.IRDefaultChannels)
             {

@@ -14,47 +14,18 @@ using Lorvovia.Metric;
 using Lorvovia.Plot;
 using Lorvovia.Plot2D;
 using Lorvovia.Controls;
-using Lorvovia.IR;
-using Lorvovia.Interferometers;
 using Lorvovia.Utilities;
-using Lorvovia.Utilities.MessageBox;
-using Lorvovia.Utilities.RegistryEdits;
+using static Lorvovia.Utilities.MessageBox;
 
-using AnalysisStudio.IRLaserCtrl;
 using AnalysisStudio.Actuators;
 using System.Xml.Serialization;
 using PointMap = System.Collections.Generic.KeyValuePair<short, short>;
 using Target = System.Collections.Generic.KeyValuePair<System.Windows.Point, System.Windows.Point>;
-using IRlibUtilities.UnitFormatting;
 
 namespace AnalysisStudio.NanoIR
 {
     public partial class UtilityCalibrateIRMirrors : Form
     {
-        public enum SteeringSet
-        {
-            M13M14,
-            M20M30
-        }
-        public enum Strategy
-        {
-            TIP,
-            METER,
-            M20M30,
-            MREF
-        }
-        public enum TableID
-        {
-            M13M14TIP,
-            M13M14METER,
-            M20M30,
-            MREF
-        }
-        public enum SteeringAxis
-        {
-            X,
-            Y
-        }
         private void SetMirrorTableValue(SteeringAxis axis, int index, double value)
         {
             switch (axis)
@@ -353,7 +324,7 @@ namespace AnalysisStudio.NanoIR
             double completeness = (double)(m_curPt + 1) / (Resolution * Resolution);
             UpdateProgressBar(completeness, message);
         }
-        void UpdateProgressBar(double completeness, string message)
+        void UpdateProgressBar(double completeness, string message = "")
         {
             Action<double, string> update = (_completeness, _message) =>
             {

@@ -12,22 +12,16 @@ using Lorvovia.Metric;
 using Lorvovia.Plot;
 using System.Drawing.Drawing2D;
 using System.Text.RegularExpressions;
-using Lorvovia.Interferometers;
-using Lorvovia.Instrument;
 using Lorvovia.Config;
-using NationalInstruments.Restricted;
 using NationalInstruments.Analysis.Conversion;
 using System.Linq;
-using Lorvovia.ZurichReader;
-using AnalysisStudio.SequentialAcquisition;
-using Lorvovia.Hardware;
-using Exceptions;
-using Logger;
+using Lorvovia.Exceptions;
+using Lorvovia.Logger;
 using System.Runtime.CompilerServices;
 
 namespace AnalysisStudio.SNOM
 {
-    public partial class ControlPanelSNOM : AnalysisStudio.ControlPanel, IRealtimeComponent, IRegistryPersistence, IArrayController2, IArrayControllerBase, Lorvovia.ZurichReader.ISNOMInterferogramConsumer, Lorvovia.ZurichReader.ISNOMConsumer, Lorvovia.ZurichReader.IPointSpectraConsumer, Lorvovia.ZurichReader.ISNOMBroadbandConsumer
+    public partial class ControlPanelSNOM : AnalysisStudio.ControlPanel, IRealtimeComponent, IRegistryPersistence, IArrayController2, IArrayControllerBase, ISNOMInterferogramConsumer, ISNOMConsumer, IPointSpectraConsumer, ISNOMBroadbandConsumer
     {
         #region Events/Delegates
         private void ControlPanelSNOM_EnabledChanged(object sender, EventArgs e)

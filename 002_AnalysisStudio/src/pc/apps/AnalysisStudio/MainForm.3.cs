@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using AnalysisStudio.AFM;
 using Lorvovia.AXD;
-using Exceptions;
+using Lorvovia.Exceptions;
 using Microsoft.Win32;
 
 namespace AnalysisStudio
@@ -45,6 +45,15 @@ namespace AnalysisStudio
             {
                 Program.ShowErrorMessage(ex);
             }
+        }
+
+        // Sharpen and Peak area have no plug-in; their menu items stay hidden and disabled.
+        private void analysisSharpenToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void analysisPeakAreaToolStripMenuItem_Click(object sender, EventArgs e)
+        {
         }
 
         private void analysisSnapInToolStripMenuItem_Click(object sender, EventArgs e)

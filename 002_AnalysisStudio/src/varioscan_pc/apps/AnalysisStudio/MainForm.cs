@@ -12,34 +12,20 @@ using Lorvovia.PlugIns;
 using Lorvovia.PlugIns.Analysis;
 using Lorvovia.PlugIns.Analysis2D;
 using Lorvovia.Data;
-using Lorvovia.Interferometers;
-using Lorvovia.Interferometers.InterferometerModel;
-using Lorvovia.Interferometers.Simulator;
 using Lorvovia.Plot;
 using Lorvovia.Plot2D;
 using Lorvovia.Config;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.Stage;
 using Lorvovia.Utilities;
-using Lorvovia.IR328Serial;
 using Lorvovia.AXD;
-using Lorvovia.PlugIns.Analysis.GenericX;
-using AnalysisStudio.Dialogs;
-using Lorvovia.nanoTA6711Serial;
 using Lorvovia.DAQmx;
-using Lorvovia.IR6455Usb;
-using Metric;
+using Lorvovia.Metric;
 using WeifenLuo.WinFormsUI.Docking;
-using Lorvovia.LicControlClass;
-using CmdLib;
 using MessageBoxEx = Lorvovia.Utilities.MessageBox.Forms;
-using AI.HDF5;
 using Lorvovia.AFMAutomation.Nanoscope;
 using AnalysisStudio.NanoTA;
-using ZurichPlugin = Lorvovia.PlugIns.ZurichPlugin;
-using ZeddRsgPlugin = Lorvovia.PlugIns.ZeddRsgPlugin;
-using ReScanRSGPlugin = Lorvovia.PlugIns.ReScanRSGPlugin;
-using uEye = uEyeDotNet.UEye;
+using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
 
 namespace AnalysisStudio
 {
@@ -390,9 +376,9 @@ namespace AnalysisStudio
                 {
                     ((ISNOMControls)form).SNOMControls.PreAcquire += new Action(SNOMControls_PreAcquire);
                 }
-                if (form is Mirage.IMirageControls)
+                if (form is IMirageControls)
                 {
-                    ((Mirage.IMirageControls)form).MirageControls.PreAcquire += new NanoIR.PreAcquireHandler(MirageControls_PreAcquire);
+                    ((IMirageControls)form).MirageControls.PreAcquire += new NanoIR.PreAcquireHandler(MirageControls_PreAcquire);
                 }
             }
         }
@@ -466,9 +452,9 @@ namespace AnalysisStudio
                 {
                     ((ISNOMControls)form).SNOMControls.PreAcquire -= new Action(SNOMControls_PreAcquire);
                 }
-                if (form is Mirage.IMirageControls)
+                if (form is IMirageControls)
                 {
-                    ((Mirage.IMirageControls)form).MirageControls.PreAcquire -= new NanoIR.PreAcquireHandler(MirageControls_PreAcquire);
+                    ((IMirageControls)form).MirageControls.PreAcquire -= new NanoIR.PreAcquireHandler(MirageControls_PreAcquire);
                 }
             }
         }

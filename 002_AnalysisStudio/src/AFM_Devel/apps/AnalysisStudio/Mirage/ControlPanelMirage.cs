@@ -4,18 +4,16 @@ using System.Collections.Concurrent;
 using System.Windows.Forms;
 using System.Threading;
 using Lorvovia.IRLaserCtrl;
+using AnalysisStudio.NanoIR;
 using Lorvovia.Data;
 using Lorvovia.Config;
-using Lorvovia.Config.ConfigFileMirage;
+using static Lorvovia.Config.ConfigFileMirage;
 using Lorvovia.Controls;
-using Lorvovia.Forms;
 using System.Drawing;
 using Lorvovia.Plot;
 using NationalInstruments.UI;
 using System.Linq;
 using Lorvovia.AFMAutomation.Nanoscope;
-using Lorvovia.DataInterface.MirIR2;
-using NationalInstruments.UI.WinForms;
 
 namespace AnalysisStudio.Mirage
 {
@@ -277,17 +275,17 @@ namespace AnalysisStudio.Mirage
             stripChart.ClearAllData();
         }
 
-        private void NanoIR_LaserReady(object sender, IRLaserStartupEventArgs e)
+        private void NanoIR_LaserReady(object sender, NanoIR.IRLaserStartupEventArgs e)
         {
-            if (e.Status == IRLaserStartupEventArgs.StartupStatus.Ready)
+            if (e.Status == NanoIR.IRLaserStartupEventArgs.StartupStatus.Ready)
             {
                 SetLaserStatus(true);
             }
-            else if (e.Status == IRLaserStartupEventArgs.StartupStatus.WarmingUp)
+            else if (e.Status == NanoIR.IRLaserStartupEventArgs.StartupStatus.WarmingUp)
             {
                 SetLaserWarning("IR Laser Warming Up");
             }
-            else if (e.Status == IRLaserStartupEventArgs.StartupStatus.Failed)
+            else if (e.Status == NanoIR.IRLaserStartupEventArgs.StartupStatus.Failed)
             {
                 SetLaserError("IR Laser Error");
             }

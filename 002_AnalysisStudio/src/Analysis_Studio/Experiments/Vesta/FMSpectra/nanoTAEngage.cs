@@ -2,11 +2,10 @@ using System.Threading;
 using System.Windows.Forms;
 
 using Lorvovia;
-using Lorvovia.nanoTA6711Serial;
 using Lorvovia.Stage;
-using Lorvovia.Interferometers;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.AXD;
+using nanoTA6711Serial;
 
 
 namespace AnalysisStudio.Vesta

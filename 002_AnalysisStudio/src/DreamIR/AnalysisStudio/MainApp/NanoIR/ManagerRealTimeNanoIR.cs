@@ -4,9 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
-using Lorvovia.Interferometers;
 using Lorvovia.Plot;
-using Lorvovia.VersionInfo;
 using Lorvovia.AFMAutomation;
 using Lorvovia.AFMAutomation.Nanoscope;
 using Lorvovia.IIC;
@@ -17,13 +15,11 @@ using Lorvovia.PlugIns.Analysis;
 
 using AnalysisStudio.Hyperspectral;
 using AnalysisStudio.NanoIR;
-using Exceptions = AnalysisStudio.Exceptions;
 using Logger = Lorvovia.Logger;
 using Utilities = Lorvovia.Utilities;
 
 
 
-using Lorvovia.ZurichIR;
 
 namespace AnalysisStudio.NanoIR
 {

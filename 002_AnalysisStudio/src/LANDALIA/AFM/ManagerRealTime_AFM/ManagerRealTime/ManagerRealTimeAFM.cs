@@ -1,7 +1,5 @@
 using Lorvovia;
 using Lorvovia.Data;
-using Lorvovia.Interferometers;
-using Lorvovia.IR6455Engine;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.Metric;
 using Lorvovia.Plot;
@@ -9,10 +7,7 @@ using Lorvovia.Plot2D;
 using Lorvovia.Stage;
 using Lorvovia.Zurich;
 using AnalysisStudio.AFM;
-using AnalysisStudio.Input;
 using AnalysisStudio.Video;
-using CmdLib;
-using LicControlClass;
 using nanoTA6711Serial;
 using System;
 using System.Collections.Generic;
@@ -197,7 +192,7 @@ namespace AnalysisStudio.AFM
         {
             get
             {
-                if( Hardware.System == SystemType.AFM3D )
+                if( Hardware.System == SystemConfig.AFM3D )
                 {
                     try
                     {
@@ -335,7 +330,7 @@ namespace AnalysisStudio.AFM
 
                 if( ZIScanner.IsActive )
                 {
-                    bool useInterleave = ( InterleaveMode.OFF != value );
+                    bool useInterleave = ( InterleaveMode.None != value );
                     if( ( Controller.InterleaveMode != value ) || ( ZIScanner.Interleaved != useInterleave ) )
                     {
 						bool wasScanning = IsScanning;
@@ -488,7 +483,7 @@ namespace AnalysisStudio.AFM
         {
             get
             {
-                return InterleaveMode.OFF != InterleaveMode;
+                return InterleaveMode.None != InterleaveMode;
             }
         }
 
@@ -986,17 +981,17 @@ namespace AnalysisStudio.AFM
 
         #region AFMMode Utility Methods
 
-        public bool HasTappingAbility => ConfigFile<ConfigFileIR6455>.Config.ACDriveTapping != ACDrive.Off;
+        public bool HasTappingAbility => ConfigFile<ConfigFileIR6455>.Config.ACDriveTapping != ConfigFileIR6455.AC_DRIVE.DISABLED;
 
         public bool HasTapAFMIRAbility => ( rtDirector.HardwareConfig.HasAFMIR && ConfigFile<ConfigFileNanoIR>.Config.Enable.TappingAFMIRMode );
 
-        public bool HasLCRAbility => ConfigFile<ConfigFileIR6455>.Config.ACDriveLCR != ACDrive.Off;
+        public bool HasLCRAbility => ConfigFile<ConfigFileIR6455>.Config.ACDriveLCR != ConfigFileIR6455.AC_DRIVE.DISABLED;
 
-        public bool HasForceModAbility => ConfigFile<ConfigFileIR6455>.Config.ACDriveForceMod != ACDrive.Off;
+        public bool HasForceModAbility => ConfigFile<ConfigFileIR6455>.Config.ACDriveForceMod != ConfigFileIR6455.AC_DRIVE.DISABLED;
 
         public bool HasSurfaceSensitivityAFMIRAbility => HasForceModAbility && (new LicenceControlClass()).IsLicenced_SurfSense();
 
-        public bool HasAuxAbility => ConfigFile<ConfigFileIR6455>.Config.ACDriveAux != ACDrive.Off;
+        public bool HasAuxAbility => ConfigFile<ConfigFileIR6455>.Config.ACDriveAux != ConfigFileIR6455.AC_DRIVE.DISABLED;
 
         public bool HasConductiveAbility => ConfigFile<ConfigFileIR6455>.Config.EnableConductiveAFM;
 

@@ -5,24 +5,17 @@ using Lorvovia.Data;
 using Lorvovia.Ir6455Usb;
 using Lorvovia.Metric;
 using Lorvovia.PlugIns.Analysis;
-using Lorvovia.SLD;
 using Lorvovia.Stage;
 using Lorvovia.Utilities;
-using Lorvovia.ZurichAPI;
-using AnalysisStudio.Actions;
 using AnalysisStudio.AFM;
 using AnalysisStudio.Controls;
-using AnalysisStudio.Driven;
 using AnalysisStudio.Force;
-using AnalysisStudio.ForceCurveAnalysis;
 using AnalysisStudio.Hyperspectral;
 using AnalysisStudio.LCR;
-using AnalysisStudio.mIRage;
 using AnalysisStudio.NanoIR;
 using AnalysisStudio.NanoTA;
 using AnalysisStudio.NuDMA;
 using AnalysisStudio.Sweep;
-using CmdLib;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -31,11 +24,8 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
-using Lorvovia.AIDevice;
 using Lorvovia.Logger;
-using AnalysisStudio.Broadband;
-using AnalysisStudio.TipSubstrate;
-using static Lorvovia.Hardware.Zodiac2.Advanced;
+using Cursor = System.Windows.Forms.Cursor;
 using Clipboard = System.Windows.Forms.Clipboard;
 using MessageBox = System.Windows.Forms.MessageBox;
 
@@ -605,7 +595,7 @@ namespace AnalysisStudio
 
                 if (ext == ".axd" || ext == ".axz")
                 {
-                    Document axd = LoadDocumentFileQuietly(filePath);
+                    Lorvovia.AXD.Document axd = LoadDocumentFileQuietly(filePath);
 
                     if (axd.DocType == "Map")
                         doc = CreateNewMap();

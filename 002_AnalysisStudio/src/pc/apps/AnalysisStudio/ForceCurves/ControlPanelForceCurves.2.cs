@@ -8,13 +8,11 @@ using System.Windows.Forms.Integration;
 using Lorvovia.Metric;
 using Lorvovia.Plot;
 
-using Exceptions;
+using Lorvovia.Exceptions;
 
-using Overlay = Lorvovia.Plot.IOverlayProperties;
 
 namespace AnalysisStudio.Force
 {
-    using Trigger = Lorvovia.PlugIns.Analysis.Trigger;
     
     /// <summary>
     /// This is the Force panel used to control one of more force curve acquisitions.

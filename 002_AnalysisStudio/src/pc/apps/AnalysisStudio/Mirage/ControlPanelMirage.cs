@@ -1,9 +1,8 @@
 using Lorvovia;
 using Lorvovia.Config;
-using Lorvovia.Config.ConfigFileMirage;
+using static Lorvovia.Config.ConfigFileMirage;
 using Lorvovia.Controls;
 using Lorvovia.Data;
-using Lorvovia.Document;
 using Lorvovia.Metric;
 using Lorvovia.Utilities;
 using AnalysisStudio.Controls;
@@ -11,7 +10,7 @@ using IRPowerMeter = Lorvovia.Controls.IRPowerMeter;
 using AnalysisStudio.Document;
 using AnalysisStudio.Document.Calibration;
 using AnalysisStudio.NanoIR;
-using Exceptions;
+using Lorvovia.Exceptions;
 using NationalInstruments.Analysis.Math;
 using System;
 using System.Collections.Concurrent;
@@ -296,7 +295,7 @@ namespace AnalysisStudio.Mirage
                 var success = rtDirector.NanoIR;
                 if (success == null)
                     throw new Exception("Unable to get laser control interface.");
-                return success.IsEmitting;
+                return ((ILaserControl)success).IsEmitting;
             }
         }
 

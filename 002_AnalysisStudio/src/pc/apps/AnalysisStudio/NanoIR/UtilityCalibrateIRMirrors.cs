@@ -8,13 +8,10 @@ using System.Windows.Forms;
 using System.ServiceModel;
 using System.Runtime.InteropServices;
 
-using Lorvovia.ZurichAPI;
 using Lorvovia.AFMAutomation;
 using Lorvovia.AFMAutomation.Nanoscope;
 
 using Lorvovia.Metric;
-using CmdLib;
-using CmdLib.Infrared;
 
 using Lorvovia.Logger;
 
@@ -24,17 +21,6 @@ namespace AnalysisStudio.NanoIR
     {
         #region Nested Types
 
-        private class SettingsCache
-        {
-            public SettingsCache(double pwr, int zoom)
-            {
-                power = pwr;
-                zoomLevel = zoom;
-            }
-
-            public double power;
-            public int zoomLevel;
-        }
 
         #endregion // Nested Types
 

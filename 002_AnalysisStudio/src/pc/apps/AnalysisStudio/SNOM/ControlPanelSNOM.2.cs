@@ -9,7 +9,6 @@ using System.Windows.Forms;
 
 using Lorvovia;
 using Lorvovia.Data;
-using Lorvovia.AFMAutomation.Settings;
 using Lorvovia.Config;
 using Lorvovia.Metric;
 using Lorvovia.PlugIns;
@@ -21,14 +20,12 @@ using NationalInstruments.UI.WindowsForms;
 using AnalysisStudio.Actuators;
 using AnalysisStudio.Sweep;
 
-using S = Lorvovia.AFMAutomation.Settings.SignalPath;
-using FA = Lorvovia.Metric.FormatAs;
 
-using Logger;
+using Lorvovia.Logger;
 
 namespace AnalysisStudio.SNOM
 {
-    public partial class ControlPanelSNOM : ControlPanel, IRealtimeComponent, Lorvovia.PlugIns.IRegistryPersistence, Lorvovia.PlugIns.IArrayController2, ISNOMInterferogramConsumer,
+    public partial class ControlPanelSNOM : ControlPanel, IRealtimeComponent, IRegistryPersistence, IArrayController2, ISNOMInterferogramConsumer,
         ISNOMConsumer, IPointSpectraConsumer, ISNOMBroadbandConsumer
     {
         #region Event Handlers, Other UI
@@ -38,7 +35,7 @@ namespace AnalysisStudio.SNOM
         {
             Action obtainZPD = () =>
             {
-                MessagePublisherWindow msgDlg = null;
+                ActionFormMessage msgDlg = null;
 
                 if (rtDirector == null)
                     return;
@@ -82,6 +79,30 @@ namespace AnalysisStudio.SNOM
             };
 
             obtainZPD();
+        }
+
+        /// <summary>
+        /// With the laser on, sweep the reference mirror, take the interferogram's peak as the ZPD position and show it in the settings.
+        /// </summary>
+        private void OnZpdDone(ChannelDefinition sweepChannel, InterferogramParameters interfParms, bool biDirectional, Lorvovia.Data.DataChannel acqChannel, ActionFormMessage msgDlg)
+        {
+            Exception err = null;
+            try
+            {
+                double zpd = rtDirector.SNOM.SearchForZPDPosition(interfParms, acqChannel, sweepChannel, cxEvent, biDirectional);
+                if (!cxEvent.WaitOne(0))
+                    this.Invoke(new Action(() => { controlPanelSettings.ZPDPosition = zpd; }));
+            }
+            catch (Exception ex)
+            { err = ex; }
+            finally
+            {
+                if (msgDlg != null)
+                    msgDlg.Invoke(new Action(() => msgDlg.Close()));
+                OnAcqComplete(err);
+            }
+            if (err != null)
+                Program.ShowErrorMessage(err, "ZPD Search Error");
         }
 
         private void controlPanelSettings_AbortRequested(object sender, EventArgs e)
@@ -398,7 +419,6 @@ namespace AnalysisStudio.SNOM
         #region '(Point) Spectra'
 
 
-        private bool usrp_ignore;
         private void UpdateSpectraResolutionParameters()
         {
             if (isLoading || this.DesignMode || usrp_ignore)

@@ -7,28 +7,15 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using Lorvovia.AxD;
 using Lorvovia.Config;
-using Lorvovia.Config.ConfigFileSNOM;
+using static Lorvovia.Config.ConfigFileSNOM;
 using Lorvovia.Controls;
 using Lorvovia.Data;
-using Lorvovia.Interferometers.InterferometerHelper;
-using Lorvovia.Interferometers.LaserControl;
-using Lorvovia.LockinAmplifiers;
 using Lorvovia.Metric;
 using Lorvovia.Plot;
-using Lorvovia.Spin.PFM.Actuator;
-using Lorvovia.Utility;
-using AFMPlugIn = Lorvovia.AxD.AFM.AFMPlugIn;
-using AFMException = Lorvovia.AxD.AFM.AFMException;
 using AnalysisStudio.Actuators;
 using AnalysisStudio.NanoIR;
 using NationalInstruments.UI;
-using AnalysisStudio.Util;
-using Lorvovia.DataInterface;
-using AnalysisStudio.Feature;
-using Lorvovia.Feature;
-using Lorvovia.MovingMessageBox;
 using System.Runtime.CompilerServices;
 
 namespace AnalysisStudio.SNOM
@@ -88,7 +75,7 @@ namespace AnalysisStudio.SNOM
 
         // Absolute
         // X Syncronus
-        private void StartIR(double wn, WaitHandle cxEvent, Action<Exception> callback)
+        private void StartIR(double wn, WaitHandle cxEvent, Action<Exception> callback = null)
         {
             if (callback == null)
             {
@@ -343,7 +330,7 @@ namespace AnalysisStudio.SNOM
         }
 
         // Asynchronous
-        private void OnAcqComplete(Exception err)
+        private void OnAcqComplete(Exception err = null)
         {
             List<Exception> errors = new List<Exception>();
             try
@@ -462,7 +449,7 @@ namespace AnalysisStudio.SNOM
                         InterferogramParameters interfParms = this.GetInterferogramParameters();
                         if (rtDirector.SNOM.IsBroadbandSpectraReady)
                         {
-                            if (this.GetBroadbandReferenceStatus() == ControlPanelSNOMSettings.BroadbandReferenceStatus.NoFile && !ShowRawSpectra)
+                            if (this.GetBroadbandReferenceStatus() == RefStatus.NotLoaded && !ShowRawSpectra)
                             {
                                 DialogResult notRefResult = MessageBox.Show("No data will be visible. Without a reference only raw spectrum data can be acquired, but this is set to not be displayed. Would you like to set raw spectra to be displayed.",
                                     "Data", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);

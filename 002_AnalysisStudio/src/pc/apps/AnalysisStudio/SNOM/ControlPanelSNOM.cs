@@ -13,16 +13,13 @@ using Lorvovia;
 using Lorvovia.Controls;
 using Lorvovia.Data;
 using Lorvovia.Metric;
-using Lorvovia.Data.AI;
-using Lorvovia.Data.Beamline;
 using Lorvovia.Config;
 using Lorvovia.IRLaserCtrl;
-using Lorvovia.Actuators;
-using Lorvovia.Plot.WPF;
 using System.Collections.Concurrent;
 
 using AnalysisStudio;
 using AnalysisStudio.Actuators;
+using AnalysisStudio.NanoIR;
 
 namespace AnalysisStudio.SNOM
 {
@@ -285,7 +282,6 @@ namespace AnalysisStudio.SNOM
 			}
 		}
 
-		bool suppressWavenumberUpdate = false;
 
 		void NanoIR_IRLaserWavelengthChanged(double invCm)
 		{
@@ -324,7 +320,7 @@ namespace AnalysisStudio.SNOM
 
 			if (rtDirector.Actuators.ReferenceMirrorMotorManager != null)
 			{
-				ReferenceMirrorMotorScale refMirrorMode = rtDirector.SNOM.IsNarrowband ? ReferenceMirrorMotorScale.Micrometer : ReferenceMirrorMotorScale.Millimeter;
+				ReferenceMirrorMotorScale refMirrorMode = rtDirector.SNOM.IsNarrowband ? ReferenceMirrorMotorScale.Fine : ReferenceMirrorMotorScale.Coarse;
 				rtDirector.Actuators.ReferenceMirrorMotorManager.SetMode(refMirrorMode, cxEvent);
 			}
 		}

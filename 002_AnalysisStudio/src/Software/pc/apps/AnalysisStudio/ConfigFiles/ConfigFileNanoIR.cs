@@ -13,9 +13,9 @@ using Lorvovia.Stage;
 using AnalysisStudio;
 using AnalysisStudio.AFM;
 using AnalysisStudio.NanoIR;
+using TTLEdge = AnalysisStudio.AFM.TTLEdge;
 
 using StagePosition = Lorvovia.Stage.StagePosition;
-using ZIConfig = Lorvovia.ZurichAPI.ConfigFileLockinConfiguration;
 
 namespace Lorvovia.Config
 {
@@ -402,7 +402,8 @@ namespace Lorvovia.Config
             Smoothed,
             Off,
             Correlate,
-            BeamShapeIntegral
+            BeamShapeIntegral,
+            None = Off
         }
 
         public class BackgroundSettings
