@@ -62,7 +62,7 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit2.Metric = Metric.Metric.Wavenumber;
             dataUnit2.Prefix = Metric.Prefix.Base;
             dataValue1.Units = dataUnit2;
-            dataValue1.Value = 500D;
+            dataValue1.Value = 0D;
             this.m_tbStartFrequency.DataValue = dataValue1;
             this.m_tbStartFrequency.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbStartFrequency.IncrementMin = 0;
@@ -94,7 +94,7 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit4.Metric = Metric.Metric.Wavenumber;
             dataUnit4.Prefix = Metric.Prefix.Base;
             dataValue2.Units = dataUnit4;
-            dataValue2.Value = 4000D;
+            dataValue2.Value = 0D;
             this.m_tbEndFrequency.DataValue = dataValue2;
             this.m_tbEndFrequency.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbEndFrequency.IncrementMin = 0;

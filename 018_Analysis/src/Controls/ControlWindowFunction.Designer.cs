@@ -131,7 +131,7 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit5.Metric = Metric.Metric.None;
             dataUnit5.Prefix = Metric.Prefix.Base;
             dataValue3.DenomUnits = dataUnit5;
-            dataValue3.RangeMax = 1D;
+            dataValue3.RangeMax = 1000000000D;
             dataValue3.RangeMin = 0D;
             dataValue3.ShowAllSigDigits = false;
             dataValue3.SignificantDigits = 4;

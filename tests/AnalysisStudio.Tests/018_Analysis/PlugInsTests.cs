@@ -39,6 +39,16 @@ namespace AnalysisStudio.Tests.PlugIns
             throw new ArgumentException(field);
         }
 
+        static object Get(object o, string field)
+        {
+            for (var t = o.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                if (f != null) return f.GetValue(o);
+            }
+            throw new ArgumentException(field);
+        }
+
         static readonly double[] A = { 1, 2, 3, 4, 5, 6, 7, 8 };
         static PlugInData1D Gauss2(int n = 101, double res = 1) =>
             Curve(n, x => 2 * Math.Exp(-Math.Pow((x - 30) / 5, 2)) + Math.Exp(-Math.Pow((x - 70) / 5, 2)), 0, res);
@@ -93,9 +103,39 @@ namespace AnalysisStudio.Tests.PlugIns
             var window = Y(Run(new PlugInGaussianWindow { Omega = 0.25 }, Curve(40, x => 1)));
             Assert.Equal(R(Enumerable.Range(0, 40).Select(i => Math.Exp(-i * i / (2 * 10.0 * 10))).ToArray()), R(window));
 
+            var tukey = Y(Run(new PlugInWindowFunction { WindowStart = 4, WindowWidth = 4, Epsilon = 2 }, Curve(13, x => 1)));
+            Assert.Equal(new[] { 0, 0, 0, 0.5, 1, 1, 1, 1, 1, 0.5, 0, 0, 0 }, R(tukey));
+
             // mirror absorption: the correction peaks at 1240 cm-1 and vanishes from 1300 cm-1
             var mirror = Run(new PlugInCorrectMirrorAbsorption { PolarizationAngle = 45, ScaleFactor = 0.5 }, Curve(11, x => 2, 1200, 0.1));
             Assert.Equal(new[] { 3.0, 2.0 }, new[] { Y(mirror)[4], Y(mirror)[10] });
+        }
+
+        [Fact]
+        public void IRRejects_InterpolateOverPointsBelowThreshold_NaNAtTheEnds()
+        {
+            var spectrum = new PlugInData1DIR(new double[] { 0, 1, 9, 3, 4 }, 0, 1)
+            {
+                background = new PlugInData1DIR.IRBackground { table = new double[] { 1, 1, 0, 1, 1 } },
+                RmsResiduals = new double[] { 0, 1, 0, 1, 1 }, ResidualsUnits = ""
+            };
+            var background = new PlugInBackgroundThreshold();
+            ((Lorvovia.Metric.DataTextBox)Get(background.View, "m_tbThreshold")).Value = 0.5;
+            Assert.Equal(new double[] { 0, 1, 2, 3, 4 }, Y(Run(background, spectrum)));
+            var residual = new PlugInResidualThreshold();
+            ((Lorvovia.Metric.DataTextBox)Get(residual.View, "m_tbThreshold")).Value = 0.5;
+            Assert.Equal(new double[] { double.NaN, 1, 2, 3, 4 }, Y(Run(residual, spectrum)));
+        }
+
+        [Fact]
+        public void Ftir_TurnsAnInterferogramIntoItsSpectrum()
+        {
+            // mirror displacement in um: a 2000 cm-1 line (optical path = 2 x) with its centre burst mid-scan
+            var interferogram = Curve(512, x => Math.Cos(4 * Math.PI * 2000e-4 * (x - 64)) * Math.Exp(-Math.Pow((x - 64) / 20, 2)), 0, 4);
+            interferogram.XUnits = new Lorvovia.Metric.DataUnit(Lorvovia.Metric.Metric.Length, Lorvovia.Metric.Prefix.Micro);
+            var ftir = Run(new PlugInFTIR { StartFrequency = 1000, EndFrequency = 3000 }, interferogram);
+            var spectrum = (PlugInData1D)ftir.Output[0];
+            Assert.InRange(spectrum.XData[Array.IndexOf(spectrum.Data, spectrum.Data.Max())], 1970, 2020);   // bins 19.6 cm-1 apart
         }
 
         [Fact]
