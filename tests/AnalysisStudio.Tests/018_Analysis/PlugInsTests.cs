@@ -86,6 +86,13 @@ namespace AnalysisStudio.Tests.PlugIns
             Assert.Equal(R(quadratic.XData.Skip(2).Take(17).Select(x => 2 * x - 3).ToArray()), R(Y(Run(new PlugInDerivative(), quadratic)).Skip(2).Take(17).ToArray()));
             Assert.Equal(R(new[] { 0.5, 1, 1.5, 2, 2.5 }), R(Y(Run(new PlugInIntegral(), Curve(5, x => 1, 0, 2)))));   // NI: x[-1] = initial
 
+            var deglitch = new PlugInDeglitch();   // with no exclusion cursors on its preview
+            Set(deglitch, "m_plugInForm", new FormPlugInModify1D(deglitch, (ControlParameters)deglitch.View));
+            var spike = Y(Run(deglitch, Curve(21, x => x == 10 ? 10 : 1)));
+            Assert.Equal(Enumerable.Repeat(1.0, 21), R(spike));
+            var gaps = Run(new PlugInDropOut { NumOfPoints = 2 }, new PlugInData1D(new[] { double.NaN, 2, double.NaN, double.NaN, 5, double.NaN, double.NaN, double.NaN, 9 }, 0, 1));
+            Assert.Equal(new[] { 1.0, 2, 3, 4, 5, double.NaN, double.NaN, double.NaN, 9 }, new[] { ((PlugInData1D)gaps.Output[0]).Start }.Concat(Y(gaps)));
+
             var step = Curve(400, x => x < 100 ? 0 : 1); step.SampleRate = 1000;
             var low = Run(new PlugInIIRLowPass { CutoffFrequency = 50 }, step);
             Assert.InRange(Y(low)[101], 0.0, 0.5);
@@ -152,6 +159,9 @@ namespace AnalysisStudio.Tests.PlugIns
             peaks.Controls.Limit = 50;
             peaks.Controls.PeakSelect = PlugInPeakFind.PeakSelect.SmallestY;
             Assert.Equal(new[] { 30.0 }, R(Run(peaks, Gauss2()).PeakLocations, 2));
+
+            Assert.Equal(2, V(Run(new PlugInPeakToPeak(), Gauss2())), 3);
+            Assert.Equal(2, Y(Run(Set(new PlugInIntersect(), "m_x", 30.0), Gauss2()))[0], 3);
 
             var amplitude = new PlugInPeakFindAmplitude();
             amplitude.Controls.RangeMode = PlugInPeakFind.RangeMode.FullRange;
