@@ -146,6 +146,22 @@ namespace AnalysisStudio.Tests.PlugIns
         }
 
         [Fact]
+        public void SnomSpectrum_GivesTheLineAndTheSampleToReferenceRatio()
+        {
+            Func<double, double> burst = x => Math.Cos(4 * Math.PI * 2000e-4 * (x - 64)) * Math.Exp(-Math.Pow((x - 64) / 20, 2));
+            var sample = Curve(512, x => 2 * burst(x), 0, 4, "s");
+            var reference = Curve(512, burst, 0, 4, "r");
+            sample.XUnits = reference.XUnits = new Lorvovia.Metric.DataUnit(Lorvovia.Metric.Metric.Length, Lorvovia.Metric.Prefix.Micro);
+            var snom = new PlugInSnomSpectrum { SampleSignalId = 1, RefSignalId = 2, WavenumberStart = 1000, WavenumberEnd = 3000, CenterBurstLocationInSamples = 256 };
+            snom.MakeOnlyNormalizedOutputVisible();   // as its dialog does when a reference is chosen
+            Run(snom, sample, reference);
+            var magnitude = (PlugInData1D)snom.Output[0];
+            int peak = Array.IndexOf(magnitude.Data, magnitude.Data.Max());
+            Assert.InRange(magnitude.XData[peak], 1960, 2040);   // bins 39 cm-1 apart
+            Assert.Equal(2, ((PlugInData1D)snom.Output[4]).Data[peak], 6);
+        }
+
+        [Fact]
         public void PeakFinders_LocateHeightAndWidthOfPeaks()
         {
             var peaks = new PlugInPeakFind();
