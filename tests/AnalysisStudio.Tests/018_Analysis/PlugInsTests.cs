@@ -162,6 +162,23 @@ namespace AnalysisStudio.Tests.PlugIns
         }
 
         [Fact]
+        public void LineFits_SlopeOverTheSelectedRangeAndValueAtX()
+        {
+            // a line 3x + 1 with one high point mid-range: the end points or the least-squares fit give the slope
+            var line = Curve(11, x => 3 * x + 1 + (x == 5 ? 7 : 0));
+            var slope = new PlugInSlope();
+            var controls = new ControlSlope(line.XUnits, line.YUnits);
+            var form = new FormPlugInView1D(slope, controls);
+            form.Preview.AddSelectRange(new PreviewPlugInData1DSelectRange(2, 8));
+            Set(Set(slope, "m_plugInForm", form), "m_controls", controls);
+            Assert.Equal(new[] { 7.0, 25 }, R(Y(Run(slope, line))));
+            controls.FitPointsToLine = true;
+            Assert.Equal(new[] { 8.0, 26 }, R(Y(Run(slope, line))));
+
+            Assert.Equal(16, Y(Run(Set(new PlugInIntersect(), "m_x", 5.0), Curve(11, x => 3 * x + 1)))[0], 6);
+        }
+
+        [Fact]
         public void PeakFinders_LocateHeightAndWidthOfPeaks()
         {
             var peaks = new PlugInPeakFind();
@@ -177,7 +194,6 @@ namespace AnalysisStudio.Tests.PlugIns
             Assert.Equal(new[] { 30.0 }, R(Run(peaks, Gauss2()).PeakLocations, 2));
 
             Assert.Equal(2, V(Run(new PlugInPeakToPeak(), Gauss2())), 3);
-            Assert.Equal(2, Y(Run(Set(new PlugInIntersect(), "m_x", 30.0), Gauss2()))[0], 3);
 
             var amplitude = new PlugInPeakFindAmplitude();
             amplitude.Controls.RangeMode = PlugInPeakFind.RangeMode.FullRange;
