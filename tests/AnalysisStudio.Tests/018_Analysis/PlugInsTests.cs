@@ -73,6 +73,7 @@ namespace AnalysisStudio.Tests.PlugIns
             Assert.Equal(R(A.Select(v => (v - 1) / 7).ToArray()), R(Y(Run(new PlugInNormalize(), a()))));
             Assert.Equal(R(A.Select(v => v / 3).ToArray()), R(Y(Run(Set(Set(new PlugInNormalizeConverge(), "m_xStart", 2.0), "m_yStart", 1.0), a()))));
             Assert.Equal(A.Select(v => v - 3), Y(Run(new PlugInOffsetConstant { Offset = -3 }, a())));
+            Assert.Equal(A.Select(v => v - 3), Y(Run(Set(new PlugInOffsetConverge(), "m_xStart", 2.0), a())));   // to y = 0 at x = 2
             var cascade = Run(Set(new PlugInOffsetCascade(), "m_stride", 10.0), a(), a());   // starts at x = 0, y = 0
             Assert.Equal(new[] { 0.0, 10.0 }, new[] { Y(cascade, 0)[0], Y(cascade, 1)[0] });
         }
@@ -159,6 +160,16 @@ namespace AnalysisStudio.Tests.PlugIns
             int peak = Array.IndexOf(magnitude.Data, magnitude.Data.Max());
             Assert.InRange(magnitude.XData[peak], 1960, 2040);   // bins 39 cm-1 apart
             Assert.Equal(2, ((PlugInData1D)snom.Output[4]).Data[peak], 6);
+        }
+
+        [Fact]
+        public void Stitching_JoinsOverlappingSpectraWithTheirOffsetRemoved()
+        {
+            var stitch = new PlugInStitching { Input = new PlugInDataCollection { Curve(11, x => x, 0, 1, "a"), Curve(11, x => x + 5, 6, 1, "a") } };   // one signal in two pieces
+            stitch.InitPlugin();
+            stitch.Do();
+            var quilt = (PlugInData1D)stitch.Output.Single();
+            Assert.Equal(Enumerable.Range(0, 17).Select(i => (double)i), R(quilt.Data));
         }
 
         [Fact]
