@@ -186,6 +186,14 @@ namespace AnalysisStudio.Tests.PlugIns
             controls.FitPointsToLine = true;
             Assert.Equal(new[] { 8.0, 26 }, R(Y(Run(slope, line))));
 
+            // onset: where the fits over two ranges of a knee cross, with the two slopes
+            var onset = new PlugInOnset();
+            var onsetForm = new FormPlugInView1D(onset, (ControlParameters)onset.View);
+            onsetForm.Preview.AddSelectRange(new PreviewPlugInData1DSelectRange(0, 4));
+            onsetForm.Preview.AddSelectRange(new PreviewPlugInData1DSelectRange(6, 10));
+            Run(Set(onset, "m_plugInForm", onsetForm), Curve(11, x => x < 5 ? x : 5 + 3 * (x - 5)));
+            Assert.Equal(new[] { 5.0, 5, 1, 3 }, R(((PlugInData1D)Get(onset, "m_curOutput")).Data));
+
             Assert.Equal(16, Y(Run(Set(new PlugInIntersect(), "m_x", 5.0), Curve(11, x => 3 * x + 1)))[0], 6);
         }
 
