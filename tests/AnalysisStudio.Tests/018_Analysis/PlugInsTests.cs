@@ -194,6 +194,13 @@ namespace AnalysisStudio.Tests.PlugIns
             Run(Set(onset, "m_plugInForm", onsetForm), Curve(11, x => x < 5 ? x : 5 + 3 * (x - 5)));
             Assert.Equal(new[] { 5.0, 5, 1, 3 }, R(((PlugInData1D)Get(onset, "m_curOutput")).Data));
 
+            // snap-in: the jump of a force curve between the lines fitted on either side of its steepest point
+            var snapIn = Set(new PlugInSnapIn(), "ProcessParameterUpdates", false);   // no dialog to refresh
+            snapIn.ExclusionWidth = 2;
+            snapIn.FitWidth = 4;
+            Run(snapIn, Curve(21, x => 0.5 * x - (x >= 10 ? 4 : 0)));
+            Assert.Equal(4, snapIn.Average, 6);
+
             Assert.Equal(16, Y(Run(Set(new PlugInIntersect(), "m_x", 5.0), Curve(11, x => 3 * x + 1)))[0], 6);
         }
 
