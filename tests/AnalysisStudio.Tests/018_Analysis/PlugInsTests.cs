@@ -277,6 +277,12 @@ namespace AnalysisStudio.Tests.PlugIns
             var copy = loaded.Duplicate();
             Assert.Equal(new[] { 0.15, 30 }, new[] { ((PlugInGaussianWindow)copy.PlugIns[0]).Omega, ((PlugInGaussianPeakFind)copy.PlugIns[2]).SearchLocation });
             Assert.Equal(32.3, ((PlugInDataValue)copy.Do(new PlugInDataCollection { ring })[0]).Value, 1);
+
+            // the pieces of the amplitude and resonance chains
+            var cut = Run(new PlugInCutSegment { Location = 10, Width = 4 }, Curve(20, x => x));
+            Assert.Equal(new[] { 8.0, 8, 9, 10, 11 }, new[] { ((PlugInData1D)cut.Output[0]).Start }.Concat(Y(cut)));
+            Assert.Equal(Math.Sqrt(12.5), V(Run(new PlugInRMSAmplitude(), new PlugInData1D(new[] { 3.0, 4 }))), 9);
+            Assert.Equal(5, V(Run(new PlugInGaussianPeakFindAmplitude { SearchLocation = 20, SearchWidth = 10 }, Curve(41, x => 5 * Math.Exp(-Math.Pow(x - 20.3, 2) / 18)))), 6);
         }
     }
 }
