@@ -16,7 +16,7 @@ public enum SteeringSet { M13M14, M20M30, MOVETIP, OAPXY, OAPXY2 }
 public enum Z_DRIVE { TIP, SAMPLE }
 public enum TAPPING_ROUTE { TIP, SAMPLE }
 public enum DGMODE { DEFAULT, ON, OFF }
-public enum LaserPulse { External, Trig2, Dac5, EXTERNAL_PULSE = External }
+public enum LaserPulse { External, Trig2, Dac5, None, EXTERNAL_PULSE = External, UNCONFIGURED = None, BufferedTtlPulse = Trig2 }
 public enum AC_DRIVE { DISABLED, HSDAC1, HSDAC2 }
 
 
