@@ -85,7 +85,9 @@ namespace Lorvovia.Ir6455Usb
 		DeflectionFft = DEFLECTION, DeflectionPsd = DEFLECTION_FFT, LateralPsd = FRICTION, PowerPsd = LASERPOWER,
 		Channel0 = DEFLECTION, Ch0CH = DEFLECTION, FFT = DEFLECTION_FFT, Chan1 = DEFLECTION_FFT, Ch1CH = DEFLECTION_FFT,
 		Ch3CH = LASERPOWER, CHAN_03 = LASERPOWER, PowerMeter = LASERPOWER, POWER_METER = LASERPOWER, IR_Monitor = LASERPOWER,
-		IRREF = DEFLECTION, HSTransmission = LASERPOWER
+		IRREF = DEFLECTION, HSTransmission = LASERPOWER,
+		Tip = DEFLECTION, IRC1 = DEFLECTION, DetectorChanA = DEFLECTION, B = DEFLECTION,
+		Sample = LASERPOWER, DetsigChannel0 = LASERPOWER, ReferenceDifferential = LASERPOWER, A = LASERPOWER, A_MINUS_B = LASERPOWER, LockinChannel3 = LASERPOWER
 	}
 
 	public enum EngageStatus
@@ -429,7 +431,7 @@ namespace Lorvovia.Ir6455Usb
 		SWITCH2,
 		OPTO1,
 		OPTO2,
-		Limit1 = SWITCH1, Limit2 = SWITCH2, Opto = OPTO1,
+		Limit1 = SWITCH1, Limit2 = SWITCH2, Opto = OPTO1, Positive = SWITCH1,
 		HOME = OPTO1
 	}
 

@@ -107,7 +107,9 @@ namespace Lorvovia.IRLaserCtrl
             /// </summary>
             TIP = 1,
             Tip = TIP, Cantilever = TIP, Deflect = TIP, METER = POWERMETER, Meter = POWERMETER, IR_POWER = POWERMETER, IRDetector = POWERMETER,
-            Direct = POWERMETER, BL = POWERMETER, NIR = TIP
+            Direct = POWERMETER, BL = POWERMETER, NIR = TIP,
+            Sample = TIP, Normal = TIP, Nominal = TIP,
+            Surface = POWERMETER, Hole = POWERMETER, Mirror = POWERMETER, Through = POWERMETER, Inside = POWERMETER, BeamB = POWERMETER, BeamSplitter = POWERMETER, OAPZ = POWERMETER
         }
 
         /// <summary>

@@ -621,6 +621,15 @@ namespace AnalysisStudio.NanoIR
         }
 
         /// <summary>
+        /// The cancel tests under the name some pieces call them by.
+        /// </summary>
+        private static class ProcessManager
+        {
+            public static bool IsCanceled(IEnumerable<WaitHandle> cxEvents, int millisecondsTimeout = 0) { return ManagerRealTimeNanoIR.IsCanceled(cxEvents, millisecondsTimeout); }
+            public static bool IsCanceled(IEnumerable<WaitHandle> cxEvents, TimeSpan timeout) { return ManagerRealTimeNanoIR.IsCanceled(cxEvents, timeout); }
+        }
+
+        /// <summary>
         /// Checks that the lockin channels are locked to a reference.
         /// If not, it alerts the user and prompts to continue waiting.
         /// Returns true if canceled or the reference is locked.

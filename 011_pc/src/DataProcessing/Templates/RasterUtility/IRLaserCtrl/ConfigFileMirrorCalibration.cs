@@ -14,7 +14,8 @@ namespace Lorvovia.IRLaserCtrl
             NUM_COLUMNS,
             M13Tip = M13TIP, M14Tip = M14TIP, M13TipACDCMotorSetting = M13TIP, M14TipACDCMotorSetting = M14TIP,
             M13ElectroOptic = M13METER, M14ElectroOptic = M14METER, M13MeterMotorSetting = M13METER, M14MeterMotorSetting = M14METER,
-            M20ACDCMotorSetting = M20, M30ACDCMotorSetting = M30, MREFxMotorSetting = MREFX, MREFyMotorSetting = MREFY
+            M20ACDCMotorSetting = M20, M30ACDCMotorSetting = M30, MREFxMotorSetting = MREFX, MREFyMotorSetting = MREFY,
+            t3VnomM13 = M13TIP, t3VnomM14 = M14TIP, t3VOffSetM13 = M13METER, t3VOffSetM14 = M14METER, t3VnomM20 = M20, t3VnomM30 = M30
         };
 
         public double GetSafeTableValue(int m, int n)
