@@ -194,7 +194,7 @@ namespace Lorvovia.Config
         public abstract LaserStatus Status { get; }
 
         public abstract void Start(WaitHandle cxEvent, Action<object, LaserStatus, Exception> callback);
-        public abstract void Stop(WaitHandle cxEvent, Action<object, Exception> callback);
+        public abstract void Stop(WaitHandle cxEvent = null, Action<object, Exception> callback = null);
     }
 
     [Serializable]

@@ -371,7 +371,7 @@ namespace AnalysisStudio.NanoIR
 								waveform.WaitStopped(TimeSpan.FromSeconds(6.0), cxEvent);
 								if (waveform.ExerciseEnable)
 								{
-									waveform.Exercise(1u, cxEvent);
+									waveform.Exercise(1, cxEvent);
 									waveform.WaitStopped(TimeSpan.FromSeconds(6.0), cxEvent);
 								}
 								waveform.StopWaveform();
@@ -460,7 +460,7 @@ namespace AnalysisStudio.NanoIR
 							waveform.WaitStopped(TimeSpan.FromSeconds(6.0), cxEvent);
 							if (waveform.ExerciseEnable)
 							{
-								waveform.Exercise(1u, cxEvent);
+								waveform.Exercise(1, cxEvent);
 								waveform.WaitStopped(TimeSpan.FromSeconds(6.0), cxEvent);
 							}
 							waveform.StopWaveform();

@@ -256,7 +256,7 @@ namespace AnalysisStudio.NanoIR {
                 } else {
 
                     Program.WriteDebugToLog("RetunePulseRate: IR6455.hiResTriggerSweepResult", "RetunePulseRate", "C:\\Builds\\Jenkins\\workspace\\AnalysisStudio_317_Release\\src\\pc\\apps\\AnalysisStudio\\NanoIR\\ManagerRealTimeNanoIR.cs", 1703);
-                    IR6455.hiResTriggerSweepResult(ref pulseRateHz, ref outData);
+                    IR6455.hiResTriggerSweepResult(out pulseRateHz, out outData);
                     Program.WriteDebugToLog("RetunePulseRate: IR6455.hiResTriggerSweepResult complete", "RetunePulseRate", "C:\\Builds\\Jenkins\\workspace\\AnalysisStudio_317_Release\\src\\pc\\apps\\AnalysisStudio\\NanoIR\\ManagerRealTimeNanoIR.cs", 1705);
 
                     this.LastAutoPulseTune = DateTime.Now;

@@ -142,7 +142,7 @@ namespace AnalysisStudio.Mirage
                 Settings.RegistryRestoreState();
                 UpdateSpectraResolutionParameters();
                 UpdatePulseParameters(IRPulseParameters);
-                UpdateWavenumber(optimize: false, irPulseWidthChanged: rtDirector.NanoIR.IsMirage);
+                UpdateWavenumber(forceUpdate: false, overrideAcqMode: rtDirector.NanoIR.IsMirage);
 
                 stripChart.DisplaySpan = TimeSpan.FromSeconds(tbTimeSpan.Value);
             }
@@ -188,7 +188,7 @@ namespace AnalysisStudio.Mirage
             try
             {
                 if (rtDirector.NanoIR.IsMirage)
-                    UpdateWavenumber(optimize: true, irPulseWidthChanged: false);
+                    UpdateWavenumber(forceUpdate: true, overrideAcqMode: false);
                 else
                     StopIR(ex =>
                     {

@@ -131,7 +131,7 @@ namespace AnalysisStudio.NanoIR
                 try
                 {
                     var sampleRate = (Lorvovia.Config.ConfigFile<Lorvovia.Config.ConfigFileNanoIR>.Config.Background ?? new Lorvovia.Config.ConfigFileNanoIR.BackgroundSettings()).sampleRate;
-                    sampleRate = sampleRate.ConvertValue(Prefix.kilo);
+                    var sampleRateKHz = sampleRate.ConvertValue(Prefix.kilo);
                 }
                 catch (Exception ex)
                 {

@@ -53,7 +53,7 @@ namespace AnalysisStudio.NanoIR
 			{
 				IRLaser.GetParameterLimits(Parameter.PulseRate, out rateMin, out rateMax);
 				IRLaser.GetParameterLimits(Parameter.DutyCycle, out dutyMin, out dutyMax);
-				IRLaser.GetParameterLimits(Parameter.PulseWidth, ref widthMin, ref widthMax, ref granularityPulseWidth);
+				IRLaser.GetParameterLimits(Parameter.PulseWidth, out widthMin, out widthMax, out granularityPulseWidth);
 				switch(GetPulseWidthSource())
 				{
 					case PulseWidthSource.IR6455: granularityPulseWidth = 20.0; break;
@@ -312,7 +312,7 @@ namespace AnalysisStudio.NanoIR
 		/// </summary>
 		/// <returns>An array of samples (returns null if canceled).</returns>
 		/// <exception cref="Exception">Something bad happened!</exception>
-		public double[] AcquireLaserPower(IRBeamConfiguration config, Lorvovia.IRLaserCtrl.IRLaserCtrl.FocusLocation target, WaitHandle cxEvent, TimeSpan acqDelay, Action<double[], Exception> callback)
+		public double[] AcquireLaserPower(IRBeamConfiguration config, Lorvovia.IRLaserCtrl.IRLaserCtrl.FocusLocation target, WaitHandle cxEvent, TimeSpan acqDelay, Action<double[], Exception> callback = null)
 		{
 			try
 			{

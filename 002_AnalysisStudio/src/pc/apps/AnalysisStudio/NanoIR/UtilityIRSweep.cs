@@ -282,7 +282,7 @@ namespace AnalysisStudio.NanoIR
                                                                                 {
                                                                                     try
                                                                                     {
-                                                                                        int mcurr = m_rtManagerActuators.ConvertRP_DegToMicrosteps(degrees);
+                                                                                        int mcurr = (int)m_rtManagerActuators.ConvertRP_DegToMicrosteps(degrees);
                                                                                         m_rtManagerNanoIR.IR6455.motorMoveAbsolute(((Actuators.IR6455RotaryPolarizer) m_rtManagerActuators.RotaryPolarizer.Configuration).AxisId, mcurr, ConfigFile<ConfigFileIR6455>.Config.BeamPathAntiBacklashEnabled);
                                                                                     }
                                                                                     catch (Exception ex)
