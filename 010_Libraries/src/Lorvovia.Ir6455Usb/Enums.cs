@@ -37,7 +37,7 @@ namespace Lorvovia.Ir6455Usb
 	public enum AnalogAmplitude
 	{
 		AFMIR = 1,
-		ANALOG_AMP_OUT_1 = AFMIR
+		ANALOG_AMP_OUT_1 = AFMIR, Trig2DAC_AZ_AC_Amplitude = AFMIR
 	}
 
 	public enum BoxcarReArm

@@ -591,7 +591,7 @@ namespace AnalysisStudio.NanoIR
         private void Calibrate()
         {
             scanCompleteEvent.Reset();
-            ThreadPool.QueueUserWorkItem(new WaitCallback(CalibrateWorker));
+            ThreadPool.QueueUserWorkItem(new WaitCallback(CalibrateThread));
         }
     }
 }

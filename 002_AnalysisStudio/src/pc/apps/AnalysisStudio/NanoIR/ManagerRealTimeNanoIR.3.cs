@@ -415,6 +415,7 @@ namespace AnalysisStudio.NanoIR
 
         private bool MirageHyperspectral_Enabled { get { return IsMirage && IRLaser is ILaserSweepable2; } }
         private bool MirageHyperspectral_IsAcquiring { get { return !acqComplete.WaitOne(0); } }
+        private int MirageHyperspectral_CurrentScan { get { return ((Hyperspectral.IHyperProvider)this).CurrentScan; } }
         #endregion
 
     }

@@ -527,6 +527,18 @@ namespace AnalysisStudio.NanoIR
             m_dirty = true;
         }
 
+        /// <summary>
+        /// Orders polarizer keys by the polarization, then the attenuation they stand for.
+        /// </summary>
+        private int CompareScale(string a, string b)
+        {
+            double polA = 0, attA = 0, polB = 0, attB = 0;
+            m_rtmNanoIR.IRLaser.LaserCtrl.KeyToPolarizerValues(a, ref polA, ref attA);
+            m_rtmNanoIR.IRLaser.LaserCtrl.KeyToPolarizerValues(b, ref polB, ref attB);
+            int cmp = polA.CompareTo(polB);
+            return (cmp != 0) ? cmp : attA.CompareTo(attB);
+        }
+
         private void m_polarizationMenu_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
             m_polarizationMenu.Items.Clear();

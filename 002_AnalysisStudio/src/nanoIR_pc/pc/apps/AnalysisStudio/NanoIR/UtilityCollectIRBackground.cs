@@ -265,7 +265,7 @@ namespace AnalysisStudio.NanoIR
 
             if (UseLockin)
             {
-                yAxis1.Caption = LockinChannel.GetLabel(isAttenuated: true);
+                yAxis1.Caption = LockinChannel.GetLabel(true);
             }
             else
             {
