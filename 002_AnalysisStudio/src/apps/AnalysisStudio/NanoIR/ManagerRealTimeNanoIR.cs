@@ -78,7 +78,7 @@ namespace AnalysisStudio.NanoIR
                         }
                     }
 
-                    Dictionary<ILaserStage, SweepSpecifier> sweepsByStage = ManagerRealTimeNanoIR.BuildSweepsByStages(this.IRLaser, fSweepStart, fInterval, nPoints);
+                    Dictionary<ILaserStage, SweepSpecifier> sweepsByStage = this.BuildSweepsByStages(this.IRLaser, fSweepStart, fInterval, nPoints);
                     int totalMeasures = sweepsByStage.Sum(kvp => kvp.Value.numPoints);
 
                     // Setup and start hardware ...
@@ -136,7 +136,7 @@ namespace AnalysisStudio.NanoIR
                         stageReadyCallback = null;
                     }
 
-                    SweepSpecifier[] sweepOrder = sweepsByStage.Values.OrderBy(obj => obj.stage.WavenumberMax).ToArray();
+                    SweepSpecifier[] sweepOrder = sweepsByStage.Values.OrderBy(obj => obj.stage.WavenumberRange.Max).ToArray();
                     //- Let sweepers move to their initial position first
                     beamSteer(fSweepStart, sweepOrder.First().stage, true);
 
