@@ -80,13 +80,18 @@ namespace AnalysisStudio.NanoIR
             get { return _selectedSteeringSet; }
             set
             {
-                if (value != null && optimizeControl != null)
-                {
-                    m_availableZoom = optimizeControl.GetRangeArrayUm(value, NumZooms, PointsPerLine);
-                    ZoomSlider.Maximum = m_availableZoom.Length - 1;
-                }
                 this.SetField(ref _selectedSteeringSet, value);
+                UpdateAvailableZoom();
             }
+        }
+
+        /// <summary>The scan range of each zoom step, from the steering set and the points per line.</summary>
+        private void UpdateAvailableZoom()
+        {
+            if (SelectedSteeringSet == null || optimizeControl == null)
+                return;
+            m_availableZoom = optimizeControl.GetRangeArrayUm(SelectedSteeringSet, NumZooms, PointsPerLine);
+            ZoomSlider.Maximum = m_availableZoom.Length - 1;
         }
 
         public ObservableCollection<PaletteListView> PaletteCollection { get; } = new ObservableCollection<PaletteListView>();
@@ -110,6 +115,7 @@ namespace AnalysisStudio.NanoIR
             {
                 this.SetField(ref _pointsPerLine, value);
                 ProgressBar.Maximum = value * value;
+                UpdateAvailableZoom();
             }
         }
 
