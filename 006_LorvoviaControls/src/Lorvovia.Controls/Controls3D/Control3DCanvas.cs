@@ -164,8 +164,19 @@ namespace Lorvovia.Controls
             m_colorCenter = Center(m_colors, false);
             BuildSurface();
             ChangeColor();
-            if (m_dimensions == Dimensions.THREED)
+            if (m_dimensions == Dimensions.THREED && !ShouldLeaveCamera)
                 ResetCameraPosition();
+        }
+
+        /// <summary>When set, new data keeps the current camera instead of resetting it.</summary>
+        public bool ShouldLeaveCamera { get; set; }
+
+        /// <summary>The canvas as it is drawn now.</summary>
+        public BitmapSource ExportImage()
+        {
+            var bitmap = new RenderTargetBitmap(Math.Max(1, (int)ActualWidth), Math.Max(1, (int)ActualHeight), 96, 96, PixelFormats.Pbgra32);
+            bitmap.Render(this);
+            return bitmap;
         }
 
         /// <summary>Centres the flat view on (x, y); the colours centre on the mean of the data, zero samples (not scanned) counted or not.</summary>
