@@ -44,7 +44,7 @@ namespace AnalysisStudio
                     m_cbRawDataOnly.Enabled = srcDocIR.CanExportRawData();
                 }
 
-                if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral)
+                if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral3)
                 {
                     m_cbColumnHeaders.Checked = false;
                     m_cbColumnHeaders.Enabled = false;

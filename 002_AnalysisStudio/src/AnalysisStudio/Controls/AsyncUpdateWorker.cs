@@ -21,13 +21,15 @@ namespace AnalysisStudio.Controls
         /// </summary>
         /// <param name="updateMethod">Method to execute in the update thread.</param>
         /// <param name="name">Name of the update thread.</param>
-        public AsyncUpdateWorker(Action updateMethod, string name = null)
+        /// <param name="priority">Priority of the update thread.</param>
+        public AsyncUpdateWorker(Action updateMethod, string name = null, ThreadPriority priority = ThreadPriority.Normal)
         {
             this.updateMethod = updateMethod;
 
             InitUpdateThread();
             if (name != null)
                 updateThread.Name = name;
+            updateThread.Priority = priority;
         }
         #endregion // Constructors
 

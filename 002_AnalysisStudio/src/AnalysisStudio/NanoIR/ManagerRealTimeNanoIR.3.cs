@@ -168,7 +168,7 @@ namespace AnalysisStudio.NanoIR
 
                             //Pre rings acq
                             nanoIRProvider.Start(acqChannels, nPreRings, timeConstSec, delaySec, AcqTrigger.None, 1, 0, 1);
-                            while ((DAQAcqState.Acquiring >= nanoIRProvider.State) && (0 == nanoIRProvider.CurrentLineNumber) && !IsCanceled(cxEvents, TimeSpan.FromMilliseconds(50)))
+                            while ((AcqState.RUNNING >= nanoIRProvider.State) && (0 == nanoIRProvider.CurrentLineNumber) && !IsCanceled(cxEvents, TimeSpan.FromMilliseconds(50)))
                             { ; }
                             if (IsCanceled(cxEvents, 0))
                             {

@@ -480,7 +480,7 @@ namespace AnalysisStudio.NanoIR
             try
             {
                 m_btnStartLaser.Enabled = false;
-                if (RTDir.ScanState.Scanning == rtDirector.AFM.ScanState)
+                if (rtDirector.AFM.IsScanning)
                 {
                     rtDirector.AFM.ScanStop();
                 }

@@ -263,7 +263,7 @@ namespace AnalysisStudio.NanoIR
 
                 m_curPt = 0;
                 m_rtDirector.NanoIR.IRFocusLaser = true;
-                m_rtDirector.NanoIR.IR6455.setMode((Lorvovia.Ir6455Usb.Mode)global::AnalysisStudio.NanoIR.mode.Laserfocus);
+                m_rtDirector.NanoIR.IR6455.setMode(Lorvovia.Ir6455Usb.Mode.CoAverage);
                 m_rtDirector.NanoIR.IRStartLaser(TimeSpan.FromMinutes(3), cxEvent);
 
                 if (CancelWasPressed) return;

@@ -324,7 +324,7 @@ namespace AnalysisStudio.NanoIR
             nanoIRProv.Start(acqChannels, nBaselineSamples, timeConstSec, delaySec, AcqTrigger.None, 1, 0, 1);
             do
             {
-            } while (HardwareState.Acquiring >= nanoIRProv.State && 0 == nanoIRProv.CurrentLineNumber && !IsCanceled(cxEvent, TimeSpan.FromMilliseconds(50)));
+            } while (AcqState.RUNNING >= nanoIRProv.State && 0 == nanoIRProv.CurrentLineNumber && !IsCanceled(cxEvent, TimeSpan.FromMilliseconds(50)));
             //Export the baseline samples.
             if (IsCanceled(cxEvent, TimeSpan.Zero)) { return; }
             LineInfo lineInfo = nanoIRProv.GetLineInfo(0);
