@@ -39,6 +39,15 @@ namespace AnalysisStudio.NanoIR {
             public static double CalcPulseWidthNsec(double pulseRate_kHz, double dutyCycle_Percent) {
                 return (dutyCycle_Percent * 1e4 / pulseRate_kHz);
             }
+
+            /// <summary>
+            /// The pulse parameters as a JSON object, for the debug log.
+            /// </summary>
+            public string ToJSON() {
+                return string.Format(System.Globalization.CultureInfo.InvariantCulture,
+                    "{{\"PulseRate_kHz\":{0},\"PulseWidth_ns\":{1},\"DutyCycle_Percent\":{2},\"DutyCyclePrimacy\":{3}}}",
+                    PulseRate_kHz, PulseWidth_ns, DutyCycle_Percent, DutyCyclePrimacy ? "true" : "false");
+            }
         }
 
         class SweepSpecifier {

@@ -676,7 +676,7 @@ namespace AnalysisStudio.NanoIR
                     }
                     catch (Exception ex)
                     {
-                        Lorvovia.Logger.LogException(ex);
+                        Lorvovia.Logger.Logger.Instance.LogError(ex);
                         Program.WriteDebugToLog("    ManagerInstrument.UpdatePulseParameters: " + ex.Message);
                     }
 
@@ -693,7 +693,7 @@ namespace AnalysisStudio.NanoIR
                 }
                 catch (Exception ex)
                 {
-                    Logger.LogException(ex);
+                    Logger.Logger.Instance.LogError(ex);
 
                     if (!cxEvent.WaitOne(0)) // don't bother showing errors since we're stopping anyway
                     {
@@ -702,7 +702,7 @@ namespace AnalysisStudio.NanoIR
                         else CurrentOperationText = "Error. " + ex.Message;
 
                         if (callback != null) callback.Invoke(prevPP, ex);
-                        else InvokeDelegate(actions.ShowMessage, null, null, CurrentOperationText);
+                        else Program.ShowErrorMessage(CurrentOperationText);
                     }
                 }
             };
