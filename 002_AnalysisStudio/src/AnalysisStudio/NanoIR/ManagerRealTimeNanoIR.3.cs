@@ -357,7 +357,7 @@ namespace AnalysisStudio.NanoIR
                                             }
 
                                             double wnNow = beamSteerSweepSpec.wnStart + beamSteerSweepSpec.wnIncrement * (pointsDispatched - beamSteerSweepSpec.firstPointIndex);
-                                            ILaserStage stage = IRLaser.StageByWavenumber(wnNow);
+                                            ILaserStage stage = IRLaser.GetStage(wnNow);
 
                                             bool skipReposition = false;
                                             if (ILaserStage.Day0 == stage)

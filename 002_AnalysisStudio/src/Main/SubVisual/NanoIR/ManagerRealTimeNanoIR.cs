@@ -195,7 +195,7 @@ namespace AnalysisStudio.NanoIR
                     if (stage.Equals(specifiers.stage)) { specifiers.numPoints++; }
                     else
                     {
-                        specifiers = new SweepSpecifier(stage, stageWn, incrWn, 1);
+                        specifiers = new SweepSpecifier(stage, stageWn, incrWn, 1) { firstPointIndex = (uint)n };
                         sweepSpecifiers.Add(specifiers.stage, specifiers);
                     }
                 }

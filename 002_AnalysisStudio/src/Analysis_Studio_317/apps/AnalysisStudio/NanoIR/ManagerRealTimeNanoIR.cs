@@ -55,6 +55,9 @@ namespace AnalysisStudio.NanoIR {
             public float wnStart;
             public float wnInterval;
             public int numPoints;
+            public uint firstPointIndex; // index of the sweep's first point within the whole acquisition
+
+            public float wnIncrement { get { return wnInterval; } }
 
             public SweepSpecifier(ILaserStage stage, float wnStart, float wnInterval, int numPoints) {
                 this.stage = stage;
