@@ -698,7 +698,7 @@ namespace AnalysisStudio.NanoIR
                     if (!cxEvent.WaitOne(0)) // don't bother showing errors since we're stopping anyway
                     {
                         OperationStatus = Lorvovia.WorkStatus.Failed;
-                        if (ex is AnalysisStudio.Exceptions.ExceptionRepeat) CurrentOperationText = ex.Message;
+                        if (ex is ExceptionRepeat) CurrentOperationText = ex.Message;
                         else CurrentOperationText = "Error. " + ex.Message;
 
                         if (callback != null) callback.Invoke(prevPP, ex);

@@ -1,6 +1,6 @@
 using System;
 
-namespace AnalysisStudio.Exceptions
+namespace AnalysisStudio.NanoIR
 {
     /// <summary>
     /// An error whose message already says all the user needs (shown as it is, without an "Error." prefix).
