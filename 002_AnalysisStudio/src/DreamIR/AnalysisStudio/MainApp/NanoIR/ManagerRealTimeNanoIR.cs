@@ -636,10 +636,8 @@ namespace AnalysisStudio.NanoIR
             {
                 setLaserPP(prevPP, toSetPP);
 
-                HPanel.InvokeIfRequired(hPanel =>
-                {
-                    hPanel.UpdatePulseParameters();
-                });
+                // the panels show the pulse rate set
+                IRLaserPulseRateChanged?.Invoke(PulseRate);
 
                 // only waste CPU printing this junk when we care
                 if (Program.DebugMode)
