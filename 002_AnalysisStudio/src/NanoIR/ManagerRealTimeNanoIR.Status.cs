@@ -11,5 +11,14 @@ namespace AnalysisStudio.NanoIR
         /// How the last operation ended.
         /// </summary>
         public Lorvovia.WorkStatus OperationStatus { get; private set; }
+
+        /// <summary>
+        /// Holds the laser's sweep at a stage change until the beam path is ready for the stage:
+        /// the wait handle is signalled once the beam is steered for it (or the sweep is canceled).
+        /// </summary>
+        private void IRLaserStageIsReadyForStep(Lorvovia.IRLaserCtrl.ILaserStage stage, System.Threading.WaitHandle waitHandle)
+        {
+            waitHandle.WaitOne();
+        }
     }
 }
