@@ -1957,7 +1957,7 @@ namespace AnalysisStudio.AFM
                         double newY = (tempX * Math.Sin(radAngle) + tempY * Math.Cos(radAngle)) + m_yOffset;
 
                         // If it is a scope mode, set x to max, else remain unchanged
-                        if (this.m_rtManager.ScanState == Lorvovia.Ir6455Usb.ScannerState.Scope)
+                        if (this.m_rtManager.ScanState == ScannerState.Scope)
                         {
                             m_image.MoveMarker(
                                 this.m_afmTipMarker,

@@ -70,6 +70,7 @@ namespace AnalysisStudio.AFM
         SCANNER_SUSPENDED,
         SCANNER_ERROR,
         SCANNER_FIFOFULL,
+        Scope,      // scope mode: the scanner repeats one line
     }
 
     public delegate void ScanResetHandler();
