@@ -85,7 +85,7 @@ namespace Lorvovia.Ir6455Usb
 		DeflectionFft = DEFLECTION, DeflectionPsd = DEFLECTION_FFT, LateralPsd = FRICTION, PowerPsd = LASERPOWER,
 		Channel0 = DEFLECTION, Ch0CH = DEFLECTION, FFT = DEFLECTION_FFT, Chan1 = DEFLECTION_FFT, Ch1CH = DEFLECTION_FFT,
 		Ch3CH = LASERPOWER, CHAN_03 = LASERPOWER, PowerMeter = LASERPOWER, POWER_METER = LASERPOWER, IR_Monitor = LASERPOWER,
-		HSTransmission = LASERPOWER
+		IRREF = DEFLECTION, HSTransmission = LASERPOWER
 	}
 
 	public enum EngageStatus
@@ -103,7 +103,6 @@ namespace Lorvovia.Ir6455Usb
 		Rectangle,
 		HalfGaussian,
 		Gaussian,
-		Hanning,
 		RECTANGLE = Rectangle, HALF_GAUSSIAN = HalfGaussian, GAUSSIAN = Gaussian
 	}
 
@@ -403,7 +402,7 @@ namespace Lorvovia.Ir6455Usb
 		SUSPEND,
 		KPFM,
 		REFBLK,
-		NO_INTERLEAVE = NONE, SURFACE_SENSE = LIFT, CHANNEL_DAC = CHANNEL, REFBLK2 = KPFM
+		SURFACE_SENSE = LIFT, CHANNEL_DAC = CHANNEL, REFBLK2 = KPFM
 	}
 
 	public enum LOCKIN
@@ -449,9 +448,8 @@ namespace Lorvovia.Ir6455Usb
 		THERMALTUNE,
 		NUDMA,
 		HSACQ,
-		AFMMode = AFMONLY, Off = AFMONLY, NanoIR = NANOIR, Pulsed = NANOIR, CoAverage = NANOIR, Coavg = NANOIR,
-		ThermalTune = THERMALTUNE, ContactResonance = NUDMA, NanoIRHS = HSACQ, ContnousSampling = HSACQ,
-		Scan = NANOIR
+		AFMMode = AFMONLY, Off = AFMONLY, NanoIR = NANOIR, Pulsed = NANOIR, CoAverage = NANOIR, Coavg = NANOIR, Scan = NANOIR, Stamp = NANOIR,
+		ThermalTune = THERMALTUNE, ContactResonance = NUDMA, NanoIRHS = HSACQ, ContnousSampling = HSACQ
 	}
 
 	public enum Motor
@@ -534,8 +532,7 @@ namespace Lorvovia.Ir6455Usb
 		ForceCurve = 2,
 		DataAcq = 4,
 		EndOfFrame = 8,
-		SYNC_TRACE_END_OF_LINE = ScanLine, SYNC_TRIG_SWEEP_START = ForceCurve, SYNC_DATA_ACQUIRE = DataAcq, SYNC_TRACE_END_OF_FRAME = EndOfFrame, TTL2 = ForceCurve, TTL3 = DataAcq,
-		EMPS_TTL0 = EndOfFrame, EMPS_TTL1 = ScanLine
+		SYNC_TRACE_END_OF_LINE = ScanLine, SYNC_TRIG_SWEEP_START = ForceCurve, SYNC_DATA_ACQUIRE = DataAcq, SYNC_TRACE_END_OF_FRAME = EndOfFrame, TTL2 = ForceCurve, TTL3 = DataAcq, EMPS_TTL0 = EndOfFrame, EMPS_TTL1 = ScanLine
 	}
 
 	public enum TC
@@ -591,6 +588,7 @@ namespace Lorvovia.Ir6455Usb
 		TTL2,
 		TTL3,
 		TTL4,
+		None,	// no source: the trigger is off
 		TSORCE_SOFT = Soft, TSORCE_TTL0 = TTL0, TSORCE_TTL1 = TTL1, TSORCE_TTL2 = TTL2, TSORCE_TTL3 = TTL3, TSORCE_TTL4 = TTL4
 	}
 
