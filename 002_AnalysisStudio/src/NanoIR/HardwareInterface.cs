@@ -139,6 +139,12 @@ namespace AnalysisStudio.NanoIR
             }
         }
 
+        bool INanoIRProviderLS.IsInstrumentPaused
+        {
+            get { return m_providers.Any(prov => prov.IsInstrumentPaused); }
+            set { foreach (INanoIRProviderLS prov in m_providers) prov.IsInstrumentPaused = value; }
+        }
+
         uint INanoIRProviderLS.CurrentLineNumber
         {
             get

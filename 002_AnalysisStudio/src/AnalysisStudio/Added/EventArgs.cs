@@ -38,7 +38,6 @@ namespace AnalysisStudio.NanoIR
 
     public interface INanoIRProvider : INanoIRProviderLS, INanoIRProviderHS
     {
-        bool IsInstrumentPaused { get; }
     }
 }
 

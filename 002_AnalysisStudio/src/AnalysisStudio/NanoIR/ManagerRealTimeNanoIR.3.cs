@@ -272,7 +272,7 @@ namespace AnalysisStudio.NanoIR
                                 stageSweeps,
                                 irPower,
                                 rxDataPacketCallback/*retrieved data callback*/
-                                );
+                                ) { Provider = nanoIRProvider, Channels = acqChannels, CAFMScalar = rtDirector.AFM.CAFMSampleScalar };
 
                             uint irNumAcqPoints = Convert.ToUInt32(iterations * stageSweeps.Sum(obj => obj.numPoints));
                             uint irAcqPointsRetrieved = 0;
@@ -360,7 +360,7 @@ namespace AnalysisStudio.NanoIR
                                             ILaserStage stage = IRLaser.GetStage(wnNow);
 
                                             bool skipReposition = false;
-                                            if (ILaserStage.Day0 == stage)
+                                            if (null == stage) /* no active stage holds the wavenumber */
                                             {
                                                 /* Will wait for beam optics to 'settle' */
                                                 nanoIRProvider.IsInstrumentPaused = true;

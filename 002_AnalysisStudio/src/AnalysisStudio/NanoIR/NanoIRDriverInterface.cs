@@ -215,6 +215,7 @@ namespace AnalysisStudio.NanoIR
         uint CurrentLineNumber { get; }
         LineInfo GetLineInfo(uint lineNumber);
         double[] GetData(DataChannel acqChannel, uint offset, uint count);
+        bool IsInstrumentPaused { get; set; }
     }
 
     public interface INanoIRProviderBase

@@ -24,6 +24,9 @@ namespace AnalysisStudio.SNOM
         private int prevAcqPointsNumRepeatNum;
         #endregion /*Private Variables*/
 
+        /// <summary>Set by the acquisition while the beam optics settle between laser stages</summary>
+        public bool IsInstrumentPaused { get; set; }
+
         /// <summary>
         /// Constructor
         /// </summary>

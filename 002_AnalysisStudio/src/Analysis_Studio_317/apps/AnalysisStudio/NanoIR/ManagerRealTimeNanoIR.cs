@@ -50,7 +50,7 @@ namespace AnalysisStudio.NanoIR {
             }
         }
 
-        class SweepSpecifier {
+        partial class SweepSpecifier {
             public ILaserStage stage;
             public float wnStart;
             public float wnInterval;
@@ -77,7 +77,7 @@ namespace AnalysisStudio.NanoIR {
             }
         }
 
-        class SpectraDataDispatcher {
+        partial class SpectraDataDispatcher {
             private Dictionary<DataChannel, float> lastWn;
             private Dictionary<DataChannel, int> lastIteration;
             private float startWn;
