@@ -195,7 +195,8 @@ public class IR6455Controller
 			}
 			case "hiResTriggerConfigure": Set("pulseHz", Num(c, 3)); Set("pulseNs", Num(c, 4)); return Hex(Get("pulseHz")) + Hex(Get("pulseNs"));
 			case "hiResTriggerGetPulse": return Hex(Get("pulseHz")) + Hex(Get("pulseNs"));
-			case "analogPulseRateSet": return Hex(Num(c, 1));
+			case "analogPulseRateSet": Set("pulseRate", Num(c, 1)); return Hex(Num(c, 1));
+			case "getBoardParamF300": return Hex(Get("pulseRate"));
 			case "acqGetData":
 			case "acqGetHSData":
 			case "sweepGetData":

@@ -393,7 +393,8 @@ namespace Lorvovia.Ir6455Usb
 		analogPulseRateConfigure,
 		analogPulseRateSet,
 		ffcConfigure,
-		configureLowPassFilters
+		configureLowPassFilters,
+		getBoardParamF300
 	}
 
 	public enum InterleaveMode

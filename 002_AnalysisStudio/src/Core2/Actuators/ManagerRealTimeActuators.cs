@@ -96,6 +96,21 @@ namespace AnalysisStudio.Actuators
             get { return m_rtDirector.NanoIR.IRLaser; }
         }
 
+        private readonly System.Diagnostics.Stopwatch m_setupTimer = new System.Diagnostics.Stopwatch();
+
+        /// <summary>Starts timing the set-up of the beam-path actuators.</summary>
+        public void StartSetupTimer()
+        {
+            m_setupTimer.Restart();
+        }
+
+        /// <summary>Applies the pulse parameters to the laser: the width first, then the rate.</summary>
+        public void IRSetParameters(ManagerRealTimeNanoIR.PulseParams pulseParams)
+        {
+            IRLaser.SetPulseWidth(Convert.ToUInt32(Math.Round(pulseParams.PulseWidth_ns)));
+            IRLaser.SetPulseRate(Convert.ToUInt32(pulseParams.PulseRate_kHz * 1E3));
+        }
+
         private double Wavenumber
         {
             get { return m_rtDirector.NanoIR.Wavenumber; }
