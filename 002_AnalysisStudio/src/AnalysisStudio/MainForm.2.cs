@@ -459,7 +459,7 @@ namespace AnalysisStudio
                 }
             }
 
-            if (ActiveDoc is DocIR == false && ActiveDoc is DocIR2 == false)
+            if (ActiveDoc is DocIR == false && IsWpfDoc(ActiveDoc, "AnalysisStudio.DocIR2") == false)
             {
                 string msg = "A 'Nano-IR' document must be open before spectra may be acquired\n\n";
                 msg += "Would you like to create an empty one now?";
@@ -512,7 +512,7 @@ namespace AnalysisStudio
                 }
             }
 
-            if (ActiveDoc is DocIR == false && ActiveDoc is DocIR2 == false)
+            if (ActiveDoc is DocIR == false && IsWpfDoc(ActiveDoc, "AnalysisStudio.DocIR2") == false)
             {
                 string msg = "A 'Nano-IR' document must be open before spectra may be acquired\n\n";
                 msg += "Would you like to create an empty one now?";
@@ -679,9 +679,9 @@ namespace AnalysisStudio
             filePrintToolStripMenuItem.Enabled = bhasActiveDoc;
             fileExportToolStripMenuItem.Enabled = bhasActiveDoc;
             fileExportExcelToolStripMenuItem.Enabled = false;
-            fileExportToSweepDocToolStripMenuItem.Enabled = bhasActiveDoc && (ActiveDoc is DocIR || ActiveDoc is DocIR2);
+            fileExportToSweepDocToolStripMenuItem.Enabled = bhasActiveDoc && (ActiveDoc is DocIR || IsWpfDoc(ActiveDoc, "AnalysisStudio.DocIR2"));
             FileDocumentPropertiesToolStripMenuItem.Enabled = bhasActiveDoc;
-            fileExportDigiSurfToolStripMenuItem.Enabled = bhasActiveDoc && (ActiveDoc is DocHyperspectral3);
+            fileExportDigiSurfToolStripMenuItem.Enabled = bhasActiveDoc && IsWpfDoc(ActiveDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3");
 
             // Edit menu
             editCutToolStripMenuItem.Enabled = bhasActiveDoc && ActiveDoc.CanCut();

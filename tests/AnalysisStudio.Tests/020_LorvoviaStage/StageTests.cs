@@ -137,7 +137,7 @@ namespace AnalysisStudio.Tests.Stage
             var xy = new double[2];
             using (var device = new SerialDevice("\r", line => Prior(line, xy)))
             {
-                var array = Assert.IsAssignableFrom<IArrayController>(PriorStage(device).StageXY);
+                var array = Assert.IsAssignableFrom<Lorvovia.Stage.IArrayController>(PriorStage(device).StageXY);
                 var xs = new SampledRange { Start = 10, Increment = 5, NumPoints = 4, Units = "um" };
                 var ys = new SampledRange { Start = 20, Increment = 2, NumPoints = 3, Units = "um" };
                 var start = device.Lines.Length;

@@ -38,7 +38,7 @@ namespace AnalysisStudio
                     DocIR srcDocIR = srcDoc as DocIR;
                     m_cbRawDataOnly.Enabled = srcDocIR.CanExportCSVRawData(ExportOption.SAMEASDOC);
                 }
-                else if (srcDoc is DocIR2)
+                else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.DocIR2"))
                 {
                     DocIR2 srcDocIR = srcDoc as DocIR2;
                     m_cbRawDataOnly.Enabled = srcDocIR.CanExportRawData();
