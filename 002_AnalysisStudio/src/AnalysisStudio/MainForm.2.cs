@@ -679,9 +679,9 @@ namespace AnalysisStudio
             filePrintToolStripMenuItem.Enabled = bhasActiveDoc;
             fileExportToolStripMenuItem.Enabled = bhasActiveDoc;
             fileExportExcelToolStripMenuItem.Enabled = false;
-            fileExportToSweepDocToolStripMenuItem.Enabled = bhasActiveDoc && (ActiveDoc is DocIR || ActiveDoc is DocIR2);
+            fileExportToSweepDocToolStripMenuItem.Enabled = bhasActiveDoc && (ActiveDoc is DocIR || ActiveDoc?.GetType().Name == nameof(DocIR2));
             FileDocumentPropertiesToolStripMenuItem.Enabled = bhasActiveDoc;
-            fileExportDigiSurfToolStripMenuItem.Enabled = bhasActiveDoc && (ActiveDoc is DocHyperspectral3);
+            fileExportDigiSurfToolStripMenuItem.Enabled = bhasActiveDoc && (ActiveDoc?.GetType().Name == nameof(DocHyperspectral3));
 
             // Edit menu
             editCutToolStripMenuItem.Enabled = bhasActiveDoc && ActiveDoc.CanCut();

@@ -37,7 +37,7 @@ namespace AnalysisStudio
             int selectedCount = ActiveDoc?.SelectedCount() ?? 0;
             bool any1D = ActiveDoc?.Any1D() ?? false;
             bool any2D = ActiveDoc?.Any2D() ?? false;
-            bool is1DIRType = ActiveDoc is DocIR || ActiveDoc is DocIR2;
+            bool is1DIRType = ActiveDoc is DocIR || ActiveDoc?.GetType().Name == nameof(DocIR2);
             bool isSweepDoc = ActiveDoc is AnalysisStudio.Sweep.DocSweep;
 
             bool isElevateMode = ConfigFile<ConfigFileHardware>.Config.AdminMode;
