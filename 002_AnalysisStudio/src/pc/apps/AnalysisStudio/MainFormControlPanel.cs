@@ -39,7 +39,7 @@ namespace AnalysisStudio
         private LCR.ControlPanelLCR m_controlPanelLCR;
         private SNOM.ControlPanelSNOM m_controlPanelSNOM;
         private Mirage.ControlPanelMirage m_controlPanelMirage;
-        private BroadbandFTIR.ControlPanelBroadbandFTIR m_controlPanelBroadbandFTIR;
+        private ControlPanel m_controlPanelBroadbandFTIR; // a WPF panel: typed by its base so that Mono, which has no WPF, can load this window
 
         #region Constructor Code
 
@@ -50,18 +50,21 @@ namespace AnalysisStudio
             // The broadband FTIR panel is a WPF panel: only systems that have the option build it.
             if (rtDirector.HardwareConfig.HasBroadbandFTIR)
             {
-                m_controlPanelBroadbandFTIR = new BroadbandFTIR.ControlPanelBroadbandFTIR();
-                m_controlPanelBroadbandFTIR.Name = "m_controlPanelBroadbandFTIR";
-                m_controlPanelBroadbandFTIR.Title = "Broadband nano-FTIR";
-                m_controlPanelBroadbandFTIR.TitleColor = Color.Teal;
-                m_controlPanelBroadbandFTIR.TitleTextColor = Color.White;
-                m_controlPanelBroadbandFTIR.Visible = false;
+                m_controlPanelBroadbandFTIR = CreateBroadbandFTIRPanel();
                 m_flowPanels.Controls.Add(m_controlPanelBroadbandFTIR);
             }
 
             LoadRTDirector(rtDirector);
 
             this.Load += new EventHandler(MainFormControlPanel_Load);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static ControlPanel CreateBroadbandFTIRPanel()
+        {
+            var panel = new BroadbandFTIR.ControlPanelBroadbandFTIR();
+            SetupPanel(panel, "m_controlPanelBroadbandFTIR", "Broadband nano-FTIR", Color.Teal, new Size(1045, 377), 14);
+            return panel;
         }
 
         /// <summary> All the hosted panels. </summary>
@@ -183,7 +186,6 @@ namespace AnalysisStudio
         public LCR.ControlPanelLCR LCRControls { get { return m_controlPanelLCR; } }
         public SNOM.ControlPanelSNOM SNOMControls { get { return m_controlPanelSNOM; } }
         public Mirage.ControlPanelMirage MirageControls { get { return m_controlPanelMirage; } }
-        public BroadbandFTIR.ControlPanelBroadbandFTIR BroadbandFTIRControls { get { return m_controlPanelBroadbandFTIR; } }
 
         /// <summary> The panels shown in each acquisition mode, below the AFM probe panel. </summary>
         private IEnumerable<ControlPanel> ModePanels(DirectorOfRealtimeManagement.AcqMode mode)
