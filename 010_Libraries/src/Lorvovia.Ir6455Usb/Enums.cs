@@ -37,7 +37,7 @@ namespace Lorvovia.Ir6455Usb
 	public enum AnalogAmplitude
 	{
 		AFMIR = 1,
-		ANALOG_AMP_OUT_1 = AFMIR
+		ANALOG_AMP_OUT_1 = AFMIR, Trig2DAC_AZ_AC_Amplitude = AFMIR
 	}
 
 	public enum BoxcarReArm
@@ -85,7 +85,9 @@ namespace Lorvovia.Ir6455Usb
 		DeflectionFft = DEFLECTION, DeflectionPsd = DEFLECTION_FFT, LateralPsd = FRICTION, PowerPsd = LASERPOWER,
 		Channel0 = DEFLECTION, Ch0CH = DEFLECTION, FFT = DEFLECTION_FFT, Chan1 = DEFLECTION_FFT, Ch1CH = DEFLECTION_FFT,
 		Ch3CH = LASERPOWER, CHAN_03 = LASERPOWER, PowerMeter = LASERPOWER, POWER_METER = LASERPOWER, IR_Monitor = LASERPOWER,
-		IRREF = DEFLECTION, HSTransmission = LASERPOWER
+		IRREF = DEFLECTION, HSTransmission = LASERPOWER,
+		Tip = DEFLECTION, IRC1 = DEFLECTION, DetectorChanA = DEFLECTION, B = DEFLECTION,
+		Sample = LASERPOWER, DetsigChannel0 = LASERPOWER, ReferenceDifferential = LASERPOWER, A = LASERPOWER, A_MINUS_B = LASERPOWER, LockinChannel3 = LASERPOWER
 	}
 
 	public enum EngageStatus
@@ -391,7 +393,8 @@ namespace Lorvovia.Ir6455Usb
 		analogPulseRateConfigure,
 		analogPulseRateSet,
 		ffcConfigure,
-		configureLowPassFilters
+		configureLowPassFilters,
+		getBoardParamF300
 	}
 
 	public enum InterleaveMode
@@ -429,7 +432,7 @@ namespace Lorvovia.Ir6455Usb
 		SWITCH2,
 		OPTO1,
 		OPTO2,
-		Limit1 = SWITCH1, Limit2 = SWITCH2, Opto = OPTO1,
+		Limit1 = SWITCH1, Limit2 = SWITCH2, Opto = OPTO1, Positive = SWITCH1,
 		HOME = OPTO1
 	}
 
@@ -500,9 +503,7 @@ namespace Lorvovia.Ir6455Usb
 		SCANNER_SUSPENDED,
 		SCANNER_ERROR,
 		SCANNER_FIFOFULL,
-		RUNNING = SCANNER_RUNNING, STOPPED = SCANNER_STOPPED, MOVING = SCANNER_MOVE, SUSPENDED = SCANNER_SUSPENDED, ERROR = SCANNER_ERROR, FIFO_FULL = SCANNER_FIFOFULL,
-		SCANNER_SCOPE = SCANNER_FIFOFULL + 1,	// scope mode: the scanner repeats one line
-		Scope = SCANNER_SCOPE
+		RUNNING = SCANNER_RUNNING, STOPPED = SCANNER_STOPPED, MOVING = SCANNER_MOVE, SUSPENDED = SCANNER_SUSPENDED, ERROR = SCANNER_ERROR, FIFO_FULL = SCANNER_FIFOFULL
 	}
 
 	public enum SweepTrigger

@@ -168,7 +168,7 @@ namespace AnalysisStudio.NanoIR
 
                             //Pre rings acq
                             nanoIRProvider.Start(acqChannels, nPreRings, timeConstSec, delaySec, AcqTrigger.None, 1, 0, 1);
-                            while ((DAQAcqState.Acquiring >= nanoIRProvider.State) && (0 == nanoIRProvider.CurrentLineNumber) && !IsCanceled(cxEvents, TimeSpan.FromMilliseconds(50)))
+                            while ((AcqState.RUNNING >= nanoIRProvider.State) && (0 == nanoIRProvider.CurrentLineNumber) && !IsCanceled(cxEvents, TimeSpan.FromMilliseconds(50)))
                             { ; }
                             if (IsCanceled(cxEvents, 0))
                             {
@@ -272,7 +272,7 @@ namespace AnalysisStudio.NanoIR
                                 stageSweeps,
                                 irPower,
                                 rxDataPacketCallback/*retrieved data callback*/
-                                );
+                                ) { Provider = nanoIRProvider, Channels = acqChannels, CAFMScalar = rtDirector.AFM.CAFMSampleScalar };
 
                             uint irNumAcqPoints = Convert.ToUInt32(iterations * stageSweeps.Sum(obj => obj.numPoints));
                             uint irAcqPointsRetrieved = 0;
@@ -357,10 +357,10 @@ namespace AnalysisStudio.NanoIR
                                             }
 
                                             double wnNow = beamSteerSweepSpec.wnStart + beamSteerSweepSpec.wnIncrement * (pointsDispatched - beamSteerSweepSpec.firstPointIndex);
-                                            ILaserStage stage = IRLaser.StageByWavenumber(wnNow);
+                                            ILaserStage stage = IRLaser.GetStage(wnNow);
 
                                             bool skipReposition = false;
-                                            if (ILaserStage.Day0 == stage)
+                                            if (null == stage) /* no active stage holds the wavenumber */
                                             {
                                                 /* Will wait for beam optics to 'settle' */
                                                 nanoIRProvider.IsInstrumentPaused = true;

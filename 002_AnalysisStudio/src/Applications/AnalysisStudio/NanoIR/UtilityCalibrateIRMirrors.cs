@@ -136,7 +136,7 @@ namespace AnalysisStudio.NanoIR
             public Int32 resolution;
             public string dataSignal;
         }
-        private enum Strategy { TIP, METER, M20M30, MREF }
+        private enum Strategy { TIP, METER, M20M30, MREF, OPD }
 
         private enum SteeringSet { M13M14, M20M30, MREF };
         private enum SteeringAxis { X, Y };
@@ -263,7 +263,7 @@ namespace AnalysisStudio.NanoIR
 
                 m_curPt = 0;
                 m_rtDirector.NanoIR.IRFocusLaser = true;
-                m_rtDirector.NanoIR.IR6455.setMode((Lorvovia.Ir6455Usb.Mode)global::AnalysisStudio.NanoIR.mode.Laserfocus);
+                m_rtDirector.NanoIR.IR6455.setMode(Lorvovia.Ir6455Usb.Mode.CoAverage);
                 m_rtDirector.NanoIR.IRStartLaser(TimeSpan.FromMinutes(3), cxEvent);
 
                 if (CancelWasPressed) return;

@@ -195,7 +195,7 @@ namespace AnalysisStudio.NanoIR
                     if (stage.Equals(specifiers.stage)) { specifiers.numPoints++; }
                     else
                     {
-                        specifiers = new SweepSpecifier(stage, stageWn, incrWn, 1);
+                        specifiers = new SweepSpecifier(stage, stageWn, incrWn, 1) { firstPointIndex = (uint)n };
                         sweepSpecifiers.Add(specifiers.stage, specifiers);
                     }
                 }
@@ -324,7 +324,7 @@ namespace AnalysisStudio.NanoIR
             nanoIRProv.Start(acqChannels, nBaselineSamples, timeConstSec, delaySec, AcqTrigger.None, 1, 0, 1);
             do
             {
-            } while (HardwareState.Acquiring >= nanoIRProv.State && 0 == nanoIRProv.CurrentLineNumber && !IsCanceled(cxEvent, TimeSpan.FromMilliseconds(50)));
+            } while (AcqState.RUNNING >= nanoIRProv.State && 0 == nanoIRProv.CurrentLineNumber && !IsCanceled(cxEvent, TimeSpan.FromMilliseconds(50)));
             //Export the baseline samples.
             if (IsCanceled(cxEvent, TimeSpan.Zero)) { return; }
             LineInfo lineInfo = nanoIRProv.GetLineInfo(0);

@@ -70,6 +70,7 @@ namespace AnalysisStudio.AFM
         SCANNER_SUSPENDED,
         SCANNER_ERROR,
         SCANNER_FIFOFULL,
+        Scope,      // scope mode: the scanner repeats one line
     }
 
     public delegate void ScanResetHandler();
@@ -146,7 +147,8 @@ namespace AnalysisStudio.AFM
     public enum ZFBState
     {
         Off,
-        On
+        On,
+        Suspend // held off while moving, back on at rest
     }
 
     public interface IFastEngageProvider

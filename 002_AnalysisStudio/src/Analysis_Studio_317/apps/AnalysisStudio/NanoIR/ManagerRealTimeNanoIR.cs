@@ -39,13 +39,25 @@ namespace AnalysisStudio.NanoIR {
             public static double CalcPulseWidthNsec(double pulseRate_kHz, double dutyCycle_Percent) {
                 return (dutyCycle_Percent * 1e4 / pulseRate_kHz);
             }
+
+            /// <summary>
+            /// The pulse parameters as a JSON object, for the debug log.
+            /// </summary>
+            public string ToJSON() {
+                return string.Format(System.Globalization.CultureInfo.InvariantCulture,
+                    "{{\"PulseRate_kHz\":{0},\"PulseWidth_ns\":{1},\"DutyCycle_Percent\":{2},\"DutyCyclePrimacy\":{3}}}",
+                    PulseRate_kHz, PulseWidth_ns, DutyCycle_Percent, DutyCyclePrimacy ? "true" : "false");
+            }
         }
 
-        class SweepSpecifier {
+        partial class SweepSpecifier {
             public ILaserStage stage;
             public float wnStart;
             public float wnInterval;
             public int numPoints;
+            public uint firstPointIndex; // index of the sweep's first point within the whole acquisition
+
+            public float wnIncrement { get { return wnInterval; } }
 
             public SweepSpecifier(ILaserStage stage, float wnStart, float wnInterval, int numPoints) {
                 this.stage = stage;
@@ -65,7 +77,7 @@ namespace AnalysisStudio.NanoIR {
             }
         }
 
-        class SpectraDataDispatcher {
+        partial class SpectraDataDispatcher {
             private Dictionary<DataChannel, float> lastWn;
             private Dictionary<DataChannel, int> lastIteration;
             private float startWn;

@@ -636,10 +636,8 @@ namespace AnalysisStudio.NanoIR
             {
                 setLaserPP(prevPP, toSetPP);
 
-                HPanel.InvokeIfRequired(hPanel =>
-                {
-                    hPanel.UpdatePulseParameters();
-                });
+                // the panels show the pulse rate set
+                IRLaserPulseRateChanged?.Invoke(PulseRate);
 
                 // only waste CPU printing this junk when we care
                 if (Program.DebugMode)
@@ -676,7 +674,7 @@ namespace AnalysisStudio.NanoIR
                     }
                     catch (Exception ex)
                     {
-                        Lorvovia.Logger.LogException(ex);
+                        Lorvovia.Logger.Logger.Instance.LogError(ex);
                         Program.WriteDebugToLog("    ManagerInstrument.UpdatePulseParameters: " + ex.Message);
                     }
 
@@ -693,16 +691,16 @@ namespace AnalysisStudio.NanoIR
                 }
                 catch (Exception ex)
                 {
-                    Logger.LogException(ex);
+                    Logger.Logger.Instance.LogError(ex);
 
                     if (!cxEvent.WaitOne(0)) // don't bother showing errors since we're stopping anyway
                     {
                         OperationStatus = Lorvovia.WorkStatus.Failed;
-                        if (ex is AnalysisStudio.Exceptions.ExceptionRepeat) CurrentOperationText = ex.Message;
+                        if (ex is ExceptionRepeat) CurrentOperationText = ex.Message;
                         else CurrentOperationText = "Error. " + ex.Message;
 
                         if (callback != null) callback.Invoke(prevPP, ex);
-                        else InvokeDelegate(actions.ShowMessage, null, null, CurrentOperationText);
+                        else Program.ShowErrorMessage(CurrentOperationText);
                     }
                 }
             };
