@@ -8,7 +8,7 @@ namespace AnalysisStudio.Tests.Start
     public class StartTests
     {
         [Fact]
-        public void MainWindow_OpensWithItsMenus()
+        public void MainWindow_OpensWithItsMenus_AndFileNewNanoTAMakesTheActiveDocument()
         {
             System.IO.Directory.CreateDirectory(Program.DefaultConfigurationFolder);
             Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
@@ -22,6 +22,12 @@ namespace AnalysisStudio.Tests.Start
                 var menu = form.MainMenuStrip;
                 var expected = new[] { "File", "Edit", "Setup", "Analysis", "Tools", "Help" };
                 Assert.Equal(expected, menu.Items.OfType<ToolStripMenuItem>().Select(i => i.Text).Where(expected.Contains));
+
+                var fileNew = menu.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "File").DropDownItems
+                    .OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>());
+                fileNew.First(i => i.Name == "fileNewNanoTAToolStripMenuItem").PerformClick();
+                Application.DoEvents();
+                Assert.IsType<AnalysisStudio.NanoTA.DocNanoTA>(form.ActiveDocument);
 
                 form.Close();
             }
