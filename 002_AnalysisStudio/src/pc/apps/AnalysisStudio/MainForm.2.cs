@@ -536,7 +536,7 @@ namespace AnalysisStudio
         {
             Lorvovia.AXD.Document document = null;
 
-            XmlSerializer xs = new XmlSerializer(typeof(Lorvovia.AXD.Document));
+            XmlSerializer xs = new XmlSerializer(typeof(Lorvovia.AXD.Document), new XmlRootAttribute("Document") { Namespace = "www.anasysinstruments.com" }); // the namespace 002's document files are written in
             document = (Lorvovia.AXD.Document)xs.Deserialize(stream);
             DebugLog("Deserialize()");
             stream.Position = 0;
@@ -633,8 +633,8 @@ namespace AnalysisStudio
         /// <param name="filePath"></param>
         private void AddToRecentDocs(string filePath)
         {
+            RemoveFromRecentDocs(filePath); // before opening: under Mono its Close() closes this path's key for every holder
             RegistryKey regKey = Registry.CurrentUser.CreateSubKey(Program.RegKeyString + @"\RecentFiles");
-            RemoveFromRecentDocs(filePath);
             for (int i = 3; i >= 1; i--)
             {
                 string oldFile = regKey.GetValue("File" + i, "").ToString();
