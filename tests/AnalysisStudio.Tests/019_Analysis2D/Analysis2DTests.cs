@@ -31,10 +31,11 @@ namespace AnalysisStudio.Tests.Analysis2D
         {
             plugIn.Input = new PlugInDataCollection(input);
             Exception error = null;
+            var before = Application.OpenForms.Cast<Form>().ToList();
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !before.Contains(f));
                 if (form == null) return;
                 timer.Stop();
                 try { act?.Invoke(form); } catch (Exception ex) { error = ex; }
@@ -72,7 +73,8 @@ namespace AnalysisStudio.Tests.Analysis2D
         public void Smooth2D_AveragesOverThreeByThree_AsOftenAsTheIntensitySays()
         {
             var plugIn = new PlugInSmooth2D();
-            Dialog(plugIn, f => ((ControlIntensity)plugIn.View).Intensity = 2, Map(9, (c, r) => c == 4 && r == 4 ? 81 : 0));
+            ((ControlIntensity)plugIn.View).Intensity = 2;
+            Dialog(plugIn, null, Map(9, (c, r) => c == 4 && r == 4 ? 81 : 0));
             var z = Z(plugIn);
             Assert.Equal(new double[] { 9, 6, 3, 1 }, new[] { z[4][4], z[5][4], z[6][4], z[6][6] }.Select(v => Math.Round(v, 9)));
         }
