@@ -306,12 +306,12 @@ namespace AnalysisStudio.Mirage
                 var optCfg = ConfigFile<ConfigFileNanoIR>.Config.OptimizeConfig;
                 if (optCfg == null)
                 {
-                    optCfg = new UtilityIROptimizeWPF.OptimizeConfig();
+                    optCfg = new OptimizeConfig();
                     optCfg.SetAFMIRDefaults();
                 }
                 if (optCfg.channels == null)
                 {
-                    var _optCfg = new UtilityIROptimizeWPF.OptimizeConfig();
+                    var _optCfg = new OptimizeConfig();
                     _optCfg.SetAFMIRDefaults();
                     optCfg.channels = _optCfg.channels;
                 }

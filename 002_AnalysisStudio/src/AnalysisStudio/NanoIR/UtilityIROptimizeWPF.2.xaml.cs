@@ -49,6 +49,7 @@ namespace AnalysisStudio.NanoIR
 
         /// <summary> Contains all user selectable configurable parameters. </summary>
 
+    }
         public class OptimizeConfig : IEquatable<OptimizeConfig>
         {
             [System.Xml.Serialization.XmlElement("Zoom")]
@@ -197,7 +198,7 @@ namespace AnalysisStudio.NanoIR
                 this.KeepLaserOn = false;
                 this.Palette = "HotYellow";
                 this.Pattern = NanoIR.Pattern.Serpentine.ToString();
-                this.channels = new string[] { OptimizeChannel.FFT_Magnitude.ToString(), "amplitude2" };
+                this.channels = new string[] { nameof(UtilityIROptimizeWPF.OptimizeChannel.FFT_Magnitude), "amplitude2" };
                 this.SelectedChannel = channels[0];
                 this.SettleTime = 0.04;
                 this.focusCaptureConfig = new FocusCaptureConfig()
@@ -214,7 +215,7 @@ namespace AnalysisStudio.NanoIR
                         {
                             this.SteeringSet = "M13/M14";
                             this.Pattern = NanoIR.Pattern.Raster.ToString();
-                            this.channels = new string[] { OptimizeChannel.FFT_Magnitude.ToString() };
+                            this.channels = new string[] { nameof(UtilityIROptimizeWPF.OptimizeChannel.FFT_Magnitude) };
                             this.SelectedChannel = channels[0];
                             this.SettleTime = 0.01;
                             break;
@@ -224,7 +225,7 @@ namespace AnalysisStudio.NanoIR
                     case SystemConfig.DATAPORT_FTIR:
                         {
                             this.SteeringSet = "M20/M30";
-                            this.channels = new string[] { OptimizeChannel.FFT_Magnitude.ToString(), "amplitude2" };
+                            this.channels = new string[] { nameof(UtilityIROptimizeWPF.OptimizeChannel.FFT_Magnitude), "amplitude2" };
                             this.SelectedChannel = channels[0];
                             this.SettleTime = 0.0;
                             break;
@@ -383,6 +384,7 @@ namespace AnalysisStudio.NanoIR
                 return objA.Equals(objB);
             }
         }
+    public partial class UtilityIROptimizeWPF : Window, INotifyPropertyChanged {
 
 
         /// <summary> List of colors for the ListView selection window. </summary>

@@ -642,13 +642,13 @@ namespace AnalysisStudio.NanoIR
 
 				if (config == null)
                 {
-                    config = new UtilityIROptimizeWPF.OptimizeConfig();
+                    config = new OptimizeConfig();
                     config.SetAFMIRDefaults();
                 }
 
 				if (config.channels == null)
 				{
-					var defaultConfig = new UtilityIROptimizeWPF.OptimizeConfig();
+					var defaultConfig = new OptimizeConfig();
 					defaultConfig.SetAFMIRDefaults();
 
 					config.channels = defaultConfig.channels;

@@ -1,5 +1,5 @@
 using System.Xml.Serialization;
-using static AnalysisStudio.NanoIR.UtilityIROptimizeWPF;
+using AnalysisStudio.NanoIR;
 using Lorvovia.Interferometers;
 using Lorvovia.Interferometers.InterferometerSimulator;
 

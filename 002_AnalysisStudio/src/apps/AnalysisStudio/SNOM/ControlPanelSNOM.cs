@@ -806,15 +806,15 @@ namespace AnalysisStudio.SNOM
 				rtDirector.NanoIR.HaltACQThread();
 
 				// handle the optimize configuration
-				NanoIR.UtilityIROptimizeWPF.OptimizeConfig optimizeConfig = ConfigFile<ConfigFileSNOM>.Config.OptimizeConfig;
+				NanoIR.OptimizeConfig optimizeConfig = ConfigFile<ConfigFileSNOM>.Config.OptimizeConfig;
 				if (optimizeConfig == null)
 				{
-					optimizeConfig = new NanoIR.UtilityIROptimizeWPF.OptimizeConfig();
+					optimizeConfig = new NanoIR.OptimizeConfig();
 					optimizeConfig.SetSNOMDefaults();
 				}
 				if (optimizeConfig.channels == null)
 				{
-					NanoIR.UtilityIROptimizeWPF.OptimizeConfig defaultConfig = new NanoIR.UtilityIROptimizeWPF.OptimizeConfig();
+					NanoIR.OptimizeConfig defaultConfig = new NanoIR.OptimizeConfig();
 					defaultConfig.SetSNOMDefaults();
 					optimizeConfig.channels = defaultConfig.channels;
 				}

@@ -1297,15 +1297,15 @@ namespace AnalysisStudio.BroadbandFTIR
 				m_rtDirector.NanoIR.HaltACQThread();
 
 				//create config using defaults
-				NanoIR.UtilityIROptimizeWPF.OptimizeConfig optimizeConfig = ConfigFile<ConfigFileBroadbandFTIR>.Config.OptimizeConfig;
+				NanoIR.OptimizeConfig optimizeConfig = ConfigFile<ConfigFileBroadbandFTIR>.Config.OptimizeConfig;
 				if (optimizeConfig == null)
 				{
-					optimizeConfig = new NanoIR.UtilityIROptimizeWPF.OptimizeConfig();
+					optimizeConfig = new NanoIR.OptimizeConfig();
 					optimizeConfig.SetBroadbandFTIRDefaults();
 				}
 				if (optimizeConfig.channels == null)
 				{
-					NanoIR.UtilityIROptimizeWPF.OptimizeConfig defaults = new NanoIR.UtilityIROptimizeWPF.OptimizeConfig();
+					NanoIR.OptimizeConfig defaults = new NanoIR.OptimizeConfig();
 					defaults.SetBroadbandFTIRDefaults();
 					optimizeConfig.channels = defaults.channels;
 				}

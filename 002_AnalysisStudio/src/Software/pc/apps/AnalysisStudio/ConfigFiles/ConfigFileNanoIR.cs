@@ -42,7 +42,7 @@ namespace Lorvovia.Config
 
             Background = new BackgroundSettings();
             PLL = new PLLSettings();
-            OptimizeConfig = new UtilityIROptimizeWPF.OptimizeConfig();
+            OptimizeConfig = new OptimizeConfig();
             OptimizeConfig.SetAFMIRDefaults();
 
             StateVars = new PersistentVariables();
@@ -145,9 +145,9 @@ namespace Lorvovia.Config
         public DefaultActuatorState[] DefaultActuatorStates { get; set; }
 
         [XmlElement("Optimize")]
-        public UtilityIROptimizeWPF.OptimizeConfig OptimizeConfig { get; set; }
+        public OptimizeConfig OptimizeConfig { get; set; }
         [XmlElement("OptimizeTappingAFMIR")]
-        public UtilityIROptimizeWPF.OptimizeConfig OptimizeConfigTapAFMIR { get; set; }
+        public OptimizeConfig OptimizeConfigTapAFMIR { get; set; }
 
 
         [XmlElement("TappingAFMIR")]
