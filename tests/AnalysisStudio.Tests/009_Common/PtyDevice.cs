@@ -29,13 +29,13 @@ namespace AnalysisStudio.Tests
             mono_dllmap_insert(IntPtr.Zero, "MonoPosixHelper", null, "libMonoPosixHelper.so", null); // the rest as before
         }
 
-        public PtyDevice(Action<string, SerialPort> answer)
+        public PtyDevice(Action<string, SerialPort> answer, string newLine = "\n", int baudRate = 115200)
         {
             var id = "/tmp/as-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             PortName = id + "-a";
             socat = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={PortName} pty,raw,echo=0,link={id}-b") { UseShellExecute = false });
             for (int i = 0; i < 50 && !(File.Exists(PortName) && File.Exists(id + "-b")); i++) Thread.Sleep(100);
-            far = new SerialPort(id + "-b", 115200) { NewLine = "\n", ReadTimeout = 200 };
+            far = new SerialPort(id + "-b", baudRate) { NewLine = newLine, ReadTimeout = 200, Encoding = System.Text.Encoding.GetEncoding(28591) };
             try { far.Open(); } catch { socat.Kill(); throw; }
             thread = new Thread(() =>
             {

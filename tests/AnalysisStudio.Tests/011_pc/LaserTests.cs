@@ -241,49 +241,25 @@ namespace AnalysisStudio.Tests.IRLaser
         // command, answers ECHO with its name, and reports DONE after a wavelength move.
         sealed class EksplaDevice : IDisposable
         {
-            readonly Process socat;
-            readonly SerialPort far;
-            readonly Thread thread;
-            volatile bool running = true;
+            readonly PtyDevice pty;
             public readonly List<string> Received = new List<string>();
-            public string PortName { get; }
+            public string PortName { get { return pty.PortName; } }
 
             public EksplaDevice()
             {
-                RuntimeHelpers.RunClassConstructor(typeof(PtyDevice).TypeHandle); // Mono's pty fix
-                var id = "/tmp/ek-" + Guid.NewGuid().ToString("N").Substring(0, 8);
-                PortName = id + "-a";
-                socat = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={PortName} pty,raw,echo=0,link={id}-b") { UseShellExecute = false });
-                for (int i = 0; i < 50 && !(File.Exists(PortName) && File.Exists(id + "-b")); i++) Thread.Sleep(100);
-                far = new SerialPort(id + "-b", 19200) { NewLine = "]", ReadTimeout = 200 };
-                far.Open();
-                thread = new Thread(() =>
+                pty = new PtyDevice((cmd, far) =>                  // "[NL:ECHO\PC"
                 {
-                    while (running)
-                    {
-                        try
-                        {
-                            var cmd = far.ReadLine().Trim();       // "[NL:ECHO\PC"
-                            lock (Received) Received.Add(cmd);
-                            var dev = cmd.Substring(1, cmd.IndexOf(':') - 1);
-                            var body = cmd.Substring(cmd.IndexOf(':') + 1, cmd.LastIndexOf('\\') - cmd.IndexOf(':') - 1);
-                            far.Write(body == "ECHO" ? $"[PC:ECHO\\{dev}]" : cmd + "]");
-                            if (body.StartsWith("W0/S")) far.Write($"[PC:DONE\\{dev}]");
-                        }
-                        catch (TimeoutException) { }
-                        catch (Exception) { return; }
-                    }
-                }) { IsBackground = true };
-                thread.Start();
+                    lock (Received) Received.Add(cmd);
+                    var dev = cmd.Substring(1, cmd.IndexOf(':') - 1);
+                    var body = cmd.Substring(cmd.IndexOf(':') + 1, cmd.LastIndexOf('\\') - cmd.IndexOf(':') - 1);
+                    far.Write(body == "ECHO" ? $"[PC:ECHO\\{dev}]" : cmd + "]");
+                    if (body.StartsWith("W0/S")) far.Write($"[PC:DONE\\{dev}]");
+                }, "]", 19200);
             }
 
             public void Dispose()
             {
-                running = false;
-                thread.Join(1000);
-                far.Close();
-                socat.Kill();
-                socat.WaitForExit(2000);
+                pty.Dispose();
             }
         }
     }
