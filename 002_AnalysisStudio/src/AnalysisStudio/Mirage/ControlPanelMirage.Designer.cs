@@ -91,6 +91,15 @@ namespace AnalysisStudio.Mirage
             this.lblProbeStatus = new System.Windows.Forms.Label();
             this.btnFocusOptimize = new System.Windows.Forms.ToolStripButton();
             this.paramSpectraProgress = new System.Windows.Forms.TableLayoutPanel();
+            this.clickToolStrip1 = new AnalysisStudio.Controls.ClickToolStrip();
+            this.gbSpectra = new Lorvovia.Controls.ControlTAGroupBox();
+            this.gbGeneral = new Lorvovia.Controls.ControlTAGroupBox();
+            this.gbMeter = new Lorvovia.Controls.ControlTAGroupBox();
+            this.meterBlue = new Lorvovia.Controls.IRPowerMeter();
+            this.meterRed = new Lorvovia.Controls.IRPowerMeter();
+            this.ledLaser = new Lorvovia.Controls.ControlTAMeterBar();
+            this.stripChart = new Lorvovia.Controls.ControlStripChart();
+            this.spectraProgressBar = new Lorvovia.Controls.TextProgressBar();
             this.SuspendLayout();
             // 
             // btnAcquire
@@ -646,6 +655,75 @@ namespace AnalysisStudio.Mirage
             this.paramSpectraProgress.Location = new System.Drawing.Point(1553, 600);
             this.paramSpectraProgress.Size = new System.Drawing.Size(300, 150);
             // 
+            // clickToolStrip1
+            // 
+            this.clickToolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.btnAcquire,
+            this.btnCancel,
+            this.toolStripSeparator2,
+            this.btnSettings,
+            this.toolStripSeparator3,
+            this.btnStartIR,
+            this.btnStopIR,
+            this.btnOptimize,
+            this.btnFocusOptimize,
+            this.toolStripSeparator1,
+            this.btnArray,
+            });
+            this.clickToolStrip1.Name = "clickToolStrip1";
+            this.clickToolStrip1.Location = new System.Drawing.Point(0, 0);
+            // 
+            // gbSpectra
+            // 
+            this.gbSpectra.Name = "gbSpectra";
+            this.gbSpectra.Text = "Spectra";
+            this.gbSpectra.Location = new System.Drawing.Point(1863, 3);
+            this.gbSpectra.Size = new System.Drawing.Size(300, 150);
+            // 
+            // gbGeneral
+            // 
+            this.gbGeneral.Name = "gbGeneral";
+            this.gbGeneral.Text = "General";
+            this.gbGeneral.Location = new System.Drawing.Point(1863, 157);
+            this.gbGeneral.Size = new System.Drawing.Size(300, 150);
+            // 
+            // gbMeter
+            // 
+            this.gbMeter.Name = "gbMeter";
+            this.gbMeter.Text = "Meter";
+            this.gbMeter.Location = new System.Drawing.Point(1863, 311);
+            this.gbMeter.Size = new System.Drawing.Size(300, 150);
+            // 
+            // meterBlue
+            // 
+            this.meterBlue.Name = "meterBlue";
+            this.meterBlue.Location = new System.Drawing.Point(1863, 465);
+            this.meterBlue.Size = new System.Drawing.Size(110, 23);
+            // 
+            // meterRed
+            // 
+            this.meterRed.Name = "meterRed";
+            this.meterRed.Location = new System.Drawing.Point(1863, 492);
+            this.meterRed.Size = new System.Drawing.Size(110, 23);
+            // 
+            // ledLaser
+            // 
+            this.ledLaser.Name = "ledLaser";
+            this.ledLaser.Location = new System.Drawing.Point(1863, 519);
+            this.ledLaser.Size = new System.Drawing.Size(110, 23);
+            // 
+            // stripChart
+            // 
+            this.stripChart.Name = "stripChart";
+            this.stripChart.Location = new System.Drawing.Point(1863, 546);
+            this.stripChart.Size = new System.Drawing.Size(300, 150);
+            // 
+            // spectraProgressBar
+            // 
+            this.spectraProgressBar.Name = "spectraProgressBar";
+            this.spectraProgressBar.Location = new System.Drawing.Point(1863, 700);
+            this.spectraProgressBar.Size = new System.Drawing.Size(110, 23);
+            // 
             // ControlPanelMirage
             // 
             this.Controls.Add(this.tableLayoutPanel1);
@@ -719,11 +797,20 @@ namespace AnalysisStudio.Mirage
             this.Controls.Add(this.btnRangeDownBlue);
             this.Controls.Add(this.lblProbeStatus);
             this.Controls.Add(this.paramSpectraProgress);
+            this.Controls.Add(this.gbSpectra);
+            this.Controls.Add(this.gbGeneral);
+            this.Controls.Add(this.gbMeter);
+            this.Controls.Add(this.meterBlue);
+            this.Controls.Add(this.meterRed);
+            this.Controls.Add(this.ledLaser);
+            this.Controls.Add(this.stripChart);
+            this.Controls.Add(this.spectraProgressBar);
+            this.Controls.Add(this.clickToolStrip1);
             this.Load += this.ControlPanelMirage_Load;
             this.VisibleChanged += this.ControlPanelMirage_VisibleChanged;
             this.AutoScroll = true;
             this.Name = "ControlPanelMirage";
-            this.Size = new System.Drawing.Size(1873, 600);
+            this.Size = new System.Drawing.Size(2183, 600);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
