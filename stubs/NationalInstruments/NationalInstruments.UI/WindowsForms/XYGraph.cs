@@ -24,7 +24,7 @@ namespace NationalInstruments.UI.WindowsForms
 
         protected XYGraph()
         {
-            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.SupportsTransparentBackColor, true);
             XAxes = new XAxisCollection { Owner = this };
             YAxes = new YAxisCollection { Owner = this };
             Cursors = new XYCursorCollection { Owner = this };
