@@ -66,6 +66,7 @@ namespace AnalysisStudio.AFM
             this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
+            this.tableLayoutPanelDrive = new System.Windows.Forms.TableLayoutPanel();
             this.toolStripButtonSetup = new System.Windows.Forms.ToolStripButton();
             this.m_gbConfig = new Lorvovia.Controls.ControlTAGroupBox();
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
@@ -410,7 +411,7 @@ namespace AnalysisStudio.AFM
             // m_gbFeedback
             // 
             this.m_gbFeedback.Controls.Add(this.tableLayoutPanel3);
-            this.m_gbFeedback.Dock = System.Windows.Forms.DockStyle.Top;
+            this.m_gbFeedback.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_gbFeedback.AutoSize = true;
             this.m_gbFeedback.Name = "m_gbFeedback";
             this.m_gbFeedback.Text = "Feedback";
@@ -477,34 +478,34 @@ namespace AnalysisStudio.AFM
             // 
             // m_gbDrive
             // 
-            this.m_gbDrive.Controls.Add(this.tableLayoutPanel1);
-            this.m_gbDrive.Dock = System.Windows.Forms.DockStyle.Top;
+            this.m_gbDrive.Controls.Add(this.tableLayoutPanelDrive);
+            this.m_gbDrive.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_gbDrive.AutoSize = true;
             this.m_gbDrive.Name = "m_gbDrive";
             this.m_gbDrive.Text = "Drive";
             // 
-            // tableLayoutPanel1
+            // tableLayoutPanelDrive
             // 
-            this.tableLayoutPanel1.ColumnCount = 2;
-            this.tableLayoutPanel1.AutoSize = true;
-            this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tableLayoutPanel1.Name = "tableLayoutPanel1";
-            this.tableLayoutPanel1.Controls.Add(this.labelACAmplitude, 0, 0);
-            this.tableLayoutPanel1.Controls.Add(this.labelACFrequency, 1, 0);
-            this.tableLayoutPanel1.Controls.Add(this.m_tbACDriveAmplitude, 0, 1);
-            this.tableLayoutPanel1.Controls.Add(this.m_tbACDriveFrequency, 1, 1);
-            this.tableLayoutPanel1.Controls.Add(this.m_rbACDual, 0, 2);
-            this.tableLayoutPanel1.Controls.Add(this.m_rbACSingle, 1, 2);
-            this.tableLayoutPanel1.Controls.Add(this.labelACAmplitude2, 0, 3);
-            this.tableLayoutPanel1.Controls.Add(this.labelACFrequency2, 1, 3);
-            this.tableLayoutPanel1.Controls.Add(this.m_tbACDriveAmplitude2, 0, 4);
-            this.tableLayoutPanel1.Controls.Add(this.m_tbACDriveFrequency2, 1, 4);
-            this.tableLayoutPanel1.Controls.Add(this.m_lnkShowAdvancedOptions, 0, 5);
-            this.tableLayoutPanel1.Controls.Add(this.m_rbACAux, 1, 5);
-            this.tableLayoutPanel1.Controls.Add(this.labelLockin2Info, 0, 6);
-            this.tableLayoutPanel1.Controls.Add(this.m_tbLiftHeight, 1, 6);
-            this.tableLayoutPanel1.Controls.Add(this.labelLiftHeight, 0, 7);
-            this.tableLayoutPanel1.Controls.Add(this.m_lblDetectionFrequencyInfo, 1, 7);
+            this.tableLayoutPanelDrive.ColumnCount = 2;
+            this.tableLayoutPanelDrive.AutoSize = true;
+            this.tableLayoutPanelDrive.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanelDrive.Name = "tableLayoutPanelDrive";
+            this.tableLayoutPanelDrive.Controls.Add(this.labelACAmplitude, 0, 0);
+            this.tableLayoutPanelDrive.Controls.Add(this.labelACFrequency, 1, 0);
+            this.tableLayoutPanelDrive.Controls.Add(this.m_tbACDriveAmplitude, 0, 1);
+            this.tableLayoutPanelDrive.Controls.Add(this.m_tbACDriveFrequency, 1, 1);
+            this.tableLayoutPanelDrive.Controls.Add(this.m_rbACDual, 0, 2);
+            this.tableLayoutPanelDrive.Controls.Add(this.m_rbACSingle, 1, 2);
+            this.tableLayoutPanelDrive.Controls.Add(this.labelACAmplitude2, 0, 3);
+            this.tableLayoutPanelDrive.Controls.Add(this.labelACFrequency2, 1, 3);
+            this.tableLayoutPanelDrive.Controls.Add(this.m_tbACDriveAmplitude2, 0, 4);
+            this.tableLayoutPanelDrive.Controls.Add(this.m_tbACDriveFrequency2, 1, 4);
+            this.tableLayoutPanelDrive.Controls.Add(this.m_lnkShowAdvancedOptions, 0, 5);
+            this.tableLayoutPanelDrive.Controls.Add(this.m_rbACAux, 1, 5);
+            this.tableLayoutPanelDrive.Controls.Add(this.labelLockin2Info, 0, 6);
+            this.tableLayoutPanelDrive.Controls.Add(this.m_tbLiftHeight, 1, 6);
+            this.tableLayoutPanelDrive.Controls.Add(this.labelLiftHeight, 0, 7);
+            this.tableLayoutPanelDrive.Controls.Add(this.m_lblDetectionFrequencyInfo, 1, 7);
             // 
             // labelACAmplitude
             // 
@@ -820,12 +821,24 @@ namespace AnalysisStudio.AFM
             this.m_rbACAux.CheckedChanged += new System.EventHandler(this.m_rbACSingleDualAux_CheckedChanged);
             this.m_gbDrive.VisibleChanged += new System.EventHandler(this.m_gbDrive_VisibleChanged);
             // 
+            // tableLayoutPanel1
+            // 
+            this.tableLayoutPanel1.ColumnCount = 2;
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanel1.RowCount = 1;
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanel1.AutoSize = true;
+            this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Top;
+            this.tableLayoutPanel1.Name = "tableLayoutPanel1";
+            this.tableLayoutPanel1.Controls.Add(this.m_gbFeedback, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.m_gbDrive, 1, 0);
+            // 
             // ControlPanelScan
             // 
             this.Controls.Add(this.gbKPFM);
             this.Controls.Add(this.gbFFC);
-            this.Controls.Add(this.m_gbDrive);
-            this.Controls.Add(this.m_gbFeedback);
+            this.Controls.Add(this.tableLayoutPanel1);
             this.Controls.Add(this.m_gbConfig);
             this.Controls.Add(this.m_toolStrip);
             this.AutoScroll = true;
@@ -849,5 +862,7 @@ namespace AnalysisStudio.AFM
         }
 
         #endregion
+
+        private System.Windows.Forms.TableLayoutPanel tableLayoutPanelDrive;
     }
 }

@@ -81,6 +81,9 @@ namespace AnalysisStudio
                 };
                 if (m_controlPanelBroadbandFTIR != null)
                     panels.Add(m_controlPanelBroadbandFTIR);
+                // without an IR laser (AFM+) the director starts no nanoIR manager for the IR panels to load
+                if (!m_rtDirector.HardwareConfig.HasIRLaser)
+                    panels.RemoveAll(p => p == m_controlPanelIR || p == m_controlPanelFocus || p == m_controlPanelMirage);
                 return panels;
             }
         }
