@@ -3657,7 +3657,7 @@ namespace AnalysisStudio.Actuators
             if (callback == null)
             {
                 cxEvent = cxEvent ?? new ManualResetEvent(false);
-                target = target ?? IRLaser.LaserCtrl.Focus;
+                target = target ?? IRLaser?.LaserCtrl.Focus; // no IR laser on AFM+ and Vesta (as IRLaser != null elsewhere here)
                 IEnumerable<IFlipper> flippers = Flippers.ToArray();
 
                 try
