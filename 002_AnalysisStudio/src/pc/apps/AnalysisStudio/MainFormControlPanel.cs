@@ -196,7 +196,7 @@ namespace AnalysisStudio
             switch (mode)
             {
                 case DirectorOfRealtimeManagement.AcqMode.AFM:
-                    return new ControlPanel[] { m_controlPanelScan, m_controlPanelDrift, m_controlPanelDirectOut };
+                    return new ControlPanel[] { m_controlPanelScan };
                 case DirectorOfRealtimeManagement.AcqMode.NanoTA:
                     return new ControlPanel[] { m_controlPanelRamp, m_controlPanelNanoTAMeter };
                 case DirectorOfRealtimeManagement.AcqMode.NanoIR:
@@ -228,6 +228,8 @@ namespace AnalysisStudio
             m_panelAFMProbe.Visible = (SystemConfig.Mirage != m_rtDirector.HardwareConfig.System);
             foreach (ControlPanel panel in ControlPanels.Where(p => p != m_panelAFMProbe))
             {
+                // beside the scan panel, the drift and direct-output (CAFM) panels show as it sets them (ControlPanelScan.UpdateAFMModeGUISettings)
+                if ((panel == m_controlPanelDrift || panel == m_controlPanelDirectOut) && shown.Contains(m_controlPanelScan)) continue;
                 panel.Visible = shown.Contains(panel);
             }
             this.ResumeLayout(true);
