@@ -11,7 +11,7 @@ using Microsoft.Win32;
 namespace AnalysisStudio
 {
     /// <summary>
-    /// Control panel window of the nanoIR, AFM+ and mIRage systems. It hosts the AFM probe panel on top and, below it,
+    /// Control panel window of the nanoIR, AFM+ and mIRage systems. It hosts the AFM probe and meter panels on top and, below it,
     /// the panels of the current acquisition mode.
     /// </summary>
     public class MainFormControlPanel : Form, IRealtimeComponent, IRegistryPersistence, INanoIRControls, ISNOMControls, IMirageControls, IAFMPlusControls
@@ -26,6 +26,7 @@ namespace AnalysisStudio
         private TableLayoutPanel tableLayoutPanel1;
         private FlowLayoutPanel m_flowPanels;
         private ControlPanelAFM m_panelAFMProbe;
+        private ControlPanelAFMMeter m_panelAFMMeter;
         private ControlPanelScan m_controlPanelScan;
         private ControlPanelDriftCorrection m_controlPanelDrift;
         private ControlPanelDirectOutput m_controlPanelDirectOut;
@@ -74,7 +75,7 @@ namespace AnalysisStudio
             {
                 var panels = new List<ControlPanel>
                 {
-                    m_panelAFMProbe, m_controlPanelScan, m_controlPanelDrift, m_controlPanelDirectOut,
+                    m_panelAFMProbe, m_panelAFMMeter, m_controlPanelScan, m_controlPanelDrift, m_controlPanelDirectOut,
                     m_controlPanelRamp, m_controlPanelNanoTAMeter, m_controlPanelIR, m_controlPanelFocus,
                     m_controlPanelSweep, m_controlPanelForce, m_controlPanelNuDMA, m_controlPanelLCR,
                     m_controlPanelSNOM, m_controlPanelMirage
@@ -225,8 +226,8 @@ namespace AnalysisStudio
             var shown = ModePanels(mode).Where(p => p != null).ToList();
 
             this.SuspendLayout();
-            m_panelAFMProbe.Visible = (SystemConfig.Mirage != m_rtDirector.HardwareConfig.System);
-            foreach (ControlPanel panel in ControlPanels.Where(p => p != m_panelAFMProbe))
+            m_panelAFMProbe.Visible = m_panelAFMMeter.Visible = (SystemConfig.Mirage != m_rtDirector.HardwareConfig.System);
+            foreach (ControlPanel panel in ControlPanels.Where(p => p != m_panelAFMProbe && p != m_panelAFMMeter))
             {
                 // beside the scan panel, the drift and direct-output (CAFM) panels show as it sets them (ControlPanelScan.UpdateAFMModeGUISettings)
                 if ((panel == m_controlPanelDrift || panel == m_controlPanelDirectOut) && shown.Contains(m_controlPanelScan)) continue;
@@ -331,6 +332,7 @@ namespace AnalysisStudio
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.m_flowPanels = new System.Windows.Forms.FlowLayoutPanel();
             this.m_panelAFMProbe = new AnalysisStudio.AFM.ControlPanelAFM();
+            this.m_panelAFMMeter = new AnalysisStudio.AFM.ControlPanelAFMMeter();
             this.m_controlPanelScan = new AnalysisStudio.AFM.ControlPanelScan();
             this.m_controlPanelDrift = new AnalysisStudio.AFM.ControlPanelDriftCorrection();
             this.m_controlPanelDirectOut = new AnalysisStudio.AFM.ControlPanelDirectOutput();
@@ -358,6 +360,12 @@ namespace AnalysisStudio
             this.m_panelAFMProbe.Title = "AFM Probe";
             this.m_panelAFMProbe.TitleColor = System.Drawing.Color.FromArgb(0, 132, 194);
             this.m_panelAFMProbe.TitleTextColor = System.Drawing.Color.White;
+            // 
+            // m_panelAFMMeter
+            // 
+            this.m_panelAFMMeter.Margin = new System.Windows.Forms.Padding(2, 0, 0, 2);
+            this.m_panelAFMMeter.Name = "m_panelAFMMeter";
+            this.m_panelAFMMeter.TabIndex = 15;
             // 
             // mode panels
             // 
@@ -405,10 +413,13 @@ namespace AnalysisStudio
             // 
             this.tableLayoutPanel1.AutoSize = true;
             this.tableLayoutPanel1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-            this.tableLayoutPanel1.ColumnCount = 1;
+            this.tableLayoutPanel1.ColumnCount = 2;
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel1.Controls.Add(this.m_panelAFMProbe, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.m_panelAFMMeter, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.m_flowPanels, 0, 1);
+            this.tableLayoutPanel1.SetColumnSpan(this.m_flowPanels, 2);
             this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel1.Location = new System.Drawing.Point(0, 0);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
