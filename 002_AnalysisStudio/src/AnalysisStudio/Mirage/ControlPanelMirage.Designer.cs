@@ -359,6 +359,7 @@ namespace AnalysisStudio.Mirage
             this.tbPulseRate.Name = "tbPulseRate";
             this.tbPulseRate.Location = new System.Drawing.Point(623, 446);
             this.tbPulseRate.Size = new System.Drawing.Size(110, 23);
+            this.tbPulseRate.Value = 100000D;
             // 
             // paramPulseWidth
             // 

@@ -455,6 +455,7 @@ namespace AnalysisStudio.NanoIR
             this.m_tbPulseRate.Name = "m_tbPulseRate";
             this.m_tbPulseRate.Location = new System.Drawing.Point(623, 3);
             this.m_tbPulseRate.Size = new System.Drawing.Size(110, 23);
+            this.m_tbPulseRate.Value = 100000D;
             // 
             // m_paramLaserPower
             // 
