@@ -20,30 +20,42 @@ namespace AnalysisStudio.Tests.Start
             while (!until() && clock.Elapsed < TimeSpan.FromSeconds(60)) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
         }
 
-        /// <summary> Starts the program on an AFM+ system (a fresh configuration folder: the IR6455 controller, no IR laser),
-        /// clicks Setup > Initialize, hands the form, its Setup menu and status label to 'job' once the status says so,
-        /// then puts back the configuration folder. Each message box shown is closed and recorded in 'boxes'. </summary>
-        private static void WithAFMPlus(Action<MainForm, IEnumerable<ToolStripMenuItem>, ToolStripStatusLabel, List<string>> job)
+        /// <summary> Starts the program on the given system, pointed (through the registry, as the managers re-read it) at a fresh
+        /// configuration folder holding the mirror and focus tables an installed system has; the IR6455 controller stand-in, the
+        /// virtual IR laser. Clicks Setup > Initialize, hands the form, its Setup menu and status label to 'job' once the status says
+        /// so, then puts back the configuration folder. Each message box shown is closed and recorded in 'boxes'. </summary>
+        private static void WithInitialized(SystemConfig system, Action<MainForm, IEnumerable<ToolStripMenuItem>, ToolStripStatusLabel, List<string>> job, bool powerMeter = false)
         {
             Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
+            string dir = Path.Combine(Path.GetTempPath(), "as-init-tests-" + Guid.NewGuid().ToString("N")), folder;
+            Directory.CreateDirectory(dir);
+            using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(Program.RegKeyString))
+            {
+                folder = key.GetValue("Configuration Folder") as string;
+                key.SetValue("Configuration Folder", dir);
+            }
             Program.Initialize();
-            string folder = Program.ConfigurationFolder;
-            Program.ConfigurationFolder = Path.Combine(Path.GetTempPath(), "as-init-tests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Program.ConfigurationFolder);
             var boxes = new List<string>();
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                 {
-                    boxes.Add(box.Text + ": " + box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(box));
+                    if (box.Text != "Palettes Not Found") // Palette/ lies next to the program, not the test host
+                        boxes.Add(box.Text + ": " + box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(box));
                     box.Close();
                 }
             };
             try
             {
+                File.WriteAllLines(Program.FilePath("MirrorCalibration.tbl"), new[] { 800, 1200, 1600, 2000 }.Select(wn => wn + string.Concat(Enumerable.Repeat("\t0.5", 10))));
+                File.WriteAllLines(Program.FilePath("FocusCalibration.tbl"), new[] { "800\t0.25", "2000\t0.25" });
+                ConfigFile<ConfigFileIR6455>.Reload();
+                ConfigFile<ConfigFileIR6455>.Config.PowerMeter.Enabled = powerMeter; // a serial device, not on this bench
+                ConfigFile<ConfigFileIR6455>.Serialize();
                 ConfigFile<ConfigFileHardware>.Reload();
-                ConfigFile<ConfigFileHardware>.Config.System = SystemConfig.AFMPLUS;
+                ConfigFile<ConfigFileHardware>.Config.System = system;
+                ConfigFile<ConfigFileHardware>.Config.Laser = Lorvovia.IRLaserCtrl.ConfigFileLaser.LaserType.VIRTUAL;
                 ConfigFile<ConfigFileHardware>.Config.AcqMode = DirectorOfRealtimeManagement.AcqMode.AFM; // as a last session saved them
                 ConfigFile<ConfigFileHardware>.Config.AFMMode = AnalysisStudio.AFM.AFMMode.Contact;
                 ConfigFile<ConfigFileHardware>.Serialize();
@@ -60,7 +72,7 @@ namespace AnalysisStudio.Tests.Start
                     var clock = Stopwatch.StartNew();
                     // the worker thread Invokes onto this one: pump until it has re-enabled the form
                     Pump(() => status.Text == "Idle" && form.Enabled || boxes.Any(b => b.StartsWith("Initialization Failed")), clock);
-                    Assert.Equal("Idle", status.Text);
+                    Assert.True(status.Text == "Idle", string.Join("\n", boxes));
                     try { job(form, setup, status, boxes); }
                     finally
                     {
@@ -72,36 +84,46 @@ namespace AnalysisStudio.Tests.Start
             finally
             {
                 timer.Dispose();
-                Program.ConfigurationFolder = folder;
+                using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(Program.RegKeyString))
+                {
+                    if (folder == null) key.DeleteValue("Configuration Folder", false); else key.SetValue("Configuration Folder", folder);
+                }
+                Program.Initialize();
                 ConfigFile<ConfigFileHardware>.Reload();
+                ConfigFile<ConfigFileIR6455>.Reload();
             }
         }
 
-        [Fact]
-        public void SetupInitialize_AFMPlus_ConnectsIR6455_OpensTheControlPanelWindow_ThenDeinitializeClosesIt()
+        [Theory]
+        [InlineData(SystemConfig.AFMPLUS)]
+        [InlineData(SystemConfig.NANOIR)]
+        [InlineData(SystemConfig.Mirage)]
+        public void SetupInitialize_ConnectsIR6455_OpensTheControlPanelWindow_ThenDeinitializeClosesIt(SystemConfig system)
         {
-            WithAFMPlus((form, setup, status, boxes) =>
+            WithInitialized(system, (form, setup, status, boxes) =>
             {
-                Assert.Empty(boxes);
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
                 Assert.True(HardwareContainer.GetInstance().IR6455.IsConnected());
                 var window = Application.OpenForms.OfType<MainFormControlPanel>().Single();
                 Assert.True(window.Visible);
-                Assert.True(window.AFMControls.Visible && window.AFMScanControls.Visible); // AFM mode: the probe and scan panels
-                Assert.False(window.IRControls.Visible);
+                if (system == SystemConfig.Mirage) // a mIRage acquires in mIRage mode only, without the AFM probe panel
+                    Assert.True(window.MirageControls.Visible && !window.AFMControls.Visible && !window.AFMScanControls.Visible);
+                else // AFM mode: the probe and scan panels
+                    Assert.True(window.AFMControls.Visible && window.AFMScanControls.Visible && !window.IRControls.Visible);
 
                 setup.First(i => i.Name == "setupDeinitializeToolStripMenuItem").PerformClick();
                 Application.DoEvents();
                 Assert.Equal("Not Initialized", status.Text);
                 Assert.False(HardwareContainer.GetInstance().IR6455.IsConnected());
                 Assert.Empty(Application.OpenForms.OfType<MainFormControlPanel>());
-                Assert.Empty(boxes);
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
             });
         }
 
         [Fact]
         public void SetupControlPanels_SwitchingTheAcquisitionMode_ShowsThatModesPanels()
         {
-            WithAFMPlus((form, setup, status, boxes) =>
+            WithInitialized(SystemConfig.AFMPLUS, (form, setup, status, boxes) =>
             {
                 var window = Application.OpenForms.OfType<MainFormControlPanel>().Single();
                 var modes = Items(setup.First(i => i.Name == "setupControlPanelsToolStripMenuItem")).ToList();
@@ -126,6 +148,19 @@ namespace AnalysisStudio.Tests.Start
                 Assert.Equal(DirectorOfRealtimeManagement.AcqMode.AFM, form.RTDirector.AcquisitionMode);
                 Assert.Empty(boxes);
             });
+        }
+
+        [Fact]
+        public void SetupInitialize_IgnoreHardware_AHardwareFaultShowsNoBox_AndInitializeCompletes()
+        {
+            bool ignore = ConfigFile<ConfigFileAppSettings>.Config.IgnoreHardware;
+            ConfigFile<ConfigFileAppSettings>.Config.IgnoreHardware = true;
+            try
+            {
+                // the power meter is enabled but its serial port isn't there: a HardwareException the code then keeps quiet
+                WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) => Assert.Empty(boxes), powerMeter: true);
+            }
+            finally { ConfigFile<ConfigFileAppSettings>.Config.IgnoreHardware = ignore; }
         }
     }
 }
