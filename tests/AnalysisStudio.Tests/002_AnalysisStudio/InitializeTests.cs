@@ -15,9 +15,9 @@ namespace AnalysisStudio.Tests.Start
     {
         private static IEnumerable<ToolStripMenuItem> Items(ToolStripMenuItem menu) => menu.DropDownItems.OfType<ToolStripMenuItem>();
 
-        private static void Pump(Func<bool> until, Stopwatch clock)
+        private static void Pump(Func<bool> until, Stopwatch clock, int seconds = 60)
         {
-            while (!until() && clock.Elapsed < TimeSpan.FromSeconds(60)) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            while (!until() && clock.Elapsed < TimeSpan.FromSeconds(seconds)) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
         }
 
         /// <summary> Starts the program on the given system, pointed (through the registry, as the managers re-read it) at a fresh
@@ -43,7 +43,7 @@ namespace AnalysisStudio.Tests.Start
                 {
                     if (box.Text != "Palettes Not Found") // Palette/ lies next to the program, not the test host
                         boxes.Add(box.Text + ": " + box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(box));
-                    box.Close();
+                    box.BeginInvoke((Action)box.Close); // on the thread that shows it (a laser callback's may be a worker's)
                 }
             };
             try
@@ -73,10 +73,12 @@ namespace AnalysisStudio.Tests.Start
                     // the worker thread Invokes onto this one: pump until it has re-enabled the form
                     Pump(() => status.Text == "Idle" && form.Enabled || boxes.Any(b => b.StartsWith("Initialization Failed")), clock);
                     Assert.True(status.Text == "Idle", string.Join("\n", boxes));
+                    Pump(() => false, Stopwatch.StartNew(), 1); // the init's asynchronous laser commands settle, as before a user's next click
                     try { job(form, setup, status, boxes); }
                     finally
                     {
                         if (form.RTDirector.IsInitialized()) form.Deinitialize();
+                        Pump(() => false, Stopwatch.StartNew(), 1);
                         form.Close();
                     }
                 }
