@@ -40,11 +40,11 @@ namespace AnalysisStudio
                 }
                 else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.DocIR2"))
                 {
-                    DocIR2 srcDocIR = srcDoc as DocIR2;
-                    m_cbRawDataOnly.Enabled = srcDocIR.CanExportRawData();
+                    m_cbRawDataOnly.Enabled = CanExportRawData2();
                 }
+                bool CanExportRawData2() => (srcDoc as DocIR2).CanExportRawData(); // apart, so that Mono (no WPF to load DocIR2) still compiles this constructor
 
-                if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral3)
+                if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3"))
                 {
                     m_cbColumnHeaders.Checked = false;
                     m_cbColumnHeaders.Enabled = false;

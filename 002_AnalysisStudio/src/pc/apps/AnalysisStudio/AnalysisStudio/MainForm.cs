@@ -518,8 +518,9 @@ namespace AnalysisStudio
             }
             else
             {
-                doc = new DocIR2(m_rtDirector);
+                doc = NewDocIR2();
             }
+            DocAXD NewDocIR2() => new DocIR2(m_rtDirector); // apart, so that Mono (no WPF to load DocIR2) still compiles this method
 
             doc.Text = doc.TabText = "New IR document " + (++m_numNewIRDocs);
 
