@@ -556,22 +556,22 @@ namespace AnalysisStudio
                         return true;
                     }
                 }
-                else if (srcDoc is DocHyperspectral3)
+                else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3"))
                 {
-                    DocHyperspectral3 h = srcDoc as DocHyperspectral3;
-                    if (h.CopyImages.Count > 0 || h.CopiedVertices() != null)
+                    if (srcDoc.CopyImages.Count > 0 || CopiedVertices() != null)
                     {
                         return true;
                     }
                 }
-                else if (srcDoc is DocHyperspectral3)
+                else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3"))
                 {
-                    DocHyperspectral3 h = srcDoc as DocHyperspectral3;
-                    if (h.CopyImages.Count > 0 || h.CopiedVertices() != null)
+                    if (srcDoc.CopyImages.Count > 0 || CopiedVertices() != null)
                     {
                         return true;
                     }
                 }
+
+                int[] CopiedVertices() => (srcDoc as DocHyperspectral3).CopiedVertices(); // apart, so that Mono (no WPF to load DocHyperspectral3) still compiles this method
 
                 // At present, this means we did a multiple-cut
                 if (srcDoc.CopyImages.Count > 0 || srcDoc.CutImages.Count > 0)
