@@ -204,7 +204,7 @@ namespace WeifenLuo.WinFormsUI.Docking
         // A closed (disposed) content leaves the panel; the document area shows another document.
         internal void Remove(DockContent c)
         {
-            if (!contents.Contains(c) && c.DockPanel != this) return;
+            if ((!contents.Contains(c) && c.DockPanel != this) || Disposing) return; // (the whole panel going: nothing to show)
             updating = true;
             try
             {
@@ -245,7 +245,8 @@ namespace WeifenLuo.WinFormsUI.Docking
 
         private void Detach(DockContent c)
         {
-            TabPage page = c.Parent as TabPage;
+            // a document disposed while closing (MainForm disposes it in FormClosing) has already left its page
+            TabPage page = (c.Parent as TabPage) ?? documentTabs.TabPages.Cast<TabPage>().FirstOrDefault(p => p.Tag == c);
             if (null != page && page.Tag == c)
             {
                 TabControl tabs = (TabControl)page.Parent;
