@@ -374,6 +374,13 @@ namespace AnalysisStudio
                         if (types.Length > 0)
                             return types[0];
                     }
+                    catch (FileNotFoundException) when (Type.GetType("Mono.Runtime") != null)
+                    {
+                        // Mono can't filter the types of a module that uses WPF (not there), but lists them
+                        Type found = System.Linq.Enumerable.FirstOrDefault(module.GetTypes(), t => t.Name == name);
+                        if (found != null)
+                            return found;
+                    }
                     catch (Exception ex)
                     {
                         ShowErrorMessage(ex, "Unable to locate object type '" + name + "'");
