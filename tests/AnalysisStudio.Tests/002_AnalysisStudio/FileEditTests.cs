@@ -124,6 +124,8 @@ namespace AnalysisStudio.Tests.Start
             {
                 Assert.Empty(Click(form, "fileNewNanoIRToolStripMenuItem"));
                 Assert.IsType<DocIR>(form.ActiveDocument);
+                Assert.Empty(Click(form, "fileExportToSweepDocToolStripMenuItem")); // (no spectrum selected: an empty scan group)
+                Assert.Single(Field<TreeView>(Assert.IsType<DocSweep>(form.ActiveDocument), "m_dataTree").Nodes);
                 Assert.Empty(Click(form, "fileNewTTMToolStripMenuItem"));
                 Assert.IsType<AnalysisStudio.NanoTA.DocMap>(form.ActiveDocument);
                 var doc = SweepWithData(form);

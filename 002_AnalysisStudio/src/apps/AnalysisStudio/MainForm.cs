@@ -191,6 +191,8 @@ namespace AnalysisStudio
 				}
 				else
 				{
+					PlugInDataCollection RawData2() // apart, so that Mono (no WPF to load DocIR2) still compiles this handler
+					{
 					DocIR2	irDoc = (ActiveDoc as DocIR2);
 
 					if (irDoc == null)
@@ -198,7 +200,9 @@ namespace AnalysisStudio
 						throw new System.Exception("No supported document type selected.");
 					}
 
-					data = irDoc.GetRawData(ExportOption.SELECTIONONLY);
+					return irDoc.GetRawData(ExportOption.SELECTIONONLY);
+					}
+					data = RawData2();
 				}
 				
 				DocSweep	doc = this.CreateNewSweepDocument();
