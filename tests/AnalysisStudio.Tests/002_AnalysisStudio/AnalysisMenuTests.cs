@@ -89,5 +89,54 @@ namespace AnalysisStudio.Tests.Start
             }
             finally { Close(form, doc); }
         }
+
+        // a nanoTA document holding the given maps (added as the document adds images), the first one selected in its image list
+        static AnalysisStudio.NanoTA.DocNanoTA MapDoc(MainForm form, params PlugInData2D[] maps)
+        {
+            Click(form, "fileNewNanoTAToolStripMenuItem");
+            var doc = (AnalysisStudio.NanoTA.DocNanoTA)form.ActiveDocument;
+            doc.SetPlugInData(new PlugInDataCollection(maps));
+            doc.ShowAFM = true; // as pasting or loading images does
+            var list = All(doc).OfType<ListView>().First(l => l.Items.Count > 0);
+            list.Items[maps.Length - 1].Selected = true;
+            Application.DoEvents();
+            return doc;
+        }
+
+        static PlugInData2D Map(int n, Func<int, int, double> f, string name, DateTime time)
+        {
+            var map = new Lorvovia.Plot2D.PlotFactory2D().CreateHeightMap(n, n, 1, 1, 0, 0);
+            map.TimeStamp = time;
+            for (int i = 0; i < n * n; i++) map.Data[i] = (float)f(i % n, i / n);
+            return new PlugInData2D(map, false) { Name = name, DataType = "Height", Reference = Guid.NewGuid().ToString() };
+        }
+
+        [Fact]
+        public void FlattenThenResolution_FromTheMenu_OnTheSelectedMap_AddTheirMapsToTheDocument()
+        {
+            var form = Start();
+            AnalysisStudio.NanoTA.DocNanoTA doc = null;
+            try
+            {
+                doc = MapDoc(form, Map(8, (c, r) => 3 * r + (r + 1) * 0.5 * c, "tilted", DateTime.Now));
+                Assert.Equal(new[] { "tilted" }, doc.GetPlugInData().Select(d => d.Name));
+                Click(form, "analysisFlattenToolStripMenuItem");
+                Click(form, "analysisResolutionToolStripMenuItem", f =>
+                {
+                    var parameters = All(f).OfType<ControlResolution>().Single();
+                    parameters.X = 15;
+                    parameters.Y = 3;
+                });
+                Assert.Equal(new[] { "Flatten", "Resolution" }, Shown);
+
+                var maps = doc.GetAllPlugInData().Cast<PlugInData2D>().ToDictionary(m => m.Name);
+                Assert.Equal(new[] { "tilted", "tilted (Flatten)", "tilted (Resolution)" }, maps.Keys.OrderBy(k => k));
+                Assert.All(maps["tilted (Flatten)"].Data.SelectMany(col => col), v => Assert.Equal(0, v, 5)); // each scan line was a line
+                var resampled = maps["tilted (Resolution)"];
+                Assert.Equal(new[] { 15, 3 }, new[] { resampled.Columns, resampled.Rows });
+                Assert.Equal(3 * 3.5 + 4.5 * 0.5 * 0.5, resampled.Data[1][1], 5); // at x = 0.5, y = 3.5
+            }
+            finally { Close(form, doc); }
+        }
     }
 }
