@@ -90,15 +90,14 @@ namespace AnalysisStudio.Tests.Start
             finally { Close(form, doc); }
         }
 
-        // a nanoTA document holding the given maps (added as the document adds images), the first one selected in its image list
+        // a nanoTA document holding the given maps (added as the document adds images), all selected in its image list
         static AnalysisStudio.NanoTA.DocNanoTA MapDoc(MainForm form, params PlugInData2D[] maps)
         {
             Click(form, "fileNewNanoTAToolStripMenuItem");
             var doc = (AnalysisStudio.NanoTA.DocNanoTA)form.ActiveDocument;
             doc.SetPlugInData(new PlugInDataCollection(maps));
             doc.ShowAFM = true; // as pasting or loading images does
-            var list = All(doc).OfType<ListView>().First(l => l.Items.Count > 0);
-            list.Items[maps.Length - 1].Selected = true;
+            foreach (ListViewItem item in All(doc).OfType<ListView>().First(l => l.Items.Count > 0).Items) item.Selected = true;
             Application.DoEvents();
             return doc;
         }
@@ -137,6 +136,48 @@ namespace AnalysisStudio.Tests.Start
                 Assert.Equal(3 * 3.5 + 4.5 * 0.5 * 0.5, resampled.Data[1][1], 5); // at x = 0.5, y = 3.5
             }
             finally { Close(form, doc); }
+        }
+
+        // a lumpy surface, and the same surface moved by 3 and -4 pixels (1 um each) ten minutes later
+        static double Lumps(int c, int r) { return Bump(c - 8, r - 9, 6) + 0.7 * Bump(c - 15, r - 6, 4) - 0.5 * Bump(c - 11, r - 15, 10); }
+        static double Bump(int x, int y, double w) { return Math.Exp(-(x * x + y * y) / w); }
+        static double Moved(int c, int r) { return Lumps(c + 3, r - 4); }
+
+        [Fact]
+        public void SubtractAndDriftReport_FromTheMenu_OnTwoMapsOfTheDocument()
+        {
+            var form = Start();
+            AnalysisStudio.NanoTA.DocNanoTA doc = null;
+            string csv = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "as-drift-" + Guid.NewGuid().ToString("N") + ".csv");
+            try
+            {
+                var t0 = new DateTime(2026, 1, 1, 12, 0, 0);
+                doc = MapDoc(form, Map(24, Lumps, "first", t0), Map(24, Moved, "second", t0.AddMinutes(10)));
+
+                // the selector dialog offers the document's selected maps as A and B; the subtraction lands in the document
+                Click(form, "subtractToolStripMenuItem");
+                Assert.Equal(new[] { "Select Images", "Image Subtraction" }, Shown);
+                var difference = doc.GetAllPlugInData().Cast<PlugInData2D>().Single(m => m.Name == "Sub(second, first)"); // the list shows the newest first
+                Assert.Equal(Moved(5, 7) - Lumps(5, 7), difference.Data[5][7], 5);
+
+                // drift report: the batch form runs the correlation of each successive pair into the CSV
+                Shown.Clear();
+                Click(form, "driftReportToolStripMenuItem", f =>
+                {
+                    All(f).OfType<TextBox>().Single().Text = csv;
+                    All(f).OfType<Button>().Single(b => b.Text == "Run").PerformClick();
+                });
+                Assert.Equal(new[] { "Batch Process", "Open Report File?" }, Shown);
+                var row = System.IO.File.ReadAllLines(csv)[1].Split(',').Select(v => v.Trim()).ToArray();
+                Assert.Equal(new[] { "first", "second", "3", "4", "10", "300", "400", "500" }, row.Take(8));
+                Assert.Equal(Math.Atan2(4, 3) * 180 / Math.PI, double.Parse(row[8], System.Globalization.CultureInfo.InvariantCulture), 6); // bearing (deg)
+            }
+            finally
+            {
+                Close(form, doc);
+                System.IO.File.Delete(csv);
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKey(Program.RegKeyString + "\\DriftReport", false);
+            }
         }
     }
 }
