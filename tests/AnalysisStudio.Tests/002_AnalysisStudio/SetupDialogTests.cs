@@ -1,6 +1,5 @@
-// Waiting for 002 to join the test project (parts/002_AnalysisStudio.props): move to tests/AnalysisStudio.Tests/002_AnalysisStudio/.
-// Passed 3/3 on a trial build of 002 (setup + nanoir/afm/snomta branches) under Mono/Xvfb.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -58,6 +57,80 @@ namespace AnalysisStudio.Tests.Setup
             return (T)parent.Controls.Find(name, true).Single();
         }
 
+        private static MainForm Start()
+        {
+            var main = new MainForm(new string[0]);
+            Program.TheMainForm = main;
+            main.Show();
+            Application.DoEvents();
+            return main;
+        }
+
+        private static IEnumerable<ToolStripMenuItem> Items(ToolStripItemCollection items)
+        {
+            return items.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(Items(i.DropDownItems)));
+        }
+
+        /// <summary> Runs 'open' (which shows a modal dialog); 'step' runs at each tick on that dialog until it returns true.
+        /// Message boxes are closed, their captions returned. Anything still open after 60 s is closed. </summary>
+        private static List<string> Run(Action open, Func<Form, bool> step)
+        {
+            var boxes = new List<string>();
+            bool done = false;
+            Exception failure = null;
+            DateTime stop = DateTime.Now.AddSeconds(60);
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != Program.TheMainForm && f.Visible);
+                if (top == null) return;
+                if (DateTime.Now > stop) top.Close();
+                else if (top.GetType().Name == "MessageBoxForm") { boxes.Add(top.Text); top.Close(); }
+                else if (!done)
+                {
+                    try { done = step(top); }
+                    catch (Exception ex) { failure = ex; done = true; top.Close(); }
+                }
+            };
+            timer.Start();
+            try { open(); }
+            finally { timer.Dispose(); }
+            Application.DoEvents();
+            if (failure != null) throw new Exception("dialog step failed", failure);
+            return boxes;
+        }
+
+        /// <summary> Clicks a main-menu item (it must be enabled, as for a user). </summary>
+        private static List<string> Click(MainForm main, string item, Func<Form, bool> step)
+        {
+            var menuItem = Items(main.MainMenuStrip.Items).First(i => i.Name == item);
+            Assert.True(menuItem.Enabled, item);
+            return Run(menuItem.PerformClick, step);
+        }
+
+        /// <summary> Runs a Setup-menu handler whose item the menu leaves disabled here (hidden by design, or enabled only once
+        /// the hardware is initialized). </summary>
+        private static List<string> Handler(MainForm main, string handler, Func<Form, bool> step)
+        {
+            var method = typeof(MainForm).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            return Run(() => method.Invoke(main, new object[] { null, EventArgs.Empty }), step);
+        }
+
+        private static bool Press(Form dialog, string button)
+        {
+            Find<Button>(dialog, button).PerformClick();
+            return true;
+        }
+
+        /// <summary> Types into a number field and leaves it, as the user does. </summary>
+        private static void Type(Form dialog, string field, string text)
+        {
+            var box = Find<Lorvovia.Metric.DataTextBox>(dialog, field);
+            box.SelectAll();
+            box.SelectedText = text; // typed: the edit's own text, not the Text property that parses at once
+            box.UpdateValue();
+        }
+
         [Fact]
         public void HardwareConfiguration_SavesToHardwareConfig_EmptyPortRefused()
         {
@@ -83,6 +156,87 @@ namespace AnalysisStudio.Tests.Setup
             Assert.Equal("Configuration Error", error);
             ConfigFile<ConfigFileHardware>.Reload();
             Assert.Equal("COM5", ConfigFile<ConfigFileHardware>.Config.StagePort.Port);
+        }
+
+        [Fact]
+        public void AddOns_SavedToAddOnsConfig_AnEmptiedTimeoutKeepsItsValue()
+        {
+            using (var main = Start())
+            {
+                // The menu hides Add-ons (MainForm.UpdateMenus); its handler stays.
+                Assert.Empty(Handler(main, "setupAddOnsToolStripMenuItem_Click", d =>
+                {
+                    Find<CheckBox>(d, "m_cbDisableAddOns").Checked = false;
+                    Find<TextBox>(d, "m_tbBeforeHeatingFileName").Text = "/bin/true";
+                    Type(d, "m_tbBeforeHeatingTimeout", "25");
+                    Type(d, "m_tbAfterCoolingTimeout", "");
+                    return Press(d, "m_btnOK");
+                }));
+                main.Close();
+            }
+            var cfg = ConfigFileAddOns.Deserialize(Program.FilePath("AddOns.config"));
+            Assert.True(cfg.Enabled);
+            Assert.Equal("/bin/true", cfg.BeforeHeating.FileName);
+            Assert.Equal(new[] { 25.0, 100.0 }, new[] { cfg.BeforeHeating.Timeout, cfg.AfterCooling.Timeout });
+            Assert.True(cfg.RunBeforeHeating());
+        }
+
+        [Fact]
+        public void AFMAutomation_SavedToAFMConfig_AndReloadedByItsManager_AnEmptiedSetpointKeepsItsValue()
+        {
+            using (var main = Start())
+            {
+                Assert.Empty(Click(main, "setupAFMAutomationToolStripMenuItem", d =>
+                {
+                    Find<CheckBox>(d, "m_chkEnableAFMAutomation").Checked = true;
+                    Find<CheckBox>(d, "m_chkKeepFeedbackOn").Checked = true;
+                    Type(d, "m_tbTappingSetpoint", "0.25");
+                    return Press(d, "m_btnOK");
+                }));
+                Click(main, "setupAFMAutomationToolStripMenuItem", d =>
+                {
+                    Type(d, "m_tbTappingSetpoint", "");
+                    return Press(d, "m_btnOK");
+                });
+                var cfg = ConfigFileAFMAutomation.Deserialize(Program.FilePath("AFM.config"));
+                Assert.True(cfg.AutomationEnabled && cfg.NanoTA.KeepFeedbackOn);
+                Assert.Equal(0.25, cfg.NanoTA.TappingSetpoint);
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void ControllerConfiguration_OKSavesConfigFileIR6455_CancelRestoresIt()
+        {
+            var hw = ConfigFile<ConfigFileHardware>.Config;
+            SystemConfig system = hw.System;
+            hw.System = SystemConfig.AFMPLUS; // an IR6455 controller
+            try
+            {
+                using (var main = Start())
+                {
+                    bool gain = ConfigFile<ConfigFileIR6455>.Config.HSInput2.Gain10xEnabled;
+                    double settle = ConfigFile<ConfigFileIR6455>.Config.SettleTime;
+                    Click(main, "setupControllerConfigurationToolStripMenuItem", d =>
+                    {
+                        Find<CheckBox>(d, "m_cb10xGain2").Checked = !gain;
+                        Type(d, "m_tbSettleTime", "");
+                        return Press(d, "m_btnOK");
+                    });
+                    ConfigFile<ConfigFileIR6455>.Reload();
+                    Assert.Equal(!gain, ConfigFile<ConfigFileIR6455>.Config.HSInput2.Gain10xEnabled);
+                    Assert.Equal(settle, ConfigFile<ConfigFileIR6455>.Config.SettleTime);
+
+                    Click(main, "setupControllerConfigurationToolStripMenuItem", d =>
+                    {
+                        Find<CheckBox>(d, "m_cb10xGain2").Checked = gain;
+                        return Press(d, "m_btnCancel");
+                    });
+                    Assert.Equal(!gain, ConfigFile<ConfigFileIR6455>.Config.HSInput2.Gain10xEnabled);
+                    main.Close();
+                }
+            }
+            finally { hw.System = system; }
         }
 
         [Fact]
