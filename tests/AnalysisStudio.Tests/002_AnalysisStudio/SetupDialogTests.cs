@@ -163,7 +163,7 @@ namespace AnalysisStudio.Tests.Setup
         {
             using (var main = Start())
             {
-                // The menu hides Add-ons (MainForm.UpdateMenus); its handler stays.
+                // The menu hides Add-ons (menuStripMain_Invalidated); its handler stays.
                 Assert.Empty(Handler(main, "setupAddOnsToolStripMenuItem_Click", d =>
                 {
                     Find<CheckBox>(d, "m_cbDisableAddOns").Checked = false;
@@ -237,6 +237,113 @@ namespace AnalysisStudio.Tests.Setup
                 }
             }
             finally { hw.System = system; }
+        }
+
+        /// <summary> A firmware image in Intel HEX, the text format of the .hex files the update sends as they are. </summary>
+        private static string HexImage(int lines)
+        {
+            return string.Concat(Enumerable.Range(0, lines).Select(i => string.Format(":10{0:X4}00{1}{2:X2}\r\n", i * 16, new string('A', 32), (0x100 - ((16 + (i * 16 >> 8) + (i * 16 & 0xFF) + 16 * 0xAA) & 0xFF)) & 0xFF)));
+        }
+
+        [Fact]
+        public void UpdateFirmware_IR6455_UploadsTheImageWithProgress_AndRestartsTheController()
+        {
+            var device = new IR6455Controller { FirmwareVersion = "1.0.2" }; // a build other than the one IR6455Info requires
+            var bus = CyUSBBus.Devices.ToList();
+            CyUSBBus.Devices.Clear();
+            CyUSBBus.Devices.Add(device);
+            int received = 0;
+            device.DataReceived += n => received = n;
+            string image = Program.FilePath("IR6455.hex");
+            File.WriteAllText(image, HexImage(100));
+            var hw = ConfigFile<ConfigFileHardware>.Config;
+            SystemConfig system = hw.System;
+            hw.System = SystemConfig.AFMPLUS; // an IR6455 controller
+            try
+            {
+                using (var main = Start())
+                {
+                    bool started = false;
+                    string status = null;
+                    var progress = new List<int>();
+                    Assert.Empty(Handler(main, "setupUpdateFirmwareToolStripMenuItem_Click", d =>
+                    {
+                        if (!started) started = Press(d, "m_btnUpdate");
+                        progress.Add(Find<ProgressBar>(d, "m_pbarLoad").Value);
+                        if (!Find<Button>(d, "m_btnOK").Visible) return false;
+                        status = Find<Label>(d, "m_lblStatus").Text;
+                        return Press(d, "m_btnOK");
+                    }));
+                    Assert.Equal("Done", status);
+                    Assert.Contains(progress, p => p > 0 && p < 100);
+                    Assert.Equal(100, progress.Last());
+                    Assert.True(received >= new FileInfo(image).Length);
+                    Assert.Equal(Lorvovia.Ir6455Usb.UploadStatus.ProgrammingComplete, main.RTDirector.NanoIR.IR6455.getUploadStatus());
+                    main.RTDirector.Hardware.ControllerDisconnect();
+                    main.Close();
+                }
+            }
+            finally
+            {
+                hw.System = system;
+                File.Delete(image);
+                CyUSBBus.Devices.Clear();
+                CyUSBBus.Devices.AddRange(bus);
+            }
+        }
+
+        [Fact]
+        public void UpdateFirmware_TA6711_SendsTheImageOverTheSerialLineWithProgress()
+        {
+            byte[] image = System.Text.Encoding.ASCII.GetBytes(HexImage(100));
+            byte[] received = null;
+            string path = Program.FilePath("nanoTA6711.hex");
+            File.WriteAllBytes(path, image);
+            var hw = ConfigFile<ConfigFileHardware>.Config;
+            SystemConfig system = hw.System;
+            string port = hw.ControllerPort.Port;
+            // Stand-in nanoTA 6711 controller: echoes each command; takes the image "loadNewFirmware <bytes>" announces
+            // (after the LF the driver adds to each command's CRLF), asks 1 s to write its flash, then answers OK.
+            using (var device = new PtyDevice((line, p) =>
+            {
+                p.Write(line + "\r\n");
+                if (line.StartsWith("loadNewFirmware"))
+                {
+                    var buf = new byte[1 + int.Parse(line.Split(' ')[1])];
+                    for (int n = 0; n < buf.Length; ) n += p.Read(buf, n, buf.Length - n);
+                    received = buf.Skip(1).ToArray();
+                    p.Write("WAIT 1000\r\n");
+                }
+                p.Write("OK\r\n");
+            }))
+            try
+            {
+                hw.System = SystemConfig.NANOTA2; // a TA6711 controller
+                hw.ControllerPort.Port = device.PortName;
+                using (var main = Start())
+                {
+                    main.RTDirector.NanoTA.LoadHardwareConfig(); // as Setup > Initialize does
+                    main.RTDirector.Hardware.ControllerConnect();
+                    bool started = false;
+                    var progress = new List<int>();
+                    Assert.Empty(Handler(main, "setupUpdateFirmwareToolStripMenuItem_Click", d =>
+                    {
+                        if (!started) started = Press(d, "m_btnUpdate");
+                        progress.Add(Find<ProgressBar>(d, "m_pbarLoad").Value);
+                        return Find<Label>(d, "m_lblStatus").Text == "updated" && Press(d, "m_btnOK");
+                    }));
+                    Assert.Equal(image, received);
+                    Assert.Contains(progress, p => p > 0 && p < 100);
+                    main.RTDirector.Hardware.ControllerDisconnect();
+                    main.Close();
+                }
+            }
+            finally
+            {
+                hw.System = system;
+                hw.ControllerPort.Port = port;
+                File.Delete(path);
+            }
         }
 
         [Fact]
