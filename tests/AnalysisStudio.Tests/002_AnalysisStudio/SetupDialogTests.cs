@@ -373,20 +373,46 @@ namespace AnalysisStudio.Tests.Setup
         }
 
         [Fact]
-        public void AnalysisOfMixedData_AsksWhichTypeAndDirection()
+        public void AnalysisOfMixedData_AsksWhichTypeAndDirection_AndAnalysesTheChoiceOnly()
         {
-            Func<string, string, PlugInData> mk = (n, t) => new PlugInData1D(new double[] { 1, 2 }) { Name = n, DataType = t };
-            var input = new PlugInDataCollection(new[] { mk("Amp Up", "Amp"), mk("Amp Dn", "Amp"), mk("Height", "Height") });
-            Assert.True(ActionFormSelectAnalysisDataType.HasMultipleDataTypes(input));
-            Assert.Equal(new[] { "Amp" }, ActionFormSelectAnalysisDataType.GetUpAndDownTypes(input));
-
-            var dlg = new ActionFormSelectAnalysisDataType(input, false);
-            RunDialog(dlg, () =>
+            using (var main = Start())
             {
-                Find<CheckedListBox>(dlg, "m_list").SetItemChecked(1, true);
-                Find<Button>(dlg, "m_btnOK").PerformClick();
-            });
-            Assert.Equal(new[] { "Amp Dn" }, dlg.PlugInData.Select(d => d.Name));
+                var doc = main.CreateNewSweepDocument();
+                var sweep = (AnalysisStudio.Sweep.ISweepConsumer)doc;
+                var amp = new DataChannel("//ZI/*/DEMODS/0/R", "Amp") { Units = "V" };
+                var height = new DataChannel("height", "Height") { Units = "m" };
+                sweep.DataBegin(new AnalysisStudio.Sweep.SweepParameters { Start = 0, End = 3, Resolution = 4, IsBiDirectional = true, AcqChannels = new List<DataChannel> { amp, height } });
+                foreach (uint line in new uint[] { 0, 1 }) // up, then down
+                {
+                    sweep.ReceiveData(line, amp, new double[] { 0, 1, 4, 9 });
+                    sweep.ReceiveData(line, height, new double[] { 5, 5, 5, 5 });
+                }
+                sweep.DataComplete();
+                var tree = (TreeView)doc.Controls.Find("m_dataTree", true).Single();
+                tree.GetType().GetMethod("SelectNode").Invoke(tree, new object[] { tree.Nodes[0] }); // a click on the sweep's node
+                main.MainMenuStrip.Invalidate(); // the menus follow the document's selection
+                Application.DoEvents();
+
+                List<string> choices = null;
+                Assert.Empty(Click(main, "analysisDerivativeToolStripMenuItem", d =>
+                {
+                    if (d is ActionFormSelectAnalysisDataType)
+                    {
+                        var list = Find<CheckedListBox>(d, "m_list");
+                        choices = list.Items.Cast<string>().ToList();
+                        list.SetItemChecked(1, true);
+                        return !Press(d, "m_btnOK");
+                    }
+                    d.DialogResult = DialogResult.OK; // the derivative's own dialog
+                    return true;
+                }));
+                Assert.Equal(new[] { "Amp (V) Up", "Amp (V) Dn", "Height (m) Up", "Height (m) Dn" }, choices);
+                var result = doc.GetPlugInData().Single(); // the derivative of the one choice
+                Assert.Equal("Amp 1 Dn (derivative)", result.Name);
+                Assert.Equal(amp.DataSignal + " derivative", result.DataType);
+                doc.Dirty = false;
+                main.Close();
+            }
         }
     }
 }
