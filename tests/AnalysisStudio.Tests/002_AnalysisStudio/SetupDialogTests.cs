@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using AnalysisStudio;
 using Lorvovia.Config;
@@ -20,36 +19,6 @@ namespace AnalysisStudio.Tests.Setup
             Program.ConfigurationFolder = Path.Combine(Path.GetTempPath(), "as-setup-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Program.ConfigurationFolder);
             Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
-        }
-
-        /// <summary> Shows the dialog modally on an STA thread, runs 'act' once it is up; a message box is closed (its caption returned) and then the dialog. </summary>
-        private static string RunDialog(Form dialog, Action act)
-        {
-            string message = null;
-            Exception failure = null;
-            var thread = new Thread(() =>
-            {
-                try
-                {
-                    var timer = new System.Windows.Forms.Timer { Interval = 100 };
-                    timer.Tick += (s, e) =>
-                    {
-                        var boxes = Application.OpenForms.Cast<Form>().Where(f => f != dialog).ToList();
-                        foreach (Form f in boxes) { message = f.Text; f.Close(); }
-                        if (boxes.Count == 0 && message != null) dialog.DialogResult = DialogResult.Cancel;
-                    };
-                    dialog.Shown += (s, e) => { timer.Start(); act(); };
-                    dialog.ShowDialog();
-                    timer.Stop();
-                }
-                catch (Exception ex) { failure = ex; }
-            });
-            thread.IsBackground = true;
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(30)), "dialog did not close");
-            if (failure != null) throw new Exception("dialog thread failed", failure);
-            return message;
         }
 
         private static T Find<T>(Control parent, string name) where T : Control
@@ -76,7 +45,7 @@ namespace AnalysisStudio.Tests.Setup
         private static List<string> Run(Action open, Func<Form, bool> step)
         {
             var boxes = new List<string>();
-            bool done = false;
+            bool done = false, busy = false;
             Exception failure = null;
             DateTime stop = DateTime.Now.AddSeconds(60);
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -86,10 +55,15 @@ namespace AnalysisStudio.Tests.Setup
                 if (top == null) return;
                 if (DateTime.Now > stop) top.Close();
                 else if (top.GetType().Name == "MessageBoxForm") { boxes.Add(top.Text); top.Close(); }
-                else if (!done)
+                else if (!done && !busy) // the step runs after this tick: a message box it brings up is closed by a later tick
                 {
-                    try { done = step(top); }
-                    catch (Exception ex) { failure = ex; done = true; top.Close(); }
+                    busy = true;
+                    top.BeginInvoke(new Action(() =>
+                    {
+                        try { done = step(top); }
+                        catch (Exception ex) { failure = ex; done = true; top.Close(); }
+                        busy = false;
+                    }));
                 }
             };
             timer.Start();
@@ -116,6 +90,18 @@ namespace AnalysisStudio.Tests.Setup
             return Run(() => method.Invoke(main, new object[] { null, EventArgs.Empty }), step);
         }
 
+        /// <summary> Clicks a menu item, edits, presses OK: the dialog refuses (a message box) and stays open; it is then cancelled. </summary>
+        private static List<string> ClickRefused(MainForm main, string item, Action<Form> edit)
+        {
+            bool pressed = false;
+            return Click(main, item, d =>
+            {
+                if (pressed) { d.DialogResult = DialogResult.Cancel; return true; }
+                edit(d);
+                return !(pressed = Press(d, "m_btnOK"));
+            });
+        }
+
         private static bool Press(Form dialog, string button)
         {
             Find<Button>(dialog, button).PerformClick();
@@ -134,28 +120,25 @@ namespace AnalysisStudio.Tests.Setup
         [Fact]
         public void HardwareConfiguration_SavesToHardwareConfig_EmptyPortRefused()
         {
-            var form = new ConfigFormHardware();
-            RunDialog(form, () =>
+            using (var main = Start())
             {
-                Find<ComboBox>(form, "m_cbSystem").SelectedItem = SystemConfig.AFMPLUS;
-                Find<TextBox>(form, "m_tbControllerPort").Text = "/tmp/as-ctrl";
-                Find<CheckBox>(form, "m_chkSweep").CheckState = CheckState.Unchecked;
-                Find<Button>(form, "m_btnOK").PerformClick();
-            });
-            ConfigFile<ConfigFileHardware>.Reload();
-            Assert.Equal(SystemConfig.AFMPLUS, ConfigFile<ConfigFileHardware>.Config.System);
-            Assert.Equal("/tmp/as-ctrl", ConfigFile<ConfigFileHardware>.Config.ControllerPort.Port);
-            Assert.False(ConfigFile<ConfigFileHardware>.Config.HasSweep);
+                Assert.Empty(Click(main, "setupHardwareToolStripMenuItem", d =>
+                {
+                    Find<ComboBox>(d, "m_cbSystem").SelectedItem = SystemConfig.AFMPLUS;
+                    Find<TextBox>(d, "m_tbControllerPort").Text = "/tmp/as-ctrl";
+                    Find<CheckBox>(d, "m_chkSweep").CheckState = CheckState.Unchecked;
+                    return Press(d, "m_btnOK");
+                }));
+                ConfigFile<ConfigFileHardware>.Reload();
+                Assert.Equal(SystemConfig.AFMPLUS, ConfigFile<ConfigFileHardware>.Config.System);
+                Assert.Equal("/tmp/as-ctrl", ConfigFile<ConfigFileHardware>.Config.ControllerPort.Port);
+                Assert.False(ConfigFile<ConfigFileHardware>.Config.HasSweep);
 
-            form = new ConfigFormHardware();
-            string error = RunDialog(form, () =>
-            {
-                Find<TextBox>(form, "m_tbStagePort").Text = " ";
-                Find<Button>(form, "m_btnOK").PerformClick();
-            });
-            Assert.Equal("Configuration Error", error);
-            ConfigFile<ConfigFileHardware>.Reload();
-            Assert.Equal("COM5", ConfigFile<ConfigFileHardware>.Config.StagePort.Port);
+                Assert.Equal(new[] { "Configuration Error" }, ClickRefused(main, "setupHardwareToolStripMenuItem", d => Find<TextBox>(d, "m_tbStagePort").Text = " "));
+                ConfigFile<ConfigFileHardware>.Reload();
+                Assert.Equal("COM5", ConfigFile<ConfigFileHardware>.Config.StagePort.Port);
+                main.Close();
+            }
         }
 
         [Fact]
@@ -349,27 +332,22 @@ namespace AnalysisStudio.Tests.Setup
         [Fact]
         public void DataChannelsEditor_SavesChannel_BadNumberRefused()
         {
-            var editor = new ChannelsEditor();
-            RunDialog(editor, () =>
+            using (var main = Start())
             {
-                var grid = Find<DataGridView>(editor, "m_grid");
-                grid.Rows.Add("//DAQmx/ai7", "Aux 7", "V", "2.5", "0", "3", "Red");
-                Find<Button>(editor, "m_btnOK").PerformClick();
-            });
-            ConfigFile<ConfigFileDataChannels>.Reload();
-            var ch = ConfigFile<ConfigFileDataChannels>.Config.Channels.Single(c => c.DataSignal == "//DAQmx/ai7");
-            Assert.Equal(2.5, ch.Scale);
+                Assert.Empty(Click(main, "setupAFMChannelsToolStripMenuItem", d =>
+                {
+                    Find<DataGridView>(d, "m_grid").Rows.Add("//DAQmx/ai7", "Aux 7", "V", "2.5", "0", "3", "Red");
+                    return Press(d, "m_btnOK");
+                }));
+                ConfigFile<ConfigFileDataChannels>.Reload();
+                Assert.Equal(2.5, ConfigFile<ConfigFileDataChannels>.Config.Channels.Single(c => c.DataSignal == "//DAQmx/ai7").Scale);
 
-            editor = new ChannelsEditor();
-            string error = RunDialog(editor, () =>
-            {
-                var grid = Find<DataGridView>(editor, "m_grid");
-                grid.Rows.Add("//DAQmx/ai8", "Aux 8", "V", "abc", "0", "3", "Red");
-                Find<Button>(editor, "m_btnOK").PerformClick();
-            });
-            Assert.Equal("Data Channels Error", error);
-            ConfigFile<ConfigFileDataChannels>.Reload();
-            Assert.DoesNotContain(ConfigFile<ConfigFileDataChannels>.Config.Channels, c => c.DataSignal == "//DAQmx/ai8");
+                Assert.Equal(new[] { "Data Channels Error" }, ClickRefused(main, "setupAFMChannelsToolStripMenuItem",
+                    d => Find<DataGridView>(d, "m_grid").Rows.Add("//DAQmx/ai8", "Aux 8", "V", "abc", "0", "3", "Red")));
+                ConfigFile<ConfigFileDataChannels>.Reload();
+                Assert.DoesNotContain(ConfigFile<ConfigFileDataChannels>.Config.Channels, c => c.DataSignal == "//DAQmx/ai8");
+                main.Close();
+            }
         }
 
         [Fact]
