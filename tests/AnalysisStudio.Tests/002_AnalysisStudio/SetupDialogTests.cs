@@ -6,12 +6,12 @@ using System.Windows.Forms;
 using AnalysisStudio;
 using Lorvovia.Config;
 using Lorvovia.Data;
-using Lorvovia.PlugIns;
 using Xunit;
 
 namespace AnalysisStudio.Tests.Setup
 {
-    /// <summary> Setup menu dialogs: each edits its config file, a bad value keeps the dialog open. </summary>
+    /// <summary> Setup menu dialogs through MainForm's handlers: each saves its config file and a bad value is handled as the code
+    /// does; firmware updates on the controller stand-ins; the Analysis menu's question on data of mixed types. </summary>
     public class SetupDialogTests
     {
         static SetupDialogTests()
