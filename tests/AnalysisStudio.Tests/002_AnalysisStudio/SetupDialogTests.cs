@@ -330,6 +330,34 @@ namespace AnalysisStudio.Tests.Setup
         }
 
         [Fact]
+        public void VideoSettings_SavedToTheVideoConfigOnClose_AnEmptiedResolutionKeepsItsValue()
+        {
+            // Setup > Video Settings calls the microscope window's video DoPropertiesDialog; that window comes with Setup > Initialize,
+            // so the video control is hosted here, its camera the uEye stand-in.
+            using (var main = Start())
+            {
+                var video = new AnalysisStudio.Video.VideoCtrl();
+                main.Controls.Add(video);
+                video.VideoStart();
+                Assert.True(video.CameraIsActive);
+                bool autoGain = video.UseAutoGain;
+                double resolution = ConfigFile<ConfigFileVideo>.Config.MicronsPerPixelX;
+                Assert.Empty(Run(() => video.DoPropertiesDialog(true), d =>
+                {
+                    Find<CheckBox>(d, "m_cbAutoGain").Checked = !autoGain;
+                    Type(d, "tbResolutionX", "");
+                    d.Close();
+                    return true;
+                }));
+                video.VideoStop();
+                ConfigFile<ConfigFileVideo>.Reload();
+                Assert.Equal(!autoGain, ConfigFile<ConfigFileVideo>.Config.UseAutoGain);
+                Assert.Equal(resolution, ConfigFile<ConfigFileVideo>.Config.MicronsPerPixelX);
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void DataChannelsEditor_SavesChannel_BadNumberRefused()
         {
             using (var main = Start())
