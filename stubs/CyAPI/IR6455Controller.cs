@@ -4,7 +4,7 @@
 // one. Commands announcing a data block ("name <bytes> ...") take the following OUT transfers as that block; firmware
 // images are checked against the CRC-16 sent with them. It does not simulate the microscope: it keeps what was set
 // (motor positions, lock-in settings, scanner set-up, channel values...) so that reads return it, and a started
-// raster scan hands out one line per pull until the frame is done.
+// raster scan hands out one line per pull until the frame is done; a started sweep makes its points in real time.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -35,6 +35,8 @@ public class IR6455Controller
 
 	private int m_uploadStatus = 0;
 	private int m_scanState = 1, m_scanLine = 0;
+	private int m_sweepState = 3, m_sweepIterations = 1;	// SweepState: RUNNING 2, STOPPED 3, COMPLETE 4
+	private readonly System.Diagnostics.Stopwatch m_sweepClock = new System.Diagnostics.Stopwatch();
 
 	//-----------------------------------------------------------------
 	internal void BulkOut(byte[] buf, int len)
@@ -197,22 +199,60 @@ public class IR6455Controller
 			case "hiResTriggerGetPulse": return Hex(Get("pulseHz")) + Hex(Get("pulseNs"));
 			case "analogPulseRateSet": Set("pulseRate", Num(c, 1)); return Hex(Num(c, 1));
 			case "getBoardParamF300": return Hex(Get("pulseRate"));
+			case "sweepSetChannel": m_values["sweepch " + c[1]] = c[2]; return "";
+			case "sweepSetup": m_values["sweepsig"] = c[1]; for (int i = 2; i < 7; ++i) Set("sweep " + i, Num(c, i)); return "";
+			case "sweepStart": m_sweepIterations = Math.Max(1, Int(c, 1)); m_sweepState = 2; m_sweepClock.Restart(); return "";
+			case "sweepStop": if (m_sweepState == 2) m_sweepState = 3; m_sweepClock.Stop(); return "";
+			case "sweepGetState": SweepLine(); return " " + m_sweepState;
+			case "sweepGetCurrentLineNumber": return " " + SweepLine().ToString("X");
+			case "sweepGetLineInfo":
+			{
+				int line = Int(c, 1), now = SweepLine(), points = SweepPoints();
+				int made = (line < now || m_sweepState != 2) ? points : Math.Min(points, 1 + (int)((m_sweepClock.Elapsed.TotalSeconds - line * Get("sweep 6")) * Get("sweep 2")));
+				bool back = Get("sweep 5") != 0 && line % 2 == 1;	// a bidirectional sweep runs back on odd lines
+				return " " + (line * points).ToString("X") + " " + made.ToString("X") + Hex(Get(back ? "sweep 4" : "sweep 3")) + Hex(Get(back ? "sweep 3" : "sweep 4"));
+			}
+			case "sweepGetData":
+			{
+				// the swept signal reads its ramp; any other channel reads its present value
+				int points = SweepPoints(), offset = Int(c, 2);
+				string signal = Str("sweepch " + c[1]);
+				float[] values = new float[Int(c, 3)];
+				for (int i = 0; i < values.Length; ++i)
+				{
+					int line = (offset + i) / points, index = (offset + i) % points;
+					if (Get("sweep 5") != 0 && line % 2 == 1) index = points - 1 - index;
+					values[i] = (float)((signal == Str("sweepsig")) ? Get("sweep 3") + (Get("sweep 4") - Get("sweep 3")) * index / Math.Max(1, points - 1) : Get("ch " + signal));
+				}
+				data = new byte[values.Length * 4];
+				Buffer.BlockCopy(values, 0, data, 0, data.Length);
+				return "";
+			}
 			case "acqGetData":
 			case "acqGetHSData":
-			case "sweepGetData":
 			case "nuDMAGetTraceData":
 			case "nuDMAGetSweepData": data = new byte[4 * Int(c, 3)]; return "";
 			case "timedHeatStatus": return " 3";
 			case "hiResTriggerSweepIsComplete": return " 1";
 			case "readErrors": case "coAvgFIFOSize": case "arrayGetCurrentIndex": case "fastEngageStatus":
 			case "acqGetState": case "acqSuspend": case "acqGetCurrentLineNumber": case "acqGetHSAcqNumber":
-			case "sweepGetState": case "sweepGetCurrentLineNumber": case "nuDMAGetState": case "nuDMAGetCurrentTrace":
+			case "nuDMAGetState": case "nuDMAGetCurrentTrace":
 			case "nuDMAGetCurrentSweep": case "nanoTAGetRampState": case "nanoTAGetChannelDataSize": case "motorIsMoving":
 			case "motorIsAtLimit": case "motorLimitState": case "shiftRegisterGetBits":
 				return " 0";
 			case "allMotionSendAndReceive": return " 96"; // AllMotion status byte 0x60: ready
 			default: return "";
 		}
+	}
+
+	//-----------------------------------------------------------------
+	// A started sweep runs its lines (sweepSetup: rate 2, start 3, end 4, loop 5, seconds 6) one after another in real time.
+	private int SweepPoints() { return 1 + (int)Math.Round(Get("sweep 2") * Get("sweep 6")); }
+	private int SweepLine()
+	{
+		int line = (int)(m_sweepClock.Elapsed.TotalSeconds / Math.Max(1e-3, Get("sweep 6")));
+		if (m_sweepState == 2 && line >= m_sweepIterations) m_sweepState = 4;
+		return Math.Min(line, m_sweepIterations - 1);
 	}
 
 	//-----------------------------------------------------------------

@@ -307,7 +307,7 @@ namespace AnalysisStudio.Sweep
                     }
                 }
 
-                else if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral3)
+                else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3")) // by name: Mono cannot load the WPF document type
                 {
                     foreach (DataChannel ch in srcDoc.HyperDataChannels)
                     {
@@ -444,7 +444,7 @@ namespace AnalysisStudio.Sweep
                 {
                     return true;
                 }
-                if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral3)
+                if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3"))
                 {
                     return srcDoc.CopyImages.Count > 0 ? true : false;
                 }

@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using AnalysisStudio;
+using AnalysisStudio.Sweep;
+using Lorvovia.Config;
+using Lorvovia.Data;
+using Xunit;
+
+namespace AnalysisStudio.Tests.Start.Sweep
+{
+    /// <summary> Sweeps from the program's start: the IR6455 controller (stubs/CyAPI) runs the sweep, the Zurich lock-in (stubs/ziAPI) streams its samples. </summary>
+    public class SweepTests
+    {
+        static SweepTests()
+        {
+            Program.ConfigurationFolder = Path.Combine(Path.GetTempPath(), "as-sweep-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Program.ConfigurationFolder);
+            Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
+        }
+
+        /// <summary> Runs 'job' with the main window shown, the controller connected and the lock-in at 127.0.0.1 initialized as Setup > Initialize does; leaves all as found. </summary>
+        private static void WithHardware(Action<MainForm, DirectorOfRealtimeManagement, DataChannel> job)
+        {
+            using (var server = new ZIServer(0))
+            {
+                Program.Initialize();
+                var form = new MainForm(new string[0]);
+                Program.TheMainForm = form;
+                var rt = form.RTDirector;
+                var hardware = ConfigFile<ConfigFileHardware>.Config;
+                var oldZurich = hardware.ZurichConfig;
+                var zr = new DataChannel("//ZI/*/DEMODS/0/R", "Zurich R") { Units = "V" };
+                try
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    hardware.ZurichConfig = new ZurichConnection { Hostname = "127.0.0.1", Port = (ushort)server.Port };
+                    ConfigFile<ConfigFileDataChannels>.Config.Channels.Add(zr);
+                    rt.Hardware.ControllerConnect();
+                    rt.InitZurichExtensions();
+                    job(form, rt, zr);
+                }
+                finally
+                {
+                    rt.Hardware.ZIDisconnect();
+                    rt.Hardware.ControllerDisconnect();
+                    foreach (var doc in form.MdiChildren.OfType<DocAXD>().Concat(Application.OpenForms.OfType<DocAXD>()).ToList()) doc.Dirty = false;
+                    form.Close();
+                    form.Dispose();
+                    ConfigFile<ConfigFileDataChannels>.Config.Channels.Remove(zr);
+                    hardware.ZurichConfig = oldZurich;
+                }
+            }
+        }
+
+        private static void WaitFor(Func<bool> done, string what)
+        {
+            var end = DateTime.Now.AddSeconds(30);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < end, what);
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        [Fact]
+        public void ParameterSweep_StreamsZurichSamplesIntoDocSweep()
+        {
+            WithHardware((form, rt, zr) =>
+            {
+                rt.Hardware.MeterZI.SetValueD("/dev1234/sigouts/0/amplitudes/0", 0.25);
+                rt.Sweep.LoadHardwareConfig();
+                rt.Sweep.Initialize();
+                var doc = form.CreateNewSweepDocument();
+                doc.LoadAcquisitionEventHandlers();
+                bool complete = false;
+                ScanCompleteHandler onComplete = () => complete = true;
+                rt.Sweep.ScanComplete += onComplete;
+                try
+                {
+                    rt.Sweep.StartSweep(new SweepParameters
+                    {
+                        SweepChannel = new ChannelDefinition("Aux 1", "aux1", "V", -10, 10),
+                        Start = 0, End = 2, Duration = TimeSpan.FromSeconds(0.5), Resolution = 51, NumIterations = 1,
+                        AcqChannels = new List<DataChannel> { zr },
+                    });
+                    WaitFor(() => complete, "sweep did not complete");
+                }
+                finally { rt.Sweep.ScanComplete -= onComplete; }
+
+                var r = doc.GetAllPlugInData().OfType<Lorvovia.PlugIns.PlugInData1D>().Single();
+                Assert.Equal(51, r.YData.Length);
+                Assert.All(r.YData, y => Assert.Equal(0.25, y, 6));
+            });
+        }
+    }
+}
