@@ -80,6 +80,7 @@ namespace AnalysisStudio.Tests.Start
                 var curve = new PlugInData1D(Enumerable.Range(0, 101).Select(i => 0.01 * i * i).ToArray(), 0, 10) { Name = "curve", DataType = "Deflection" };
                 doc.AddPlugInData(new PlugInDataCollection(new PlugInData[] { curve }), tree.Nodes[0], new Lorvovia.AXD.Ramp { DataRate = "10 pt/s" }, new Lorvovia.AXD.Calibration(), null);
                 tree.GetType().GetMethod("SelectAll").Invoke(tree, null);
+                Shown.Clear();
 
                 Click(form, "analysisDerivativeToolStripMenuItem");
                 Assert.Equal(new[] { "Derivative" }, Shown); // the plug-in's dialog, no error box
@@ -99,6 +100,7 @@ namespace AnalysisStudio.Tests.Start
             doc.ShowAFM = true; // as pasting or loading images does
             foreach (ListViewItem item in All(doc).OfType<ListView>().First(l => l.Items.Count > 0).Items) item.Selected = true;
             Application.DoEvents();
+            Shown.Clear();
             return doc;
         }
 
