@@ -176,11 +176,11 @@ namespace AnalysisStudio.Tests.Setup
                     Type(d, "m_tbTappingSetpoint", "0.25");
                     return Press(d, "m_btnOK");
                 }));
-                Click(main, "setupAFMAutomationToolStripMenuItem", d =>
+                Assert.Empty(Click(main, "setupAFMAutomationToolStripMenuItem", d =>
                 {
                     Type(d, "m_tbTappingSetpoint", "");
                     return Press(d, "m_btnOK");
-                });
+                }));
                 var cfg = ConfigFileAFMAutomation.Deserialize(Program.FilePath("AFM.config"));
                 Assert.True(cfg.AutomationEnabled && cfg.NanoTA.KeepFeedbackOn);
                 Assert.Equal(0.25, cfg.NanoTA.TappingSetpoint);
@@ -200,12 +200,12 @@ namespace AnalysisStudio.Tests.Setup
                 {
                     bool gain = ConfigFile<ConfigFileIR6455>.Config.HSInput2.Gain10xEnabled;
                     double settle = ConfigFile<ConfigFileIR6455>.Config.SettleTime;
-                    Click(main, "setupControllerConfigurationToolStripMenuItem", d =>
+                    Assert.Empty(Click(main, "setupControllerConfigurationToolStripMenuItem", d =>
                     {
                         Find<CheckBox>(d, "m_cb10xGain2").Checked = !gain;
                         Type(d, "m_tbSettleTime", "");
                         return Press(d, "m_btnOK");
-                    });
+                    }));
                     ConfigFile<ConfigFileIR6455>.Reload();
                     Assert.Equal(!gain, ConfigFile<ConfigFileIR6455>.Config.HSInput2.Gain10xEnabled);
                     Assert.Equal(settle, ConfigFile<ConfigFileIR6455>.Config.SettleTime);
@@ -222,10 +222,15 @@ namespace AnalysisStudio.Tests.Setup
             finally { hw.System = system; }
         }
 
-        /// <summary> A firmware image in Intel HEX, the text format of the .hex files the update sends as they are. </summary>
-        private static string HexImage(int lines)
+        /// <summary> A firmware image in Intel HEX, the text the .hex files hold (the update sends them byte for byte). </summary>
+        private static string HexImage(int records)
         {
-            return string.Concat(Enumerable.Range(0, lines).Select(i => string.Format(":10{0:X4}00{1}{2:X2}\r\n", i * 16, new string('A', 32), (0x100 - ((16 + (i * 16 >> 8) + (i * 16 & 0xFF) + 16 * 0xAA) & 0xFF)) & 0xFF)));
+            return string.Concat(Enumerable.Range(0, records).Select(i =>
+            {
+                var bytes = new List<byte> { 16, (byte)(i * 16 >> 8), (byte)(i * 16), 0 }.Concat(Enumerable.Repeat((byte)0xAA, 16)).ToList();
+                bytes.Add((byte)(256 - bytes.Sum(b => b) % 256)); // checksum
+                return ":" + BitConverter.ToString(bytes.ToArray()).Replace("-", "") + "\r\n";
+            }));
         }
 
         [Fact]
