@@ -492,6 +492,7 @@ namespace AnalysisStudio.AFM
                 return;
             }
             ControlPanelScan controlPanel = Program.TheMainForm.GetAFMScanControls();
+            if (null == controlPanel && force) return; // nanoTA and Vesta have no scan panel: nothing to set at initialization
             if (null == controlPanel)
             {
                 throw new Exception("AFM mode 'hot-swap' failure.");

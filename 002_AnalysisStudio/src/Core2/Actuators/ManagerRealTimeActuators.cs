@@ -3657,7 +3657,7 @@ namespace AnalysisStudio.Actuators
             if (callback == null)
             {
                 cxEvent = cxEvent ?? new ManualResetEvent(false);
-                target = target ?? IRLaser.LaserCtrl.Focus;
+                target = target ?? laser?.LaserCtrl.Focus; // the laser passed in; a system without an IR laser (nanoTA, Vesta, AFM+) has none
                 IEnumerable<IFlipper> flippers = Flippers.ToArray();
 
                 try

@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Windows.Forms;
+using AnalysisStudio;
+using Lorvovia.Config;
+using Xunit;
+
+namespace AnalysisStudio.Tests.Start
+{
+    /// <summary> nanoTA jobs from the program's start: Setup > Initialize on the nanoTA 6711 stand-in (a socat pty), then the ramp and utilities. </summary>
+    public class NanoTATests
+    {
+        // Stand-in nanoTA 6711 controller (the driver's CmdParser format): echoes the command line, answers, ends with "OK".
+        readonly ushort[] wave = new ushort[512];
+        int polls = 99; // ramp state polls since the last rampStart
+        readonly List<string> commands = new List<string>();
+        int Count(string command) { lock (commands) return commands.Count(c => c.Split(' ')[0] == command); }
+        void Answer(string line, SerialPort port)
+        {
+            var a = line.Split(' ');
+            lock (commands) commands.Add(line);
+            if (a[0] == "fe") { port.Write(line + " enabled\r\nOK\r\n"); return; }
+            port.Write(line + "\r\n");
+            switch (a[0])
+            {
+                case "ver": port.Write("nanoTA6711 controller\r\nFirmware Version:1.2.5 Jun 1 2012\r\nOK\r\n"); break;
+                case "waveform":
+                    var buf = new byte[1 + 1024];
+                    for (int n = 0; n < buf.Length; ) n += port.Read(buf, n, buf.Length - n);
+                    Buffer.BlockCopy(buf, 1, wave, 0, 1024);
+                    port.Write("OK\r\n");
+                    break;
+                case "rampStart": polls = 0; port.Write("OK\r\n"); break;
+                case "grs": port.Write((int)(++polls < 4 ? nanoTA6711Serial.RampState.RUNNING : nanoTA6711Serial.RampState.COMPLETE) + "\r\nOK\r\n"); break;
+                case "gcds": port.Write(Math.Min(polls, 4) * 16 + "\r\nOK\r\n"); break;
+                case "readChannel": case "rds": case "readDataSignal": port.Write("12345\r\nOK\r\n"); break;
+                case "gcd":
+                    int start = int.Parse(a[2]), size = int.Parse(a[3]);
+                    var data = new byte[size * 2];
+                    for (int i = 0; i < size; i++) Buffer.BlockCopy(wave, Math.Min(start + i, 511) * 2, data, i * 2, 2);
+                    port.Write(data, 0, data.Length);
+                    port.Write("OK\r\n");
+                    break;
+                default: port.Write("OK\r\n"); break;
+            }
+        }
+
+        static readonly string folder = Path.Combine(Path.GetTempPath(), "as-nanota-tests-" + Guid.NewGuid().ToString("N"));
+        readonly List<string> boxes = new List<string>();
+
+        /// <summary> Pumps the UI until 'done' or the timeout. </summary>
+        static bool Pump(Func<bool> done, int seconds = 30)
+        {
+            var end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            return done();
+        }
+
+        static void WithInitializedSystem(SystemConfig system, Action<MainForm, NanoTATests> job)
+        {
+            var t = new NanoTATests();
+            string oldFolder = Program.ConfigurationFolder;
+            Directory.CreateDirectory(folder);
+            Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
+            Program.ConfigurationFolder = folder;
+            // A message box (modal, on any thread) is answered as a user would (its default button) and recorded.
+            var closer = new Timer { Interval = 200 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is MainForm)).ToList())
+                {
+                    lock (t.boxes) t.boxes.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f));
+                    f.Close();
+                }
+            };
+            closer.Start();
+            using (var device = new PtyDevice(t.Answer))
+            {
+                try
+                {
+                    ConfigFile<ConfigFileHardware>.Reload();
+                    ConfigFile<ConfigFileHardware>.Config.System = system;
+                    ConfigFile<ConfigFileHardware>.Config.AcqMode = DirectorOfRealtimeManagement.AcqMode.NanoTA;
+                    ConfigFile<ConfigFileHardware>.Config.AFMMode = AnalysisStudio.AFM.AFMMode.Contact;
+                    ConfigFile<ConfigFileHardware>.Config.ControllerPort.Port = device.PortName;
+                    ConfigFile<ConfigFileHardware>.Config.ControllerPort.Handshake = Handshake.None;
+                    ConfigFile<ConfigFileHardware>.Serialize();
+                    using (var form = new MainForm(new string[0]))
+                    {
+                        Program.TheMainForm = form;
+                        form.Show();
+                        Application.DoEvents();
+                        var setup = form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "Setup");
+                        setup.DropDownItems.Find("setupInitializeToolStripMenuItem", false).Single().PerformClick();
+                        Assert.True(Pump(() => form.Enabled), "initialize did not finish");
+                        try
+                        {
+                            Assert.Empty(t.boxes);
+                            job(form, t);
+                        }
+                        finally
+                        {
+                            setup.DropDownItems.Find("setupDeinitializeToolStripMenuItem", false).Single().PerformClick();
+                            Assert.True(Pump(() => form.Enabled), "deinitialize did not finish");
+                            form.Close();
+                        }
+                        Assert.Empty(t.boxes);
+                    }
+                }
+                finally
+                {
+                    closer.Stop();
+                    Program.ConfigurationFolder = oldFolder;
+                    ConfigFile<ConfigFileHardware>.Reload();
+                }
+            }
+        }
+
+        [Fact]
+        public void SetupInitialize_NanoTA_ConnectsThe6711AndOpensItsControlPanel_DeinitializeClosesIt()
+        {
+            WithInitializedSystem(SystemConfig.NANOTA2, (form, t) =>
+            {
+                Assert.Equal(1, t.Count("ver"));
+                var panel = Application.OpenForms.OfType<AnalysisStudio.NanoTA.MainFormControlPanelNanoTA>().Single();
+                Assert.True(panel.Visible);
+            });
+            Assert.Empty(Application.OpenForms.OfType<AnalysisStudio.NanoTA.MainFormControlPanelNanoTA>());
+        }
+
+        [Fact]
+        public void NanoTARamp_HeatsAndCoolsThroughThe6711_DataGoesIntoTheNewDocNanoTA()
+        {
+            WithInitializedSystem(SystemConfig.NANOTA2, (form, t) =>
+            {
+                form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "File").DropDownItems
+                    .OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>())
+                    .First(i => i.Name == "fileNewNanoTAToolStripMenuItem").PerformClick();
+                var doc = Assert.IsType<AnalysisStudio.NanoTA.DocNanoTA>(form.ActiveDocument);
+                var panel = Application.OpenForms.OfType<AnalysisStudio.NanoTA.MainFormControlPanelNanoTA>().Single();
+                panel.RampControls.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>())
+                    .Single(i => i.Name == "m_toolStripButtonRamp").PerformClick();
+                Assert.True(Pump(() => t.Count("rampStart") == 2 && form.MainMenuStrip.Enabled, 60), "ramp did not complete");
+                Assert.False(doc.IsDataTreeEmpty);
+                Assert.Equal(new[] { "Disable Feedback", "Retract Probe" }, t.boxes.Select(b => b.Split(':')[0]));
+                t.boxes.Clear();
+                doc.Dirty = false;
+            });
+        }
+    }
+}
