@@ -88,6 +88,9 @@ namespace AnalysisStudio.Tests.Start
                     ConfigFile<ConfigFileHardware>.Config.ControllerPort.Port = device.PortName;
                     ConfigFile<ConfigFileHardware>.Config.ControllerPort.Handshake = Handshake.None;
                     ConfigFile<ConfigFileHardware>.Serialize();
+                    ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Reload(); // as installed: the nanoTA signals
+                    ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Config.Channels.AddRange(new[] { new Lorvovia.Data.DataChannel("Vdef", "Deflection", "V"), new Lorvovia.Data.DataChannel("Vs", "Sensor", "V") });
+                    ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Serialize();
                     using (var form = new MainForm(new string[0]))
                     {
                         Program.TheMainForm = form;
@@ -115,6 +118,7 @@ namespace AnalysisStudio.Tests.Start
                     closer.Stop();
                     Program.ConfigurationFolder = oldFolder;
                     ConfigFile<ConfigFileHardware>.Reload();
+                    ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Reload();
                 }
             }
         }
@@ -141,11 +145,13 @@ namespace AnalysisStudio.Tests.Start
                     .First(i => i.Name == "fileNewNanoTAToolStripMenuItem").PerformClick();
                 var doc = Assert.IsType<AnalysisStudio.NanoTA.DocNanoTA>(form.ActiveDocument);
                 var panel = Application.OpenForms.OfType<AnalysisStudio.NanoTA.MainFormControlPanelNanoTA>().Single();
+                ((ComboBox)panel.RampControls.NanoTAControls.Controls.Find("m_cbChannel1", true).Single()).SelectedIndex = 1; // Deflection
                 panel.RampControls.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>())
                     .Single(i => i.Name == "m_toolStripButtonRamp").PerformClick();
                 Assert.True(Pump(() => t.Count("rampStart") == 2 && form.MainMenuStrip.Enabled, 60), "ramp did not complete");
                 Assert.False(doc.IsDataTreeEmpty);
-                Assert.Equal(new[] { "Disable Feedback", "Retract Probe" }, t.boxes.Select(b => b.Split(':')[0]));
+                Assert.True(t.Count("gcd") > 0);
+                Assert.Equal(new[] { "Disable Feedback", "Retract Probe", "Enable feedback" }, t.boxes.Select(b => b.Split(':')[0]));
                 t.boxes.Clear();
                 doc.Dirty = false;
             });

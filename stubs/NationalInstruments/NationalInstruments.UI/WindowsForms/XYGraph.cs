@@ -166,6 +166,7 @@ namespace NationalInstruments.UI.WindowsForms
 
         void IGraphOwner.CollectionChanged(object collection)
         {
+            foreach (var plot in AllPlots.Where(p => null == p.XAxis || null == p.YAxis)) { plot.XAxis = XAxisOf(plot); plot.YAxis = YAxisOf(plot); } // a plot added without axes gets the graph's first ones
             if (!(collection is XAxisCollection) && !(collection is YAxisCollection) && !(collection is XYCursorCollection)) { PlotsChanged?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Refresh, collection)); }
             ((IGraphOwner)this).ElementChanged(null);
         }
