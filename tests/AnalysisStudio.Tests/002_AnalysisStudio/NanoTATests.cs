@@ -50,6 +50,7 @@ namespace AnalysisStudio.Tests.Start
 
         static readonly string folder = Path.Combine(Path.GetTempPath(), "as-nanota-tests-" + Guid.NewGuid().ToString("N"));
         readonly List<string> boxes = new List<string>();
+        Func<Form, bool> dialog = f => false; // answers a dialog the job expects (true: handled)
 
         /// <summary> Pumps the UI until 'done' or the timeout. </summary>
         static bool Pump(Func<bool> done, int seconds = 30)
@@ -72,6 +73,7 @@ namespace AnalysisStudio.Tests.Start
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is MainForm)).ToList())
                 {
+                    if (t.dialog(f)) continue;
                     lock (t.boxes) t.boxes.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f));
                     f.Close();
                 }
@@ -136,6 +138,14 @@ namespace AnalysisStudio.Tests.Start
         }
 
         [Fact]
+        public void SetupInitialize_Vesta_ConnectsThe6711AndOpensItsControlPanels()
+        {
+            WithInitializedSystem(SystemConfig.VESTA, (form, t) =>
+                Assert.True(Application.OpenForms.OfType<MainFormControlPanelVesta>().Single().Visible));
+            Assert.Empty(Application.OpenForms.OfType<MainFormControlPanelVesta>());
+        }
+
+        [Fact]
         public void NanoTARamp_HeatsAndCoolsThroughThe6711_DataGoesIntoTheNewDocNanoTA()
         {
             WithInitializedSystem(SystemConfig.NANOTA2, (form, t) =>
@@ -153,6 +163,28 @@ namespace AnalysisStudio.Tests.Start
                 Assert.True(t.Count("gcd") > 0);
                 Assert.Equal(new[] { "Disable Feedback", "Retract Probe", "Enable feedback" }, t.boxes.Select(b => b.Split(':')[0]));
                 t.boxes.Clear();
+
+                // Tools > Calibrate > New from the ramp's data: the dialog's points are saved (as its Save button does after
+                // the file dialog), and the handler loads the saved file as the thermal calibration.
+                string cal = Path.Combine(folder, "probe.cal");
+                t.dialog = f =>
+                {
+                    var u = f as AnalysisStudio.NanoTA.UtilityTACalibrate;
+                    if (u == null) return false;
+                    u.SaveCalibration(cal);
+                    u.DialogResult = DialogResult.OK;
+                    return true;
+                };
+                var tools = form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "Tools");
+                ((ToolStripMenuItem)tools.DropDownItems.Find("toolsCalibrateToolStripMenuItem", false).Single()).DropDownItems
+                    .Find("toolsCalibrateNewToolStripMenuItem", false).Single().PerformClick();
+                Assert.Empty(t.boxes);
+                Assert.True(File.Exists(cal));
+                Assert.True(form.RTDirector.ThermalCal.IsCalibrationLoaded);
+                Assert.Equal(cal, form.RTDirector.ThermalCal.FileName);
+                Assert.Equal(3, form.RTDirector.ThermalCal.NumberofCalibrationPoints);
+                Assert.Equal(AnalysisStudio.NanoTA.CalibrationType.QUADRATIC, form.RTDirector.ThermalCal.Type);
+                form.RTDirector.ThermalCal.Clear();
                 doc.Dirty = false;
             });
         }
