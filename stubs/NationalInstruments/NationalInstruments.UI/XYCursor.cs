@@ -5,7 +5,7 @@ using System.Drawing;
 
 namespace NationalInstruments.UI
 {
-    public class XYCursor : GraphElement
+    public class XYCursor : GraphElement, System.ComponentModel.ISupportInitialize
     {
         private XYPlot plot;
         private double x, y;
