@@ -556,18 +556,18 @@ namespace AnalysisStudio
                         return true;
                     }
                 }
-                else if (srcDoc is DocHyperspectral3)
+                else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3"))
                 {
-                    DocHyperspectral3 h = srcDoc as DocHyperspectral3;
-                    if (h.CopyImages.Count > 0 || h.CopiedVertices() != null)
+                    DocAXD h = srcDoc; // the WPF document's type only in the lambda: Mono can't load it
+                    if (h.CopyImages.Count > 0 || ((Func<int[]>)(() => ((DocHyperspectral3)h).CopiedVertices()))() != null)
                     {
                         return true;
                     }
                 }
-                else if (srcDoc is DocHyperspectral3)
+                else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3"))
                 {
-                    DocHyperspectral3 h = srcDoc as DocHyperspectral3;
-                    if (h.CopyImages.Count > 0 || h.CopiedVertices() != null)
+                    DocAXD h = srcDoc; // the WPF document's type only in the lambda: Mono can't load it
+                    if (h.CopyImages.Count > 0 || ((Func<int[]>)(() => ((DocHyperspectral3)h).CopiedVertices()))() != null)
                     {
                         return true;
                     }

@@ -51,12 +51,14 @@ namespace AnalysisStudio.Tests.Start
         {
             var seen = new List<string>();
             var known = Application.OpenForms.Cast<Form>().ToList();
+            var answered = new Dictionary<Form, int>();
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !known.Contains(f)).ToList())
                 {
-                    known.Add(f);
+                    if (answered.ContainsKey(f)) { if (++answered[f] > 25) f.Close(); continue; } // answered, yet still open after 5 s
+                    answered[f] = 0;
                     seen.Add(f.GetType().Name + ": " + f.Text);
                     if (answer == null || !answer(f)) f.Close();
                 }
@@ -133,24 +135,29 @@ namespace AnalysisStudio.Tests.Start
         [Fact]
         public void DocumentMenu_RingDownViewExportFFT_ChannelCalculation_And3DView()
         {
-            bool legacy = Lorvovia.Config.ConfigFile<Lorvovia.Config.ConfigFileAppSettings>.Config.UseLegacyIRDocument;
             string txt = Path.Combine(dir, "ring.txt");
             using (var form = Start())
             {
-                Lorvovia.Config.ConfigFile<Lorvovia.Config.ConfigFileAppSettings>.Config.UseLegacyIRDocument = true;
-                Click(form, "fileNewNanoIRToolStripMenuItem_Click");
-                Lorvovia.Config.ConfigFile<Lorvovia.Config.ConfigFileAppSettings>.Config.UseLegacyIRDocument = legacy;
-                var doc = Assert.IsType<global::AnalysisStudio.DocIR>(form.ActiveDocument);
+                // The legacy IR document, shown as CreateNewIRDocument shows it (File > New IR makes the WPF one).
+                var doc = new global::AnalysisStudio.DocIR(form.RTDirector);
+                doc.Show((WeifenLuo.WinFormsUI.Docking.DockPanel)typeof(MainForm).GetField("dockPanel", Any).GetValue(form));
+                typeof(MainForm).GetProperty("ActiveDoc", Any).SetValue(form, doc);
                 var axd = new global::AnalysisStudio.DocumentFileAXDIR();
                 axd.HeightMaps.Add(new Lorvovia.AXD.HeightMap { DataChannel = "height", Label = "Height", Units = "m", UnitPrefix = "u", TimeStamp = DateTime.Now,
                     Size = { X = 10, Y = 10 }, Resolution = { X = 4, Y = 4 }, Samples = Enumerable.Range(0, 16).Select(i => (float)i).ToArray() });
-                var spectrum = new global::AnalysisStudio.IRSpectra { Label = "Spectrum 1", DataPoints = 3, SampleSize = 4, StartWavenumber = 1000, EndWavenumber = 1200 };
+                var background = new AnalysisStudio.Document.Calibration.IRBackground { StartWavenumber = 1000, EndWavenumber = 1200, Table = new[] { 1.0, 1.0, 1.0 } };
+                axd.Backgrounds.Add(background);
+                var spectrum = new global::AnalysisStudio.IRSpectra { Label = "Spectrum 1", DataPoints = 3, SampleSize = 4, StartWavenumber = 1000, EndWavenumber = 1200, BackgroundID = background.ID };
+                var window = new global::AnalysisStudio.IRSpectraCommon.SpectrumFrequencyWindowData { FrequencySearchLocation = 1e6, FrequencySearchWidth = 1e6 };
+                spectrum.FreqWindowData = new Lorvovia.AXD.AXDCollection<global::AnalysisStudio.IRSpectraCommon.SpectrumFrequencyWindowData> { window };
+                spectrum.FreqWindowMap = new Lorvovia.AXD.AXDCollection<global::AnalysisStudio.IRSpectraCommon.SpectrumFrequencyWindowData> { window, window, null }; // amplitude, frequency, peak
                 spectrum.DataChannels.Add(new Lorvovia.AXD.HeightMap { DataChannel = "Deflection", Size = { X = 4, Y = 200 }, Resolution = { X = 4, Y = 3 },
                     Samples = Enumerable.Range(0, 12).Select(i => (float)i).ToArray() });
+                spectrum.DataChannels.Add(new Lorvovia.AXD.HeightMap { DataChannel = "DeflectionFFT", Size = { X = 2, Y = 200 }, Resolution = { X = 2, Y = 3 }, Samples = new float[6] });
                 axd.Spectra.Add(spectrum);
                 doc.LoadAXD(axd);
                 var tree = (TreeView)typeof(global::AnalysisStudio.DocIR).GetField("m_tvSpectra", Any).GetValue(doc);
-                tree.SelectedNode = tree.Nodes[0];
+                typeof(TreeView).GetMethod("OnNodeMouseClick", Any).Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(tree.Nodes[0], MouseButtons.Left, 1, 5, 5) });
                 Application.DoEvents();
 
                 Assert.Equal(new[] { "ViewFormIRRawData: " }, Click(form, "documentCantileverRingViewToolStripMenuItem_Click").Select(s => s.Substring(0, s.IndexOf(':') + 2)));
@@ -166,11 +173,16 @@ namespace AnalysisStudio.Tests.Start
                 Assert.NotSame(before, spectra.Channels);
                 Assert.Equal(before.Select(c => c.ID), spectra.Channels.Select(c => c.ID));
 
+                var map = doc.m_map.GetType().GetField("m_map1", Any).GetValue(doc.m_map);
+                map.GetType().GetProperty("SelectedDataType").SetValue(map, "height");
+                ((ListView)map.GetType().GetField("m_lvMapImages", Any).GetValue(map)).Items[0].Selected = true; // the user picks the image
                 seen = Click(form, "threeDViewToolStripMenuItem_Click", f =>
                     { var go = All(f).OfType<Button>().FirstOrDefault(b => b.Name == "m_btnContinue" && b.Enabled); if (go != null) go.PerformClick(); return go != null; });
-                Assert.Equal(new[] { "FormHeightMapSelector", "Export3DForm" }, seen.Select(s => s.Split(':')[0]));
+                // The active document's image is picked; Export3DForm hosts WPF, which Mono can't load: the handler says so.
+                Assert.Equal(new[] { "FormHeightMapSelector: Select Images", "MessageBoxForm: 3D View Error" }, seen);
 
                 doc.Dirty = false;
+                doc.Close();
                 form.Close();
             }
         }

@@ -127,7 +127,9 @@ namespace AnalysisStudio
 
         void m_miLogViewer_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(Lorvovia.Logger.Logger.Instance.LogFilePath);
+            // Mono shell-opens no document: the desktop's opener gets it
+            if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", "\"" + Lorvovia.Logger.Logger.Instance.LogFilePath + "\"");
+            else System.Diagnostics.Process.Start(Lorvovia.Logger.Logger.Instance.LogFilePath);
         }
 
         // Control Panels

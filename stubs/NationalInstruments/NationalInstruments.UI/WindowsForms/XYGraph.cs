@@ -166,6 +166,8 @@ namespace NationalInstruments.UI.WindowsForms
 
         void IGraphOwner.CollectionChanged(object collection)
         {
+            // A plot added without axes is put on the graph's first ones, as NI's graph does.
+            foreach (XYPlot p in (collection as System.Collections.IEnumerable ?? new object[0]).OfType<XYPlot>()) { if (null == p.XAxis) { p.XAxis = XAxes.FirstOrDefault(); } if (null == p.YAxis) { p.YAxis = YAxes.FirstOrDefault(); } }
             if (!(collection is XAxisCollection) && !(collection is YAxisCollection) && !(collection is XYCursorCollection)) { PlotsChanged?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Refresh, collection)); }
             ((IGraphOwner)this).ElementChanged(null);
         }

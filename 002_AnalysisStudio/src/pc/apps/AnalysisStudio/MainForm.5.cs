@@ -333,11 +333,13 @@ namespace AnalysisStudio
                     return;
                 }
 
+                ((Action)(() => { // Export3DForm (a WPF host) apart, so that where WPF can't load (Mono) the catch below tells it
                 using (var form = new Export3DForm())
                 {
                     form.SetMaps(selectedData.Where(x => x is Lorvovia.PlugIns.Analysis2D.PlugInData2D).Cast<Lorvovia.PlugIns.Analysis2D.PlugInData2D>());
                     form.ShowDialog(this);
                 }
+                }))();
             }
             catch (Exception error)
             {
