@@ -208,8 +208,8 @@ public class IR6455Controller
 			case "sweepGetLineInfo":
 			{
 				int line = Int(c, 1), now = SweepLine(), points = SweepPoints();
-				int made = (line < now || m_sweepState != 2) ? points : Math.Min(points, 1 + (int)((m_sweepClock.Elapsed.TotalSeconds - line * Get("sweep 6")) * Get("sweep 2")));
-				bool back = Get("sweep 5") != 0 && line % 2 == 1;	// a bidirectional sweep runs back on odd lines
+				int made = (line < now || m_sweepState != 2) ? points : Math.Min(points, 1 + (int)((m_sweepClock.Elapsed.TotalSeconds - line * Get("sweep 5")) * Get("sweep 2")));
+				bool back = Get("sweep 6") != 0 && line % 2 == 1;	// a bidirectional sweep runs back on odd lines
 				return " " + (line * points).ToString("X") + " " + made.ToString("X") + Hex(Get(back ? "sweep 4" : "sweep 3")) + Hex(Get(back ? "sweep 3" : "sweep 4"));
 			}
 			case "sweepGetData":
@@ -221,7 +221,7 @@ public class IR6455Controller
 				for (int i = 0; i < values.Length; ++i)
 				{
 					int line = (offset + i) / points, index = (offset + i) % points;
-					if (Get("sweep 5") != 0 && line % 2 == 1) index = points - 1 - index;
+					if (Get("sweep 6") != 0 && line % 2 == 1) index = points - 1 - index;
 					values[i] = (float)((signal == Str("sweepsig")) ? Get("sweep 3") + (Get("sweep 4") - Get("sweep 3")) * index / Math.Max(1, points - 1) : Get("ch " + signal));
 				}
 				data = new byte[values.Length * 4];
@@ -246,11 +246,11 @@ public class IR6455Controller
 	}
 
 	//-----------------------------------------------------------------
-	// A started sweep runs its lines (sweepSetup: rate 2, start 3, end 4, loop 5, seconds 6) one after another in real time.
-	private int SweepPoints() { return 1 + (int)Math.Round(Get("sweep 2") * Get("sweep 6")); }
+	// A started sweep runs its lines (sweepSetup: rate 2, start 3, end 4, seconds 5, loop 6) one after another in real time.
+	private int SweepPoints() { return 1 + (int)Math.Round(Get("sweep 2") * Get("sweep 5")); }
 	private int SweepLine()
 	{
-		int line = (int)(m_sweepClock.Elapsed.TotalSeconds / Math.Max(1e-3, Get("sweep 6")));
+		int line = (int)(m_sweepClock.Elapsed.TotalSeconds / Math.Max(1e-3, Get("sweep 5")));
 		if (m_sweepState == 2 && line >= m_sweepIterations) m_sweepState = 4;
 		return Math.Min(line, m_sweepIterations - 1);
 	}

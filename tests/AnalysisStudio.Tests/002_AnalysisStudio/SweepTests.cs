@@ -23,7 +23,7 @@ namespace AnalysisStudio.Tests.Start.Sweep
         }
 
         /// <summary> Runs 'job' with the main window shown, the controller connected and the lock-in at 127.0.0.1 initialized as Setup > Initialize does; leaves all as found. </summary>
-        private static void WithHardware(Action<MainForm, DirectorOfRealtimeManagement, DataChannel> job)
+        private static void WithHardware(SystemConfig system, Action<MainForm, DirectorOfRealtimeManagement, DataChannel> job)
         {
             using (var server = new ZIServer(0))
             {
@@ -33,14 +33,17 @@ namespace AnalysisStudio.Tests.Start.Sweep
                 var rt = form.RTDirector;
                 var hardware = ConfigFile<ConfigFileHardware>.Config;
                 var oldZurich = hardware.ZurichConfig;
+                var oldSystem = hardware.System;
                 var zr = new DataChannel("//ZI/*/DEMODS/0/R", "Zurich R") { Units = "V" };
                 try
                 {
                     form.Show();
                     Application.DoEvents();
                     hardware.ZurichConfig = new ZurichConnection { Hostname = "127.0.0.1", Port = (ushort)server.Port };
+                    hardware.System = system;
                     ConfigFile<ConfigFileDataChannels>.Config.Channels.Add(zr);
                     rt.Hardware.ControllerConnect();
+                    rt.LoadHardwareConfig();
                     rt.InitZurichExtensions();
                     job(form, rt, zr);
                 }
@@ -48,33 +51,50 @@ namespace AnalysisStudio.Tests.Start.Sweep
                 {
                     rt.Hardware.ZIDisconnect();
                     rt.Hardware.ControllerDisconnect();
-                    foreach (var doc in form.MdiChildren.OfType<DocAXD>().Concat(Application.OpenForms.OfType<DocAXD>()).ToList()) doc.Dirty = false;
+                    foreach (var doc in Application.OpenForms.OfType<DocAXD>().ToList()) { doc.Dirty = false; doc.Close(); }
                     form.Close();
                     form.Dispose();
                     ConfigFile<ConfigFileDataChannels>.Config.Channels.Remove(zr);
                     hardware.ZurichConfig = oldZurich;
+                    hardware.System = oldSystem;
                 }
             }
         }
 
+        /// <summary> Pumps messages until 'done'; a message box the program shows meanwhile is closed and fails the test with its text. </summary>
         private static void WaitFor(Func<bool> done, string what)
         {
             var end = DateTime.Now.AddSeconds(30);
-            while (!done())
+            string message = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
             {
-                Assert.True(DateTime.Now < end, what);
-                Application.DoEvents();
-                Thread.Sleep(20);
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    message = box.Text + ": " + string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text));
+                    box.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                while (!done() && message == null)
+                {
+                    Assert.True(DateTime.Now < end, what);
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
             }
+            finally { timer.Stop(); }
+            Assert.Null(message);
         }
 
         [Fact]
         public void ParameterSweep_StreamsZurichSamplesIntoDocSweep()
         {
-            WithHardware((form, rt, zr) =>
+            WithHardware(SystemConfig.AFMPLUS, (form, rt, zr) =>
             {
                 rt.Hardware.MeterZI.SetValueD("/dev1234/sigouts/0/amplitudes/0", 0.25);
-                rt.Sweep.LoadHardwareConfig();
                 rt.Sweep.Initialize();
                 var doc = form.CreateNewSweepDocument();
                 doc.LoadAcquisitionEventHandlers();
