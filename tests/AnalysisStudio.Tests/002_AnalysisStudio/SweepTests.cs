@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using AnalysisStudio;
@@ -26,7 +27,8 @@ namespace AnalysisStudio.Tests.Start.Sweep
             Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
         }
 
-        /// <summary> Runs 'job' with the main window shown, the controller connected and the lock-in at 127.0.0.1 initialized as Setup > Initialize does; leaves all as found. </summary>
+        /// <summary> Runs 'job' after Setup > Initialize (MainForm's menu) of 'system' on the IR6455 controller, with the lock-in at 127.0.0.1 and its
+        /// demodulator 0 R as a data channel; then deinitializes, closes all and gives back the configuration folder. </summary>
         private static void WithHardware(SystemConfig system, Action<MainForm, DirectorOfRealtimeManagement, DataChannel> job)
         {
             string oldFolder = Program.ConfigurationFolder;
@@ -34,49 +36,52 @@ namespace AnalysisStudio.Tests.Start.Sweep
             using (var server = new ZIServer(0))
             {
                 Program.Initialize();
+                ConfigFile<ConfigFileHardware>.Reload();
+                ConfigFile<ConfigFileHardware>.Config.System = system;
+                ConfigFile<ConfigFileHardware>.Config.ZurichConfig = new ZurichConnection { Hostname = "127.0.0.1", Port = (ushort)server.Port };
+                ConfigFile<ConfigFileHardware>.Serialize();
+                ConfigFile<ConfigFileDataChannels>.Reload();
+                var channels = ConfigFile<ConfigFileDataChannels>.Config.Channels;
+                channels.RemoveAll(c => c.DataSignal == "//ZI/*/DEMODS/0/R");
+                channels.Add(new DataChannel("//ZI/*/DEMODS/0/R", "Zurich R") { Units = "V" });
+                ConfigFile<ConfigFileDataChannels>.Serialize();
+
                 var form = new MainForm(new string[0]);
                 Program.TheMainForm = form;
-                var rt = form.RTDirector;
-                var hardware = ConfigFile<ConfigFileHardware>.Config;
-                var oldZurich = hardware.ZurichConfig;
-                var oldSystem = hardware.System;
-                var zr = new DataChannel("//ZI/*/DEMODS/0/R", "Zurich R") { Units = "V" };
                 Message = null;
                 var watchdog = new System.Windows.Forms.Timer { Interval = 200 };
                 watchdog.Tick += (s, e) =>
                 {
                     foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                     {
-                        Message = Message ?? box.Text + ": " + string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text));
+                        Message = Message ?? box.Text + ": " + box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box);
                         box.Close();
                     }
                 };
-                watchdog.Start();
+                var setup = form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "Setup").DropDownItems.OfType<ToolStripMenuItem>();
                 try
                 {
+                    watchdog.Start();
                     form.Show();
                     Application.DoEvents();
-                    hardware.ZurichConfig = new ZurichConnection { Hostname = "127.0.0.1", Port = (ushort)server.Port };
-                    hardware.System = system;
-                    ConfigFile<ConfigFileDataChannels>.Config.Channels.Add(zr);
-                    rt.Hardware.ControllerConnect();
-                    rt.LoadHardwareConfig();
-                    rt.InitZurichExtensions();
-                    job(form, rt, zr);
+                    var status = (ToolStripStatusLabel)typeof(MainForm).GetField("m_initStatus", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    setup.First(i => i.Name == "setupInitializeToolStripMenuItem").PerformClick();
+                    WaitFor(() => status.Text == "Idle" && form.Enabled, "Setup > Initialize did not finish");
+                    Assert.Null(Message);
+                    job(form, form.RTDirector, ConfigFile<ConfigFileDataChannels>.Config.Channels.Single(c => c.IsZI));
                     Assert.Null(Message);
                 }
                 finally
                 {
+                    setup.First(i => i.Name == "setupDeinitializeToolStripMenuItem").PerformClick();
+                    Application.DoEvents();
                     watchdog.Stop();
-                    rt.Hardware.ZIDisconnect();
-                    rt.Hardware.ControllerDisconnect();
                     foreach (var doc in Application.OpenForms.OfType<DocAXD>().ToList()) { doc.Dirty = false; doc.Close(); }
                     form.Close();
                     form.Dispose();
-                    ConfigFile<ConfigFileDataChannels>.Config.Channels.Remove(zr);
-                    hardware.ZurichConfig = oldZurich;
-                    hardware.System = oldSystem;
                     Program.ConfigurationFolder = oldFolder;
+                    ConfigFile<ConfigFileHardware>.Reload();
+                    ConfigFile<ConfigFileDataChannels>.Reload();
                 }
             }
         }
@@ -93,70 +98,66 @@ namespace AnalysisStudio.Tests.Start.Sweep
         }
 
         [Fact]
-        public void ParameterSweep_StreamsZurichSamplesIntoDocSweep()
+        public void ParameterSweep_FromTheSweepPanel_StreamsZurichSamplesIntoDocSweep()
         {
             WithHardware(SystemConfig.AFMPLUS, (form, rt, zr) =>
             {
                 rt.Hardware.MeterZI.SetValueD("/dev1234/sigouts/0/amplitudes/0", 0.25);
-                rt.Sweep.Initialize();
                 var doc = form.CreateNewSweepDocument();
-                doc.LoadAcquisitionEventHandlers();
+                var panel = form.GetSweepControls();
+                Find(panel, "m_tbStart").Text = "0 V";
+                Find(panel, "m_tbEnd").Text = "2 V";
+                Find(panel, "m_tbSweepRate").Text = "4 V/s";
+                Find(panel, "m_tbDataRate").Text = "100 pts/s";
+                ((ComboBox)Find(panel.SweepSettings, "m_cbChannel0")).SelectedItem = zr;
                 bool complete = false;
                 ScanCompleteHandler onComplete = () => complete = true;
                 rt.Sweep.ScanComplete += onComplete;
                 try
                 {
-                    rt.Sweep.StartSweep(new SweepParameters
-                    {
-                        SweepChannel = new ChannelDefinition("Aux 1", "aux1", "V", -10, 10),
-                        Start = 0, End = 2, Duration = TimeSpan.FromSeconds(0.5), Resolution = 51, NumIterations = 1,
-                        AcqChannels = new List<DataChannel> { zr },
-                    });
+                    panel.StartSweep();
                     WaitFor(() => complete, "sweep did not complete");
                 }
                 finally { rt.Sweep.ScanComplete -= onComplete; }
 
                 var r = doc.GetAllPlugInData().OfType<Lorvovia.PlugIns.PlugInData1D>().Single();
-                Assert.Equal(51, r.YData.Length);
+                Assert.Equal(50, r.YData.Length);
                 Assert.All(r.YData, y => Assert.Equal(0.25, y, 6));
             });
         }
-    
+
+        private static Control Find(Control parent, string name)
+        {
+            return parent.Controls.Find(name, true).Single();
+        }
+
         [Fact]
         public void LCRSweep_FromItsPanel_SweepsTheDriveFrequencyIntoDocSweep()
         {
             WithHardware(SystemConfig.AFMPLUS, (form, rt, zr) =>
             {
-                ConfigFile<ConfigFileEngage>.Config.HotSwapEnabled = false;     // no AFM scan panel to swap the AFM mode in
                 var doc = form.CreateNewSweepDocument();
-                var panel = new AnalysisStudio.LCR.ControlPanelLCR { Dock = DockStyle.Fill };
-                using (var host = new Form())
-                {
-                    host.Controls.Add(panel);
-                    host.Show();
-                    panel.LoadRTDirector(rt);
-                    panel.LoadRTEvents();
-                    panel.PreSweep += () => { doc.LoadAcquisitionEventHandlers(); return true; };
-                    panel.Controls.Find("tbStart", true).Single().Text = "100 kHz";
-                    panel.Controls.Find("tbEnd", true).Single().Text = "200 kHz";
-                    panel.Controls.Find("tbSweepRate", true).Single().Text = "200 kHz/s";
-                    panel.Controls.Find("tbDataRate", true).Single().Text = "60 pts/s";
-                    var strip = Descendants(panel).OfType<ToolStrip>().First(t => t.Items.ContainsKey("buttonSweep"));
-                    strip.Items["buttonSettings"].PerformClick();
-                    var settings = Application.OpenForms.OfType<AnalysisStudio.LCR.ControlPanelLCRSettings>().Single();
-                    ((ComboBox)settings.Controls.Find("m_cbChannel0", true).Single()).SelectedItem = zr;
-                    settings.Hide();
+                var panel = form.GetLCRControls();
+                Find(panel, "tbStart").Text = "100 kHz";
+                Find(panel, "tbEnd").Text = "200 kHz";
+                Find(panel, "tbSweepRate").Text = "200 kHz/s";
+                Find(panel, "tbDataRate").Text = "60 pts/s";
+                var strip = Descendants(panel).OfType<ToolStrip>().First(t => t.Items.ContainsKey("buttonSweep"));
+                strip.Items["buttonSettings"].PerformClick();
+                var settings = Application.OpenForms.OfType<AnalysisStudio.LCR.ControlPanelLCRSettings>().Single();
+                ((ComboBox)Find(settings, "m_cbChannel0")).SelectedItem = zr;
+                settings.Hide();
 
-                    bool complete = false;
-                    ScanCompleteHandler onComplete = () => complete = true;
-                    rt.Sweep.ScanComplete += onComplete;
-                    try
-                    {
-                        strip.Items["buttonSweep"].PerformClick();
-                        WaitFor(() => complete, "LCR sweep did not complete");
-                    }
-                    finally { rt.Sweep.ScanComplete -= onComplete; panel.UnloadRTEvents(); ConfigFile<ConfigFileEngage>.Config.HotSwapEnabled = true; }
+                bool complete = false;
+                ScanCompleteHandler onComplete = () => complete = true;
+                rt.Sweep.ScanComplete += onComplete;
+                try
+                {
+                    strip.Items["buttonSweep"].PerformClick();
+                    WaitFor(() => complete, "LCR sweep did not complete");
                 }
+                finally { rt.Sweep.ScanComplete -= onComplete; }
+
                 var r = doc.GetAllPlugInData().OfType<Lorvovia.PlugIns.PlugInData1D>().Single();
                 Assert.Equal(30, r.YData.Length);
                 Assert.Equal(100e3, r.Start, 3);
