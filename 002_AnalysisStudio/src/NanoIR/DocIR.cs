@@ -556,18 +556,16 @@ namespace AnalysisStudio
                         return true;
                     }
                 }
-                else if (srcDoc is DocHyperspectral3)
+                else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3")) // its type is only loaded where WPF is (not Mono)
                 {
-                    DocHyperspectral3 h = srcDoc as DocHyperspectral3;
-                    if (h.CopyImages.Count > 0 || h.CopiedVertices() != null)
+                    if (((Func<bool>)(() => { DocHyperspectral3 h = srcDoc as DocHyperspectral3; return h.CopyImages.Count > 0 || h.CopiedVertices() != null; }))())
                     {
                         return true;
                     }
                 }
-                else if (srcDoc is DocHyperspectral3)
+                else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3")) // its type is only loaded where WPF is (not Mono)
                 {
-                    DocHyperspectral3 h = srcDoc as DocHyperspectral3;
-                    if (h.CopyImages.Count > 0 || h.CopiedVertices() != null)
+                    if (((Func<bool>)(() => { DocHyperspectral3 h = srcDoc as DocHyperspectral3; return h.CopyImages.Count > 0 || h.CopiedVertices() != null; }))())
                     {
                         return true;
                     }

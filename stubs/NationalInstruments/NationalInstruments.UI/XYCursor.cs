@@ -5,8 +5,11 @@ using System.Drawing;
 
 namespace NationalInstruments.UI
 {
-    public class XYCursor : GraphElement
+    public class XYCursor : GraphElement, System.ComponentModel.ISupportInitialize
     {
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
+
         private XYPlot plot;
         private double x, y;
         private bool visible = true;

@@ -518,7 +518,7 @@ namespace AnalysisStudio
             }
             else
             {
-                doc = new DocIR2(m_rtDirector);
+                doc = ((Func<DocAXD>)(() => new DocIR2(m_rtDirector)))(); // apart, so that Mono (no WPF) can make the legacy DocIR
             }
 
             doc.Text = doc.TabText = "New IR document " + (++m_numNewIRDocs);
