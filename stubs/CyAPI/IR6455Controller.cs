@@ -204,7 +204,20 @@ public class IR6455Controller
 			case "nuDMAGetSweepData": data = new byte[4 * Int(c, 3)]; return "";
 			case "timedHeatStatus": return " 3";
 			case "hiResTriggerSweepIsComplete": return " 1";
-			case "readErrors": case "coAvgFIFOSize": case "arrayGetCurrentIndex": case "fastEngageStatus":
+			// Boxcar co-averager: each arm fills one record per channel (the set size configured, mid-scale samples: 0 V).
+			case "configureHSCapture": Set("hsSetSize", Num(c, 3)); return "";
+			case "armCoAvg": for (int ch = 0; ch < 4; ++ch) Set("coavg " + ch, 1); return "";
+			case "disarmCoAvg": for (int ch = 0; ch < 4; ++ch) Set("coavg " + ch, 0); return "";
+			case "coAvgFIFOSize": return " " + ((int)Get("coavg " + c[1])).ToString("X");
+			case "pullCoAvgFIFO":
+			{
+				int n = (Get("coavg " + c[1]) > 0) ? (int)Get("hsSetSize") : 0;
+				Set("coavg " + c[1], 0);
+				data = new byte[2 * n];
+				for (int i = 0; i < n; ++i) { data[2 * i] = 0xFF; data[2 * i + 1] = 0x7F; }
+				return "";
+			}
+			case "readErrors": case "arrayGetCurrentIndex": case "fastEngageStatus":
 			case "acqGetState": case "acqSuspend": case "acqGetCurrentLineNumber": case "acqGetHSAcqNumber":
 			case "sweepGetState": case "sweepGetCurrentLineNumber": case "nuDMAGetState": case "nuDMAGetCurrentTrace":
 			case "nuDMAGetCurrentSweep": case "nanoTAGetRampState": case "nanoTAGetChannelDataSize": case "motorIsMoving":
