@@ -363,10 +363,10 @@ namespace AnalysisStudio.Mirage
         {
             try
             {
-                var axisList = new UtilityOptimizeMirageFocus.AxisObject[]
+                var axisList = new AxisObject[]
                 {
-                    new UtilityOptimizeMirageFocus.AxisObject() { axis = rtDirector.AFM.OpticalFocus, name = "Focus" },
-                    new UtilityOptimizeMirageFocus.AxisObject() { axis = rtDirector.AFM.Stage.AxisY, name = "Sample Y" }
+                    new AxisObject() { axis = rtDirector.AFM.OpticalFocus, name = "Focus" },
+                    new AxisObject() { axis = rtDirector.AFM.Stage.AxisY, name = "Sample Y" }
                 }.Where(item => item.axis != null && !item.axis.IsDisabled);
                 var optimize = new UtilityOptimizeMirageFocus(rtDirector, axisList);
                 var helper = new WindowInteropHelper(optimize);

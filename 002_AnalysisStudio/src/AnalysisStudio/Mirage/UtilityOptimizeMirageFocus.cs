@@ -16,13 +16,15 @@ namespace AnalysisStudio.Mirage
     /// Optimizes the mIRage probe focus: steps an axis across the configured range around its position,
     /// samples the configured signal at each step, smooths the curve and moves to its peak.
     /// </summary>
+    /// <summary> An axis the focus optimizer can step (outside the WPF window class: nested in it, its users load PresentationFramework). </summary>
+    public class AxisObject
+    {
+        public StageAxis axis;
+        public string name;
+    }
+
     public class UtilityOptimizeMirageFocus : Window
     {
-        public class AxisObject
-        {
-            public StageAxis axis;
-            public string name;
-        }
 
         readonly DirectorOfRealtimeManagement rtDirector;
         readonly List<AxisObject> axes;

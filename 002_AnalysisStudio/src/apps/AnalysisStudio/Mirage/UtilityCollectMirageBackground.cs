@@ -767,8 +767,8 @@ namespace AnalysisStudio.Mirage
 
                 var focusOffsets = new[]
                 {
-                    new UtilityOptimizeMirageFocus.AxisObject { axis = rtDirector.AFM.OpticalFocus, name = "Focus"},
-                    new UtilityOptimizeMirageFocus.AxisObject { axis = rtDirector.AFM.Stage.AxisY, name = "Sample Y"}
+                    new AxisObject { axis = rtDirector.AFM.OpticalFocus, name = "Focus"},
+                    new AxisObject { axis = rtDirector.AFM.Stage.AxisY, name = "Sample Y"}
                 }.Where(item => item.axis != null && !item.axis.IsDisabled);
 
                 var focusOffsetsDlg = new UtilityOptimizeMirageFocus(rtDirector, focusOffsets);
