@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using AnalysisStudio;
+using AnalysisStudio.NanoIR;
+using Lorvovia.Config;
+using Microsoft.Win32;
+using Xunit;
+
+namespace AnalysisStudio.Tests.Start
+{
+    /// <summary> nanoIR jobs on a nanoIR2 system: virtual laser, IR6455 controller stand-in, calibrated beam path. </summary>
+    public class NanoIRTests
+    {
+        private static void Pump(Func<bool> until, int seconds)
+        {
+            var t0 = DateTime.Now;
+            while (!until() && DateTime.Now - t0 < TimeSpan.FromSeconds(seconds)) { Application.DoEvents(); Thread.Sleep(20); }
+        }
+
+        /// <summary> Starts the program on a nanoIR2 system pointed (through the registry) at a fresh configuration folder holding
+        /// the mirror and focus tables an installed system has, runs Setup > Initialize, and hands the form to 'job'. </summary>
+        private static void WithInitializedSystem(Action<MainForm> job)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "as-nanoir-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            using (var key = Registry.CurrentUser.CreateSubKey(Program.RegKeyString)) key.SetValue("Configuration Folder", dir);
+            var boxes = new System.Windows.Forms.Timer { Interval = 200 }; // the init's warnings about other parts' devices
+            boxes.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.Close(); };
+            MainForm form = null;
+            try
+            {
+                Program.Initialize();
+                Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
+                File.WriteAllLines(Program.FilePath("MirrorCalibration.tbl"), new[] { 800, 1200, 1600, 2000 }.Select(wn => wn + string.Concat(Enumerable.Repeat("\t0.5", 10))));
+                File.WriteAllLines(Program.FilePath("FocusCalibration.tbl"), new[] { "800\t0.25", "2000\t0.25" });
+                ConfigFile<ConfigFileHardware>.Reload();
+                ConfigFile<ConfigFileHardware>.Config.System = SystemConfig.NANOIR2;
+                ConfigFile<ConfigFileHardware>.Config.Laser = Lorvovia.IRLaserCtrl.ConfigFileLaser.LaserType.VIRTUAL;
+                ConfigFile<ConfigFileHardware>.Serialize();
+                ConfigFile<ConfigFileIR6455>.Reload();
+                ConfigFile<ConfigFileIR6455>.Config.PowerMeter.Enabled = false; // no power meter on this bench
+                ConfigFile<ConfigFileIR6455>.Serialize();
+
+                form = new MainForm(new string[0]);
+                Program.TheMainForm = form;
+                form.Show();
+                boxes.Start();
+                form.Initialize();
+                Pump(() => !form.Enabled, 5);
+                Pump(() => form.Enabled, 60);
+                Assert.True(form.RTDirector.IsInitialized(), "Initialize failed");
+                job(form);
+            }
+            finally
+            {
+                if (form != null)
+                {
+                    form.Deinitialize();
+                    form.Close();
+                    form.Dispose();
+                    Pump(() => false, 3); // the laser's stop completes on a worker after the controller is gone: its error box is closed too
+                }
+                boxes.Stop();
+                using (var key = Registry.CurrentUser.CreateSubKey(Program.RegKeyString)) key.DeleteValue("Configuration Folder", false);
+                Program.Initialize();
+            }
+        }
+
+        [Fact]
+        public void SteppedSpectrum_LaserSweptOverTheRange_CoAveragedRingdownsFillTheDocIRSpectrum()
+        {
+            WithInitializedSystem(form =>
+            {
+                var nir = form.RTDirector.NanoIR;
+                var doc = Assert.IsType<DocIR>(form.CreateNewIRDocument());
+                doc.LoadAcquisitionEventHandlers(); // as MainForm's pre-acquire handler makes it the acquisition document
+                nir.IRBackground = new AnalysisStudio.Document.Calibration.IRBackground();
+                var wavenumbers = new System.Collections.Generic.List<double>();
+                nir.RxCoAverageData += (ch, pt, data, wn) => { if (pt >= 0) wavenumbers.Add(wn); };
+                var done = new ManualResetEvent(false);
+                nir.ScanComplete += () => done.Set();
+
+                var config = new SpectraConfiguration { PointResolution = 10, Oversample = 4 };
+                config.Segments.Add(new SpectraConfiguration.Segment(1000, 1100, 0.2));
+                nir.StartIRSteppedAcq(config, new ManualResetEvent(false));
+                Pump(() => done.WaitOne(0), 40);
+
+                Assert.True(done.WaitOne(0), "spectrum did not complete");
+                Assert.Equal(1000, wavenumbers.First());
+                Assert.Equal(1100, wavenumbers.Last());
+                var spectrum = doc.SelectedNodes.Single();
+                Assert.Equal("Spectrum 1", spectrum.Text);
+                var plots = spectrum.Nodes.Cast<TreeNode>().Select(n => n.Tag).OfType<NationalInstruments.UI.WaveformPlot>().ToList();
+                Assert.NotEmpty(plots);
+                Assert.All(plots, p => Assert.Equal(11, p.GetYData().Length));
+                doc.Dirty = false;
+            });
+        }
+    }
+}
