@@ -99,5 +99,31 @@ namespace AnalysisStudio.Tests.Start
                 doc.Dirty = false;
             });
         }
+
+        [Fact]
+        public void Laser_StartsAndStops_PulseRateWidthAndDutyCycleReachTheLaser()
+        {
+            WithInitializedSystem(form =>
+            {
+                var nir = form.RTDirector.NanoIR;
+                ILaserControl laser = nir;
+                Func<Lorvovia.IRLaserCtrl.Parameter, double> read = p => Convert.ToDouble(nir.IRLaser.GetParameter(p));
+
+                nir.SetPulseRate(150);
+                nir.SetPulseWidth(200);
+                Assert.Equal(150, read(Lorvovia.IRLaserCtrl.Parameter.PulseRate)); // kHz
+                Assert.Equal(200, read(Lorvovia.IRLaserCtrl.Parameter.PulseWidth)); // ns
+                nir.SetDutyCyclePrimacy(true);
+                nir.SetDutyCycle(1.5); // 1.5 % of a 150 kHz period is 100 ns
+                Assert.Equal(100, read(Lorvovia.IRLaserCtrl.Parameter.PulseWidth), 3);
+
+                var start = System.Threading.Tasks.Task.Run(() => nir.IRStartLaser(TimeSpan.FromSeconds(30), new ManualResetEvent(false)));
+                Pump(() => start.IsCompleted, 30); // its started event reaches the panels on this (UI) thread
+                start.Wait();
+                Assert.True(laser.IsEmitting);
+                nir.IRStopLaser(true);
+                Assert.False(laser.IsEmitting);
+            });
+        }
     }
 }
