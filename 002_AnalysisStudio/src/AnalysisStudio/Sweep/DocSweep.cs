@@ -307,7 +307,7 @@ namespace AnalysisStudio.Sweep
                     }
                 }
 
-                else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3"))
+                else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3")) // by name: Mono cannot load the WPF document type
                 {
                     foreach (DataChannel ch in srcDoc.HyperDataChannels)
                     {
