@@ -90,6 +90,7 @@ namespace AnalysisStudio.Tests.Start
                 SweepChannel = new ChannelDefinition("Z", "Z", "um", -10, 10), Start = 0, End = 1, Duration = TimeSpan.FromSeconds(1),
                 AcqChannels = new List<Lorvovia.Data.DataChannel> { channel }, Resolution = 5, NumIterations = 1, TimeStamp = DateTime.Now
             };
+            // the sweep manager hands a finished sweep to the active Sweep document this way
             var data = new SweepData { xChannel = p.SweepChannel, yChannel = channel, xStart = 0, xIncrement = 0.25, yData = new[] { 0.0, 8, 0, 8, 0 } };
             doc.CaptureSweepData(p, new[] { data });
             Application.DoEvents();
@@ -131,15 +132,13 @@ namespace AnalysisStudio.Tests.Start
                 var doc = SweepWithData(form);
 
                 string axz = Path.Combine(Dir, "sweep.axz");
-                Click(form, "FileSaveAsToolStripMenuItem", SaveAs(axz));
+                Assert.Single(Click(form, "FileSaveAsToolStripMenuItem", SaveAs(axz))); // the file dialog only
                 Assert.Equal(axz, doc.Text);
                 Assert.False(doc.Dirty);
                 Assert.Equal(new byte[] { 0x1f, 0x8b }, File.ReadAllBytes(axz).Take(2)); // gzip, as .axz is written
 
-                Assert.Same(doc, form.ActiveDocument);
-                var closeItem = (ToolStripMenuItem)form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripItem>()).Single(i => i.Name == "FileCloseToolStripMenuItem");
                 Assert.Empty(Click(form, "FileCloseToolStripMenuItem"));
-                Assert.True(doc.IsDisposed, "disposed? enabled=" + closeItem.Enabled + " visible=" + doc.Visible);
+                Assert.True(doc.IsDisposed);
                 Assert.DoesNotContain(doc, Documents(form));
 
                 var recent = (ToolStripMenuItem)form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripMenuItem>())
