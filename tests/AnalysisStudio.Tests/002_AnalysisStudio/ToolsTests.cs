@@ -10,10 +10,12 @@ using Xunit;
 namespace AnalysisStudio.Tests.Start
 {
     /// <summary> Tools and Document menu jobs that need no device, through MainForm's own handlers. </summary>
-    public class ToolsTests
+    public class ToolsTests : IDisposable
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private readonly string dir = Path.Combine(Path.GetTempPath(), "as-tools-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose() { if (Directory.Exists(dir)) Directory.Delete(dir, true); }
 
         private MainForm Start()
         {
@@ -123,14 +125,14 @@ namespace AnalysisStudio.Tests.Start
 
                 Assert.Empty(Click(form, "toolsCalibrateShowFitToolStripMenuItem_Click"));
                 Assert.True(manager.FitShowing);
-                Assert.Equal(manager.GetFitValue(2.5), 250, 6);
+                Assert.Equal(500, manager.FitData[1024], 6); // the fit (100 per volt) over 0..10 V, 2048 points
                 Click(form, "toolsCalibrateHideFitToolStripMenuItem_Click");
                 Assert.False(manager.FitShowing);
                 manager.Clear();
                 form.Close();
             }
         }
-    
+
         // An IR document made with a height map and one spectrum holding its ring-downs (3 wavenumbers x 4 samples).
         [Fact]
         public void DocumentMenu_RingDownViewExportFFT_ChannelCalculation_And3DView()
@@ -160,8 +162,8 @@ namespace AnalysisStudio.Tests.Start
                 typeof(TreeView).GetMethod("OnNodeMouseClick", Any).Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(tree.Nodes[0], MouseButtons.Left, 1, 5, 5) });
                 Application.DoEvents();
 
-                Assert.Equal(new[] { "ViewFormIRRawData: " }, Click(form, "documentCantileverRingViewToolStripMenuItem_Click").Select(s => s.Substring(0, s.IndexOf(':') + 2)));
-                Assert.Equal(new[] { "ViewFormIRRawData: " }, Click(form, "documentViewCantileverRingFFTToolStripMenuItem_Click").Select(s => s.Substring(0, s.IndexOf(':') + 2)));
+                Assert.Equal(new[] { "ViewFormIRRawData: View cantilever ring" }, Click(form, "documentCantileverRingViewToolStripMenuItem_Click"));
+                Assert.Equal(new[] { "ViewFormIRRawData: View cantilever ring" }, Click(form, "documentViewCantileverRingFFTToolStripMenuItem_Click"));
                 Click(form, "documentCantileverRingExportToolStripMenuItem_Click", FileDialog(txt));
                 Assert.Equal(new[] { "0\t4\t8", "1\t5\t9", "2\t6\t10", "3\t7\t11" }, File.ReadAllLines(txt));
 
