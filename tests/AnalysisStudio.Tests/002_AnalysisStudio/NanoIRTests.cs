@@ -24,6 +24,7 @@ namespace AnalysisStudio.Tests.Start
         /// the mirror and focus tables an installed system has, runs Setup > Initialize, and hands the form to 'job'. </summary>
         private static void WithInitializedSystem(Action<MainForm> job)
         {
+            string oldFolder = Program.ConfigurationFolder;
             string dir = Path.Combine(Path.GetTempPath(), "as-nanoir-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             using (var key = Registry.CurrentUser.CreateSubKey(Program.RegKeyString)) key.SetValue("Configuration Folder", dir);
@@ -65,7 +66,9 @@ namespace AnalysisStudio.Tests.Start
                 }
                 boxes.Stop();
                 using (var key = Registry.CurrentUser.CreateSubKey(Program.RegKeyString)) key.DeleteValue("Configuration Folder", false);
-                Program.Initialize();
+                Program.ConfigurationFolder = oldFolder;
+                ConfigFile<ConfigFileHardware>.Reload();
+                ConfigFile<ConfigFileIR6455>.Reload();
             }
         }
 
