@@ -556,20 +556,22 @@ namespace AnalysisStudio
                         return true;
                     }
                 }
-                else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3")) // its type is only loaded where WPF is (not Mono)
+                else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3"))
                 {
-                    if (((Func<bool>)(() => { DocHyperspectral3 h = srcDoc as DocHyperspectral3; return h.CopyImages.Count > 0 || h.CopiedVertices() != null; }))())
+                    if (srcDoc.CopyImages.Count > 0 || CopiedVertices() != null)
                     {
                         return true;
                     }
                 }
-                else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3")) // its type is only loaded where WPF is (not Mono)
+                else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3"))
                 {
-                    if (((Func<bool>)(() => { DocHyperspectral3 h = srcDoc as DocHyperspectral3; return h.CopyImages.Count > 0 || h.CopiedVertices() != null; }))())
+                    if (srcDoc.CopyImages.Count > 0 || CopiedVertices() != null)
                     {
                         return true;
                     }
                 }
+
+                int[] CopiedVertices() => (srcDoc as DocHyperspectral3).CopiedVertices(); // apart, so that Mono (no WPF to load DocHyperspectral3) still compiles this method
 
                 // At present, this means we did a multiple-cut
                 if (srcDoc.CopyImages.Count > 0 || srcDoc.CutImages.Count > 0)
