@@ -53,6 +53,8 @@ namespace AnalysisStudio.Tests.Start
                 Pump(() => !form.Enabled, 5);
                 Pump(() => form.Enabled, 60);
                 Assert.True(form.RTDirector.IsInitialized(), "Initialize failed");
+                Pump(() => form.RTDirector.NanoIR.IsLaserReady, 30); // the panel shows the laser ready: its start-up
+                Pump(() => false, 1);                                 // handler has set the pulse and stopped emission
                 job(form);
             }
             finally
