@@ -15,7 +15,7 @@ namespace AnalysisStudio.Tests.Start
     {
         private static IEnumerable<ToolStripMenuItem> Items(ToolStripMenuItem menu) => menu.DropDownItems.OfType<ToolStripMenuItem>();
 
-        private static void Pump(Func<bool> until, Stopwatch clock)
+        internal static void Pump(Func<bool> until, Stopwatch clock)
         {
             while (!until() && clock.Elapsed < TimeSpan.FromSeconds(60)) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
         }
@@ -23,7 +23,7 @@ namespace AnalysisStudio.Tests.Start
         /// <summary> Starts the program on an AFM+ system (a fresh configuration folder: the IR6455 controller, no IR laser),
         /// clicks Setup > Initialize, hands the form, its Setup menu and status label to 'job' once the status says so,
         /// then puts back the configuration folder. Each message box shown is closed and recorded in 'boxes'. </summary>
-        private static void WithAFMPlus(Action<MainForm, IEnumerable<ToolStripMenuItem>, ToolStripStatusLabel, List<string>> job)
+        internal static void WithAFMPlus(Action<MainForm, IEnumerable<ToolStripMenuItem>, ToolStripStatusLabel, List<string>> job)
         {
             Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
             Program.Initialize();
