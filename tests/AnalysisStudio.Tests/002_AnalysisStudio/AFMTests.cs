@@ -16,7 +16,7 @@ namespace AnalysisStudio.Tests.Start
             (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
 
         [Fact]
-        public void Scan_LinesReachTheChannelViews_FrameCompletes_StopStops()
+        public void Scan_LinesReachTheChannelViews_FrameCompletes_StopStops_CaptureAddsTheImageToTheDocument()
         {
             InitializeTests.WithAFMPlus((form, setup, status, boxes) =>
             {
@@ -42,7 +42,18 @@ namespace AnalysisStudio.Tests.Start
                     Assert.False(afm.IsScanning);
                     var view = Application.OpenForms.OfType<MainFormMicroscope>().Single().InputViews[0];
                     Assert.Contains(view.DataSignal, signals);
+                    Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> items = null;
+                    items = c => c.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(items(i.DropDownItems)));
+                    items(form.MainMenuStrip.Items).Single(i => i.Name == "fileNewNanoIRToolStripMenuItem").PerformClick();
+                    var doc = Assert.IsType<AnalysisStudio.DocIR>(form.ActiveDocument);
+                    var map = Field<object>(doc, "m_map");
+                    Func<System.Collections.IList> maps = () => (System.Collections.IList)map.GetType().GetProperty("HeightMaps").GetValue(map);
+                    Field<ToolStripButton>(Application.OpenForms.OfType<MainFormMicroscope>().Single(), "afmCaptureToolStripButton").PerformClick();
+                    InitializeTests.Pump(() => maps().Count > 0, Stopwatch.StartNew());
+                    Assert.Single(maps()); // the height image of the one channel scanned
                     Assert.Empty(boxes);
+                    doc.Dirty = false;
+                    doc.Close();
                 }
                 finally { config.ChannelsList = saved; }
             });
