@@ -15,7 +15,7 @@ namespace AnalysisStudio.Tests.Start
     {
         private static IEnumerable<ToolStripMenuItem> Items(ToolStripMenuItem menu) => menu.DropDownItems.OfType<ToolStripMenuItem>();
 
-        private static void Pump(Func<bool> until, Stopwatch clock, int seconds = 60)
+        internal static void Pump(Func<bool> until, Stopwatch clock, int seconds = 60)
         {
             while (!until() && clock.Elapsed < TimeSpan.FromSeconds(seconds)) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
         }
@@ -24,7 +24,7 @@ namespace AnalysisStudio.Tests.Start
         /// configuration folder holding the mirror and focus tables an installed system has; the IR6455 controller stand-in, the
         /// virtual IR laser. Clicks Setup > Initialize, hands the form, its Setup menu and status label to 'job' once the status says
         /// so, then puts back the configuration folder. Each message box shown is closed and recorded in 'boxes'. </summary>
-        private static void WithInitialized(SystemConfig system, Action<MainForm, IEnumerable<ToolStripMenuItem>, ToolStripStatusLabel, List<string>> job, bool powerMeter = false)
+        internal static void WithInitialized(SystemConfig system, Action<MainForm, IEnumerable<ToolStripMenuItem>, ToolStripStatusLabel, List<string>> job, bool powerMeter = false)
         {
             Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
             string dir = Path.Combine(Path.GetTempPath(), "as-init-tests-" + Guid.NewGuid().ToString("N")), folder;
