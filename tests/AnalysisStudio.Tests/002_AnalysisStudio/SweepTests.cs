@@ -32,12 +32,15 @@ namespace AnalysisStudio.Tests.Start.Sweep
         private static void WithHardware(SystemConfig system, Action<MainForm, DirectorOfRealtimeManagement, DataChannel> job)
         {
             string oldFolder = Program.ConfigurationFolder;
-            Program.ConfigurationFolder = Folder;
             using (var server = new ZIServer(0))
             {
                 Program.Initialize();
+                if (string.IsNullOrEmpty(oldFolder)) oldFolder = Program.ConfigurationFolder;
+                Program.ConfigurationFolder = Folder;   // after Initialize, which sets it from the registry
                 ConfigFile<ConfigFileHardware>.Reload();
                 ConfigFile<ConfigFileHardware>.Config.System = system;
+                ConfigFile<ConfigFileHardware>.Config.AcqMode = DirectorOfRealtimeManagement.AcqMode.AFM;   // as a system set up before keeps them
+                ConfigFile<ConfigFileHardware>.Config.AFMMode = AnalysisStudio.AFM.AFMMode.Contact;
                 ConfigFile<ConfigFileHardware>.Config.ZurichConfig = new ZurichConnection { Hostname = "127.0.0.1", Port = (ushort)server.Port };
                 ConfigFile<ConfigFileHardware>.Serialize();
                 ConfigFile<ConfigFileDataChannels>.Reload();
