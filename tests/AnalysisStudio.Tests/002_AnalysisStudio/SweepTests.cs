@@ -82,6 +82,8 @@ namespace AnalysisStudio.Tests.Start.Sweep
                     foreach (var doc in Application.OpenForms.OfType<DocAXD>().ToList()) { doc.Dirty = false; doc.Close(); }
                     form.Close();
                     form.Dispose();
+                    ConfigFile<ConfigFileHardware>.Config.ZurichConfig = null;      // nothing of this job reaches another folder's files
+                    ConfigFile<ConfigFileDataChannels>.Config.Channels.RemoveAll(c => c.IsZI);
                     Program.ConfigurationFolder = oldFolder;
                     ConfigFile<ConfigFileHardware>.Reload();
                     ConfigFile<ConfigFileDataChannels>.Reload();
