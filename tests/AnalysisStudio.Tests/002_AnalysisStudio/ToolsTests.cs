@@ -20,6 +20,7 @@ namespace AnalysisStudio.Tests.Start
         private MainForm Start()
         {
             Directory.CreateDirectory(dir);
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop)); // Mono's file dialog falls back to it
             Directory.CreateDirectory(Program.DefaultConfigurationFolder);
             Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
             Program.Initialize();
@@ -59,10 +60,12 @@ namespace AnalysisStudio.Tests.Start
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !known.Contains(f)).ToList())
                 {
-                    if (answered.ContainsKey(f)) { if (++answered[f] > 25) f.Close(); continue; } // answered, yet still open after 5 s
+                    Action reply = () => { if (answer == null || !answer(f)) f.Close(); };
+                    // Answered, yet still open after 1 s (Mono's file dialog first asked about a folder): again; after 5 s: closed.
+                    if (answered.ContainsKey(f)) { if (++answered[f] == 5) f.BeginInvoke(reply); else if (answered[f] > 25) f.Close(); continue; }
                     answered[f] = 0;
                     seen.Add(f.GetType().Name + ": " + f.Text);
-                    if (answer == null || !answer(f)) f.Close();
+                    f.BeginInvoke(reply); // not in the tick: a box it opens gets its own tick
                 }
             };
             timer.Start();
