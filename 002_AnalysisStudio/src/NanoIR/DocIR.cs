@@ -558,20 +558,20 @@ namespace AnalysisStudio
                 }
                 else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3"))
                 {
-                    DocAXD h = srcDoc; // the WPF document's type only in the lambda: Mono can't load it
-                    if (h.CopyImages.Count > 0 || ((Func<int[]>)(() => ((DocHyperspectral3)h).CopiedVertices()))() != null)
+                    if (srcDoc.CopyImages.Count > 0 || CopiedVertices() != null)
                     {
                         return true;
                     }
                 }
                 else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3"))
                 {
-                    DocAXD h = srcDoc; // the WPF document's type only in the lambda: Mono can't load it
-                    if (h.CopyImages.Count > 0 || ((Func<int[]>)(() => ((DocHyperspectral3)h).CopiedVertices()))() != null)
+                    if (srcDoc.CopyImages.Count > 0 || CopiedVertices() != null)
                     {
                         return true;
                     }
                 }
+
+                int[] CopiedVertices() => (srcDoc as DocHyperspectral3).CopiedVertices(); // apart, so that Mono (no WPF to load DocHyperspectral3) still compiles this method
 
                 // At present, this means we did a multiple-cut
                 if (srcDoc.CopyImages.Count > 0 || srcDoc.CutImages.Count > 0)
