@@ -60,6 +60,13 @@ namespace AnalysisStudio.Tests.Start
             return done();
         }
 
+        static ToolStripMenuItem Menu(MainForm form, string name)
+        {
+            Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> all = null;
+            all = items => items.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(all(i.DropDownItems)));
+            return all(form.MainMenuStrip.Items).Single(i => i.Name == name);
+        }
+
         static void WithInitializedSystem(SystemConfig system, Action<MainForm, NanoTATests> job)
         {
             var t = new NanoTATests();
@@ -186,6 +193,30 @@ namespace AnalysisStudio.Tests.Start
                 Assert.Equal(AnalysisStudio.NanoTA.CalibrationType.QUADRATIC, form.RTDirector.ThermalCal.Type);
                 form.RTDirector.ThermalCal.Clear();
                 doc.Dirty = false;
+            });
+        }
+
+        [Fact]
+        public void CleanProbe_HeatsTheProbeForTheHoldTimeThenBackToZero()
+        {
+            WithInitializedSystem(SystemConfig.NANOTA2, (form, t) =>
+            {
+                bool cleaning = false;
+                t.dialog = f =>
+                {
+                    var clean = f as AnalysisStudio.NanoTA.UtilityCleanProbe;
+                    if (clean == null) return false;
+                    Func<string, Button> button = n => (Button)clean.Controls.Find(n, true).Single();
+                    if (!cleaning) { cleaning = true; button("m_btnClean").PerformClick(); } // heats; its timer ends the clean
+                    else if (button("m_btnOK").Enabled) button("m_btnOK").PerformClick();
+                    return true;
+                };
+                lock (t.commands) t.commands.Clear();
+                Menu(form, "toolsCleanProbeToolStripMenuItem").PerformClick();
+                string[] heat;
+                lock (t.commands) heat = t.commands.Where(c => c.StartsWith("sd Vheat ")).ToArray();
+                Assert.True(int.Parse(heat[0].Split(' ')[2]) > 0, string.Join(", ", heat)); // the clean voltage, then back to 0
+                Assert.Equal(new[] { "sd Vheat 0" }, heat.Skip(1).Distinct());
             });
         }
     }
