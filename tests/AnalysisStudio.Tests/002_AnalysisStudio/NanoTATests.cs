@@ -219,5 +219,30 @@ namespace AnalysisStudio.Tests.Start
                 Assert.Equal(new[] { "sd Vheat 0" }, heat.Skip(1).Distinct());
             });
         }
+
+        [Fact]
+        public void HeatArray_OnAFMPlus_RunsTheArrayThroughTheIR6455_ThenResets()
+        {
+            WithInitializedSystem(SystemConfig.AFMPLUS, (form, t) =>
+            {
+                var ir = HardwareContainer.GetInstance().IR6455;
+                var before = ir.ScanGetPosition();
+                Menu(form, "variableHeatingArrayToolStripMenuItem").PerformClick();
+                var array = Application.OpenForms.OfType<UtilityHeatArray>().Single();
+                Func<string, Control> find = n => array.Controls.Find(n, true).Single();
+                ((Lorvovia.Metric.DataTextBox)find("m_dtbNumPtsX")).Value = 2;
+                ((Lorvovia.Metric.DataTextBox)find("m_dtbNumPtsY")).Value = 2;
+                ((RadioButton)find("m_rbtnSpacing")).Checked = true;
+                ((Lorvovia.Metric.DataTextBox)find("m_dtbSpacingX")).ValueMicro = 1;
+                var run = (Button)find("m_btnRun");
+                run.PerformClick();
+                Assert.False(run.Visible);
+                Assert.True(Pump(() => run.Visible && run.Enabled), "array did not complete");
+                var after = ir.ScanGetPosition();
+                Assert.True(before.X != after.X, before.X + " " + after.X); // the tip went over the array's points
+                Assert.Equal(0, ((ProgressBar)find("m_progressBar")).Value); // done: ready for the next array
+                array.Close();
+            });
+        }
     }
 }

@@ -106,12 +106,14 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbNumPtsY.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbNumPtsY.Name = "m_dtbNumPtsY";
+			this.m_dtbNumPtsY.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.NumPts_ValueUpdated);
 			this.m_dtbNumPtsY.TabIndex = 0;
 			// 
 			// m_dtbNumPtsX
 			// 
 			this.m_dtbNumPtsX.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbNumPtsX.Name = "m_dtbNumPtsX";
+			this.m_dtbNumPtsX.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.NumPts_ValueUpdated);
 			this.m_dtbNumPtsX.TabIndex = 1;
 			// 
 			// label2
@@ -132,6 +134,7 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbSpacingX.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbSpacingX.Name = "m_dtbSpacingX";
+			this.m_dtbSpacingX.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.Spacing_ValueUpdated);
 			this.m_dtbSpacingX.TabIndex = 4;
 			// 
 			// m_rbtnSpacing
@@ -146,6 +149,7 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbSpacingY.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbSpacingY.Name = "m_dtbSpacingY";
+			this.m_dtbSpacingY.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.Spacing_ValueUpdated);
 			this.m_dtbSpacingY.TabIndex = 6;
 			// 
 			// label5
@@ -166,12 +170,14 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbSizeY.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbSizeY.Name = "m_dtbSizeY";
+			this.m_dtbSizeY.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.Size_ValueUpdated);
 			this.m_dtbSizeY.TabIndex = 9;
 			// 
 			// m_dtbSizeX
 			// 
 			this.m_dtbSizeX.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbSizeX.Name = "m_dtbSizeX";
+			this.m_dtbSizeX.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.Size_ValueUpdated);
 			this.m_dtbSizeX.TabIndex = 10;
 			// 
 			// m_rbtnSize
@@ -200,12 +206,14 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbMaxHeat.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbMaxHeat.Name = "m_dtbMaxHeat";
+			this.m_dtbMaxHeat.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.HeatRange_ValueUpdated);
 			this.m_dtbMaxHeat.TabIndex = 14;
 			// 
 			// m_dtbMinRangeHeat
 			// 
 			this.m_dtbMinRangeHeat.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbMinRangeHeat.Name = "m_dtbMinRangeHeat";
+			this.m_dtbMinRangeHeat.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.HeatRange_ValueUpdated);
 			this.m_dtbMinRangeHeat.TabIndex = 15;
 			// 
 			// m_rbtnHeatRange
@@ -220,12 +228,14 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbHeatSpacing.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbHeatSpacing.Name = "m_dtbHeatSpacing";
+			this.m_dtbHeatSpacing.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.HeatSpacing_ValueUpdated);
 			this.m_dtbHeatSpacing.TabIndex = 17;
 			// 
 			// m_dtbMinSpacingHeat
 			// 
 			this.m_dtbMinSpacingHeat.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbMinSpacingHeat.Name = "m_dtbMinSpacingHeat";
+			this.m_dtbMinSpacingHeat.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.HeatSpacing_ValueUpdated);
 			this.m_dtbMinSpacingHeat.TabIndex = 18;
 			// 
 			// m_rbtnHeatSpacing
@@ -254,12 +264,14 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbMaxTime.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbMaxTime.Name = "m_dtbMaxTime";
+			this.m_dtbMaxTime.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.TimeRange_ValueUpdated);
 			this.m_dtbMaxTime.TabIndex = 22;
 			// 
 			// m_dtbMinTimeRange
 			// 
 			this.m_dtbMinTimeRange.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbMinTimeRange.Name = "m_dtbMinTimeRange";
+			this.m_dtbMinTimeRange.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.TimeRange_ValueUpdated);
 			this.m_dtbMinTimeRange.TabIndex = 23;
 			// 
 			// m_rbtnTimeRange
@@ -288,12 +300,14 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbTimeSpacing.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbTimeSpacing.Name = "m_dtbTimeSpacing";
+			this.m_dtbTimeSpacing.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.TimeSpacing_ValueUpdated);
 			this.m_dtbTimeSpacing.TabIndex = 27;
 			// 
 			// m_dtbMinTimeSpacing
 			// 
 			this.m_dtbMinTimeSpacing.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbMinTimeSpacing.Name = "m_dtbMinTimeSpacing";
+			this.m_dtbMinTimeSpacing.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.TimeSpacing_ValueUpdated);
 			this.m_dtbMinTimeSpacing.TabIndex = 28;
 			// 
 			// m_rbtnTimeSpacing
