@@ -210,8 +210,8 @@ public class IR6455Controller
 			case "sweepGetLineInfo":
 			{
 				int line = Int(c, 1), now = SweepLine(), points = SweepPoints();
-				int made = (line < now || m_sweepState != 2) ? points : Math.Min(points, 1 + (int)((m_sweepClock.Elapsed.TotalSeconds - line * Get("sweep 6")) * Get("sweep 2")));
-				bool back = Get("sweep 5") != 0 && line % 2 == 1;	// a bidirectional sweep runs back on odd lines
+				int made = (line < now || m_sweepState != 2) ? points : Math.Min(points, 1 + (int)((m_sweepClock.Elapsed.TotalSeconds - line * Get("sweep 5")) * Get("sweep 2")));
+				bool back = Get("sweep 6") != 0 && line % 2 == 1;	// a bidirectional sweep runs back on odd lines
 				return " " + (line * points).ToString("X") + " " + made.ToString("X") + Hex(Get(back ? "sweep 4" : "sweep 3")) + Hex(Get(back ? "sweep 3" : "sweep 4"));
 			}
 			case "sweepGetData":
@@ -223,7 +223,7 @@ public class IR6455Controller
 				for (int i = 0; i < values.Length; ++i)
 				{
 					int line = (offset + i) / points, index = (offset + i) % points;
-					if (Get("sweep 5") != 0 && line % 2 == 1) index = points - 1 - index;
+					if (Get("sweep 6") != 0 && line % 2 == 1) index = points - 1 - index;
 					values[i] = (float)((signal == Str("sweepsig")) ? Get("sweep 3") + (Get("sweep 4") - Get("sweep 3")) * index / Math.Max(1, points - 1) : Get("ch " + signal));
 				}
 				data = new byte[values.Length * 4];
@@ -236,7 +236,20 @@ public class IR6455Controller
 			case "nuDMAGetSweepData": data = new byte[4 * Int(c, 3)]; return "";
 			case "timedHeatStatus": return " 3";
 			case "hiResTriggerSweepIsComplete": return " 1";
-			case "readErrors": case "coAvgFIFOSize": case "arrayGetCurrentIndex": case "fastEngageStatus":
+			// Boxcar co-averager: each arm fills one record per channel (the set size configured, mid-scale samples: 0 V).
+			case "configureHSCapture": Set("hsSetSize", Num(c, 3)); return "";
+			case "armCoAvg": for (int ch = 0; ch < 4; ++ch) Set("coavg " + ch, 1); return "";
+			case "disarmCoAvg": for (int ch = 0; ch < 4; ++ch) Set("coavg " + ch, 0); return "";
+			case "coAvgFIFOSize": return " " + ((int)Get("coavg " + c[1])).ToString("X");
+			case "pullCoAvgFIFO":
+			{
+				int n = (Get("coavg " + c[1]) > 0) ? (int)Get("hsSetSize") : 0;
+				Set("coavg " + c[1], 0);
+				data = new byte[2 * n];
+				for (int i = 0; i < n; ++i) { data[2 * i] = 0xFF; data[2 * i + 1] = 0x7F; }
+				return "";
+			}
+			case "readErrors": case "arrayGetCurrentIndex": case "fastEngageStatus":
 			case "acqGetState": case "acqSuspend": case "acqGetCurrentLineNumber": case "acqGetHSAcqNumber":
 			case "nuDMAGetState": case "nuDMAGetCurrentTrace":
 			case "nuDMAGetCurrentSweep": case "nanoTAGetRampState": case "nanoTAGetChannelDataSize": case "motorIsMoving":
@@ -248,11 +261,11 @@ public class IR6455Controller
 	}
 
 	//-----------------------------------------------------------------
-	// A started sweep runs its lines (sweepSetup: rate 2, start 3, end 4, loop 5, seconds 6) one after another in real time.
-	private int SweepPoints() { return 1 + (int)Math.Round(Get("sweep 2") * Get("sweep 6")); }
+	// A started sweep runs its lines (sweepSetup: rate 2, start 3, end 4, seconds 5, loop 6) one after another in real time.
+	private int SweepPoints() { return 1 + (int)Math.Round(Get("sweep 2") * Get("sweep 5")); }
 	private int SweepLine()
 	{
-		int line = (int)(m_sweepClock.Elapsed.TotalSeconds / Math.Max(1e-3, Get("sweep 6")));
+		int line = (int)(m_sweepClock.Elapsed.TotalSeconds / Math.Max(1e-3, Get("sweep 5")));
 		if (m_sweepState == 2 && line >= m_sweepIterations) m_sweepState = 4;
 		return Math.Min(line, m_sweepIterations - 1);
 	}
