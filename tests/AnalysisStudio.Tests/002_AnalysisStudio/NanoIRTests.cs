@@ -130,5 +130,56 @@ namespace AnalysisStudio.Tests.Start
                 Assert.False(laser.IsEmitting);
             });
         }
+
+        [Fact]
+        public void BroadbandFTIR_SimulatedInterferogram_TransformedIntoTheDocIRSpectrumWithItsAbsorptionBand()
+        {
+            WithInitializedSystem(form =>
+            {
+                var ftir = form.RTDirector.BroadbandFTIR; // a nanoIR3-s with the FTIR option starts it with the system
+                ConfigFile<ConfigFileHardware>.Config.enableBroadbandFTIRStr = "true";
+                ftir.Initialize();
+                var doc = Assert.IsType<DocIR>(form.CreateNewIRDocument());
+                doc.LoadAcquisitionEventHandlers();
+                var done = new ManualResetEvent(false);
+                try
+                {
+                    ftir.AcquireSpectrumAsync(1400, 1800, 8, 1, 2, 50, 100, null, () => done.Set());
+                    Pump(() => done.WaitOne(0), 30);
+                    Assert.True(done.WaitOne(0), "spectrum did not complete");
+                    Pump(() => false, 1);
+                    var spectrum = Assert.IsType<AnalysisStudio.NanoIR.OpusFtirSpectrum>(doc.SelectedNodes.Single().Tag);
+                    Func<double, double> at = wn => spectrum.Data[(int)Math.Round((wn - 1400) / 8)];
+                    Assert.Equal(51, spectrum.Data.Length);
+                    Assert.True(at(1600) < at(1700) && at(1700) < at(1504), "the source peaks at 1500 with a band at 1600");
+                }
+                finally
+                {
+                    ftir.ControllerDisconnect();
+                    doc.Dirty = false;
+                }
+                Assert.False(ftir.IsInitialized()); // a later Initialize connects it again
+            });
+        }
+
+        [Fact]
+        public void FocusTable_UpdateTakesTheFoundFocus_TableWrittenWithABackupAndReadBack()
+        {
+            WithInitializedSystem(form =>
+            {
+                var ucif = new UtilityCalibrateIRFocus(form.RTDirector); // Tools > IR > Laser Calibration > Focus Table
+                try
+                {
+                    ucif.Show(form);
+                    var update = (Button)typeof(UtilityCalibrateIRFocus).GetField("m_btnUpdate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ucif);
+                    update.PerformClick(); // its backup question is answered by the box closer
+                }
+                finally { ucif.Close(); }
+                double found = form.RTDirector.Actuators.IRFocusFind();
+                var table = Lorvovia.IRLaserCtrl.ConfigFileFocusCalibration.Deserialize(Program.FilePath("FocusCalibration.tbl")).Table;
+                Assert.Equal(new[] { found, 0.25 }, table[1]);
+                Assert.Single(Directory.GetFiles(Program.ConfigurationFolder, "FocusCalibration?*.tbl"));
+            });
+        }
     }
 }

@@ -308,7 +308,7 @@ namespace AnalysisStudio.NanoIR
                     var sDate = ts.ToString();
 
                     var tempFile = "FocusCalibration" + sDate + ".tbl";
-                    File.Copy(path, tempFile);
+                    File.Copy(path, Program.FilePath(tempFile));
                     bCreated = true;
                 }
 
@@ -320,9 +320,10 @@ namespace AnalysisStudio.NanoIR
                     var sDate = ts.ToString();
 
                     var tempFile = "FocusAxisCalibration" + sDate + ".tbl";
-                    File.Copy(path, tempFile);
+                    File.Copy(path, Program.FilePath(tempFile));
                     return bCreated;
                 }
+                return bCreated;
             }
             catch
             {

@@ -341,6 +341,7 @@ namespace AnalysisStudio.BroadbandFTIR
                 Interferometer.Disconnect();
 
                 Interferometer.DataUpdated -= Interferometer_DataUpdated;
+                Interferometer = null;
                 }
             }
 
