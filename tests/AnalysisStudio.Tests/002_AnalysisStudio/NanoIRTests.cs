@@ -22,7 +22,7 @@ namespace AnalysisStudio.Tests.Start
 
         /// <summary> Starts the program on a nanoIR2 system pointed (through the registry) at a fresh configuration folder holding
         /// the mirror and focus tables an installed system has, runs Setup > Initialize, and hands the form to 'job'. </summary>
-        private static void WithInitializedSystem(Action<MainForm> job)
+        private static void WithInitializedSystem(Action<MainForm> job, Action configure = null)
         {
             string oldFolder = Program.ConfigurationFolder;
             string dir = Path.Combine(Path.GetTempPath(), "as-nanoir-" + Guid.NewGuid().ToString("N"));
@@ -44,6 +44,7 @@ namespace AnalysisStudio.Tests.Start
                 ConfigFile<ConfigFileIR6455>.Reload();
                 ConfigFile<ConfigFileIR6455>.Config.PowerMeter.Enabled = false; // no power meter on this bench
                 ConfigFile<ConfigFileIR6455>.Serialize();
+                configure?.Invoke();
 
                 form = new MainForm(new string[0]);
                 Program.TheMainForm = form;
@@ -71,6 +72,7 @@ namespace AnalysisStudio.Tests.Start
                 Program.ConfigurationFolder = oldFolder;
                 ConfigFile<ConfigFileHardware>.Reload();
                 ConfigFile<ConfigFileIR6455>.Reload();
+                ConfigFile<ConfigFileActuators>.Reload();
             }
         }
 
@@ -178,7 +180,36 @@ namespace AnalysisStudio.Tests.Start
                 double found = form.RTDirector.Actuators.IRFocusFind();
                 var table = Lorvovia.IRLaserCtrl.ConfigFileFocusCalibration.Deserialize(Program.FilePath("FocusCalibration.tbl")).Table;
                 Assert.Equal(new[] { found, 0.25 }, table[1]);
-                Assert.Single(Directory.GetFiles(Program.ConfigurationFolder, "FocusCalibration?*.tbl"));
+                Assert.Equal(2, Directory.GetFiles(Program.ConfigurationFolder, "FocusCalibration*.tbl").Length); // and its backup
+            });
+        }
+
+        [Fact]
+        public void IRFocusUpDown_PanelButtonsDriveTheOAPFocusActuator()
+        {
+            WithInitializedSystem(form =>
+            {
+                var panel = form.GetNanoIRControls();
+                Action<string> press = name => typeof(ControlPanelIR).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(panel, new object[] { null, name.EndsWith("Down") ? new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) : EventArgs.Empty });
+                var oap = form.RTDirector.Actuators.OAPFocus;
+                Assert.NotNull(oap);
+                press("btnIRFocusUp_MouseDown");
+                Pump(() => false, 1);
+                press("btnIRFocusUp_MouseCaptureChanged"); // released
+                double up = oap.Position;
+                Assert.True(up > 0);
+                Assert.False(oap.IsMoving);
+                press("btnIRFocusDn_MouseDown");
+                Pump(() => false, 2);
+                press("btnIRFocusDn_MouseCaptureChanged");
+                Assert.True(oap.Position < 0 && oap.Position > -3 * up, "down for twice as long");
+            }, () =>
+            {
+                ConfigFile<ConfigFileActuators>.Reload();
+                var simulator = new AnalysisStudio.Actuators.ActuatorSimulator.Configuration { enabled = true, name = "OAPFocus" };
+                ConfigFile<ConfigFileActuators>.Config.serializedActuators = ConfigFile<ConfigFileActuators>.Config.Actuators.Concat(new[] { simulator }).ToArray();
+                ConfigFile<ConfigFileActuators>.Serialize();
             });
         }
     }

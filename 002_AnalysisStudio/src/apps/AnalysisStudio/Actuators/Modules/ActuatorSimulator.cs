@@ -17,6 +17,8 @@ namespace AnalysisStudio.Actuators
       private bool _isSyncEnabled;
       private double _pulseInterval;
       private double _position;
+      private int _direction; // of the continuous move under way: +1, -1 or 0
+      private DateTime _moveStart;
 
       public ActuatorSimulator(Configuration config)
       {
@@ -180,7 +182,7 @@ namespace AnalysisStudio.Actuators
       /// </summary>
       double IActuator.Position
       {
-         get { return 0; }
+         get { return GetRealPosition(); }
       }
 
       /// <summary>
@@ -188,7 +190,7 @@ namespace AnalysisStudio.Actuators
       /// </summary>
       bool IActuator.IsMoving
       {
-         get { return true; }
+         get { return _direction != 0; }
       }
 
       IStep[] IActuator.StepControl
@@ -206,6 +208,7 @@ namespace AnalysisStudio.Actuators
 
       void IActuator.MoveTo(double position)
       {
+         MoveToRealPos(position);
       }
 
       /// <summary>
@@ -229,6 +232,7 @@ namespace AnalysisStudio.Actuators
       /// </summary>
       void IActuator.Stop()
       {
+         Stop();
       }
 
       /// <summary>
@@ -261,16 +265,19 @@ namespace AnalysisStudio.Actuators
 
       public double GetRealPosition()
       {
-         return _position;
+         return _position + _direction * Velocity * (DateTime.Now - _moveStart).TotalSeconds;
       }
 
       public void MoveToRealPos(double position)
       {
+         _direction = 0;
          _position = position;
       }
 
       public void Stop()
       {
+         _position = GetRealPosition();
+         _direction = 0;
       }
 
       public void WaitMoveComplete(TimeSpan timeout, WaitHandle cxEvent = null)
@@ -279,14 +286,21 @@ namespace AnalysisStudio.Actuators
 
       void IActuatorContinuousMove.MovePos()
       {
+         Stop();
+         _moveStart = DateTime.Now;
+         _direction = 1;
       }
 
       void IActuatorContinuousMove.MoveNeg()
       {
+         Stop();
+         _moveStart = DateTime.Now;
+         _direction = -1;
       }
 
       void IActuatorContinuousMove.Stop()
       {
+         Stop();
       }
 
       DataValue IContinuousVelocity.VelocityMin
