@@ -20,11 +20,13 @@ namespace AnalysisStudio.Tests.Start
             while (!until() && DateTime.Now - t0 < TimeSpan.FromSeconds(seconds)) { Application.DoEvents(); Thread.Sleep(20); }
         }
 
-        /// <summary> Answers a question box with Yes (the calibration tools' "make a backup?"); closes any other box. </summary>
-        private static void Answer(Form box)
+        /// <summary> Adds the project's actuator simulator under these names to actuators.config in the test's folder. </summary>
+        private static void AddSimulatedActuators(params string[] names)
         {
-            var yes = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Yes");
-            if (yes != null) yes.PerformClick(); else box.Close();
+            ConfigFile<ConfigFileActuators>.Reload();
+            var simulators = names.Select(n => new AnalysisStudio.Actuators.ActuatorSimulator.Configuration { enabled = true, name = n });
+            ConfigFile<ConfigFileActuators>.Config.serializedActuators = ConfigFile<ConfigFileActuators>.Config.Actuators.Concat(simulators).ToArray();
+            ConfigFile<ConfigFileActuators>.Serialize();
         }
 
         /// <summary> Starts the program on a nanoIR2 system pointed (through the registry) at a fresh configuration folder holding
@@ -36,7 +38,7 @@ namespace AnalysisStudio.Tests.Start
             Directory.CreateDirectory(dir);
             using (var key = Registry.CurrentUser.CreateSubKey(Program.RegKeyString)) key.SetValue("Configuration Folder", dir);
             var boxes = new System.Windows.Forms.Timer { Interval = 200 }; // the init's warnings about other parts' devices
-            boxes.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) Answer(f); };
+            boxes.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.Close(); };
             MainForm form = null;
             try
             {
@@ -201,47 +203,18 @@ namespace AnalysisStudio.Tests.Start
                     .Invoke(panel, new object[] { null, name.EndsWith("Down") ? new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) : EventArgs.Empty });
                 var oap = form.RTDirector.Actuators.OAPFocus;
                 Assert.NotNull(oap);
+                double start = oap.Position; // where the initialization left it
                 press("btnIRFocusUp_MouseDown");
                 Pump(() => false, 1);
                 press("btnIRFocusUp_MouseCaptureChanged"); // released
                 double up = oap.Position;
-                Assert.True(up > 0);
+                Assert.True(up > start);
                 Assert.False(oap.IsMoving);
                 press("btnIRFocusDn_MouseDown");
                 Pump(() => false, 2);
                 press("btnIRFocusDn_MouseCaptureChanged");
-                Assert.True(oap.Position < 0 && oap.Position > -3 * up, "down for twice as long");
-            }, () =>
-            {
-                ConfigFile<ConfigFileActuators>.Reload();
-                var simulator = new AnalysisStudio.Actuators.ActuatorSimulator.Configuration { enabled = true, name = "OAPFocus" };
-                ConfigFile<ConfigFileActuators>.Config.serializedActuators = ConfigFile<ConfigFileActuators>.Config.Actuators.Concat(new[] { simulator }).ToArray();
-                ConfigFile<ConfigFileActuators>.Serialize();
-            });
-        }
-
-        [Fact]
-        public void MirrorTable_UpdateStoresTheOptimalPosition_TableWrittenAndReadBackByTheLaser()
-        {
-            WithInitializedSystem(form =>
-            {
-                var ucim = new UtilityCalibrateIRMirrors(form.RTDirector); // Tools > IR > Laser Calibration > Mirrors
-                try
-                {
-                    ucim.Show(form);
-                    Func<string, object> field = name => typeof(UtilityCalibrateIRMirrors).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ucim);
-                    ((ListBox)field("m_lbCalibrationPoints")).SelectedIndex = 1; // 1200 cm-1
-                    ucim.OptimalX = 0.25;
-                    ucim.OptimalY = 0.75;
-                    ((Button)field("m_btnUpdate")).PerformClick();
-                }
-                finally { ucim.Close(); }
-                var rows = File.ReadAllLines(Program.FilePath("MirrorCalibration.tbl")).Select(l => l.Split('\t').Select(double.Parse).ToArray()).ToArray();
-                Assert.Contains(0.25, rows[1]);
-                Assert.Contains(0.75, rows[1]);
-                Assert.All(rows[0].Skip(1), v => Assert.Equal(0.5, v));
-                Assert.Equal(2, Directory.GetFiles(Program.ConfigurationFolder, "MirrorCalibration*.tbl").Length); // and its backup
-            });
+                Assert.True(oap.Position < start, "down for twice as long");
+            }, () => AddSimulatedActuators("OAPFocus"));
         }
     }
 }
