@@ -60,6 +60,13 @@ namespace AnalysisStudio.Tests.Start
             return done();
         }
 
+        static ToolStripMenuItem Menu(MainForm form, string name)
+        {
+            Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> all = null;
+            all = items => items.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(all(i.DropDownItems)));
+            return all(form.MainMenuStrip.Items).Single(i => i.Name == name);
+        }
+
         static void WithInitializedSystem(SystemConfig system, Action<MainForm, NanoTATests> job)
         {
             var t = new NanoTATests();
@@ -186,6 +193,55 @@ namespace AnalysisStudio.Tests.Start
                 Assert.Equal(AnalysisStudio.NanoTA.CalibrationType.QUADRATIC, form.RTDirector.ThermalCal.Type);
                 form.RTDirector.ThermalCal.Clear();
                 doc.Dirty = false;
+            });
+        }
+
+        [Fact]
+        public void CleanProbe_HeatsTheProbeForTheHoldTimeThenBackToZero()
+        {
+            WithInitializedSystem(SystemConfig.NANOTA2, (form, t) =>
+            {
+                bool cleaning = false;
+                t.dialog = f =>
+                {
+                    var clean = f as AnalysisStudio.NanoTA.UtilityCleanProbe;
+                    if (clean == null) return false;
+                    Func<string, Button> button = n => (Button)clean.Controls.Find(n, true).Single();
+                    if (!cleaning) { cleaning = true; button("m_btnClean").PerformClick(); } // heats; its timer ends the clean
+                    else if (button("m_btnOK").Enabled) button("m_btnOK").PerformClick();
+                    return true;
+                };
+                lock (t.commands) t.commands.Clear();
+                Menu(form, "toolsCleanProbeToolStripMenuItem").PerformClick();
+                string[] heat;
+                lock (t.commands) heat = t.commands.Where(c => c.StartsWith("sd Vheat ")).ToArray();
+                Assert.True(int.Parse(heat[0].Split(' ')[2]) > 0, string.Join(", ", heat)); // the clean voltage, then back to 0
+                Assert.Equal(new[] { "sd Vheat 0" }, heat.Skip(1).Distinct());
+            });
+        }
+
+        [Fact]
+        public void HeatArray_OnAFMPlus_RunsTheArrayThroughTheIR6455_ThenResets()
+        {
+            WithInitializedSystem(SystemConfig.AFMPLUS, (form, t) =>
+            {
+                var ir = HardwareContainer.GetInstance().IR6455;
+                var before = ir.ScanGetPosition();
+                Menu(form, "variableHeatingArrayToolStripMenuItem").PerformClick();
+                var array = Application.OpenForms.OfType<UtilityHeatArray>().Single();
+                Func<string, Control> find = n => array.Controls.Find(n, true).Single();
+                ((Lorvovia.Metric.DataTextBox)find("m_dtbNumPtsX")).Value = 2;
+                ((Lorvovia.Metric.DataTextBox)find("m_dtbNumPtsY")).Value = 2;
+                ((RadioButton)find("m_rbtnSpacing")).Checked = true;
+                ((Lorvovia.Metric.DataTextBox)find("m_dtbSpacingX")).ValueMicro = 1;
+                var run = (Button)find("m_btnRun");
+                run.PerformClick();
+                Assert.False(run.Visible);
+                Assert.True(Pump(() => run.Visible && run.Enabled), "array did not complete");
+                var after = ir.ScanGetPosition();
+                Assert.True(before.X != after.X, before.X + " " + after.X); // the tip went over the array's points
+                Assert.Equal(0, ((ProgressBar)find("m_progressBar")).Value); // done: ready for the next array
+                array.Close();
             });
         }
     }
