@@ -20,9 +20,18 @@ namespace AnalysisStudio.Tests.Start
             while (!until() && DateTime.Now - t0 < TimeSpan.FromSeconds(seconds)) { Application.DoEvents(); Thread.Sleep(20); }
         }
 
+        /// <summary> Adds the project's actuator simulator under these names to actuators.config in the test's folder. </summary>
+        private static void AddSimulatedActuators(params string[] names)
+        {
+            ConfigFile<ConfigFileActuators>.Reload();
+            var simulators = names.Select(n => new AnalysisStudio.Actuators.ActuatorSimulator.Configuration { enabled = true, name = n });
+            ConfigFile<ConfigFileActuators>.Config.serializedActuators = ConfigFile<ConfigFileActuators>.Config.Actuators.Concat(simulators).ToArray();
+            ConfigFile<ConfigFileActuators>.Serialize();
+        }
+
         /// <summary> Starts the program on a nanoIR2 system pointed (through the registry) at a fresh configuration folder holding
         /// the mirror and focus tables an installed system has, runs Setup > Initialize, and hands the form to 'job'. </summary>
-        private static void WithInitializedSystem(Action<MainForm> job)
+        private static void WithInitializedSystem(Action<MainForm> job, Action configure = null)
         {
             string oldFolder = Program.ConfigurationFolder;
             string dir = Path.Combine(Path.GetTempPath(), "as-nanoir-" + Guid.NewGuid().ToString("N"));
@@ -44,6 +53,7 @@ namespace AnalysisStudio.Tests.Start
                 ConfigFile<ConfigFileIR6455>.Reload();
                 ConfigFile<ConfigFileIR6455>.Config.PowerMeter.Enabled = false; // no power meter on this bench
                 ConfigFile<ConfigFileIR6455>.Serialize();
+                configure?.Invoke();
 
                 form = new MainForm(new string[0]);
                 Program.TheMainForm = form;
@@ -71,6 +81,7 @@ namespace AnalysisStudio.Tests.Start
                 Program.ConfigurationFolder = oldFolder;
                 ConfigFile<ConfigFileHardware>.Reload();
                 ConfigFile<ConfigFileIR6455>.Reload();
+                ConfigFile<ConfigFileActuators>.Reload();
             }
         }
 
@@ -129,6 +140,81 @@ namespace AnalysisStudio.Tests.Start
                 nir.IRStopLaser(true);
                 Assert.False(laser.IsEmitting);
             });
+        }
+
+        [Fact]
+        public void BroadbandFTIR_SimulatedInterferogram_TransformedIntoTheDocIRSpectrumWithItsAbsorptionBand()
+        {
+            WithInitializedSystem(form =>
+            {
+                var ftir = form.RTDirector.BroadbandFTIR; // a nanoIR3-s with the FTIR option starts it with the system
+                ConfigFile<ConfigFileHardware>.Config.enableBroadbandFTIRStr = "true";
+                ftir.Initialize();
+                var doc = Assert.IsType<DocIR>(form.CreateNewIRDocument());
+                doc.LoadAcquisitionEventHandlers();
+                var done = new ManualResetEvent(false);
+                try
+                {
+                    ftir.AcquireSpectrumAsync(1400, 1800, 8, 1, 2, 50, 100, null, () => done.Set());
+                    Pump(() => done.WaitOne(0), 30);
+                    Assert.True(done.WaitOne(0), "spectrum did not complete");
+                    Pump(() => false, 1);
+                    var spectrum = Assert.IsType<AnalysisStudio.NanoIR.OpusFtirSpectrum>(doc.SelectedNodes.Single().Tag);
+                    Func<double, double> at = wn => spectrum.Data[(int)Math.Round((wn - 1400) / 8)];
+                    Assert.Equal(51, spectrum.Data.Length);
+                    Assert.True(at(1600) < at(1700) && at(1700) < at(1504), "the source peaks at 1500 with a band at 1600");
+                }
+                finally
+                {
+                    ftir.ControllerDisconnect();
+                    doc.Dirty = false;
+                }
+                Assert.False(ftir.IsInitialized()); // a later Initialize connects it again
+            });
+        }
+
+        [Fact]
+        public void FocusTable_UpdateTakesTheFoundFocus_TableWrittenWithABackupAndReadBack()
+        {
+            WithInitializedSystem(form =>
+            {
+                var ucif = new UtilityCalibrateIRFocus(form.RTDirector); // Tools > IR > Laser Calibration > Focus Table
+                try
+                {
+                    ucif.Show(form);
+                    var update = (Button)typeof(UtilityCalibrateIRFocus).GetField("m_btnUpdate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ucif);
+                    update.PerformClick(); // its backup question is answered by the box closer
+                }
+                finally { ucif.Close(); }
+                double found = form.RTDirector.Actuators.IRFocusFind();
+                var table = Lorvovia.IRLaserCtrl.ConfigFileFocusCalibration.Deserialize(Program.FilePath("FocusCalibration.tbl")).Table;
+                Assert.Equal(new[] { found, 0.25 }, table[1]);
+                Assert.Equal(2, Directory.GetFiles(Program.ConfigurationFolder, "FocusCalibration*.tbl").Length); // and its backup
+            });
+        }
+
+        [Fact]
+        public void IRFocusUpDown_PanelButtonsDriveTheOAPFocusActuator()
+        {
+            WithInitializedSystem(form =>
+            {
+                var panel = form.GetNanoIRControls();
+                Action<string> press = name => typeof(ControlPanelIR).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(panel, new object[] { null, name.EndsWith("Down") ? new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) : EventArgs.Empty });
+                var oap = form.RTDirector.Actuators.OAPFocus;
+                Assert.NotNull(oap);
+                double start = oap.Position; // where the initialization left it
+                press("btnIRFocusUp_MouseDown");
+                Pump(() => false, 1);
+                press("btnIRFocusUp_MouseCaptureChanged"); // released
+                double up = oap.Position;
+                Assert.True(up > start);
+                Assert.False(oap.IsMoving);
+                press("btnIRFocusDn_MouseDown");
+                Pump(() => false, 2);
+                press("btnIRFocusDn_MouseCaptureChanged");
+                Assert.True(oap.Position < start, "down for twice as long");
+            }, () => AddSimulatedActuators("OAPFocus"));
         }
     }
 }
