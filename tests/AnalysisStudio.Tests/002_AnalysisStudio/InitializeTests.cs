@@ -23,8 +23,8 @@ namespace AnalysisStudio.Tests.Start
         /// <summary> Starts the program on the given system, pointed (through the registry, as the managers re-read it) at a fresh
         /// configuration folder holding the mirror and focus tables an installed system has; the IR6455 controller stand-in, the
         /// virtual IR laser. Clicks Setup > Initialize, hands the form, its Setup menu and status label to 'job' once the status says
-        /// so, then puts back the configuration folder. Each message box shown is closed and recorded in 'boxes'. </summary>
-        internal static void WithInitialized(SystemConfig system, Action<MainForm, IEnumerable<ToolStripMenuItem>, ToolStripStatusLabel, List<string>> job, bool powerMeter = false)
+        /// so, then puts back the configuration folder. 'configure' changes the config files before the start. Each message box shown is closed and recorded in 'boxes'. </summary>
+        internal static void WithInitialized(SystemConfig system, Action<MainForm, IEnumerable<ToolStripMenuItem>, ToolStripStatusLabel, List<string>> job, bool powerMeter = false, Action configure = null)
         {
             Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
             string dir = Path.Combine(Path.GetTempPath(), "as-init-tests-" + Guid.NewGuid().ToString("N")), folder;
@@ -59,6 +59,7 @@ namespace AnalysisStudio.Tests.Start
                 ConfigFile<ConfigFileHardware>.Config.AcqMode = DirectorOfRealtimeManagement.AcqMode.AFM; // as a last session saved them
                 ConfigFile<ConfigFileHardware>.Config.AFMMode = AnalysisStudio.AFM.AFMMode.Contact;
                 ConfigFile<ConfigFileHardware>.Serialize();
+                configure?.Invoke(); // the test's own set-up of config files in the fresh folder
 
                 using (var form = new MainForm(new string[0]))
                 {
