@@ -219,5 +219,45 @@ namespace AnalysisStudio.Tests.Start
                 Close(form);
             }
         }
+
+        [Fact]
+        public void SelectedMapExportedToGwyddion_AsAGsfFileHandedToTheProgramItsRegistryKeyNames()
+        {
+            // the Gwyddion the registry names here is a script that keeps a copy of the file it is handed
+            Directory.CreateDirectory(Dir);
+            string gwyddion = Path.Combine(Dir, "gwyddion.exe"), got = Path.Combine(Dir, "got.gsf");
+            File.WriteAllText(gwyddion, "#!/bin/sh\ncp \"$1\" \"" + got + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + gwyddion).WaitForExit();
+            using (var type = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(".gwy")) type.SetValue("", "Gwyddion.TestFile");
+            using (var open = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(@"Gwyddion.TestFile\shell\open\command")) open.SetValue("", gwyddion + " \"%1\"");
+            try
+            {
+                using (var form = Start())
+                {
+                    Assert.Empty(Click(form, "fileNewNanoTAToolStripMenuItem"));
+                    var doc = (AnalysisStudio.NanoTA.DocNanoTA)form.ActiveDocument;
+                    var map = new Lorvovia.Plot2D.PlotFactory2D().CreateHeightMap(4, 3, 2, 1.5f, 0, 0);
+                    for (int i = 0; i < 12; i++) map.Data[i] = i;
+                    doc.SetPlugInData(new Lorvovia.PlugIns.PlugInDataCollection(new[] { new Lorvovia.PlugIns.Analysis2D.PlugInData2D(map, false) { Name = "height", DataType = "Height" } }));
+                    doc.ShowAFM = true;
+                    foreach (ListViewItem item in All(doc).OfType<ListView>().First(l => l.Items.Count > 0).Items) item.Selected = true;
+                    Application.DoEvents();
+
+                    Assert.Empty(Click(form, "fileExportGwyddionToolStripMenuItem"));
+                    for (int wait = 0; wait < 100 && !File.Exists(got); wait++) System.Threading.Thread.Sleep(50);
+                    var gsf = File.ReadAllBytes(got);
+                    var header = System.Text.Encoding.ASCII.GetString(gsf, 0, Array.IndexOf(gsf, (byte)0));
+                    Assert.StartsWith("Gwyddion Simple Field 1.0\n", header);
+                    Assert.Contains("XRes=4\n", header);
+                    Assert.Contains("YRes=3\n", header);
+                    Close(form);
+                }
+            }
+            finally
+            {
+                Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(".gwy", false);
+                Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree("Gwyddion.TestFile", false);
+            }
+        }
     }
 }

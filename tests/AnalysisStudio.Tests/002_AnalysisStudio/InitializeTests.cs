@@ -94,6 +94,7 @@ namespace AnalysisStudio.Tests.Start
                 Program.Initialize();
                 ConfigFile<ConfigFileHardware>.Reload();
                 ConfigFile<ConfigFileIR6455>.Reload();
+                ConfigFile<ConfigFileActuators>.Reload();
             }
         }
 

@@ -29,60 +29,16 @@ namespace AnalysisStudio.Tests.Start
             ConfigFile<ConfigFileActuators>.Serialize();
         }
 
-        /// <summary> Starts the program on a nanoIR2 system pointed (through the registry) at a fresh configuration folder holding
-        /// the mirror and focus tables an installed system has, runs Setup > Initialize, and hands the form to 'job'. </summary>
+        /// <summary> Starts the program on a nanoIR2 system (InitializeTests.WithInitialized), waits for the laser to be ready,
+        /// and hands the form to 'job'. </summary>
         private static void WithInitializedSystem(Action<MainForm> job, Action configure = null)
         {
-            string oldFolder = Program.ConfigurationFolder;
-            string dir = Path.Combine(Path.GetTempPath(), "as-nanoir-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            using (var key = Registry.CurrentUser.CreateSubKey(Program.RegKeyString)) key.SetValue("Configuration Folder", dir);
-            var boxes = new System.Windows.Forms.Timer { Interval = 200 }; // the init's warnings about other parts' devices
-            boxes.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.Close(); };
-            MainForm form = null;
-            try
+            InitializeTests.WithInitialized(SystemConfig.NANOIR2, (form, setup, status, boxes) =>
             {
-                Program.Initialize();
-                Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
-                File.WriteAllLines(Program.FilePath("MirrorCalibration.tbl"), new[] { 800, 1200, 1600, 2000 }.Select(wn => wn + string.Concat(Enumerable.Repeat("\t0.5", 10))));
-                File.WriteAllLines(Program.FilePath("FocusCalibration.tbl"), new[] { "800\t0.25", "2000\t0.25" });
-                ConfigFile<ConfigFileHardware>.Reload();
-                ConfigFile<ConfigFileHardware>.Config.System = SystemConfig.NANOIR2;
-                ConfigFile<ConfigFileHardware>.Config.Laser = Lorvovia.IRLaserCtrl.ConfigFileLaser.LaserType.VIRTUAL;
-                ConfigFile<ConfigFileHardware>.Serialize();
-                ConfigFile<ConfigFileIR6455>.Reload();
-                ConfigFile<ConfigFileIR6455>.Config.PowerMeter.Enabled = false; // no power meter on this bench
-                ConfigFile<ConfigFileIR6455>.Serialize();
-                configure?.Invoke();
-
-                form = new MainForm(new string[0]);
-                Program.TheMainForm = form;
-                form.Show();
-                boxes.Start();
-                form.Initialize();
-                Pump(() => !form.Enabled, 5);
-                Pump(() => form.Enabled, 60);
-                Assert.True(form.RTDirector.IsInitialized(), "Initialize failed");
                 Pump(() => form.RTDirector.NanoIR.IsLaserReady, 30); // the panel shows the laser ready: its start-up
                 Pump(() => false, 1);                                 // handler has set the pulse and stopped emission
                 job(form);
-            }
-            finally
-            {
-                if (form != null)
-                {
-                    form.Deinitialize();
-                    form.Close();
-                    form.Dispose();
-                    Pump(() => false, 3); // the laser's stop completes on a worker after the controller is gone: its error box is closed too
-                }
-                boxes.Stop();
-                using (var key = Registry.CurrentUser.CreateSubKey(Program.RegKeyString)) key.DeleteValue("Configuration Folder", false);
-                Program.ConfigurationFolder = oldFolder;
-                ConfigFile<ConfigFileHardware>.Reload();
-                ConfigFile<ConfigFileIR6455>.Reload();
-                ConfigFile<ConfigFileActuators>.Reload();
-            }
+            }, configure: configure);
         }
 
         [Fact]
