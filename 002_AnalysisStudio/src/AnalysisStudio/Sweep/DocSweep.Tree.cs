@@ -63,7 +63,7 @@ namespace AnalysisStudio.Sweep
 
         private TreeNode CreateNewScan(ForceCurveParameters forceParams)
         {
-            return CreateNewScan(forceParams.AcqChannels, forceParams.ZStart, forceParams.ZStart + forceParams.ZRange, forceParams.Resolution, "", false);
+            return CreateNewScan(forceParams.AcqChannels, forceParams.ZStart, forceParams.ZStart - forceParams.ZRange, forceParams.Resolution, "", true); // approach down by the range, then retract
         }
 
         private TreeNode CreateNewScan(NuDMAParameters nuDMAParams)
