@@ -37,6 +37,10 @@ public class IR6455Controller
 	private int m_scanState = 1, m_scanLine = 0;
 	private int m_sweepState = 3, m_sweepIterations = 1;	// SweepState: RUNNING 2, STOPPED 3, COMPLETE 4
 	private readonly System.Diagnostics.Stopwatch m_sweepClock = new System.Diagnostics.Stopwatch();
+	private int m_nuDMAState = 3, m_nuDMAPreRamps;	// NuDMAState: CONTINUOUS 0, PRERAMP 1, RUNNING 2, STOPPED 3, COMPLETE 4
+	private ushort[] m_heating = new ushort[2];	// the nuDMA heating waveform (0..10 V full scale)
+	private readonly System.Diagnostics.Stopwatch m_nuDMAClock = new System.Diagnostics.Stopwatch();
+	private const int TracePoints = 100;	// deflection samples of one nuDMA force curve
 
 	//-----------------------------------------------------------------
 	internal void BulkOut(byte[] buf, int len)
@@ -132,6 +136,7 @@ public class IR6455Controller
 			Reply(ok ? "PASS 0" : "FAIL 0 CRC error");
 			return;
 		}
+		if (cmd[0] == "nuDMASetHeatingWaveform") { m_heating = new ushort[data.Length / 2]; Buffer.BlockCopy(data, 0, m_heating, 0, data.Length & ~1); Set("nudmaSteps", Int(cmd, 2)); }
 		Reply("PASS 0");
 	}
 
@@ -232,10 +237,31 @@ public class IR6455Controller
 				Buffer.BlockCopy(values, 0, data, 0, data.Length);
 				return "";
 			}
-			case "acqGetData":
-			case "acqGetHSData":
+			// nuDMA: after the pre-ramps, one force curve per heating step (the waveform resampled to numSteps + 1), at the cycle rate
+			case "nuDMASetupForceCurves": Set("nudmaHz", Num(c, 1)); Set("nudmaHop", Num(c, 2)); return "";
+			case "nuDMASetAcqChannel": m_values["nudmach " + c[1]] = c[2]; return "";
+			case "nuDMAStartRamp": m_nuDMAPreRamps = Int(c, 1); m_nuDMAState = 1; m_nuDMAClock.Restart(); return "";
+			case "nuDMAStartContinuous": m_nuDMAState = 0; m_nuDMAClock.Restart(); return "";
+			case "nuDMACancelContinuous":
+			case "nuDMAStop": NuDMACurves(); if (m_nuDMAState <= 2) m_nuDMAState = 3; m_nuDMAClock.Stop(); return "";
+			case "nuDMAGetState": NuDMACurves(); return " " + m_nuDMAState;
+			case "nuDMAGetCurrentTrace": return " " + NuDMACurves();
+			case "nuDMAGetTraceInfo": return " " + (Int(c, 1) * TracePoints).ToString("X") + " " + TracePoints.ToString("X") + Hex(0) + Hex(Get("nudmaHop"));
+			case "nuDMAGetSweepInfo":	// one sweep: the ramp's steps made so far, from the first heating voltage to the last
+				return " 0 " + Math.Max(0, Math.Min(NuDMACurves() - m_nuDMAPreRamps, (int)Get("nudmaSteps") + 1)).ToString("X") + Hex(Heating(0)) + Hex(Heating((int)Get("nudmaSteps")));
+			case "nuDMAGetSweepData":
 			case "nuDMAGetTraceData":
-			case "nuDMAGetSweepData": data = new byte[4 * Int(c, 3)]; return "";
+			{
+				// the probe voltage follows the heating waveform step by step; any other channel (the trace's deflection) reads its present value
+				string signal = (c[0] == "nuDMAGetSweepData") ? Str("nudmach " + c[1]) : "deflection";
+				float[] values = new float[Int(c, 3)];
+				for (int i = 0; i < values.Length; ++i) values[i] = (float)((signal.ToLowerInvariant() == "vs") ? Heating(Int(c, 2) + i) : Get("ch " + signal));
+				data = new byte[values.Length * 4];
+				Buffer.BlockCopy(values, 0, data, 0, data.Length);
+				return "";
+			}
+			case "acqGetData":
+			case "acqGetHSData": data = new byte[4 * Int(c, 3)]; return "";
 			case "timedHeatStatus": return " 3";
 			case "hiResTriggerSweepIsComplete": return " 1";
 			// Boxcar co-averager: each arm fills one record per channel (the set size configured, mid-scale samples: 0 V).
@@ -253,7 +279,6 @@ public class IR6455Controller
 			}
 			case "readErrors": case "arrayGetCurrentIndex": case "fastEngageStatus":
 			case "acqGetState": case "acqSuspend": case "acqGetCurrentLineNumber": case "acqGetHSAcqNumber":
-			case "nuDMAGetState": case "nuDMAGetCurrentTrace":
 			case "nuDMAGetCurrentSweep": case "nanoTAGetRampState": case "nanoTAGetChannelDataSize": case "motorIsMoving":
 			case "motorIsAtLimit": case "motorLimitState": case "shiftRegisterGetBits":
 				return " 0";
@@ -271,6 +296,17 @@ public class IR6455Controller
 		if (m_sweepState == 2 && line >= m_sweepIterations) m_sweepState = 4;
 		return Math.Min(line, m_sweepIterations - 1);
 	}
+
+	//-----------------------------------------------------------------
+	// Force curves a started nuDMA ramp has made (pre-ramps first, then a step each); the state follows them.
+	private int NuDMACurves()
+	{
+		int made = (int)(m_nuDMAClock.Elapsed.TotalSeconds * Get("nudmaHz")), total = m_nuDMAPreRamps + (int)Get("nudmaSteps") + 1;
+		if (m_nuDMAState == 1 || m_nuDMAState == 2) m_nuDMAState = (made >= total) ? 4 : (made < m_nuDMAPreRamps) ? 1 : 2;
+		return (m_nuDMAState == 0) ? made : Math.Min(made, total);
+	}
+	// The heating voltage at a ramp step.
+	private double Heating(int step) { return 10.0 * m_heating[Math.Min(m_heating.Length - 1, step * (m_heating.Length - 1) / Math.Max(1, (int)Get("nudmaSteps")))] / 65535.0; }
 
 	//-----------------------------------------------------------------
 	private void Set(string key, double value) { m_values[key] = value.ToString("R", Inv); }

@@ -67,5 +67,46 @@ namespace AnalysisStudio.Tests.Start
                 finally { form.RTDirector.Force.ScanComplete -= onComplete; doc.Dirty = false; doc.Close(); config.ChannelsList = saved; }
             });
         }
+
+        [Fact]
+        public void NuDMARamp_FromTheNuDMAPanel_PutsOnePointPerHeatingStepIntoDocSweep()
+        {
+            InitializeTests.WithInitialized(SystemConfig.AFMPLUS, (form, setup, status, boxes) =>
+            {
+                var config = ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Config;
+                var saved = config.Channels.Cast<Lorvovia.Data.DataChannel>().ToList();
+                config.ChannelsList = new[] { "deflection", "vs" }.Select(c => Lorvovia.Data.DefaultChannels.FromDataSignal(c, StringComparison.Ordinal)).ToList();
+                Modes(setup).First(i => i.Name == "setupControlPanelsNuDMAToolStripMenuItem").PerformClick();
+                var panel = form.GetNuDMAControls();
+                InitializeTests.Pump(() => panel.Visible, Stopwatch.StartNew());
+                var doc = form.CreateNewSweepDocument();
+                ((RadioButton)Find(panel, "rbPointRes")).Checked = true;
+                Find(panel, "m_tbCycleRate").Text = "20 Hz";
+                Find(panel, "m_tbTA2Start").Text = "1 V";
+                Find(panel, "m_tbTA2End").Text = "3 V";
+                Find(panel, "m_tbTA2PointResolution").Text = "0.5 V";
+                Tool(panel, "m_toolStripButtonSettings").PerformClick();
+                var settings = Application.OpenForms.OfType<AnalysisStudio.NuDMA.ControlPanelNuDMASettings>().Single();
+                Select(Find(settings, "m_cbChannel1"), "vs");
+                Select(Find(settings, "m_cbChannel2"), "deflection");
+                settings.Hide();
+                bool complete = false;
+                ScanCompleteHandler onComplete = () => complete = true;
+                form.RTDirector.NuDMA.ScanComplete += onComplete;
+                try
+                {
+                    Tool(panel, "m_toolStripButtonRamp").PerformClick();
+                    InitializeTests.Pump(() => complete || boxes.Any(), Stopwatch.StartNew(), 30);
+                    Assert.True(complete, string.Join("\n", boxes));
+                    var curves = doc.GetAllPlugInData().OfType<Lorvovia.PlugIns.PlugInData1D>().ToList();
+                    Assert.Empty(boxes);
+                    // after the pre-ramps, a point per heating step from 1 V to 3 V: the probe voltage follows the heating waveform the program sent
+                    Assert.True(curves[0].Name.StartsWith("Probe Voltage") && curves[1].Name.StartsWith("Deflection") && curves.Count == 2);
+                    Assert.Equal(new[] { 1.0, 1.5, 2.0, 2.5, 3.0 }, curves[0].YData.Select(v => Math.Round(v, 2)));
+                    Assert.Equal(new[] { 1.0, 1.0 }, curves.Select(c => c.Start));
+                }
+                finally { form.RTDirector.NuDMA.ScanComplete -= onComplete; doc.Dirty = false; doc.Close(); config.ChannelsList = saved; }
+            });
+        }
     }
 }
