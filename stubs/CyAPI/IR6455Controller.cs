@@ -211,6 +211,7 @@ public class IR6455Controller
 			case "sweepStart":	// an iteration of a looped sweep runs there and back (two lines); -1 runs until stopped
 				m_sweepIterations = (Int(c, 1) < 0) ? Int32.MaxValue / 2 : Math.Max(1, Int(c, 1)) * ((Get("sweep 6") != 0) ? 2 : 1);
 				m_sweepState = 2; m_sweepClock.Restart(); return "";
+			case "sweepCancelNextIteration": { int per = (Get("sweep 6") != 0) ? 2 : 1; m_sweepIterations = Math.Min(m_sweepIterations, (SweepLine() / per + 1) * per); return ""; }	// ends with the iteration running
 			case "sweepStop": if (m_sweepState == 2) m_sweepState = 3; m_sweepClock.Stop(); return "";
 			case "sweepGetState": SweepLine(); return " " + m_sweepState;
 			case "sweepGetCurrentLineNumber": return " " + SweepLine().ToString("X");
