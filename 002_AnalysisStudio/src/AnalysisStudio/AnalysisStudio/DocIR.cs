@@ -83,7 +83,7 @@ namespace AnalysisStudio
                     return;
                 }
             }
-            else if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral3)
+            else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3")) new Action(() => // apart, so that Mono (no WPF to load DocHyperspectral3) still compiles Paste
             {
                 AnalysisStudio.Hyperspectral.DocHyperspectral3 docHyper = srcDoc as AnalysisStudio.Hyperspectral.DocHyperspectral3;
 
@@ -140,8 +140,8 @@ namespace AnalysisStudio
 
                     ReloadSpectra();   // refresh graph with new children charts
                 }
-            }
-            else if (srcDoc is AnalysisStudio.Hyperspectral.DocHyperspectral3)
+            })();
+            else if (MainForm.IsWpfDoc(srcDoc, "AnalysisStudio.Hyperspectral.DocHyperspectral3")) new Action(() => // apart, as above
             {
                 AnalysisStudio.Hyperspectral.DocHyperspectral3 docHyper = srcDoc as AnalysisStudio.Hyperspectral.DocHyperspectral3;
 
@@ -198,7 +198,7 @@ namespace AnalysisStudio
 
                     ReloadSpectra();   // refresh graph with new children charts
                 }
-            }
+            })();
 
             // handle images
             List<PlotObjectHeightMap> images = srcDoc.CopyImages.Count > 0 ? srcDoc.CopyImages : srcDoc.CutImages;

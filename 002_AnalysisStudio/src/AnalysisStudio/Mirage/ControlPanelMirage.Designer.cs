@@ -181,12 +181,14 @@ namespace AnalysisStudio.Mirage
             this.rbResPt.Size = new System.Drawing.Size(110, 23);
             this.rbResPt.CheckedChanged += this.rbResPt_CheckedChanged;
             this.rbResPt.Click += this.rbResPt_Click;
+            this.rbResPt.Checked = true;
             // 
             // tbSpectraSize
             // 
             this.tbSpectraSize.Name = "tbSpectraSize";
             this.tbSpectraSize.Location = new System.Drawing.Point(3, 519);
             this.tbSpectraSize.Size = new System.Drawing.Size(110, 23);
+            this.tbSpectraSize.Value = 101D;
             // 
             // paramSpectraPointRes
             // 
@@ -228,6 +230,7 @@ namespace AnalysisStudio.Mirage
             this.tbStartWavenumber.Name = "tbStartWavenumber";
             this.tbStartWavenumber.Location = new System.Drawing.Point(313, 30);
             this.tbStartWavenumber.Size = new System.Drawing.Size(110, 23);
+            this.tbStartWavenumber.Text = "1000 cm-1";
             // 
             // paramEndWavenumber
             // 
@@ -248,6 +251,7 @@ namespace AnalysisStudio.Mirage
             this.tbEndWavenumber.Name = "tbEndWavenumber";
             this.tbEndWavenumber.Location = new System.Drawing.Point(313, 238);
             this.tbEndWavenumber.Size = new System.Drawing.Size(110, 23);
+            this.tbEndWavenumber.Text = "2000 cm-1";
             // 
             // paramUseMinOffset
             // 
