@@ -40,6 +40,11 @@ namespace AnalysisStudio.Mirage
             this.label10 = new System.Windows.Forms.Label();
             this.gbBackground = new Lorvovia.Controls.ControlTAGroupBox();
             this.tableLayoutPanel14 = new System.Windows.Forms.TableLayoutPanel();
+            this.graph = new NationalInstruments.UI.WindowsForms.WaveformGraph();
+            this.m_powerPlot = new NationalInstruments.UI.WaveformPlot();
+            this.m_referencePlot = new NationalInstruments.UI.WaveformPlot();
+            this.xAxis1 = new NationalInstruments.UI.XAxis();
+            this.yAxis1 = new NationalInstruments.UI.YAxis();
             this.paramLaserPowerDiscrete = new System.Windows.Forms.TableLayoutPanel();
             this.label4 = new System.Windows.Forms.Label();
             this.cbLaserPowerDiscrete = new System.Windows.Forms.ComboBox();
@@ -291,6 +296,20 @@ namespace AnalysisStudio.Mirage
             this.tableLayoutPanel14.Name = "tableLayoutPanel14";
             this.tableLayoutPanel14.Location = new System.Drawing.Point(623, 627);
             this.tableLayoutPanel14.Size = new System.Drawing.Size(300, 150);
+            // 
+            // graph
+            // 
+            this.graph.Name = "graph";
+            this.graph.Location = new System.Drawing.Point(623, 781);
+            this.graph.Size = new System.Drawing.Size(300, 150);
+            this.graph.XAxes.Add(this.xAxis1);
+            this.graph.YAxes.Add(this.yAxis1);
+            this.m_powerPlot.XAxis = this.xAxis1;
+            this.m_powerPlot.YAxis = this.yAxis1;
+            this.graph.Plots.Add(this.m_powerPlot);
+            this.m_referencePlot.XAxis = this.xAxis1;
+            this.m_referencePlot.YAxis = this.yAxis1;
+            this.graph.Plots.Add(this.m_referencePlot);
             // 
             // paramLaserPowerDiscrete
             // 
@@ -620,6 +639,7 @@ namespace AnalysisStudio.Mirage
             this.Controls.Add(this.label10);
             this.Controls.Add(this.gbBackground);
             this.Controls.Add(this.tableLayoutPanel14);
+            this.Controls.Add(this.graph);
             this.Controls.Add(this.paramLaserPowerDiscrete);
             this.Controls.Add(this.label4);
             this.Controls.Add(this.cbLaserPowerDiscrete);

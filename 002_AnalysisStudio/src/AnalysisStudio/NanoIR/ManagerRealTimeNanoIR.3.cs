@@ -114,8 +114,11 @@ namespace AnalysisStudio.NanoIR
                                 return;
                             }
                         }
+                        new Action(() => // apart, so that Mono (no WPF to load the focus window) still compiles this method
+                        {
                         AnalysisStudio.Mirage.UtilityOptimizeMirageFocus mf = (Program.AssureInvoke<object>(Program.TheMainForm, () => new AnalysisStudio.Mirage.UtilityOptimizeMirageFocus())) as AnalysisStudio.Mirage.UtilityOptimizeMirageFocus;
                         mf.PerformOptimize(xw, null);
+                        })();
                     }
                     
                     /* --- Move to front-edge of first direction ---
