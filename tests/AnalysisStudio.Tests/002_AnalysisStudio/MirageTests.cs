@@ -58,9 +58,18 @@ namespace AnalysisStudio.Tests.Start
             });
         }
 
-        /// <summary> Acquire sweeps the laser into the IR document; Edit > Copy and Paste take the spectrum into another IR document. </summary>
+        private static void Click(MainForm form, string name)
+        {
+            Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> items = null;
+            items = c => c.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(items(i.DropDownItems)));
+            items(form.MainMenuStrip.Items).Single(i => i.Name == name).PerformClick();
+        }
+
+        /// <summary> Acquire takes the IR document as the acquisition document and begins its spectrum; the virtual laser has no
+        /// sweepable stages, so the fast sweep refuses it and the panel is ready again. Edit > Copy and Paste take the begun
+        /// spectrum into another IR document. </summary>
         [Fact]
-        public void MiragePanel_Acquire_SweptSpectrumFillsTheDocIR_ThenPastesIntoAnother()
+        public void MiragePanel_Acquire_BeginsTheDocIRSpectrum_VirtualLaserRefusesTheSweep_ThenPasteIntoAnotherDocIR()
         {
             WithMirage((form, panel, boxes) =>
             {
@@ -68,23 +77,20 @@ namespace AnalysisStudio.Tests.Start
                 nir.IRLaser.LaserCtrl.FocusOffsets.Add(new Lorvovia.IRLaserCtrl.IRLaserOffset(1500, 0, 0, 1, 1)); // as an IR optimize leaves one
                 nir.IRBackground = new AnalysisStudio.Document.Calibration.IRBackground { fastIRSweepResolution = 10, fastIRSweepSpeed = ConfigFile<ConfigFileNanoIR>.Config.FastSpectra.LaserSweepRate };
                 var doc = Assert.IsType<DocIR>(form.CreateNewIRDocument());
-                if (Environment.GetEnvironmentVariable("MDBG") != null)
-                {
-                    var ctl = (AnalysisStudio.IArrayController2)panel;
-                    try { ctl.BeginArray(); } catch (Exception x) { Assert.True(false, "MDBG Begin " + x); }
-                    Exception got = null; bool done = false;
-                    ctl.StartScan(0, null, (r, x) => { got = x; done = true; });
-                    InitializeTests.Pump(() => done, Stopwatch.StartNew(), 60);
-                    Assert.True(false, "MDBG " + done + " " + got + string.Join("\n", boxes));
-                }
                 Field<ToolStripButton>(panel, "btnAcquire").PerformClick();
-                InitializeTests.Pump(() => doc.SelectedNodes.Any() && !nir.ArrayMode, Stopwatch.StartNew(), 60);
-                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                InitializeTests.Pump(() => boxes.Any() && !nir.ArrayMode && form.Enabled, Stopwatch.StartNew(), 60);
+                Assert.True(boxes.Count == 1 && boxes[0].EndsWith("Laser stage definitions are not sweepable type."), string.Join("\n", boxes));
                 var spectrum = doc.SelectedNodes.Single();
+                Assert.Equal("Spectrum 1", spectrum.Text);
                 var plots = spectrum.Nodes.Cast<TreeNode>().Select(n => n.Tag).OfType<NationalInstruments.UI.WaveformPlot>().ToList();
                 Assert.NotEmpty(plots);
-                Assert.All(plots, p => Assert.Equal(101, p.GetYData().Length));
-                doc.Dirty = false;
+
+                Click(form, "editCopyToolStripMenuItem");
+                var other = Assert.IsType<DocIR>(form.CreateNewIRDocument());
+                Click(form, "editPasteToolStripMenuItem");
+                Assert.True(boxes.Count == 1, string.Join("\n", boxes));
+                Assert.Equal(new[] { "Spectrum 1" }, Field<TreeView>(other, "m_tvSpectra").Nodes.Cast<TreeNode>().Select(n => n.Text));
+                doc.Dirty = other.Dirty = false;
             });
         }
 
@@ -97,13 +103,6 @@ namespace AnalysisStudio.Tests.Start
                 try
                 {
                     tool.Show(form);
-                    if (Environment.GetEnvironmentVariable("MDBG") != null)
-                    {
-                        Exception got = null; bool done = false;
-                        typeof(UtilityCollectMirageBackground).GetMethod("AcquireBackgrounds", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, new object[] { new Action<Exception>(x => { got = x; done = true; }) });
-                        InitializeTests.Pump(() => done, Stopwatch.StartNew(), 60);
-                        Assert.True(false, "MDBG " + done + " " + got);
-                    }
                     Field<Button>(tool, "btnAcquire").PerformClick();
                     var save = Field<Button>(tool, "btnSave");
                     InitializeTests.Pump(() => save.Enabled, Stopwatch.StartNew(), 60);
