@@ -94,23 +94,23 @@ namespace AnalysisStudio.Tests.Start
             });
         }
 
+        /// <summary> Tools > IR Background > Collect on a mIRage: the probe-laser background is read through the controller's
+        /// lock-in amplitude over a fast laser sweep, which the virtual laser (no sweepable stages) refuses; the tool is ready again. </summary>
         [Fact]
-        public void MirageBackground_Acquire_ProbeLaserBackgroundSavedAndReadBack()
+        public void MirageBackground_Acquire_ReadsTheLockinOverAFastSweep_VirtualLaserRefusesIt()
         {
             WithMirage((form, panel, boxes) =>
             {
-                var tool = new UtilityCollectMirageBackground(form.RTDirector, panel.Configuration); // Tools > IR Background > Collect
+                var tool = new UtilityCollectMirageBackground(form.RTDirector, panel.Configuration); // as MainForm's menu handler makes it
                 try
                 {
                     tool.Show(form);
-                    Field<Button>(tool, "btnAcquire").PerformClick();
-                    var save = Field<Button>(tool, "btnSave");
-                    InitializeTests.Pump(() => save.Enabled, Stopwatch.StartNew(), 60);
-                    Assert.True(boxes.Count == 0, string.Join("\n", boxes));
-                    string path = Path.Combine(Program.ConfigurationFolder, "mirage.irb");
-                    typeof(UtilityCollectMirageBackground).GetMethod("SaveBackground", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, new object[] { path }); // after the save dialog
-                    var bkg = AnalysisStudio.Document.Calibration.IRBackground.Deserialize(path);
-                    Assert.NotEmpty(bkg.Table);
+                    Assert.Equal("amplitude2", ((DataChannel)Field<ComboBox>(tool, "cbLockinChannel").SelectedItem).DataSignal);
+                    var acquire = Field<Button>(tool, "btnAcquire");
+                    acquire.PerformClick();
+                    InitializeTests.Pump(() => boxes.Any() && Field<Button>(tool, "btnSave").Enabled, Stopwatch.StartNew(), 60);
+                    Assert.True(boxes.Count == 1 && boxes[0].Contains("Error collecting background.") && boxes[0].EndsWith("Laser stage definitions are not sweepable type."), string.Join("\n", boxes));
+                    Assert.True(acquire.Enabled);
                 }
                 finally { tool.Close(); }
             });
