@@ -115,5 +115,28 @@ namespace AnalysisStudio.Tests.Start
                 finally { tool.Close(); }
             });
         }
+
+        /// <summary> A hyperspectral document's spectra, written as the save writes its AXD (compressed), come back through MainForm's
+        /// file reader with their locations and data. (The document's view, which makes and takes the AXD and averages, is WPF.) </summary>
+        [Fact]
+        public void Hyperspectral_SavedSpectra_LoadBackThroughMainFormsReader()
+        {
+            var amp = new DataChannel("amplitude2");
+            var axd = new AnalysisStudio.Hyperspectral.DocumentFileAXDHyperspectral { Spectra = new Lorvovia.AXD.AXDCollection<AnalysisStudio.Hyperspectral.AXDHyperspectraData>() };
+            axd.Spectra.AddRange(new[] { 1f, 3f }.Select(v => new AnalysisStudio.Hyperspectral.HyperspectraData { Location = new AnalysisStudio.AFM.Location(v, 2), Channel = amp, Data = new[] { v, v + 1 } }.ToAXD()));
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".axz");
+            try
+            {
+                using (var gz = new System.IO.Compression.GZipStream(File.Create(path), System.IO.Compression.CompressionMode.Compress))
+                using (var tw = new StreamWriter(gz, System.Text.Encoding.Unicode))
+                    new System.Xml.Serialization.XmlSerializer(axd.GetType()).Serialize(tw, axd); // as MainForm's save writes it
+                var read = typeof(MainForm).GetMethod("LoadDocumentFileQuietly", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(string) }, null).Invoke(null, new object[] { path });
+                var spectra = Assert.IsType<AnalysisStudio.Hyperspectral.DocumentFileAXDHyperspectral>(read).Spectra.Select(a => new AnalysisStudio.Hyperspectral.HyperspectraData(a, new[] { amp })).ToList();
+                Assert.Equal(new[] { new[] { 1f, 2f }, new[] { 3f, 4f } }, spectra.Select(h => h.Data));
+                Assert.Equal(new[] { 1f, 3f }, spectra.Select(h => h.Location.X));
+                Assert.All(spectra, h => Assert.Same(amp, h.Channel));
+            }
+            finally { File.Delete(path); }
+        }
     }
 }
