@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AnalysisStudio;
+using AnalysisStudio.Mirage;
+using AnalysisStudio.NanoIR;
+using Lorvovia.Config;
+using Lorvovia.Data;
+using Xunit;
+
+namespace AnalysisStudio.Tests.Start
+{
+    /// <summary> mIRage jobs from the program's start: the mIRage panel and background tool on the IR6455 controller stand-in and the virtual laser. </summary>
+    public class MirageTests
+    {
+        private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+        /// <summary> Starts an initialized mIRage whose config holds what an installed one has: mirage.config's general settings and
+        /// the controller's lock-in amplitude among the data channels. </summary>
+        private static void WithMirage(Action<MainForm, ControlPanelMirage, List<string>> job)
+        {
+            try
+            {
+                InitializeTests.WithInitialized(SystemConfig.Mirage, (form, setup, status, boxes) => job(form, form.GetMirageControls(), boxes), configure: () =>
+                {
+                    ConfigFile<ConfigFileMirage>.Reload();
+                    ConfigFile<ConfigFileMirage>.Config.Settings = new ConfigFileMirage.MirageGeneralSettings();
+                    ConfigFile<ConfigFileMirage>.Serialize();
+                    ConfigFile<ConfigFileDataChannels>.Reload();
+                    ConfigFile<ConfigFileDataChannels>.Config.Channels.Add(ConfigFile<ConfigFileDataChannels>.Config.GetChannel("amplitude2"));
+                    ConfigFile<ConfigFileDataChannels>.Serialize();
+                });
+            }
+            finally
+            {
+                ConfigFile<ConfigFileMirage>.Reload();
+                ConfigFile<ConfigFileDataChannels>.Reload();
+            }
+        }
+
+        [Fact]
+        public void MiragePanel_StartIRThenStopIR_TheLaserEmitsThenStops()
+        {
+            WithMirage((form, panel, boxes) =>
+            {
+                ILaserControl laser = form.RTDirector.NanoIR;
+                Field<ToolStripButton>(panel, "btnStartIR").PerformClick();
+                InitializeTests.Pump(() => laser.IsEmitting, Stopwatch.StartNew(), 30);
+                Assert.True(laser.IsEmitting, string.Join("\n", boxes));
+                Field<ToolStripButton>(panel, "btnStopIR").PerformClick();
+                InitializeTests.Pump(() => !laser.IsEmitting, Stopwatch.StartNew(), 30);
+                Assert.False(laser.IsEmitting);
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+            });
+        }
+
+        private static void Click(MainForm form, string name)
+        {
+            Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> items = null;
+            items = c => c.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(items(i.DropDownItems)));
+            items(form.MainMenuStrip.Items).Single(i => i.Name == name).PerformClick();
+        }
+
+        /// <summary> Acquire takes the IR document as the acquisition document and begins its spectrum; the virtual laser has no
+        /// sweepable stages, so the fast sweep refuses it and the panel is ready again. Edit > Copy and Paste take the begun
+        /// spectrum into another IR document. </summary>
+        [Fact]
+        public void MiragePanel_Acquire_BeginsTheDocIRSpectrum_VirtualLaserRefusesTheSweep_ThenPasteIntoAnotherDocIR()
+        {
+            WithMirage((form, panel, boxes) =>
+            {
+                var nir = form.RTDirector.NanoIR;
+                nir.IRLaser.LaserCtrl.FocusOffsets.Add(new Lorvovia.IRLaserCtrl.IRLaserOffset(1500, 0, 0, 1, 1)); // as an IR optimize leaves one
+                nir.IRBackground = new AnalysisStudio.Document.Calibration.IRBackground { fastIRSweepResolution = 10, fastIRSweepSpeed = ConfigFile<ConfigFileNanoIR>.Config.FastSpectra.LaserSweepRate };
+                var doc = Assert.IsType<DocIR>(form.CreateNewIRDocument());
+                Field<ToolStripButton>(panel, "btnAcquire").PerformClick();
+                InitializeTests.Pump(() => boxes.Any() && !nir.ArrayMode && form.Enabled, Stopwatch.StartNew(), 60);
+                Assert.True(boxes.Count == 1 && boxes[0].EndsWith("Laser stage definitions are not sweepable type."), string.Join("\n", boxes));
+                var spectrum = doc.SelectedNodes.Single();
+                Assert.Equal("Spectrum 1", spectrum.Text);
+                var plots = spectrum.Nodes.Cast<TreeNode>().Select(n => n.Tag).OfType<NationalInstruments.UI.WaveformPlot>().ToList();
+                Assert.NotEmpty(plots);
+
+                Click(form, "editCopyToolStripMenuItem");
+                var other = Assert.IsType<DocIR>(form.CreateNewIRDocument());
+                Click(form, "editPasteToolStripMenuItem");
+                Assert.True(boxes.Count == 1, string.Join("\n", boxes));
+                Assert.Equal(new[] { "Spectrum 1" }, Field<TreeView>(other, "m_tvSpectra").Nodes.Cast<TreeNode>().Select(n => n.Text));
+                doc.Dirty = other.Dirty = false;
+            });
+        }
+
+        /// <summary> Tools > IR Background > Collect on a mIRage: the probe-laser background is read through the controller's
+        /// lock-in amplitude over a fast laser sweep, which the virtual laser (no sweepable stages) refuses; the tool is ready again. </summary>
+        [Fact]
+        public void MirageBackground_Acquire_ReadsTheLockinOverAFastSweep_VirtualLaserRefusesIt()
+        {
+            WithMirage((form, panel, boxes) =>
+            {
+                var tool = new UtilityCollectMirageBackground(form.RTDirector, panel.Configuration); // as MainForm's menu handler makes it
+                try
+                {
+                    tool.Show(form);
+                    Assert.Equal("amplitude2", ((DataChannel)Field<ComboBox>(tool, "cbLockinChannel").SelectedItem).DataSignal);
+                    var acquire = Field<Button>(tool, "btnAcquire");
+                    acquire.PerformClick();
+                    InitializeTests.Pump(() => boxes.Any() && Field<Button>(tool, "btnSave").Enabled, Stopwatch.StartNew(), 60);
+                    Assert.True(boxes.Count == 1 && boxes[0].Contains("Error collecting background.") && boxes[0].EndsWith("Laser stage definitions are not sweepable type."), string.Join("\n", boxes));
+                    Assert.True(acquire.Enabled);
+                }
+                finally { tool.Close(); }
+            });
+        }
+
+        /// <summary> A hyperspectral document's spectra, written as the save writes its AXD (compressed), come back through MainForm's
+        /// file reader with their locations and data. (The document's view, which makes and takes the AXD and averages, is WPF.) </summary>
+        [Fact]
+        public void Hyperspectral_SavedSpectra_LoadBackThroughMainFormsReader()
+        {
+            var amp = new DataChannel("amplitude2");
+            var axd = new AnalysisStudio.Hyperspectral.DocumentFileAXDHyperspectral { Spectra = new Lorvovia.AXD.AXDCollection<AnalysisStudio.Hyperspectral.AXDHyperspectraData>() };
+            axd.Spectra.AddRange(new[] { 1f, 3f }.Select(v => new AnalysisStudio.Hyperspectral.HyperspectraData { Location = new AnalysisStudio.AFM.Location(v, 2), Channel = amp, Data = new[] { v, v + 1 } }.ToAXD()));
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".axz");
+            try
+            {
+                using (var gz = new System.IO.Compression.GZipStream(File.Create(path), System.IO.Compression.CompressionMode.Compress))
+                using (var tw = new StreamWriter(gz, System.Text.Encoding.Unicode))
+                    new System.Xml.Serialization.XmlSerializer(axd.GetType()).Serialize(tw, axd); // as MainForm's save writes it
+                var read = typeof(MainForm).GetMethod("LoadDocumentFileQuietly", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(string) }, null).Invoke(null, new object[] { path });
+                var spectra = Assert.IsType<AnalysisStudio.Hyperspectral.DocumentFileAXDHyperspectral>(read).Spectra.Select(a => new AnalysisStudio.Hyperspectral.HyperspectraData(a, new[] { amp })).ToList();
+                Assert.Equal(new[] { new[] { 1f, 2f }, new[] { 3f, 4f } }, spectra.Select(h => h.Data));
+                Assert.Equal(new[] { 1f, 3f }, spectra.Select(h => h.Location.X));
+                Assert.All(spectra, h => Assert.Same(amp, h.Channel));
+            }
+            finally { File.Delete(path); }
+        }
+    }
+}
