@@ -1139,8 +1139,8 @@ namespace AnalysisStudio.NanoIR
             this.Controls.Add(this.m_btnCancel);
             this.Controls.Add(this.m_progressBar);
             this.Controls.Add(this.m_paramPolarizerUnits);
-            this.Controls.Add(this.m_rbPolarizerUnitsDeg);
-            this.Controls.Add(this.m_rbPolarizerUnitsUsteps);
+            this.m_paramPolarizerUnits.Controls.Add(this.m_rbPolarizerUnitsDeg);
+            this.m_paramPolarizerUnits.Controls.Add(this.m_rbPolarizerUnitsUsteps);
             this.Controls.Add(this.tableLayoutPanel9);
             this.Controls.Add(this.tableLayoutPanel10);
             this.Controls.Add(this.tableLayoutPanel12);
