@@ -20,9 +20,13 @@ namespace AnalysisStudio.Tests.Start
 
         private static ToolStripMenuItem MenuItem(MainForm form, string name) => (ToolStripMenuItem)typeof(MainForm).GetField(name, Any).GetValue(form);
 
-        /// <summary> M13/M14 as the IR6455's tilt-mirror motors on axes 1 and 2, in the test folder's actuators.config. </summary>
+        /// <summary> M13/M14 as the IR6455's tilt-mirror motors on axes 1 and 2, in the test folder's actuators.config; its data channels
+        /// (an installed system's DataChannels.config lists them). </summary>
         private static void AddTiltMirrors()
         {
+            ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Reload();
+            ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Config.ChannelsList = Lorvovia.Data.DefaultChannels.Items;
+            ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Serialize();
             ConfigFile<ConfigFileActuators>.Reload();
             var mirrors = new[] { "M13", "M14" }.Select((n, i) => new AnalysisStudio.Actuators.IR6455TiltMirror { enabled = true, name = n, strIndex = (i + 1).ToString() });
             ConfigFile<ConfigFileActuators>.Config.serializedActuators = ConfigFile<ConfigFileActuators>.Config.Actuators.Concat(mirrors).ToArray();
@@ -41,39 +45,34 @@ namespace AnalysisStudio.Tests.Start
         [Fact]
         public void MirrorTable_UpdateWithABackup_TableWrittenAndReadBackByTheLaser()
         {
-            bool started = false, done = false;
-            var questions = new List<string>();
+            bool started = false, backup = false;
             Func<Form, bool> answer = f =>
             {
                 if (f is UtilityCalibrateIRMirrors ucim)
                 {
-                    if (started) return !done; // once updated: closed by the box closer
-                    started = true;
-                    ucim.BeginInvoke((Action)(() =>
+                    if (!started) ucim.BeginInvoke((Action)(() =>
                     {
                         Field<ListBox>(ucim, "m_lbCalibrationPoints").SelectedIndex = 1; // 1200 cm-1
                         ucim.OptimalX = 0.25;
                         ucim.OptimalY = 0.75;
                         Field<Button>(ucim, "m_btnUpdate").PerformClick();
-                        done = true;
+                        ucim.Close();
                     }));
-                    return true;
+                    return started = true;
                 }
-                if (f.Text == "Create backup?" && !questions.Contains(f.Text)) { questions.Add(f.Text); return Press(f, "Yes"); }
-                return false;
+                return f.Text == "Create backup?" && !backup && (backup = Press(f, "Yes"));
             };
             InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
             {
-                try { var u = new UtilityCalibrateIRMirrors(form.RTDirector); u.Show(); u.Close(); } catch (Exception ex) { File.WriteAllText("/tmp/mirror-ex.txt", ex.ToString()); }
                 MenuItem(form, "toolsIRMirrorCalibrateToolStripMenuItem").PerformClick(); // Tools > IR Calibration Tools > Calibrate Mirror Table...
-                Assert.True(done && questions.Count == 1, string.Join("\n", boxes));
+                Assert.True(started && backup && boxes.Count == 0, string.Join("\n", boxes));
                 var rows = File.ReadAllLines(Program.FilePath("MirrorCalibration.tbl")).Select(l => l.Split('\t').Select(double.Parse).ToArray()).ToArray();
-                Assert.Contains(0.25, rows[1]);
-                Assert.Contains(0.75, rows[1]);
+                Assert.Equal(new[] { 0.25, 0.75 }, rows[1].Skip(1).Where(v => v != 0.5).Distinct());
                 Assert.All(rows[0].Skip(1), v => Assert.Equal(0.5, v));
+                Assert.Equal(rows[1], form.RTDirector.NanoIR.IRLaser.LaserCtrl.CalFile.Table.Select(column => column[1])); // the laser reads it back
                 Assert.Equal(2, Directory.GetFiles(Program.ConfigurationFolder, "MirrorCalibration*.tbl").Length); // and its backup
-                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
             }, configure: AddTiltMirrors, answer: answer);
+            ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Reload();
         }
     }
 }

@@ -13,6 +13,8 @@ namespace AnalysisStudio.NanoIR
             this.m_gbIRParams = new Lorvovia.Controls.ControlTAGroupBox();
             this.controlTAGroupBox1 = new Lorvovia.Controls.ControlTAGroupBox();
             this.m_gbMapView = new System.Windows.Forms.GroupBox();
+            this.m_map = new Lorvovia.Plot2D.PlotImageMap2D();
+            this.m_colorBar = new Lorvovia.Plot2D.PlotColorBar2D();
             this.m_cbMapPalette = new System.Windows.Forms.ComboBox();
             this.m_tbXStartValue = new Lorvovia.Metric.DataTextBox();
             this.m_tbYStartValue = new Lorvovia.Metric.DataTextBox();
@@ -174,6 +176,23 @@ namespace AnalysisStudio.NanoIR
             this.m_gbMapView.Text = "Map View";
             this.m_gbMapView.Location = new System.Drawing.Point(3, 338);
             this.m_gbMapView.Size = new System.Drawing.Size(300, 150);
+            this.m_gbMapView.Controls.Add(this.m_map);
+            this.m_gbMapView.Controls.Add(this.m_colorBar);
+            // 
+            // m_map
+            // 
+            this.m_map.Name = "m_map";
+            this.m_map.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_map.CursorType = Lorvovia.Plot.PlotCursorType.CrossHair;
+            this.m_map.InputEnabled = true;
+            this.m_map.PannedTo += this.m_map_PannedTo;
+            // 
+            // m_colorBar
+            // 
+            this.m_colorBar.Name = "m_colorBar";
+            this.m_colorBar.Dock = System.Windows.Forms.DockStyle.Right;
+            this.m_colorBar.Orientation = Lorvovia.Plot.PlotColorBar.ColorBarOrientation.Vertical;
+            this.m_colorBar.Size = new System.Drawing.Size(60, 150);
             // 
             // m_cbMapPalette
             // 
