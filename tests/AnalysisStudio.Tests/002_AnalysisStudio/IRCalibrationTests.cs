@@ -20,17 +20,19 @@ namespace AnalysisStudio.Tests.Start
 
         private static ToolStripMenuItem MenuItem(MainForm form, string name) => (ToolStripMenuItem)typeof(MainForm).GetField(name, Any).GetValue(form);
 
-        /// <summary> M13/M14 as the IR6455's tilt-mirror motors on axes 1 and 2, in the test folder's actuators.config; its data channels
-        /// (an installed system's DataChannels.config lists them). </summary>
+        /// <summary> M13/M14 as the IR6455's tilt-mirror motors on axes 1 and 2 (align-laser positions 1000, 2000), in the test folder's
+        /// actuators.config; its data channels (an installed system's DataChannels.config lists them); admin mode. </summary>
         private static void AddTiltMirrors()
         {
             ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Reload();
             ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Config.ChannelsList = Lorvovia.Data.DefaultChannels.Items;
             ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Serialize();
             ConfigFile<ConfigFileActuators>.Reload();
-            var mirrors = new[] { "M13", "M14" }.Select((n, i) => new AnalysisStudio.Actuators.IR6455TiltMirror { enabled = true, name = n, strIndex = (i + 1).ToString() });
+            var mirrors = new[] { "M13", "M14" }.Select((n, i) => new AnalysisStudio.Actuators.IR6455TiltMirror { enabled = true, name = n, strIndex = (i + 1).ToString(), GreenLaserPosition = 1000 * (i + 1) });
             ConfigFile<ConfigFileActuators>.Config.serializedActuators = ConfigFile<ConfigFileActuators>.Config.Actuators.Concat(mirrors).ToArray();
             ConfigFile<ConfigFileActuators>.Serialize();
+            ConfigFile<ConfigFileHardware>.Config.adminModeStr = "true"; // the service tools
+            ConfigFile<ConfigFileHardware>.Serialize();
         }
 
         /// <summary> Clicks the first button whose text is one of 'texts' on a modal box; true if there was one. </summary>
@@ -45,7 +47,7 @@ namespace AnalysisStudio.Tests.Start
         [Fact]
         public void MirrorTable_UpdateWithABackup_TableWrittenAndReadBackByTheLaser()
         {
-            bool started = false, backup = false;
+            bool started = false, backup = false, built = false;
             Func<Form, bool> answer = f =>
             {
                 if (f is UtilityCalibrateIRMirrors ucim)
@@ -56,21 +58,40 @@ namespace AnalysisStudio.Tests.Start
                         ucim.OptimalX = 0.25;
                         ucim.OptimalY = 0.75;
                         Field<Button>(ucim, "m_btnUpdate").PerformClick();
+                        Field<Button>(ucim, "m_btnBuildDefaultTable").PerformClick();
                         ucim.Close();
                     }));
                     return started = true;
+                }
+                if (f is ActionFormBuildDefaultTableByOffset table) // the tip columns: align-laser position + offset
+                {
+                    if (!built) table.BeginInvoke((Action)(() =>
+                    {
+                        foreach (var name in new[] { "chkM13Power", "chkM14Power", "chkM20", "chkM30", "chkMREFX", "chkMREFY", "chkDisplayOnExecute" })
+                            Field<CheckBox>(table, name).Checked = false;
+                        Field<TextBox>(table, "tbM13TipOffset").Text = "100";
+                        Field<TextBox>(table, "tbM14TipOffset").Text = "-100";
+                        Field<Button>(table, "buttonExecute").PerformClick();
+                    }));
+                    return built = true;
                 }
                 return f.Text == "Create backup?" && !backup && (backup = Press(f, "Yes"));
             };
             InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
             {
                 MenuItem(form, "toolsIRMirrorCalibrateToolStripMenuItem").PerformClick(); // Tools > IR Calibration Tools > Calibrate Mirror Table...
-                Assert.True(started && backup && boxes.Count == 0, string.Join("\n", boxes));
-                var rows = File.ReadAllLines(Program.FilePath("MirrorCalibration.tbl")).Select(l => l.Split('\t').Select(double.Parse).ToArray()).ToArray();
-                Assert.Equal(new[] { 0.25, 0.75 }, rows[1].Skip(1).Where(v => v != 0.5).Distinct());
-                Assert.All(rows[0].Skip(1), v => Assert.Equal(0.5, v));
-                Assert.Equal(rows[1], form.RTDirector.NanoIR.IRLaser.LaserCtrl.CalFile.Table.Select(column => column[1])); // the laser reads it back
-                Assert.Equal(2, Directory.GetFiles(Program.ConfigurationFolder, "MirrorCalibration*.tbl").Length); // and its backup
+                Assert.True(started && backup && built, string.Join("\n", boxes));
+                // the default-table form reads every mirror's align-laser position: M20/M30 aren't on this bench, it says so and goes on
+                Assert.True(boxes.All(b => b.StartsWith("Error Loading Green Positions")), string.Join("\n", boxes));
+                var rows = File.ReadAllLines(Program.FilePath("MirrorCalibration.tbl")).Select(l => l.Split('\t').Select(double.Parse));
+                var table = form.RTDirector.NanoIR.IRLaser.LaserCtrl.CalFile.Table; // the laser reads the file back
+                Assert.Equal(rows, Enumerable.Range(0, 4).Select(i => table.Select(column => column[i])));
+                Func<Lorvovia.IRLaserCtrl.ConfigFileMirrorCalibration.TableColumn, double[]> col = c => table[(int)c];
+                Assert.Equal(new[] { 0.5, 0.25, 0.5, 0.5 }, col(Lorvovia.IRLaserCtrl.ConfigFileMirrorCalibration.TableColumn.M13METER)); // 1200 cm-1 updated
+                Assert.Equal(new[] { 0.5, 0.75, 0.5, 0.5 }, col(Lorvovia.IRLaserCtrl.ConfigFileMirrorCalibration.TableColumn.M14METER));
+                Assert.All(col(Lorvovia.IRLaserCtrl.ConfigFileMirrorCalibration.TableColumn.M13TIP), v => Assert.Equal(1100, v)); // the default table
+                Assert.All(col(Lorvovia.IRLaserCtrl.ConfigFileMirrorCalibration.TableColumn.M14TIP), v => Assert.Equal(1900, v));
+                Assert.Equal(3, Directory.GetFiles(Program.ConfigurationFolder, "MirrorCalibration*.tbl").Length); // and the backups of both
             }, configure: AddTiltMirrors, answer: answer);
             ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Reload();
         }

@@ -150,7 +150,7 @@ namespace AnalysisStudio.Mirage
             // Hide the time axis of the strip-chart
             stripChart.TimeAxis.Visible = false;
 
-            SetAdminModeState(ConfigFile<ConfigFileHardware>.Config.AdminMode);
+            SetAdminModeState(ConfigFile<ConfigFileHardware>.Config.AdminMode && rtDirector != null); // the director comes with Initialize, which sets it again
         }
         #endregion Constructor Methods
 
