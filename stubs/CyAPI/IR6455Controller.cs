@@ -152,6 +152,9 @@ public class IR6455Controller
 			case "motorMoveAbsolute": Set("motor " + c[1], Num(c, 2)); return "";
 			case "motorMoveRelative": Set("motor " + c[1], Get("motor " + c[1]) + Num(c, 2)); return "";
 			case "motorGetPosition": return Hex(Get("motor " + c[1]));
+			case "motorSetup": Set("homePolarity " + c[1], Num(c, 4)); return "";
+			case "motorIsAtLimit": return " " + ((Limits(c[1]) >> Int(c, 2)) & 1);
+			case "motorLimitState": return " " + Limits(c[1]).ToString("X");
 
 			case "lockinConfigure": Set("tc " + c[1], Num(c, 3)); return "";
 			case "lockinSetTimeConstant": Set("tc " + c[1], Num(c, 2)); return "";
@@ -253,7 +256,7 @@ public class IR6455Controller
 			case "acqGetState": case "acqSuspend": case "acqGetCurrentLineNumber": case "acqGetHSAcqNumber":
 			case "nuDMAGetState": case "nuDMAGetCurrentTrace":
 			case "nuDMAGetCurrentSweep": case "nanoTAGetRampState": case "nanoTAGetChannelDataSize": case "motorIsMoving":
-			case "motorIsAtLimit": case "motorLimitState": case "shiftRegisterGetBits":
+			case "shiftRegisterGetBits":
 				return " 0";
 			case "allMotionSendAndReceive": return " 96"; // AllMotion status byte 0x60: ready
 			default: return "";
@@ -269,6 +272,11 @@ public class IR6455Controller
 		if (m_sweepState == 2 && line >= m_sweepIterations) m_sweepState = 4;
 		return Math.Min(line, m_sweepIterations - 1);
 	}
+
+	//-----------------------------------------------------------------
+	// A motor's limit lines (bits: SWITCH1, SWITCH2, OPTO1, OPTO2). Its home flag (OPTO1) covers the home side (position <= 0):
+	// the line reads high there, low elsewhere; inverted for a motor set up with home polarity 1.
+	private int Limits(string id) { return ((Get("motor " + id) <= 0) != (Get("homePolarity " + id) != 0)) ? 4 : 0; }
 
 	//-----------------------------------------------------------------
 	private void Set(string key, double value) { m_values[key] = value.ToString("R", Inv); }

@@ -95,5 +95,33 @@ namespace AnalysisStudio.Tests.Start
             }, configure: AddTiltMirrors, answer: answer);
             ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Reload();
         }
+
+        [Fact]
+        public void MotorTest_M13_StepsBackToItsHomeFlagBeforeAndAfterHoming_NoStepsLost()
+        {
+            string result = null;
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            Func<Form, bool> answer = f =>
+            {
+                if (f is UtilityMotorTest test)
+                {
+                    var run = Field<Button>(test, "buttonTest");
+                    if (result == null) { Field<ComboBox>(test, "m_dlMotor").SelectedIndex = 0; run.PerformClick(); result = ""; clock.Restart(); } // M13
+                    else if (result != "" && run.Enabled || clock.Elapsed > TimeSpan.FromSeconds(30)) test.BeginInvoke((Action)test.Close); // its thread done (or stuck)
+                    return true;
+                }
+                if (f.Text != "Test Results" || result != "") return false;
+                result = (string)f.GetType().GetField("msgbox_text", Any).GetValue(f);
+                return Press(f, "OK");
+            };
+            InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
+            {
+                MenuItem(form, "motorTestToolStripMenuItem").PerformClick(); // Tools > IR Calibration Tools > Motor Test...
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                Assert.Equal("No steps lost. Opto pulse detected at 0.", result);
+                Assert.Equal(0, form.RTDirector.Actuators.M13.Position); // left on the flag's edge
+            }, configure: AddTiltMirrors, answer: answer);
+            ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Reload();
+        }
     }
 }

@@ -61,6 +61,7 @@ namespace AnalysisStudio.NanoIR
         {
             m_rtDirector = rtDirector;
             m_rtmNanoIR = rtDirector.NanoIR;
+            m_rtmActuators = rtDirector.Actuators;
 
             InitializeComponent();
 
