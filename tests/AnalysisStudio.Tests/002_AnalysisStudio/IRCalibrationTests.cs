@@ -123,5 +123,37 @@ namespace AnalysisStudio.Tests.Start
             }, configure: AddTiltMirrors, answer: answer);
             ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Reload();
         }
+
+        [Fact]
+        public void MeshAttenuator_RebuiltTableSaved_TheClearCombinationAtFullPower()
+        {
+            bool built = false;
+            Func<Form, bool> answer = f =>
+            {
+                if (!(f is UtilityCalibrateMeshAttenuator mesh)) return false;
+                if (!built) mesh.BeginInvoke((Action)(() =>
+                {
+                    Field<Button>(mesh, "buttonBuildTable").PerformClick();
+                    Field<Button>(mesh, "buttonSaveAndClose").PerformClick();
+                }));
+                return built = true;
+            };
+            InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
+            {
+                MenuItem(form, "calibrateMeshAttenuatorToolStripMenuItem").PerformClick(); // Tools > IR Calibration Tools > Calibrate Mesh Attenuator...
+                Assert.True(built && boxes.Count == 0, string.Join("\n", boxes));
+                ConfigFile<ConfigFileIR6455>.Reload(); // as written
+                var table = ConfigFile<ConfigFileIR6455>.Config.MeshAttenuator.PowerPositions;
+                Assert.Equal(36, table.Length); // 6 x 6 positions
+                Assert.Equal(new[] { 1.0 }, table.Select(p => p.Power).Where(p => p != 0));
+            }, configure: () =>
+            {
+                ConfigFile<ConfigFileIR6455>.Config.EnableMeshAttenuator = true;
+                ConfigFile<ConfigFileIR6455>.Config.MeshAttenuator = new MeshAttenuatorDescriptor { WheelMotors = new[] { "5", "6" }.Select(i =>
+                    new AnalysisStudio.Actuators.IR6455PolarMotorParams { enabled = true, name = "Mesh Wheel " + i, strIndex = i }).ToArray(),
+                    PowerPositions = new[] { new MeshConfig { Power = 1, WheelPositions = new[] { 0.0, 0.0 } } } }; // as installed: the clear position
+                ConfigFile<ConfigFileIR6455>.Serialize();
+            }, answer: answer);
+        }
     }
 }
