@@ -18,6 +18,13 @@ namespace AnalysisStudio.Tests.Start
 
         private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, Any).GetValue(owner);
 
+        /// <summary> Started 'job' on a tool window once (true); true while it runs, until 'seconds' have passed: then the box closer closes it. </summary>
+        private static bool Drive(Form tool, ref System.Diagnostics.Stopwatch clock, Action job, int seconds = 30)
+        {
+            if (clock == null) { clock = System.Diagnostics.Stopwatch.StartNew(); tool.BeginInvoke(job); }
+            return clock.Elapsed < TimeSpan.FromSeconds(seconds);
+        }
+
         private static ToolStripMenuItem MenuItem(MainForm form, string name) => (ToolStripMenuItem)typeof(MainForm).GetField(name, Any).GetValue(form);
 
         /// <summary> M13/M14 as the IR6455's tilt-mirror motors on axes 1 and 2 (align-laser positions 1000, 2000), in the test folder's
@@ -47,12 +54,13 @@ namespace AnalysisStudio.Tests.Start
         [Fact]
         public void MirrorTable_UpdateWithABackup_TableWrittenAndReadBackByTheLaser()
         {
-            bool started = false, backup = false, built = false;
+            bool backup = false;
+            System.Diagnostics.Stopwatch started = null, built = null;
             Func<Form, bool> answer = f =>
             {
                 if (f is UtilityCalibrateIRMirrors ucim)
                 {
-                    if (!started) ucim.BeginInvoke((Action)(() =>
+                    return Drive(ucim, ref started, () =>
                     {
                         Field<ListBox>(ucim, "m_lbCalibrationPoints").SelectedIndex = 1; // 1200 cm-1
                         ucim.OptimalX = 0.25;
@@ -60,27 +68,25 @@ namespace AnalysisStudio.Tests.Start
                         Field<Button>(ucim, "m_btnUpdate").PerformClick();
                         Field<Button>(ucim, "m_btnBuildDefaultTable").PerformClick();
                         ucim.Close();
-                    }));
-                    return started = true;
+                    });
                 }
                 if (f is ActionFormBuildDefaultTableByOffset table) // the tip columns: align-laser position + offset
                 {
-                    if (!built) table.BeginInvoke((Action)(() =>
+                    return Drive(table, ref built, () =>
                     {
                         foreach (var name in new[] { "chkM13Power", "chkM14Power", "chkM20", "chkM30", "chkMREFX", "chkMREFY", "chkDisplayOnExecute" })
                             Field<CheckBox>(table, name).Checked = false;
                         Field<TextBox>(table, "tbM13TipOffset").Text = "100";
                         Field<TextBox>(table, "tbM14TipOffset").Text = "-100";
                         Field<Button>(table, "buttonExecute").PerformClick();
-                    }));
-                    return built = true;
+                    });
                 }
                 return f.Text == "Create backup?" && !backup && (backup = Press(f, "Yes"));
             };
             InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
             {
                 MenuItem(form, "toolsIRMirrorCalibrateToolStripMenuItem").PerformClick(); // Tools > IR Calibration Tools > Calibrate Mirror Table...
-                Assert.True(started && backup && built, string.Join("\n", boxes));
+                Assert.True(started != null && backup && built != null, string.Join("\n", boxes));
                 // the default-table form reads every mirror's align-laser position: M20/M30 aren't on this bench, it says so and goes on
                 Assert.True(boxes.All(b => b.StartsWith("Error Loading Green Positions")), string.Join("\n", boxes));
                 var rows = File.ReadAllLines(Program.FilePath("MirrorCalibration.tbl")).Select(l => l.Split('\t').Select(double.Parse));
@@ -127,21 +133,16 @@ namespace AnalysisStudio.Tests.Start
         [Fact]
         public void MeshAttenuator_RebuiltTableSaved_TheClearCombinationAtFullPower()
         {
-            bool built = false;
-            Func<Form, bool> answer = f =>
+            System.Diagnostics.Stopwatch built = null;
+            Func<Form, bool> answer = f => f is UtilityCalibrateMeshAttenuator mesh && Drive(mesh, ref built, () =>
             {
-                if (!(f is UtilityCalibrateMeshAttenuator mesh)) return false;
-                if (!built) mesh.BeginInvoke((Action)(() =>
-                {
-                    Field<Button>(mesh, "buttonBuildTable").PerformClick();
-                    Field<Button>(mesh, "buttonSaveAndClose").PerformClick();
-                }));
-                return built = true;
-            };
+                Field<Button>(mesh, "buttonBuildTable").PerformClick();
+                Field<Button>(mesh, "buttonSaveAndClose").PerformClick();
+            });
             InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
             {
                 MenuItem(form, "calibrateMeshAttenuatorToolStripMenuItem").PerformClick(); // Tools > IR Calibration Tools > Calibrate Mesh Attenuator...
-                Assert.True(built && boxes.Count == 0, string.Join("\n", boxes));
+                Assert.True(built != null && boxes.Count == 0, string.Join("\n", boxes));
                 ConfigFile<ConfigFileIR6455>.Reload(); // as written
                 var table = ConfigFile<ConfigFileIR6455>.Config.MeshAttenuator.PowerPositions;
                 Assert.Equal(36, table.Length); // 6 x 6 positions
