@@ -157,6 +157,9 @@ public class IR6455Controller
 			case "motorMoveAbsolute": Set("motor " + c[1], Num(c, 2)); return "";
 			case "motorMoveRelative": Set("motor " + c[1], Get("motor " + c[1]) + Num(c, 2)); return "";
 			case "motorGetPosition": return Hex(Get("motor " + c[1]));
+			case "motorSetup": Set("homePolarity " + c[1], Num(c, 4)); return "";
+			case "motorIsAtLimit": return " " + ((Limits(c[1]) >> Int(c, 2)) & 1);
+			case "motorLimitState": return " " + Limits(c[1]).ToString("X");
 
 			case "lockinConfigure": Set("tc " + c[1], Num(c, 3)); return "";
 			case "lockinSetTimeConstant": Set("tc " + c[1], Num(c, 2)); return "";
@@ -281,7 +284,7 @@ public class IR6455Controller
 			case "readErrors": case "arrayGetCurrentIndex": case "fastEngageStatus":
 			case "acqGetState": case "acqSuspend": case "acqGetCurrentLineNumber": case "acqGetHSAcqNumber":
 			case "nuDMAGetCurrentSweep": case "nanoTAGetRampState": case "nanoTAGetChannelDataSize": case "motorIsMoving":
-			case "motorIsAtLimit": case "motorLimitState": case "shiftRegisterGetBits":
+			case "shiftRegisterGetBits":
 				return " 0";
 			case "allMotionSendAndReceive": return " 96"; // AllMotion status byte 0x60: ready
 			default: return "";
@@ -308,6 +311,9 @@ public class IR6455Controller
 	}
 	// The heating voltage at a ramp step.
 	private double Heating(int step) { return 10.0 * m_heating[Math.Min(m_heating.Length - 1, step * (m_heating.Length - 1) / Math.Max(1, (int)Get("nudmaSteps")))] / 65535.0; }
+	// A motor's limit lines (bits: SWITCH1, SWITCH2, OPTO1, OPTO2). Its home flag (OPTO1) covers the home side (position <= 0):
+	// the line reads high there, low elsewhere; inverted for a motor set up with home polarity 1.
+	private int Limits(string id) { return ((Get("motor " + id) <= 0) != (Get("homePolarity " + id) != 0)) ? 4 : 0; }
 
 	//-----------------------------------------------------------------
 	private void Set(string key, double value) { m_values[key] = value.ToString("R", Inv); }
