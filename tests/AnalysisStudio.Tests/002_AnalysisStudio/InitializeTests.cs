@@ -23,8 +23,9 @@ namespace AnalysisStudio.Tests.Start
         /// <summary> Starts the program on the given system, pointed (through the registry, as the managers re-read it) at a fresh
         /// configuration folder holding the mirror and focus tables an installed system has; the IR6455 controller stand-in, the
         /// virtual IR laser. Clicks Setup > Initialize, hands the form, its Setup menu and status label to 'job' once the status says
-        /// so, then puts back the configuration folder. 'configure' changes the config files before the start. Each message box shown is closed and recorded in 'boxes'. </summary>
-        internal static void WithInitialized(SystemConfig system, Action<MainForm, IEnumerable<ToolStripMenuItem>, ToolStripStatusLabel, List<string>> job, bool powerMeter = false, Action configure = null)
+        /// so, then puts back the configuration folder. 'configure' changes the config files before the start. Each message box shown is closed and recorded in 'boxes'
+        /// (unless 'answer' takes it: returns true). </summary>
+        internal static void WithInitialized(SystemConfig system, Action<MainForm, IEnumerable<ToolStripMenuItem>, ToolStripStatusLabel, List<string>> job, bool powerMeter = false, Action configure = null, Func<Form, bool> answer = null)
         {
             Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
             string dir = Path.Combine(Path.GetTempPath(), "as-init-tests-" + Guid.NewGuid().ToString("N")), folder;
@@ -39,7 +40,7 @@ namespace AnalysisStudio.Tests.Start
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && (answer == null || !answer(f))).ToList())
                 {
                     if (box.Text != "Palettes Not Found") // Palette/ lies next to the program, not the test host
                         boxes.Add(box.Text + ": " + box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(box));

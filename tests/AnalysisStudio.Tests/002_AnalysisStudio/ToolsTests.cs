@@ -37,7 +37,7 @@ namespace AnalysisStudio.Tests.Start
         }
 
         /// <summary> Answers Mono's file dialog with a path (other dialogs: closed). </summary>
-        private static Func<Form, bool> FileDialog(string path)
+        internal static Func<Form, bool> FileDialog(string path)
         {
             return f =>
             {
