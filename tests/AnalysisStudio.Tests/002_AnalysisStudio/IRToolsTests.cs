@@ -22,7 +22,12 @@ namespace AnalysisStudio.Tests.Start
         private static void Handler(object o, string name) => o.GetType().GetMethod(name, Any).Invoke(o, new object[] { o, EventArgs.Empty });
         private static IEnumerable<ToolStripMenuItem> Items(ToolStripItemCollection items) =>
             items.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(Items(i.DropDownItems)));
-        private static void Menu(MainForm form, string name) => Items(form.MainMenuStrip.Items).Single(i => i.Name == name).PerformClick();
+        private static void Menu(MainForm form, string name) // once the menu's update has enabled it
+        {
+            var item = Items(form.MainMenuStrip.Items).Single(i => i.Name == name);
+            InitializeTests.Pump(() => { form.MainMenuStrip.Invalidate(); return item.Enabled; }, Stopwatch.StartNew(), 10); // as the pointer's redraw does
+            item.PerformClick();
+        }
 
         /// <summary> Takes WithInitialized's modal boxes for the tool T: each tick posts the next step to it (not while one runs: a box
         /// it opens comes in between); a step returning false runs again on the next tick. A file dialog is answered with 'file'.
@@ -70,6 +75,7 @@ namespace AnalysisStudio.Tests.Start
                 });
             InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
             {
+                new UtilityIRSweep(form.RTDirector).Dispose(); // DEBUG
                 Menu(form, "toolsIRMirrorSweepToolStripMenuItem");
                 Assert.True(boxes.Count == 0, string.Join("\n", boxes));
                 Assert.Equal(5, points.Length);
@@ -81,6 +87,146 @@ namespace AnalysisStudio.Tests.Start
                 stage.strDefeatAutoInit = "true"; // not homed at the start: no question
                 stage.Serialize();
             }, answer: answer);
+        }
+
+        [Fact]
+        public void IRTimeWindow_ARingdownsDecay_FoundByItsWaveletTransform_SetsThePanelsTimeWindow()
+        {
+            double start = 0, width = 0;
+            var answer = Steps<UtilityIRTimeWindow>(null, tool =>
+            {
+                if (!Field<Button>(tool, "buttonAccept").Enabled) return false; // the transform and its decay fit are done
+                start = tool.WindowStart.Value;
+                width = tool.WindowWidth.Value;
+                Field<Button>(tool, "buttonAccept").PerformClick();
+                return true;
+            });
+            InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
+            {
+                var nir = form.RTDirector.NanoIR;
+                var panel = form.GetNanoIRControls();
+                var laser = System.Threading.Tasks.Task.Run(() => nir.IRStartLaser(TimeSpan.FromSeconds(30), new System.Threading.ManualResetEvent(false)));
+                InitializeTests.Pump(() => laser.IsCompleted, Stopwatch.StartNew(), 30); // the panel's plots take the sample rate
+                double dt = 1e3 / nir.IR6455Config.SampleRateValue(); // ms
+                // a cantilever ring-down as the co-averager hands it on: 300 kHz, decaying in 20 us
+                var ring = Enumerable.Range(0, 2048).Select(i => Math.Sin(2 * Math.PI * 300 * i * dt) * Math.Exp(-i * dt / 0.02)).ToArray();
+                typeof(ManagerRealTimeNanoIR).GetProperty("LastDeflectionRingdown").SetValue(nir, ring);
+                Handler(panel, "btnTimeWindowConfig_Click");
+                nir.IRStopLaser(true);
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                Assert.True(width > 10e-6 && width < 40e-6, "decay " + width + " s from " + start); // the ring's 20 us
+                Assert.Equal(start, Field<Lorvovia.Metric.DataTextBox>(panel, "m_tbTimeDelay").Value);
+                Assert.Equal(width, Field<Lorvovia.Metric.DataTextBox>(panel, "m_tbTimeWindow").Value);
+            }, answer: answer);
+        }
+
+        [Fact]
+        public void PulseTune_PulseRateSweptThroughTheSweepManager_EachChannelsPointsArrive_OKHandsTheRateToThePanel()
+        {
+            var counts = new List<int>();
+            double rate = 0;
+            var answer = Steps<AnalysisStudio.CantileverTune.UtilityPulseTune>(null,
+                tool =>
+                {
+                    Field<Lorvovia.Metric.DataTextBox>(tool, "tbSweepDuration").Value = 1;
+                    Field<Button>(tool, "btnAcquire").PerformClick();
+                    return true;
+                },
+                tool =>
+                {
+                    if (!Field<System.Threading.WaitHandle>(tool, "m_asyncComplete").WaitOne(0)) return false;
+                    counts.AddRange(Field<Dictionary<string, NationalInstruments.UI.WaveformPlot>>(tool, "m_plotList").Values.Select(p => p.GetYData().Length));
+                    rate = tool.PulseRateKHz;
+                    Field<Button>(tool, "btnOK").PerformClick();
+                    return true;
+                });
+            InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
+            {
+                Menu(form, "laserPulseTuneToolStripMenuItem");
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                Assert.NotEmpty(counts);
+                Assert.All(counts, n => Assert.True(n > 1, n + " points"));
+                Assert.Equal(rate, form.GetNanoIRControls().GetPulseParams().PulseRate_kHz);
+            }, answer: answer);
+        }
+
+        [Fact]
+        public void IROptimize_WinFormsScan_RastersTheSteeringAndFillsItsMap()
+        {
+            float[] map = null;
+            var answer = Steps<UtilityIROptimize>(null,
+                tool =>
+                {
+                    Field<Lorvovia.Metric.DataTextBox>(tool, "m_tbResolution").Value = 3;
+                    Field<Button>(tool, "m_btnCalibrate").PerformClick();
+                    return true;
+                },
+                tool =>
+                {
+                    if (!Field<System.Threading.WaitHandle>(tool, "scanComplete").WaitOne(0)) return false;
+                    map = (float[])Field<Lorvovia.Plot.PlotObjectHeightMap>(tool, "m_heightMap").Data.Clone();
+                    Field<Button>(tool, "m_btnCancel").PerformClick();
+                    return true;
+                });
+            try
+            {
+                InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
+                {
+                    Handler(form.GetNanoIRControls(), "m_btnOptimizeIRToolStripButton2_Click");
+                    Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                    Assert.Equal(9, map.Length);
+                }, configure: () =>
+                {
+                    ConfigFile<ConfigFileActuators>.Reload(); // the OAP's steering, on two analog outputs of the DAQ board
+                    var oap = new[] { "OAPX", "OAPY" }.Select(n => new AnalysisStudio.Actuators.NIDAQmxAnalogOutput.AdjustmentAxis
+                        { enabled = true, name = n, PhysicalChannel = "Dev1/ao" + (n == "OAPX" ? 0 : 1), MinVolts = -10, MaxVolts = 10, UmPerVoltAtTip = 10 });
+                    ConfigFile<ConfigFileActuators>.Config.serializedActuators = ConfigFile<ConfigFileActuators>.Config.Actuators.Concat(oap).ToArray();
+                    ConfigFile<ConfigFileActuators>.Serialize();
+                }, answer: answer);
+            }
+            finally { ConfigFile<ConfigFileActuators>.Reload(); }
+        }
+
+        [Fact]
+        public void IRBackground_Collected_SavedAsIrb_BecomesTheSystemsBackground()
+        {
+            string irb = Path.Combine(Path.GetTempPath(), "as-irtools-" + Guid.NewGuid().ToString("N") + ".irb"), trace = "";
+            var answer = Steps<UtilityCollectIRBackground>(irb,
+                tool =>
+                {
+                    trace += "1";
+                    Field<Lorvovia.Metric.DataTextBox>(tool, "m_tbStartWavenumber").Value = 1000;
+                    Field<Lorvovia.Metric.DataTextBox>(tool, "m_tbEndWavenumber").Value = 1100;
+                    Field<Lorvovia.Metric.DataTextBox>(tool, "m_tbSpectraPointRes").Value = 10;
+                    Field<Button>(tool, "m_btnAcquire").PerformClick();
+                    trace += "2";
+                    return true;
+                },
+                tool =>
+                {
+                    trace += "3";
+                    if (!Field<Button>(tool, "m_btnSave").Enabled) return false;
+                    trace += "4";
+                    Field<Button>(tool, "m_btnSave").PerformClick(); // its file dialog gets the .irb path
+                    return true;
+                });
+            try
+            {
+                InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
+                {
+                    Menu(form, "setupControlPanelsNanoIRToolStripMenuItem");
+                    Menu(form, "toolsIRBackgroundNewToolStripMenuItem");
+                    Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                    Assert.True(File.Exists(irb), "DEBUG " + trace);
+                    var saved = AnalysisStudio.Document.Calibration.IRBackground.Deserialize(irb);
+                    Assert.Equal(1000, saved.StartWavenumber);
+                    Assert.Equal(1100, saved.EndWavenumber);
+                    Assert.Equal(11, saved.Table.Length);
+                    Assert.Equal(saved.Table, form.RTDirector.NanoIR.IRBackground.Table);
+                    form.RTDirector.NanoIR.IRBackground = null;
+                }, answer: answer);
+            }
+            finally { File.Delete(irb); }
         }
     }
 }
