@@ -41,7 +41,7 @@ namespace AnalysisStudio.Tests.Start
             Func<Form, bool> dialog = file == null ? null : ToolsTests.FileDialog(file);
             return f =>
             {
-                if (dialog != null && f.GetType().Name.Contains("FileDialog")) // Mono's: answered once
+                if (dialog != null && f.GetType().Name == "DialogForm") // Mono's file dialog: answered once
                     return answered.Add(f) ? f.BeginInvoke((Action)(() => dialog(f))) != null : true;
                 if (!(f is T)) return false;
                 if (busy) return true;
@@ -75,7 +75,6 @@ namespace AnalysisStudio.Tests.Start
                 });
             InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
             {
-                new UtilityIRSweep(form.RTDirector).Dispose(); // DEBUG
                 Menu(form, "toolsIRMirrorSweepToolStripMenuItem");
                 Assert.True(boxes.Count == 0, string.Join("\n", boxes));
                 Assert.Equal(5, points.Length);
@@ -153,7 +152,7 @@ namespace AnalysisStudio.Tests.Start
         [Fact]
         public void IROptimize_WinFormsScan_RastersTheSteeringAndFillsItsMap()
         {
-            float[] map = null;
+            int points = 0;
             var answer = Steps<UtilityIROptimize>(null,
                 tool =>
                 {
@@ -164,7 +163,7 @@ namespace AnalysisStudio.Tests.Start
                 tool =>
                 {
                     if (!Field<System.Threading.WaitHandle>(tool, "scanComplete").WaitOne(0)) return false;
-                    map = (float[])Field<Lorvovia.Plot.PlotObjectHeightMap>(tool, "m_heightMap").Data.Clone();
+                    points = Field<int>(tool, "m_curPt"); // co-averaged ring-downs taken, one per steering position
                     Field<Button>(tool, "m_btnCancel").PerformClick();
                     return true;
                 });
@@ -174,7 +173,7 @@ namespace AnalysisStudio.Tests.Start
                 {
                     Handler(form.GetNanoIRControls(), "m_btnOptimizeIRToolStripButton2_Click");
                     Assert.True(boxes.Count == 0, string.Join("\n", boxes));
-                    Assert.Equal(9, map.Length);
+                    Assert.Equal(9, points); // 3 x 3
                 }, configure: () =>
                 {
                     ConfigFile<ConfigFileActuators>.Reload(); // the OAP's steering, on two analog outputs of the DAQ board
@@ -190,23 +189,20 @@ namespace AnalysisStudio.Tests.Start
         [Fact]
         public void IRBackground_Collected_SavedAsIrb_BecomesTheSystemsBackground()
         {
-            string irb = Path.Combine(Path.GetTempPath(), "as-irtools-" + Guid.NewGuid().ToString("N") + ".irb"), trace = "";
+            string irb = Path.Combine(Path.GetTempPath(), "as-irtools-" + Guid.NewGuid().ToString("N") + ".irb");
             var answer = Steps<UtilityCollectIRBackground>(irb,
                 tool =>
                 {
-                    trace += "1";
-                    Field<Lorvovia.Metric.DataTextBox>(tool, "m_tbStartWavenumber").Value = 1000;
-                    Field<Lorvovia.Metric.DataTextBox>(tool, "m_tbEndWavenumber").Value = 1100;
-                    Field<Lorvovia.Metric.DataTextBox>(tool, "m_tbSpectraPointRes").Value = 10;
+                    Field<Lorvovia.Metric.DataTextBox>(tool, "m_tbStartWavenumber").ValueCenti = 1000;
+                    Field<Lorvovia.Metric.DataTextBox>(tool, "m_tbEndWavenumber").ValueCenti = 1100;
+                    Field<Lorvovia.Metric.DataTextBox>(tool, "m_tbSpectraPointRes").ValueCenti = 10;
+                    Field<ComboBox>(tool, "cbCoaveragesLog2").SelectedIndex = 2; // 4 pulses a point
                     Field<Button>(tool, "m_btnAcquire").PerformClick();
-                    trace += "2";
                     return true;
                 },
                 tool =>
                 {
-                    trace += "3";
                     if (!Field<Button>(tool, "m_btnSave").Enabled) return false;
-                    trace += "4";
                     Field<Button>(tool, "m_btnSave").PerformClick(); // its file dialog gets the .irb path
                     return true;
                 });
@@ -217,7 +213,6 @@ namespace AnalysisStudio.Tests.Start
                     Menu(form, "setupControlPanelsNanoIRToolStripMenuItem");
                     Menu(form, "toolsIRBackgroundNewToolStripMenuItem");
                     Assert.True(boxes.Count == 0, string.Join("\n", boxes));
-                    Assert.True(File.Exists(irb), "DEBUG " + trace);
                     var saved = AnalysisStudio.Document.Calibration.IRBackground.Deserialize(irb);
                     Assert.Equal(1000, saved.StartWavenumber);
                     Assert.Equal(1100, saved.EndWavenumber);

@@ -256,6 +256,9 @@ namespace AnalysisStudio.NanoIR
             this.tableLayoutPanel11.Name = "tableLayoutPanel11";
             this.tableLayoutPanel11.Location = new System.Drawing.Point(313, 111);
             this.tableLayoutPanel11.Size = new System.Drawing.Size(300, 150);
+            this.tableLayoutPanel11.RowCount = 2;
+            this.tableLayoutPanel11.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 45F));
+            this.tableLayoutPanel11.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 55F));
             // 
             // m_gbParams
             // 
@@ -434,6 +437,7 @@ namespace AnalysisStudio.NanoIR
             this.cbCoaveragesLog2.Name = "cbCoaveragesLog2";
             this.cbCoaveragesLog2.Location = new System.Drawing.Point(933, 519);
             this.cbCoaveragesLog2.Size = new System.Drawing.Size(110, 23);
+            this.cbCoaveragesLog2.Items.AddRange(new object[] { "1x (disabled)", "2x", "4x", "8x", "16x", "32x", "64x", "128x", "256x", "512x", "1024x", "2048x" });
             // 
             // m_paramLaserPower
             // 

@@ -180,7 +180,7 @@ namespace AnalysisStudio.NanoIR
             }
             catch (Exception ex)
             {
-                System.IO.File.WriteAllText("/tmp/irt-opt.txt", ex.ToString()); Program.ShowErrorMessage(ex, "Fatal Optimize Error");
+                Program.ShowErrorMessage(ex, "Fatal Optimize Error");
                 Close();
             }
         }
