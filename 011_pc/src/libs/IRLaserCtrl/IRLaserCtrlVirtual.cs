@@ -23,6 +23,9 @@ namespace Lorvovia.IRLaserCtrl
 
             [XmlArray("SupportedBandwidths"), XmlArrayItem("Bandwidth")]
             public HashSet<Bandwidth> SupportedBandwidths { get; set; } = new HashSet<Bandwidth>();
+
+            [XmlArray("SupportedEmitModes"), XmlArrayItem("EmitMode")]
+            public HashSet<EmitMode> SupportedEmitModes { get; set; } = new HashSet<EmitMode>();
         }
 
         #endregion
@@ -248,7 +251,7 @@ namespace Lorvovia.IRLaserCtrl
 
         public override IEnumerable<EmitMode> SupportedEmitModes
         {
-            get { return new[] { EmitMode.InternalPulse, EmitMode.ExternalTrig, EmitMode.ExternalPulse, EmitMode.CW }; }
+            get { return Config != null && Config.SupportedEmitModes != null && Config.SupportedEmitModes.Count > 0 ? Config.SupportedEmitModes.ToArray() : new[] { EmitMode.InternalPulse, EmitMode.ExternalTrig, EmitMode.ExternalPulse, EmitMode.CW }; }
         }
 
         public override EmitMode GetEmitMode()
