@@ -34,7 +34,7 @@ namespace AnalysisStudio.Tests.Start
                     ((Lorvovia.IRLaserCtrl.IRLaserCtrlVirtual.Configuration)laser.Lasers[0]).SupportedEmitModes = new HashSet<Lorvovia.IRLaserCtrl.EmitMode> { Lorvovia.IRLaserCtrl.EmitMode.CW, Lorvovia.IRLaserCtrl.EmitMode.OPO };
                     laser.Serialize(Program.FilePath("IRLaser.config"));
                     ConfigFile<ConfigFileActuators>.Reload();
-                    var pz1 = new AnalysisStudio.Actuators.IR6455AnalogOutput.Configuration { enabled = true, name = "PZ1", DataSignal = "DAC4", MinVolts = 0, MaxVolts = 10, unitsPerVolt = 1, actuatorUnits = "µm" };
+                    var pz1 = new AnalysisStudio.Actuators.IR6455AnalogOutput.Configuration { enabled = true, name = "PZ1", DataSignal = "DAC4", MinVolts = 0, MaxVolts = 10, unitsPerVolt = 1, actuatorUnits = "um" };
                     ConfigFile<ConfigFileActuators>.Config.serializedActuators = ConfigFile<ConfigFileActuators>.Config.Actuators.Concat(new[] { pz1 }).ToArray();
                     ConfigFile<ConfigFileActuators>.Serialize();
                     ConfigFile<ConfigFileHardware>.Config.ZurichConfig = new ZurichConnection { Hostname = "127.0.0.1", Port = (ushort)server.Port };
@@ -45,6 +45,59 @@ namespace AnalysisStudio.Tests.Start
                 });
         }
 
+        private static ToolStripItem Button(Control panel, string name) =>
+            panel.Controls.Find("clickToolStrip1", true).OfType<ToolStrip>().Concat(Descendants(panel).OfType<ToolStrip>()).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(b => b.Name == name);
+
+        private static IEnumerable<Control> Descendants(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(Descendants(k)));
+
+        private static void Set(Control panel, string name, string text) => panel.Controls.Find(name, true).Single().Text = text;
+
+        /// <summary> The interferogram (its settings panel): the reference mirror PZ1 swept 2 um at 4 um/s, the lock-in's R at 100 points a second. </summary>
+        private static void SetInterferogram(AnalysisStudio.SNOM.ControlPanelSNOM panel)
+        {
+            var settings = (Control)typeof(AnalysisStudio.SNOM.ControlPanelSNOM).GetField("controlPanelSettings", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(panel);
+            Set(settings, "m_tbStart", "0 um");
+            Set(settings, "m_tbEnd", "2 um");
+            Set(settings, "m_tbSweepRate", "4 um/s");
+            Set(settings, "m_tbDataRate", "100 pts/s");
+            ((CheckBox)settings.Controls.Find("chkDoOverrideNBInterferogramFrequencyFit", true).Single()).Checked = true; // fit at the laser's wavenumber
+            var channel = (ComboBox)settings.Controls.Find("cbInterferogramChannel1", true).Single();
+            channel.SelectedItem = channel.Items.OfType<DataChannel>().Single(c => c.IsZI); // the lock-in's demodulator R
+        }
+
+        [Fact]
+        public void PointSpectrum_FromThePanel_InterferogramsAtEachWavenumberFillTheDocIRSpectrum()
+        {
+            WithSNOM((form, panel, boxes) =>
+            {
+                form.RTDirector.Hardware.MeterZI.SetValueD("/dev1234/sigouts/0/amplitudes/0", 0.25);
+                var doc = Assert.IsType<DocIR>(form.CreateNewIRDocument());
+                bool done = false;
+                ScanCompleteHandler onDone = () => done = true;
+                form.RTDirector.SNOM.ScanComplete += onDone;
+                ConfigFile<ConfigFileSNOM>.Config.KeepRawData = true; // the interferograms stay in the document beside the spectrum
+                try
+                {
+                    SetInterferogram(panel);
+                    Set(panel, "tbRefSamplePosX", "2 um"); // the reference site, off the tip's
+                    Set(panel, "tbSpectraSize", "3");
+                    Button(panel, "buttonAcquireSpectra").PerformClick();
+                    InitializeTests.Pump(() => done || boxes.Any(), Stopwatch.StartNew(), 60);
+                }
+                finally { form.RTDirector.SNOM.ScanComplete -= onDone; ConfigFile<ConfigFileSNOM>.Config.KeepRawData = false; }
+                Assert.True(done && boxes.Count == 0, string.Join("\n", boxes));
+                var spectra = Assert.IsType<AnalysisStudio.SNOMSpectra>(doc.SelectedNodes.Single().Tag);
+                Assert.Equal(51, spectra.InterferogramParams.AcquisitionPointCount); // 0.5 s at 100 points a second, both ends
+                foreach (var site in new[] { spectra.TestData, spectra.ReferenceData }) // the sample and reference interferograms at each wavenumber
+                {
+                    var interferograms = site.Single().Value;
+                    Assert.Equal(new[] { 1000.0, 1002, 1004 }, interferograms.Keys.OrderBy(wn => wn));
+                    Assert.All(interferograms.Values, i => Assert.All(i, v => Assert.Equal(0.25, v, 6))); // the lock-in's R
+                }
+                Assert.Equal(3, spectra.AmplitudePlots.Single().Value.GetYData().Length);
+                doc.Dirty = false;
+            });
+        }
         [Fact]
         public void Probe()
         {
