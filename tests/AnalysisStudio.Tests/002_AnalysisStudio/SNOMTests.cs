@@ -99,6 +99,39 @@ namespace AnalysisStudio.Tests.Start
             });
         }
         [Fact]
+        public void Imaging_AScanStartedInSNOMMode_TakesTheLockinLines_StopEnablesTheInterferogramAgain()
+        {
+            WithSNOM((form, panel, boxes) =>
+            {
+                form.RTDirector.Hardware.MeterZI.SetValueD("/dev1234/sigouts/0/amplitudes/0", 0.25);
+                var scan = Application.OpenForms.OfType<MainFormControlPanel>().Single().AFMScanControls;
+                var afm = form.RTDirector.AFM;
+                var lines = new List<float[]>();
+                AnalysisStudio.AFM.ScanRxLineHandler onLine = (signal, line) => { if (signal == "//ZI/*/DEMODS/0/R") lock (lines) lines.Add((float[])line.data.Clone()); };
+                afm.ScanRxLine += onLine;
+                var channels = (ComboBox)afm.Inputs[0].GetType().GetField("m_cbChannel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(afm.Inputs[0]);
+                channels.SelectedItem = channels.Items.Cast<DataChannel>().First(c => c.IsZI); // the s-SNOM amplitude image
+                var sweep = Button(panel, "toolStripButtonSweep");
+                try
+                {
+                    afm.DoEnableZFeedback();
+                    Set(scan, "m_tbResolutionX", "16"); // 32 lock-in samples a trace and retrace
+                    Button(scan, "m_toolStripButtonScan").PerformClick();
+                    InitializeTests.Pump(() => lines.Count >= 2 || boxes.Any(), Stopwatch.StartNew(), 30);
+                    Assert.True(afm.IsScanning && lines.Count >= 2, string.Join("\n", boxes));
+                    Assert.False(sweep.Enabled); // no interferogram while imaging
+                    Button(scan, "m_toolStripButtonStop").PerformClick();
+                    InitializeTests.Pump(() => false, Stopwatch.StartNew(), 1);
+                }
+                finally { afm.ScanRxLine -= onLine; }
+                Assert.False(afm.IsScanning);
+                Assert.True(sweep.Enabled);
+                lock (lines) Assert.All(lines, l => Assert.All(l, v => Assert.Equal(0.25, v, 6)));
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+            });
+        }
+
+        [Fact]
         public void Probe()
         {
             WithSNOM((form, panel, boxes) =>

@@ -287,7 +287,7 @@ namespace AnalysisStudio.AFM
                 {
                     foreach (ZIChannel ch in imagingChannels)
                     {
-                        if (ch.Path != ev.Path)
+                        if (!string.Equals(ch.Path, ev.Path, StringComparison.InvariantCultureIgnoreCase)) // the server names its nodes in lower case
                         {
                             continue;
                         }
