@@ -203,7 +203,7 @@ public class IR6455Controller
 			case "getBoardParamF300": return Hex(Get("pulseRate"));
 			case "sweepSetChannel": m_values["sweepch " + c[1]] = c[2]; return "";
 			case "sweepSetup": m_values["sweepsig"] = c[1]; for (int i = 2; i < 7; ++i) Set("sweep " + i, Num(c, i)); return "";
-			case "sweepStart": m_sweepIterations = Math.Max(1, Int(c, 1)); m_sweepState = 2; m_sweepClock.Restart(); return "";
+			case "sweepStart": m_sweepIterations = Math.Max(1, Int(c, 1)) * (Get("sweep 6") != 0 ? 2 : 1); m_sweepState = 2; m_sweepClock.Restart(); return "";	// a looped sweep runs there and back each time
 			case "sweepStop": if (m_sweepState == 2) m_sweepState = 3; m_sweepClock.Stop(); return "";
 			case "sweepGetState": SweepLine(); return " " + m_sweepState;
 			case "sweepGetCurrentLineNumber": return " " + SweepLine().ToString("X");

@@ -50,17 +50,17 @@ namespace AnalysisStudio.Tests.Start
 
         private static IEnumerable<Control> Descendants(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(Descendants(k)));
 
+        private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+
         private static void Set(Control panel, string name, string text) => panel.Controls.Find(name, true).Single().Text = text;
 
         /// <summary> The interferogram (its settings panel): the reference mirror PZ1 swept 2 um at 4 um/s, the lock-in's R at 100 points a second. </summary>
-        private static void SetInterferogram(AnalysisStudio.SNOM.ControlPanelSNOM panel)
+        private static void SetInterferogram(Control settings)
         {
-            var settings = (Control)typeof(AnalysisStudio.SNOM.ControlPanelSNOM).GetField("controlPanelSettings", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(panel);
             Set(settings, "m_tbStart", "0 um");
             Set(settings, "m_tbEnd", "2 um");
             Set(settings, "m_tbSweepRate", "4 um/s");
             Set(settings, "m_tbDataRate", "100 pts/s");
-            ((CheckBox)settings.Controls.Find("chkDoOverrideNBInterferogramFrequencyFit", true).Single()).Checked = true; // fit at the laser's wavenumber
             var channel = (ComboBox)settings.Controls.Find("cbInterferogramChannel1", true).Single();
             channel.SelectedItem = channel.Items.OfType<DataChannel>().Single(c => c.IsZI); // the lock-in's demodulator R
         }
@@ -78,7 +78,9 @@ namespace AnalysisStudio.Tests.Start
                 ConfigFile<ConfigFileSNOM>.Config.KeepRawData = true; // the interferograms stay in the document beside the spectrum
                 try
                 {
-                    SetInterferogram(panel);
+                    var settings = Field<Control>(panel, "controlPanelSettings");
+                    SetInterferogram(settings);
+                    ((CheckBox)settings.Controls.Find("chkDoOverrideNBInterferogramFrequencyFit", true).Single()).Checked = true; // fit at the laser's wavenumber
                     Set(panel, "tbRefSamplePosX", "2 um"); // the reference site, off the tip's
                     Set(panel, "tbSpectraSize", "3");
                     Button(panel, "buttonAcquireSpectra").PerformClick();
@@ -132,10 +134,46 @@ namespace AnalysisStudio.Tests.Start
         }
 
         [Fact]
-        public void Probe()
+        public void AlignInterferometer_ContinuousSweepsTheReferenceMirror_TraceAndRetraceOfTheLockinSignalPlotted()
         {
             WithSNOM((form, panel, boxes) =>
             {
+                form.RTDirector.Hardware.MeterZI.SetValueD("/dev1234/sigouts/0/amplitudes/0", 0.25);
+                Button(panel, "buttonAlignInterferometer").PerformClick();
+                var align = Application.OpenForms.OfType<AnalysisStudio.SNOM.UtilityAlignInterferometer>().Single();
+                try
+                {
+                    var settings = Field<Control>(align, "utilitySettings");
+                    SetInterferogram(settings);
+                    Button(align, "m_ToolStripButtonContinuous").PerformClick();
+                    var plots = new[] { "traceTargets", "retraceTargets" }.Select(f => Field<Dictionary<DataChannel, NationalInstruments.UI.WaveformPlot>>(align, f));
+                    Func<bool> swept = () => plots.All(p => p.Count == 1 && p.Values.Single().HistoryCount == 51);
+                    InitializeTests.Pump(() => swept() || boxes.Any(), Stopwatch.StartNew(), 30);
+                    Assert.True(swept(), string.Join("\n", boxes));
+                    Assert.All(plots, p => Assert.All(p.Values.Single().GetYData(), v => Assert.Equal(0.25, v, 6))); // the lock-in's R
+                    Button(align, "m_ToolStripButtonAbort").PerformClick();
+                    InitializeTests.Pump(() => false, Stopwatch.StartNew(), 1);
+                    Assert.True(Button(align, "m_ToolStripButtonContinuous").Enabled);
+                }
+                finally { align.Close(); }
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+            });
+        }
+
+        [Fact]
+        public void SetupControlPanels_SNOM_ShowsTheScanAndSNOMPanels_AFMHidesTheSNOMPanel()
+        {
+            WithSNOM((form, panel, boxes) =>
+            {
+                var window = Application.OpenForms.OfType<MainFormControlPanel>().Single();
+                var modePanels = new Control[] { window.SweepControls, window.ForceControls, window.NuDMAControls, window.LCRControls, window.TAControls, window.IRControls };
+                Assert.True(window.AFMScanControls.Visible && panel.Visible && modePanels.All(p => !p.Visible));
+                Assert.Same(panel, form.GetSNOMControls());
+                form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "Setup").DropDownItems.OfType<ToolStripMenuItem>()
+                    .First(i => i.Name == "setupControlPanelsToolStripMenuItem").DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Name == "setupControlPanelsAFMToolStripMenuItem").PerformClick();
+                InitializeTests.Pump(() => !panel.Visible, Stopwatch.StartNew(), 10);
+                Assert.False(panel.Visible);
+                Assert.Empty(boxes);
             });
         }
     }
