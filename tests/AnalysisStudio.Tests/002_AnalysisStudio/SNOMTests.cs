@@ -18,6 +18,8 @@ namespace AnalysisStudio.Tests.Start
         private static void WithSNOM(Action<MainForm, AnalysisStudio.SNOM.ControlPanelSNOM, List<string>> job)
         {
             using (var server = new ZIServer(0))
+            try
+            {
                 InitializeTests.WithInitialized(SystemConfig.NANOIR2S, (form, setup, status, boxes) =>
                 {
                     setup.First(i => i.Name == "setupControlPanelsToolStripMenuItem").DropDownItems.OfType<ToolStripMenuItem>()
@@ -43,10 +45,17 @@ namespace AnalysisStudio.Tests.Start
                     ConfigFile<ConfigFileDataChannels>.Config.Channels.Add(new Lorvovia.Data.DataChannel("//ZI/*/DEMODS/0/R", "Zurich R") { Units = "V" });
                     ConfigFile<ConfigFileDataChannels>.Serialize();
                 });
+            }
+            finally // the configuration folder is given back: its files again
+            {
+                ConfigFile<ConfigFileActuators>.Reload();
+                ConfigFile<ConfigFileDataChannels>.Reload();
+                ConfigFile<ConfigFileSNOM>.Reload();
+            }
         }
 
         private static ToolStripItem Button(Control panel, string name) =>
-            panel.Controls.Find("clickToolStrip1", true).OfType<ToolStrip>().Concat(Descendants(panel).OfType<ToolStrip>()).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(b => b.Name == name);
+            Descendants(panel).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(b => b.Name == name);
 
         private static IEnumerable<Control> Descendants(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(Descendants(k)));
 
@@ -120,7 +129,7 @@ namespace AnalysisStudio.Tests.Start
                     Set(scan, "m_tbResolutionX", "16"); // 32 lock-in samples a trace and retrace
                     Button(scan, "m_toolStripButtonScan").PerformClick();
                     InitializeTests.Pump(() => lines.Count >= 2 || boxes.Any(), Stopwatch.StartNew(), 30);
-                    Assert.True(afm.IsScanning && lines.Count >= 2, string.Join("\n", boxes));
+                    Assert.True(afm.IsScanning && lines.Count >= 2, $"scanning {afm.IsScanning}, {lines.Count} lines " + string.Join("\n", boxes));
                     Assert.False(sweep.Enabled); // no interferogram while imaging
                     Button(scan, "m_toolStripButtonStop").PerformClick();
                     InitializeTests.Pump(() => false, Stopwatch.StartNew(), 1);
