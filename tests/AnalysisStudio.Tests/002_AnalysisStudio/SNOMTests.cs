@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Windows.Forms;
+using AnalysisStudio;
+using Lorvovia.Config;
+using Lorvovia.Data;
+using Xunit;
+
+namespace AnalysisStudio.Tests.Start
+{
+    /// <summary> s-SNOM jobs on a nanoIR2-s system: IR6455 controller stand-in (stubs/CyAPI), Zurich lock-in stand-in (stubs/ziAPI), virtual laser. </summary>
+    public class SNOMTests
+    {
+        /// <summary> The config of an s-SNOM install: a tunable OPO laser, the reference-mirror piezo PZ1 on a controller DAC, the Zurich lock-in at
+        /// 127.0.0.1 with its demodulator R as a data channel. Starts the program on it, switches to s-SNOM mode and hands over its panel. </summary>
+        private static void WithSNOM(Action<MainForm, AnalysisStudio.SNOM.ControlPanelSNOM, List<string>> job)
+        {
+            using (var server = new ZIServer(0))
+            try
+            {
+                InitializeTests.WithInitialized(SystemConfig.NANOIR2S, (form, setup, status, boxes) =>
+                {
+                    setup.First(i => i.Name == "setupControlPanelsToolStripMenuItem").DropDownItems.OfType<ToolStripMenuItem>()
+                        .First(i => i.Name == "setupControlPanelsSNOMToolStripMenuItem").PerformClick();
+                    InitializeTests.Pump(() => false, Stopwatch.StartNew(), 2);
+                    Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                    Assert.Equal(DirectorOfRealtimeManagement.AcqMode.SNOM, form.RTDirector.AcquisitionMode);
+                    var window = Application.OpenForms.OfType<MainFormControlPanel>().Single();
+                    Assert.True(window.SNOMControls.Visible);
+                    job(form, window.SNOMControls, boxes);
+                }, configure: () =>
+                {
+                    var laser = new Lorvovia.IRLaserCtrl.ConfigFileLaser();
+                    ((Lorvovia.IRLaserCtrl.IRLaserCtrlVirtual.Configuration)laser.Lasers[0]).SupportedEmitModes = new HashSet<Lorvovia.IRLaserCtrl.EmitMode> { Lorvovia.IRLaserCtrl.EmitMode.CW, Lorvovia.IRLaserCtrl.EmitMode.OPO };
+                    laser.Serialize(Program.FilePath("IRLaser.config"));
+                    ConfigFile<ConfigFileActuators>.Reload();
+                    var pz1 = new AnalysisStudio.Actuators.IR6455AnalogOutput.Configuration { enabled = true, name = "PZ1", DataSignal = "DAC4", MinVolts = 0, MaxVolts = 10, unitsPerVolt = 1, actuatorUnits = "um" };
+                    ConfigFile<ConfigFileActuators>.Config.serializedActuators = ConfigFile<ConfigFileActuators>.Config.Actuators.Concat(new[] { pz1 }).ToArray();
+                    ConfigFile<ConfigFileActuators>.Serialize();
+                    ConfigFile<ConfigFileHardware>.Config.ZurichConfig = new ZurichConnection { Hostname = "127.0.0.1", Port = (ushort)server.Port };
+                    ConfigFile<ConfigFileHardware>.Serialize();
+                    ConfigFile<ConfigFileDataChannels>.Reload();
+                    ConfigFile<ConfigFileDataChannels>.Config.Channels.Add(new Lorvovia.Data.DataChannel("//ZI/*/DEMODS/0/R", "Zurich R") { Units = "V" });
+                    ConfigFile<ConfigFileDataChannels>.Serialize();
+                });
+            }
+            finally // the configuration folder is given back: its files again
+            {
+                ConfigFile<ConfigFileActuators>.Reload();
+                ConfigFile<ConfigFileDataChannels>.Reload();
+                ConfigFile<ConfigFileSNOM>.Reload();
+            }
+        }
+
+        private static ToolStripItem Button(Control panel, string name) =>
+            Descendants(panel).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(b => b.Name == name);
+
+        private static IEnumerable<Control> Descendants(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(Descendants(k)));
+
+        private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+
+        private static void Set(Control panel, string name, string text) => panel.Controls.Find(name, true).Single().Text = text;
+
+        /// <summary> The interferogram (its settings panel): the reference mirror PZ1 swept 2 um at 4 um/s, the lock-in's R at 100 points a second. </summary>
+        private static void SetInterferogram(Control settings)
+        {
+            Set(settings, "m_tbStart", "0 um");
+            Set(settings, "m_tbEnd", "2 um");
+            Set(settings, "m_tbSweepRate", "4 um/s");
+            Set(settings, "m_tbDataRate", "100 pts/s");
+            var channel = (ComboBox)settings.Controls.Find("cbInterferogramChannel1", true).Single();
+            channel.SelectedItem = channel.Items.OfType<DataChannel>().Single(c => c.IsZI); // the lock-in's demodulator R
+        }
+
+        [Fact]
+        public void PointSpectrum_FromThePanel_InterferogramsAtEachWavenumberFillTheDocIRSpectrum()
+        {
+            WithSNOM((form, panel, boxes) =>
+            {
+                form.RTDirector.Hardware.MeterZI.SetValueD("/dev1234/sigouts/0/amplitudes/0", 0.25);
+                var doc = Assert.IsType<DocIR>(form.CreateNewIRDocument());
+                bool done = false;
+                ScanCompleteHandler onDone = () => done = true;
+                form.RTDirector.SNOM.ScanComplete += onDone;
+                ConfigFile<ConfigFileSNOM>.Config.KeepRawData = true; // the interferograms stay in the document beside the spectrum
+                try
+                {
+                    var settings = Field<Control>(panel, "controlPanelSettings");
+                    SetInterferogram(settings);
+                    ((CheckBox)settings.Controls.Find("chkDoOverrideNBInterferogramFrequencyFit", true).Single()).Checked = true; // fit at the laser's wavenumber
+                    Set(panel, "tbRefSamplePosX", "2 um"); // the reference site, off the tip's
+                    Set(panel, "tbSpectraSize", "3");
+                    Button(panel, "buttonAcquireSpectra").PerformClick();
+                    InitializeTests.Pump(() => done || boxes.Any(), Stopwatch.StartNew(), 60);
+                }
+                finally { form.RTDirector.SNOM.ScanComplete -= onDone; ConfigFile<ConfigFileSNOM>.Config.KeepRawData = false; }
+                Assert.True(done && boxes.Count == 0, string.Join("\n", boxes));
+                var spectra = Assert.IsType<AnalysisStudio.SNOMSpectra>(doc.SelectedNodes.Single().Tag);
+                Assert.Equal(51, spectra.InterferogramParams.AcquisitionPointCount); // 0.5 s at 100 points a second, both ends
+                foreach (var site in new[] { spectra.TestData, spectra.ReferenceData }) // the sample and reference interferograms at each wavenumber
+                {
+                    var interferograms = site.Single().Value;
+                    Assert.Equal(new[] { 1000.0, 1002, 1004 }, interferograms.Keys.OrderBy(wn => wn));
+                    Assert.All(interferograms.Values, i => Assert.All(i, v => Assert.Equal(0.25, v, 6))); // the lock-in's R
+                }
+                Assert.Equal(3, spectra.AmplitudePlots.Single().Value.GetYData().Length);
+                doc.Dirty = false;
+            });
+        }
+        [Fact]
+        public void Imaging_AScanStartedInSNOMMode_TakesTheLockinLines_StopEnablesTheInterferogramAgain()
+        {
+            WithSNOM((form, panel, boxes) =>
+            {
+                form.RTDirector.Hardware.MeterZI.SetValueD("/dev1234/sigouts/0/amplitudes/0", 0.25);
+                var scan = Application.OpenForms.OfType<MainFormControlPanel>().Single().AFMScanControls;
+                var afm = form.RTDirector.AFM;
+                var lines = new List<float[]>();
+                AnalysisStudio.AFM.ScanRxLineHandler onLine = (signal, line) => { if (signal == "//ZI/*/DEMODS/0/R") lock (lines) lines.Add((float[])line.data.Clone()); };
+                afm.ScanRxLine += onLine;
+                var channels = (ComboBox)afm.Inputs[0].GetType().GetField("m_cbChannel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(afm.Inputs[0]);
+                channels.SelectedItem = channels.Items.Cast<DataChannel>().First(c => c.IsZI); // the s-SNOM amplitude image
+                var sweep = Button(panel, "toolStripButtonSweep");
+                try
+                {
+                    afm.DoEnableZFeedback();
+                    Set(scan, "m_tbResolutionX", "16"); // 32 lock-in samples a trace and retrace
+                    Button(scan, "m_toolStripButtonScan").PerformClick();
+                    InitializeTests.Pump(() => lines.Count >= 2 || boxes.Any(), Stopwatch.StartNew(), 30);
+                    Assert.True(afm.IsScanning && lines.Count >= 2, $"scanning {afm.IsScanning}, {lines.Count} lines " + string.Join("\n", boxes));
+                    Assert.False(sweep.Enabled); // no interferogram while imaging
+                    Button(scan, "m_toolStripButtonStop").PerformClick();
+                    InitializeTests.Pump(() => false, Stopwatch.StartNew(), 1);
+                }
+                finally { afm.ScanRxLine -= onLine; }
+                Assert.False(afm.IsScanning);
+                Assert.True(sweep.Enabled);
+                lock (lines) Assert.All(lines, l => Assert.All(l, v => Assert.Equal(0.25, v, 6)));
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+            });
+        }
+
+        [Fact]
+        public void AlignInterferometer_ContinuousSweepsTheReferenceMirror_TraceAndRetraceOfTheLockinSignalPlotted()
+        {
+            WithSNOM((form, panel, boxes) =>
+            {
+                form.RTDirector.Hardware.MeterZI.SetValueD("/dev1234/sigouts/0/amplitudes/0", 0.25);
+                Button(panel, "buttonAlignInterferometer").PerformClick();
+                var align = Application.OpenForms.OfType<AnalysisStudio.SNOM.UtilityAlignInterferometer>().Single();
+                try
+                {
+                    var settings = Field<Control>(align, "utilitySettings");
+                    SetInterferogram(settings);
+                    Button(align, "m_ToolStripButtonContinuous").PerformClick();
+                    var plots = new[] { "traceTargets", "retraceTargets" }.Select(f => Field<Dictionary<DataChannel, NationalInstruments.UI.WaveformPlot>>(align, f));
+                    Func<bool> swept = () => plots.All(p => p.Count == 1 && p.Values.Single().HistoryCount == 51);
+                    InitializeTests.Pump(() => swept() || boxes.Any(), Stopwatch.StartNew(), 30);
+                    Assert.True(swept(), string.Join("\n", boxes));
+                    Assert.All(plots, p => Assert.All(p.Values.Single().GetYData(), v => Assert.Equal(0.25, v, 6))); // the lock-in's R
+                    Button(align, "m_ToolStripButtonAbort").PerformClick();
+                    InitializeTests.Pump(() => false, Stopwatch.StartNew(), 1);
+                    Assert.True(Button(align, "m_ToolStripButtonContinuous").Enabled);
+                }
+                finally { align.Close(); }
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+            });
+        }
+
+        [Fact]
+        public void SetupControlPanels_SNOM_ShowsTheScanAndSNOMPanels_AFMHidesTheSNOMPanel()
+        {
+            WithSNOM((form, panel, boxes) =>
+            {
+                var window = Application.OpenForms.OfType<MainFormControlPanel>().Single();
+                var modePanels = new Control[] { window.SweepControls, window.ForceControls, window.NuDMAControls, window.LCRControls, window.TAControls, window.IRControls };
+                Assert.True(window.AFMScanControls.Visible && panel.Visible && modePanels.All(p => !p.Visible));
+                Assert.Same(panel, form.GetSNOMControls());
+                form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "Setup").DropDownItems.OfType<ToolStripMenuItem>()
+                    .First(i => i.Name == "setupControlPanelsToolStripMenuItem").DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Name == "setupControlPanelsAFMToolStripMenuItem").PerformClick();
+                InitializeTests.Pump(() => !panel.Visible, Stopwatch.StartNew(), 10);
+                Assert.False(panel.Visible);
+                Assert.Empty(boxes);
+            });
+        }
+    }
+}
