@@ -311,7 +311,8 @@ namespace AnalysisStudio.AFM
                 focusZ = OpticalFocus.GetPosition();
 
                 // Dynamic Tip focus
-                var tipFocusPos = LoadTipControl.TipFocusPos;
+                double TipFocusPos() => LoadTipControl.TipFocusPos; // the WPF window's member in a method of its own: EngageProc runs where WPF doesn't (Mono)
+                var tipFocusPos = TipFocusPos();
                 if (tipFocusPos != 0)
                 {
                     OpticalFocus.SetVelocity(OpticalFocus.SpeedMax);

@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AnalysisStudio;
+using Xunit;
+
+namespace AnalysisStudio.Tests.Start
+{
+    /// <summary> AFM probe and stage motion after Setup > Initialize on AFM+ (the IR6455 controller stand-in, the sample stage
+    /// on its motor channels), through the control panels' own buttons. </summary>
+    public class AFMMotionTests
+    {
+        private static T Field<T>(object owner, string name) =>
+            (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
+
+        private static void Press(Control button, bool down) => typeof(Control).GetMethod(down ? "OnMouseDown" : "OnMouseCaptureChanged", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(button, new object[] { down ? new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) : EventArgs.Empty });
+
+        /// <summary> The sample stage X, Y, Z on the IR6455 controller's motor channels 1, 2, 3; initialized by the user (Setup > Initialize Stage). </summary>
+        private static void StageOnIR6455()
+        {
+            string file = Program.FilePath("StageAFMPlus.config");
+            var stage = Lorvovia.Config.ConfigFileStage.Deserialize(file);
+            foreach (var axis in new[] { stage.X, stage.Y, stage.Z }) { axis.Type = "IR6455"; }
+            stage.X.strIndex = "1"; stage.Y.strIndex = "2"; stage.Z.strIndex = "3";
+            stage.strDefeatAutoInit = "true";
+            stage.Serialize(file);
+        }
+
+        [Fact]
+        public void SetupInitializeStage_HomesTheAxes_ThenTheJogButtonsMoveZAndXY()
+        {
+            InitializeTests.WithInitialized(Lorvovia.Config.SystemConfig.AFMPLUS, (form, setup, status, boxes) =>
+            {
+                var afmPanel = Application.OpenForms.OfType<MainFormControlPanel>().Single().AFMControls;
+                var stage = form.RTDirector.AFM.Stage;
+                bool ok = false;
+                var driver = new Timer { Interval = 50 };
+                driver.Tick += (s, e) => // the user at the modal Initialize Stage form: Initialize, then OK once every axis is ready
+                {
+                    var init = Application.OpenForms.OfType<InitializeStageForm>().SingleOrDefault();
+                    if (init == null) return;
+                    if (init.Tag == null) { init.Tag = init; init.FormClosing += (f, c) => c.Cancel = !ok; Field<Button>(init, "m_btnInitialize").PerformClick(); }
+                    else if (Field<Button>(init, "m_btnOK").Visible) { ok = true; driver.Stop(); Field<Button>(init, "m_btnOK").PerformClick(); }
+                };
+                driver.Start();
+                try { setup.First(i => i.Name == "setupInitializeStageToolStripMenuItem").PerformClick(); }
+                finally { driver.Dispose(); }
+                Assert.True(ok);
+                Assert.Equal(new[] { 2500.0, 2500.0, 2500.0 }, new[] { stage.GetPositionX(), stage.GetPositionY(), stage.GetPositionZ() }); // the configured home
+                Press(Field<Control>(afmPanel, "m_btnStageUp"), true);
+                Press(Field<Control>(afmPanel, "m_btnStageUp"), false);
+                Press(Field<Control>(afmPanel, "m_btnStageWest"), true);
+                Press(Field<Control>(afmPanel, "m_btnStageWest"), false);
+                Press(Field<Control>(afmPanel, "m_btnStageNorth"), true);
+                Press(Field<Control>(afmPanel, "m_btnStageNorth"), false);
+                Assert.True(stage.GetPositionZ() > 2500 && stage.GetPositionX() < 2500 && stage.GetPositionY() > 2500, $"{stage.GetPositionX()} {stage.GetPositionY()} {stage.GetPositionZ()}");
+                Assert.True(boxes.All(b => b.StartsWith("Stage Initialization")), string.Join("; ", boxes));
+            }, configure: StageOnIR6455);
+        }
+
+        [Fact]
+        public void EngageThenWithdraw_ThroughTheProbePanelsButtons()
+        {
+            InitializeTests.WithInitialized(Lorvovia.Config.SystemConfig.AFMPLUS, (form, setup, status, boxes) =>
+            {
+                var afmPanel = Application.OpenForms.OfType<MainFormControlPanel>().Single().AFMControls;
+                var afm = form.RTDirector.AFM;
+                bool engaged = false, withdrawn = false;
+                afm.EngageComplete += () => engaged = true;
+                afm.Withdrawn += () => withdrawn = true;
+                Field<ToolStripButton>(afmPanel, "m_tsbtnEngage").PerformClick();
+                InitializeTests.Pump(() => engaged || boxes.Any(), Stopwatch.StartNew());
+                Assert.True(afm.IsEngaged, string.Join("; ", boxes));
+                Field<ToolStripButton>(afmPanel, "m_tsbtnWithdraw").PerformClick();
+                InitializeTests.Pump(() => withdrawn || boxes.Any(), Stopwatch.StartNew());
+                Assert.True(withdrawn && !afm.IsEngaged, string.Join("; ", boxes));
+                Assert.Empty(boxes);
+            }, configure: StageOnIR6455);
+        }
+    }
+}
