@@ -41,23 +41,25 @@ namespace AnalysisStudio.Tests.Start
                 var driver = new Timer { Interval = 50 };
                 driver.Tick += (s, e) => // the user at the modal Initialize Stage form: Initialize, then OK once every axis is ready
                 {
-                    var init = Application.OpenForms.OfType<InitializeStageForm>().SingleOrDefault();
+                    var init = Application.OpenForms.OfType<AnalysisStudio.Vesta.InitializeStageForm>().SingleOrDefault();
                     if (init == null) return;
-                    if (init.Tag == null) { init.Tag = init; init.FormClosing += (f, c) => c.Cancel = !ok; Field<Button>(init, "m_btnInitialize").PerformClick(); }
+                    if (init.Tag == null) { init.Tag = init; init.FormClosing += (f, c) => c.Cancel = !ok; } // the helper's box closer waits
+                    var initialize = Field<Button>(init, "m_btnInitialize");
+                    if (init.Visible && initialize.Visible && initialize.Enabled) initialize.PerformClick();
                     else if (Field<Button>(init, "m_btnOK").Visible) { ok = true; driver.Stop(); Field<Button>(init, "m_btnOK").PerformClick(); }
                 };
                 driver.Start();
                 try { setup.First(i => i.Name == "setupInitializeStageToolStripMenuItem").PerformClick(); }
                 finally { driver.Dispose(); }
                 Assert.True(ok);
-                Assert.Equal(new[] { 2500.0, 2500.0, 2500.0 }, new[] { stage.GetPositionX(), stage.GetPositionY(), stage.GetPositionZ() }); // the configured home
-                Press(Field<Control>(afmPanel, "m_btnStageUp"), true);
-                Press(Field<Control>(afmPanel, "m_btnStageUp"), false);
-                Press(Field<Control>(afmPanel, "m_btnStageWest"), true);
-                Press(Field<Control>(afmPanel, "m_btnStageWest"), false);
-                Press(Field<Control>(afmPanel, "m_btnStageNorth"), true);
-                Press(Field<Control>(afmPanel, "m_btnStageNorth"), false);
-                Assert.True(stage.GetPositionZ() > 2500 && stage.GetPositionX() < 2500 && stage.GetPositionY() > 2500, $"{stage.GetPositionX()} {stage.GetPositionY()} {stage.GetPositionZ()}");
+                var homed = new[] { stage.GetPositionX(), stage.GetPositionY(), stage.GetPositionZ() };
+                Assert.Equal(2500, homed[2]); // Z at the configured home; X, Y back where the last session left them
+                foreach (var button in new[] { "m_btnStageUp", "m_btnStageEast", "m_btnStageNorth" })
+                {
+                    Press(Field<Control>(afmPanel, button), true);
+                    Press(Field<Control>(afmPanel, button), false);
+                }
+                Assert.True(stage.GetPositionX() > homed[0] && stage.GetPositionY() > homed[1] && stage.GetPositionZ() > homed[2], $"{stage.GetPositionX()} {stage.GetPositionY()} {stage.GetPositionZ()}");
                 Assert.True(boxes.All(b => b.StartsWith("Stage Initialization")), string.Join("; ", boxes));
             }, configure: StageOnIR6455);
         }
