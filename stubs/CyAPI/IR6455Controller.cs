@@ -178,6 +178,8 @@ public class IR6455Controller
 			case "scannerStop": m_scanState = 1; return "";
 			case "scannerReset": m_scanState = 1; m_scanLine = 0; return "";
 			case "scannerMove": Set("scanX", Num(c, 1)); Set("scanY", Num(c, 2)); return "";
+			case "scannerFrameUp": case "scannerFrameDown": m_values["frame"] = c[0]; m_scanLine = 0; return ""; // the frame restarts in that direction
+			case "setSetpoint": case "setIGain": case "setPGain": Set(c[0], Num(c, 1)); return ""; // the z-feedback loop's values
 			case "scannerGetState": return " " + m_scanState.ToString("X");
 			case "scannerGetPosition": return Hex(Get("scanX")) + Hex(Get("scanY"));
 			case "scannerSetDriftPosition": Set("driftX", Num(c, 1)); Set("driftY", Num(c, 2)); return "";

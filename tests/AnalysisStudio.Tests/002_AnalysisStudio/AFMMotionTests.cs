@@ -83,5 +83,27 @@ namespace AnalysisStudio.Tests.Start
                 Assert.Empty(boxes);
             }, configure: StageOnIR6455);
         }
+
+        [Fact]
+        public void ScanPanel_FrameUpDown_SetpointAndGains_ReachTheController()
+        {
+            InitializeTests.WithInitialized(Lorvovia.Config.SystemConfig.AFMPLUS, (form, setup, status, boxes) =>
+            {
+                var scan = Application.OpenForms.OfType<MainFormControlPanel>().Single().AFMScanControls;
+                var device = Field<Dictionary<string, string>>(CyUSBBus.Devices[0], "m_values"); // what the controller stand-in keeps
+                Func<string, double> value = key => double.Parse(device[key], System.Globalization.CultureInfo.InvariantCulture);
+                Field<ToolStripButton>(scan, "m_toolStripButtonFrameUp").PerformClick();
+                Assert.Equal("scannerFrameUp", device["frame"]);
+                Field<ToolStripButton>(scan, "m_toolStripButtonFrameDown").PerformClick();
+                Assert.Equal("scannerFrameDown", device["frame"]);
+                Field<Lorvovia.Metric.DataTextBox>(scan, "m_tbSetpoint").Value = 0.25;
+                Field<Lorvovia.Metric.DataTextBox>(scan, "m_tbIGain").Value = 7;
+                Field<Lorvovia.Metric.DataTextBox>(scan, "m_tbPGain").Value = 3;
+                var afm = form.RTDirector.AFM; // contact mode: the deflection setpoint in controller volts, the gains as set
+                Assert.Equal(afm.FeedbackInputChannel.InverseScaleAndOffset(0.25, Lorvovia.Metric.Prefix.None), value("setSetpoint"), 4);
+                Assert.Equal(new[] { 7.0, 3.0 }, new[] { value("setIGain"), value("setPGain") });
+                Assert.Empty(boxes);
+            });
+        }
     }
 }
