@@ -183,6 +183,7 @@ public class IR6455Controller
 			case "scannerGetState": return " " + m_scanState.ToString("X");
 			case "scannerGetPosition": return Hex(Get("scanX")) + Hex(Get("scanY"));
 			case "scannerSetDriftPosition": Set("driftX", Num(c, 1)); Set("driftY", Num(c, 2)); return "";
+			case "scannerSetDriftVector": Set("driftVX", Num(c, 1)); Set("driftVY", Num(c, 2)); return "";
 			case "scannerGetDriftPosition": return Hex(Get("driftX")) + Hex(Get("driftY"));
 			case "scannerGetStatus": return " " + m_scanState.ToString("X") + Hex(Get("scanX")) + Hex(Get("scanY"));
 			case "scannerGetLineIndex": return " " + m_scanLine.ToString("X");

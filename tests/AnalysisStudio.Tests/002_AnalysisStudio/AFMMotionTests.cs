@@ -38,10 +38,10 @@ namespace AnalysisStudio.Tests.Start
                 var afmPanel = Application.OpenForms.OfType<MainFormControlPanel>().Single().AFMControls;
                 var stage = form.RTDirector.AFM.Stage;
                 bool ok = false;
-                var driver = new Timer { Interval = 50 };
+                var driver = new Timer { Interval = 1 }; // ahead of the helper's box closer
                 driver.Tick += (s, e) => // the user at the modal Initialize Stage form: Initialize, then OK once every axis is ready
                 {
-                    var init = Application.OpenForms.OfType<AnalysisStudio.Vesta.InitializeStageForm>().SingleOrDefault();
+                    var init = Application.OpenForms.OfType<AnalysisStudio.Vesta.InitializeStageForm>().LastOrDefault();
                     if (init == null) return;
                     if (init.Tag == null) { init.Tag = init; init.FormClosing += (f, c) => c.Cancel = !ok; } // the helper's box closer waits
                     var initialize = Field<Button>(init, "m_btnInitialize");
@@ -102,6 +102,23 @@ namespace AnalysisStudio.Tests.Start
                 var afm = form.RTDirector.AFM; // contact mode: the deflection setpoint in controller volts, the gains as set
                 Assert.Equal(afm.FeedbackInputChannel.InverseScaleAndOffset(0.25, Lorvovia.Metric.Prefix.None), value("setSetpoint"), 4);
                 Assert.Equal(new[] { 7.0, 3.0 }, new[] { value("setIGain"), value("setPGain") });
+                Assert.Empty(boxes);
+            });
+        }
+
+        [Fact]
+        public void DriftPanel_VelocityAndBearing_SetTheControllersDriftVector()
+        {
+            InitializeTests.WithInitialized(Lorvovia.Config.SystemConfig.AFMPLUS, (form, setup, status, boxes) =>
+            {
+                var drift = Application.OpenForms.OfType<MainFormControlPanel>().Single().AFMDriftControls;
+                var device = Field<Dictionary<string, string>>(CyUSBBus.Devices[0], "m_values");
+                Func<string, double> value = key => double.Parse(device[key], System.Globalization.CultureInfo.InvariantCulture);
+                Field<Lorvovia.Metric.DataTextBox>(drift, "m_tbVelocity").Value = 2;
+                Field<Lorvovia.Metric.DataTextBox>(drift, "m_tbBearing").Value = 30; // the AFM's bearing: 0 is +Y, 180 is +X
+                Assert.True(drift.UmXPerSec != 0 && drift.UmYPerSec != 0, $"{drift.UmXPerSec} {drift.UmYPerSec}");
+                Assert.Equal(drift.UmXPerSec, value("driftVX"), 4);
+                Assert.Equal(-drift.UmYPerSec, value("driftVY"), 4); // the controller's Y runs the other way
                 Assert.Empty(boxes);
             });
         }
