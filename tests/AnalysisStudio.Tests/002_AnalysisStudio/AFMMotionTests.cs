@@ -111,14 +111,20 @@ namespace AnalysisStudio.Tests.Start
         {
             InitializeTests.WithInitialized(Lorvovia.Config.SystemConfig.AFMPLUS, (form, setup, status, boxes) =>
             {
-                var drift = Application.OpenForms.OfType<MainFormControlPanel>().Single().AFMDriftControls;
+                var window = Application.OpenForms.OfType<MainFormControlPanel>().Single();
+                var drift = window.AFMDriftControls;
+                var show = Field<ToolStripButton>(window.AFMScanControls, "m_chkShowDriftPanel");
+                show.PerformClick(); // the scan panel's button shows the drift panel
+                InitializeTests.Pump(() => drift.Visible && !Field<bool>(drift, "m_bLoading"), Stopwatch.StartNew(), 5);
                 var device = Field<Dictionary<string, string>>(CyUSBBus.Devices[0], "m_values");
                 Func<string, double> value = key => double.Parse(device[key], System.Globalization.CultureInfo.InvariantCulture);
                 Field<Lorvovia.Metric.DataTextBox>(drift, "m_tbVelocity").Value = 2;
                 Field<Lorvovia.Metric.DataTextBox>(drift, "m_tbBearing").Value = 30; // the AFM's bearing: 0 is +Y, 180 is +X
                 Assert.True(drift.UmXPerSec != 0 && drift.UmYPerSec != 0, $"{drift.UmXPerSec} {drift.UmYPerSec}");
-                Assert.Equal(drift.UmXPerSec, value("driftVX"), 4);
-                Assert.Equal(-drift.UmYPerSec, value("driftVY"), 4); // the controller's Y runs the other way
+                Assert.Equal(drift.UmXPerSec, value("driftVX"), 0.1); // sent with 6 significant digits
+                Assert.Equal(-drift.UmYPerSec, value("driftVY"), 0.1); // the controller's Y runs the other way
+                show.PerformClick();
+                Assert.False(drift.Visible);
                 Assert.Empty(boxes);
             });
         }
