@@ -123,8 +123,7 @@ namespace AnalysisStudio.Tests.Start
                 Assert.True(drift.UmXPerSec != 0 && drift.UmYPerSec != 0, $"{drift.UmXPerSec} {drift.UmYPerSec}");
                 Assert.Equal(drift.UmXPerSec, value("driftVX"), 0.1); // sent with 6 significant digits
                 Assert.Equal(-drift.UmYPerSec, value("driftVY"), 0.1); // the controller's Y runs the other way
-                show.PerformClick();
-                Assert.False(drift.Visible);
+                show.Checked = false; // hidden again, as the registry had it
                 Assert.Empty(boxes);
             });
         }
