@@ -37,16 +37,18 @@ namespace AnalysisStudio.Tests.Start
             {
                 var afmPanel = Application.OpenForms.OfType<MainFormControlPanel>().Single().AFMControls;
                 var stage = form.RTDirector.AFM.Stage;
-                bool ok = false;
+                bool ok = false, done = false;
+                var clock = Stopwatch.StartNew();
                 var driver = new Timer { Interval = 1 }; // ahead of the helper's box closer
                 driver.Tick += (s, e) => // the user at the modal Initialize Stage form: Initialize, then OK once every axis is ready
                 {
                     var init = Application.OpenForms.OfType<AnalysisStudio.Vesta.InitializeStageForm>().LastOrDefault();
                     if (init == null) return;
-                    if (init.Tag == null) { init.Tag = init; init.FormClosing += (f, c) => c.Cancel = !ok; } // the helper's box closer waits
+                    if (init.Tag == null) { init.Tag = init; init.FormClosing += (f, c) => c.Cancel = !done; } // the helper's box closer waits
                     var initialize = Field<Button>(init, "m_btnInitialize");
                     if (init.Visible && initialize.Visible && initialize.Enabled) initialize.PerformClick();
-                    else if (Field<Button>(init, "m_btnOK").Visible) { ok = true; driver.Stop(); Field<Button>(init, "m_btnOK").PerformClick(); }
+                    else if (Field<Button>(init, "m_btnOK").Visible) { ok = done = true; driver.Stop(); Field<Button>(init, "m_btnOK").PerformClick(); }
+                    else if (clock.Elapsed > TimeSpan.FromSeconds(30)) { done = true; driver.Stop(); init.Close(); } // never hangs
                 };
                 driver.Start();
                 try { setup.First(i => i.Name == "setupInitializeStageToolStripMenuItem").PerformClick(); }
