@@ -46,5 +46,52 @@ namespace AnalysisStudio.Tests.Start
                 doc.Close();
             });
         }
+
+        [Fact]
+        public void ImageSequence_StepsTheSetpointOverTheImages_CapturesEach_ThenRestoresIt()
+        {
+            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(Program.RegKeyString + "\\UtilityAFMImageSequence", false); // no sequence kept from before
+            InitializeTests.WithInitialized(Lorvovia.Config.SystemConfig.AFMPLUS, (form, setup, status, boxes) =>
+            {
+                var afm = form.RTDirector.AFM;
+                var config = Lorvovia.Config.ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Config;
+                var saved = config.Channels.Cast<Lorvovia.Data.DataChannel>().ToList();
+                config.ChannelsList = new List<Lorvovia.Data.DataChannel> { Lorvovia.Data.DefaultChannels.FromDataSignal("height", StringComparison.InvariantCulture) };
+                try
+                {
+                    var channels = Field<ComboBox>(afm.Inputs[0], "m_cbChannel");
+                    channels.SelectedItem = channels.Items.Cast<Lorvovia.Data.DataChannel>().First(c => c.DataSignal == "height");
+                    afm.DoEnableZFeedback();
+                    afm.IsEngaged = true; // as after an engage (AFMMotionTests' job): the sequence needs the probe on the surface
+                    Menu(form, "fileNewNanoIRToolStripMenuItem").PerformClick();
+                    var doc = Assert.IsType<AnalysisStudio.DocIR>(form.ActiveDocument);
+                    double before = afm.Setpoint;
+                    var setpoints = new List<double>();
+                    afm.ScanFrameComplete += () => setpoints.Add(afm.Setpoint);
+
+                    var microscope = Application.OpenForms.OfType<MainFormMicroscope>().Single();
+                    Field<ToolStripMenuItem>(microscope, "afmImageSequenceCaptureButton").PerformClick();
+                    var sequence = Application.OpenForms.OfType<AnalysisStudio.AFM.UtilityImageSequence>().Single();
+                    Field<Button>(sequence, "m_buttonAddItem").PerformClick();
+                    var param = Field<FlowLayoutPanel>(sequence, "m_layoutVariables").Controls.OfType<AnalysisStudio.AFM.ParamVariableControl>().Single();
+                    Field<TextBox>(param, "m_tbStart").Text = "0.1";
+                    Field<TextBox>(param, "m_tbEnd").Text = "0.2";
+                    Field<NumericUpDown>(param, "m_nudSteps").Value = 2;
+                    Field<ToolStripButton>(sequence, "acquireToolStripButton").PerformClick();
+                    var map = Field<object>(doc, "m_map");
+                    Func<System.Collections.IList> maps = () => (System.Collections.IList)map.GetType().GetProperty("HeightMaps").GetValue(map);
+                    InitializeTests.Pump(() => maps().Count == 2 && !Field<bool>(sequence, "m_bSequenceRunning"), Stopwatch.StartNew(), 120);
+                    Assert.True(boxes.Count == 0, string.Join("; ", boxes));
+                    Assert.Equal(2, maps().Count);
+                    Assert.Equal(new[] { 0.1, 0.2 }, setpoints.Take(2));
+                    Assert.Equal(before, afm.Setpoint);
+                    sequence.Close();
+                    afm.IsEngaged = false;
+                    doc.Dirty = false;
+                    doc.Close();
+                }
+                finally { config.ChannelsList = saved; }
+            });
+        }
     }
 }
