@@ -93,5 +93,27 @@ namespace AnalysisStudio.Tests.Start
                 finally { config.ChannelsList = saved; }
             });
         }
+
+        [Fact]
+        public void ThermalTune_AcquireSweepsTheDriveFrequencyWithTheDriveOff_DrawsTheSpectrum()
+        {
+            InitializeTests.WithInitialized(Lorvovia.Config.SystemConfig.AFMPLUS, (form, setup, status, boxes) =>
+            {
+                var afm = form.RTDirector.AFM;
+                double drive = afm.Controller.DriveAmplitude;
+                // Tools > Thermal Tune's dialog, shown modeless here (the test's box closer closes modal ones)
+                using (var tune = new AnalysisStudio.CantileverTune.UtilityThermalTune(form.RTDirector, null))
+                {
+                    tune.Show(form);
+                    var acquire = Field<Button>(tune, "m_btnAcquire");
+                    acquire.PerformClick();
+                    InitializeTests.Pump(() => acquire.Enabled, Stopwatch.StartNew(), 60);
+                    Assert.True(boxes.Count == 0, string.Join("; ", boxes));
+                    Assert.Equal(1000, tune.Spectrum.Length);
+                    Assert.Equal(drive, afm.Controller.DriveAmplitude);
+                    tune.Close();
+                }
+            });
+        }
     }
 }
