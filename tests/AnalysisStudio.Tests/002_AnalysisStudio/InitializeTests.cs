@@ -96,6 +96,7 @@ namespace AnalysisStudio.Tests.Start
                 ConfigFile<ConfigFileHardware>.Reload();
                 ConfigFile<ConfigFileIR6455>.Reload();
                 ConfigFile<ConfigFileActuators>.Reload();
+                ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Reload();
             }
         }
 
