@@ -1,6 +1,7 @@
 // Stand-in for New Focus' Picomotor 8742 command library (NewFocus.Picomotor.CmdLib8742) and the one 8742
 // controller it finds on USB. The controller is a device: this keeps each motor's position and velocity, moves
 // complete at once, and a call on an unknown device key fails with an error message, as the library reports errors.
+// The controller found answers between Open and Close calls too (the program asks IsMoving without an Open).
 using System;
 using System.Collections.Generic;
 
@@ -107,7 +108,6 @@ namespace NewFocus.Picomotor
         private bool Ready(string deviceKey, int motor)
         {
             if (!Known(deviceKey)) return false;
-            if (!open.ContainsKey(deviceKey)) return Fail("Device '" + deviceKey + "' is not open.");
             return (motor >= 1 && motor <= MotorCount) || Fail("Motor number out of range.");
         }
 
