@@ -13,6 +13,90 @@ namespace AnalysisStudio.Tests.Start
     /// <summary> The beam-path actuators, sensors and relays of an initialized system, through the program's own dialog and panels. </summary>
     public class ActuatorTests
     {
+        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+        static string Hex(float v) => BitConverter.ToUInt32(BitConverter.GetBytes(v), 0).ToString("X");
+
+        // Stand-in IR328 box (firmware 3.1): "/cmd args" lines, answered "cmd PASS values..." (floats as hex of their bits).
+        static PtyDevice IR328Box(float[] dacs = null) => new PtyDevice((line, port) =>
+        {
+            var a = line.TrimStart('/').Split(' ');
+            switch (a[0])
+            {
+                case "ver": port.Write("ver PASS 3.1\r\n"); break;
+                case "rht": port.Write($"rht PASS {Hex(45.5f)} {Hex(23.25f)}\r\n"); break;
+                case "o2p": port.Write($"o2p PASS {Hex(20.75f)}\r\n"); break;
+                case "dac": dacs[int.Parse(a[1])] = BitConverter.ToSingle(BitConverter.GetBytes(Convert.ToUInt32(a[2], 16)), 0); goto default;
+                case "vgt": port.Write("vgt PASS " + Hex(dacs[int.Parse(a[1])]) + "\r\n"); break;
+                default: port.Write(a[0] + " PASS\r\n"); break;
+            }
+        });
+
+        static void WithIR328Port(string port)
+        {
+            ConfigFile<ConfigFileHardware>.Config.IR328Port = new SerialPortConfig { Port = port, Baud = 115200, DataBits = 8, Parity = System.IO.Ports.Parity.None, StopBits = System.IO.Ports.StopBits.One };
+            ConfigFile<ConfigFileHardware>.Serialize();
+        }
+
+        [Fact]
+        public void AFMMeter_ShowsTheRHTAndO2Sensors()
+        {
+            using (var box = IR328Box())
+                InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
+                {
+                    var meter = Field<AnalysisStudio.AFM.ControlPanelAFMMeter>(Application.OpenForms.OfType<MainFormControlPanel>().Single(), "m_panelAFMMeter");
+                    var labels = Enumerable.Range(1, 4).Select(i => Field<Label>(meter, "m_lblSignal" + i + "Value")).ToArray();
+                    var names = new[] { "IR328 RH", "IR328 T", "O2", "SHT3x RH" };
+                    for (int i = 0; i < 4; i++)
+                    {
+                        var combo = Field<ComboBox>(meter, "m_cbSignal" + (i + 1));
+                        combo.SelectedItem = combo.Items.OfType<SensorConfig>().Single(c => c.Name == names[i]);
+                    }
+                    var shown = new[] { "45.50 %", "23.25 C", "20.75 %", "45.00 %" }; // the stand-ins' readings
+                    InitializeTests.Pump(() => labels.Select(l => l.Text).SequenceEqual(shown), Stopwatch.StartNew(), 10);
+                    Assert.Equal(shown, labels.Select(l => l.Text));
+                    Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                }, configure: () =>
+                {
+                    ConfigFile<ConfigFileHardware>.Config.sensorConfigs = new SensorConfig[]
+                    {
+                        new AnalysisStudio.Sensors.IR328RHTSensor.IR328RHTConfig { Name = "IR328 RH", strSignal = "humidity", strUnits = "%", strEnabled = "true" },
+                        new AnalysisStudio.Sensors.IR328RHTSensor.IR328RHTConfig { Name = "IR328 T", strSignal = "temperature", strUnits = "C", strEnabled = "true" },
+                        new AnalysisStudio.Sensors.IR328FDO2Sensor.IR328FDO2Config { Name = "O2", strUnits = "%", strEnabled = "true" },
+                        new AnalysisStudio.Sensors.SensirionUSBRHTSensor.SensirionRHTConfig { Name = "SHT3x RH", strAddress = "0x44", strSignal = "rh", strUnits = "%", strEnabled = "true" },
+                    };
+                    WithIR328Port(box.PortName);
+                });
+        }
+
+        [Fact]
+        public void AlignmentLaserMenu_AndTheSampleIlluminationRelay_SwitchOnAndOff()
+        {
+            InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
+            {
+                var menu = Field<ToolStripMenuItem>(form, "alignmentLaserToolStripMenuItem");
+                var ir6455 = HardwareContainer.GetInstance().IR6455;
+                foreach (bool on in new[] { true, false })
+                {
+                    menu.PerformClick();
+                    InitializeTests.Pump(() => form.RTDirector.NanoIR.AlignLaserOn == on && !Field<bool>(form, "alignmentLaserToolStripMenuItemIsBusy"), Stopwatch.StartNew(), 10);
+                    Assert.Equal(on, form.RTDirector.NanoIR.AlignLaserOn);
+                    Assert.Equal(!on, ir6455.GetCalBoardSwitch(Lorvovia.Ir6455Usb.CalBoardSwitch.Switch1)); // the EBox laser's power switch
+                }
+
+                var afm = Application.OpenForms.OfType<MainFormControlPanel>().Single().AFMControls;
+                Func<bool> line = () => { using (var task = new NationalInstruments.DAQmx.Task("relay")) { task.DIChannels.CreateChannel("Dev1/port0/line3", "", NationalInstruments.DAQmx.ChannelLineGrouping.OneChannelForEachLine); return new NationalInstruments.DAQmx.DigitalSingleChannelReader(task.Stream).ReadSingleSampleSingleLine(); } };
+                Field<ToolStripButton>(afm, "btnSampleIllumOff").PerformClick(); // shown while the light is off: turns it on
+                Assert.True(line());
+                Field<ToolStripButton>(afm, "btnSampleIllumOn").PerformClick();
+                Assert.False(line());
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+            }, configure: () =>
+            {
+                ConfigFile<ConfigFileHardware>.Config.DigitalRelay = new List<DigitalRelayConfig> { new DigitalRelayConfig { identifier = "Dev1/port0/line3", function = DigitalRelayFunction.SampleIllumination, drive = DigitalRelayDrive.DAQmx } };
+                ConfigFile<ConfigFileHardware>.Serialize();
+            });
+        }
+
         [Fact]
         public void MotorsDialog_MovesEachConfiguredKindOfActuator()
         {
