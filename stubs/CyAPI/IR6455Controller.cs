@@ -266,7 +266,7 @@ public class IR6455Controller
 	private int SweepLine()
 	{
 		int line = (int)(m_sweepClock.Elapsed.TotalSeconds / Math.Max(1e-3, Get("sweep 5")));
-		if (m_sweepState == 2 && line >= m_sweepIterations) m_sweepState = 4;
+		if (m_sweepState == 2 && line >= m_sweepIterations) { m_sweepState = 4; Set("ch " + Str("sweepsig"), Get("sweep 4")); } // the swept output stays at its end value
 		return Math.Min(line, m_sweepIterations - 1);
 	}
 

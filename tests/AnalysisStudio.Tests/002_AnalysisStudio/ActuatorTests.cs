@@ -15,6 +15,7 @@ namespace AnalysisStudio.Tests.Start
     {
         static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
         static string Hex(float v) => BitConverter.ToUInt32(BitConverter.GetBytes(v), 0).ToString("X");
+        static float FromHex(string h) => BitConverter.ToSingle(BitConverter.GetBytes(Convert.ToUInt32(h, 16)), 0);
 
         // Stand-in IR328 box (firmware 3.1): "/cmd args" lines, answered "cmd PASS values..." (floats as hex of their bits).
         static PtyDevice IR328Box(float[] dacs = null) => new PtyDevice((line, port) =>
@@ -25,7 +26,9 @@ namespace AnalysisStudio.Tests.Start
                 case "ver": port.Write("ver PASS 3.1\r\n"); break;
                 case "rht": port.Write($"rht PASS {Hex(45.5f)} {Hex(23.25f)}\r\n"); break;
                 case "o2p": port.Write($"o2p PASS {Hex(20.75f)}\r\n"); break;
-                case "dac": dacs[int.Parse(a[1])] = BitConverter.ToSingle(BitConverter.GetBytes(Convert.ToUInt32(a[2], 16)), 0); goto default;
+                case "dac": dacs[int.Parse(a[1])] = FromHex(a[2]); goto default;
+                case "rmp": dacs[int.Parse(a[1])] = FromHex(a[3]); goto default; // a ramp ends at once: the DAC is static again
+                case "sgt": port.Write("sgt PASS 0\r\n"); break;
                 case "vgt": port.Write("vgt PASS " + Hex(dacs[int.Parse(a[1])]) + "\r\n"); break;
                 default: port.Write(a[0] + " PASS\r\n"); break;
             }
@@ -105,8 +108,14 @@ namespace AnalysisStudio.Tests.Start
                 new ActuatorSimulator.Configuration { name = "Simulator" },
                 new AerotechANT95L.Configuration { name = "Aerotech" },
                 new Picomotor8742Motor.Configuration { name = "Picomotor" },
+                new IR6455LinearMotorParams { name = "IR6455 motor", strIndex = "1" },
+                new IR6455AnalogOutput.Configuration { name = "IR6455 DAC", DataSignal = "Vdac1", MinVolts = 0, MaxVolts = 10 },
+                new NIDAQmxAnalogOutput.Configuration { name = "DAQmx AO", PhysicalChannel = "Dev1/ao0", MinVolts = 0, MaxVolts = 10 },
+                new IR328AnalogOutput.Configuration { name = "IR328 AO", strDAC = "1", MinVolts = 0, MaxVolts = 10 },
+                new EZCTRL17IOFlipperIR6455.Configuration { name = "Flipper", strIndex = "2", cmdMove0 = "J40R", cmdMove1 = "J41R" },
             };
             foreach (var c in configs) c.enabled = true;
+            var box = IR328Box(new float[4]);
             try
             {
                 InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
@@ -135,10 +144,10 @@ namespace AnalysisStudio.Tests.Start
                     ConfigFile<ConfigFileActuators>.Config.serializedActuators = configs;
                     ConfigFile<ConfigFileActuators>.Serialize();
                     ConfigFile<ConfigFileHardware>.Config.USBInitDelay = TimeSpan.FromSeconds(10); // the USB modules' discovery time an installed system sets
-                    ConfigFile<ConfigFileHardware>.Serialize();
+                    WithIR328Port(box.PortName);
                 });
             }
-            finally { ConfigFile<ConfigFileActuators>.Reload(); }
+            finally { box.Dispose(); ConfigFile<ConfigFileActuators>.Reload(); }
         }
     }
 }
