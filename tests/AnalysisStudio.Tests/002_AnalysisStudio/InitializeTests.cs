@@ -40,7 +40,7 @@ namespace AnalysisStudio.Tests.Start
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && (answer == null || !answer(f))).ToList())
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().Where(f => answer == null || !answer(f)).ToList())
                 {
                     if (box.Text != "Palettes Not Found") // Palette/ lies next to the program, not the test host
                         boxes.Add(box.Text + ": " + box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(box));
