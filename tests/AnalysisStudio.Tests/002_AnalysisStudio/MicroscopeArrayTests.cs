@@ -115,5 +115,46 @@ namespace AnalysisStudio.Tests.Start
                 }
             });
         }
+            private static IEnumerable<Control> AllControls(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(AllControls(x)));
+
+        [Fact]
+        public void IRArray_TwoPointsOnTheMap_MovesTheTipToEach_AndAcquiresASpectrumThere()
+        {
+            Func<Form, bool> yes = box => { var b = box.Controls.OfType<Button>().FirstOrDefault(c => c.Text.Replace("&", "") == "Yes"); b?.PerformClick(); return b != null; };
+            InitializeTests.WithInitialized(Lorvovia.Config.SystemConfig.NANOIR2, (form, setup, status, boxes) =>
+            {
+                var nir = form.RTDirector.NanoIR;
+                nir.IRBackground = new AnalysisStudio.Document.Calibration.IRBackground();
+                var panel = form.GetNanoIRControls();
+                typeof(AnalysisStudio.NanoIR.ControlPanelIR).GetProperty("AcquisitionMode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(panel, AnalysisStudio.NanoIR.ControlPanelIR.IRAcqMode.Stepped);
+                Field<Lorvovia.Metric.DataTextBox>(panel, "m_tbStartWavenumber").ValueCenti = 1000;
+                Field<Lorvovia.Metric.DataTextBox>(panel, "m_tbSpectraPointRes").ValueCenti = 50;
+                Field<Lorvovia.Metric.DataTextBox>(panel, "m_tbSpectraSize").Value = 3;
+                Field<ComboBox>(panel, "m_cbSpectraOversample").SelectedIndex = 4;
+                Menu(form, "fileNewNanoIRToolStripMenuItem").PerformClick();
+                var doc = Assert.IsType<AnalysisStudio.DocIR>(form.ActiveDocument);
+                var positions = new List<AnalysisStudio.AFM.ScanPosition>();
+                nir.ScanComplete += () => positions.Add(form.RTDirector.AFM.Controller.Position);
+
+                typeof(AnalysisStudio.NanoIR.ControlPanelIR).GetMethod("m_btnArray_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { null, EventArgs.Empty });
+                var array = Application.OpenForms.OfType<AnalysisStudio.UtilityArray>().Single();
+                Field<ToolStripButton>(array, "addPointToolStripButton").PerformClick();
+                var added = typeof(AnalysisStudio.UtilityArray).GetMethod("m_map_AddedTarget", BindingFlags.NonPublic | BindingFlags.Instance);
+                foreach (var x in new[] { 1f, 3f })
+                    added.Invoke(array, new object[] { new Lorvovia.Plot.PlotObjectTarget2D(x, 2f, 0f, 0.1f, 0.1f) });
+                array.scanToolStripButton.PerformClick();
+                InitializeTests.Pump(() => positions.Count >= 2 && !nir.ArrayMode, Stopwatch.StartNew(), 120);
+                Assert.True(boxes.Count == 0, string.Join("; ", boxes));
+                Func<TreeNodeCollection, IEnumerable<TreeNode>> nodes = null;
+                nodes = c => c.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(nodes(n.Nodes)));
+                var spectra = AllControls(doc).OfType<TreeView>().SelectMany(t => nodes(t.Nodes)).Where(n => n.Text.StartsWith("Spectrum ")).Select(n => n.Text).Distinct();
+                Assert.Equal(new[] { "Spectrum 1", "Spectrum 2" }, spectra);
+                Assert.Equal(new[] { 1.0, 3.0 }, positions.Select(p => Math.Round(p.X, 3)));
+                Assert.All(positions, p => Assert.Equal(2.0, p.Y, 3));
+                array.Close();
+                doc.Dirty = false;
+                doc.Close();
+            }, answer: yes);
+        }
     }
 }

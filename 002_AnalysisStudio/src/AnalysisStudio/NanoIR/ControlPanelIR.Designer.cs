@@ -432,6 +432,7 @@ namespace AnalysisStudio.NanoIR
             // m_cbOversample
             // 
             this.m_cbOversample.Name = "m_cbOversample";
+            this.m_cbOversample.Items.AddRange(new object[] { "1x (disabled)", "2x", "4x", "8x", "16x", "32x", "64x", "128x", "256x" });
             this.m_cbOversample.Location = new System.Drawing.Point(313, 700);
             this.m_cbOversample.Size = new System.Drawing.Size(110, 23);
             this.m_cbOversample.SelectedIndexChanged += this.m_cbOversample_SelectedIndexChanged;
@@ -758,6 +759,7 @@ namespace AnalysisStudio.NanoIR
             // m_cbSpectraOversample
             // 
             this.m_cbSpectraOversample.Name = "m_cbSpectraOversample";
+            this.m_cbSpectraOversample.Items.AddRange(new object[] { "1x (disabled)", "2x", "4x", "8x", "16x", "32x", "64x", "128x", "256x" });
             this.m_cbSpectraOversample.Location = new System.Drawing.Point(1553, 238);
             this.m_cbSpectraOversample.Size = new System.Drawing.Size(110, 23);
             this.m_cbSpectraOversample.SelectedIndexChanged += this.m_cbSpectraOversample_SelectedIndexChanged;
