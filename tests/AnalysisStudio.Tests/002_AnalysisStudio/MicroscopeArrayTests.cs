@@ -115,12 +115,12 @@ namespace AnalysisStudio.Tests.Start
                 }
             });
         }
-            private static IEnumerable<Control> AllControls(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(AllControls(x)));
+        private static IEnumerable<Control> AllControls(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(AllControls(x)));
 
         [Fact]
         public void IRArray_TwoPointsOnTheMap_MovesTheTipToEach_AndAcquiresASpectrumThere()
         {
-            Func<Form, bool> yes = box => { var b = box.Controls.OfType<Button>().FirstOrDefault(c => c.Text.Replace("&", "") == "Yes"); b?.PerformClick(); return b != null; };
+            Func<Form, bool> yes = box => { var b = box.Controls.OfType<Button>().FirstOrDefault(c => c.Text.Replace("&", "") == "Yes"); if (b != null) box.BeginInvoke((Action)b.PerformClick); return b != null; };
             InitializeTests.WithInitialized(Lorvovia.Config.SystemConfig.NANOIR2, (form, setup, status, boxes) =>
             {
                 var nir = form.RTDirector.NanoIR;
@@ -141,9 +141,9 @@ namespace AnalysisStudio.Tests.Start
                 Field<ToolStripButton>(array, "addPointToolStripButton").PerformClick();
                 var added = typeof(AnalysisStudio.UtilityArray).GetMethod("m_map_AddedTarget", BindingFlags.NonPublic | BindingFlags.Instance);
                 foreach (var x in new[] { 1f, 3f })
-                    added.Invoke(array, new object[] { new Lorvovia.Plot.PlotObjectTarget2D(x, 2f, 0f, 0.1f, 0.1f) });
+                    added.Invoke(array, new object[] { new Lorvovia.Plot2D.PlotObjectTarget2D(x, 2f, 0f, 0.1f, 0.1f) });
                 array.scanToolStripButton.PerformClick();
-                InitializeTests.Pump(() => positions.Count >= 2 && !nir.ArrayMode, Stopwatch.StartNew(), 120);
+                InitializeTests.Pump(() => positions.Count >= 2 && !nir.ArrayMode, Stopwatch.StartNew(), 60);
                 Assert.True(boxes.Count == 0, string.Join("; ", boxes));
                 Func<TreeNodeCollection, IEnumerable<TreeNode>> nodes = null;
                 nodes = c => c.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(nodes(n.Nodes)));
