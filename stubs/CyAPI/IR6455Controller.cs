@@ -289,9 +289,53 @@ public class IR6455Controller
 			case "nuDMAGetCurrentSweep": case "nanoTAGetRampState": case "nanoTAGetChannelDataSize": case "motorIsMoving":
 			case "shiftRegisterGetBits":
 				return " 0";
-			case "allMotionSendAndReceive": return " 96"; // AllMotion status byte 0x60: ready
+			case "allMotionSendCommand": AllMotion(c); return "";
+			case "allMotionSendAndReceive": return AllMotion(c);
 			default: return "";
 		}
+	}
+
+	//-----------------------------------------------------------------
+	// The AllMotion stepper boards (EZHR17EN: one axis, EZ4AXIS: four) on the board's AllMotion line: "<board> <oem> <commands>".
+	// A board keeps its axes' positions (microsteps), settings and the axis 'aM' selected; "A,100,,R" sets each axis given,
+	// a single operand the selected one. A moves absolute, P/D relative, z assigns the position, Z homes to 0; moves end at
+	// once. Queries: ?0 the axis' position, ?aA all four, ?aQ their busy flags, ?4 its inputs (home flag OPTO1: on at 0 or
+	// below, inverted by 'f1'), ?aat/?aa<n> the EZ4AXIS limit thresholds and inputs, & the firmware. Replies start with the
+	// status byte: 0x60 ready, 0x62 bad command.
+	private string AllMotion(string[] c)
+	{
+		string board = "allmotion " + c[1], cmd = String.Join(" ", c, 3, c.Length - 3).Trim();
+		int axis = Math.Max(1, (int)Get(board));
+		Func<int, bool> home = a => (Get(board + " " + a) <= 0) != (Get(board + " " + a + " f") != 0);
+		if (cmd == "?0") return " 96 " + Get(board + " " + axis).ToString(Inv);
+		if (cmd == "?aA") return String.Format(Inv, " 96 {0},{1},{2},{3}", Get(board + " 1"), Get(board + " 2"), Get(board + " 3"), Get(board + " 4"));
+		if (cmd == "?aQ") return " 96 0,0,0,0";
+		if (cmd == "?4") return " 96 " + (home(axis) ? 4 : 0);
+		if (cmd == "?aat") return " 96 8184,8184,8184,8184,8184,8184,8184,8184";
+		if (cmd.StartsWith("?aa")) return " 96 0," + (home(Int32.Parse(cmd.Substring(3), Inv)) ? 16368 : 0);
+		if (cmd == "&") return " 96 EZ4AXIS V7.70";
+		if (cmd.StartsWith("?")) return " 98";
+		foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(cmd, @"(aM|[A-Za-z])([-\d,]*)"))
+		{
+			string op = m.Groups[1].Value;
+			string[] v = m.Groups[2].Value.Split(',');
+			if (op == "aM") { axis = Int32.Parse(v[0], Inv); Set(board, axis); continue; }
+			for (int i = 0; i < v.Length; ++i)
+			{
+				if (v[i].Length == 0) continue;
+				string key = board + " " + ((v.Length == 1) ? axis : i + 1);
+				double n = Double.Parse(v[i], Inv);
+				switch (op)
+				{
+					case "A": case "z": Set(key, n); break;
+					case "P": Set(key, Get(key) + n); break;
+					case "D": Set(key, Get(key) - n); break;
+					case "Z": Set(key, 0); break;
+					default: Set(key + " " + op, n); break; // a setting (V velocity, L acceleration, m/h currents, f home polarity...)
+				}
+			}
+		}
+		return " 96";
 	}
 
 	//-----------------------------------------------------------------

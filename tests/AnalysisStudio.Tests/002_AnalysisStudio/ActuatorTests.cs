@@ -82,6 +82,8 @@ namespace AnalysisStudio.Tests.Start
                 new NIDAQmxAnalogOutput.Configuration { name = "DAQmx AO", PhysicalChannel = "Dev1/ao0", MinVolts = 0, MaxVolts = 10 },
                 new IR328AnalogOutput.Configuration { name = "IR328 AO", strDAC = "1", MinVolts = 0, MaxVolts = 10 },
                 new EZCTRL17IOFlipperIR6455.Configuration { name = "Flipper", strIndex = "2", cmdMove0 = "J40R", cmdMove1 = "J41R" },
+                new IR6455EZHR17ENMotor.Configuration { name = "EZHR17EN", strIndex = "3", microstepsPerStep = 16, unitsPerStep = 1, rangeMax = 100 }, // AllMotion boards on the IR6455's AllMotion line
+                new IR6455EZ4AXISMotor.Configuration { name = "EZ4AXIS", strIndex = "4", strAxis = "2", unitsPerStep = 1, rangeMax = 100 },
             };
             foreach (var c in configs) c.enabled = true;
             var box = IR328Box(new float[4]);
