@@ -27,6 +27,7 @@ namespace AnalysisStudio.Tests.Start
         /// (unless 'answer' takes it: returns true). </summary>
         internal static void WithInitialized(SystemConfig system, Action<MainForm, IEnumerable<ToolStripMenuItem>, ToolStripStatusLabel, List<string>> job, bool powerMeter = false, Action configure = null, Func<Form, bool> answer = null)
         {
+            Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
             string dir = Path.Combine(Path.GetTempPath(), "as-init-tests-" + Guid.NewGuid().ToString("N")), folder;
             Directory.CreateDirectory(dir);
             using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(Program.RegKeyString))
@@ -35,7 +36,6 @@ namespace AnalysisStudio.Tests.Start
                 key.SetValue("Configuration Folder", dir);
             }
             Program.Initialize();
-            Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
             var boxes = new List<string>();
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
