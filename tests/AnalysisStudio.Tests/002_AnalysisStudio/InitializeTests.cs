@@ -27,6 +27,7 @@ namespace AnalysisStudio.Tests.Start
         /// (unless 'answer' takes it: returns true). </summary>
         internal static void WithInitialized(SystemConfig system, Action<MainForm, IEnumerable<ToolStripMenuItem>, ToolStripStatusLabel, List<string>> job, bool powerMeter = false, Action configure = null, Func<Form, bool> answer = null)
         {
+            Directory.CreateDirectory(Program.DefaultConfigurationFolder); // as Program.Main does: the logger's config lives there
             Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
             string dir = Path.Combine(Path.GetTempPath(), "as-init-tests-" + Guid.NewGuid().ToString("N")), folder;
             Directory.CreateDirectory(dir);
