@@ -72,6 +72,7 @@ namespace AnalysisStudio.Tests.Start
             var t = new NanoTATests();
             string oldFolder = Program.ConfigurationFolder;
             Directory.CreateDirectory(folder);
+            Directory.CreateDirectory(Program.DefaultConfigurationFolder); // the logger's config lives there, as Program.Main makes it
             Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
             Program.ConfigurationFolder = folder;
             // A message box (modal, on any thread) is answered as a user would (its default button) and recorded.

@@ -24,6 +24,7 @@ namespace AnalysisStudio.Tests.Start.Sweep
         static SweepTests()
         {
             Directory.CreateDirectory(Folder);
+            Directory.CreateDirectory(Program.DefaultConfigurationFolder); // the logger's config lives there, as Program.Main makes it
             Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
         }
 
