@@ -170,6 +170,21 @@ namespace AnalysisStudio.Tests.Start
         }
 
         [Fact]
+        public void ReferencePositionBox_MovesTheReferenceMirror() // the mirror is PZ1 (listed in the motors dialog under its own name) seen through the s-SNOM panel
+        {
+            WithSNOM((form, panel, boxes) =>
+            {
+                var mirror = form.RTDirector.Actuators.ReferenceMirrorMotorManager;
+                Assert.Equal("PZ1", mirror.Name);
+                Set(panel, "tbReferencePos", "3 um");
+                InitializeTests.Pump(() => Math.Abs(mirror.Position - 3e-6) < 1e-9 || boxes.Any(), Stopwatch.StartNew(), 10);
+                Assert.True(Math.Abs(mirror.Position - 3e-6) < 1e-9, mirror.Position + " m, cursor " + panel.ReferencePrimary + "\n" + string.Join("\n", boxes)); // IActuator positions are in metres
+                Assert.Equal("3 um", Field<Control>(panel, "tbReferencePos").Text.Replace("μ", "u"));
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+            });
+        }
+
+        [Fact]
         public void SetupControlPanels_SNOM_ShowsTheScanAndSNOMPanels_AFMHidesTheSNOMPanel()
         {
             WithSNOM((form, panel, boxes) =>

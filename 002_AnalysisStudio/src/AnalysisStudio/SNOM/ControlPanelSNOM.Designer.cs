@@ -1420,6 +1420,7 @@ namespace AnalysisStudio.SNOM
 			this.Controls.Add(this.clickToolStrip1);
 			this.Name = "ControlPanelSNOM";
 			this.Size = new System.Drawing.Size(710, 209);
+			this.Load += new System.EventHandler(this.ControlPanelSNOM_Load);
 			this.tableLayoutPanel6.ResumeLayout(false);
 			this.tableLayoutPanel6.PerformLayout();
 			this.tableLayoutPanel9.ResumeLayout(false);
