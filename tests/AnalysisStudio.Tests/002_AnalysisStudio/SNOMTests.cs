@@ -176,7 +176,7 @@ namespace AnalysisStudio.Tests.Start
             {
                 var mirror = form.RTDirector.Actuators.ReferenceMirrorMotorManager;
                 Assert.Equal("PZ1", mirror.Name);
-                Set(panel, "tbReferencePos", "3 um");
+                Field<Lorvovia.Metric.DataTextBox>(panel, "tbReferencePos").Value = 3e-6; // as the box takes "3 um" + Enter
                 InitializeTests.Pump(() => Math.Abs(mirror.Position - 3e-6) < 1e-9 || boxes.Any(), Stopwatch.StartNew(), 10);
                 Assert.True(Math.Abs(mirror.Position - 3e-6) < 1e-9, mirror.Position + " m, cursor " + panel.ReferencePrimary + "\n" + string.Join("\n", boxes)); // IActuator positions are in metres
                 Assert.Equal("3 um", Field<Control>(panel, "tbReferencePos").Text.Replace("μ", "u"));

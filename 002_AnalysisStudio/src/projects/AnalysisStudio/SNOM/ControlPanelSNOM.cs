@@ -420,7 +420,7 @@ namespace AnalysisStudio.SNOM
             var convertedValue = value;
             if (actuator != null)
             {
-              convertedValue = DataValue.Convert(value, Prefix.micro, actuator.RangeMin.Prefix);
+              convertedValue = DataValue.Convert(value, Prefix.None, actuator.RangeMin.Prefix);
             }
 
             if (actuator != null && cursorPrimary != null)
@@ -467,7 +467,7 @@ namespace AnalysisStudio.SNOM
             var convertedValue = value;
             if (actuator != null)
             {
-              convertedValue = DataValue.Convert(value, Prefix.micro, actuator.RangeMin.Prefix);
+              convertedValue = DataValue.Convert(value, Prefix.None, actuator.RangeMin.Prefix);
             }
 
             if (actuator != null && cursorInterleave != null)
@@ -675,7 +675,7 @@ namespace AnalysisStudio.SNOM
       var actuator = rtDirector.Actuators.ReferenceMirrorMotorManager;
       if (actuator != null)
       {
-        value = DataValue.Convert(value, Prefix.micro, actuator.RangeMin.Prefix);
+        value = DataValue.Convert(value, Prefix.None, actuator.RangeMin.Prefix);
       }
 
       rtDirector.SNOM.SetRefMirror(value);
