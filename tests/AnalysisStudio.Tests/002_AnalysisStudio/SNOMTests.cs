@@ -102,7 +102,7 @@ namespace AnalysisStudio.Tests.Start
                 foreach (var site in new[] { spectra.TestData, spectra.ReferenceData }) // the sample and reference interferograms at each wavenumber
                 {
                     var interferograms = site.Single().Value;
-                    Assert.Equal(new[] { 1000.0, 1002, 1004 }, interferograms.Keys.OrderBy(wn => wn));
+                    Assert.Equal(new[] { 1000.0, 1050, 1100 }, interferograms.Keys.OrderBy(wn => wn)); // 3 points over the panel's range
                     Assert.All(interferograms.Values, i => Assert.All(i, v => Assert.Equal(0.25, v, 6))); // the lock-in's R
                 }
                 Assert.Equal(3, spectra.AmplitudePlots.Single().Value.GetYData().Length);
