@@ -59,12 +59,12 @@ namespace AnalysisStudio.SNOM
 
             if (monitorThread != null)
             {
-                monitorThread.Interrupt();
+                if (!monitorThread.Join(TimeOutThreadJoin)) monitorThread.Interrupt(); // Mono raises an interrupt that finds the thread leaving at its exit, unhandled
                 monitorThread.Join(TimeOutThreadJoin);
             }
             if( signalThread != null )
             {
-                signalThread.Interrupt();
+                if (!signalThread.Join(TimeOutThreadJoin)) signalThread.Interrupt(); // Mono raises an interrupt that finds the thread leaving at its exit, unhandled
                 signalThread.Join(TimeOutThreadJoin);
             }
         }

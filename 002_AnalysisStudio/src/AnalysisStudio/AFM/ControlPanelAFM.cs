@@ -1113,12 +1113,12 @@ namespace AnalysisStudio.AFM
             {
                 if (m_deflectionMonitorThread != null)
                 {
-                    m_deflectionMonitorThread.Interrupt();
+                    if (!m_deflectionMonitorThread.Join(TimeOutThreadJoin)) m_deflectionMonitorThread.Interrupt(); // Mono raises an interrupt that finds the thread leaving at its exit, unhandled
                     m_deflectionMonitorThread.Join(TimeOutThreadJoin);
                 }
                 if (m_stageMonitorThread != null)
                 {
-                    m_stageMonitorThread.Interrupt();
+                    if (!m_stageMonitorThread.Join(TimeOutThreadJoin)) m_stageMonitorThread.Interrupt(); // Mono raises an interrupt that finds the thread leaving at its exit, unhandled
                     m_stageMonitorThread.Join(TimeOutThreadJoin);
                 }
             }

@@ -386,7 +386,7 @@ namespace AnalysisStudio.AFM
         {
             if (thread != null && thread.IsAlive)
             {
-                thread.Interrupt();
+                if (!thread.Join(TimeSpan.FromSeconds(1))) thread.Interrupt(); // Mono raises an interrupt that finds the thread leaving at its exit, unhandled
                 if (!thread.Join(TimeSpan.FromSeconds(1)))
                 {
                     thread.Abort();

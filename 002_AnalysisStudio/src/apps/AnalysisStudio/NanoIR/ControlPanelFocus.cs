@@ -74,7 +74,7 @@ namespace NanoIR
 
             if (m_monitorThread != null)
             {
-                m_monitorThread.Interrupt();
+                if (!m_monitorThread.Join(TimeOutThreadJoin)) m_monitorThread.Interrupt(); // Mono raises an interrupt that finds the thread leaving at its exit, unhandled
                 m_monitorThread.Join(TimeOutThreadJoin);
             }
         }

@@ -341,7 +341,7 @@ namespace AnalysisStudio.AFM
             m_runThreads = false;
             if (m_stageMonitorThread != null)
             {
-                m_stageMonitorThread.Interrupt();
+                if (!m_stageMonitorThread.Join(TimeOutThreadJoin)) m_stageMonitorThread.Interrupt(); // Mono raises an interrupt that finds the thread leaving at its exit, unhandled
                 m_stageMonitorThread.Join(TimeOutThreadJoin);
             }
         }
