@@ -34,6 +34,41 @@ namespace AnalysisStudio.Tests.Start
             }
         });
 
+        // Stand-in Galil DMC-30010 (axis A): "CMD\r" commands (echo off), answered "data\r\n:" or ":" alone. The axis moves at SP
+        // counts/s between two hard stops; TE is the commanded minus the actual position, DP defines the position there.
+        static PtyDevice GalilBox()
+        {
+            var clock = Stopwatch.StartNew();
+            double from = 0, t0 = 0, to = 0, v = 0, sp = 20000, offset = 0, next = 0, jog = 0; int sc = 1;
+            Func<double> cmd = () => from + Math.Sign(to - from) * Math.Min(Math.Abs(to - from), v * (clock.Elapsed.TotalSeconds - t0));
+            Func<double> act = () => Math.Max(-5000, Math.Min(125000, cmd()));
+            Action<double, double> begin = (target, speed) => { from = cmd(); t0 = clock.Elapsed.TotalSeconds; to = target; v = speed; sc = 0; };
+            return new PtyDevice((line, port) =>
+            {
+                string c = line.Length < 2 ? line : line.Substring(0, 2), arg = line.Substring(c.Length).TrimStart('*', '=');
+                double n = arg.Length > 0 && arg != "?" && arg != "A" ? double.Parse(arg, System.Globalization.CultureInfo.InvariantCulture) : 0;
+                Func<double, string> f = x => Math.Round(x).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\r\n";
+                string answer = "";
+                switch (c)
+                {
+                    case "TP": answer = f(act() + offset); break;
+                    case "TE": answer = f(cmd() - act()); break;
+                    case "TB": answer = f(1); break; // bit 7 clear: no program runs
+                    case "SC": if (sc == 0 && cmd() == to) sc = 1; answer = f(sc); break;
+                    case "SP": if (arg == "?") answer = f(sp); else sp = n; break;
+                    case "PA": next = n - offset; jog = 0; break;
+                    case "JG": jog = n; break;
+                    case "BG": if (jog != 0) begin(Math.Sign(jog) * 1e9, Math.Abs(jog)); else begin(next, sp); break;
+                    case "IP": begin(cmd() + n, sp); break;
+                    case "ST": from = to = cmd(); sc = 4; break;
+                    case "SH": from = to = act(); break;
+                    case "DP": offset = n - act(); break;
+                    case "TC": answer = "1 Unrecognized command\r\n"; break;
+                }
+                port.Write(answer + ":");
+            }, "\r");
+        }
+
         static void WithIR328Port(string port)
         {
             ConfigFile<ConfigFileHardware>.Config.IR328Port = new SerialPortConfig { Port = port, Baud = 115200, DataBits = 8, Parity = System.IO.Ports.Parity.None, StopBits = System.IO.Ports.StopBits.One };
@@ -72,6 +107,7 @@ namespace AnalysisStudio.Tests.Start
         [Fact]
         public void MotorsDialog_MovesEachConfiguredKindOfActuator()
         {
+            var galil = GalilBox();
             var configs = new ActuatorConfig[]
             {
                 new ActuatorSimulator.Configuration { name = "Simulator" },
@@ -82,6 +118,7 @@ namespace AnalysisStudio.Tests.Start
                 new NIDAQmxAnalogOutput.Configuration { name = "DAQmx AO", PhysicalChannel = "Dev1/ao0", MinVolts = 0, MaxVolts = 10 },
                 new IR328AnalogOutput.Configuration { name = "IR328 AO", strDAC = "1", MinVolts = 0, MaxVolts = 10 },
                 new EZCTRL17IOFlipperIR6455.Configuration { name = "Flipper", strIndex = "2", cmdMove0 = "J40R", cmdMove1 = "J41R" },
+                new GalilDMC30010Servo.Configuration { name = "Galil servo", Port = { Port = galil.PortName } },
             };
             foreach (var c in configs) c.enabled = true;
             var box = IR328Box(new float[4]);
@@ -98,12 +135,13 @@ namespace AnalysisStudio.Tests.Start
                         foreach (ListViewItem item in list.Items)
                         {
                             var actuator = (IActuator)item.Tag;
-                            double target = actuator is IFlipper ? 1 - actuator.Position : actuator.RangeMin.Value + 0.25 * (actuator.RangeMax.Value - actuator.RangeMin.Value);
+                            double unit = actuator is GalilDMC30010Servo ? 1e-6 : 1; // the servo moves in metres, its range reads in um
+                            double target = actuator is IFlipper ? 1 - actuator.Position : unit * (actuator.RangeMin.Value + 0.25 * (actuator.RangeMax.Value - actuator.RangeMin.Value));
                             item.Selected = true;
                             bar.Controls.OfType<TextBox>().Single().Text = target.ToString(System.Globalization.CultureInfo.InvariantCulture);
                             bar.Controls.OfType<Button>().Single(b => b.Text == "Move To").PerformClick();
-                            InitializeTests.Pump(() => !actuator.IsMoving && Math.Abs(actuator.Position - target) < 1e-3 * (actuator.RangeMax.Value - actuator.RangeMin.Value + 1), Stopwatch.StartNew(), 20);
-                            Assert.True(Math.Abs(actuator.Position - target) < 1e-3 * (actuator.RangeMax.Value - actuator.RangeMin.Value + 1), item.Text + ": " + actuator.Position + " != " + target + "\n" + string.Join("\n", boxes));
+                            InitializeTests.Pump(() => !actuator.IsMoving && Math.Abs(actuator.Position - target) < 1e-3 * unit * (actuator.RangeMax.Value - actuator.RangeMin.Value + 1), Stopwatch.StartNew(), 20);
+                            Assert.True(Math.Abs(actuator.Position - target) < 1e-3 * unit * (actuator.RangeMax.Value - actuator.RangeMin.Value + 1), item.Text + ": " + actuator.Position + " != " + target + "\n" + string.Join("\n", boxes));
                         }
                         Assert.True(boxes.Count == 0, string.Join("\n", boxes));
                     }
@@ -116,7 +154,7 @@ namespace AnalysisStudio.Tests.Start
                     WithIR328Port(box.PortName);
                 });
             }
-            finally { box.Dispose(); ConfigFile<ConfigFileActuators>.Reload(); }
+            finally { box.Dispose(); galil.Dispose(); ConfigFile<ConfigFileActuators>.Reload(); }
         }
     }
 }
