@@ -772,7 +772,7 @@ namespace AnalysisStudio.Actuators
           lock (m_port)
           {
             // clear out buffer
-            m_port.ReadExisting(); //only used to clear buffer
+            if (m_port.BytesToRead > 0) m_port.ReadExisting(); //only used to clear buffer (Mono waits out the read timeout and throws when nothing is there)
 
             var commands = new List<string>();
             string cs = string.Empty;
