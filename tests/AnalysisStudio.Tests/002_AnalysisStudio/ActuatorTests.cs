@@ -48,7 +48,7 @@ namespace AnalysisStudio.Tests.Start
                 string c = line.Length < 2 ? line : line.Substring(0, 2), arg = line.Substring(c.Length).TrimStart('*', '=');
                 double n = arg.Length > 0 && arg != "?" && arg != "A" ? double.Parse(arg, System.Globalization.CultureInfo.InvariantCulture) : 0;
                 Func<double, string> f = x => Math.Round(x).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\r\n";
-                string answer = ""; System.IO.File.AppendAllText("/tmp/galil-trace.txt", clock.ElapsedMilliseconds + " " + line + "\n");
+                string answer = "";
                 switch (c)
                 {
                     case "TP": answer = f(act() + offset); break;
