@@ -783,13 +783,13 @@ namespace AnalysisStudio
 				}
 
 				var filecount = Directory.EnumerateFiles(Path.Combine(Program.DefaultConfigurationFolder, "AutoSave"), "AutoSave*.*").Count();
-				var filepath = Path.Combine(Program.DefaultConfigurationFolder, "AutoSave\\" + "AutoSave" + filecount + ".axz");
+				var filepath = Path.Combine(Program.DefaultConfigurationFolder, "AutoSave", "AutoSave" + filecount + ".axz");
 
 				// generate unique auto-save filename
 				while (File.Exists(filepath))
 				{
 					filecount += 1;
-					filepath = Path.Combine(Program.DefaultConfigurationFolder, "AutoSave\\" + "AutoSave" + filecount + ".axz");
+					filepath = Path.Combine(Program.DefaultConfigurationFolder, "AutoSave", "AutoSave" + filecount + ".axz");
 				}
 
 				// if previously saved, give up the new file name
