@@ -41,6 +41,37 @@ namespace AnalysisStudio.Tests.Start
         }
 
         [Fact]
+        public void AFMMeter_ShowsTheRHTAndO2Sensors()
+        {
+            using (var box = IR328Box())
+                InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
+                {
+                    var meter = Field<AnalysisStudio.AFM.ControlPanelAFMMeter>(Application.OpenForms.OfType<MainFormControlPanel>().Single(), "m_panelAFMMeter");
+                    var labels = Enumerable.Range(1, 4).Select(i => Field<Label>(meter, "m_lblSignal" + i + "Value")).ToArray();
+                    var names = new[] { "IR328 RH", "IR328 T", "O2", "SHT3x RH" };
+                    for (int i = 0; i < 4; i++)
+                    {
+                        var combo = Field<ComboBox>(meter, "m_cbSignal" + (i + 1));
+                        combo.SelectedItem = combo.Items.OfType<SensorConfig>().Single(c => c.Name == names[i]);
+                    }
+                    var shown = new[] { "45.50 %", "23.25 C", "20.75 %", "45.00 %" }; // the stand-ins' readings
+                    InitializeTests.Pump(() => labels.Select(l => l.Text).SequenceEqual(shown), Stopwatch.StartNew(), 10);
+                    Assert.Equal(shown, labels.Select(l => l.Text));
+                    Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                }, configure: () =>
+                {
+                    ConfigFile<ConfigFileHardware>.Config.sensorConfigs = new SensorConfig[]
+                    {
+                        new AnalysisStudio.Sensors.IR328RHTSensor.IR328RHTConfig { Name = "IR328 RH", strSignal = "humidity", strUnits = "%", strEnabled = "true" },
+                        new AnalysisStudio.Sensors.IR328RHTSensor.IR328RHTConfig { Name = "IR328 T", strSignal = "temperature", strUnits = "C", strEnabled = "true" },
+                        new AnalysisStudio.Sensors.IR328FDO2Sensor.IR328FDO2Config { Name = "O2", strUnits = "%", strEnabled = "true" },
+                        new AnalysisStudio.Sensors.SensirionUSBRHTSensor.SensirionRHTConfig { Name = "SHT3x RH", strAddress = "0x44", strSignal = "rh", strUnits = "%", strEnabled = "true" },
+                    };
+                    WithIR328Port(box.PortName);
+                });
+        }
+
+        [Fact]
         public void AlignmentLaserMenu_AndTheSampleIlluminationRelay_SwitchOnAndOff()
         {
             InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
