@@ -63,6 +63,7 @@ namespace AnalysisStudio.Actuators
             m_timer.Tick += (s, e) => RefreshPositions();
             Shown += (s, e) => { RefreshPositions(); m_timer.Start(); };
             FormClosed += (s, e) => m_timer.Stop();
+            Disposed += (s, e) => m_timer.Dispose(); // a dialog disposed without closing (shown modeless) leaves no timer ticking
         }
 
         private IActuator Selected
