@@ -4,7 +4,8 @@
 // one. Commands announcing a data block ("name <bytes> ...") take the following OUT transfers as that block; firmware
 // images are checked against the CRC-16 sent with them. It does not simulate the microscope: it keeps what was set
 // (motor positions, lock-in settings, scanner set-up, channel values...) so that reads return it, and a started
-// raster scan hands out one line per pull until the frame is done; a started sweep makes its points in real time.
+// raster scan hands out one line per pull until the frame is done; a started sweep makes its points in real time; a started
+// acquisition makes its points in real time, or one per trigger from the (virtual) laser's trigger output.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -40,6 +41,9 @@ public class IR6455Controller
 	private int m_nuDMAState = 3, m_nuDMAPreRamps;	// NuDMAState: CONTINUOUS 0, PRERAMP 1, RUNNING 2, STOPPED 3, COMPLETE 4
 	private ushort[] m_heating = new ushort[2];	// the nuDMA heating waveform (0..10 V full scale)
 	private readonly System.Diagnostics.Stopwatch m_nuDMAClock = new System.Diagnostics.Stopwatch();
+	private int m_acqState = 3, m_acqIterations = 1, m_acqTriggers;	// AcqState: RUNNING 2, STOPPED 3, COMPLETE 4
+	private readonly System.Diagnostics.Stopwatch m_acqClock = new System.Diagnostics.Stopwatch();
+	private static readonly System.Reflection.EventInfo LaserTrigger = Type.GetType("Lorvovia.IRLaserCtrl.IRLaserCtrlVirtual, Lorvovia.IRLaserCtrl")?.GetEvent("TriggerOut");
 	private const int TracePoints = 100;	// deflection samples of one nuDMA force curve
 
 	//-----------------------------------------------------------------
@@ -212,6 +216,29 @@ public class IR6455Controller
 			case "hiResTriggerGetPulse": return Hex(Get("pulseHz")) + Hex(Get("pulseNs"));
 			case "analogPulseRateSet": Set("pulseRate", Num(c, 1)); return Hex(Num(c, 1));
 			case "getBoardParamF300": return Hex(Get("pulseRate"));
+			case "acqClearChannels": for (int ch = 0; ch < 4; ++ch) m_values.Remove("acqch " + ch); return "";
+			case "acqSetChannel": m_values["acqch " + c[1]] = c[2]; return "";
+			case "acqSetup": for (int i = 1; i < 8; ++i) Set("acq " + i, Num(c, i)); return "";	// points 1, time constant 2, delay 3, trigger 4 (data point 2), subsample 7
+			case "acqStart":
+				m_acqIterations = Math.Max(1, Int(c, 1)); m_acqTriggers = 0; m_acqState = 2; m_acqClock.Restart();
+				if (Get("acq 4") == 2 && LaserTrigger != null) { LaserTrigger.RemoveEventHandler(null, new Action(TriggerIn)); LaserTrigger.AddEventHandler(null, new Action(TriggerIn)); }
+				return "";
+			case "acqStop": if (m_acqState == 2) m_acqState = 3; m_acqClock.Stop(); LaserTrigger?.RemoveEventHandler(null, new Action(TriggerIn)); return "";
+			case "acqGetState": AcqPoints(); return " " + m_acqState;
+			case "acqGetCurrentLineNumber": return " " + Math.Min(AcqPoints() / (int)Math.Max(1, Get("acq 1")), m_acqIterations - 1).ToString("X");
+			case "acqGetLineInfo":
+			{
+				int points = (int)Math.Max(1, Get("acq 1")), start = Int(c, 1) * points;
+				return " " + start.ToString("X") + " " + Math.Max(0, Math.Min(points, AcqPoints() - start)).ToString("X");
+			}
+			case "acqGetData":	// each point reads the channel's present value
+			{
+				float[] values = new float[Int(c, 3)];
+				for (int i = 0; i < values.Length; ++i) values[i] = (float)Get("ch " + Str("acqch " + c[1]));
+				data = new byte[values.Length * 4];
+				Buffer.BlockCopy(values, 0, data, 0, data.Length);
+				return "";
+			}
 			case "sweepSetChannel": m_values["sweepch " + c[1]] = c[2]; return "";
 			case "sweepSetup": m_values["sweepsig"] = c[1]; for (int i = 2; i < 7; ++i) Set("sweep " + i, Num(c, i)); return "";
 			case "sweepStart":	// an iteration of a looped sweep runs there and back (two lines); -1 runs until stopped
@@ -267,7 +294,6 @@ public class IR6455Controller
 				Buffer.BlockCopy(values, 0, data, 0, data.Length);
 				return "";
 			}
-			case "acqGetData":
 			case "acqGetHSData": data = new byte[4 * Int(c, 3)]; return "";
 			case "timedHeatStatus": return " 3";
 			case "hiResTriggerSweepIsComplete": return " 1";
@@ -285,7 +311,7 @@ public class IR6455Controller
 				return "";
 			}
 			case "readErrors": case "arrayGetCurrentIndex": case "fastEngageStatus":
-			case "acqGetState": case "acqSuspend": case "acqGetCurrentLineNumber": case "acqGetHSAcqNumber":
+			case "acqSuspend": case "acqGetHSAcqNumber":
 			case "nuDMAGetCurrentSweep": case "nanoTAGetRampState": case "nanoTAGetChannelDataSize": case "motorIsMoving":
 			case "shiftRegisterGetBits":
 				return " 0";
@@ -303,6 +329,18 @@ public class IR6455Controller
 		if (m_sweepState == 2 && line >= m_sweepIterations) { m_sweepState = 4; Set("ch " + Str("sweepsig"), Get("sweep 4")); } // the swept output stays at its end value
 		return Math.Min(line, m_sweepIterations - 1);
 	}
+
+	//-----------------------------------------------------------------
+	// Points a started acquisition has made: one per time constant (and delay), or with the data-point trigger one per
+	// 'subsample' trigger pulses; the state follows them.
+	private int AcqPoints()
+	{
+		int total = (int)Math.Max(1, Get("acq 1")) * m_acqIterations;
+		int made = (Get("acq 4") == 2) ? m_acqTriggers / (int)Math.Max(1, Get("acq 7")) : (int)(m_acqClock.Elapsed.TotalSeconds / Math.Max(1e-4, Get("acq 2") + Get("acq 3")));
+		if (m_acqState == 2 && made >= total) { m_acqState = 4; m_acqClock.Stop(); LaserTrigger?.RemoveEventHandler(null, new Action(TriggerIn)); }
+		return Math.Min(made, total);
+	}
+	private void TriggerIn() { lock (m_out) { if (m_acqState == 2) ++m_acqTriggers; } }
 
 	//-----------------------------------------------------------------
 	// Force curves a started nuDMA ramp has made (pre-ramps first, then a step each); the state follows them.

@@ -33,12 +33,16 @@ namespace AnalysisStudio.Tests.Start
                     ConfigFile<ConfigFileDataChannels>.Reload();
                     ConfigFile<ConfigFileDataChannels>.Config.Channels.Add(ConfigFile<ConfigFileDataChannels>.Config.GetChannel("amplitude2"));
                     ConfigFile<ConfigFileDataChannels>.Serialize();
+                    ConfigFile<ConfigFileNanoIR>.Reload();
+                    ConfigFile<ConfigFileNanoIR>.Config.FastSpectra.LaserSweepRate = 1000; // cm-1/s: a sweep of the panel's range takes a second
+                    ConfigFile<ConfigFileNanoIR>.Serialize();
                 });
             }
             finally
             {
                 ConfigFile<ConfigFileMirage>.Reload();
                 ConfigFile<ConfigFileDataChannels>.Reload();
+                ConfigFile<ConfigFileNanoIR>.Reload();
             }
         }
 
@@ -65,11 +69,11 @@ namespace AnalysisStudio.Tests.Start
             items(form.MainMenuStrip.Items).Single(i => i.Name == name).PerformClick();
         }
 
-        /// <summary> Acquire takes the IR document as the acquisition document and begins its spectrum; the virtual laser has no
-        /// sweepable stages, so the fast sweep refuses it and the panel is ready again. Edit > Copy and Paste take the begun
-        /// spectrum into another IR document. </summary>
+        /// <summary> Acquire takes the IR document as the acquisition document and sweeps the laser over the panel's range: the
+        /// controller takes a point at each sweep trigger of the laser and the spectrum lands in the DocIR, a point per wavenumber.
+        /// Edit > Copy and Paste take the spectrum into another IR document. </summary>
         [Fact]
-        public void MiragePanel_Acquire_BeginsTheDocIRSpectrum_VirtualLaserRefusesTheSweep_ThenPasteIntoAnotherDocIR()
+        public void MiragePanel_Acquire_SweepsTheSpectrumIntoTheDocIR_ThenPasteIntoAnotherDocIR()
         {
             WithMirage((form, panel, boxes) =>
             {
@@ -77,42 +81,48 @@ namespace AnalysisStudio.Tests.Start
                 nir.IRLaser.LaserCtrl.FocusOffsets.Add(new Lorvovia.IRLaserCtrl.IRLaserOffset(1500, 0, 0, 1, 1)); // as an IR optimize leaves one
                 nir.IRBackground = new AnalysisStudio.Document.Calibration.IRBackground { fastIRSweepResolution = 10, fastIRSweepSpeed = ConfigFile<ConfigFileNanoIR>.Config.FastSpectra.LaserSweepRate };
                 var doc = Assert.IsType<DocIR>(form.CreateNewIRDocument());
+                var config = panel.Configuration;
                 Field<ToolStripButton>(panel, "btnAcquire").PerformClick();
-                InitializeTests.Pump(() => boxes.Any() && !nir.ArrayMode && form.Enabled, Stopwatch.StartNew(), 60);
-                Assert.True(boxes.Count == 1 && boxes[0].EndsWith("Laser stage definitions are not sweepable type."), string.Join("\n", boxes));
+                InitializeTests.Pump(() => boxes.Any() || !nir.ArrayMode && form.Enabled, Stopwatch.StartNew(), 60);
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
                 var spectrum = doc.SelectedNodes.Single();
                 Assert.Equal("Spectrum 1", spectrum.Text);
                 var plots = spectrum.Nodes.Cast<TreeNode>().Select(n => n.Tag).OfType<NationalInstruments.UI.WaveformPlot>().ToList();
                 Assert.NotEmpty(plots);
+                Assert.All(plots, p => Assert.Equal(new[] { config.Size, config.Start, config.End }, new[] { p.HistoryCount, p.GetXData().First(), p.GetXData().Last() }));
 
                 Click(form, "editCopyToolStripMenuItem");
                 var other = Assert.IsType<DocIR>(form.CreateNewIRDocument());
                 Click(form, "editPasteToolStripMenuItem");
-                Assert.True(boxes.Count == 1, string.Join("\n", boxes));
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
                 Assert.Equal(new[] { "Spectrum 1" }, Field<TreeView>(other, "m_tvSpectra").Nodes.Cast<TreeNode>().Select(n => n.Text));
                 doc.Dirty = other.Dirty = false;
             });
         }
 
         /// <summary> Tools > IR Background > Collect on a mIRage: the probe-laser background is read through the controller's
-        /// lock-in amplitude over a fast laser sweep, which the virtual laser (no sweepable stages) refuses; the tool is ready again. </summary>
+        /// lock-in amplitude over a fast laser sweep, a point per sweep trigger; Save writes it as an IR background file. </summary>
         [Fact]
-        public void MirageBackground_Acquire_ReadsTheLockinOverAFastSweep_VirtualLaserRefusesIt()
+        public void MirageBackground_Acquire_ReadsTheLockinOverAFastSweep_SaveWritesTheBackground()
         {
             WithMirage((form, panel, boxes) =>
             {
                 var tool = new UtilityCollectMirageBackground(form.RTDirector, panel.Configuration); // as MainForm's menu handler makes it
+                string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".irb");
                 try
                 {
                     tool.Show(form);
                     Assert.Equal("amplitude2", ((DataChannel)Field<ComboBox>(tool, "cbLockinChannel").SelectedItem).DataSignal);
+                    var config = (AnalysisStudio.NanoIR.SpectraConfiguration)tool.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tool);
                     var acquire = Field<Button>(tool, "btnAcquire");
                     acquire.PerformClick();
-                    InitializeTests.Pump(() => boxes.Any() && Field<Button>(tool, "btnSave").Enabled, Stopwatch.StartNew(), 60);
-                    Assert.True(boxes.Count == 1 && boxes[0].Contains("Error collecting background.") && boxes[0].EndsWith("Laser stage definitions are not sweepable type."), string.Join("\n", boxes));
-                    Assert.True(acquire.Enabled);
+                    InitializeTests.Pump(() => boxes.Any() || Field<Button>(tool, "btnSave").Enabled, Stopwatch.StartNew(), 60);
+                    Assert.True(boxes.Count == 0 && acquire.Enabled, string.Join("\n", boxes));
+                    tool.GetType().GetMethod("SaveBackground", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, new object[] { path }); // what Save does with the file chosen
+                    var saved = AnalysisStudio.Document.Calibration.IRBackground.Deserialize(path);
+                    Assert.Equal(new[] { config.Size, config.Start, config.End }, new[] { saved.Table.Length, saved.StartWavenumber, saved.EndWavenumber });
                 }
-                finally { tool.Close(); }
+                finally { tool.Close(); File.Delete(path); }
             });
         }
 

@@ -9,9 +9,10 @@ namespace Lorvovia.IRLaserCtrl
     /// <summary>
     /// A simulated laser (the default laser of a new IRLaser.config): it connects, warms up, emits, tunes over its
     /// configured stages at a finite speed and takes pulse, M12, DG, emit-mode and bandwidth settings within its limits,
-    /// with no hardware behind it.
+    /// with no hardware behind it. Its stages sweep: a sweep runs through its points at the sweep rate, giving out a
+    /// trigger pulse at each point.
     /// </summary>
-    public class IRLaserCtrlVirtual : IRLaserCtrl
+    public class IRLaserCtrlVirtual : IRLaserCtrl, ILaserSweepable2
     {
         #region Configuration
 
@@ -57,6 +58,15 @@ namespace Lorvovia.IRLaserCtrl
         }
 
         private Configuration Config { get { return m_fileLaserConfig.Laser as Configuration; } }
+
+        /// <summary>The sweep trigger output: a pulse at each point of a sweep (wired to the controller's trigger input).</summary>
+        public static event Action TriggerOut;
+
+        /// <summary>The configured stages, each a sweepable stage.</summary>
+        public override LaserStage[] ActiveLaserStages
+        {
+            get { return base.ActiveLaserStages.Select((stage, i) => new LaserStageSweepable(stage, i + 1)).ToArray(); }
+        }
 
         /// <summary>True while the simulated laser emits.</summary>
         public bool IsEmitting { get { return m_emitting; } }
@@ -169,6 +179,74 @@ namespace Lorvovia.IRLaserCtrl
                 throw new TimeoutException("Virtual laser did not finish tuning in time.");
             if (wait > TimeSpan.Zero)
                 Thread.Sleep(wait);
+        }
+
+        #endregion
+
+        #region Sweep
+
+        bool ILaserSweepable2.IsFixedInterval { get { return false; } }
+        double ILaserSweepable2.FixedInterval { get { return 0; } }
+
+        void ILaserSweepable2.Tune(double wavenumber, WaitHandle cxEvent, Action<double, Exception> callback)
+        {
+            if (callback == null)
+            {
+                SetWavelength(wavenumber);
+                return;
+            }
+            if (!ThreadPool.QueueUserWorkItem(_ =>
+            {
+                Exception err = null;
+                try { SetWavelength(wavenumber); }
+                catch (Exception ex) { err = ex; }
+                callback(CurrentWavelength, err);
+            }))
+                throw new Exception("Insufficient system resources.");
+        }
+
+        /// <summary>
+        /// Sweeps from the start through the points at sweepRate (cm-1/s), the wavenumber advancing with time; a trigger
+        /// pulse is given out at each point. stageReadyCallback is asked before each repeat.
+        /// </summary>
+        void ILaserSweepable2.Sweep(double wavenumStart, double wavenumInterval, int numPoints, double sweepRate, int repeatCount, WaitHandle cxEvent, Func<double, ILaserStage, bool> stageReadyCallback, Action<Exception> completeCallback)
+        {
+            if (repeatCount <= 0)
+                throw new NotImplementedException("Laser module does not support infinite number of sweeps.");
+            if (completeCallback != null)
+            {
+                if (!ThreadPool.QueueUserWorkItem(_ =>
+                {
+                    Exception err = null;
+                    try { ((ILaserSweepable2)this).Sweep(wavenumStart, wavenumInterval, numPoints, sweepRate, repeatCount, cxEvent, stageReadyCallback, null); }
+                    catch (Exception ex) { err = ex; }
+                    completeCallback(err);
+                }))
+                    throw new Exception("Insufficient system resources.");
+                return;
+            }
+            CheckConnected();
+            if (sweepRate <= 0)
+                throw new ArgumentOutOfRangeException(nameof(sweepRate), sweepRate, "Sweep rate must be > 0.");
+            double wavenumEnd = wavenumStart + (numPoints - 1) * wavenumInterval;
+            if (!IsValidWavenumber(wavenumStart) || !IsValidWavenumber(wavenumEnd))
+                throw new ArgumentOutOfRangeException(nameof(wavenumStart), wavenumStart, string.Format("The sweep {0} to {1} cm-1 is outside the laser range {2}.", wavenumStart, wavenumEnd, m_fileLaserConfig.Laser.StagesToString()));
+            cxEvent = cxEvent ?? new ManualResetEvent(false);
+            for (int repeat = 0; repeat < repeatCount; ++repeat)
+            {
+                SetWavelength(wavenumStart);
+                if (stageReadyCallback != null && !stageReadyCallback(wavenumStart, ActiveLaserStages.FirstOrDefault(s => s.Contains(wavenumStart))))
+                    return;
+                var clock = System.Diagnostics.Stopwatch.StartNew();
+                for (int i = 0; i < numPoints; ++i)
+                {
+                    var wait = TimeSpan.FromSeconds(i * Math.Abs(wavenumInterval) / sweepRate) - clock.Elapsed;
+                    if (cxEvent.WaitOne(wait > TimeSpan.Zero ? wait : TimeSpan.Zero))
+                        return;
+                    FireWavelengthUpdatedEvent(wavenumStart + i * wavenumInterval);
+                    TriggerOut?.Invoke();
+                }
+            }
         }
 
         #endregion
