@@ -492,6 +492,7 @@ namespace AnalysisStudio.NanoIR
 
                                     repositionToNextSweep(stageSweep);
                                 }
+                                nSweepPointsRetrieved = irNumAcqPoints; // the last (or only) stage's points are dispatched as they come
                             }
 
                             
@@ -505,6 +506,7 @@ namespace AnalysisStudio.NanoIR
                                 {
                                     irAcqPointsRetrieved = nLatest;
                                     dataReadBackWorker.NotifyUpdate();
+                                    beamSteerWorker?.NotifyUpdate(); // the points this loop saw first are dispatched too
                                 }
                                 if (pointsDispatched >= irNumAcqPoints)/* DAQ doesn't have all data read in yet, but we've all been dispatched */
                                 {
