@@ -36,6 +36,9 @@ namespace AnalysisStudio.Tests.Start
                     ConfigFile<ConfigFileNanoIR>.Reload();
                     ConfigFile<ConfigFileNanoIR>.Config.FastSpectra.LaserSweepRate = 1000; // cm-1/s: a sweep of the panel's range takes a second
                     ConfigFile<ConfigFileNanoIR>.Serialize();
+                    ConfigFile<ConfigFileHardware>.Reload();
+                    ConfigFile<ConfigFileHardware>.Config.ZurichConfig = new ZurichConnection(); // its trigger edge sets the controller's data trigger
+                    ConfigFile<ConfigFileHardware>.Serialize();
                 });
             }
             finally
