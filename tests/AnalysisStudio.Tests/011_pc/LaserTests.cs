@@ -115,9 +115,11 @@ namespace AnalysisStudio.Tests.IRLaser
 
             var swept = new List<double>();
             var sweeper = (ILaserSweepable2)laser;
-            Await(cb => sweeper.Sweep(1100, 100, 3, 0, 2, null, (wn, stage) => { swept.Add(wn); return swept.Count < 5; }, cb));
-            Assert.Equal(new double[] { 1100, 1200, 1300, 1100, 1200 }, swept);
-            Assert.Equal(new double[] { 1500, 1100, 1200, 1300, 1100, 1200 }, tuned);
+            var clock = Stopwatch.StartNew(); // a sweep at 1000 cm-1/s through 3 points 100 cm-1 apart takes 0.2 s; the stage is asked before each
+            Await(cb => sweeper.Sweep(1100, 100, 3, 1000, 2, null, (wn, stage) => { swept.Add(wn); return swept.Count < 2; }, cb));
+            Assert.True(clock.Elapsed >= TimeSpan.FromSeconds(0.2));
+            Assert.Equal(new double[] { 1100, 1100 }, swept);
+            Assert.Equal(new double[] { 1500, 1100, 1200, 1300, 1100 }, tuned);
             laser.Disconnect();
             Assert.False(laser.IsConnected);
         }

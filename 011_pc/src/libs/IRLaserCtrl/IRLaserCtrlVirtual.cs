@@ -243,7 +243,8 @@ namespace Lorvovia.IRLaserCtrl
                     var wait = TimeSpan.FromSeconds(i * Math.Abs(wavenumInterval) / sweepRate) - clock.Elapsed;
                     if (cxEvent.WaitOne(wait > TimeSpan.Zero ? wait : TimeSpan.Zero))
                         return;
-                    FireWavelengthUpdatedEvent(wavenumStart + i * wavenumInterval);
+                    if (i > 0)
+                        FireWavelengthUpdatedEvent(wavenumStart + i * wavenumInterval);
                     TriggerOut?.Invoke();
                 }
             }
