@@ -48,8 +48,7 @@ namespace AnalysisStudio.Tests.Start
             }
         }
 
-        static readonly string folder = Path.Combine(Path.GetTempPath(), "as-nanota-tests-" + Guid.NewGuid().ToString("N"));
-        readonly List<string> boxes = new List<string>();
+        List<string> boxes = new List<string>();
         Func<Form, bool> dialog = f => false; // answers a dialog the job expects (true: handled)
 
         /// <summary> Pumps the UI until 'done' or the timeout. </summary>
@@ -67,69 +66,30 @@ namespace AnalysisStudio.Tests.Start
             return all(form.MainMenuStrip.Items).Single(i => i.Name == name);
         }
 
+        /// <summary> Setup > Initialize (InitializeTests.WithInitialized) of 'system' in nanoTA mode, the 6711 stand-in at the far end of a pty;
+        /// 'job' gets the form and this device; then Setup > Deinitialize. A dialog the job expects is answered by its 'dialog'. </summary>
         static void WithInitializedSystem(SystemConfig system, Action<MainForm, NanoTATests> job)
         {
             var t = new NanoTATests();
-            string oldFolder = Program.ConfigurationFolder;
-            Directory.CreateDirectory(folder);
-            Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
-            Program.ConfigurationFolder = folder;
-            // A message box (modal, on any thread) is answered as a user would (its default button) and recorded.
-            var closer = new Timer { Interval = 200 };
-            closer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is MainForm)).ToList())
-                {
-                    if (t.dialog(f)) continue;
-                    lock (t.boxes) t.boxes.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f));
-                    f.Close();
-                }
-            };
-            closer.Start();
             using (var device = new PtyDevice(t.Answer))
-            {
-                try
+                InitializeTests.WithInitialized(system, (form, setup, status, boxes) =>
                 {
-                    ConfigFile<ConfigFileHardware>.Reload();
-                    ConfigFile<ConfigFileHardware>.Config.System = system;
+                    t.boxes = boxes;
+                    Assert.Empty(t.boxes);
+                    job(form, t);
+                    setup.First(i => i.Name == "setupDeinitializeToolStripMenuItem").PerformClick();
+                    Assert.True(Pump(() => form.Enabled), "deinitialize did not finish");
+                    Assert.Empty(t.boxes);
+                }, configure: () =>
+                {
                     ConfigFile<ConfigFileHardware>.Config.AcqMode = DirectorOfRealtimeManagement.AcqMode.NanoTA;
-                    ConfigFile<ConfigFileHardware>.Config.AFMMode = AnalysisStudio.AFM.AFMMode.Contact;
                     ConfigFile<ConfigFileHardware>.Config.ControllerPort.Port = device.PortName;
                     ConfigFile<ConfigFileHardware>.Config.ControllerPort.Handshake = Handshake.None;
                     ConfigFile<ConfigFileHardware>.Serialize();
                     ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Reload(); // as installed: the nanoTA signals
                     ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Config.Channels.AddRange(new[] { new Lorvovia.Data.DataChannel("Vdef", "Deflection", "V"), new Lorvovia.Data.DataChannel("Vs", "Sensor", "V") });
                     ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Serialize();
-                    using (var form = new MainForm(new string[0]))
-                    {
-                        Program.TheMainForm = form;
-                        form.Show();
-                        Application.DoEvents();
-                        var setup = form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "Setup");
-                        setup.DropDownItems.Find("setupInitializeToolStripMenuItem", false).Single().PerformClick();
-                        Assert.True(Pump(() => form.Enabled), "initialize did not finish");
-                        try
-                        {
-                            Assert.Empty(t.boxes);
-                            job(form, t);
-                        }
-                        finally
-                        {
-                            setup.DropDownItems.Find("setupDeinitializeToolStripMenuItem", false).Single().PerformClick();
-                            Assert.True(Pump(() => form.Enabled), "deinitialize did not finish");
-                            form.Close();
-                        }
-                        Assert.Empty(t.boxes);
-                    }
-                }
-                finally
-                {
-                    closer.Stop();
-                    Program.ConfigurationFolder = oldFolder;
-                    ConfigFile<ConfigFileHardware>.Reload();
-                    ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Reload();
-                }
-            }
+                }, answer: f => t.dialog(f));
         }
 
         [Fact]
@@ -173,7 +133,7 @@ namespace AnalysisStudio.Tests.Start
 
                 // Tools > Calibrate > New from the ramp's data: the dialog's points are saved (as its Save button does after
                 // the file dialog), and the handler loads the saved file as the thermal calibration.
-                string cal = Path.Combine(folder, "probe.cal");
+                string cal = Program.FilePath("probe.cal");
                 t.dialog = f =>
                 {
                     var u = f as AnalysisStudio.NanoTA.UtilityTACalibrate;

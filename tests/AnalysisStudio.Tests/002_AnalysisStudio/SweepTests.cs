@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using AnalysisStudio;
@@ -16,85 +14,35 @@ namespace AnalysisStudio.Tests.Start.Sweep
     /// <summary> Sweeps from the program's start: the IR6455 controller (stubs/CyAPI) runs the sweep, the Zurich lock-in (stubs/ziAPI) streams its samples. </summary>
     public class SweepTests
     {
-        /// <summary> The first message box the program showed during a job (closed by the watchdog), else null. </summary>
-        private static string Message;
+        /// <summary> The message boxes the program showed during a job (closed by InitializeTests' box closer). </summary>
+        private static List<string> Boxes = new List<string>();
 
-        private static readonly string Folder = Path.Combine(Path.GetTempPath(), "as-sweep-tests-" + Guid.NewGuid().ToString("N"));
-
-        static SweepTests()
-        {
-            Directory.CreateDirectory(Folder);
-            Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
-        }
-
-        /// <summary> Runs 'job' after Setup > Initialize (MainForm's menu) of 'system' on the IR6455 controller, with the lock-in at 127.0.0.1 and its
-        /// demodulator 0 R as a data channel; then deinitializes, closes all and gives back the configuration folder. </summary>
+        /// <summary> Runs 'job' after Setup > Initialize (InitializeTests.WithInitialized) of 'system' on the IR6455 controller, with the lock-in
+        /// at 127.0.0.1 and its demodulator 0 R as a data channel. </summary>
         private static void WithHardware(SystemConfig system, Action<MainForm, DirectorOfRealtimeManagement, DataChannel> job)
         {
-            string oldFolder = Program.ConfigurationFolder;
             using (var server = new ZIServer(0))
-            {
-                Program.Initialize();
-                if (string.IsNullOrEmpty(oldFolder)) oldFolder = Program.ConfigurationFolder;
-                Program.ConfigurationFolder = Folder;   // after Initialize, which sets it from the registry
-                ConfigFile<ConfigFileHardware>.Reload();
-                ConfigFile<ConfigFileHardware>.Config.System = system;
-                ConfigFile<ConfigFileHardware>.Config.AcqMode = DirectorOfRealtimeManagement.AcqMode.AFM;   // as a system set up before keeps them
-                ConfigFile<ConfigFileHardware>.Config.AFMMode = AnalysisStudio.AFM.AFMMode.Contact;
-                ConfigFile<ConfigFileHardware>.Config.ZurichConfig = new ZurichConnection { Hostname = "127.0.0.1", Port = (ushort)server.Port };
-                ConfigFile<ConfigFileHardware>.Serialize();
-                ConfigFile<ConfigFileDataChannels>.Reload();
-                var channels = ConfigFile<ConfigFileDataChannels>.Config.Channels;
-                channels.RemoveAll(c => c.DataSignal == "//ZI/*/DEMODS/0/R");
-                channels.Add(new DataChannel("//ZI/*/DEMODS/0/R", "Zurich R") { Units = "V" });
-                ConfigFile<ConfigFileDataChannels>.Serialize();
-
-                var form = new MainForm(new string[0]);
-                Program.TheMainForm = form;
-                Message = null;
-                var watchdog = new System.Windows.Forms.Timer { Interval = 200 };
-                watchdog.Tick += (s, e) =>
+                InitializeTests.WithInitialized(system, (form, setup, status, boxes) =>
                 {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    {
-                        Message = Message ?? box.Text + ": " + box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box);
-                        box.Close();
-                    }
-                };
-                var setup = form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "Setup").DropDownItems.OfType<ToolStripMenuItem>();
-                try
+                    Boxes = boxes;
+                    Assert.Empty(boxes);
+                    try { job(form, form.RTDirector, ConfigFile<ConfigFileDataChannels>.Config.Channels.Single(c => c.IsZI)); }
+                    finally { foreach (var doc in Application.OpenForms.OfType<DocAXD>().ToList()) { doc.Dirty = false; doc.Close(); } }
+                    Assert.Empty(boxes);
+                }, configure: () =>
                 {
-                    watchdog.Start();
-                    form.Show();
-                    Application.DoEvents();
-                    var status = (ToolStripStatusLabel)typeof(MainForm).GetField("m_initStatus", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                    setup.First(i => i.Name == "setupInitializeToolStripMenuItem").PerformClick();
-                    WaitFor(() => status.Text == "Idle" && form.Enabled, "Setup > Initialize did not finish");
-                    Assert.Null(Message);
-                    job(form, form.RTDirector, ConfigFile<ConfigFileDataChannels>.Config.Channels.Single(c => c.IsZI));
-                    Assert.Null(Message);
-                }
-                finally
-                {
-                    setup.First(i => i.Name == "setupDeinitializeToolStripMenuItem").PerformClick();
-                    Application.DoEvents();
-                    watchdog.Stop();
-                    foreach (var doc in Application.OpenForms.OfType<DocAXD>().ToList()) { doc.Dirty = false; doc.Close(); }
-                    form.Close();
-                    form.Dispose();
-                    ConfigFile<ConfigFileHardware>.Config.ZurichConfig = null;      // nothing of this job reaches another folder's files
-                    ConfigFile<ConfigFileDataChannels>.Config.Channels.RemoveAll(c => c.IsZI);
-                    Program.ConfigurationFolder = oldFolder;
-                    ConfigFile<ConfigFileHardware>.Reload();
+                    ConfigFile<ConfigFileHardware>.Config.ZurichConfig = new ZurichConnection { Hostname = "127.0.0.1", Port = (ushort)server.Port };
+                    ConfigFile<ConfigFileHardware>.Serialize();
                     ConfigFile<ConfigFileDataChannels>.Reload();
-                }
-            }
+                    ConfigFile<ConfigFileDataChannels>.Config.Channels.Add(new DataChannel("//ZI/*/DEMODS/0/R", "Zurich R") { Units = "V" });
+                    ConfigFile<ConfigFileDataChannels>.Serialize();
+                });
         }
 
         private static void WaitFor(Func<bool> done, string what)
         {
             var end = DateTime.Now.AddSeconds(30);
-            while (!done() && Message == null)
+            while (!done() && Boxes.Count == 0)
             {
                 Assert.True(DateTime.Now < end, what);
                 Application.DoEvents();
