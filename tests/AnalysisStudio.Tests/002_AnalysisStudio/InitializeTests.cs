@@ -35,6 +35,7 @@ namespace AnalysisStudio.Tests.Start
                 key.SetValue("Configuration Folder", dir);
             }
             Program.Initialize();
+            Directory.CreateDirectory(Program.DefaultConfigurationFolder); // as Program.Main: the logger's config lies there
             Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
             var boxes = new List<string>();
             var timer = new Timer { Interval = 100 };

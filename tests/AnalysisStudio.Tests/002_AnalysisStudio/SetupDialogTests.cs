@@ -18,6 +18,7 @@ namespace AnalysisStudio.Tests.Setup
         {
             Program.ConfigurationFolder = Path.Combine(Path.GetTempPath(), "as-setup-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Program.ConfigurationFolder);
+            Directory.CreateDirectory(Program.DefaultConfigurationFolder); // the logger's config lies there
             Lorvovia.Logger.Logger.Instance.StartLogger(Program.FilePath(Lorvovia.Logger.LoggerConfiguration.FileName));
         }
 
