@@ -133,7 +133,7 @@ namespace AnalysisStudio.Tests.Start
 
                 // Tools > Calibrate > New from the ramp's data: the dialog's points are saved (as its Save button does after
                 // the file dialog), and the handler loads the saved file as the thermal calibration.
-                string cal = Program.FilePath("probe.cal");
+                string cal = Path.Combine(Program.ConfigurationFolder, "probe.cal"); // the fresh folder
                 t.dialog = f =>
                 {
                     var u = f as AnalysisStudio.NanoTA.UtilityTACalibrate;
