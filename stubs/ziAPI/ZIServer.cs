@@ -20,6 +20,7 @@ public class ZIServer : IDisposable
     public const string Device = "dev1234";
     const int MaxSamplesPerEvent = 10000;
     const double AuxInRate = 1000.0;
+    const double BlockSeconds = 0.05;   // samples go out in blocks, so a client that polls until nothing is due gets done
     static readonly CultureInfo IC = CultureInfo.InvariantCulture;
 
     readonly TcpListener listener;
@@ -262,7 +263,7 @@ public class ZIServer : IDisposable
                     string dm = sub.Key.Substring(0, sub.Key.LastIndexOf('/'));
                     if (isDemod && 0 == D(dm + "/enable")) continue;
                     double r = isDemod ? D(dm + "/rate") : AuxInRate;
-                    if ((now - sub.Value) * r >= 1 && (null == path || sub.Value < last))
+                    if ((now - sub.Value) * r >= Math.Max(1, BlockSeconds * r) && (null == path || sub.Value < last))
                     {
                         path = sub.Key; rate = r; last = sub.Value;
                     }
