@@ -276,65 +276,73 @@ namespace AnalysisStudio.AFM
             this.tableLayoutPanel2.AutoSize = true;
             this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel2.Name = "tableLayoutPanel2";
-            this.tableLayoutPanel2.Controls.Add(this.m_tbHeight, 0, 0);
-            this.tableLayoutPanel2.Controls.Add(this.m_tbScanRate, 1, 0);
-            this.tableLayoutPanel2.Controls.Add(this.m_tbPositionOffsetX, 0, 1);
-            this.tableLayoutPanel2.Controls.Add(this.m_tbPositionOffsetY, 1, 1);
-            this.tableLayoutPanel2.Controls.Add(this.m_tbWidth, 0, 2);
-            this.tableLayoutPanel2.Controls.Add(this.m_tbResolutionX, 1, 2);
-            this.tableLayoutPanel2.Controls.Add(this.m_tbResolutionY, 0, 3);
-            this.tableLayoutPanel2.Controls.Add(this.m_tbScanAngle, 1, 3);
-            this.tableLayoutPanel2.Controls.Add(this.labelScanRate, 0, 4);
-            this.tableLayoutPanel2.Controls.Add(this.m_lblOffsetY, 1, 4);
-            this.tableLayoutPanel2.Controls.Add(this.m_lblOffsetX, 0, 5);
-            this.tableLayoutPanel2.Controls.Add(this.m_lblResY, 1, 5);
-            this.tableLayoutPanel2.Controls.Add(this.label18, 0, 6);
-            this.tableLayoutPanel2.Controls.Add(this.m_lblResX, 1, 6);
-            this.tableLayoutPanel2.Controls.Add(this.label19, 0, 7);
-            this.tableLayoutPanel2.Controls.Add(this.label23, 1, 7);
-            this.tableLayoutPanel2.Controls.Add(this.m_tbAltScanRate, 0, 8);
-            this.tableLayoutPanel2.Controls.Add(this.labelAltScanRate, 1, 8);
+            this.tableLayoutPanel2.Controls.Add(this.label19, 0, 0);
+            this.tableLayoutPanel2.Controls.Add(this.m_tbWidth, 1, 0);
+            this.tableLayoutPanel2.Controls.Add(this.label18, 0, 1);
+            this.tableLayoutPanel2.Controls.Add(this.m_tbHeight, 1, 1);
+            this.tableLayoutPanel2.Controls.Add(this.m_lblOffsetX, 0, 2);
+            this.tableLayoutPanel2.Controls.Add(this.m_tbPositionOffsetX, 1, 2);
+            this.tableLayoutPanel2.Controls.Add(this.m_lblOffsetY, 0, 3);
+            this.tableLayoutPanel2.Controls.Add(this.m_tbPositionOffsetY, 1, 3);
+            this.tableLayoutPanel2.Controls.Add(this.m_lblResX, 0, 4);
+            this.tableLayoutPanel2.Controls.Add(this.m_tbResolutionX, 1, 4);
+            this.tableLayoutPanel2.Controls.Add(this.m_lblResY, 0, 5);
+            this.tableLayoutPanel2.Controls.Add(this.m_tbResolutionY, 1, 5);
+            this.tableLayoutPanel2.Controls.Add(this.label23, 0, 6);
+            this.tableLayoutPanel2.Controls.Add(this.m_tbScanAngle, 1, 6);
+            this.tableLayoutPanel2.Controls.Add(this.labelScanRate, 0, 7);
+            this.tableLayoutPanel2.Controls.Add(this.m_tbScanRate, 1, 7);
+            this.tableLayoutPanel2.Controls.Add(this.labelAltScanRate, 0, 8);
+            this.tableLayoutPanel2.Controls.Add(this.m_tbAltScanRate, 1, 8);
             this.tableLayoutPanel2.Controls.Add(this.chkAsymScan, 0, 9);
             this.tableLayoutPanel2.Controls.Add(this.label1, 1, 9);
             // 
             // m_tbHeight
             // 
             this.m_tbHeight.Name = "m_tbHeight";
+            this.m_tbHeight.DataValue = new Lorvovia.Metric.DataValue("10 um", 1E-09D, 0.0001D) { SignificantDigits = 3 };
             this.m_tbHeight.Size = new System.Drawing.Size(90, 20);
             // 
             // m_tbScanRate
             // 
             this.m_tbScanRate.Name = "m_tbScanRate";
+            this.m_tbScanRate.DataValue = new Lorvovia.Metric.DataValue("1 Hz", 0.01D, 100D) { SignificantDigits = 3 };
             this.m_tbScanRate.Size = new System.Drawing.Size(90, 20);
             // 
             // m_tbPositionOffsetX
             // 
             this.m_tbPositionOffsetX.Name = "m_tbPositionOffsetX";
+            this.m_tbPositionOffsetX.DataValue = new Lorvovia.Metric.DataValue("0 um", -5E-05D, 5E-05D) { SignificantDigits = 3 };
             this.m_tbPositionOffsetX.Size = new System.Drawing.Size(90, 20);
             // 
             // m_tbPositionOffsetY
             // 
             this.m_tbPositionOffsetY.Name = "m_tbPositionOffsetY";
+            this.m_tbPositionOffsetY.DataValue = new Lorvovia.Metric.DataValue("0 um", -5E-05D, 5E-05D) { SignificantDigits = 3 };
             this.m_tbPositionOffsetY.Size = new System.Drawing.Size(90, 20);
             // 
             // m_tbWidth
             // 
             this.m_tbWidth.Name = "m_tbWidth";
+            this.m_tbWidth.DataValue = new Lorvovia.Metric.DataValue("10 um", 1E-09D, 0.0001D) { SignificantDigits = 3 };
             this.m_tbWidth.Size = new System.Drawing.Size(90, 20);
             // 
             // m_tbResolutionX
             // 
             this.m_tbResolutionX.Name = "m_tbResolutionX";
+            this.m_tbResolutionX.DataValue = new Lorvovia.Metric.DataValue("128 px", 16D, 1024D) { SignificantDigits = 3 };
             this.m_tbResolutionX.Size = new System.Drawing.Size(90, 20);
             // 
             // m_tbResolutionY
             // 
             this.m_tbResolutionY.Name = "m_tbResolutionY";
+            this.m_tbResolutionY.DataValue = new Lorvovia.Metric.DataValue("128 px", 16D, 1024D) { SignificantDigits = 3 };
             this.m_tbResolutionY.Size = new System.Drawing.Size(90, 20);
             // 
             // m_tbScanAngle
             // 
             this.m_tbScanAngle.Name = "m_tbScanAngle";
+            this.m_tbScanAngle.DataValue = new Lorvovia.Metric.DataValue("0 deg", -360D, 360D) { SignificantDigits = 3 };
             this.m_tbScanAngle.Size = new System.Drawing.Size(90, 20);
             // 
             // labelScanRate
@@ -388,6 +396,7 @@ namespace AnalysisStudio.AFM
             // m_tbAltScanRate
             // 
             this.m_tbAltScanRate.Name = "m_tbAltScanRate";
+            this.m_tbAltScanRate.DataValue = new Lorvovia.Metric.DataValue("1 Hz", 0.01D, 100D) { SignificantDigits = 3 };
             this.m_tbAltScanRate.Size = new System.Drawing.Size(90, 20);
             // 
             // labelAltScanRate
@@ -422,8 +431,8 @@ namespace AnalysisStudio.AFM
             this.tableLayoutPanel3.AutoSize = true;
             this.tableLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel3.Name = "tableLayoutPanel3";
-            this.tableLayoutPanel3.Controls.Add(this.m_tbPGain, 0, 0);
-            this.tableLayoutPanel3.Controls.Add(this.m_lblPGainFeedback, 1, 0);
+            this.tableLayoutPanel3.Controls.Add(this.m_lblPGainFeedback, 0, 0);
+            this.tableLayoutPanel3.Controls.Add(this.m_tbPGain, 1, 0);
             this.tableLayoutPanel3.Controls.Add(this.m_lblIGainFeedback, 0, 1);
             this.tableLayoutPanel3.Controls.Add(this.m_tbIGain, 1, 1);
             this.tableLayoutPanel3.Controls.Add(this.m_lblSetpoint, 0, 2);
@@ -434,6 +443,7 @@ namespace AnalysisStudio.AFM
             // m_tbPGain
             // 
             this.m_tbPGain.Name = "m_tbPGain";
+            this.m_tbPGain.DataValue = new Lorvovia.Metric.DataValue("10", 0D, 1000D) { SignificantDigits = 3 };
             this.m_tbPGain.Size = new System.Drawing.Size(90, 20);
             // 
             // m_lblPGainFeedback
@@ -451,6 +461,7 @@ namespace AnalysisStudio.AFM
             // m_tbIGain
             // 
             this.m_tbIGain.Name = "m_tbIGain";
+            this.m_tbIGain.DataValue = new Lorvovia.Metric.DataValue("10", 0D, 1000D) { SignificantDigits = 3 };
             this.m_tbIGain.Size = new System.Drawing.Size(90, 20);
             // 
             // m_lblSetpoint
@@ -462,6 +473,7 @@ namespace AnalysisStudio.AFM
             // m_tbSetpoint
             // 
             this.m_tbSetpoint.Name = "m_tbSetpoint";
+            this.m_tbSetpoint.DataValue = new Lorvovia.Metric.DataValue("0 V", -10D, 10D) { SignificantDigits = 3 };
             this.m_tbSetpoint.Size = new System.Drawing.Size(90, 20);
             // 
             // m_rbFeedbackDisabled
@@ -491,20 +503,20 @@ namespace AnalysisStudio.AFM
             this.tableLayoutPanelDrive.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanelDrive.Name = "tableLayoutPanelDrive";
             this.tableLayoutPanelDrive.Controls.Add(this.labelACAmplitude, 0, 0);
-            this.tableLayoutPanelDrive.Controls.Add(this.labelACFrequency, 1, 0);
-            this.tableLayoutPanelDrive.Controls.Add(this.m_tbACDriveAmplitude, 0, 1);
+            this.tableLayoutPanelDrive.Controls.Add(this.m_tbACDriveAmplitude, 1, 0);
+            this.tableLayoutPanelDrive.Controls.Add(this.labelACFrequency, 0, 1);
             this.tableLayoutPanelDrive.Controls.Add(this.m_tbACDriveFrequency, 1, 1);
             this.tableLayoutPanelDrive.Controls.Add(this.m_rbACDual, 0, 2);
             this.tableLayoutPanelDrive.Controls.Add(this.m_rbACSingle, 1, 2);
             this.tableLayoutPanelDrive.Controls.Add(this.labelACAmplitude2, 0, 3);
-            this.tableLayoutPanelDrive.Controls.Add(this.labelACFrequency2, 1, 3);
-            this.tableLayoutPanelDrive.Controls.Add(this.m_tbACDriveAmplitude2, 0, 4);
+            this.tableLayoutPanelDrive.Controls.Add(this.m_tbACDriveAmplitude2, 1, 3);
+            this.tableLayoutPanelDrive.Controls.Add(this.labelACFrequency2, 0, 4);
             this.tableLayoutPanelDrive.Controls.Add(this.m_tbACDriveFrequency2, 1, 4);
             this.tableLayoutPanelDrive.Controls.Add(this.m_lnkShowAdvancedOptions, 0, 5);
             this.tableLayoutPanelDrive.Controls.Add(this.m_rbACAux, 1, 5);
-            this.tableLayoutPanelDrive.Controls.Add(this.labelLockin2Info, 0, 6);
+            this.tableLayoutPanelDrive.Controls.Add(this.labelLiftHeight, 0, 6);
             this.tableLayoutPanelDrive.Controls.Add(this.m_tbLiftHeight, 1, 6);
-            this.tableLayoutPanelDrive.Controls.Add(this.labelLiftHeight, 0, 7);
+            this.tableLayoutPanelDrive.Controls.Add(this.labelLockin2Info, 0, 7);
             this.tableLayoutPanelDrive.Controls.Add(this.m_lblDetectionFrequencyInfo, 1, 7);
             // 
             // labelACAmplitude
@@ -522,11 +534,13 @@ namespace AnalysisStudio.AFM
             // m_tbACDriveAmplitude
             // 
             this.m_tbACDriveAmplitude.Name = "m_tbACDriveAmplitude";
+            this.m_tbACDriveAmplitude.DataValue = new Lorvovia.Metric.DataValue("10 %", 0D, 100D) { SignificantDigits = 3 };
             this.m_tbACDriveAmplitude.Size = new System.Drawing.Size(90, 20);
             // 
             // m_tbACDriveFrequency
             // 
             this.m_tbACDriveFrequency.Name = "m_tbACDriveFrequency";
+            this.m_tbACDriveFrequency.DataValue = new Lorvovia.Metric.DataValue("100 kHz", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
             this.m_tbACDriveFrequency.Size = new System.Drawing.Size(90, 20);
             // 
             // m_rbACDual
@@ -556,11 +570,13 @@ namespace AnalysisStudio.AFM
             // m_tbACDriveAmplitude2
             // 
             this.m_tbACDriveAmplitude2.Name = "m_tbACDriveAmplitude2";
+            this.m_tbACDriveAmplitude2.DataValue = new Lorvovia.Metric.DataValue("10 %", 0D, 100D) { SignificantDigits = 3 };
             this.m_tbACDriveAmplitude2.Size = new System.Drawing.Size(90, 20);
             // 
             // m_tbACDriveFrequency2
             // 
             this.m_tbACDriveFrequency2.Name = "m_tbACDriveFrequency2";
+            this.m_tbACDriveFrequency2.DataValue = new Lorvovia.Metric.DataValue("100 kHz", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
             this.m_tbACDriveFrequency2.Size = new System.Drawing.Size(90, 20);
             // 
             // m_lnkShowAdvancedOptions
@@ -584,6 +600,7 @@ namespace AnalysisStudio.AFM
             // m_tbLiftHeight
             // 
             this.m_tbLiftHeight.Name = "m_tbLiftHeight";
+            this.m_tbLiftHeight.DataValue = new Lorvovia.Metric.DataValue("100 nm", 0D, 1E-05D) { SignificantDigits = 3 };
             this.m_tbLiftHeight.Size = new System.Drawing.Size(90, 20);
             // 
             // labelLiftHeight
@@ -612,10 +629,10 @@ namespace AnalysisStudio.AFM
             this.tableLayoutPanel4.AutoSize = true;
             this.tableLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel4.Name = "tableLayoutPanel4";
-            this.tableLayoutPanel4.Controls.Add(this.tbFFCFrequency, 0, 0);
-            this.tableLayoutPanel4.Controls.Add(this.tbFFCHopHeight, 1, 0);
-            this.tableLayoutPanel4.Controls.Add(this.m_lblFreqFFC, 0, 1);
-            this.tableLayoutPanel4.Controls.Add(this.m_lblHeightFFC, 1, 1);
+            this.tableLayoutPanel4.Controls.Add(this.m_lblFreqFFC, 0, 0);
+            this.tableLayoutPanel4.Controls.Add(this.tbFFCFrequency, 1, 0);
+            this.tableLayoutPanel4.Controls.Add(this.m_lblHeightFFC, 0, 1);
+            this.tableLayoutPanel4.Controls.Add(this.tbFFCHopHeight, 1, 1);
             this.tableLayoutPanel4.Controls.Add(this.cbFFCShape, 0, 2);
             this.tableLayoutPanel4.Controls.Add(this.chkFFCFBRelative, 1, 2);
             this.tableLayoutPanel4.Controls.Add(this.m_lblDelayFFC, 0, 3);
@@ -630,11 +647,13 @@ namespace AnalysisStudio.AFM
             // tbFFCFrequency
             // 
             this.tbFFCFrequency.Name = "tbFFCFrequency";
+            this.tbFFCFrequency.DataValue = new Lorvovia.Metric.DataValue("100 Hz", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
             this.tbFFCFrequency.Size = new System.Drawing.Size(90, 20);
             // 
             // tbFFCHopHeight
             // 
             this.tbFFCHopHeight.Name = "tbFFCHopHeight";
+            this.tbFFCHopHeight.DataValue = new Lorvovia.Metric.DataValue("10 um", 0D, 0.0001D) { SignificantDigits = 3 };
             this.tbFFCHopHeight.Size = new System.Drawing.Size(90, 20);
             // 
             // m_lblFreqFFC
@@ -669,6 +688,7 @@ namespace AnalysisStudio.AFM
             // tbFFCDelay
             // 
             this.tbFFCDelay.Name = "tbFFCDelay";
+            this.tbFFCDelay.DataValue = new Lorvovia.Metric.DataValue("0 us", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
             this.tbFFCDelay.Size = new System.Drawing.Size(90, 20);
             // 
             // m_lblIntegFFC
@@ -680,6 +700,7 @@ namespace AnalysisStudio.AFM
             // tbFFCIntegTime
             // 
             this.tbFFCIntegTime.Name = "tbFFCIntegTime";
+            this.tbFFCIntegTime.DataValue = new Lorvovia.Metric.DataValue("0 us", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
             this.tbFFCIntegTime.Size = new System.Drawing.Size(90, 20);
             // 
             // gbKPFM
@@ -696,16 +717,16 @@ namespace AnalysisStudio.AFM
             this.tableLayoutPanel5.AutoSize = true;
             this.tableLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel5.Name = "tableLayoutPanel5";
-            this.tableLayoutPanel5.Controls.Add(this.tbKPFMFrequency, 0, 0);
-            this.tableLayoutPanel5.Controls.Add(this.tbKPFMDriveAmplitude, 1, 0);
-            this.tableLayoutPanel5.Controls.Add(this.m_lblFreqKPFM, 0, 1);
-            this.tableLayoutPanel5.Controls.Add(this.tbKPFMPGain, 1, 1);
-            this.tableLayoutPanel5.Controls.Add(this.m_lblStrength, 0, 2);
+            this.tableLayoutPanel5.Controls.Add(this.m_lblFreqKPFM, 0, 0);
+            this.tableLayoutPanel5.Controls.Add(this.tbKPFMFrequency, 1, 0);
+            this.tableLayoutPanel5.Controls.Add(this.m_lblStrength, 0, 1);
+            this.tableLayoutPanel5.Controls.Add(this.tbKPFMDriveAmplitude, 1, 1);
+            this.tableLayoutPanel5.Controls.Add(this.m_lblSampleBias, 0, 2);
             this.tableLayoutPanel5.Controls.Add(this.tbKPFMSampleBias, 1, 2);
-            this.tableLayoutPanel5.Controls.Add(this.tbKPFMIGain, 0, 3);
-            this.tableLayoutPanel5.Controls.Add(this.m_lblSampleBias, 1, 3);
-            this.tableLayoutPanel5.Controls.Add(this.m_lblIGainKPFM, 0, 4);
-            this.tableLayoutPanel5.Controls.Add(this.m_lblPGainKPFM, 1, 4);
+            this.tableLayoutPanel5.Controls.Add(this.m_lblIGainKPFM, 0, 3);
+            this.tableLayoutPanel5.Controls.Add(this.tbKPFMIGain, 1, 3);
+            this.tableLayoutPanel5.Controls.Add(this.m_lblPGainKPFM, 0, 4);
+            this.tableLayoutPanel5.Controls.Add(this.tbKPFMPGain, 1, 4);
             this.tableLayoutPanel5.Controls.Add(this.m_lblTapFreq, 0, 5);
             this.tableLayoutPanel5.Controls.Add(this.chkKPFMUseTapFreq, 1, 5);
             this.tableLayoutPanel5.Controls.Add(this.m_lblThetaOffset, 0, 6);
@@ -718,11 +739,13 @@ namespace AnalysisStudio.AFM
             // tbKPFMFrequency
             // 
             this.tbKPFMFrequency.Name = "tbKPFMFrequency";
+            this.tbKPFMFrequency.DataValue = new Lorvovia.Metric.DataValue("0.1 kHz", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
             this.tbKPFMFrequency.Size = new System.Drawing.Size(90, 20);
             // 
             // tbKPFMDriveAmplitude
             // 
             this.tbKPFMDriveAmplitude.Name = "tbKPFMDriveAmplitude";
+            this.tbKPFMDriveAmplitude.DataValue = new Lorvovia.Metric.DataValue("10 %", 0D, 100D) { SignificantDigits = 3 };
             this.tbKPFMDriveAmplitude.Size = new System.Drawing.Size(90, 20);
             // 
             // m_lblFreqKPFM
@@ -734,6 +757,7 @@ namespace AnalysisStudio.AFM
             // tbKPFMPGain
             // 
             this.tbKPFMPGain.Name = "tbKPFMPGain";
+            this.tbKPFMPGain.DataValue = new Lorvovia.Metric.DataValue("10", 0D, 1000D) { SignificantDigits = 3 };
             this.tbKPFMPGain.Size = new System.Drawing.Size(90, 20);
             // 
             // m_lblStrength
@@ -745,11 +769,13 @@ namespace AnalysisStudio.AFM
             // tbKPFMSampleBias
             // 
             this.tbKPFMSampleBias.Name = "tbKPFMSampleBias";
+            this.tbKPFMSampleBias.DataValue = new Lorvovia.Metric.DataValue("0 V", -10D, 10D) { SignificantDigits = 3 };
             this.tbKPFMSampleBias.Size = new System.Drawing.Size(90, 20);
             // 
             // tbKPFMIGain
             // 
             this.tbKPFMIGain.Name = "tbKPFMIGain";
+            this.tbKPFMIGain.DataValue = new Lorvovia.Metric.DataValue("10", 0D, 1000D) { SignificantDigits = 3 };
             this.tbKPFMIGain.Size = new System.Drawing.Size(90, 20);
             // 
             // m_lblSampleBias
@@ -791,6 +817,7 @@ namespace AnalysisStudio.AFM
             // tbKPFMPhaseOffset
             // 
             this.tbKPFMPhaseOffset.Name = "tbKPFMPhaseOffset";
+            this.tbKPFMPhaseOffset.DataValue = new Lorvovia.Metric.DataValue("0 deg", -360D, 360D) { SignificantDigits = 3 };
             this.tbKPFMPhaseOffset.Size = new System.Drawing.Size(90, 20);
             // 
             // events
@@ -820,6 +847,19 @@ namespace AnalysisStudio.AFM
             this.m_rbACDual.CheckedChanged += new System.EventHandler(this.m_rbACSingleDualAux_CheckedChanged);
             this.m_rbACAux.CheckedChanged += new System.EventHandler(this.m_rbACSingleDualAux_CheckedChanged);
             this.m_gbDrive.VisibleChanged += new System.EventHandler(this.m_gbDrive_VisibleChanged);
+            this.m_tbACDriveFrequency.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbACDriveFrequency_ValueUpdated);
+            this.m_tbACDriveFrequency2.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbACDriveFrequency2_ValueUpdated);
+            this.m_tbACDriveAmplitude2.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbACDriveAmplitude2_ValueUpdated);
+            this.tbFFCFrequency.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbFFCFrequency_ValueUpdated);
+            this.tbFFCHopHeight.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbFFCHopHeight_ValueUpdated);
+            this.tbFFCDelay.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbFFCDelay_ValueUpdated);
+            this.tbFFCIntegTime.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbFFCIntegTime_ValueUpdated);
+            this.tbKPFMFrequency.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbKPFMFrequency_ValueUpdated);
+            this.tbKPFMDriveAmplitude.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbKPFMDriveAmplitude_ValueUpdated);
+            this.tbKPFMSampleBias.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbKPFMSampleBias_ValueUpdated);
+            this.tbKPFMIGain.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbKPFMIGain_ValueUpdated);
+            this.tbKPFMPGain.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbKPFMPGain_ValueUpdated);
+            this.tbKPFMPhaseOffset.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbKPFMPhaseOffset_ValueUpdated);
             // 
             // tableLayoutPanel1
             // 
