@@ -58,5 +58,22 @@ namespace AnalysisStudio.Tests.Start
                 finally { config.ChannelsList = saved; }
             });
         }
+
+        [Fact]
+        public void ScanPanel_AWidthTypedAs12ScansTwelveMicrometres_AWidthBeyondTheScannerIsRefused()
+        {
+            InitializeTests.WithInitialized(Lorvovia.Config.SystemConfig.AFMPLUS, (form, setup, status, boxes) =>
+            {
+                var width = Field<Lorvovia.Metric.DataTextBox>(Application.OpenForms.OfType<MainFormControlPanel>().Single().AFMScanControls, "m_tbWidth");
+                double span = 0;
+                form.RTDirector.AFM.ScanUpdateEvent += (rate, xRes, yRes, xMin, xMax, yMin, yMax, angle) => span = xMax - xMin;
+                Action<string> type = text => { width.SelectAll(); width.SelectedText = text; width.UpdateValue(); }; // typed over, then Enter
+                type("12");
+                Assert.Equal(12, span, 6); // the scanner takes micrometres
+                type("500");
+                Assert.Equal(form.RTDirector.AFM.Controller.ScanRangeX.Span, span, 6); // no wider than the scanner
+                Assert.Empty(boxes);
+            });
+        }
     }
 }
