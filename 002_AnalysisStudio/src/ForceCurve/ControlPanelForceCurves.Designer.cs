@@ -192,20 +192,24 @@ namespace AnalysisStudio.Force
 			// 
 			this.m_cbChannel0.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.m_cbChannel0.Name = "m_cbChannel0";
+			this.m_cbChannel0.Location = new System.Drawing.Point(110, 17);
 			this.m_cbChannel0.TabIndex = 2;
 			this.m_cbChannel0.SelectedIndexChanged += new System.EventHandler(this.m_cbChannel0_SelectedIndexChanged);
 			// 
 			// label3
 			// 
 			this.label3.AutoSize = true;
-			this.label3.Text = "3";
+			this.label3.Text = "Channel";
 			this.label3.Name = "label3";
+			this.label3.Location = new System.Drawing.Point(6, 20);
 			this.label3.TabIndex = 3;
 			// 
 			// m_tbResolution
 			// 
 			this.m_tbResolution.Size = new System.Drawing.Size(100, 20);
 			this.m_tbResolution.Name = "m_tbResolution";
+			this.m_tbResolution.DataValue = new Lorvovia.Metric.DataValue("500 pt", 2D, double.PositiveInfinity) { SignificantDigits = 3 };
+			this.m_tbResolution.Location = new System.Drawing.Point(110, 43);
 			this.m_tbResolution.TabIndex = 4;
 			this.m_tbResolution.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbResolution_ValueUpdated);
 			// 
@@ -213,6 +217,8 @@ namespace AnalysisStudio.Force
 			// 
 			this.m_tbRate.Size = new System.Drawing.Size(100, 20);
 			this.m_tbRate.Name = "m_tbRate";
+			this.m_tbRate.DataValue = new Lorvovia.Metric.DataValue("1 Hz", 0.001D, double.PositiveInfinity) { SignificantDigits = 3 };
+			this.m_tbRate.Location = new System.Drawing.Point(110, 69);
 			this.m_tbRate.TabIndex = 5;
 			this.m_tbRate.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbRate_ValueUpdated);
 			// 
@@ -220,6 +226,8 @@ namespace AnalysisStudio.Force
 			// 
 			this.m_tbZRange.Size = new System.Drawing.Size(100, 20);
 			this.m_tbZRange.Name = "m_tbZRange";
+			this.m_tbZRange.DataValue = new Lorvovia.Metric.DataValue("1 um") { SignificantDigits = 3 };
+			this.m_tbZRange.Location = new System.Drawing.Point(110, 95);
 			this.m_tbZRange.TabIndex = 6;
 			this.m_tbZRange.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbZRange_ValueUpdated);
 			// 
@@ -227,35 +235,41 @@ namespace AnalysisStudio.Force
 			// 
 			this.m_tbZLimit.Size = new System.Drawing.Size(100, 20);
 			this.m_tbZLimit.Name = "m_tbZLimit";
+			this.m_tbZLimit.DataValue = new Lorvovia.Metric.DataValue("0 um") { SignificantDigits = 3 };
+			this.m_tbZLimit.Location = new System.Drawing.Point(110, 121);
 			this.m_tbZLimit.TabIndex = 7;
 			this.m_tbZLimit.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbZLimit_ValueUpdated);
 			// 
 			// label6
 			// 
 			this.label6.AutoSize = true;
-			this.label6.Text = "6";
+			this.label6.Text = "Resolution";
 			this.label6.Name = "label6";
+			this.label6.Location = new System.Drawing.Point(6, 46);
 			this.label6.TabIndex = 8;
 			// 
 			// label5
 			// 
 			this.label5.AutoSize = true;
-			this.label5.Text = "5";
+			this.label5.Text = "Rate";
 			this.label5.Name = "label5";
+			this.label5.Location = new System.Drawing.Point(6, 72);
 			this.label5.TabIndex = 9;
 			// 
 			// label2
 			// 
 			this.label2.AutoSize = true;
-			this.label2.Text = "2";
+			this.label2.Text = "Z Range";
 			this.label2.Name = "label2";
+			this.label2.Location = new System.Drawing.Point(6, 98);
 			this.label2.TabIndex = 10;
 			// 
 			// label1
 			// 
 			this.label1.AutoSize = true;
-			this.label1.Text = "1";
+			this.label1.Text = "Z Limit";
 			this.label1.Name = "label1";
+			this.label1.Location = new System.Drawing.Point(6, 124);
 			this.label1.TabIndex = 11;
 			// 
 			// toolStripSeparator1
@@ -301,12 +315,15 @@ namespace AnalysisStudio.Force
 			this.labelTargetDeflection.AutoSize = true;
 			this.labelTargetDeflection.Text = "Target Deflection";
 			this.labelTargetDeflection.Name = "labelTargetDeflection";
+			this.labelTargetDeflection.Location = new System.Drawing.Point(6, 20);
 			this.labelTargetDeflection.TabIndex = 15;
 			// 
 			// m_tbDisplayRange0
 			// 
 			this.m_tbDisplayRange0.Size = new System.Drawing.Size(100, 20);
 			this.m_tbDisplayRange0.Name = "m_tbDisplayRange0";
+			this.m_tbDisplayRange0.DataValue = new Lorvovia.Metric.DataValue("20 V", 0D, 20D) { SignificantDigits = 3 };
+			this.m_tbDisplayRange0.Location = new System.Drawing.Point(110, 43);
 			this.m_tbDisplayRange0.TabIndex = 16;
 			this.m_tbDisplayRange0.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbDisplayRange0_ValueUpdated);
 			// 
@@ -314,21 +331,25 @@ namespace AnalysisStudio.Force
 			// 
 			this.m_tbDisplayCenter0.Size = new System.Drawing.Size(100, 20);
 			this.m_tbDisplayCenter0.Name = "m_tbDisplayCenter0";
+			this.m_tbDisplayCenter0.DataValue = new Lorvovia.Metric.DataValue("0 V", -10D, 10D) { SignificantDigits = 3 };
+			this.m_tbDisplayCenter0.Location = new System.Drawing.Point(110, 69);
 			this.m_tbDisplayCenter0.TabIndex = 17;
 			this.m_tbDisplayCenter0.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbDisplayCenter0_ValueUpdated);
 			// 
 			// label4
 			// 
 			this.label4.AutoSize = true;
-			this.label4.Text = "4";
+			this.label4.Text = "Range";
 			this.label4.Name = "label4";
+			this.label4.Location = new System.Drawing.Point(6, 46);
 			this.label4.TabIndex = 18;
 			// 
 			// label7
 			// 
 			this.label7.AutoSize = true;
-			this.label7.Text = "7";
+			this.label7.Text = "Center";
 			this.label7.Name = "label7";
+			this.label7.Location = new System.Drawing.Point(6, 72);
 			this.label7.TabIndex = 19;
 			// 
 			// m_chkAutoRange0
@@ -336,6 +357,7 @@ namespace AnalysisStudio.Force
 			this.m_chkAutoRange0.AutoSize = true;
 			this.m_chkAutoRange0.Text = "Auto Range0";
 			this.m_chkAutoRange0.Name = "m_chkAutoRange0";
+			this.m_chkAutoRange0.Location = new System.Drawing.Point(6, 95);
 			this.m_chkAutoRange0.TabIndex = 20;
 			this.m_chkAutoRange0.CheckedChanged += new System.EventHandler(this.m_chkAutoRange0_CheckedChanged);
 			// 
@@ -400,6 +422,7 @@ namespace AnalysisStudio.Force
 			// 
 			this.m_tbSetpoint.Size = new System.Drawing.Size(100, 20);
 			this.m_tbSetpoint.Name = "m_tbSetpoint";
+			this.m_tbSetpoint.DataValue = new Lorvovia.Metric.DataValue("0 V", -10D, 10D) { SignificantDigits = 3 };
 			this.m_tbSetpoint.TabIndex = 22;
 			this.m_tbSetpoint.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbSetpoint_ValueUpdated);
 			// 
@@ -562,7 +585,7 @@ namespace AnalysisStudio.Force
 			// label8
 			// 
 			this.label8.AutoSize = true;
-			this.label8.Text = "8";
+			this.label8.Text = "";
 			this.label8.Name = "label8";
 			this.label8.TabIndex = 42;
 			// 
@@ -598,7 +621,7 @@ namespace AnalysisStudio.Force
 			// label12
 			// 
 			this.label12.AutoSize = true;
-			this.label12.Text = "12";
+			this.label12.Text = "Amplitude Delta";
 			this.label12.Name = "label12";
 			this.label12.TabIndex = 46;
 			// 
@@ -606,6 +629,7 @@ namespace AnalysisStudio.Force
 			// 
 			this.m_tbAmplitudeDelta.Size = new System.Drawing.Size(100, 20);
 			this.m_tbAmplitudeDelta.Name = "m_tbAmplitudeDelta";
+			this.m_tbAmplitudeDelta.DataValue = new Lorvovia.Metric.DataValue("0.1 V", -10D, 10D) { SignificantDigits = 3 };
 			this.m_tbAmplitudeDelta.TabIndex = 47;
 			this.m_tbAmplitudeDelta.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbAmplitudeDelta_ValueUpdated);
 			// 
@@ -623,7 +647,7 @@ namespace AnalysisStudio.Force
 			// label10
 			// 
 			this.label10.AutoSize = true;
-			this.label10.Text = "10";
+			this.label10.Text = "Max Deflection";
 			this.label10.Name = "label10";
 			this.label10.TabIndex = 49;
 			// 
@@ -631,6 +655,7 @@ namespace AnalysisStudio.Force
 			// 
 			this.m_tbMaxDeflection.Size = new System.Drawing.Size(100, 20);
 			this.m_tbMaxDeflection.Name = "m_tbMaxDeflection";
+			this.m_tbMaxDeflection.DataValue = new Lorvovia.Metric.DataValue("1 V", -10D, 10D) { SignificantDigits = 3 };
 			this.m_tbMaxDeflection.TabIndex = 50;
 			this.m_tbMaxDeflection.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbMaxDeflection_ValueUpdated);
 			// 
@@ -657,7 +682,7 @@ namespace AnalysisStudio.Force
 			// label9
 			// 
 			this.label9.AutoSize = true;
-			this.label9.Text = "9";
+			this.label9.Text = "Deflection Delta";
 			this.label9.Name = "label9";
 			this.label9.TabIndex = 53;
 			// 
@@ -665,6 +690,7 @@ namespace AnalysisStudio.Force
 			// 
 			this.m_tbDeflectionDelta.Size = new System.Drawing.Size(100, 20);
 			this.m_tbDeflectionDelta.Name = "m_tbDeflectionDelta";
+			this.m_tbDeflectionDelta.DataValue = new Lorvovia.Metric.DataValue("0.1 V", -10D, 10D) { SignificantDigits = 3 };
 			this.m_tbDeflectionDelta.TabIndex = 54;
 			this.m_tbDeflectionDelta.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbDeflectionDelta_ValueUpdated);
 			// 
@@ -682,7 +708,7 @@ namespace AnalysisStudio.Force
 			// label11
 			// 
 			this.label11.AutoSize = true;
-			this.label11.Text = "11";
+			this.label11.Text = "Min Amplitude";
 			this.label11.Name = "label11";
 			this.label11.TabIndex = 56;
 			// 
@@ -690,6 +716,7 @@ namespace AnalysisStudio.Force
 			// 
 			this.m_tbMinAmplitude.Size = new System.Drawing.Size(100, 20);
 			this.m_tbMinAmplitude.Name = "m_tbMinAmplitude";
+			this.m_tbMinAmplitude.DataValue = new Lorvovia.Metric.DataValue("0.1 V", -10D, 10D) { SignificantDigits = 3 };
 			this.m_tbMinAmplitude.TabIndex = 57;
 			this.m_tbMinAmplitude.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbMinAmplitude_ValueUpdated);
 			// 
@@ -744,7 +771,7 @@ namespace AnalysisStudio.Force
 			// label13
 			// 
 			this.label13.AutoSize = true;
-			this.label13.Text = "13";
+			this.label13.Text = "Channel 2";
 			this.label13.Name = "label13";
 			this.label13.TabIndex = 62;
 			// 
@@ -774,14 +801,14 @@ namespace AnalysisStudio.Force
 			// label14
 			// 
 			this.label14.AutoSize = true;
-			this.label14.Text = "14";
+			this.label14.Text = "Range";
 			this.label14.Name = "label14";
 			this.label14.TabIndex = 66;
 			// 
 			// label15
 			// 
 			this.label15.AutoSize = true;
-			this.label15.Text = "15";
+			this.label15.Text = "Center";
 			this.label15.Name = "label15";
 			this.label15.TabIndex = 67;
 			// 
@@ -789,6 +816,7 @@ namespace AnalysisStudio.Force
 			// 
 			this.m_tbDisplayRange1.Size = new System.Drawing.Size(100, 20);
 			this.m_tbDisplayRange1.Name = "m_tbDisplayRange1";
+			this.m_tbDisplayRange1.DataValue = new Lorvovia.Metric.DataValue("20 V", 0D, 20D) { SignificantDigits = 3 };
 			this.m_tbDisplayRange1.TabIndex = 68;
 			this.m_tbDisplayRange1.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbDisplayRange1_ValueUpdated);
 			// 
@@ -796,6 +824,7 @@ namespace AnalysisStudio.Force
 			// 
 			this.m_tbDisplayCenter1.Size = new System.Drawing.Size(100, 20);
 			this.m_tbDisplayCenter1.Name = "m_tbDisplayCenter1";
+			this.m_tbDisplayCenter1.DataValue = new Lorvovia.Metric.DataValue("0 V", -10D, 10D) { SignificantDigits = 3 };
 			this.m_tbDisplayCenter1.TabIndex = 69;
 			this.m_tbDisplayCenter1.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbDisplayCenter1_ValueUpdated);
 			// 
@@ -819,7 +848,7 @@ namespace AnalysisStudio.Force
 			// label16
 			// 
 			this.label16.AutoSize = true;
-			this.label16.Text = "16";
+			this.label16.Text = "Channel 3";
 			this.label16.Name = "label16";
 			this.label16.TabIndex = 71;
 			// 
@@ -849,14 +878,14 @@ namespace AnalysisStudio.Force
 			// label17
 			// 
 			this.label17.AutoSize = true;
-			this.label17.Text = "17";
+			this.label17.Text = "Range";
 			this.label17.Name = "label17";
 			this.label17.TabIndex = 75;
 			// 
 			// label18
 			// 
 			this.label18.AutoSize = true;
-			this.label18.Text = "18";
+			this.label18.Text = "Center";
 			this.label18.Name = "label18";
 			this.label18.TabIndex = 76;
 			// 
@@ -864,6 +893,7 @@ namespace AnalysisStudio.Force
 			// 
 			this.m_tbDisplayRange2.Size = new System.Drawing.Size(100, 20);
 			this.m_tbDisplayRange2.Name = "m_tbDisplayRange2";
+			this.m_tbDisplayRange2.DataValue = new Lorvovia.Metric.DataValue("20 V", 0D, 20D) { SignificantDigits = 3 };
 			this.m_tbDisplayRange2.TabIndex = 77;
 			this.m_tbDisplayRange2.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbDisplayRange2_ValueUpdated);
 			// 
@@ -871,6 +901,7 @@ namespace AnalysisStudio.Force
 			// 
 			this.m_tbDisplayCenter2.Size = new System.Drawing.Size(100, 20);
 			this.m_tbDisplayCenter2.Name = "m_tbDisplayCenter2";
+			this.m_tbDisplayCenter2.DataValue = new Lorvovia.Metric.DataValue("0 V", -10D, 10D) { SignificantDigits = 3 };
 			this.m_tbDisplayCenter2.TabIndex = 78;
 			this.m_tbDisplayCenter2.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbDisplayCenter2_ValueUpdated);
 			// 
@@ -895,7 +926,7 @@ namespace AnalysisStudio.Force
 			// label19
 			// 
 			this.label19.AutoSize = true;
-			this.label19.Text = "19";
+			this.label19.Text = "Channel 4";
 			this.label19.Name = "label19";
 			this.label19.TabIndex = 80;
 			// 
@@ -925,14 +956,14 @@ namespace AnalysisStudio.Force
 			// label20
 			// 
 			this.label20.AutoSize = true;
-			this.label20.Text = "20";
+			this.label20.Text = "Range";
 			this.label20.Name = "label20";
 			this.label20.TabIndex = 84;
 			// 
 			// label21
 			// 
 			this.label21.AutoSize = true;
-			this.label21.Text = "21";
+			this.label21.Text = "Center";
 			this.label21.Name = "label21";
 			this.label21.TabIndex = 85;
 			// 
@@ -940,6 +971,7 @@ namespace AnalysisStudio.Force
 			// 
 			this.m_tbDisplayRange3.Size = new System.Drawing.Size(100, 20);
 			this.m_tbDisplayRange3.Name = "m_tbDisplayRange3";
+			this.m_tbDisplayRange3.DataValue = new Lorvovia.Metric.DataValue("20 V", 0D, 20D) { SignificantDigits = 3 };
 			this.m_tbDisplayRange3.TabIndex = 86;
 			this.m_tbDisplayRange3.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbDisplayRange3_ValueUpdated);
 			// 
@@ -947,6 +979,7 @@ namespace AnalysisStudio.Force
 			// 
 			this.m_tbDisplayCenter3.Size = new System.Drawing.Size(100, 20);
 			this.m_tbDisplayCenter3.Name = "m_tbDisplayCenter3";
+			this.m_tbDisplayCenter3.DataValue = new Lorvovia.Metric.DataValue("0 V", -10D, 10D) { SignificantDigits = 3 };
 			this.m_tbDisplayCenter3.TabIndex = 87;
 			this.m_tbDisplayCenter3.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbDisplayCenter3_ValueUpdated);
 			// 

@@ -122,10 +122,11 @@ namespace AnalysisStudio.LCR
 			// gbSweep
 			// 
 			this.gbSweep.Controls.Add(this.layoutPanelSweep);
-			this.gbSweep.Controls.Add(this.paramEnd);
-			this.gbSweep.Controls.Add(this.paramSweepRate);
-			this.gbSweep.Controls.Add(this.paramDataRate);
-			this.gbSweep.Controls.Add(this.paramEnableImaging);
+			this.layoutPanelSweep.Controls.Add(this.paramStart);
+			this.layoutPanelSweep.Controls.Add(this.paramEnd);
+			this.layoutPanelSweep.Controls.Add(this.paramSweepRate);
+			this.layoutPanelSweep.Controls.Add(this.paramDataRate);
+			this.layoutPanelSweep.Controls.Add(this.paramEnableImaging);
 			this.gbSweep.AutoSize = true;
 			this.gbSweep.Dock = System.Windows.Forms.DockStyle.Left;
 			this.gbSweep.Text = "Sweep";
@@ -134,8 +135,6 @@ namespace AnalysisStudio.LCR
 			// 
 			// layoutPanelSweep
 			// 
-			this.layoutPanelSweep.Controls.Add(this.label1);
-			this.layoutPanelSweep.Controls.Add(this.tbStart);
 			this.layoutPanelSweep.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
 			this.layoutPanelSweep.AutoSize = true;
 			this.layoutPanelSweep.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -145,7 +144,7 @@ namespace AnalysisStudio.LCR
 			// label1
 			// 
 			this.label1.AutoSize = true;
-			this.label1.Text = "1";
+			this.label1.Text = "Start";
 			this.label1.Name = "label1";
 			this.label1.TabIndex = 3;
 			// 
@@ -153,6 +152,7 @@ namespace AnalysisStudio.LCR
 			// 
 			this.tbStart.Size = new System.Drawing.Size(100, 20);
 			this.tbStart.Name = "tbStart";
+			this.tbStart.DataValue = new Lorvovia.Metric.DataValue("50 kHz", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbStart.TabIndex = 4;
 			// 
 			// paramEnd
@@ -169,7 +169,7 @@ namespace AnalysisStudio.LCR
 			// label2
 			// 
 			this.label2.AutoSize = true;
-			this.label2.Text = "2";
+			this.label2.Text = "End";
 			this.label2.Name = "label2";
 			this.label2.TabIndex = 6;
 			// 
@@ -177,6 +177,7 @@ namespace AnalysisStudio.LCR
 			// 
 			this.tbEnd.Size = new System.Drawing.Size(100, 20);
 			this.tbEnd.Name = "tbEnd";
+			this.tbEnd.DataValue = new Lorvovia.Metric.DataValue("350 kHz", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbEnd.TabIndex = 7;
 			// 
 			// paramSweepRate
@@ -193,7 +194,7 @@ namespace AnalysisStudio.LCR
 			// label3
 			// 
 			this.label3.AutoSize = true;
-			this.label3.Text = "3";
+			this.label3.Text = "Sweep Rate";
 			this.label3.Name = "label3";
 			this.label3.TabIndex = 9;
 			// 
@@ -201,6 +202,7 @@ namespace AnalysisStudio.LCR
 			// 
 			this.tbSweepRate.Size = new System.Drawing.Size(100, 20);
 			this.tbSweepRate.Name = "tbSweepRate";
+			this.tbSweepRate.DataValue = new Lorvovia.Metric.DataValue("100 kHz/s", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbSweepRate.TabIndex = 10;
 			// 
 			// paramDataRate
@@ -217,7 +219,7 @@ namespace AnalysisStudio.LCR
 			// label4
 			// 
 			this.label4.AutoSize = true;
-			this.label4.Text = "4";
+			this.label4.Text = "Data Rate";
 			this.label4.Name = "label4";
 			this.label4.TabIndex = 12;
 			// 
@@ -225,6 +227,7 @@ namespace AnalysisStudio.LCR
 			// 
 			this.tbDataRate.Size = new System.Drawing.Size(100, 20);
 			this.tbDataRate.Name = "tbDataRate";
+			this.tbDataRate.DataValue = new Lorvovia.Metric.DataValue("100 pt/s", 1E-06D, 20000D) { SignificantDigits = 3 };
 			this.tbDataRate.TabIndex = 13;
 			// 
 			// paramEnableImaging
@@ -241,7 +244,7 @@ namespace AnalysisStudio.LCR
 			// label5
 			// 
 			this.label5.AutoSize = true;
-			this.label5.Text = "5";
+			this.label5.Text = "";
 			this.label5.Name = "label5";
 			this.label5.TabIndex = 15;
 			// 
@@ -256,9 +259,8 @@ namespace AnalysisStudio.LCR
 			// gbDrive
 			// 
 			this.gbDrive.Controls.Add(this.layoutPanelDrive);
-			this.gbDrive.Controls.Add(this.paramDriveFrequency);
-			this.gbDrive.Controls.Add(this.paramDriveStrength);
-			this.gbDrive.Controls.Add(this.paramStart);
+			this.layoutPanelDrive.Controls.Add(this.paramDriveFrequency);
+			this.layoutPanelDrive.Controls.Add(this.paramDriveStrength);
 			this.gbDrive.AutoSize = true;
 			this.gbDrive.Dock = System.Windows.Forms.DockStyle.Left;
 			this.gbDrive.Text = "Drive";
@@ -287,7 +289,7 @@ namespace AnalysisStudio.LCR
 			// label6
 			// 
 			this.label6.AutoSize = true;
-			this.label6.Text = "6";
+			this.label6.Text = "Drive Frequency";
 			this.label6.Name = "label6";
 			this.label6.TabIndex = 20;
 			// 
@@ -295,6 +297,7 @@ namespace AnalysisStudio.LCR
 			// 
 			this.tbDriveFrequency.Size = new System.Drawing.Size(100, 20);
 			this.tbDriveFrequency.Name = "tbDriveFrequency";
+			this.tbDriveFrequency.DataValue = new Lorvovia.Metric.DataValue("100 kHz", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbDriveFrequency.TabIndex = 21;
 			this.tbDriveFrequency.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbDriveFrequency_ValueUpdated);
 			// 
@@ -312,7 +315,7 @@ namespace AnalysisStudio.LCR
 			// label7
 			// 
 			this.label7.AutoSize = true;
-			this.label7.Text = "7";
+			this.label7.Text = "Drive Strength";
 			this.label7.Name = "label7";
 			this.label7.TabIndex = 23;
 			// 
@@ -320,11 +323,14 @@ namespace AnalysisStudio.LCR
 			// 
 			this.tbDriveStrength.Size = new System.Drawing.Size(100, 20);
 			this.tbDriveStrength.Name = "tbDriveStrength";
+			this.tbDriveStrength.DataValue = new Lorvovia.Metric.DataValue("10 %", 0D, 100D) { SignificantDigits = 3 };
 			this.tbDriveStrength.TabIndex = 24;
 			this.tbDriveStrength.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbDriveStrength_ValueUpdated);
 			// 
 			// paramStart
 			// 
+			this.paramStart.Controls.Add(this.label1);
+			this.paramStart.Controls.Add(this.tbStart);
 			this.paramStart.ColumnCount = 2;
 			this.paramStart.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramStart.AutoSize = true;
@@ -379,20 +385,19 @@ namespace AnalysisStudio.LCR
 			// 
 			// gbImaging
 			// 
-			this.gbImaging.Controls.Add(this.paramSweepDuration);
-			this.gbImaging.Controls.Add(this.paramTrackingFreqRange);
-			this.gbImaging.Controls.Add(this.paramEnableImaging2);
-			this.gbImaging.Controls.Add(this.paramSweepPoints);
-			this.gbImaging.Controls.Add(this.paramTrackingThreshold);
-			this.gbImaging.Controls.Add(this.paramTrackingMaxFreq);
-			this.gbImaging.Controls.Add(this.paramTrackingMinFreq);
-			this.gbImaging.Controls.Add(this.paramFilterEnable);
-			this.gbImaging.Controls.Add(this.paramFilterPoints);
 			this.gbImaging.Controls.Add(this.tableLayoutPanel2);
-			this.gbImaging.Controls.Add(this.flowLayoutPanel2);
-			this.gbImaging.Controls.Add(this.flowLayoutPanel1);
-			this.gbImaging.Controls.Add(this.paramFilterDecay);
-			this.gbImaging.Controls.Add(this.tableLayoutPanel7);
+			this.tableLayoutPanel2.Controls.Add(this.flowLayoutPanel1);
+			this.tableLayoutPanel2.Controls.Add(this.flowLayoutPanel2);
+			this.flowLayoutPanel1.Controls.Add(this.paramEnableImaging2);
+			this.flowLayoutPanel1.Controls.Add(this.paramTrackingFreqRange);
+			this.flowLayoutPanel1.Controls.Add(this.paramSweepDuration);
+			this.flowLayoutPanel1.Controls.Add(this.paramSweepPoints);
+			this.flowLayoutPanel1.Controls.Add(this.paramTrackingThreshold);
+			this.flowLayoutPanel1.Controls.Add(this.paramFilterEnable);
+			this.flowLayoutPanel1.Controls.Add(this.paramFilterPoints);
+			this.flowLayoutPanel2.Controls.Add(this.paramTrackingMaxFreq);
+			this.flowLayoutPanel2.Controls.Add(this.paramTrackingMinFreq);
+			this.flowLayoutPanel2.Controls.Add(this.paramFilterDecay);
 			this.gbImaging.AutoSize = true;
 			this.gbImaging.Dock = System.Windows.Forms.DockStyle.Left;
 			this.gbImaging.Text = "Imaging";
@@ -401,6 +406,7 @@ namespace AnalysisStudio.LCR
 			// 
 			// paramSweepDuration
 			// 
+			this.paramSweepDuration.Controls.Add(this.label9);
 			this.paramSweepDuration.Controls.Add(this.tb_duration);
 			this.paramSweepDuration.ColumnCount = 2;
 			this.paramSweepDuration.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
@@ -413,14 +419,14 @@ namespace AnalysisStudio.LCR
 			// 
 			this.tb_duration.Size = new System.Drawing.Size(100, 20);
 			this.tb_duration.Name = "tb_duration";
+			this.tb_duration.DataValue = new Lorvovia.Metric.DataValue("0.1 s", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tb_duration.TabIndex = 29;
 			this.tb_duration.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tb_duration_ValueUpdated);
 			// 
 			// paramTrackingFreqRange
 			// 
-			this.paramTrackingFreqRange.Controls.Add(this.tb_frequencyWidth);
 			this.paramTrackingFreqRange.Controls.Add(this.label13);
-			this.paramTrackingFreqRange.Controls.Add(this.label9);
+			this.paramTrackingFreqRange.Controls.Add(this.tb_frequencyWidth);
 			this.paramTrackingFreqRange.ColumnCount = 2;
 			this.paramTrackingFreqRange.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramTrackingFreqRange.AutoSize = true;
@@ -432,20 +438,21 @@ namespace AnalysisStudio.LCR
 			// 
 			this.tb_frequencyWidth.Size = new System.Drawing.Size(100, 20);
 			this.tb_frequencyWidth.Name = "tb_frequencyWidth";
+			this.tb_frequencyWidth.DataValue = new Lorvovia.Metric.DataValue("10 kHz", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tb_frequencyWidth.TabIndex = 31;
 			this.tb_frequencyWidth.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tb_frequencyWidth_ValueUpdated);
 			// 
 			// label13
 			// 
 			this.label13.AutoSize = true;
-			this.label13.Text = "13";
+			this.label13.Text = "Tracking Width";
 			this.label13.Name = "label13";
 			this.label13.TabIndex = 32;
 			// 
 			// label9
 			// 
 			this.label9.AutoSize = true;
-			this.label9.Text = "9";
+			this.label9.Text = "Sweep Duration";
 			this.label9.Name = "label9";
 			this.label9.TabIndex = 33;
 			// 
@@ -462,15 +469,15 @@ namespace AnalysisStudio.LCR
 			// cb_enableImaging
 			// 
 			this.cb_enableImaging.AutoSize = true;
-			this.cb_enableImaging.Text = "cb_enable Imaging";
+			this.cb_enableImaging.Text = "Peak Tracking";
 			this.cb_enableImaging.Name = "cb_enableImaging";
 			this.cb_enableImaging.TabIndex = 35;
 			this.cb_enableImaging.CheckedChanged += new System.EventHandler(this.cb_enableImaging_CheckedChanged);
 			// 
 			// paramSweepPoints
 			// 
-			this.paramSweepPoints.Controls.Add(this.tb_numOfPoints);
 			this.paramSweepPoints.Controls.Add(this.label11);
+			this.paramSweepPoints.Controls.Add(this.tb_numOfPoints);
 			this.paramSweepPoints.ColumnCount = 2;
 			this.paramSweepPoints.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramSweepPoints.AutoSize = true;
@@ -482,20 +489,21 @@ namespace AnalysisStudio.LCR
 			// 
 			this.tb_numOfPoints.Size = new System.Drawing.Size(100, 20);
 			this.tb_numOfPoints.Name = "tb_numOfPoints";
+			this.tb_numOfPoints.DataValue = new Lorvovia.Metric.DataValue("50 pt", 2D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tb_numOfPoints.TabIndex = 37;
 			this.tb_numOfPoints.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tb_numOfPoints_ValueUpdated);
 			// 
 			// label11
 			// 
 			this.label11.AutoSize = true;
-			this.label11.Text = "11";
+			this.label11.Text = "Sweep Points";
 			this.label11.Name = "label11";
 			this.label11.TabIndex = 38;
 			// 
 			// paramTrackingThreshold
 			// 
-			this.paramTrackingThreshold.Controls.Add(this.tbTrackThreshold);
 			this.paramTrackingThreshold.Controls.Add(this.label10);
+			this.paramTrackingThreshold.Controls.Add(this.tbTrackThreshold);
 			this.paramTrackingThreshold.ColumnCount = 2;
 			this.paramTrackingThreshold.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramTrackingThreshold.AutoSize = true;
@@ -513,14 +521,14 @@ namespace AnalysisStudio.LCR
 			// label10
 			// 
 			this.label10.AutoSize = true;
-			this.label10.Text = "10";
+			this.label10.Text = "Threshold";
 			this.label10.Name = "label10";
 			this.label10.TabIndex = 41;
 			// 
 			// paramTrackingMaxFreq
 			// 
-			this.paramTrackingMaxFreq.Controls.Add(this.tbTrackMaxFreq);
 			this.paramTrackingMaxFreq.Controls.Add(this.label12);
+			this.paramTrackingMaxFreq.Controls.Add(this.tbTrackMaxFreq);
 			this.paramTrackingMaxFreq.ColumnCount = 2;
 			this.paramTrackingMaxFreq.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramTrackingMaxFreq.AutoSize = true;
@@ -532,20 +540,21 @@ namespace AnalysisStudio.LCR
 			// 
 			this.tbTrackMaxFreq.Size = new System.Drawing.Size(100, 20);
 			this.tbTrackMaxFreq.Name = "tbTrackMaxFreq";
+			this.tbTrackMaxFreq.DataValue = new Lorvovia.Metric.DataValue("300 kHz", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbTrackMaxFreq.TabIndex = 43;
 			this.tbTrackMaxFreq.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbTrackMaxFreq_ValueUpdated);
 			// 
 			// label12
 			// 
 			this.label12.AutoSize = true;
-			this.label12.Text = "12";
+			this.label12.Text = "Max Frequency";
 			this.label12.Name = "label12";
 			this.label12.TabIndex = 44;
 			// 
 			// paramTrackingMinFreq
 			// 
-			this.paramTrackingMinFreq.Controls.Add(this.tbTrackMinFreq);
 			this.paramTrackingMinFreq.Controls.Add(this.label14);
+			this.paramTrackingMinFreq.Controls.Add(this.tbTrackMinFreq);
 			this.paramTrackingMinFreq.ColumnCount = 2;
 			this.paramTrackingMinFreq.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramTrackingMinFreq.AutoSize = true;
@@ -557,13 +566,14 @@ namespace AnalysisStudio.LCR
 			// 
 			this.tbTrackMinFreq.Size = new System.Drawing.Size(100, 20);
 			this.tbTrackMinFreq.Name = "tbTrackMinFreq";
+			this.tbTrackMinFreq.DataValue = new Lorvovia.Metric.DataValue("90 kHz", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbTrackMinFreq.TabIndex = 46;
 			this.tbTrackMinFreq.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbTrackMinFreq_ValueUpdated);
 			// 
 			// label14
 			// 
 			this.label14.AutoSize = true;
-			this.label14.Text = "14";
+			this.label14.Text = "Min Frequency";
 			this.label14.Name = "label14";
 			this.label14.TabIndex = 47;
 			// 
@@ -581,7 +591,7 @@ namespace AnalysisStudio.LCR
 			// label15
 			// 
 			this.label15.AutoSize = true;
-			this.label15.Text = "15";
+			this.label15.Text = "";
 			this.label15.Name = "label15";
 			this.label15.TabIndex = 49;
 			// 
@@ -595,8 +605,8 @@ namespace AnalysisStudio.LCR
 			// 
 			// paramFilterPoints
 			// 
-			this.paramFilterPoints.Controls.Add(this.tbFilterPoints);
 			this.paramFilterPoints.Controls.Add(this.label16);
+			this.paramFilterPoints.Controls.Add(this.tbFilterPoints);
 			this.paramFilterPoints.Controls.Add(this.label17);
 			this.paramFilterPoints.Controls.Add(this.linkShowMoreOrLess);
 			this.paramFilterPoints.ColumnCount = 2;
@@ -610,27 +620,28 @@ namespace AnalysisStudio.LCR
 			// 
 			this.tbFilterPoints.Size = new System.Drawing.Size(100, 20);
 			this.tbFilterPoints.Name = "tbFilterPoints";
+			this.tbFilterPoints.DataValue = new Lorvovia.Metric.DataValue("3 pt", 1D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbFilterPoints.TabIndex = 52;
 			this.tbFilterPoints.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbFilterPoints_ValueUpdated);
 			// 
 			// label16
 			// 
 			this.label16.AutoSize = true;
-			this.label16.Text = "16";
+			this.label16.Text = "Filter Points";
 			this.label16.Name = "label16";
 			this.label16.TabIndex = 53;
 			// 
 			// label17
 			// 
 			this.label17.AutoSize = true;
-			this.label17.Text = "17";
+			this.label17.Text = "";
 			this.label17.Name = "label17";
 			this.label17.TabIndex = 54;
 			// 
 			// linkShowMoreOrLess
 			// 
 			this.linkShowMoreOrLess.AutoSize = true;
-			this.linkShowMoreOrLess.Text = "link Show More Or Less";
+			this.linkShowMoreOrLess.Text = "more...";
 			this.linkShowMoreOrLess.Name = "linkShowMoreOrLess";
 			this.linkShowMoreOrLess.TabIndex = 55;
 			this.linkShowMoreOrLess.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkShowMoreOrLess_LinkClicked);
@@ -662,8 +673,8 @@ namespace AnalysisStudio.LCR
 			// 
 			// paramFilterDecay
 			// 
-			this.paramFilterDecay.Controls.Add(this.tbFilterDecay);
 			this.paramFilterDecay.Controls.Add(this.label8);
+			this.paramFilterDecay.Controls.Add(this.tbFilterDecay);
 			this.paramFilterDecay.ColumnCount = 2;
 			this.paramFilterDecay.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramFilterDecay.AutoSize = true;
@@ -675,13 +686,14 @@ namespace AnalysisStudio.LCR
 			// 
 			this.tbFilterDecay.Size = new System.Drawing.Size(100, 20);
 			this.tbFilterDecay.Name = "tbFilterDecay";
+			this.tbFilterDecay.DataValue = new Lorvovia.Metric.DataValue("0.5", 0D, 1D) { SignificantDigits = 3 };
 			this.tbFilterDecay.TabIndex = 60;
 			this.tbFilterDecay.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbFilterDecay_ValueUpdated);
 			// 
 			// label8
 			// 
 			this.label8.AutoSize = true;
-			this.label8.Text = "8";
+			this.label8.Text = "Filter Decay";
 			this.label8.Name = "label8";
 			this.label8.TabIndex = 61;
 			// 
@@ -705,6 +717,9 @@ namespace AnalysisStudio.LCR
 			this.Controls.Add(this.clickToolStrip1);
 			this.Name = "ControlPanelLCR";
 			this.Size = new System.Drawing.Size(710, 209);
+			this.Load += new System.EventHandler(this.ControlPanelLCR_Load);
+			this.VisibleChanged += new System.EventHandler(this.ControlPanelLCR_VisibleChanged);
+			this.EnabledChanged += new System.EventHandler(this.ControlPanelLCR_EnabledChanged);
 			this.tableLayoutPanel7.ResumeLayout(false);
 			this.tableLayoutPanel7.PerformLayout();
 			this.paramFilterDecay.ResumeLayout(false);

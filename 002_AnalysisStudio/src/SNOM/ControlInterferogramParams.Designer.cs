@@ -67,14 +67,19 @@ namespace AnalysisStudio.SNOM
             //
             this.m_tbStart.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_tbStart.Name = "m_tbStart";
+            this.m_tbStart.DataValue = new Lorvovia.Metric.DataValue("0 um") { SignificantDigits = 3 };
             this.m_tbEnd.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_tbEnd.Name = "m_tbEnd";
+            this.m_tbEnd.DataValue = new Lorvovia.Metric.DataValue("10 um") { SignificantDigits = 3 };
             this.m_tbSweepRate.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_tbSweepRate.Name = "m_tbSweepRate";
+            this.m_tbSweepRate.DataValue = new Lorvovia.Metric.DataValue("10 um/s") { SignificantDigits = 3 };
             this.m_tbDataRate.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_tbDataRate.Name = "m_tbDataRate";
+            this.m_tbDataRate.DataValue = new Lorvovia.Metric.DataValue("100 pt/s", 1E-06D, 20000D) { SignificantDigits = 3 };
             this.m_tbDistanceSync.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_tbDistanceSync.Name = "m_tbDistanceSync";
+            this.m_tbDistanceSync.DataValue = new Lorvovia.Metric.DataValue("10 nm") { SignificantDigits = 3 };
             //
             // ControlInterferogramParams
             //

@@ -317,7 +317,7 @@ namespace AnalysisStudio.SNOM
 			// label1
 			// 
 			this.label1.AutoSize = true;
-			this.label1.Text = "1";
+			this.label1.Text = "Wavenumber";
 			this.label1.Name = "label1";
 			this.label1.TabIndex = 5;
 			// 
@@ -325,6 +325,7 @@ namespace AnalysisStudio.SNOM
 			// 
 			this.tbWavenumber.Size = new System.Drawing.Size(100, 20);
 			this.tbWavenumber.Name = "tbWavenumber";
+			this.tbWavenumber.DataValue = new Lorvovia.Metric.DataValue("1000 cm-1", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbWavenumber.TabIndex = 6;
 			// 
 			// paramLaserPower
@@ -341,7 +342,7 @@ namespace AnalysisStudio.SNOM
 			// label2
 			// 
 			this.label2.AutoSize = true;
-			this.label2.Text = "2";
+			this.label2.Text = "Power";
 			this.label2.Name = "label2";
 			this.label2.TabIndex = 8;
 			// 
@@ -349,6 +350,7 @@ namespace AnalysisStudio.SNOM
 			// 
 			this.tbLaserPower.Size = new System.Drawing.Size(100, 20);
 			this.tbLaserPower.Name = "tbLaserPower";
+			this.tbLaserPower.DataValue = new Lorvovia.Metric.DataValue("100 %", 0D, 100D) { SignificantDigits = 3 };
 			this.tbLaserPower.TabIndex = 9;
 			this.tbLaserPower.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbLaserPower_ValueUpdated);
 			// 
@@ -366,7 +368,7 @@ namespace AnalysisStudio.SNOM
 			// label4
 			// 
 			this.label4.AutoSize = true;
-			this.label4.Text = "4";
+			this.label4.Text = "Power";
 			this.label4.Name = "label4";
 			this.label4.TabIndex = 11;
 			// 
@@ -392,6 +394,7 @@ namespace AnalysisStudio.SNOM
 			// 
 			this.tbPolarization.Size = new System.Drawing.Size(100, 20);
 			this.tbPolarization.Name = "tbPolarization";
+			this.tbPolarization.DataValue = new Lorvovia.Metric.DataValue("0 deg", -360D, 360D) { SignificantDigits = 3 };
 			this.tbPolarization.TabIndex = 14;
 			this.tbPolarization.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbPolarization_ValueUpdated);
 			// 
@@ -416,7 +419,7 @@ namespace AnalysisStudio.SNOM
 			// label29
 			// 
 			this.label29.AutoSize = true;
-			this.label29.Text = "29";
+			this.label29.Text = "Polarization";
 			this.label29.Name = "label29";
 			this.label29.TabIndex = 17;
 			// 
@@ -518,7 +521,7 @@ namespace AnalysisStudio.SNOM
 			// label12
 			// 
 			this.label12.AutoSize = true;
-			this.label12.Text = "12";
+			this.label12.Text = "Laser";
 			this.label12.Name = "label12";
 			this.label12.TabIndex = 27;
 			// 
@@ -549,7 +552,7 @@ namespace AnalysisStudio.SNOM
 			// label15
 			// 
 			this.label15.AutoSize = true;
-			this.label15.Text = "15";
+			this.label15.Text = "";
 			this.label15.Name = "label15";
 			this.label15.TabIndex = 31;
 			// 
@@ -568,13 +571,14 @@ namespace AnalysisStudio.SNOM
 			// 
 			this.tbTimeConstant.Size = new System.Drawing.Size(100, 20);
 			this.tbTimeConstant.Name = "tbTimeConstant";
+			this.tbTimeConstant.DataValue = new Lorvovia.Metric.DataValue("10 ms", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbTimeConstant.TabIndex = 33;
 			this.tbTimeConstant.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbTimeConstant_ValueUpdated);
 			// 
 			// label3
 			// 
 			this.label3.AutoSize = true;
-			this.label3.Text = "3";
+			this.label3.Text = "Time Constant";
 			this.label3.Name = "label3";
 			this.label3.TabIndex = 34;
 			// 
@@ -596,13 +600,14 @@ namespace AnalysisStudio.SNOM
 			// 
 			this.tbReferencePos.Size = new System.Drawing.Size(100, 20);
 			this.tbReferencePos.Name = "tbReferencePos";
+			this.tbReferencePos.DataValue = new Lorvovia.Metric.DataValue("0 um") { SignificantDigits = 3 };
 			this.tbReferencePos.TabIndex = 36;
 			this.tbReferencePos.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbReferencePos_ValueUpdated);
 			// 
 			// label6
 			// 
 			this.label6.AutoSize = true;
-			this.label6.Text = "6";
+			this.label6.Text = "Reference Position";
 			this.label6.Name = "label6";
 			this.label6.TabIndex = 37;
 			// 
@@ -691,7 +696,7 @@ namespace AnalysisStudio.SNOM
 			// label27
 			// 
 			this.label27.AutoSize = true;
-			this.label27.Text = "27";
+			this.label27.Text = "IR Focus";
 			this.label27.Name = "label27";
 			this.label27.TabIndex = 45;
 			// 
@@ -737,7 +742,7 @@ namespace AnalysisStudio.SNOM
 			// label9
 			// 
 			this.label9.AutoSize = true;
-			this.label9.Text = "9";
+			this.label9.Text = "Points";
 			this.label9.Name = "label9";
 			this.label9.TabIndex = 49;
 			// 
@@ -753,6 +758,7 @@ namespace AnalysisStudio.SNOM
 			// 
 			this.tbSpectraSize.Size = new System.Drawing.Size(100, 20);
 			this.tbSpectraSize.Name = "tbSpectraSize";
+			this.tbSpectraSize.DataValue = new Lorvovia.Metric.DataValue("11 pt", 2D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbSpectraSize.TabIndex = 51;
 			this.tbSpectraSize.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbSpectraSize_ValueUpdated);
 			// 
@@ -772,6 +778,7 @@ namespace AnalysisStudio.SNOM
 			// 
 			this.tbSpectraPointRes.Size = new System.Drawing.Size(100, 20);
 			this.tbSpectraPointRes.Name = "tbSpectraPointRes";
+			this.tbSpectraPointRes.DataValue = new Lorvovia.Metric.DataValue("10 cm-1", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbSpectraPointRes.TabIndex = 53;
 			this.tbSpectraPointRes.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbSpectraPointRes_ValueUpdated);
 			// 
@@ -804,7 +811,7 @@ namespace AnalysisStudio.SNOM
 			// label8
 			// 
 			this.label8.AutoSize = true;
-			this.label8.Text = "8";
+			this.label8.Text = "Start";
 			this.label8.Name = "label8";
 			this.label8.TabIndex = 57;
 			// 
@@ -812,6 +819,7 @@ namespace AnalysisStudio.SNOM
 			// 
 			this.tbStartWavenumber.Size = new System.Drawing.Size(100, 20);
 			this.tbStartWavenumber.Name = "tbStartWavenumber";
+			this.tbStartWavenumber.DataValue = new Lorvovia.Metric.DataValue("1000 cm-1", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbStartWavenumber.TabIndex = 58;
 			this.tbStartWavenumber.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbStartWavenumber_ValueUpdated);
 			// 
@@ -829,7 +837,7 @@ namespace AnalysisStudio.SNOM
 			// label13
 			// 
 			this.label13.AutoSize = true;
-			this.label13.Text = "13";
+			this.label13.Text = "End";
 			this.label13.Name = "label13";
 			this.label13.TabIndex = 60;
 			// 
@@ -837,6 +845,7 @@ namespace AnalysisStudio.SNOM
 			// 
 			this.tbEndWavenumber.Size = new System.Drawing.Size(100, 20);
 			this.tbEndWavenumber.Name = "tbEndWavenumber";
+			this.tbEndWavenumber.DataValue = new Lorvovia.Metric.DataValue("1100 cm-1", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbEndWavenumber.TabIndex = 61;
 			this.tbEndWavenumber.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbEndWavenumber_ValueUpdated);
 			// 
@@ -916,7 +925,7 @@ namespace AnalysisStudio.SNOM
 			// label35
 			// 
 			this.label35.AutoSize = true;
-			this.label35.Text = "35";
+			this.label35.Text = "";
 			this.label35.Name = "label35";
 			this.label35.TabIndex = 70;
 			// 
@@ -979,13 +988,16 @@ namespace AnalysisStudio.SNOM
 			// 
 			this.tbReferenceInterleavePos.Size = new System.Drawing.Size(100, 20);
 			this.tbReferenceInterleavePos.Name = "tbReferenceInterleavePos";
+			this.tbReferenceInterleavePos.DataValue = new Lorvovia.Metric.DataValue("0 um") { SignificantDigits = 3 };
 			this.tbReferenceInterleavePos.TabIndex = 73;
 			this.tbReferenceInterleavePos.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbReferenceInterleavePos_ValueUpdated);
 			// 
 			// tableLayoutPanel5
 			// 
-			this.tableLayoutPanel5.Controls.Add(this.tbRefSamplePosY);
+			this.tableLayoutPanel5.Controls.Add(this.label14);
 			this.tableLayoutPanel5.Controls.Add(this.tbRefSamplePosX);
+			this.tableLayoutPanel5.Controls.Add(this.label16);
+			this.tableLayoutPanel5.Controls.Add(this.tbRefSamplePosY);
 			this.tableLayoutPanel5.ColumnCount = 2;
 			this.tableLayoutPanel5.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel5.AutoSize = true;
@@ -997,12 +1009,14 @@ namespace AnalysisStudio.SNOM
 			// 
 			this.tbRefSamplePosY.Size = new System.Drawing.Size(100, 20);
 			this.tbRefSamplePosY.Name = "tbRefSamplePosY";
+			this.tbRefSamplePosY.DataValue = new Lorvovia.Metric.DataValue("0 um") { SignificantDigits = 3 };
 			this.tbRefSamplePosY.TabIndex = 75;
 			// 
 			// tbRefSamplePosX
 			// 
 			this.tbRefSamplePosX.Size = new System.Drawing.Size(100, 20);
 			this.tbRefSamplePosX.Name = "tbRefSamplePosX";
+			this.tbRefSamplePosX.DataValue = new Lorvovia.Metric.DataValue("0 um") { SignificantDigits = 3 };
 			this.tbRefSamplePosX.TabIndex = 76;
 			// 
 			// toolStripSeparator6
@@ -1029,8 +1043,6 @@ namespace AnalysisStudio.SNOM
 			// 
 			this.paramRefArmAtten.Controls.Add(this.label5);
 			this.paramRefArmAtten.Controls.Add(this.cbRefArmAtten);
-			this.paramRefArmAtten.Controls.Add(this.label14);
-			this.paramRefArmAtten.Controls.Add(this.label16);
 			this.paramRefArmAtten.Controls.Add(this.buttonCopyRefLoc);
 			this.paramRefArmAtten.ColumnCount = 2;
 			this.paramRefArmAtten.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
@@ -1042,7 +1054,7 @@ namespace AnalysisStudio.SNOM
 			// label5
 			// 
 			this.label5.AutoSize = true;
-			this.label5.Text = "5";
+			this.label5.Text = "Ref. Arm Attenuation";
 			this.label5.Name = "label5";
 			this.label5.TabIndex = 78;
 			// 
@@ -1056,14 +1068,14 @@ namespace AnalysisStudio.SNOM
 			// label14
 			// 
 			this.label14.AutoSize = true;
-			this.label14.Text = "14";
+			this.label14.Text = "Reference X";
 			this.label14.Name = "label14";
 			this.label14.TabIndex = 80;
 			// 
 			// label16
 			// 
 			this.label16.AutoSize = true;
-			this.label16.Text = "16";
+			this.label16.Text = "Reference Y";
 			this.label16.Name = "label16";
 			this.label16.TabIndex = 81;
 			// 
@@ -1090,13 +1102,14 @@ namespace AnalysisStudio.SNOM
 			// 
 			this.tbHarmonic.Size = new System.Drawing.Size(100, 20);
 			this.tbHarmonic.Name = "tbHarmonic";
+			this.tbHarmonic.DataValue = new Lorvovia.Metric.DataValue("2", 1D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbHarmonic.TabIndex = 84;
 			this.tbHarmonic.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbHarmonic_ValueUpdated);
 			// 
 			// label17
 			// 
 			this.label17.AutoSize = true;
-			this.label17.Text = "17";
+			this.label17.Text = "Harmonic";
 			this.label17.Name = "label17";
 			this.label17.TabIndex = 85;
 			// 
@@ -1219,13 +1232,14 @@ namespace AnalysisStudio.SNOM
 			// 
 			this.tbPhaseOffset.Size = new System.Drawing.Size(100, 20);
 			this.tbPhaseOffset.Name = "tbPhaseOffset";
+			this.tbPhaseOffset.DataValue = new Lorvovia.Metric.DataValue("0 deg", -360D, 360D) { SignificantDigits = 3 };
 			this.tbPhaseOffset.TabIndex = 99;
 			this.tbPhaseOffset.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbPhaseOffset_ValueUpdated);
 			// 
 			// label7
 			// 
 			this.label7.AutoSize = true;
-			this.label7.Text = "7";
+			this.label7.Text = "Phase Offset";
 			this.label7.Name = "label7";
 			this.label7.TabIndex = 100;
 			// 
@@ -1315,7 +1329,7 @@ namespace AnalysisStudio.SNOM
 			// label11
 			// 
 			this.label11.AutoSize = true;
-			this.label11.Text = "11";
+			this.label11.Text = "Averages";
 			this.label11.Name = "label11";
 			this.label11.TabIndex = 110;
 			// 
@@ -1323,6 +1337,7 @@ namespace AnalysisStudio.SNOM
 			// 
 			this.tbSpectraAverages.Size = new System.Drawing.Size(100, 20);
 			this.tbSpectraAverages.Name = "tbSpectraAverages";
+			this.tbSpectraAverages.DataValue = new Lorvovia.Metric.DataValue("1", 1D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbSpectraAverages.TabIndex = 111;
 			this.tbSpectraAverages.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbSpectraAverages_ValueUpdated);
 			// 
@@ -1421,6 +1436,20 @@ namespace AnalysisStudio.SNOM
 			this.Name = "ControlPanelSNOM";
 			this.Size = new System.Drawing.Size(710, 209);
 			this.Load += new System.EventHandler(this.ControlPanelSNOM_Load);
+			this.tbWavenumber.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbWavenumber_ValueUpdated);
+			this.gbPower.Paint += new System.Windows.Forms.PaintEventHandler(this.PaintEmbeddedGroupBox);
+			this.gbLockin.Paint += new System.Windows.Forms.PaintEventHandler(this.PaintEmbeddedGroupBox);
+			this.gbRefSite.Paint += new System.Windows.Forms.PaintEventHandler(this.PaintEmbeddedGroupBox);
+			this.gbReference.Paint += new System.Windows.Forms.PaintEventHandler(this.PaintEmbeddedGroupBox);
+			this.gbImaging.Paint += new System.Windows.Forms.PaintEventHandler(this.PaintEmbeddedGroupBox);
+			this.buttonIRFocusUp.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonIRFocusUp_MouseDown);
+			this.buttonIRFocusUp.MouseCaptureChanged += new System.EventHandler(this.buttonIRFocusUp_MouseCaptureChanged);
+			this.buttonIRFocusDn.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonIRFocusDn_MouseDown);
+			this.buttonIRFocusDn.MouseCaptureChanged += new System.EventHandler(this.buttonIRFocusDn_MouseCaptureChanged);
+			this.rbAbsorption.CheckedChanged += new System.EventHandler(this.rbReflectionAbsorption_CheckedChanged);
+			this.rbReflection.CheckedChanged += new System.EventHandler(this.rbReflectionAbsorption_CheckedChanged);
+			this.VisibleChanged += new System.EventHandler(this.ControlPanelSNOM_VisibleChanged);
+			this.EnabledChanged += new System.EventHandler(this.ControlPanelSNOM_EnabledChanged);
 			this.tableLayoutPanel6.ResumeLayout(false);
 			this.tableLayoutPanel6.PerformLayout();
 			this.tableLayoutPanel9.ResumeLayout(false);

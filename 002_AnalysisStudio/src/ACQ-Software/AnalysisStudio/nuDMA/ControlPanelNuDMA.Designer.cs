@@ -162,14 +162,17 @@ namespace AnalysisStudio.NuDMA
 			// label16
 			// 
 			this.label16.AutoSize = true;
-			this.label16.Text = "16";
+			this.label16.Text = "Frequency Window";
 			this.label16.Name = "label16";
+			this.label16.Location = new System.Drawing.Point(6, 20);
 			this.label16.TabIndex = 2;
 			// 
 			// m_tbContactResFreqWindow
 			// 
 			this.m_tbContactResFreqWindow.Size = new System.Drawing.Size(100, 20);
 			this.m_tbContactResFreqWindow.Name = "m_tbContactResFreqWindow";
+			this.m_tbContactResFreqWindow.DataValue = new Lorvovia.Metric.DataValue("20 kHz", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
+			this.m_tbContactResFreqWindow.Location = new System.Drawing.Point(110, 17);
 			this.m_tbContactResFreqWindow.TabIndex = 3;
 			this.m_tbContactResFreqWindow.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbContactResFreqWindow_ValueUpdated);
 			// 
@@ -177,19 +180,23 @@ namespace AnalysisStudio.NuDMA
 			// 
 			this.m_tbContactTime.Size = new System.Drawing.Size(100, 20);
 			this.m_tbContactTime.Name = "m_tbContactTime";
+			this.m_tbContactTime.DataValue = new Lorvovia.Metric.DataValue("1 ms", 0D, 100D) { SignificantDigits = 3 };
+			this.m_tbContactTime.Location = new System.Drawing.Point(110, 43);
 			this.m_tbContactTime.TabIndex = 4;
 			this.m_tbContactTime.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbContactTime_ValueUpdated);
 			// 
 			// label11
 			// 
 			this.label11.AutoSize = true;
-			this.label11.Text = "11";
+			this.label11.Text = "Contact Time";
 			this.label11.Name = "label11";
+			this.label11.Location = new System.Drawing.Point(6, 46);
 			this.label11.TabIndex = 5;
 			// 
 			// m_ctrlContactResMeter
 			// 
 			this.m_ctrlContactResMeter.Name = "m_ctrlContactResMeter";
+			this.m_ctrlContactResMeter.Location = new System.Drawing.Point(6, 69);
 			this.m_ctrlContactResMeter.TabIndex = 6;
 			// 
 			// m_toolStripButtonChirp
@@ -222,40 +229,49 @@ namespace AnalysisStudio.NuDMA
 			// 
 			this.m_tbCycleRate.Size = new System.Drawing.Size(100, 20);
 			this.m_tbCycleRate.Name = "m_tbCycleRate";
+			this.m_tbCycleRate.DataValue = new Lorvovia.Metric.DataValue("1 Hz", 0.01D, 500D) { SignificantDigits = 3 };
+			this.m_tbCycleRate.Location = new System.Drawing.Point(110, 17);
 			this.m_tbCycleRate.TabIndex = 8;
 			this.m_tbCycleRate.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbCycleRate_ValueUpdated);
 			// 
 			// label15
 			// 
 			this.label15.AutoSize = true;
-			this.label15.Text = "15";
+			this.label15.Text = "Cycle Rate";
 			this.label15.Name = "label15";
+			this.label15.Location = new System.Drawing.Point(6, 20);
 			this.label15.TabIndex = 9;
 			// 
 			// m_tbTA2End
 			// 
 			this.m_tbTA2End.Size = new System.Drawing.Size(100, 20);
 			this.m_tbTA2End.Name = "m_tbTA2End";
+			this.m_tbTA2End.DataValue = new Lorvovia.Metric.DataValue("10 V", 0D, 10D) { SignificantDigits = 3 };
+			this.m_tbTA2End.Location = new System.Drawing.Point(110, 69);
 			this.m_tbTA2End.TabIndex = 10;
 			// 
 			// m_tbTA2Start
 			// 
 			this.m_tbTA2Start.Size = new System.Drawing.Size(100, 20);
 			this.m_tbTA2Start.Name = "m_tbTA2Start";
+			this.m_tbTA2Start.DataValue = new Lorvovia.Metric.DataValue("0 V", 0D, 10D) { SignificantDigits = 3 };
+			this.m_tbTA2Start.Location = new System.Drawing.Point(110, 43);
 			this.m_tbTA2Start.TabIndex = 11;
 			// 
 			// label17
 			// 
 			this.label17.AutoSize = true;
-			this.label17.Text = "17";
+			this.label17.Text = "Start";
 			this.label17.Name = "label17";
+			this.label17.Location = new System.Drawing.Point(6, 46);
 			this.label17.TabIndex = 12;
 			// 
 			// label18
 			// 
 			this.label18.AutoSize = true;
-			this.label18.Text = "18";
+			this.label18.Text = "End";
 			this.label18.Name = "label18";
+			this.label18.Location = new System.Drawing.Point(6, 72);
 			this.label18.TabIndex = 13;
 			// 
 			// m_chkEnableTrigger2
@@ -263,6 +279,7 @@ namespace AnalysisStudio.NuDMA
 			this.m_chkEnableTrigger2.AutoSize = true;
 			this.m_chkEnableTrigger2.Text = "Enable Trigger2";
 			this.m_chkEnableTrigger2.Name = "m_chkEnableTrigger2";
+			this.m_chkEnableTrigger2.Location = new System.Drawing.Point(6, 118);
 			this.m_chkEnableTrigger2.TabIndex = 14;
 			this.m_chkEnableTrigger2.CheckedChanged += new System.EventHandler(this.m_chkEnableTrigger2_CheckedChanged);
 			// 
@@ -271,6 +288,7 @@ namespace AnalysisStudio.NuDMA
 			this.m_chkEnableTrigger1.AutoSize = true;
 			this.m_chkEnableTrigger1.Text = "Enable Trigger1";
 			this.m_chkEnableTrigger1.Name = "m_chkEnableTrigger1";
+			this.m_chkEnableTrigger1.Location = new System.Drawing.Point(6, 95);
 			this.m_chkEnableTrigger1.TabIndex = 15;
 			this.m_chkEnableTrigger1.CheckedChanged += new System.EventHandler(this.m_chkEnableTrigger1_CheckedChanged);
 			// 
@@ -290,6 +308,8 @@ namespace AnalysisStudio.NuDMA
 			// 
 			this.m_tbDeltaDeflection.Size = new System.Drawing.Size(100, 20);
 			this.m_tbDeltaDeflection.Name = "m_tbDeltaDeflection";
+			this.m_tbDeltaDeflection.DataValue = new Lorvovia.Metric.DataValue("0 V", -10D, 10D) { SignificantDigits = 3 };
+			this.m_tbDeltaDeflection.Location = new System.Drawing.Point(110, 17);
 			this.m_tbDeltaDeflection.TabIndex = 17;
 			this.m_tbDeltaDeflection.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbDeltaDeflection_ValueUpdated);
 			// 
@@ -297,29 +317,29 @@ namespace AnalysisStudio.NuDMA
 			// 
 			this.m_tbHopHeight.Size = new System.Drawing.Size(100, 20);
 			this.m_tbHopHeight.Name = "m_tbHopHeight";
+			this.m_tbHopHeight.DataValue = new Lorvovia.Metric.DataValue("100 nm", 0D, 1E-05D) { SignificantDigits = 3 };
+			this.m_tbHopHeight.Location = new System.Drawing.Point(110, 43);
 			this.m_tbHopHeight.TabIndex = 18;
 			this.m_tbHopHeight.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbHopHeight_ValueUpdated);
 			// 
 			// label19
 			// 
 			this.label19.AutoSize = true;
-			this.label19.Text = "19";
+			this.label19.Text = "Deflection Delta";
 			this.label19.Name = "label19";
+			this.label19.Location = new System.Drawing.Point(6, 20);
 			this.label19.TabIndex = 19;
 			// 
 			// label20
 			// 
 			this.label20.AutoSize = true;
-			this.label20.Text = "20";
+			this.label20.Text = "Hop Height";
 			this.label20.Name = "label20";
+			this.label20.Location = new System.Drawing.Point(6, 46);
 			this.label20.TabIndex = 20;
 			// 
 			// m_gbScope
 			// 
-			this.m_gbScope.Controls.Add(this.m_tbBandPassFilterForce);
-			this.m_gbScope.Controls.Add(this.m_chkBandPassEn);
-			this.m_gbScope.Controls.Add(this.label1);
-			this.m_gbScope.Controls.Add(this.m_tbContactResCaptureDelay);
 			this.m_gbScope.Controls.Add(this.tableLayoutPanel3);
 			this.m_gbScope.Controls.Add(this.tableLayoutPanel2);
 			this.m_gbScope.Controls.Add(this.tableLayoutPanel1);
@@ -345,6 +365,7 @@ namespace AnalysisStudio.NuDMA
 			// 
 			this.m_tbBandPassFilterForce.Size = new System.Drawing.Size(100, 20);
 			this.m_tbBandPassFilterForce.Name = "m_tbBandPassFilterForce";
+			this.m_tbBandPassFilterForce.DataValue = new Lorvovia.Metric.DataValue("50 %", 0D, 100D) { SignificantDigits = 3 };
 			this.m_tbBandPassFilterForce.TabIndex = 23;
 			this.m_tbBandPassFilterForce.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbBandPassFilterForce_ValueUpdated);
 			// 
@@ -359,7 +380,7 @@ namespace AnalysisStudio.NuDMA
 			// label1
 			// 
 			this.label1.AutoSize = true;
-			this.label1.Text = "1";
+			this.label1.Text = "Capture Delay";
 			this.label1.Name = "label1";
 			this.label1.TabIndex = 25;
 			// 
@@ -367,6 +388,7 @@ namespace AnalysisStudio.NuDMA
 			// 
 			this.m_tbContactResCaptureDelay.Size = new System.Drawing.Size(100, 20);
 			this.m_tbContactResCaptureDelay.Name = "m_tbContactResCaptureDelay";
+			this.m_tbContactResCaptureDelay.DataValue = new Lorvovia.Metric.DataValue("0 us", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_tbContactResCaptureDelay.TabIndex = 26;
 			this.m_tbContactResCaptureDelay.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbContactResCaptureDelay_ValueUpdated);
 			// 
@@ -396,10 +418,14 @@ namespace AnalysisStudio.NuDMA
 			// 
 			// tableLayoutPanel1
 			// 
+			this.tableLayoutPanel1.Controls.Add(this.label1);
+			this.tableLayoutPanel1.Controls.Add(this.m_tbContactResCaptureDelay);
+			this.tableLayoutPanel1.Controls.Add(this.m_chkBandPassEn);
+			this.tableLayoutPanel1.Controls.Add(this.m_tbBandPassFilterForce);
 			this.tableLayoutPanel1.ColumnCount = 2;
 			this.tableLayoutPanel1.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel1.AutoSize = true;
-			this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Top;
 			this.tableLayoutPanel1.Name = "tableLayoutPanel1";
 			this.tableLayoutPanel1.TabIndex = 29;
 			// 
@@ -409,14 +435,14 @@ namespace AnalysisStudio.NuDMA
 			this.tableLayoutPanel4.ColumnCount = 2;
 			this.tableLayoutPanel4.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel4.AutoSize = true;
-			this.tableLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Top;
 			this.tableLayoutPanel4.Name = "tableLayoutPanel4";
 			this.tableLayoutPanel4.TabIndex = 30;
 			// 
 			// label3
 			// 
 			this.label3.AutoSize = true;
-			this.label3.Text = "3";
+			this.label3.Text = "";
 			this.label3.Name = "label3";
 			this.label3.TabIndex = 31;
 			// 
@@ -426,14 +452,14 @@ namespace AnalysisStudio.NuDMA
 			this.m_paramIRImagingEnabled.ColumnCount = 2;
 			this.m_paramIRImagingEnabled.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramIRImagingEnabled.AutoSize = true;
-			this.m_paramIRImagingEnabled.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramIRImagingEnabled.Dock = System.Windows.Forms.DockStyle.Top;
 			this.m_paramIRImagingEnabled.Name = "m_paramIRImagingEnabled";
 			this.m_paramIRImagingEnabled.TabIndex = 32;
 			// 
 			// label2
 			// 
 			this.label2.AutoSize = true;
-			this.label2.Text = "2";
+			this.label2.Text = "";
 			this.label2.Name = "label2";
 			this.label2.TabIndex = 33;
 			// 
@@ -444,14 +470,14 @@ namespace AnalysisStudio.NuDMA
 			this.tableLayoutPanel5.ColumnCount = 2;
 			this.tableLayoutPanel5.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel5.AutoSize = true;
-			this.tableLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Top;
 			this.tableLayoutPanel5.Name = "tableLayoutPanel5";
 			this.tableLayoutPanel5.TabIndex = 34;
 			// 
 			// label4
 			// 
 			this.label4.AutoSize = true;
-			this.label4.Text = "4";
+			this.label4.Text = "";
 			this.label4.Name = "label4";
 			this.label4.TabIndex = 35;
 			// 
@@ -469,21 +495,21 @@ namespace AnalysisStudio.NuDMA
 			this.tableLayoutPanel6.ColumnCount = 2;
 			this.tableLayoutPanel6.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel6.AutoSize = true;
-			this.tableLayoutPanel6.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel6.Dock = System.Windows.Forms.DockStyle.Top;
 			this.tableLayoutPanel6.Name = "tableLayoutPanel6";
 			this.tableLayoutPanel6.TabIndex = 37;
 			// 
 			// label5
 			// 
 			this.label5.AutoSize = true;
-			this.label5.Text = "5";
+			this.label5.Text = "";
 			this.label5.Name = "label5";
 			this.label5.TabIndex = 38;
 			// 
 			// label6
 			// 
 			this.label6.AutoSize = true;
-			this.label6.Text = "6";
+			this.label6.Text = "";
 			this.label6.Name = "label6";
 			this.label6.TabIndex = 39;
 			// 
@@ -495,16 +521,16 @@ namespace AnalysisStudio.NuDMA
 			// 
 			// tableLayoutPanel7
 			// 
-			this.tableLayoutPanel7.Controls.Add(this.m_tbTA2HeatingRate);
-			this.tableLayoutPanel7.Controls.Add(this.m_tbTA2PointResolution);
 			this.tableLayoutPanel7.Controls.Add(this.rbHeatingRate);
+			this.tableLayoutPanel7.Controls.Add(this.m_tbTA2HeatingRate);
 			this.tableLayoutPanel7.Controls.Add(this.rbPointRes);
+			this.tableLayoutPanel7.Controls.Add(this.m_tbTA2PointResolution);
 			this.tableLayoutPanel7.Controls.Add(this.label7);
 			this.tableLayoutPanel7.Controls.Add(this.label8);
 			this.tableLayoutPanel7.ColumnCount = 2;
 			this.tableLayoutPanel7.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel7.AutoSize = true;
-			this.tableLayoutPanel7.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel7.Dock = System.Windows.Forms.DockStyle.Top;
 			this.tableLayoutPanel7.Name = "tableLayoutPanel7";
 			this.tableLayoutPanel7.TabIndex = 40;
 			// 
@@ -512,6 +538,7 @@ namespace AnalysisStudio.NuDMA
 			// 
 			this.m_tbTA2HeatingRate.Size = new System.Drawing.Size(100, 20);
 			this.m_tbTA2HeatingRate.Name = "m_tbTA2HeatingRate";
+			this.m_tbTA2HeatingRate.DataValue = new Lorvovia.Metric.DataValue("1 V/s", 0.01D, 1000D) { SignificantDigits = 3 };
 			this.m_tbTA2HeatingRate.TabIndex = 41;
 			this.m_tbTA2HeatingRate.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbTA2HeatingRate_ValueUpdated);
 			// 
@@ -519,6 +546,7 @@ namespace AnalysisStudio.NuDMA
 			// 
 			this.m_tbTA2PointResolution.Size = new System.Drawing.Size(100, 20);
 			this.m_tbTA2PointResolution.Name = "m_tbTA2PointResolution";
+			this.m_tbTA2PointResolution.DataValue = new Lorvovia.Metric.DataValue("1 V", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_tbTA2PointResolution.TabIndex = 42;
 			this.m_tbTA2PointResolution.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbTA2PointResolution_ValueUpdated);
 			// 
@@ -541,14 +569,14 @@ namespace AnalysisStudio.NuDMA
 			// label7
 			// 
 			this.label7.AutoSize = true;
-			this.label7.Text = "7";
+			this.label7.Text = "";
 			this.label7.Name = "label7";
 			this.label7.TabIndex = 45;
 			// 
 			// label8
 			// 
 			this.label8.AutoSize = true;
-			this.label8.Text = "8";
+			this.label8.Text = "";
 			this.label8.Name = "label8";
 			this.label8.TabIndex = 46;
 			// 
@@ -557,7 +585,7 @@ namespace AnalysisStudio.NuDMA
 			this.tableLayoutPanel8.ColumnCount = 2;
 			this.tableLayoutPanel8.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel8.AutoSize = true;
-			this.tableLayoutPanel8.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel8.Dock = System.Windows.Forms.DockStyle.Top;
 			this.tableLayoutPanel8.Name = "tableLayoutPanel8";
 			this.tableLayoutPanel8.TabIndex = 47;
 			// 
@@ -573,6 +601,7 @@ namespace AnalysisStudio.NuDMA
 			this.Controls.Add(this.toolStrip1);
 			this.Name = "ControlPanelNuDMA";
 			this.Size = new System.Drawing.Size(710, 209);
+			this.Load += new System.EventHandler(this.ControlPanelNuDMA_Load);
 			this.tableLayoutPanel8.ResumeLayout(false);
 			this.tableLayoutPanel8.PerformLayout();
 			this.tableLayoutPanel7.ResumeLayout(false);

@@ -106,6 +106,7 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbNumPtsY.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbNumPtsY.Name = "m_dtbNumPtsY";
+			this.m_dtbNumPtsY.DataValue = new Lorvovia.Metric.DataValue("10 pt", 1D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_dtbNumPtsY.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.NumPts_ValueUpdated);
 			this.m_dtbNumPtsY.TabIndex = 0;
 			// 
@@ -113,6 +114,7 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbNumPtsX.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbNumPtsX.Name = "m_dtbNumPtsX";
+			this.m_dtbNumPtsX.DataValue = new Lorvovia.Metric.DataValue("10 pt", 1D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_dtbNumPtsX.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.NumPts_ValueUpdated);
 			this.m_dtbNumPtsX.TabIndex = 1;
 			// 
@@ -134,13 +136,14 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbSpacingX.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbSpacingX.Name = "m_dtbSpacingX";
+			this.m_dtbSpacingX.DataValue = new Lorvovia.Metric.DataValue("1 um", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_dtbSpacingX.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.Spacing_ValueUpdated);
 			this.m_dtbSpacingX.TabIndex = 4;
 			// 
 			// m_rbtnSpacing
 			// 
 			this.m_rbtnSpacing.AutoSize = true;
-			this.m_rbtnSpacing.Text = "rbtn Spacing";
+			this.m_rbtnSpacing.Text = "Spacing";
 			this.m_rbtnSpacing.Name = "m_rbtnSpacing";
 			this.m_rbtnSpacing.TabIndex = 5;
 			this.m_rbtnSpacing.CheckedChanged += new System.EventHandler(this.m_rbtnSpacing_CheckedChanged);
@@ -149,6 +152,7 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbSpacingY.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbSpacingY.Name = "m_dtbSpacingY";
+			this.m_dtbSpacingY.DataValue = new Lorvovia.Metric.DataValue("1 um", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_dtbSpacingY.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.Spacing_ValueUpdated);
 			this.m_dtbSpacingY.TabIndex = 6;
 			// 
@@ -170,6 +174,7 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbSizeY.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbSizeY.Name = "m_dtbSizeY";
+			this.m_dtbSizeY.DataValue = new Lorvovia.Metric.DataValue("10 um", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_dtbSizeY.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.Size_ValueUpdated);
 			this.m_dtbSizeY.TabIndex = 9;
 			// 
@@ -177,13 +182,14 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbSizeX.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbSizeX.Name = "m_dtbSizeX";
+			this.m_dtbSizeX.DataValue = new Lorvovia.Metric.DataValue("10 um", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_dtbSizeX.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.Size_ValueUpdated);
 			this.m_dtbSizeX.TabIndex = 10;
 			// 
 			// m_rbtnSize
 			// 
 			this.m_rbtnSize.AutoSize = true;
-			this.m_rbtnSize.Text = "rbtn Size";
+			this.m_rbtnSize.Text = "Size";
 			this.m_rbtnSize.Name = "m_rbtnSize";
 			this.m_rbtnSize.TabIndex = 11;
 			this.m_rbtnSize.CheckedChanged += new System.EventHandler(this.m_rbtnSize_CheckedChanged);
@@ -206,6 +212,7 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbMaxHeat.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbMaxHeat.Name = "m_dtbMaxHeat";
+			this.m_dtbMaxHeat.DataValue = new Lorvovia.Metric.DataValue("5 V", 0D, 10D) { SignificantDigits = 3 };
 			this.m_dtbMaxHeat.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.HeatRange_ValueUpdated);
 			this.m_dtbMaxHeat.TabIndex = 14;
 			// 
@@ -213,13 +220,14 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbMinRangeHeat.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbMinRangeHeat.Name = "m_dtbMinRangeHeat";
+			this.m_dtbMinRangeHeat.DataValue = new Lorvovia.Metric.DataValue("1 V", 0D, 10D) { SignificantDigits = 3 };
 			this.m_dtbMinRangeHeat.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.HeatRange_ValueUpdated);
 			this.m_dtbMinRangeHeat.TabIndex = 15;
 			// 
 			// m_rbtnHeatRange
 			// 
 			this.m_rbtnHeatRange.AutoSize = true;
-			this.m_rbtnHeatRange.Text = "rbtn Heat Range";
+			this.m_rbtnHeatRange.Text = "Heat Range";
 			this.m_rbtnHeatRange.Name = "m_rbtnHeatRange";
 			this.m_rbtnHeatRange.TabIndex = 16;
 			this.m_rbtnHeatRange.CheckedChanged += new System.EventHandler(this.m_rbtnHeatRange_CheckedChanged);
@@ -228,6 +236,7 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbHeatSpacing.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbHeatSpacing.Name = "m_dtbHeatSpacing";
+			this.m_dtbHeatSpacing.DataValue = new Lorvovia.Metric.DataValue("0.5 V", 0D, 10D) { SignificantDigits = 3 };
 			this.m_dtbHeatSpacing.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.HeatSpacing_ValueUpdated);
 			this.m_dtbHeatSpacing.TabIndex = 17;
 			// 
@@ -235,13 +244,14 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbMinSpacingHeat.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbMinSpacingHeat.Name = "m_dtbMinSpacingHeat";
+			this.m_dtbMinSpacingHeat.DataValue = new Lorvovia.Metric.DataValue("1 V", 0D, 10D) { SignificantDigits = 3 };
 			this.m_dtbMinSpacingHeat.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.HeatSpacing_ValueUpdated);
 			this.m_dtbMinSpacingHeat.TabIndex = 18;
 			// 
 			// m_rbtnHeatSpacing
 			// 
 			this.m_rbtnHeatSpacing.AutoSize = true;
-			this.m_rbtnHeatSpacing.Text = "rbtn Heat Spacing";
+			this.m_rbtnHeatSpacing.Text = "Heat Spacing";
 			this.m_rbtnHeatSpacing.Name = "m_rbtnHeatSpacing";
 			this.m_rbtnHeatSpacing.TabIndex = 19;
 			this.m_rbtnHeatSpacing.CheckedChanged += new System.EventHandler(this.m_rbtnHeatSpacing_CheckedChanged);
@@ -264,6 +274,7 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbMaxTime.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbMaxTime.Name = "m_dtbMaxTime";
+			this.m_dtbMaxTime.DataValue = new Lorvovia.Metric.DataValue("100 us", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_dtbMaxTime.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.TimeRange_ValueUpdated);
 			this.m_dtbMaxTime.TabIndex = 22;
 			// 
@@ -271,13 +282,14 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbMinTimeRange.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbMinTimeRange.Name = "m_dtbMinTimeRange";
+			this.m_dtbMinTimeRange.DataValue = new Lorvovia.Metric.DataValue("10 us", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_dtbMinTimeRange.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.TimeRange_ValueUpdated);
 			this.m_dtbMinTimeRange.TabIndex = 23;
 			// 
 			// m_rbtnTimeRange
 			// 
 			this.m_rbtnTimeRange.AutoSize = true;
-			this.m_rbtnTimeRange.Text = "rbtn Time Range";
+			this.m_rbtnTimeRange.Text = "Time Range";
 			this.m_rbtnTimeRange.Name = "m_rbtnTimeRange";
 			this.m_rbtnTimeRange.TabIndex = 24;
 			this.m_rbtnTimeRange.CheckedChanged += new System.EventHandler(this.m_rbtnTimeRange_CheckedChanged);
@@ -300,6 +312,7 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbTimeSpacing.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbTimeSpacing.Name = "m_dtbTimeSpacing";
+			this.m_dtbTimeSpacing.DataValue = new Lorvovia.Metric.DataValue("10 us", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_dtbTimeSpacing.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.TimeSpacing_ValueUpdated);
 			this.m_dtbTimeSpacing.TabIndex = 27;
 			// 
@@ -307,13 +320,14 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbMinTimeSpacing.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbMinTimeSpacing.Name = "m_dtbMinTimeSpacing";
+			this.m_dtbMinTimeSpacing.DataValue = new Lorvovia.Metric.DataValue("10 us", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_dtbMinTimeSpacing.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.TimeSpacing_ValueUpdated);
 			this.m_dtbMinTimeSpacing.TabIndex = 28;
 			// 
 			// m_rbtnTimeSpacing
 			// 
 			this.m_rbtnTimeSpacing.AutoSize = true;
-			this.m_rbtnTimeSpacing.Text = "rbtn Time Spacing";
+			this.m_rbtnTimeSpacing.Text = "Time Spacing";
 			this.m_rbtnTimeSpacing.Name = "m_rbtnTimeSpacing";
 			this.m_rbtnTimeSpacing.TabIndex = 29;
 			this.m_rbtnTimeSpacing.CheckedChanged += new System.EventHandler(this.m_rbtnTimeSpacing_CheckedChanged);
@@ -330,6 +344,7 @@ namespace AnalysisStudio
 			// 
 			this.m_dtbHoldTime.Size = new System.Drawing.Size(100, 20);
 			this.m_dtbHoldTime.Name = "m_dtbHoldTime";
+			this.m_dtbHoldTime.DataValue = new Lorvovia.Metric.DataValue("0 us", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_dtbHoldTime.TabIndex = 31;
 			// 
 			// label15
@@ -581,19 +596,19 @@ namespace AnalysisStudio
 			this.controlTAGroupBox5.Controls.Add(this.tableLayoutPanel14);
 			this.controlTAGroupBox5.AutoSize = true;
 			this.controlTAGroupBox5.Dock = System.Windows.Forms.DockStyle.Left;
-			this.controlTAGroupBox5.Text = "control TAGroup Box5";
+			this.controlTAGroupBox5.Text = "TTL Trigger";
 			this.controlTAGroupBox5.Name = "controlTAGroupBox5";
 			this.controlTAGroupBox5.TabIndex = 60;
 			// 
 			// tableLayoutPanel14
 			// 
+			this.tableLayoutPanel14.Controls.Add(this.m_chkTTLTrig1Enabled);
+			this.tableLayoutPanel14.Controls.Add(this.label8);
 			this.tableLayoutPanel14.Controls.Add(this.label11);
 			this.tableLayoutPanel14.Controls.Add(this.m_tbTTLPulseWidth);
-			this.tableLayoutPanel14.Controls.Add(this.m_rbTTLPulseHigh);
-			this.tableLayoutPanel14.Controls.Add(this.m_tbHeatDelay);
 			this.tableLayoutPanel14.Controls.Add(this.label7);
-			this.tableLayoutPanel14.Controls.Add(this.label8);
-			this.tableLayoutPanel14.Controls.Add(this.m_chkTTLTrig1Enabled);
+			this.tableLayoutPanel14.Controls.Add(this.m_tbHeatDelay);
+			this.tableLayoutPanel14.Controls.Add(this.m_rbTTLPulseHigh);
 			this.tableLayoutPanel14.Controls.Add(this.m_rbTTLPulseLow);
 			this.tableLayoutPanel14.ColumnCount = 2;
 			this.tableLayoutPanel14.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
@@ -605,7 +620,7 @@ namespace AnalysisStudio
 			// label11
 			// 
 			this.label11.AutoSize = true;
-			this.label11.Text = "11";
+			this.label11.Text = "TTL Pulse Width";
 			this.label11.Name = "label11";
 			this.label11.TabIndex = 62;
 			// 
@@ -613,12 +628,13 @@ namespace AnalysisStudio
 			// 
 			this.m_tbTTLPulseWidth.Size = new System.Drawing.Size(100, 20);
 			this.m_tbTTLPulseWidth.Name = "m_tbTTLPulseWidth";
+			this.m_tbTTLPulseWidth.DataValue = new Lorvovia.Metric.DataValue("1 ms", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_tbTTLPulseWidth.TabIndex = 63;
 			// 
 			// m_rbTTLPulseHigh
 			// 
 			this.m_rbTTLPulseHigh.AutoSize = true;
-			this.m_rbTTLPulseHigh.Text = "TTLPulse High";
+			this.m_rbTTLPulseHigh.Text = "TTL Pulse High";
 			this.m_rbTTLPulseHigh.Name = "m_rbTTLPulseHigh";
 			this.m_rbTTLPulseHigh.TabIndex = 64;
 			// 
@@ -626,33 +642,35 @@ namespace AnalysisStudio
 			// 
 			this.m_tbHeatDelay.Size = new System.Drawing.Size(100, 20);
 			this.m_tbHeatDelay.Name = "m_tbHeatDelay";
+			this.m_tbHeatDelay.DataValue = new Lorvovia.Metric.DataValue("0 us", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_tbHeatDelay.TabIndex = 65;
 			// 
 			// label7
 			// 
 			this.label7.AutoSize = true;
-			this.label7.Text = "7";
+			this.label7.Text = "Heat Delay";
 			this.label7.Name = "label7";
 			this.label7.TabIndex = 66;
 			// 
 			// label8
 			// 
 			this.label8.AutoSize = true;
-			this.label8.Text = "8";
+			this.label8.Text = "";
 			this.label8.Name = "label8";
 			this.label8.TabIndex = 67;
 			// 
 			// m_chkTTLTrig1Enabled
 			// 
 			this.m_chkTTLTrig1Enabled.AutoSize = true;
-			this.m_chkTTLTrig1Enabled.Text = "TTLTrig1Enabled";
+			this.m_chkTTLTrig1Enabled.Text = "TTL Trigger 1 Enabled";
 			this.m_chkTTLTrig1Enabled.Name = "m_chkTTLTrig1Enabled";
+			this.m_chkTTLTrig1Enabled.CheckedChanged += new System.EventHandler(this.m_chkTrig1Enabled_CheckedChanged);
 			this.m_chkTTLTrig1Enabled.TabIndex = 68;
 			// 
 			// m_rbTTLPulseLow
 			// 
 			this.m_rbTTLPulseLow.AutoSize = true;
-			this.m_rbTTLPulseLow.Text = "TTLPulse Low";
+			this.m_rbTTLPulseLow.Text = "TTL Pulse Low";
 			this.m_rbTTLPulseLow.Name = "m_rbTTLPulseLow";
 			this.m_rbTTLPulseLow.TabIndex = 69;
 			// 
@@ -708,6 +726,7 @@ namespace AnalysisStudio
 			this.Name = "UtilityHeatArray";
 			this.ClientSize = new System.Drawing.Size(640, 480);
 			this.Text = "Heat Array";
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.UtilityHeatArray_FormClosing);
 			this.tableLayoutPanel14.ResumeLayout(false);
 			this.tableLayoutPanel14.PerformLayout();
 			this.controlTAGroupBox5.ResumeLayout(false);

@@ -278,6 +278,7 @@ namespace AnalysisStudio.SNOM {
 			this.tbSignalMeterRange.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tbSignalMeterRange.Size = new System.Drawing.Size(120, 20);
 			this.tbSignalMeterRange.Name = "tbSignalMeterRange";
+			this.tbSignalMeterRange.DataValue = new Lorvovia.Metric.DataValue("1 V", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbSignalMeterRange.TabIndex = 19;
 			// 
 			// gbInterferogram
@@ -328,6 +329,7 @@ namespace AnalysisStudio.SNOM {
 			this.m_dtbZPD.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_dtbZPD.Size = new System.Drawing.Size(120, 20);
 			this.m_dtbZPD.Name = "m_dtbZPD";
+			this.m_dtbZPD.DataValue = new Lorvovia.Metric.DataValue("0 um") { SignificantDigits = 3 };
 			this.m_dtbZPD.TabIndex = 24;
 			// 
 			// m_btnFindZPD
@@ -378,6 +380,7 @@ namespace AnalysisStudio.SNOM {
 			this.m_tbSpectralStepWidth.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_tbSpectralStepWidth.Size = new System.Drawing.Size(120, 20);
 			this.m_tbSpectralStepWidth.Name = "m_tbSpectralStepWidth";
+			this.m_tbSpectralStepWidth.DataValue = new Lorvovia.Metric.DataValue("100 cm-1", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_tbSpectralStepWidth.TabIndex = 29;
 			// 
 			// label4
@@ -393,6 +396,7 @@ namespace AnalysisStudio.SNOM {
 			this.m_tbSpectralStepOverlap.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_tbSpectralStepOverlap.Size = new System.Drawing.Size(120, 20);
 			this.m_tbSpectralStepOverlap.Name = "m_tbSpectralStepOverlap";
+			this.m_tbSpectralStepOverlap.DataValue = new Lorvovia.Metric.DataValue("10 cm-1", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_tbSpectralStepOverlap.TabIndex = 31;
 			// 
 			// gbAdvancedOptions
@@ -500,6 +504,7 @@ namespace AnalysisStudio.SNOM {
 			this.m_dtbRMSThreshold.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_dtbRMSThreshold.Size = new System.Drawing.Size(120, 20);
 			this.m_dtbRMSThreshold.Name = "m_dtbRMSThreshold";
+			this.m_dtbRMSThreshold.DataValue = new Lorvovia.Metric.DataValue("0.1", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_dtbRMSThreshold.TabIndex = 41;
 			// 
 			// m_cbDerivativeCheck
@@ -516,6 +521,7 @@ namespace AnalysisStudio.SNOM {
 			this.m_dtbDerivativeThreshold.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_dtbDerivativeThreshold.Size = new System.Drawing.Size(120, 20);
 			this.m_dtbDerivativeThreshold.Name = "m_dtbDerivativeThreshold";
+			this.m_dtbDerivativeThreshold.DataValue = new Lorvovia.Metric.DataValue("0.1", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_dtbDerivativeThreshold.TabIndex = 43;
 			// 
 			// m_cbLowPowerCheck
@@ -532,6 +538,7 @@ namespace AnalysisStudio.SNOM {
 			this.m_dtbPowerThreshold.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_dtbPowerThreshold.Size = new System.Drawing.Size(120, 20);
 			this.m_dtbPowerThreshold.Name = "m_dtbPowerThreshold";
+			this.m_dtbPowerThreshold.DataValue = new Lorvovia.Metric.DataValue("0", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_dtbPowerThreshold.TabIndex = 45;
 			// 
 			// label14
@@ -547,6 +554,7 @@ namespace AnalysisStudio.SNOM {
 			this.m_dtbNumOfRetries.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_dtbNumOfRetries.Size = new System.Drawing.Size(120, 20);
 			this.m_dtbNumOfRetries.Name = "m_dtbNumOfRetries";
+			this.m_dtbNumOfRetries.DataValue = new Lorvovia.Metric.DataValue("3", 1D, 100D) { SignificantDigits = 3 };
 			this.m_dtbNumOfRetries.TabIndex = 47;
 			// 
 			// label8
@@ -611,6 +619,8 @@ namespace AnalysisStudio.SNOM {
 			this.Name = "ControlPanelSNOMSettings";
 			this.ShowInTaskbar = false;
 			this.Text = "s-SNOM Settings";
+			this.Load += new System.EventHandler(this.ControlPanelSNOMSettings_Load);
+			this.Paint += new System.Windows.Forms.PaintEventHandler(this.ControlPanelSNOMSettings_Paint);
 			this.tableLayoutPanelWindowControls.ResumeLayout(false);
 			this.tableLayoutPanelWindowControls.PerformLayout();
 			this.m_tblHopSettings.ResumeLayout(false);
