@@ -185,6 +185,18 @@ namespace AnalysisStudio.Tests.Start
         }
 
         [Fact]
+        public void WavenumberBox_1234_5TypedIsTheLasersWavenumberInCm1()
+        {
+            WithSNOM((form, panel, boxes) =>
+            {
+                var box = Field<Lorvovia.Metric.DataTextBox>(panel, "tbWavenumber");
+                box.SelectAll(); box.SelectedText = "1234.5"; box.UpdateValue(); // typed over, then Enter
+                Assert.Equal(1234.5, form.RTDirector.NanoIR.Wavenumber, 6);
+                Assert.Empty(boxes);
+            });
+        }
+
+        [Fact]
         public void SetupControlPanels_SNOM_ShowsTheScanAndSNOMPanels_AFMHidesTheSNOMPanel()
         {
             WithSNOM((form, panel, boxes) =>
