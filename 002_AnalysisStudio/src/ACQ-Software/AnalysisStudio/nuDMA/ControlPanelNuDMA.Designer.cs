@@ -546,7 +546,7 @@ namespace AnalysisStudio.NuDMA
 			// 
 			this.m_tbTA2PointResolution.Size = new System.Drawing.Size(100, 20);
 			this.m_tbTA2PointResolution.Name = "m_tbTA2PointResolution";
-			this.m_tbTA2PointResolution.DataValue = new Lorvovia.Metric.DataValue("1 V", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
+			this.m_tbTA2PointResolution.DataValue = new Lorvovia.Metric.DataValue("100 mV", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_tbTA2PointResolution.TabIndex = 42;
 			this.m_tbTA2PointResolution.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbTA2PointResolution_ValueUpdated);
 			// 
