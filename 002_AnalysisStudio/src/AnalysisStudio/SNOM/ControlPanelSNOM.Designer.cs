@@ -1437,6 +1437,7 @@ namespace AnalysisStudio.SNOM
 			this.Size = new System.Drawing.Size(710, 209);
 			this.Load += new System.EventHandler(this.ControlPanelSNOM_Load);
 			this.tbWavenumber.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbWavenumber_ValueUpdated);
+			this.btnMultiConfig.Click += new System.EventHandler(this.m_btnConfigureMulti_Click);
 			this.gbPower.Paint += new System.Windows.Forms.PaintEventHandler(this.PaintEmbeddedGroupBox);
 			this.gbLockin.Paint += new System.Windows.Forms.PaintEventHandler(this.PaintEmbeddedGroupBox);
 			this.gbRefSite.Paint += new System.Windows.Forms.PaintEventHandler(this.PaintEmbeddedGroupBox);
