@@ -50,8 +50,18 @@ namespace Lorvovia.PlugIns.Analysis {
             get { return m_tbEpsilon.Value; }
         }
 
+        /// <summary>
+        /// The input's x units: the boxes take them (their values in SI, as the plug-in converts x).
+        /// </summary>
         public string Units {
-            set { m_lblUnits.Text = value; }
+            set {
+                m_lblUnits.Text = value;
+                foreach (Metric.DataTextBox box in new[] { m_tbWindowStart, m_tbWindowWidth, m_tbEpsilon }) {
+                    Metric.DataUnit units = new Metric.DataUnit(value);
+                    if (units.ToString() != value) units.Prefix = Metric.Prefix.None;   // "m", "min": no prefix
+                    box.Units = units;
+                }
+            }
             get { return m_lblUnits.Text; }
         }
 
