@@ -60,7 +60,7 @@ namespace Lorvovia.PlugIns.Analysis {
             dataValue1.ShowAllSigDigits = false;
             dataValue1.SignificantDigits = 4;
             dataUnit2.Metric = Metric.Metric.Wavenumber;
-            dataUnit2.Prefix = Metric.Prefix.Base;
+            dataUnit2.Prefix = Metric.Prefix.Centi;
             dataValue1.Units = dataUnit2;
             dataValue1.Value = 0D;
             this.m_tbStartFrequency.DataValue = dataValue1;
@@ -92,7 +92,7 @@ namespace Lorvovia.PlugIns.Analysis {
             dataValue2.ShowAllSigDigits = false;
             dataValue2.SignificantDigits = 4;
             dataUnit4.Metric = Metric.Metric.Wavenumber;
-            dataUnit4.Prefix = Metric.Prefix.Base;
+            dataUnit4.Prefix = Metric.Prefix.Centi;
             dataValue2.Units = dataUnit4;
             dataValue2.Value = 0D;
             this.m_tbEndFrequency.DataValue = dataValue2;

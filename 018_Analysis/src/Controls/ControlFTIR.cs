@@ -16,12 +16,12 @@ namespace Lorvovia.PlugIns.Analysis {
         }
 
         public double StartFrequency {
-            set { m_tbStartFrequency.Value = value; }
-            get { return m_tbStartFrequency.Value; }
+            set { m_tbStartFrequency.ValueCenti = value; }
+            get { return m_tbStartFrequency.ValueCenti; }
         }
         public double EndFrequency {
-            set { m_tbEndFrequency.Value = value; }
-            get { return m_tbEndFrequency.Value; }
+            set { m_tbEndFrequency.ValueCenti = value; }
+            get { return m_tbEndFrequency.ValueCenti; }
         }
 
         private void m_tbStartFrequency_ValueUpdated() { FireUpdateParameters(); }
