@@ -17,13 +17,14 @@ namespace Lorvovia.PlugIns.Analysis {
             this.Focus();
         }
 
+        // the select range in the data's x numbers; the boxes hold it in SI
         public double RangeMin {
-            set { m_tbRangeMin.Value = value; }
-            get { return m_tbRangeMin.Value; }
+            set { m_tbRangeMin.Value = Metric.DataValue.Convert(value, Metric.Prefix.None, m_tbRangeMin.Units.Prefix); }
+            get { return Metric.DataValue.Convert(m_tbRangeMin.Value, m_tbRangeMin.Units.Prefix); }
         }
         public double RangeMax {
-            set { m_tbRangeMax.Value = value; }
-            get { return m_tbRangeMax.Value; }
+            set { m_tbRangeMax.Value = Metric.DataValue.Convert(value, Metric.Prefix.None, m_tbRangeMax.Units.Prefix); }
+            get { return Metric.DataValue.Convert(m_tbRangeMax.Value, m_tbRangeMax.Units.Prefix); }
         }
         public double Average {
             set { m_average = value; m_tbAverage.Text = value.ToString("G6"); }
