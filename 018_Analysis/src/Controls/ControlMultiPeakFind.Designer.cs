@@ -87,7 +87,7 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit3.Metric = Metric.Metric.None;
             dataUnit3.Prefix = Metric.Prefix.Base;
             dataValue2.DenomUnits = dataUnit3;
-            dataValue2.RangeMax = 1000000000D;
+            dataValue2.RangeMax = 1D;
             dataValue2.RangeMin = 0D;
             dataValue2.ShowAllSigDigits = false;
             dataValue2.SignificantDigits = 4;
