@@ -51,6 +51,7 @@ namespace Lorvovia.PlugIns.Analysis2D
             }
             Controls.AddRange(new Control[] { m_lblBins, m_nudBins, m_cbAutomatic, m_lblRange, m_tbMin, m_tbMax });
             Size = new System.Drawing.Size(430, 40);
+            Load += (s, e) => FireUpdateParameters();   // the plug-in fills in the range in the map's units
         }
 
         public bool Automatic
@@ -75,8 +76,8 @@ namespace Lorvovia.PlugIns.Analysis2D
         {
             try
             {
-                m_min = new DataValue(m_tbMin.Text) { SignificantDigits = 4 };
-                m_max = new DataValue(m_tbMax.Text) { SignificantDigits = 4 };
+                m_min.String = m_tbMin.Text;   // a number typed without units is in the units shown
+                m_max.String = m_tbMax.Text;
                 FireUpdateParameters();
             }
             catch (Exception ex)
