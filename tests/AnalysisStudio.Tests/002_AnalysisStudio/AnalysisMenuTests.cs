@@ -91,6 +91,74 @@ namespace AnalysisStudio.Tests.Start
             finally { Close(form, doc); }
         }
 
+        // a new IR document (File > New > NanoIR) with one spectrum at 1000..1100 cm-1 by 25 as a file loads it, selected
+        static DocIR IRDoc(MainForm form, params double[] y)
+        {
+            Click(form, "fileNewNanoIRToolStripMenuItem");
+            var doc = Assert.IsType<DocIR>(form.ActiveDocument);
+            var axd = new DocumentFileAXDIR();
+            axd.RenderedSpectra.Add(new IRRenderedSpectra { Label = "Spectrum 1", DataPoints = 5, StartWavenumber = 1000, EndWavenumber = 1100 });
+            axd.RenderedSpectra[0].DataChannels.Add(new IRSpectraWaveform { Name = "Amplitude", DataChannel = "amplitude", Start = 1000, Resolution = 0.04, Samples = y });
+            doc.LoadAXD(axd);
+            var tree = All(doc).OfType<TreeView>().Single(t => t.GetType().Name == "ControlDataTree");
+            tree.GetType().GetMethod("SelectAll").Invoke(tree, null);
+            Shown.Clear();
+            return doc;
+        }
+
+        // what the user does in a number box: types over its text, then Enter
+        static void Type(Form dialog, string box, string text)
+        {
+            var tb = All(dialog).OfType<Lorvovia.Metric.DataTextBox>().Single(b => b.Name == box);
+            tb.SelectAll();
+            tb.SelectedText = text;
+            tb.UpdateValue();
+        }
+
+        [Fact]
+        public void WindowFunction_FromTheMenu_OnAnIRSpectrum_KeepsThePointsInTheWindowTypedInCm1()
+        {
+            var form = Start();
+            DocIR doc = null;
+            var config = Lorvovia.Config.ConfigFile<Lorvovia.Config.ConfigFileHardware>.Config;
+            try
+            {
+                config.AdminMode = true; // the menu shows Window Function in admin mode
+                doc = IRDoc(form, 1, 2, 3, 4, 5);
+                Click(form, "analysisWindowFunctionToolStripMenuItem", f =>
+                {
+                    Type(f, "m_tbWindowStart", "1020");
+                    Type(f, "m_tbWindowWidth", "40");
+                    Type(f, "m_tbEpsilon", "10");
+                });
+                Assert.Equal("Window Function", Shown.First()); // (then Mono's XmlSerializer refuses the undo state: "Unable to save state")
+                var result = doc.GetAllPlugInData().Cast<PlugInData1D>().Single(d => d.Name != "Amplitude");
+                Assert.Equal(new double[] { 0, 2, 3, 0, 0 }, result.Data);
+            }
+            finally { config.AdminMode = false; Close(form, doc); }
+        }
+
+        [Fact]
+        public void Slope_FromTheMenu_OnAnIRSpectrum_OverTheRangeTypedInCm1()
+        {
+            var form = Start();
+            DocIR doc = null;
+            try
+            {
+                doc = IRDoc(form, 1, 2, 3, 4, 5);
+                double slope = 0;
+                Click(form, "analysisSlopeToolStripMenuItem", f =>
+                {
+                    Type(f, "m_tbRangeMin", "1025");
+                    Type(f, "m_tbRangeMax", "1075");
+                    slope = All(f).OfType<Lorvovia.PlugIns.Analysis.ControlSlope>().Single().Average;
+                });
+                Assert.Equal(new[] { "Slope" }, Shown);
+                Assert.Equal(0.04, slope, 9); // 1 a 25 cm-1
+            }
+            finally { Close(form, doc); }
+        }
+
         // a nanoTA document holding the given maps (added as the document adds images), all selected in its image list
         static AnalysisStudio.NanoTA.DocNanoTA MapDoc(MainForm form, params PlugInData2D[] maps)
         {

@@ -144,6 +144,7 @@ namespace AnalysisStudio.Tests.PlugIns
             var ftir = Run(new PlugInFTIR { StartFrequency = 1000, EndFrequency = 3000 }, interferogram);
             var spectrum = (PlugInData1D)ftir.Output[0];
             Assert.InRange(spectrum.XData[Array.IndexOf(spectrum.Data, spectrum.Data.Max())], 1970, 2020);   // bins 19.6 cm-1 apart
+            Assert.Equal("1000 cm⁻¹", ((Lorvovia.Metric.DataTextBox)Get(Get(ftir, "m_paramControl"), "m_tbStartFrequency")).Text);   // the range box reads in cm-1
         }
 
         [Fact]

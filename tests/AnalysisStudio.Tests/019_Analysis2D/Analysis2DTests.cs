@@ -130,13 +130,14 @@ namespace AnalysisStudio.Tests.Analysis2D
                 var text = new StringWriter();
                 graph.ExportToCSV(text, ',');
                 csv.Add(text.ToString());
-                parameters.min = new DataValue("0 V");
-                parameters.max = new DataValue("4.5 V");
                 parameters.Automatic = false;
+                var max = All(parameters).OfType<TextBox>().Where(t => !(t.Parent is NumericUpDown)).Last();
+                max.Text = "4.5"; // typed without units: in the map's mV that the box shows
+                typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(max, new object[] { EventArgs.Empty });
                 text = new StringWriter();
                 graph.ExportToCSV(text, ',');
                 csv.Add(text.ToString());
-            }, Map(10, (c, r) => c));
+            }, Map(10, (c, r) => c, z: "mV"));
             var counts = csv.Select(t => t.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).Select(l => double.Parse(l.Split(',')[1])).ToArray()).ToArray();
             Assert.Equal(Enumerable.Repeat(10.0, 10), counts[0]);
             Assert.Equal(new double[] { 10, 0, 10, 0, 10, 0, 10, 0, 10, 0 }, counts[1]);
