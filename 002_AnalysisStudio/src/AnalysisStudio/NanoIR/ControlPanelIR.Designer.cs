@@ -195,6 +195,16 @@ namespace AnalysisStudio.NanoIR
             this.btnAlignLaserToProbe = new System.Windows.Forms.ToolStripButton();
             this.paramPLLStatus = new System.Windows.Forms.TableLayoutPanel();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
+            this.m_chkPowerFlattening = new System.Windows.Forms.CheckBox();
+            this.m_cbPowerFlatteningOversample = new System.Windows.Forms.ComboBox();
+            this.label37 = new System.Windows.Forms.Label();
+            this.m_tbTargetAmplitude = new Lorvovia.Metric.DataTextBox();
+            this.label38 = new System.Windows.Forms.Label();
+            this.m_tbAdjustIterations = new Lorvovia.Metric.DataTextBox();
+            this.label39 = new System.Windows.Forms.Label();
+            this.m_tbMinAttenuation = new Lorvovia.Metric.DataTextBox();
+            this.label40 = new System.Windows.Forms.Label();
+            this.m_tbTrackingGain = new Lorvovia.Metric.DataTextBox();
             this.SuspendLayout();
             // 
             // statusTimer
@@ -296,7 +306,7 @@ namespace AnalysisStudio.NanoIR
             // label12
             // 
             this.label12.Name = "label12";
-            this.label12.Text = "12";
+            this.label12.Text = "Laser";
             this.label12.AutoSize = true;
             this.label12.Location = new System.Drawing.Point(3, 546);
             this.label12.Size = new System.Drawing.Size(110, 23);
@@ -338,8 +348,6 @@ namespace AnalysisStudio.NanoIR
             // m_tbSpectrumCount
             // 
             this.m_tbSpectrumCount.Name = "m_tbSpectrumCount";
-            this.m_tbSpectrumCount.KeyPress += this.m_tbSpectrumCount_KeyPress;
-            this.m_tbSpectrumCount.TextChanged += this.m_tbSpectrumCount_TextChanged;
             // 
             // m_lblSpectrumCount
             // 
@@ -404,7 +412,7 @@ namespace AnalysisStudio.NanoIR
             // label1
             // 
             this.label1.Name = "label1";
-            this.label1.Text = "1";
+            this.label1.Text = "Wavenumber";
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(313, 465);
             this.label1.Size = new System.Drawing.Size(110, 23);
@@ -414,6 +422,9 @@ namespace AnalysisStudio.NanoIR
             this.m_tbWavenumber.Name = "m_tbWavenumber";
             this.m_tbWavenumber.Location = new System.Drawing.Point(313, 492);
             this.m_tbWavenumber.Size = new System.Drawing.Size(110, 23);
+            this.m_tbWavenumber.DataValue = new Lorvovia.Metric.DataValue("1450 cm-1");
+            this.m_tbWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
+            this.m_tbWavenumber.ValueUpdated += this.m_tbWavenumber_ValueUpdated;
             // 
             // m_paramOversample
             // 
@@ -424,7 +435,7 @@ namespace AnalysisStudio.NanoIR
             // label19
             // 
             this.label19.Name = "label19";
-            this.label19.Text = "19";
+            this.label19.Text = "Co-averages";
             this.label19.AutoSize = true;
             this.label19.Location = new System.Drawing.Point(313, 673);
             this.label19.Size = new System.Drawing.Size(110, 23);
@@ -456,7 +467,8 @@ namespace AnalysisStudio.NanoIR
             this.m_tbPulseRate.Name = "m_tbPulseRate";
             this.m_tbPulseRate.Location = new System.Drawing.Point(623, 3);
             this.m_tbPulseRate.Size = new System.Drawing.Size(110, 23);
-            this.m_tbPulseRate.Value = 100000D;
+            this.m_tbPulseRate.DataValue = new Lorvovia.Metric.DataValue("100 kHz");
+            this.m_tbPulseRate.ValueUpdated += this.m_tbPulseRate_ValueUpdated;
             // 
             // m_paramLaserPower
             // 
@@ -467,7 +479,7 @@ namespace AnalysisStudio.NanoIR
             // label2
             // 
             this.label2.Name = "label2";
-            this.label2.Text = "2";
+            this.label2.Text = "Power";
             this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point(623, 184);
             this.label2.Size = new System.Drawing.Size(110, 23);
@@ -477,6 +489,10 @@ namespace AnalysisStudio.NanoIR
             this.m_tbLaserPower.Name = "m_tbLaserPower";
             this.m_tbLaserPower.Location = new System.Drawing.Point(623, 211);
             this.m_tbLaserPower.Size = new System.Drawing.Size(110, 23);
+            this.m_tbLaserPower.DataValue = new Lorvovia.Metric.DataValue("50 %");
+            this.m_tbLaserPower.RangeMin = 0D;
+            this.m_tbLaserPower.RangeMax = 100D;
+            this.m_tbLaserPower.ValueUpdated += this.m_tbLaserPower_ValueUpdated;
             // 
             // m_paramDutyCycle
             // 
@@ -497,6 +513,10 @@ namespace AnalysisStudio.NanoIR
             this.m_tbDutyCycle.Name = "m_tbDutyCycle";
             this.m_tbDutyCycle.Location = new System.Drawing.Point(623, 419);
             this.m_tbDutyCycle.Size = new System.Drawing.Size(110, 23);
+            this.m_tbDutyCycle.DataValue = new Lorvovia.Metric.DataValue("1 %");
+            this.m_tbDutyCycle.RangeMin = 0D;
+            this.m_tbDutyCycle.RangeMax = 100D;
+            this.m_tbDutyCycle.ValueUpdated += this.m_tbDutyCycle_ValueUpdated;
             // 
             // m_paramPolarization
             // 
@@ -509,6 +529,10 @@ namespace AnalysisStudio.NanoIR
             this.m_tbPolarization.Name = "m_tbPolarization";
             this.m_tbPolarization.Location = new System.Drawing.Point(623, 600);
             this.m_tbPolarization.Size = new System.Drawing.Size(110, 23);
+            this.m_tbPolarization.DataValue = new Lorvovia.Metric.DataValue("0 deg");
+            this.m_tbPolarization.RangeMin = -90D;
+            this.m_tbPolarization.RangeMax = 90D;
+            this.m_tbPolarization.ValueUpdated += this.m_tbPolarization_ValueUpdated;
             // 
             // m_lblPolarization
             // 
@@ -533,7 +557,7 @@ namespace AnalysisStudio.NanoIR
             // label17
             // 
             this.label17.Name = "label17";
-            this.label17.Text = "17";
+            this.label17.Text = "Search Frequency";
             this.label17.AutoSize = true;
             this.label17.Location = new System.Drawing.Point(933, 3);
             this.label17.Size = new System.Drawing.Size(110, 23);
@@ -543,6 +567,9 @@ namespace AnalysisStudio.NanoIR
             this.m_tbFreqSearchLoc.Name = "m_tbFreqSearchLoc";
             this.m_tbFreqSearchLoc.Location = new System.Drawing.Point(933, 30);
             this.m_tbFreqSearchLoc.Size = new System.Drawing.Size(110, 23);
+            this.m_tbFreqSearchLoc.DataValue = new Lorvovia.Metric.DataValue("100 kHz");
+            this.m_tbFreqSearchLoc.RangeMin = 0D;
+            this.m_tbFreqSearchLoc.ValueUpdated += this.m_tbFreqSearchLoc_ValueUpdated;
             // 
             // m_paramFreqSearchWidth
             // 
@@ -553,7 +580,7 @@ namespace AnalysisStudio.NanoIR
             // label14
             // 
             this.label14.Name = "label14";
-            this.label14.Text = "14";
+            this.label14.Text = "Search Width";
             this.label14.AutoSize = true;
             this.label14.Location = new System.Drawing.Point(933, 211);
             this.label14.Size = new System.Drawing.Size(110, 23);
@@ -563,6 +590,9 @@ namespace AnalysisStudio.NanoIR
             this.m_tbFreqSearchWidth.Name = "m_tbFreqSearchWidth";
             this.m_tbFreqSearchWidth.Location = new System.Drawing.Point(933, 238);
             this.m_tbFreqSearchWidth.Size = new System.Drawing.Size(110, 23);
+            this.m_tbFreqSearchWidth.DataValue = new Lorvovia.Metric.DataValue("50 kHz");
+            this.m_tbFreqSearchWidth.RangeMin = 0D;
+            this.m_tbFreqSearchWidth.ValueUpdated += this.m_tbFreqSearchWidth_ValueUpdated;
             // 
             // m_paramBandPassEn
             // 
@@ -573,7 +603,7 @@ namespace AnalysisStudio.NanoIR
             // label20
             // 
             this.label20.Name = "label20";
-            this.label20.Text = "20";
+            this.label20.Text = "Band Pass";
             this.label20.AutoSize = true;
             this.label20.Location = new System.Drawing.Point(933, 419);
             this.label20.Size = new System.Drawing.Size(110, 23);
@@ -598,11 +628,15 @@ namespace AnalysisStudio.NanoIR
             this.m_tbBandPassFilterForce.Name = "m_tbBandPassFilterForce";
             this.m_tbBandPassFilterForce.Location = new System.Drawing.Point(933, 627);
             this.m_tbBandPassFilterForce.Size = new System.Drawing.Size(110, 23);
+            this.m_tbBandPassFilterForce.DataValue = new Lorvovia.Metric.DataValue("50 %");
+            this.m_tbBandPassFilterForce.RangeMin = 0D;
+            this.m_tbBandPassFilterForce.RangeMax = 100D;
+            this.m_tbBandPassFilterForce.ValueUpdated += this.m_tbBandPassFilterForce_ValueUpdated;
             // 
             // label23
             // 
             this.label23.Name = "label23";
-            this.label23.Text = "23";
+            this.label23.Text = "Filter Force";
             this.label23.AutoSize = true;
             this.label23.Location = new System.Drawing.Point(933, 654);
             this.label23.Size = new System.Drawing.Size(110, 23);
@@ -625,7 +659,7 @@ namespace AnalysisStudio.NanoIR
             // label15
             // 
             this.label15.Name = "label15";
-            this.label15.Text = "15";
+            this.label15.Text = "IR Imaging";
             this.label15.AutoSize = true;
             this.label15.Location = new System.Drawing.Point(933, 862);
             this.label15.Size = new System.Drawing.Size(110, 23);
@@ -652,7 +686,7 @@ namespace AnalysisStudio.NanoIR
             // label9
             // 
             this.label9.Name = "label9";
-            this.label9.Text = "9";
+            this.label9.Text = "Points";
             this.label9.AutoSize = true;
             this.label9.Location = new System.Drawing.Point(1243, 311);
             this.label9.Size = new System.Drawing.Size(110, 23);
@@ -664,6 +698,7 @@ namespace AnalysisStudio.NanoIR
             this.m_rbResPt.AutoSize = true;
             this.m_rbResPt.Location = new System.Drawing.Point(1243, 338);
             this.m_rbResPt.Size = new System.Drawing.Size(110, 23);
+            this.m_rbResPt.AutoCheck = false;
             this.m_rbResPt.CheckedChanged += this.m_rbResPt_CheckedChanged;
             this.m_rbResPt.Click += this.m_rbResPt_Click;
             // 
@@ -672,6 +707,9 @@ namespace AnalysisStudio.NanoIR
             this.m_tbSpectraSize.Name = "m_tbSpectraSize";
             this.m_tbSpectraSize.Location = new System.Drawing.Point(1243, 365);
             this.m_tbSpectraSize.Size = new System.Drawing.Size(110, 23);
+            this.m_tbSpectraSize.DataValue = new Lorvovia.Metric.DataValue("100");
+            this.m_tbSpectraSize.RangeMin = 2D;
+            this.m_tbSpectraSize.ValueUpdated += this.m_tbSpectraSize_ValueUpdated;
             // 
             // m_paramSpectraPointRes
             // 
@@ -684,6 +722,10 @@ namespace AnalysisStudio.NanoIR
             this.m_tbSpectraPointRes.Name = "m_tbSpectraPointRes";
             this.m_tbSpectraPointRes.Location = new System.Drawing.Point(1243, 546);
             this.m_tbSpectraPointRes.Size = new System.Drawing.Size(110, 23);
+            this.m_tbSpectraPointRes.DataValue = new Lorvovia.Metric.DataValue("10 cm-1/pt");
+            this.m_tbSpectraPointRes.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
+            this.m_tbSpectraPointRes.RangeMin = 0D;
+            this.m_tbSpectraPointRes.ValueUpdated += this.m_tbSpectraPointRes_ValueUpdated;
             // 
             // m_rbSpectraPointRes
             // 
@@ -692,12 +734,13 @@ namespace AnalysisStudio.NanoIR
             this.m_rbSpectraPointRes.AutoSize = true;
             this.m_rbSpectraPointRes.Location = new System.Drawing.Point(1243, 573);
             this.m_rbSpectraPointRes.Size = new System.Drawing.Size(110, 23);
+            this.m_rbSpectraPointRes.AutoCheck = false;
             this.m_rbSpectraPointRes.Click += this.m_rbSpectraPointRes_Click;
             // 
             // m_labelSpectraPointRes
             // 
             this.m_labelSpectraPointRes.Name = "m_labelSpectraPointRes";
-            this.m_labelSpectraPointRes.Text = "Spectra Point Res";
+            this.m_labelSpectraPointRes.Text = "Resolution";
             this.m_labelSpectraPointRes.AutoSize = true;
             this.m_labelSpectraPointRes.Location = new System.Drawing.Point(1243, 600);
             this.m_labelSpectraPointRes.Size = new System.Drawing.Size(110, 23);
@@ -711,7 +754,7 @@ namespace AnalysisStudio.NanoIR
             // label7
             // 
             this.label7.Name = "label7";
-            this.label7.Text = "7";
+            this.label7.Text = "Start";
             this.label7.AutoSize = true;
             this.label7.Location = new System.Drawing.Point(1243, 781);
             this.label7.Size = new System.Drawing.Size(110, 23);
@@ -721,6 +764,9 @@ namespace AnalysisStudio.NanoIR
             this.m_tbStartWavenumber.Name = "m_tbStartWavenumber";
             this.m_tbStartWavenumber.Location = new System.Drawing.Point(1243, 808);
             this.m_tbStartWavenumber.Size = new System.Drawing.Size(110, 23);
+            this.m_tbStartWavenumber.DataValue = new Lorvovia.Metric.DataValue("1000 cm-1");
+            this.m_tbStartWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
+            this.m_tbStartWavenumber.ValueUpdated += this.m_tbStartWavenumber_ValueUpdated;
             // 
             // m_paramEndWavenumber
             // 
@@ -731,7 +777,7 @@ namespace AnalysisStudio.NanoIR
             // label13
             // 
             this.label13.Name = "label13";
-            this.label13.Text = "13";
+            this.label13.Text = "End";
             this.label13.AutoSize = true;
             this.label13.Location = new System.Drawing.Point(1553, 3);
             this.label13.Size = new System.Drawing.Size(110, 23);
@@ -741,6 +787,9 @@ namespace AnalysisStudio.NanoIR
             this.m_tbEndWavenumber.Name = "m_tbEndWavenumber";
             this.m_tbEndWavenumber.Location = new System.Drawing.Point(1553, 30);
             this.m_tbEndWavenumber.Size = new System.Drawing.Size(110, 23);
+            this.m_tbEndWavenumber.DataValue = new Lorvovia.Metric.DataValue("2800 cm-1");
+            this.m_tbEndWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
+            this.m_tbEndWavenumber.ValueUpdated += this.m_tbEndWavenumber_ValueUpdated;
             // 
             // m_paramSpectraOversample
             // 
@@ -751,7 +800,7 @@ namespace AnalysisStudio.NanoIR
             // label16
             // 
             this.label16.Name = "label16";
-            this.label16.Text = "16";
+            this.label16.Text = "Co-averages";
             this.label16.AutoSize = true;
             this.label16.Location = new System.Drawing.Point(1553, 211);
             this.label16.Size = new System.Drawing.Size(110, 23);
@@ -816,11 +865,15 @@ namespace AnalysisStudio.NanoIR
             this.m_tbPowerMaxAttenuation.Name = "m_tbPowerMaxAttenuation";
             this.m_tbPowerMaxAttenuation.Location = new System.Drawing.Point(1863, 157);
             this.m_tbPowerMaxAttenuation.Size = new System.Drawing.Size(110, 23);
+            this.m_tbPowerMaxAttenuation.DataValue = new Lorvovia.Metric.DataValue("100 %");
+            this.m_tbPowerMaxAttenuation.RangeMin = 0D;
+            this.m_tbPowerMaxAttenuation.RangeMax = 100D;
+            this.m_tbPowerMaxAttenuation.ValueUpdated += this.m_tbPowerMaxAttenuation_ValueUpdated;
             // 
             // label8
             // 
             this.label8.Name = "label8";
-            this.label8.Text = "8";
+            this.label8.Text = "Attenuation";
             this.label8.AutoSize = true;
             this.label8.Location = new System.Drawing.Point(1863, 184);
             this.label8.Size = new System.Drawing.Size(110, 23);
@@ -834,7 +887,7 @@ namespace AnalysisStudio.NanoIR
             // label10
             // 
             this.label10.Name = "label10";
-            this.label10.Text = "10";
+            this.label10.Text = "Reference";
             this.label10.AutoSize = true;
             this.label10.Location = new System.Drawing.Point(1863, 365);
             this.label10.Size = new System.Drawing.Size(110, 23);
@@ -844,6 +897,9 @@ namespace AnalysisStudio.NanoIR
             this.m_tbPowerMaxRefWavenum.Name = "m_tbPowerMaxRefWavenum";
             this.m_tbPowerMaxRefWavenum.Location = new System.Drawing.Point(1863, 392);
             this.m_tbPowerMaxRefWavenum.Size = new System.Drawing.Size(110, 23);
+            this.m_tbPowerMaxRefWavenum.DataValue = new Lorvovia.Metric.DataValue("1350 cm-1");
+            this.m_tbPowerMaxRefWavenum.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
+            this.m_tbPowerMaxRefWavenum.ValueUpdated += this.m_tbPowerMaxRefWavenum_ValueUpdated;
             // 
             // tableLayoutPanel3
             // 
@@ -863,7 +919,7 @@ namespace AnalysisStudio.NanoIR
             // label11
             // 
             this.label11.Name = "label11";
-            this.label11.Text = "11";
+            this.label11.Text = "Enabled";
             this.label11.AutoSize = true;
             this.label11.Location = new System.Drawing.Point(1863, 600);
             this.label11.Size = new System.Drawing.Size(110, 23);
@@ -886,7 +942,7 @@ namespace AnalysisStudio.NanoIR
             // label3
             // 
             this.label3.Name = "label3";
-            this.label3.Text = "3";
+            this.label3.Text = "Keep Raw Data";
             this.label3.AutoSize = true;
             this.label3.Location = new System.Drawing.Point(1863, 808);
             this.label3.Size = new System.Drawing.Size(110, 23);
@@ -909,7 +965,7 @@ namespace AnalysisStudio.NanoIR
             // label35
             // 
             this.label35.Name = "label35";
-            this.label35.Text = "35";
+            this.label35.Text = "Multi-Region";
             this.label35.AutoSize = true;
             this.label35.Location = new System.Drawing.Point(2173, 30);
             this.label35.Size = new System.Drawing.Size(110, 23);
@@ -923,7 +979,7 @@ namespace AnalysisStudio.NanoIR
             // label4
             // 
             this.label4.Name = "label4";
-            this.label4.Text = "4";
+            this.label4.Text = "Power";
             this.label4.AutoSize = true;
             this.label4.Location = new System.Drawing.Point(2173, 211);
             this.label4.Size = new System.Drawing.Size(110, 23);
@@ -944,7 +1000,7 @@ namespace AnalysisStudio.NanoIR
             // label5
             // 
             this.label5.Name = "label5";
-            this.label5.Text = "5";
+            this.label5.Text = "Pulse Width";
             this.label5.AutoSize = true;
             this.label5.Location = new System.Drawing.Point(2173, 419);
             this.label5.Size = new System.Drawing.Size(110, 23);
@@ -954,6 +1010,8 @@ namespace AnalysisStudio.NanoIR
             this.m_tbPulseWidth.Name = "m_tbPulseWidth";
             this.m_tbPulseWidth.Location = new System.Drawing.Point(2173, 446);
             this.m_tbPulseWidth.Size = new System.Drawing.Size(110, 23);
+            this.m_tbPulseWidth.DataValue = new Lorvovia.Metric.DataValue("100 ns");
+            this.m_tbPulseWidth.ValueUpdated += this.m_tbPulseWidth_ValueUpdated;
             // 
             // m_paramLaserStatus
             // 
@@ -980,11 +1038,15 @@ namespace AnalysisStudio.NanoIR
             this.m_tbHysteresisThreshold.Name = "m_tbHysteresisThreshold";
             this.m_tbHysteresisThreshold.Location = new System.Drawing.Point(2173, 808);
             this.m_tbHysteresisThreshold.Size = new System.Drawing.Size(110, 23);
+            this.m_tbHysteresisThreshold.DataValue = new Lorvovia.Metric.DataValue("10 %");
+            this.m_tbHysteresisThreshold.RangeMin = 0D;
+            this.m_tbHysteresisThreshold.RangeMax = 100D;
+            this.m_tbHysteresisThreshold.ValueUpdated += this.m_tbHysteresisThreshold_ValueUpdated;
             // 
             // label18
             // 
             this.label18.Name = "label18";
-            this.label18.Text = "18";
+            this.label18.Text = "Hysteresis";
             this.label18.AutoSize = true;
             this.label18.Location = new System.Drawing.Point(2173, 835);
             this.label18.Size = new System.Drawing.Size(110, 23);
@@ -998,7 +1060,7 @@ namespace AnalysisStudio.NanoIR
             // label22
             // 
             this.label22.Name = "label22";
-            this.label22.Text = "22";
+            this.label22.Text = "Window Start";
             this.label22.AutoSize = true;
             this.label22.Location = new System.Drawing.Point(2483, 3);
             this.label22.Size = new System.Drawing.Size(110, 23);
@@ -1008,6 +1070,9 @@ namespace AnalysisStudio.NanoIR
             this.m_tbTimeDelay.Name = "m_tbTimeDelay";
             this.m_tbTimeDelay.Location = new System.Drawing.Point(2483, 30);
             this.m_tbTimeDelay.Size = new System.Drawing.Size(110, 23);
+            this.m_tbTimeDelay.DataValue = new Lorvovia.Metric.DataValue("0 us");
+            this.m_tbTimeDelay.RangeMin = 0D;
+            this.m_tbTimeDelay.ValueUpdated += this.m_tbTimeDelay_ValueUpdated;
             // 
             // paramTimeWindow
             // 
@@ -1018,7 +1083,7 @@ namespace AnalysisStudio.NanoIR
             // label24
             // 
             this.label24.Name = "label24";
-            this.label24.Text = "24";
+            this.label24.Text = "Window Width";
             this.label24.AutoSize = true;
             this.label24.Location = new System.Drawing.Point(2483, 211);
             this.label24.Size = new System.Drawing.Size(110, 23);
@@ -1028,6 +1093,9 @@ namespace AnalysisStudio.NanoIR
             this.m_tbTimeWindow.Name = "m_tbTimeWindow";
             this.m_tbTimeWindow.Location = new System.Drawing.Point(2483, 238);
             this.m_tbTimeWindow.Size = new System.Drawing.Size(110, 23);
+            this.m_tbTimeWindow.DataValue = new Lorvovia.Metric.DataValue("0 us");
+            this.m_tbTimeWindow.RangeMin = 0D;
+            this.m_tbTimeWindow.ValueUpdated += this.m_tbTimeWindow_ValueUpdated;
             // 
             // paramTimeWindowEnable
             // 
@@ -1047,7 +1115,7 @@ namespace AnalysisStudio.NanoIR
             // label25
             // 
             this.label25.Name = "label25";
-            this.label25.Text = "25";
+            this.label25.Text = "Time Window";
             this.label25.AutoSize = true;
             this.label25.Location = new System.Drawing.Point(2483, 446);
             this.label25.Size = new System.Drawing.Size(110, 23);
@@ -1088,7 +1156,7 @@ namespace AnalysisStudio.NanoIR
             // label26
             // 
             this.label26.Name = "label26";
-            this.label26.Text = "26";
+            this.label26.Text = "MF-Enhanced";
             this.label26.AutoSize = true;
             this.label26.Location = new System.Drawing.Point(2483, 708);
             this.label26.Size = new System.Drawing.Size(110, 23);
@@ -1107,6 +1175,7 @@ namespace AnalysisStudio.NanoIR
             this.btnMultiConfig.Text = "Multi Config";
             this.btnMultiConfig.Location = new System.Drawing.Point(2483, 762);
             this.btnMultiConfig.Size = new System.Drawing.Size(110, 23);
+            this.btnMultiConfig.Click += this.m_btnConfigureMulti_Click;
             // 
             // m_paramMultiInfo3
             // 
@@ -1139,7 +1208,7 @@ namespace AnalysisStudio.NanoIR
             // label29
             // 
             this.label29.Name = "label29";
-            this.label29.Text = "29";
+            this.label29.Text = "Polarization";
             this.label29.AutoSize = true;
             this.label29.Location = new System.Drawing.Point(2793, 211);
             this.label29.Size = new System.Drawing.Size(110, 23);
@@ -1158,6 +1227,7 @@ namespace AnalysisStudio.NanoIR
             this.m_rbPulseWidth.AutoSize = true;
             this.m_rbPulseWidth.Location = new System.Drawing.Point(2793, 265);
             this.m_rbPulseWidth.Size = new System.Drawing.Size(110, 23);
+            this.m_rbPulseWidth.AutoCheck = false;
             this.m_rbPulseWidth.CheckedChanged += this.m_rbPulseWidth_CheckedChanged;
             this.m_rbPulseWidth.Click += this.m_rbPulseWidth_Click;
             // 
@@ -1168,6 +1238,7 @@ namespace AnalysisStudio.NanoIR
             this.m_rbDutyCycle.AutoSize = true;
             this.m_rbDutyCycle.Location = new System.Drawing.Point(2793, 292);
             this.m_rbDutyCycle.Size = new System.Drawing.Size(110, 23);
+            this.m_rbDutyCycle.AutoCheck = false;
             this.m_rbDutyCycle.Click += this.m_rbDutyCycle_Click;
             // 
             // btnPulseTune
@@ -1180,6 +1251,7 @@ namespace AnalysisStudio.NanoIR
             // 
             this.btnIRSettings.Name = "btnIRSettings";
             this.btnIRSettings.Text = "IRSettings";
+            this.btnIRSettings.Click += this.toolStripButtonSettings_Click;
             // 
             // toolStripSeparator2
             // 
@@ -1196,7 +1268,7 @@ namespace AnalysisStudio.NanoIR
             // label27
             // 
             this.label27.Name = "label27";
-            this.label27.Text = "27";
+            this.label27.Text = "IR Focus";
             this.label27.AutoSize = true;
             this.label27.Location = new System.Drawing.Point(2793, 346);
             this.label27.Size = new System.Drawing.Size(110, 23);
@@ -1208,7 +1280,7 @@ namespace AnalysisStudio.NanoIR
             // label31
             // 
             this.label31.Name = "label31";
-            this.label31.Text = "31";
+            this.label31.Text = "Mode";
             this.label31.AutoSize = true;
             this.label31.Location = new System.Drawing.Point(2793, 373);
             this.label31.Size = new System.Drawing.Size(110, 23);
@@ -1267,7 +1339,7 @@ namespace AnalysisStudio.NanoIR
             // label6
             // 
             this.label6.Name = "label6";
-            this.label6.Text = "6";
+            this.label6.Text = "Background";
             this.label6.AutoSize = true;
             this.label6.Location = new System.Drawing.Point(3103, 465);
             this.label6.Size = new System.Drawing.Size(110, 23);
@@ -1294,7 +1366,7 @@ namespace AnalysisStudio.NanoIR
             // label28
             // 
             this.label28.Name = "label28";
-            this.label28.Text = "28";
+            this.label28.Text = "Time Constant";
             this.label28.AutoSize = true;
             this.label28.Location = new System.Drawing.Point(3103, 673);
             this.label28.Size = new System.Drawing.Size(110, 23);
@@ -1302,7 +1374,7 @@ namespace AnalysisStudio.NanoIR
             // label21
             // 
             this.label21.Name = "label21";
-            this.label21.Text = "21";
+            this.label21.Text = "Lock-in";
             this.label21.AutoSize = true;
             this.label21.Location = new System.Drawing.Point(3103, 700);
             this.label21.Size = new System.Drawing.Size(110, 23);
@@ -1312,6 +1384,9 @@ namespace AnalysisStudio.NanoIR
             this.tbTimeConstant.Name = "tbTimeConstant";
             this.tbTimeConstant.Location = new System.Drawing.Point(3103, 727);
             this.tbTimeConstant.Size = new System.Drawing.Size(110, 23);
+            this.tbTimeConstant.DataValue = new Lorvovia.Metric.DataValue("0 s");
+            this.tbTimeConstant.RangeMin = 0D;
+            this.tbTimeConstant.ValueUpdated += this.tbTimeConstant_ValueUpdated;
             // 
             // chkUseImagingTimeConstant
             // 
@@ -1325,7 +1400,7 @@ namespace AnalysisStudio.NanoIR
             // label30
             // 
             this.label30.Name = "label30";
-            this.label30.Text = "30";
+            this.label30.Text = "Harmonic";
             this.label30.AutoSize = true;
             this.label30.Location = new System.Drawing.Point(3103, 781);
             this.label30.Size = new System.Drawing.Size(110, 23);
@@ -1354,7 +1429,7 @@ namespace AnalysisStudio.NanoIR
             // label32
             // 
             this.label32.Name = "label32";
-            this.label32.Text = "32";
+            this.label32.Text = "Co-average Spectra";
             this.label32.AutoSize = true;
             this.label32.Location = new System.Drawing.Point(3413, 30);
             this.label32.Size = new System.Drawing.Size(110, 23);
@@ -1377,7 +1452,7 @@ namespace AnalysisStudio.NanoIR
             // label33
             // 
             this.label33.Name = "label33";
-            this.label33.Text = "33";
+            this.label33.Text = "Min Offset";
             this.label33.AutoSize = true;
             this.label33.Location = new System.Drawing.Point(3413, 238);
             this.label33.Size = new System.Drawing.Size(110, 23);
@@ -1391,7 +1466,7 @@ namespace AnalysisStudio.NanoIR
             // label34
             // 
             this.label34.Name = "label34";
-            this.label34.Text = "34";
+            this.label34.Text = "Probe Power";
             this.label34.AutoSize = true;
             this.label34.Location = new System.Drawing.Point(3413, 419);
             this.label34.Size = new System.Drawing.Size(110, 23);
@@ -1412,7 +1487,7 @@ namespace AnalysisStudio.NanoIR
             // label36
             // 
             this.label36.Name = "label36";
-            this.label36.Text = "36";
+            this.label36.Text = "Detector Gain";
             this.label36.AutoSize = true;
             this.label36.Location = new System.Drawing.Point(3413, 627);
             this.label36.Size = new System.Drawing.Size(110, 23);
@@ -1441,6 +1516,87 @@ namespace AnalysisStudio.NanoIR
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.Location = new System.Drawing.Point(3413, 835);
             this.pictureBox1.Size = new System.Drawing.Size(300, 150);
+            // 
+            // m_chkPowerFlattening
+            // 
+            this.m_chkPowerFlattening.Name = "m_chkPowerFlattening";
+            this.m_chkPowerFlattening.Text = "Power Flattening";
+            this.m_chkPowerFlattening.AutoSize = true;
+            this.m_chkPowerFlattening.Location = new System.Drawing.Point(3723, 3);
+            this.m_chkPowerFlattening.Size = new System.Drawing.Size(110, 23);
+            this.m_chkPowerFlattening.CheckedChanged += this.m_chkPowerFlattening_CheckedChanged;
+            // 
+            // m_cbPowerFlatteningOversample
+            // 
+            this.m_cbPowerFlatteningOversample.Name = "m_cbPowerFlatteningOversample";
+            this.m_cbPowerFlatteningOversample.Items.AddRange(new object[] { "1x (disabled)", "2x", "4x", "8x", "16x", "32x", "64x", "128x", "256x" });
+            this.m_cbPowerFlatteningOversample.Location = new System.Drawing.Point(3723, 30);
+            this.m_cbPowerFlatteningOversample.Size = new System.Drawing.Size(110, 23);
+            this.m_cbPowerFlatteningOversample.SelectedIndexChanged += this.m_cbPowerFlatteningOversample_SelectedIndexChanged;
+            // 
+            // label37
+            // 
+            this.label37.Name = "label37";
+            this.label37.Text = "Target Amplitude";
+            this.label37.AutoSize = true;
+            this.label37.Location = new System.Drawing.Point(3723, 57);
+            this.label37.Size = new System.Drawing.Size(110, 23);
+            // 
+            // m_tbTargetAmplitude
+            // 
+            this.m_tbTargetAmplitude.Name = "m_tbTargetAmplitude";
+            this.m_tbTargetAmplitude.DataValue = new Lorvovia.Metric.DataValue("0 V");
+            this.m_tbTargetAmplitude.Location = new System.Drawing.Point(3723, 84);
+            this.m_tbTargetAmplitude.Size = new System.Drawing.Size(110, 23);
+            this.m_tbTargetAmplitude.ValueUpdated += this.m_tbTargetAmplitude_ValueUpdated;
+            // 
+            // label38
+            // 
+            this.label38.Name = "label38";
+            this.label38.Text = "Adjust Iterations";
+            this.label38.AutoSize = true;
+            this.label38.Location = new System.Drawing.Point(3723, 111);
+            this.label38.Size = new System.Drawing.Size(110, 23);
+            // 
+            // m_tbAdjustIterations
+            // 
+            this.m_tbAdjustIterations.Name = "m_tbAdjustIterations";
+            this.m_tbAdjustIterations.DataValue = new Lorvovia.Metric.DataValue("0");
+            this.m_tbAdjustIterations.Location = new System.Drawing.Point(3723, 138);
+            this.m_tbAdjustIterations.Size = new System.Drawing.Size(110, 23);
+            this.m_tbAdjustIterations.ValueUpdated += this.m_tbAdjustIterations_ValueUpdated;
+            // 
+            // label39
+            // 
+            this.label39.Name = "label39";
+            this.label39.Text = "Min Attenuation";
+            this.label39.AutoSize = true;
+            this.label39.Location = new System.Drawing.Point(3723, 165);
+            this.label39.Size = new System.Drawing.Size(110, 23);
+            // 
+            // m_tbMinAttenuation
+            // 
+            this.m_tbMinAttenuation.Name = "m_tbMinAttenuation";
+            this.m_tbMinAttenuation.DataValue = new Lorvovia.Metric.DataValue("0 %");
+            this.m_tbMinAttenuation.Location = new System.Drawing.Point(3723, 192);
+            this.m_tbMinAttenuation.Size = new System.Drawing.Size(110, 23);
+            this.m_tbMinAttenuation.ValueUpdated += this.m_tbMinAttenuation_ValueUpdated;
+            // 
+            // label40
+            // 
+            this.label40.Name = "label40";
+            this.label40.Text = "Tracking Gain";
+            this.label40.AutoSize = true;
+            this.label40.Location = new System.Drawing.Point(3723, 219);
+            this.label40.Size = new System.Drawing.Size(110, 23);
+            // 
+            // m_tbTrackingGain
+            // 
+            this.m_tbTrackingGain.Name = "m_tbTrackingGain";
+            this.m_tbTrackingGain.DataValue = new Lorvovia.Metric.DataValue("0");
+            this.m_tbTrackingGain.Location = new System.Drawing.Point(3723, 246);
+            this.m_tbTrackingGain.Size = new System.Drawing.Size(110, 23);
+            this.m_tbTrackingGain.ValueUpdated += this.m_tbTrackingGain_ValueUpdated;
             // 
             // m_graphDeflection
             // 
@@ -1481,13 +1637,14 @@ namespace AnalysisStudio.NanoIR
             // 
             // ControlPanelIR
             // 
+            // the tool strip first: in front of the controls laid out under it
+            this.Controls.Add(this.toolStrip2);
             this.Controls.Add(this.m_graphDeflection);
             this.Controls.Add(this.m_defMeter);
             this.Controls.Add(this.m_fftMeter);
             this.Controls.Add(this.m_btnReset);
             this.Controls.Add(this.m_graphFFT);
             this.Controls.Add(this.m_gbMeter);
-            this.Controls.Add(this.toolStrip2);
             this.Controls.Add(this.label12);
             this.Controls.Add(this.m_ledLaser);
             this.Controls.Add(this.m_trkGain);
@@ -1639,6 +1796,16 @@ namespace AnalysisStudio.NanoIR
             this.Controls.Add(this.cbDetectorGain);
             this.Controls.Add(this.paramPLLStatus);
             this.Controls.Add(this.pictureBox1);
+            this.Controls.Add(this.m_chkPowerFlattening);
+            this.Controls.Add(this.m_cbPowerFlatteningOversample);
+            this.Controls.Add(this.label37);
+            this.Controls.Add(this.m_tbTargetAmplitude);
+            this.Controls.Add(this.label38);
+            this.Controls.Add(this.m_tbAdjustIterations);
+            this.Controls.Add(this.label39);
+            this.Controls.Add(this.m_tbMinAttenuation);
+            this.Controls.Add(this.label40);
+            this.Controls.Add(this.m_tbTrackingGain);
             this.EnabledChanged += this.ControlPanelIR_EnabledChanged;
             this.Load += this.ControlPanelIR_Load;
             this.VisibleChanged += this.ControlPanelIR_VisibleChanged;
@@ -1650,5 +1817,17 @@ namespace AnalysisStudio.NanoIR
         }
 
         #endregion
+
+        // the power-flattening settings, which the pieces handle but don't declare
+        private System.Windows.Forms.CheckBox m_chkPowerFlattening;
+        private System.Windows.Forms.ComboBox m_cbPowerFlatteningOversample;
+        private System.Windows.Forms.Label label37;
+        private Lorvovia.Metric.DataTextBox m_tbTargetAmplitude;
+        private System.Windows.Forms.Label label38;
+        private Lorvovia.Metric.DataTextBox m_tbAdjustIterations;
+        private System.Windows.Forms.Label label39;
+        private Lorvovia.Metric.DataTextBox m_tbMinAttenuation;
+        private System.Windows.Forms.Label label40;
+        private Lorvovia.Metric.DataTextBox m_tbTrackingGain;
     }
 }
