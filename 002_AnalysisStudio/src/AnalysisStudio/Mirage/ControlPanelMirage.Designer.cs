@@ -167,7 +167,7 @@ namespace AnalysisStudio.Mirage
             // label9
             // 
             this.label9.Name = "label9";
-            this.label9.Text = "9";
+            this.label9.Text = "Points";
             this.label9.AutoSize = true;
             this.label9.Location = new System.Drawing.Point(3, 465);
             this.label9.Size = new System.Drawing.Size(110, 23);
@@ -179,6 +179,7 @@ namespace AnalysisStudio.Mirage
             this.rbResPt.AutoSize = true;
             this.rbResPt.Location = new System.Drawing.Point(3, 492);
             this.rbResPt.Size = new System.Drawing.Size(110, 23);
+            this.rbResPt.AutoCheck = false;
             this.rbResPt.CheckedChanged += this.rbResPt_CheckedChanged;
             this.rbResPt.Click += this.rbResPt_Click;
             this.rbResPt.Checked = true;
@@ -188,7 +189,9 @@ namespace AnalysisStudio.Mirage
             this.tbSpectraSize.Name = "tbSpectraSize";
             this.tbSpectraSize.Location = new System.Drawing.Point(3, 519);
             this.tbSpectraSize.Size = new System.Drawing.Size(110, 23);
-            this.tbSpectraSize.Value = 101D;
+            this.tbSpectraSize.DataValue = new Lorvovia.Metric.DataValue("101");
+            this.tbSpectraSize.RangeMin = 2D;
+            this.tbSpectraSize.ValueUpdated += this.tbSpectraSize_ValueUpdated;
             // 
             // paramSpectraPointRes
             // 
@@ -201,6 +204,10 @@ namespace AnalysisStudio.Mirage
             this.tbSpectraPointRes.Name = "tbSpectraPointRes";
             this.tbSpectraPointRes.Location = new System.Drawing.Point(3, 700);
             this.tbSpectraPointRes.Size = new System.Drawing.Size(110, 23);
+            this.tbSpectraPointRes.DataValue = new Lorvovia.Metric.DataValue("10 cm-1/pt");
+            this.tbSpectraPointRes.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
+            this.tbSpectraPointRes.RangeMin = 0D;
+            this.tbSpectraPointRes.ValueUpdated += this.tbSpectraPointRes_ValueUpdated;
             // 
             // rbSpectraPointRes
             // 
@@ -209,6 +216,7 @@ namespace AnalysisStudio.Mirage
             this.rbSpectraPointRes.AutoSize = true;
             this.rbSpectraPointRes.Location = new System.Drawing.Point(3, 727);
             this.rbSpectraPointRes.Size = new System.Drawing.Size(110, 23);
+            this.rbSpectraPointRes.AutoCheck = false;
             this.rbSpectraPointRes.Click += this.rbSpectraPointRes_Click;
             // 
             // paramStartWavenumber
@@ -220,7 +228,7 @@ namespace AnalysisStudio.Mirage
             // label7
             // 
             this.label7.Name = "label7";
-            this.label7.Text = "7";
+            this.label7.Text = "Start";
             this.label7.AutoSize = true;
             this.label7.Location = new System.Drawing.Point(313, 3);
             this.label7.Size = new System.Drawing.Size(110, 23);
@@ -230,7 +238,9 @@ namespace AnalysisStudio.Mirage
             this.tbStartWavenumber.Name = "tbStartWavenumber";
             this.tbStartWavenumber.Location = new System.Drawing.Point(313, 30);
             this.tbStartWavenumber.Size = new System.Drawing.Size(110, 23);
-            this.tbStartWavenumber.Text = "1000 cm-1";
+            this.tbStartWavenumber.DataValue = new Lorvovia.Metric.DataValue("1000 cm-1");
+            this.tbStartWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
+            this.tbStartWavenumber.ValueUpdated += this.tbStartWavenumber_ValueUpdated;
             // 
             // paramEndWavenumber
             // 
@@ -241,7 +251,7 @@ namespace AnalysisStudio.Mirage
             // label13
             // 
             this.label13.Name = "label13";
-            this.label13.Text = "13";
+            this.label13.Text = "End";
             this.label13.AutoSize = true;
             this.label13.Location = new System.Drawing.Point(313, 211);
             this.label13.Size = new System.Drawing.Size(110, 23);
@@ -251,7 +261,9 @@ namespace AnalysisStudio.Mirage
             this.tbEndWavenumber.Name = "tbEndWavenumber";
             this.tbEndWavenumber.Location = new System.Drawing.Point(313, 238);
             this.tbEndWavenumber.Size = new System.Drawing.Size(110, 23);
-            this.tbEndWavenumber.Text = "2000 cm-1";
+            this.tbEndWavenumber.DataValue = new Lorvovia.Metric.DataValue("2000 cm-1");
+            this.tbEndWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
+            this.tbEndWavenumber.ValueUpdated += this.tbEndWavenumber_ValueUpdated;
             // 
             // paramUseMinOffset
             // 
@@ -271,7 +283,7 @@ namespace AnalysisStudio.Mirage
             // label33
             // 
             this.label33.Name = "label33";
-            this.label33.Text = "33";
+            this.label33.Text = "Min Offset";
             this.label33.AutoSize = true;
             this.label33.Location = new System.Drawing.Point(313, 446);
             this.label33.Size = new System.Drawing.Size(110, 23);
@@ -285,7 +297,7 @@ namespace AnalysisStudio.Mirage
             // label6
             // 
             this.label6.Name = "label6";
-            this.label6.Text = "6";
+            this.label6.Text = "Background";
             this.label6.AutoSize = true;
             this.label6.Location = new System.Drawing.Point(313, 627);
             this.label6.Size = new System.Drawing.Size(110, 23);
@@ -312,7 +324,7 @@ namespace AnalysisStudio.Mirage
             // label1
             // 
             this.label1.Name = "label1";
-            this.label1.Text = "1";
+            this.label1.Text = "Wavenumber";
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(623, 3);
             this.label1.Size = new System.Drawing.Size(110, 23);
@@ -322,6 +334,9 @@ namespace AnalysisStudio.Mirage
             this.tbWavenumber.Name = "tbWavenumber";
             this.tbWavenumber.Location = new System.Drawing.Point(623, 30);
             this.tbWavenumber.Size = new System.Drawing.Size(110, 23);
+            this.tbWavenumber.DataValue = new Lorvovia.Metric.DataValue("1452 cm-1");
+            this.tbWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
+            this.tbWavenumber.ValueUpdated += this.tbWavenumber_ValueUpdated;
             // 
             // paramLaserPowerDiscrete
             // 
@@ -332,7 +347,7 @@ namespace AnalysisStudio.Mirage
             // label4
             // 
             this.label4.Name = "label4";
-            this.label4.Text = "4";
+            this.label4.Text = "Power";
             this.label4.AutoSize = true;
             this.label4.Location = new System.Drawing.Point(623, 211);
             this.label4.Size = new System.Drawing.Size(110, 23);
@@ -363,7 +378,8 @@ namespace AnalysisStudio.Mirage
             this.tbPulseRate.Name = "tbPulseRate";
             this.tbPulseRate.Location = new System.Drawing.Point(623, 446);
             this.tbPulseRate.Size = new System.Drawing.Size(110, 23);
-            this.tbPulseRate.Value = 100000D;
+            this.tbPulseRate.DataValue = new Lorvovia.Metric.DataValue("100 kHz");
+            this.tbPulseRate.ValueUpdated += this.tbPulseRate_ValueUpdated;
             // 
             // paramPulseWidth
             // 
@@ -378,13 +394,14 @@ namespace AnalysisStudio.Mirage
             this.rbPulseWidth.AutoSize = true;
             this.rbPulseWidth.Location = new System.Drawing.Point(623, 627);
             this.rbPulseWidth.Size = new System.Drawing.Size(110, 23);
+            this.rbPulseWidth.AutoCheck = false;
             this.rbPulseWidth.CheckedChanged += this.rbPulseWidth_CheckedChanged;
             this.rbPulseWidth.Click += this.rbPulseWidth_Click;
             // 
             // label5
             // 
             this.label5.Name = "label5";
-            this.label5.Text = "5";
+            this.label5.Text = "Pulse Width";
             this.label5.AutoSize = true;
             this.label5.Location = new System.Drawing.Point(623, 654);
             this.label5.Size = new System.Drawing.Size(110, 23);
@@ -394,6 +411,8 @@ namespace AnalysisStudio.Mirage
             this.tbPulseWidth.Name = "tbPulseWidth";
             this.tbPulseWidth.Location = new System.Drawing.Point(623, 681);
             this.tbPulseWidth.Size = new System.Drawing.Size(110, 23);
+            this.tbPulseWidth.DataValue = new Lorvovia.Metric.DataValue("0 ns");
+            this.tbPulseWidth.ValueUpdated += this.tbPulseWidth_ValueUpdated;
             // 
             // paramDutyCycle
             // 
@@ -416,6 +435,7 @@ namespace AnalysisStudio.Mirage
             this.rbDutyCycle.AutoSize = true;
             this.rbDutyCycle.Location = new System.Drawing.Point(623, 889);
             this.rbDutyCycle.Size = new System.Drawing.Size(110, 23);
+            this.rbDutyCycle.AutoCheck = false;
             this.rbDutyCycle.Click += this.rbDutyCycle_Click;
             // 
             // tbDutyCycle
@@ -423,6 +443,10 @@ namespace AnalysisStudio.Mirage
             this.tbDutyCycle.Name = "tbDutyCycle";
             this.tbDutyCycle.Location = new System.Drawing.Point(933, 3);
             this.tbDutyCycle.Size = new System.Drawing.Size(110, 23);
+            this.tbDutyCycle.DataValue = new Lorvovia.Metric.DataValue("0 %");
+            this.tbDutyCycle.RangeMin = 0D;
+            this.tbDutyCycle.RangeMax = 100D;
+            this.tbDutyCycle.ValueUpdated += this.tbDutyCycle_ValueUpdated;
             // 
             // paramProbePower
             // 
@@ -433,7 +457,7 @@ namespace AnalysisStudio.Mirage
             // label34
             // 
             this.label34.Name = "label34";
-            this.label34.Text = "34";
+            this.label34.Text = "Probe Power";
             this.label34.AutoSize = true;
             this.label34.Location = new System.Drawing.Point(933, 184);
             this.label34.Size = new System.Drawing.Size(110, 23);
@@ -454,7 +478,7 @@ namespace AnalysisStudio.Mirage
             // label36
             // 
             this.label36.Name = "label36";
-            this.label36.Text = "36";
+            this.label36.Text = "Detector Gain";
             this.label36.AutoSize = true;
             this.label36.Location = new System.Drawing.Point(933, 392);
             this.label36.Size = new System.Drawing.Size(110, 23);
@@ -535,7 +559,7 @@ namespace AnalysisStudio.Mirage
             // label8
             // 
             this.label8.Name = "label8";
-            this.label8.Text = "8";
+            this.label8.Text = "Laser";
             this.label8.AutoSize = true;
             this.label8.Location = new System.Drawing.Point(1243, 238);
             this.label8.Size = new System.Drawing.Size(110, 23);
@@ -565,6 +589,9 @@ namespace AnalysisStudio.Mirage
             this.tbTimeSpan.Name = "tbTimeSpan";
             this.tbTimeSpan.Location = new System.Drawing.Point(1243, 600);
             this.tbTimeSpan.Size = new System.Drawing.Size(110, 23);
+            this.tbTimeSpan.DataValue = new Lorvovia.Metric.DataValue("30 s");
+            this.tbTimeSpan.RangeMin = 1D;
+            this.tbTimeSpan.ValueUpdated += this.tbTimeSpan_ValueUpdated;
             // 
             // extensionsLayoutPanel
             // 
@@ -597,7 +624,7 @@ namespace AnalysisStudio.Mirage
             // label2
             // 
             this.label2.Name = "label2";
-            this.label2.Text = "2";
+            this.label2.Text = "Spectra";
             this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point(1553, 3);
             this.label2.Size = new System.Drawing.Size(110, 23);
@@ -607,6 +634,9 @@ namespace AnalysisStudio.Mirage
             this.tbSpectraCount.Name = "tbSpectraCount";
             this.tbSpectraCount.Location = new System.Drawing.Point(1553, 30);
             this.tbSpectraCount.Size = new System.Drawing.Size(110, 23);
+            this.tbSpectraCount.DataValue = new Lorvovia.Metric.DataValue("1");
+            this.tbSpectraCount.RangeMin = 1D;
+            this.tbSpectraCount.ValueUpdated += this.tbSpectraCount_ValueUpdated;
             // 
             // paramSpacer
             // 
@@ -632,6 +662,7 @@ namespace AnalysisStudio.Mirage
             this.btnRangeUpBlue.Text = "Range Up Blue";
             this.btnRangeUpBlue.Location = new System.Drawing.Point(1553, 519);
             this.btnRangeUpBlue.Size = new System.Drawing.Size(110, 23);
+            this.btnRangeUpBlue.Click += this.btnRange_Click;
             // 
             // btnRangeDownBlue
             // 
@@ -639,6 +670,7 @@ namespace AnalysisStudio.Mirage
             this.btnRangeDownBlue.Text = "Range Down Blue";
             this.btnRangeDownBlue.Location = new System.Drawing.Point(1553, 546);
             this.btnRangeDownBlue.Size = new System.Drawing.Size(110, 23);
+            this.btnRangeDownBlue.Click += this.btnRange_Click;
             // 
             // lblProbeStatus
             // 
@@ -731,6 +763,8 @@ namespace AnalysisStudio.Mirage
             // 
             // ControlPanelMirage
             // 
+            // the tool strip first: in front of the controls laid out under it
+            this.Controls.Add(this.clickToolStrip1);
             this.Controls.Add(this.tableLayoutPanel1);
             this.Controls.Add(this.flowPanelSpectra);
             this.Controls.Add(this.paramSpectraSize);
@@ -810,7 +844,6 @@ namespace AnalysisStudio.Mirage
             this.Controls.Add(this.ledLaser);
             this.Controls.Add(this.stripChart);
             this.Controls.Add(this.spectraProgressBar);
-            this.Controls.Add(this.clickToolStrip1);
             this.Load += this.ControlPanelMirage_Load;
             this.VisibleChanged += this.ControlPanelMirage_VisibleChanged;
             this.AutoScroll = true;
