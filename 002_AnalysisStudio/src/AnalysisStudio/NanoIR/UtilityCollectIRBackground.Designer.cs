@@ -298,13 +298,14 @@ namespace AnalysisStudio.NanoIR
             this.m_rbResPt.AutoSize = true;
             this.m_rbResPt.Location = new System.Drawing.Point(623, 3);
             this.m_rbResPt.Size = new System.Drawing.Size(110, 23);
+            this.m_rbResPt.AutoCheck = false;
             this.m_rbResPt.CheckedChanged += this.m_rbResPt_CheckedChanged;
             this.m_rbResPt.Click += this.m_rbResPt_Click;
             // 
             // label21
             // 
             this.label21.Name = "label21";
-            this.label21.Text = "21";
+            this.label21.Text = "Points";
             this.label21.AutoSize = true;
             this.label21.Location = new System.Drawing.Point(623, 30);
             this.label21.Size = new System.Drawing.Size(110, 23);
@@ -314,6 +315,9 @@ namespace AnalysisStudio.NanoIR
             this.m_tbSpectraSize.Name = "m_tbSpectraSize";
             this.m_tbSpectraSize.Location = new System.Drawing.Point(623, 57);
             this.m_tbSpectraSize.Size = new System.Drawing.Size(110, 23);
+            this.m_tbSpectraSize.DataValue = new Lorvovia.Metric.DataValue("100");
+            this.m_tbSpectraSize.RangeMin = 2D;
+            this.m_tbSpectraSize.ValueUpdated += this.m_tbSpectraSize_ValueUpdated;
             // 
             // m_paramSpectraPointRes
             // 
@@ -326,6 +330,10 @@ namespace AnalysisStudio.NanoIR
             this.m_tbSpectraPointRes.Name = "m_tbSpectraPointRes";
             this.m_tbSpectraPointRes.Location = new System.Drawing.Point(623, 238);
             this.m_tbSpectraPointRes.Size = new System.Drawing.Size(110, 23);
+            this.m_tbSpectraPointRes.DataValue = new Lorvovia.Metric.DataValue("10 cm-1/pt");
+            this.m_tbSpectraPointRes.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
+            this.m_tbSpectraPointRes.RangeMin = 0D;
+            this.m_tbSpectraPointRes.ValueUpdated += this.m_tbSpectraPointRes_ValueUpdated;
             // 
             // m_rbSpectraPointRes
             // 
@@ -334,12 +342,13 @@ namespace AnalysisStudio.NanoIR
             this.m_rbSpectraPointRes.AutoSize = true;
             this.m_rbSpectraPointRes.Location = new System.Drawing.Point(623, 265);
             this.m_rbSpectraPointRes.Size = new System.Drawing.Size(110, 23);
+            this.m_rbSpectraPointRes.AutoCheck = false;
             this.m_rbSpectraPointRes.Click += this.m_rbSpectraPointRes_Click;
             // 
             // m_labelSpectraPointRes
             // 
             this.m_labelSpectraPointRes.Name = "m_labelSpectraPointRes";
-            this.m_labelSpectraPointRes.Text = "Spectra Point Res";
+            this.m_labelSpectraPointRes.Text = "Resolution";
             this.m_labelSpectraPointRes.AutoSize = true;
             this.m_labelSpectraPointRes.Location = new System.Drawing.Point(623, 292);
             this.m_labelSpectraPointRes.Size = new System.Drawing.Size(110, 23);
@@ -353,7 +362,7 @@ namespace AnalysisStudio.NanoIR
             // label24
             // 
             this.label24.Name = "label24";
-            this.label24.Text = "24";
+            this.label24.Text = "Start";
             this.label24.AutoSize = true;
             this.label24.Location = new System.Drawing.Point(623, 473);
             this.label24.Size = new System.Drawing.Size(110, 23);
@@ -363,6 +372,9 @@ namespace AnalysisStudio.NanoIR
             this.m_tbStartWavenumber.Name = "m_tbStartWavenumber";
             this.m_tbStartWavenumber.Location = new System.Drawing.Point(623, 500);
             this.m_tbStartWavenumber.Size = new System.Drawing.Size(110, 23);
+            this.m_tbStartWavenumber.DataValue = new Lorvovia.Metric.DataValue("1000 cm-1");
+            this.m_tbStartWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
+            this.m_tbStartWavenumber.ValueUpdated += this.m_tbStartWavenumber_ValueUpdated;
             // 
             // m_paramEndWavenumber
             // 
@@ -373,7 +385,7 @@ namespace AnalysisStudio.NanoIR
             // label25
             // 
             this.label25.Name = "label25";
-            this.label25.Text = "25";
+            this.label25.Text = "End";
             this.label25.AutoSize = true;
             this.label25.Location = new System.Drawing.Point(623, 681);
             this.label25.Size = new System.Drawing.Size(110, 23);
@@ -383,6 +395,9 @@ namespace AnalysisStudio.NanoIR
             this.m_tbEndWavenumber.Name = "m_tbEndWavenumber";
             this.m_tbEndWavenumber.Location = new System.Drawing.Point(623, 708);
             this.m_tbEndWavenumber.Size = new System.Drawing.Size(110, 23);
+            this.m_tbEndWavenumber.DataValue = new Lorvovia.Metric.DataValue("2800 cm-1");
+            this.m_tbEndWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
+            this.m_tbEndWavenumber.ValueUpdated += this.m_tbEndWavenumber_ValueUpdated;
             // 
             // m_paramMultiInfo1
             // 
@@ -427,7 +442,7 @@ namespace AnalysisStudio.NanoIR
             // label26
             // 
             this.label26.Name = "label26";
-            this.label26.Text = "26";
+            this.label26.Text = "Co-averages";
             this.label26.AutoSize = true;
             this.label26.Location = new System.Drawing.Point(933, 492);
             this.label26.Size = new System.Drawing.Size(110, 23);
@@ -448,7 +463,7 @@ namespace AnalysisStudio.NanoIR
             // label31
             // 
             this.label31.Name = "label31";
-            this.label31.Text = "31";
+            this.label31.Text = "Power";
             this.label31.AutoSize = true;
             this.label31.Location = new System.Drawing.Point(933, 700);
             this.label31.Size = new System.Drawing.Size(110, 23);
@@ -458,6 +473,9 @@ namespace AnalysisStudio.NanoIR
             this.m_tbLaserPower.Name = "m_tbLaserPower";
             this.m_tbLaserPower.Location = new System.Drawing.Point(933, 727);
             this.m_tbLaserPower.Size = new System.Drawing.Size(110, 23);
+            this.m_tbLaserPower.DataValue = new Lorvovia.Metric.DataValue("100 %");
+            this.m_tbLaserPower.RangeMin = 0D;
+            this.m_tbLaserPower.RangeMax = 100D;
             // 
             // m_paramPulseRate
             // 
@@ -468,7 +486,7 @@ namespace AnalysisStudio.NanoIR
             // label30
             // 
             this.label30.Name = "label30";
-            this.label30.Text = "30";
+            this.label30.Text = "Pulse Rate";
             this.label30.AutoSize = true;
             this.label30.Location = new System.Drawing.Point(1243, 3);
             this.label30.Size = new System.Drawing.Size(110, 23);
@@ -478,6 +496,8 @@ namespace AnalysisStudio.NanoIR
             this.m_tbPulseRate.Name = "m_tbPulseRate";
             this.m_tbPulseRate.Location = new System.Drawing.Point(1243, 30);
             this.m_tbPulseRate.Size = new System.Drawing.Size(110, 23);
+            this.m_tbPulseRate.DataValue = new Lorvovia.Metric.DataValue("100 kHz");
+            this.m_tbPulseRate.ValueUpdated += this.m_tbPulseRate_ValueUpdated;
             // 
             // m_paramDutyCycle
             // 
@@ -488,7 +508,7 @@ namespace AnalysisStudio.NanoIR
             // label32
             // 
             this.label32.Name = "label32";
-            this.label32.Text = "32";
+            this.label32.Text = "Duty Cycle";
             this.label32.AutoSize = true;
             this.label32.Location = new System.Drawing.Point(1243, 211);
             this.label32.Size = new System.Drawing.Size(110, 23);
@@ -498,6 +518,10 @@ namespace AnalysisStudio.NanoIR
             this.m_tbDutyCycle.Name = "m_tbDutyCycle";
             this.m_tbDutyCycle.Location = new System.Drawing.Point(1243, 238);
             this.m_tbDutyCycle.Size = new System.Drawing.Size(110, 23);
+            this.m_tbDutyCycle.DataValue = new Lorvovia.Metric.DataValue("1 %");
+            this.m_tbDutyCycle.RangeMin = 0D;
+            this.m_tbDutyCycle.RangeMax = 100D;
+            this.m_tbDutyCycle.ValueUpdated += this.m_tbDutyCycle_ValueUpdated;
             // 
             // m_paramPolarization
             // 
@@ -510,11 +534,14 @@ namespace AnalysisStudio.NanoIR
             this.m_tbPolarization.Name = "m_tbPolarization";
             this.m_tbPolarization.Location = new System.Drawing.Point(1243, 419);
             this.m_tbPolarization.Size = new System.Drawing.Size(110, 23);
+            this.m_tbPolarization.DataValue = new Lorvovia.Metric.DataValue("0 deg");
+            this.m_tbPolarization.RangeMin = -90D;
+            this.m_tbPolarization.RangeMax = 90D;
             // 
             // label33
             // 
             this.label33.Name = "label33";
-            this.label33.Text = "33";
+            this.label33.Text = "Polarization";
             this.label33.AutoSize = true;
             this.label33.Location = new System.Drawing.Point(1243, 446);
             this.label33.Size = new System.Drawing.Size(110, 23);
@@ -530,11 +557,13 @@ namespace AnalysisStudio.NanoIR
             this.m_tbAverageNBackgrounds.Name = "m_tbAverageNBackgrounds";
             this.m_tbAverageNBackgrounds.Location = new System.Drawing.Point(1243, 627);
             this.m_tbAverageNBackgrounds.Size = new System.Drawing.Size(110, 23);
+            this.m_tbAverageNBackgrounds.DataValue = new Lorvovia.Metric.DataValue("1");
+            this.m_tbAverageNBackgrounds.RangeMin = 1D;
             // 
             // label10
             // 
             this.label10.Name = "label10";
-            this.label10.Text = "10";
+            this.label10.Text = "Averages";
             this.label10.AutoSize = true;
             this.label10.Location = new System.Drawing.Point(1243, 654);
             this.label10.Size = new System.Drawing.Size(110, 23);
@@ -561,18 +590,20 @@ namespace AnalysisStudio.NanoIR
             // m_rbPowerInputPeak
             // 
             this.m_rbPowerInputPeak.Name = "m_rbPowerInputPeak";
-            this.m_rbPowerInputPeak.Text = "Power Input Peak";
+            this.m_rbPowerInputPeak.Text = "Peak";
             this.m_rbPowerInputPeak.AutoSize = true;
             this.m_rbPowerInputPeak.Location = new System.Drawing.Point(1553, 157);
             this.m_rbPowerInputPeak.Size = new System.Drawing.Size(110, 23);
+            this.m_rbPowerInputPeak.CheckedChanged += this.m_rbPowerInput_CheckedChanged;
             // 
             // m_rbPowerInputPeakToPeak
             // 
             this.m_rbPowerInputPeakToPeak.Name = "m_rbPowerInputPeakToPeak";
-            this.m_rbPowerInputPeakToPeak.Text = "Power Input Peak To Peak";
+            this.m_rbPowerInputPeakToPeak.Text = "Peak-to-Peak";
             this.m_rbPowerInputPeakToPeak.AutoSize = true;
             this.m_rbPowerInputPeakToPeak.Location = new System.Drawing.Point(1553, 184);
             this.m_rbPowerInputPeakToPeak.Size = new System.Drawing.Size(110, 23);
+            this.m_rbPowerInputPeakToPeak.CheckedChanged += this.m_rbPowerInput_CheckedChanged;
             // 
             // m_graphPower
             // 
@@ -655,7 +686,7 @@ namespace AnalysisStudio.NanoIR
             // label35
             // 
             this.label35.Name = "label35";
-            this.label35.Text = "35";
+            this.label35.Text = "Multi-Region";
             this.label35.AutoSize = true;
             this.label35.Location = new System.Drawing.Point(1863, 365);
             this.label35.Size = new System.Drawing.Size(110, 23);
@@ -678,7 +709,7 @@ namespace AnalysisStudio.NanoIR
             // label3
             // 
             this.label3.Name = "label3";
-            this.label3.Text = "3";
+            this.label3.Text = "Tip Table";
             this.label3.AutoSize = true;
             this.label3.Location = new System.Drawing.Point(1863, 573);
             this.label3.Size = new System.Drawing.Size(110, 23);
@@ -692,7 +723,7 @@ namespace AnalysisStudio.NanoIR
             // label4
             // 
             this.label4.Name = "label4";
-            this.label4.Text = "4";
+            this.label4.Text = "Power";
             this.label4.AutoSize = true;
             this.label4.Location = new System.Drawing.Point(1863, 754);
             this.label4.Size = new System.Drawing.Size(110, 23);
@@ -713,7 +744,7 @@ namespace AnalysisStudio.NanoIR
             // label5
             // 
             this.label5.Name = "label5";
-            this.label5.Text = "5";
+            this.label5.Text = "Pulse Width";
             this.label5.AutoSize = true;
             this.label5.Location = new System.Drawing.Point(2173, 3);
             this.label5.Size = new System.Drawing.Size(110, 23);
@@ -723,6 +754,8 @@ namespace AnalysisStudio.NanoIR
             this.m_tbPulseWidth.Name = "m_tbPulseWidth";
             this.m_tbPulseWidth.Location = new System.Drawing.Point(2173, 30);
             this.m_tbPulseWidth.Size = new System.Drawing.Size(110, 23);
+            this.m_tbPulseWidth.DataValue = new Lorvovia.Metric.DataValue("100 ns");
+            this.m_tbPulseWidth.ValueUpdated += this.m_tbPulseWidth_ValueUpdated;
             // 
             // m_btnSaveAsRef
             // 
@@ -750,14 +783,16 @@ namespace AnalysisStudio.NanoIR
             this.btnMultiConfig.Text = "Multi Config";
             this.btnMultiConfig.Location = new System.Drawing.Point(2173, 111);
             this.btnMultiConfig.Size = new System.Drawing.Size(110, 23);
+            this.btnMultiConfig.Click += this.m_btnConfigureMulti_Click;
             // 
             // m_rbPowerInputRMS
             // 
             this.m_rbPowerInputRMS.Name = "m_rbPowerInputRMS";
-            this.m_rbPowerInputRMS.Text = "Power Input RMS";
+            this.m_rbPowerInputRMS.Text = "RMS";
             this.m_rbPowerInputRMS.AutoSize = true;
             this.m_rbPowerInputRMS.Location = new System.Drawing.Point(2173, 138);
             this.m_rbPowerInputRMS.Size = new System.Drawing.Size(110, 23);
+            this.m_rbPowerInputRMS.CheckedChanged += this.m_rbPowerInput_CheckedChanged;
             // 
             // m_paramPolarizationDiscrete
             // 
@@ -768,7 +803,7 @@ namespace AnalysisStudio.NanoIR
             // label6
             // 
             this.label6.Name = "label6";
-            this.label6.Text = "6";
+            this.label6.Text = "Polarization";
             this.label6.AutoSize = true;
             this.label6.Location = new System.Drawing.Point(2173, 319);
             this.label6.Size = new System.Drawing.Size(110, 23);
@@ -816,7 +851,7 @@ namespace AnalysisStudio.NanoIR
             // label7
             // 
             this.label7.Name = "label7";
-            this.label7.Text = "7";
+            this.label7.Text = "Smoothing";
             this.label7.AutoSize = true;
             this.label7.Location = new System.Drawing.Point(2173, 608);
             this.label7.Size = new System.Drawing.Size(110, 23);
@@ -826,6 +861,8 @@ namespace AnalysisStudio.NanoIR
             this.tbSmoothingIntensity.Name = "tbSmoothingIntensity";
             this.tbSmoothingIntensity.Location = new System.Drawing.Point(2173, 635);
             this.tbSmoothingIntensity.Size = new System.Drawing.Size(110, 23);
+            this.tbSmoothingIntensity.DataValue = new Lorvovia.Metric.DataValue("1");
+            this.tbSmoothingIntensity.RangeMin = 0D;
             // 
             // labelSmoothingIntensity
             // 
@@ -883,7 +920,7 @@ namespace AnalysisStudio.NanoIR
             // label2
             // 
             this.label2.Name = "label2";
-            this.label2.Text = "2";
+            this.label2.Text = "Acquisition";
             this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point(2483, 57);
             this.label2.Size = new System.Drawing.Size(110, 23);
@@ -899,7 +936,7 @@ namespace AnalysisStudio.NanoIR
             // label8
             // 
             this.label8.Name = "label8";
-            this.label8.Text = "8";
+            this.label8.Text = "Oscillator";
             this.label8.AutoSize = true;
             this.label8.Location = new System.Drawing.Point(2483, 111);
             this.label8.Size = new System.Drawing.Size(110, 23);
@@ -907,7 +944,7 @@ namespace AnalysisStudio.NanoIR
             // label9
             // 
             this.label9.Name = "label9";
-            this.label9.Text = "9";
+            this.label9.Text = "Frequency";
             this.label9.AutoSize = true;
             this.label9.Location = new System.Drawing.Point(2483, 138);
             this.label9.Size = new System.Drawing.Size(110, 23);
@@ -915,7 +952,7 @@ namespace AnalysisStudio.NanoIR
             // label11
             // 
             this.label11.Name = "label11";
-            this.label11.Text = "11";
+            this.label11.Text = "Amplitude";
             this.label11.AutoSize = true;
             this.label11.Location = new System.Drawing.Point(2483, 165);
             this.label11.Size = new System.Drawing.Size(110, 23);
@@ -925,12 +962,16 @@ namespace AnalysisStudio.NanoIR
             this.tbOscillatorFreq.Name = "tbOscillatorFreq";
             this.tbOscillatorFreq.Location = new System.Drawing.Point(2483, 192);
             this.tbOscillatorFreq.Size = new System.Drawing.Size(110, 23);
+            this.tbOscillatorFreq.DataValue = new Lorvovia.Metric.DataValue("600 Hz");
+            this.tbOscillatorFreq.RangeMin = 0D;
+            this.tbOscillatorFreq.RangeMax = 600D;
             // 
             // tbOscillatorAmp
             // 
             this.tbOscillatorAmp.Name = "tbOscillatorAmp";
             this.tbOscillatorAmp.Location = new System.Drawing.Point(2483, 219);
             this.tbOscillatorAmp.Size = new System.Drawing.Size(110, 23);
+            this.tbOscillatorAmp.DataValue = new Lorvovia.Metric.DataValue("1 V");
             // 
             // paramLockin
             // 
@@ -941,7 +982,7 @@ namespace AnalysisStudio.NanoIR
             // label12
             // 
             this.label12.Name = "label12";
-            this.label12.Text = "12";
+            this.label12.Text = "Lock-in Channel";
             this.label12.AutoSize = true;
             this.label12.Location = new System.Drawing.Point(2483, 400);
             this.label12.Size = new System.Drawing.Size(110, 23);
@@ -967,11 +1008,14 @@ namespace AnalysisStudio.NanoIR
             this.tbLockinTimeConstant.Name = "tbLockinTimeConstant";
             this.tbLockinTimeConstant.Location = new System.Drawing.Point(2483, 481);
             this.tbLockinTimeConstant.Size = new System.Drawing.Size(110, 23);
+            this.tbLockinTimeConstant.DataValue = new Lorvovia.Metric.DataValue("10 ms");
+            this.tbLockinTimeConstant.RangeMin = 0D;
+            this.tbLockinTimeConstant.ValueUpdated += this.tbLockinTimeConstant_ValueUpdated;
             // 
             // label13
             // 
             this.label13.Name = "label13";
-            this.label13.Text = "13";
+            this.label13.Text = "Time Constant";
             this.label13.AutoSize = true;
             this.label13.Location = new System.Drawing.Point(2483, 508);
             this.label13.Size = new System.Drawing.Size(110, 23);
@@ -985,7 +1029,7 @@ namespace AnalysisStudio.NanoIR
             // label14
             // 
             this.label14.Name = "label14";
-            this.label14.Text = "14";
+            this.label14.Text = "Sweep Speed";
             this.label14.AutoSize = true;
             this.label14.Location = new System.Drawing.Point(2483, 689);
             this.label14.Size = new System.Drawing.Size(110, 23);
@@ -995,6 +1039,10 @@ namespace AnalysisStudio.NanoIR
             this.tbIRSweepSpeed.Name = "tbIRSweepSpeed";
             this.tbIRSweepSpeed.Location = new System.Drawing.Point(2483, 716);
             this.tbIRSweepSpeed.Size = new System.Drawing.Size(110, 23);
+            this.tbIRSweepSpeed.DataValue = new Lorvovia.Metric.DataValue("100 cm-1/s");
+            this.tbIRSweepSpeed.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
+            this.tbIRSweepSpeed.RangeMin = 0D;
+            this.tbIRSweepSpeed.ValueUpdated += this.tbIRSweepSpeed_ValueUpdated;
             // 
             // paramBoxcarScalar
             // 
@@ -1007,11 +1055,14 @@ namespace AnalysisStudio.NanoIR
             this.tbBoxcarScalar.Name = "tbBoxcarScalar";
             this.tbBoxcarScalar.Location = new System.Drawing.Point(2483, 897);
             this.tbBoxcarScalar.Size = new System.Drawing.Size(110, 23);
+            this.tbBoxcarScalar.DataValue = new Lorvovia.Metric.DataValue("1");
+            this.tbBoxcarScalar.RangeMin = 0D;
+            this.tbBoxcarScalar.ValueUpdated += this.tbBoxcarScalar_ValueUpdated;
             // 
             // label15
             // 
             this.label15.Name = "label15";
-            this.label15.Text = "15";
+            this.label15.Text = "Boxcar Scalar";
             this.label15.AutoSize = true;
             this.label15.Location = new System.Drawing.Point(2793, 3);
             this.label15.Size = new System.Drawing.Size(110, 23);
@@ -1025,7 +1076,7 @@ namespace AnalysisStudio.NanoIR
             // label16
             // 
             this.label16.Name = "label16";
-            this.label16.Text = "16";
+            this.label16.Text = "Co-averages";
             this.label16.AutoSize = true;
             this.label16.Location = new System.Drawing.Point(2793, 184);
             this.label16.Size = new System.Drawing.Size(110, 23);
@@ -1047,7 +1098,7 @@ namespace AnalysisStudio.NanoIR
             // label1
             // 
             this.label1.Name = "label1";
-            this.label1.Text = "1";
+            this.label1.Text = "Probe Power";
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(2793, 392);
             this.label1.Size = new System.Drawing.Size(110, 23);
@@ -1068,7 +1119,7 @@ namespace AnalysisStudio.NanoIR
             // label17
             // 
             this.label17.Name = "label17";
-            this.label17.Text = "17";
+            this.label17.Text = "Detector Gain";
             this.label17.AutoSize = true;
             this.label17.Location = new System.Drawing.Point(2793, 600);
             this.label17.Size = new System.Drawing.Size(110, 23);
@@ -1103,10 +1154,10 @@ namespace AnalysisStudio.NanoIR
             this.Controls.Add(this.tableLayoutPanel9);
             this.Controls.Add(this.m_irPowerMeter);
             this.Controls.Add(this.tableLayoutPanel10);
-            this.Controls.Add(this.m_btn1X);
-            this.Controls.Add(this.m_btn10X);
-            this.Controls.Add(this.m_btn1000X);
-            this.Controls.Add(this.m_btn100X);
+            this.tableLayoutPanel10.Controls.Add(this.m_btn1X);
+            this.tableLayoutPanel10.Controls.Add(this.m_btn10X);
+            this.tableLayoutPanel10.Controls.Add(this.m_btn1000X);
+            this.tableLayoutPanel10.Controls.Add(this.m_btn100X);
             this.Controls.Add(this.tableLayoutPanel8);
             this.Controls.Add(this.m_btnSaveToCSV);
             this.Controls.Add(this.m_btnCancel);
@@ -1157,8 +1208,8 @@ namespace AnalysisStudio.NanoIR
             this.Controls.Add(this.m_gbPowerPlot);
             this.Controls.Add(this.tableLayoutPanel12);
             this.Controls.Add(this.panelPowerInput);
-            this.Controls.Add(this.m_rbPowerInputPeak);
-            this.Controls.Add(this.m_rbPowerInputPeakToPeak);
+            this.panelPowerInput.Controls.Add(this.m_rbPowerInputPeak);
+            this.panelPowerInput.Controls.Add(this.m_rbPowerInputPeakToPeak);
             this.Controls.Add(this.m_graphPower);
             this.Controls.Add(this.m_gbBackground);
             this.Controls.Add(this.tableLayoutPanel14);
@@ -1181,12 +1232,12 @@ namespace AnalysisStudio.NanoIR
             this.Controls.Add(this.m_btnSaveAsRef);
             this.Controls.Add(this.m_chkShowReference);
             this.Controls.Add(this.btnMultiConfig);
-            this.Controls.Add(this.m_rbPowerInputRMS);
+            this.panelPowerInput.Controls.Add(this.m_rbPowerInputRMS);
             this.Controls.Add(this.m_paramPolarizationDiscrete);
             this.Controls.Add(this.label6);
             this.Controls.Add(this.m_cbPolarizationDiscrete);
-            this.Controls.Add(this.m_rbPulseWidth);
-            this.Controls.Add(this.m_rbDutyCycle);
+            this.m_paramPulseWidth.Controls.Add(this.m_rbPulseWidth);
+            this.m_paramDutyCycle.Controls.Add(this.m_rbDutyCycle);
             this.Controls.Add(this.paramSmoothing);
             this.Controls.Add(this.chkUseSmoothing);
             this.Controls.Add(this.label7);
@@ -1196,8 +1247,8 @@ namespace AnalysisStudio.NanoIR
             this.Controls.Add(this.lblShowReference);
             this.Controls.Add(this.buttonTimedAcq);
             this.Controls.Add(this.paramAcqType);
-            this.Controls.Add(this.rbAcqNormal);
-            this.Controls.Add(this.rbAcqFast);
+            this.paramAcqType.Controls.Add(this.rbAcqNormal);
+            this.paramAcqType.Controls.Add(this.rbAcqFast);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.chkEnableOscillator);
             this.Controls.Add(this.label8);
