@@ -132,13 +132,14 @@ namespace AnalysisStudio.Mirage
             this.rbResPt.AutoSize = true;
             this.rbResPt.Location = new System.Drawing.Point(313, 3);
             this.rbResPt.Size = new System.Drawing.Size(110, 23);
+            this.rbResPt.AutoCheck = false;
             this.rbResPt.CheckedChanged += this.rbResPt_CheckedChanged;
             this.rbResPt.Click += this.rbResPt_Click;
             // 
             // label21
             // 
             this.label21.Name = "label21";
-            this.label21.Text = "21";
+            this.label21.Text = "Points";
             this.label21.AutoSize = true;
             this.label21.Location = new System.Drawing.Point(313, 30);
             this.label21.Size = new System.Drawing.Size(110, 23);
@@ -148,6 +149,9 @@ namespace AnalysisStudio.Mirage
             this.tbSpectraSize.Name = "tbSpectraSize";
             this.tbSpectraSize.Location = new System.Drawing.Point(313, 57);
             this.tbSpectraSize.Size = new System.Drawing.Size(110, 23);
+            this.tbSpectraSize.DataValue = new Lorvovia.Metric.DataValue("100");
+            this.tbSpectraSize.RangeMin = 2D;
+            this.tbSpectraSize.ValueUpdated += this.tbSpectraSize_ValueUpdated;
             // 
             // paramSpectraPointRes
             // 
@@ -160,6 +164,10 @@ namespace AnalysisStudio.Mirage
             this.tbSpectraPointRes.Name = "tbSpectraPointRes";
             this.tbSpectraPointRes.Location = new System.Drawing.Point(313, 238);
             this.tbSpectraPointRes.Size = new System.Drawing.Size(110, 23);
+            this.tbSpectraPointRes.DataValue = new Lorvovia.Metric.DataValue("10 cm-1/pt");
+            this.tbSpectraPointRes.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
+            this.tbSpectraPointRes.RangeMin = 0D;
+            this.tbSpectraPointRes.ValueUpdated += this.tbSpectraPointRes_ValueUpdated;
             // 
             // rbSpectraPointRes
             // 
@@ -168,12 +176,13 @@ namespace AnalysisStudio.Mirage
             this.rbSpectraPointRes.AutoSize = true;
             this.rbSpectraPointRes.Location = new System.Drawing.Point(313, 265);
             this.rbSpectraPointRes.Size = new System.Drawing.Size(110, 23);
+            this.rbSpectraPointRes.AutoCheck = false;
             this.rbSpectraPointRes.Click += this.rbSpectraPointRes_Click;
             // 
             // m_labelSpectraPointRes
             // 
             this.m_labelSpectraPointRes.Name = "m_labelSpectraPointRes";
-            this.m_labelSpectraPointRes.Text = "Spectra Point Res";
+            this.m_labelSpectraPointRes.Text = "Resolution";
             this.m_labelSpectraPointRes.AutoSize = true;
             this.m_labelSpectraPointRes.Location = new System.Drawing.Point(313, 292);
             this.m_labelSpectraPointRes.Size = new System.Drawing.Size(110, 23);
@@ -187,7 +196,7 @@ namespace AnalysisStudio.Mirage
             // label24
             // 
             this.label24.Name = "label24";
-            this.label24.Text = "24";
+            this.label24.Text = "Start";
             this.label24.AutoSize = true;
             this.label24.Location = new System.Drawing.Point(313, 473);
             this.label24.Size = new System.Drawing.Size(110, 23);
@@ -197,6 +206,9 @@ namespace AnalysisStudio.Mirage
             this.tbStartWavenumber.Name = "tbStartWavenumber";
             this.tbStartWavenumber.Location = new System.Drawing.Point(313, 500);
             this.tbStartWavenumber.Size = new System.Drawing.Size(110, 23);
+            this.tbStartWavenumber.DataValue = new Lorvovia.Metric.DataValue("1000 cm-1");
+            this.tbStartWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
+            this.tbStartWavenumber.ValueUpdated += this.tbStartWavenumber_ValueUpdated;
             // 
             // paramEndWavenumber
             // 
@@ -207,7 +219,7 @@ namespace AnalysisStudio.Mirage
             // label25
             // 
             this.label25.Name = "label25";
-            this.label25.Text = "25";
+            this.label25.Text = "End";
             this.label25.AutoSize = true;
             this.label25.Location = new System.Drawing.Point(313, 681);
             this.label25.Size = new System.Drawing.Size(110, 23);
@@ -217,6 +229,9 @@ namespace AnalysisStudio.Mirage
             this.tbEndWavenumber.Name = "tbEndWavenumber";
             this.tbEndWavenumber.Location = new System.Drawing.Point(313, 708);
             this.tbEndWavenumber.Size = new System.Drawing.Size(110, 23);
+            this.tbEndWavenumber.DataValue = new Lorvovia.Metric.DataValue("2800 cm-1");
+            this.tbEndWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
+            this.tbEndWavenumber.ValueUpdated += this.tbEndWavenumber_ValueUpdated;
             // 
             // flowLayoutPanel8
             // 
@@ -233,7 +248,7 @@ namespace AnalysisStudio.Mirage
             // label30
             // 
             this.label30.Name = "label30";
-            this.label30.Text = "30";
+            this.label30.Text = "Pulse Rate";
             this.label30.AutoSize = true;
             this.label30.Location = new System.Drawing.Point(623, 3);
             this.label30.Size = new System.Drawing.Size(110, 23);
@@ -243,6 +258,8 @@ namespace AnalysisStudio.Mirage
             this.tbPulseRate.Name = "tbPulseRate";
             this.tbPulseRate.Location = new System.Drawing.Point(623, 30);
             this.tbPulseRate.Size = new System.Drawing.Size(110, 23);
+            this.tbPulseRate.DataValue = new Lorvovia.Metric.DataValue("100 kHz");
+            this.tbPulseRate.ValueUpdated += this.tbPulseRate_ValueUpdated;
             // 
             // paramDutyCycle
             // 
@@ -253,7 +270,7 @@ namespace AnalysisStudio.Mirage
             // label32
             // 
             this.label32.Name = "label32";
-            this.label32.Text = "32";
+            this.label32.Text = "Duty Cycle";
             this.label32.AutoSize = true;
             this.label32.Location = new System.Drawing.Point(623, 211);
             this.label32.Size = new System.Drawing.Size(110, 23);
@@ -263,6 +280,10 @@ namespace AnalysisStudio.Mirage
             this.tbDutyCycle.Name = "tbDutyCycle";
             this.tbDutyCycle.Location = new System.Drawing.Point(623, 238);
             this.tbDutyCycle.Size = new System.Drawing.Size(110, 23);
+            this.tbDutyCycle.DataValue = new Lorvovia.Metric.DataValue("1 %");
+            this.tbDutyCycle.RangeMin = 0D;
+            this.tbDutyCycle.RangeMax = 100D;
+            this.tbDutyCycle.ValueUpdated += this.tbDutyCycle_ValueUpdated;
             // 
             // paramAverageNBackgrounds
             // 
@@ -275,11 +296,13 @@ namespace AnalysisStudio.Mirage
             this.tbAverages.Name = "tbAverages";
             this.tbAverages.Location = new System.Drawing.Point(623, 419);
             this.tbAverages.Size = new System.Drawing.Size(110, 23);
+            this.tbAverages.DataValue = new Lorvovia.Metric.DataValue("1");
+            this.tbAverages.RangeMin = 1D;
             // 
             // label10
             // 
             this.label10.Name = "label10";
-            this.label10.Text = "10";
+            this.label10.Text = "Averages";
             this.label10.AutoSize = true;
             this.label10.Location = new System.Drawing.Point(623, 446);
             this.label10.Size = new System.Drawing.Size(110, 23);
@@ -320,7 +343,7 @@ namespace AnalysisStudio.Mirage
             // label4
             // 
             this.label4.Name = "label4";
-            this.label4.Text = "4";
+            this.label4.Text = "Power";
             this.label4.AutoSize = true;
             this.label4.Location = new System.Drawing.Point(933, 3);
             this.label4.Size = new System.Drawing.Size(110, 23);
@@ -341,7 +364,7 @@ namespace AnalysisStudio.Mirage
             // label5
             // 
             this.label5.Name = "label5";
-            this.label5.Text = "5";
+            this.label5.Text = "Pulse Width";
             this.label5.AutoSize = true;
             this.label5.Location = new System.Drawing.Point(933, 211);
             this.label5.Size = new System.Drawing.Size(110, 23);
@@ -351,6 +374,8 @@ namespace AnalysisStudio.Mirage
             this.tbPulseWidth.Name = "tbPulseWidth";
             this.tbPulseWidth.Location = new System.Drawing.Point(933, 238);
             this.tbPulseWidth.Size = new System.Drawing.Size(110, 23);
+            this.tbPulseWidth.DataValue = new Lorvovia.Metric.DataValue("100 ns");
+            this.tbPulseWidth.ValueUpdated += this.tbPulseWidth_ValueUpdated;
             // 
             // btnSaveAsRef
             // 
@@ -410,7 +435,7 @@ namespace AnalysisStudio.Mirage
             // label12
             // 
             this.label12.Name = "label12";
-            this.label12.Text = "12";
+            this.label12.Text = "Lock-in Channel";
             this.label12.AutoSize = true;
             this.label12.Location = new System.Drawing.Point(933, 708);
             this.label12.Size = new System.Drawing.Size(110, 23);
@@ -431,7 +456,7 @@ namespace AnalysisStudio.Mirage
             // label14
             // 
             this.label14.Name = "label14";
-            this.label14.Text = "14";
+            this.label14.Text = "Sweep Speed";
             this.label14.AutoSize = true;
             this.label14.Location = new System.Drawing.Point(1243, 3);
             this.label14.Size = new System.Drawing.Size(110, 23);
@@ -441,6 +466,10 @@ namespace AnalysisStudio.Mirage
             this.tbIRSweepSpeed.Name = "tbIRSweepSpeed";
             this.tbIRSweepSpeed.Location = new System.Drawing.Point(1243, 30);
             this.tbIRSweepSpeed.Size = new System.Drawing.Size(110, 23);
+            this.tbIRSweepSpeed.DataValue = new Lorvovia.Metric.DataValue("100 cm-1/s");
+            this.tbIRSweepSpeed.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
+            this.tbIRSweepSpeed.RangeMin = 0D;
+            this.tbIRSweepSpeed.ValueUpdated += this.tbIRSweepSpeed_ValueUpdated;
             // 
             // paramProbePower
             // 
@@ -451,7 +480,7 @@ namespace AnalysisStudio.Mirage
             // label1
             // 
             this.label1.Name = "label1";
-            this.label1.Text = "1";
+            this.label1.Text = "Probe Power";
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(1243, 211);
             this.label1.Size = new System.Drawing.Size(110, 23);
@@ -472,7 +501,7 @@ namespace AnalysisStudio.Mirage
             // label17
             // 
             this.label17.Name = "label17";
-            this.label17.Text = "17";
+            this.label17.Text = "Detector Gain";
             this.label17.AutoSize = true;
             this.label17.Location = new System.Drawing.Point(1243, 419);
             this.label17.Size = new System.Drawing.Size(110, 23);
@@ -545,7 +574,7 @@ namespace AnalysisStudio.Mirage
             // label3
             // 
             this.label3.Name = "label3";
-            this.label3.Text = "3";
+            this.label3.Text = "Time Constant";
             this.label3.AutoSize = true;
             this.label3.Location = new System.Drawing.Point(1553, 3);
             this.label3.Size = new System.Drawing.Size(110, 23);
@@ -555,6 +584,9 @@ namespace AnalysisStudio.Mirage
             this.tbLockinTimeConstant.Name = "tbLockinTimeConstant";
             this.tbLockinTimeConstant.Location = new System.Drawing.Point(1553, 30);
             this.tbLockinTimeConstant.Size = new System.Drawing.Size(110, 23);
+            this.tbLockinTimeConstant.DataValue = new Lorvovia.Metric.DataValue("10 ms");
+            this.tbLockinTimeConstant.RangeMin = 0D;
+            this.tbLockinTimeConstant.ValueUpdated += this.tbLockinTimeConstant_ValueUpdated;
             // 
             // btnSaveRefPos
             // 
@@ -648,8 +680,8 @@ namespace AnalysisStudio.Mirage
             this.Controls.Add(this.tbPulseWidth);
             this.Controls.Add(this.btnSaveAsRef);
             this.Controls.Add(this.chkShowReference);
-            this.Controls.Add(this.rbPulseWidth);
-            this.Controls.Add(this.rbDutyCycle);
+            this.paramPulseWidth.Controls.Add(this.rbPulseWidth);
+            this.paramDutyCycle.Controls.Add(this.rbDutyCycle);
             this.Controls.Add(this.paramShowReference);
             this.Controls.Add(this.lblShowReference);
             this.Controls.Add(this.paramLockinChannel);
