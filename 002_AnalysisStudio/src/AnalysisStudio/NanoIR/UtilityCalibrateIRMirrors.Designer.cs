@@ -30,6 +30,7 @@ namespace AnalysisStudio.NanoIR
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.m_btnPan = new System.Windows.Forms.ToolStripButton();
             this.m_btnResetPan = new System.Windows.Forms.ToolStripButton();
+            this.m_btnSelectOptimizationPoint = new System.Windows.Forms.ToolStripButton();
             this.m_lblYOffset = new System.Windows.Forms.Label();
             this.m_lblXOffset = new System.Windows.Forms.Label();
             this.m_btnUpdate = new System.Windows.Forms.Button();
@@ -228,14 +229,14 @@ namespace AnalysisStudio.NanoIR
             // groupBox1
             // 
             this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Text = "1";
+            this.groupBox1.Text = "Zoom";
             this.groupBox1.Location = new System.Drawing.Point(3, 627);
             this.groupBox1.Size = new System.Drawing.Size(300, 150);
             // 
             // label12
             // 
             this.label12.Name = "label12";
-            this.label12.Text = "12";
+            this.label12.Text = "Range";
             this.label12.AutoSize = true;
             this.label12.Location = new System.Drawing.Point(3, 781);
             this.label12.Size = new System.Drawing.Size(110, 23);
@@ -274,7 +275,7 @@ namespace AnalysisStudio.NanoIR
             // label14
             // 
             this.label14.Name = "label14";
-            this.label14.Text = "14";
+            this.label14.Text = "Offset";
             this.label14.AutoSize = true;
             this.label14.Location = new System.Drawing.Point(313, 3);
             this.label14.Size = new System.Drawing.Size(110, 23);
@@ -294,6 +295,12 @@ namespace AnalysisStudio.NanoIR
             this.m_btnResetPan.Name = "m_btnResetPan";
             this.m_btnResetPan.Text = "Reset Pan";
             this.m_btnResetPan.Click += this.m_btnResetPan_Click;
+            // 
+            // m_btnSelectOptimizationPoint
+            // 
+            this.m_btnSelectOptimizationPoint.Name = "m_btnSelectOptimizationPoint";
+            this.m_btnSelectOptimizationPoint.Text = "Select Point";
+            this.m_btnSelectOptimizationPoint.Click += this.m_btnSelectOptimizationPoint_Click;
             // 
             // m_lblYOffset
             // 
@@ -345,7 +352,7 @@ namespace AnalysisStudio.NanoIR
             // label9
             // 
             this.label9.Name = "label9";
-            this.label9.Text = "9";
+            this.label9.Text = "Min Final SNR";
             this.label9.AutoSize = true;
             this.label9.Location = new System.Drawing.Point(313, 192);
             this.label9.Size = new System.Drawing.Size(110, 23);
@@ -428,11 +435,14 @@ namespace AnalysisStudio.NanoIR
             this.m_dtbResolution.Name = "m_dtbResolution";
             this.m_dtbResolution.Location = new System.Drawing.Point(623, 157);
             this.m_dtbResolution.Size = new System.Drawing.Size(110, 23);
+            this.m_dtbResolution.DataValue = new Lorvovia.Metric.DataValue("10");
+            this.m_dtbResolution.RangeMin = 2D;
+            this.m_dtbResolution.ValueUpdated += this.m_dtbResolution_ValueUpdated;
             // 
             // label4
             // 
             this.label4.Name = "label4";
-            this.label4.Text = "4";
+            this.label4.Text = "Resolution";
             this.label4.AutoSize = true;
             this.label4.Location = new System.Drawing.Point(623, 184);
             this.label4.Size = new System.Drawing.Size(110, 23);
@@ -456,6 +466,7 @@ namespace AnalysisStudio.NanoIR
             this.m_tbPolarization.Name = "m_tbPolarization";
             this.m_tbPolarization.Location = new System.Drawing.Point(623, 392);
             this.m_tbPolarization.Size = new System.Drawing.Size(110, 23);
+            this.m_tbPolarization.ValueUpdated += this.m_tbPolarization_ValueUpdated;
             // 
             // tableLayoutPanel4
             // 
@@ -466,7 +477,7 @@ namespace AnalysisStudio.NanoIR
             // label10
             // 
             this.label10.Name = "label10";
-            this.label10.Text = "10";
+            this.label10.Text = "Power";
             this.label10.AutoSize = true;
             this.label10.Location = new System.Drawing.Point(623, 573);
             this.label10.Size = new System.Drawing.Size(110, 23);
@@ -476,6 +487,10 @@ namespace AnalysisStudio.NanoIR
             this.m_tbLaserPower.Name = "m_tbLaserPower";
             this.m_tbLaserPower.Location = new System.Drawing.Point(623, 600);
             this.m_tbLaserPower.Size = new System.Drawing.Size(110, 23);
+            this.m_tbLaserPower.DataValue = new Lorvovia.Metric.DataValue("100 %");
+            this.m_tbLaserPower.RangeMin = 0D;
+            this.m_tbLaserPower.RangeMax = 100D;
+            this.m_tbLaserPower.ValueUpdated += this.m_tbLaserPower_ValueUpdated;
             // 
             // tableLayoutPanel7
             // 
@@ -508,7 +523,7 @@ namespace AnalysisStudio.NanoIR
             // label1
             // 
             this.label1.Name = "label1";
-            this.label1.Text = "1";
+            this.label1.Text = "Co-averages";
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(933, 3);
             this.label1.Size = new System.Drawing.Size(110, 23);
@@ -597,6 +612,7 @@ namespace AnalysisStudio.NanoIR
             // 
             this.toolStripButtonExportCSV.Name = "toolStripButtonExportCSV";
             this.toolStripButtonExportCSV.Text = "Export CSV";
+            this.toolStripButtonExportCSV.Click += this.m_btnExportCSV_Click;
             // 
             // tableLayoutPanel14
             // 
@@ -634,24 +650,32 @@ namespace AnalysisStudio.NanoIR
             this.tbTargetAmp.Name = "tbTargetAmp";
             this.tbTargetAmp.Location = new System.Drawing.Point(1243, 827);
             this.tbTargetAmp.Size = new System.Drawing.Size(110, 23);
+            this.tbTargetAmp.DataValue = new Lorvovia.Metric.DataValue("0 V");
             // 
             // tbMaxLaserPower
             // 
             this.tbMaxLaserPower.Name = "tbMaxLaserPower";
             this.tbMaxLaserPower.Location = new System.Drawing.Point(1243, 854);
             this.tbMaxLaserPower.Size = new System.Drawing.Size(110, 23);
+            this.tbMaxLaserPower.DataValue = new Lorvovia.Metric.DataValue("0 %");
+            this.tbMaxLaserPower.RangeMin = 0D;
+            this.tbMaxLaserPower.RangeMax = 100D;
             // 
             // tbMinLaserPower
             // 
             this.tbMinLaserPower.Name = "tbMinLaserPower";
             this.tbMinLaserPower.Location = new System.Drawing.Point(1243, 881);
             this.tbMinLaserPower.Size = new System.Drawing.Size(110, 23);
+            this.tbMinLaserPower.DataValue = new Lorvovia.Metric.DataValue("0 %");
+            this.tbMinLaserPower.RangeMin = 0D;
+            this.tbMinLaserPower.RangeMax = 100D;
             // 
             // tbMaxAmp
             // 
             this.tbMaxAmp.Name = "tbMaxAmp";
             this.tbMaxAmp.Location = new System.Drawing.Point(1553, 3);
             this.tbMaxAmp.Size = new System.Drawing.Size(110, 23);
+            this.tbMaxAmp.DataValue = new Lorvovia.Metric.DataValue("0 V");
             // 
             // tbMaxScans
             // 
@@ -670,6 +694,9 @@ namespace AnalysisStudio.NanoIR
             this.tbDiamOptimumRatio.Name = "tbDiamOptimumRatio";
             this.tbDiamOptimumRatio.Location = new System.Drawing.Point(1553, 84);
             this.tbDiamOptimumRatio.Size = new System.Drawing.Size(110, 23);
+            this.tbDiamOptimumRatio.DataValue = new Lorvovia.Metric.DataValue("0 %");
+            this.tbDiamOptimumRatio.RangeMin = 0D;
+            this.tbDiamOptimumRatio.RangeMax = 100D;
             // 
             // tbM20M30MaxDelta
             // 
@@ -751,7 +778,7 @@ namespace AnalysisStudio.NanoIR
             // label19
             // 
             this.label19.Name = "label19";
-            this.label19.Text = "19";
+            this.label19.Text = "Table";
             this.label19.AutoSize = true;
             this.label19.Location = new System.Drawing.Point(1553, 662);
             this.label19.Size = new System.Drawing.Size(110, 23);
@@ -780,7 +807,7 @@ namespace AnalysisStudio.NanoIR
             // label27
             // 
             this.label27.Name = "label27";
-            this.label27.Text = "27";
+            this.label27.Text = "Target Amplitude";
             this.label27.AutoSize = true;
             this.label27.Location = new System.Drawing.Point(1863, 3);
             this.label27.Size = new System.Drawing.Size(110, 23);
@@ -788,7 +815,7 @@ namespace AnalysisStudio.NanoIR
             // label31
             // 
             this.label31.Name = "label31";
-            this.label31.Text = "31";
+            this.label31.Text = "Max Amplitude";
             this.label31.AutoSize = true;
             this.label31.Location = new System.Drawing.Point(1863, 30);
             this.label31.Size = new System.Drawing.Size(110, 23);
@@ -796,7 +823,7 @@ namespace AnalysisStudio.NanoIR
             // label28
             // 
             this.label28.Name = "label28";
-            this.label28.Text = "28";
+            this.label28.Text = "Amplitude Threshold";
             this.label28.AutoSize = true;
             this.label28.Location = new System.Drawing.Point(1863, 57);
             this.label28.Size = new System.Drawing.Size(110, 23);
@@ -804,7 +831,7 @@ namespace AnalysisStudio.NanoIR
             // label30
             // 
             this.label30.Name = "label30";
-            this.label30.Text = "30";
+            this.label30.Text = "Diameter Ratio";
             this.label30.AutoSize = true;
             this.label30.Location = new System.Drawing.Point(1863, 84);
             this.label30.Size = new System.Drawing.Size(110, 23);
@@ -812,7 +839,7 @@ namespace AnalysisStudio.NanoIR
             // label29
             // 
             this.label29.Name = "label29";
-            this.label29.Text = "29";
+            this.label29.Text = "Diameter Convention";
             this.label29.AutoSize = true;
             this.label29.Location = new System.Drawing.Point(1863, 111);
             this.label29.Size = new System.Drawing.Size(110, 23);
@@ -833,7 +860,7 @@ namespace AnalysisStudio.NanoIR
             // label32
             // 
             this.label32.Name = "label32";
-            this.label32.Text = "32";
+            this.label32.Text = "Min Power";
             this.label32.AutoSize = true;
             this.label32.Location = new System.Drawing.Point(1863, 446);
             this.label32.Size = new System.Drawing.Size(110, 23);
@@ -841,7 +868,7 @@ namespace AnalysisStudio.NanoIR
             // label33
             // 
             this.label33.Name = "label33";
-            this.label33.Text = "33";
+            this.label33.Text = "Max Power";
             this.label33.AutoSize = true;
             this.label33.Location = new System.Drawing.Point(1863, 473);
             this.label33.Size = new System.Drawing.Size(110, 23);
@@ -894,7 +921,7 @@ namespace AnalysisStudio.NanoIR
             // label24
             // 
             this.label24.Name = "label24";
-            this.label24.Text = "24";
+            this.label24.Text = "Min Scans";
             this.label24.AutoSize = true;
             this.label24.Location = new System.Drawing.Point(2173, 3);
             this.label24.Size = new System.Drawing.Size(110, 23);
@@ -902,7 +929,7 @@ namespace AnalysisStudio.NanoIR
             // label25
             // 
             this.label25.Name = "label25";
-            this.label25.Text = "25";
+            this.label25.Text = "Max Scans";
             this.label25.AutoSize = true;
             this.label25.Location = new System.Drawing.Point(2173, 30);
             this.label25.Size = new System.Drawing.Size(110, 23);
@@ -920,6 +947,9 @@ namespace AnalysisStudio.NanoIR
             this.tbAmpThreshold.Name = "tbAmpThreshold";
             this.tbAmpThreshold.Location = new System.Drawing.Point(2173, 84);
             this.tbAmpThreshold.Size = new System.Drawing.Size(110, 23);
+            this.tbAmpThreshold.DataValue = new Lorvovia.Metric.DataValue("0 %");
+            this.tbAmpThreshold.RangeMin = 0D;
+            this.tbAmpThreshold.RangeMax = 100D;
             // 
             // cbBeamDiameterConvention
             // 
@@ -1004,12 +1034,15 @@ namespace AnalysisStudio.NanoIR
             // 
             this.chkIRLaserOn.Name = "chkIRLaserOn";
             this.chkIRLaserOn.Text = "IRLaser On";
+            this.chkIRLaserOn.CheckOnClick = true;
             this.chkIRLaserOn.Click += this.chkIRLaserOn_Click;
             // 
             // chkAlignLaserOn
             // 
             this.chkAlignLaserOn.Name = "chkAlignLaserOn";
             this.chkAlignLaserOn.Text = "Align Laser On";
+            this.chkAlignLaserOn.CheckOnClick = true;
+            this.chkAlignLaserOn.CheckedChanged += this.chkAlignLaser_CheckedChanged;
             // 
             // toolStripSeparator2
             // 
@@ -1028,6 +1061,7 @@ namespace AnalysisStudio.NanoIR
             // 
             this.buttonBeamProfile.Name = "buttonBeamProfile";
             this.buttonBeamProfile.Text = "Beam Profile";
+            this.buttonBeamProfile.Click += this.m_btnBeamProfile_Click;
             // 
             // cbChannels
             // 
@@ -1093,6 +1127,7 @@ namespace AnalysisStudio.NanoIR
             this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.m_btnPan,
             this.m_btnResetPan,
+            this.m_btnSelectOptimizationPoint,
             this.toolStripButtonExportCSV,
             this.buttonForceReset,
             this.buttonPulseTune,
@@ -1150,8 +1185,8 @@ namespace AnalysisStudio.NanoIR
             this.Controls.Add(this.label10);
             this.Controls.Add(this.m_tbLaserPower);
             this.Controls.Add(this.tableLayoutPanel7);
-            this.Controls.Add(this.m_rbtnTip);
-            this.Controls.Add(this.m_rbtnMeter);
+            this.tableLayoutPanel7.Controls.Add(this.m_rbtnTip);
+            this.tableLayoutPanel7.Controls.Add(this.m_rbtnMeter);
             this.Controls.Add(this.tableLayoutPanel8);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.m_cbOversample);
@@ -1239,5 +1274,7 @@ namespace AnalysisStudio.NanoIR
         }
 
         #endregion
+
+        private System.Windows.Forms.ToolStripButton m_btnSelectOptimizationPoint;
     }
 }
