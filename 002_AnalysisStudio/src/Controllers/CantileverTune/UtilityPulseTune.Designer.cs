@@ -191,17 +191,21 @@ namespace AnalysisStudio.CantileverTune
             this.tbPoints.Name = "tbPoints";
             this.tbPoints.Location = new System.Drawing.Point(313, 3);
             this.tbPoints.Size = new System.Drawing.Size(110, 23);
+            this.tbPoints.DataValue = new Lorvovia.Metric.DataValue("500 pt");
+            this.tbPoints.RangeMin = 2D;
             // 
             // tbSweepDuration
             // 
             this.tbSweepDuration.Name = "tbSweepDuration";
             this.tbSweepDuration.Location = new System.Drawing.Point(313, 30);
             this.tbSweepDuration.Size = new System.Drawing.Size(110, 23);
+            this.tbSweepDuration.DataValue = new Lorvovia.Metric.DataValue("2 s");
+            this.tbSweepDuration.RangeMin = 0D;
             // 
             // label1
             // 
             this.label1.Name = "label1";
-            this.label1.Text = "1";
+            this.label1.Text = "Points";
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(313, 57);
             this.label1.Size = new System.Drawing.Size(110, 23);
@@ -209,7 +213,7 @@ namespace AnalysisStudio.CantileverTune
             // label2
             // 
             this.label2.Name = "label2";
-            this.label2.Text = "2";
+            this.label2.Text = "Duration";
             this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point(313, 84);
             this.label2.Size = new System.Drawing.Size(110, 23);
@@ -225,11 +229,13 @@ namespace AnalysisStudio.CantileverTune
             this.tbPulseRate.Name = "tbPulseRate";
             this.tbPulseRate.Location = new System.Drawing.Point(313, 265);
             this.tbPulseRate.Size = new System.Drawing.Size(110, 23);
+            this.tbPulseRate.DataValue = new Lorvovia.Metric.DataValue("100 kHz");
+            this.tbPulseRate.ValueUpdated += this.tbPulseRate_ValueUpdated;
             // 
             // label3
             // 
             this.label3.Name = "label3";
-            this.label3.Text = "3";
+            this.label3.Text = "Pulse Rate";
             this.label3.AutoSize = true;
             this.label3.Location = new System.Drawing.Point(313, 292);
             this.label3.Size = new System.Drawing.Size(110, 23);
@@ -237,7 +243,7 @@ namespace AnalysisStudio.CantileverTune
             // label4
             // 
             this.label4.Name = "label4";
-            this.label4.Text = "4";
+            this.label4.Text = "Range";
             this.label4.AutoSize = true;
             this.label4.Location = new System.Drawing.Point(313, 319);
             this.label4.Size = new System.Drawing.Size(110, 23);
@@ -245,7 +251,7 @@ namespace AnalysisStudio.CantileverTune
             // label5
             // 
             this.label5.Name = "label5";
-            this.label5.Text = "5";
+            this.label5.Text = "Wavenumber";
             this.label5.AutoSize = true;
             this.label5.Location = new System.Drawing.Point(313, 346);
             this.label5.Size = new System.Drawing.Size(110, 23);
@@ -253,7 +259,7 @@ namespace AnalysisStudio.CantileverTune
             // label6
             // 
             this.label6.Name = "label6";
-            this.label6.Text = "6";
+            this.label6.Text = "Power";
             this.label6.AutoSize = true;
             this.label6.Location = new System.Drawing.Point(313, 373);
             this.label6.Size = new System.Drawing.Size(110, 23);
@@ -261,7 +267,7 @@ namespace AnalysisStudio.CantileverTune
             // label7
             // 
             this.label7.Name = "label7";
-            this.label7.Text = "7";
+            this.label7.Text = "Pulse Width";
             this.label7.AutoSize = true;
             this.label7.Location = new System.Drawing.Point(313, 400);
             this.label7.Size = new System.Drawing.Size(110, 23);
@@ -269,7 +275,7 @@ namespace AnalysisStudio.CantileverTune
             // label8
             // 
             this.label8.Name = "label8";
-            this.label8.Text = "8";
+            this.label8.Text = "Duty Cycle";
             this.label8.AutoSize = true;
             this.label8.Location = new System.Drawing.Point(313, 427);
             this.label8.Size = new System.Drawing.Size(110, 23);
@@ -279,18 +285,27 @@ namespace AnalysisStudio.CantileverTune
             this.tbWavenumber.Name = "tbWavenumber";
             this.tbWavenumber.Location = new System.Drawing.Point(313, 454);
             this.tbWavenumber.Size = new System.Drawing.Size(110, 23);
+            this.tbWavenumber.DataValue = new Lorvovia.Metric.DataValue("1450 cm-1");
+            this.tbWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
+            this.tbWavenumber.ValueUpdated += this.tbWavenumber_ValueUpdated;
             // 
             // tbDutyCycle
             // 
             this.tbDutyCycle.Name = "tbDutyCycle";
             this.tbDutyCycle.Location = new System.Drawing.Point(313, 481);
             this.tbDutyCycle.Size = new System.Drawing.Size(110, 23);
+            this.tbDutyCycle.DataValue = new Lorvovia.Metric.DataValue("1 %");
+            this.tbDutyCycle.RangeMin = 0D;
+            this.tbDutyCycle.RangeMax = 100D;
+            this.tbDutyCycle.ValueUpdated += this.tbDutyCycle_ValueUpdated;
             // 
             // tbPulseWidth
             // 
             this.tbPulseWidth.Name = "tbPulseWidth";
             this.tbPulseWidth.Location = new System.Drawing.Point(313, 508);
             this.tbPulseWidth.Size = new System.Drawing.Size(110, 23);
+            this.tbPulseWidth.DataValue = new Lorvovia.Metric.DataValue("100 ns");
+            this.tbPulseWidth.ValueUpdated += this.tbPulseWidth_ValueUpdated;
             // 
             // rbPulseWidth
             // 
@@ -299,6 +314,7 @@ namespace AnalysisStudio.CantileverTune
             this.rbPulseWidth.AutoSize = true;
             this.rbPulseWidth.Location = new System.Drawing.Point(313, 535);
             this.rbPulseWidth.Size = new System.Drawing.Size(110, 23);
+            this.rbPulseWidth.AutoCheck = false;
             this.rbPulseWidth.CheckedChanged += this.rbPulseWidth_CheckedChanged;
             this.rbPulseWidth.Click += this.rbPulseWidth_Click;
             // 
@@ -309,6 +325,7 @@ namespace AnalysisStudio.CantileverTune
             this.rbDutyCycle.AutoSize = true;
             this.rbDutyCycle.Location = new System.Drawing.Point(313, 562);
             this.rbDutyCycle.Size = new System.Drawing.Size(110, 23);
+            this.rbDutyCycle.AutoCheck = false;
             this.rbDutyCycle.Click += this.rbDutyCycle_Click;
             // 
             // tableLayoutPanel6
@@ -322,6 +339,10 @@ namespace AnalysisStudio.CantileverTune
             this.tbLaserPower.Name = "tbLaserPower";
             this.tbLaserPower.Location = new System.Drawing.Point(313, 743);
             this.tbLaserPower.Size = new System.Drawing.Size(110, 23);
+            this.tbLaserPower.DataValue = new Lorvovia.Metric.DataValue("100 %");
+            this.tbLaserPower.RangeMin = 0D;
+            this.tbLaserPower.RangeMax = 100D;
+            this.tbLaserPower.ValueUpdated += this.tbLaserPower_ValueUpdated;
             // 
             // cbLaserPowerDiscrete
             // 
@@ -335,6 +356,8 @@ namespace AnalysisStudio.CantileverTune
             this.tbRange.Name = "tbRange";
             this.tbRange.Location = new System.Drawing.Point(313, 797);
             this.tbRange.Size = new System.Drawing.Size(110, 23);
+            this.tbRange.DataValue = new Lorvovia.Metric.DataValue("50 kHz");
+            this.tbRange.ValueUpdated += this.tbRange_ValueUpdated;
             // 
             // indicatorLaserOn
             // 
@@ -351,7 +374,7 @@ namespace AnalysisStudio.CantileverTune
             // label9
             // 
             this.label9.Name = "label9";
-            this.label9.Text = "9";
+            this.label9.Text = "Laser On";
             this.label9.AutoSize = true;
             this.label9.Location = new System.Drawing.Point(623, 157);
             this.label9.Size = new System.Drawing.Size(110, 23);
@@ -372,7 +395,7 @@ namespace AnalysisStudio.CantileverTune
             // label14
             // 
             this.label14.Name = "label14";
-            this.label14.Text = "14";
+            this.label14.Text = "Ref 2 Multiplier";
             this.label14.AutoSize = true;
             this.label14.Location = new System.Drawing.Point(623, 492);
             this.label14.Size = new System.Drawing.Size(110, 23);
@@ -382,6 +405,9 @@ namespace AnalysisStudio.CantileverTune
             this.tbRef2Multiplier.Name = "tbRef2Multiplier";
             this.tbRef2Multiplier.Location = new System.Drawing.Point(623, 519);
             this.tbRef2Multiplier.Size = new System.Drawing.Size(110, 23);
+            this.tbRef2Multiplier.DataValue = new Lorvovia.Metric.DataValue("1");
+            this.tbRef2Multiplier.RangeMin = 1D;
+            this.tbRef2Multiplier.RangeMax = 2048D;
             // 
             // btnAutoTune
             // 
@@ -428,7 +454,7 @@ namespace AnalysisStudio.CantileverTune
             // label10
             // 
             this.label10.Name = "label10";
-            this.label10.Text = "10";
+            this.label10.Text = "Points";
             this.label10.AutoSize = true;
             this.label10.Location = new System.Drawing.Point(933, 184);
             this.label10.Size = new System.Drawing.Size(110, 23);
@@ -438,17 +464,22 @@ namespace AnalysisStudio.CantileverTune
             this.tbAutoTunePointsSpectra.Name = "tbAutoTunePointsSpectra";
             this.tbAutoTunePointsSpectra.Location = new System.Drawing.Point(933, 211);
             this.tbAutoTunePointsSpectra.Size = new System.Drawing.Size(110, 23);
+            this.tbAutoTunePointsSpectra.DataValue = new Lorvovia.Metric.DataValue("500 pt");
+            this.tbAutoTunePointsSpectra.RangeMin = 2D;
+            this.tbAutoTunePointsSpectra.ValueUpdated += this.tbAutoTunePointsSpectra_ValueUpdated;
             // 
             // tbAutoTuneRangeSpectra
             // 
             this.tbAutoTuneRangeSpectra.Name = "tbAutoTuneRangeSpectra";
             this.tbAutoTuneRangeSpectra.Location = new System.Drawing.Point(933, 238);
             this.tbAutoTuneRangeSpectra.Size = new System.Drawing.Size(110, 23);
+            this.tbAutoTuneRangeSpectra.DataValue = new Lorvovia.Metric.DataValue("50 kHz");
+            this.tbAutoTuneRangeSpectra.ValueUpdated += this.tbAutoTuneRangeSpectra_ValueUpdated;
             // 
             // label12
             // 
             this.label12.Name = "label12";
-            this.label12.Text = "12";
+            this.label12.Text = "Duration";
             this.label12.AutoSize = true;
             this.label12.Location = new System.Drawing.Point(933, 265);
             this.label12.Size = new System.Drawing.Size(110, 23);
@@ -456,7 +487,7 @@ namespace AnalysisStudio.CantileverTune
             // label13
             // 
             this.label13.Name = "label13";
-            this.label13.Text = "13";
+            this.label13.Text = "Enabled";
             this.label13.AutoSize = true;
             this.label13.Location = new System.Drawing.Point(933, 292);
             this.label13.Size = new System.Drawing.Size(110, 23);
@@ -473,7 +504,7 @@ namespace AnalysisStudio.CantileverTune
             // label18
             // 
             this.label18.Name = "label18";
-            this.label18.Text = "18";
+            this.label18.Text = "Threshold";
             this.label18.AutoSize = true;
             this.label18.Location = new System.Drawing.Point(933, 346);
             this.label18.Size = new System.Drawing.Size(110, 23);
@@ -483,11 +514,13 @@ namespace AnalysisStudio.CantileverTune
             this.tbAutoTuneThreshold.Name = "tbAutoTuneThreshold";
             this.tbAutoTuneThreshold.Location = new System.Drawing.Point(933, 373);
             this.tbAutoTuneThreshold.Size = new System.Drawing.Size(110, 23);
+            this.tbAutoTuneThreshold.DataValue = new Lorvovia.Metric.DataValue("0 V");
+            this.tbAutoTuneThreshold.ValueUpdated += this.tbAutoTuneThreshold_ValueUpdated;
             // 
             // label19
             // 
             this.label19.Name = "label19";
-            this.label19.Text = "19";
+            this.label19.Text = "Keep IR Laser On";
             this.label19.AutoSize = true;
             this.label19.Location = new System.Drawing.Point(933, 400);
             this.label19.Size = new System.Drawing.Size(110, 23);
@@ -539,12 +572,16 @@ namespace AnalysisStudio.CantileverTune
             this.tbAutoTuneMinFreq.Name = "tbAutoTuneMinFreq";
             this.tbAutoTuneMinFreq.Location = new System.Drawing.Point(933, 562);
             this.tbAutoTuneMinFreq.Size = new System.Drawing.Size(110, 23);
+            this.tbAutoTuneMinFreq.DataValue = new Lorvovia.Metric.DataValue("0 kHz");
+            this.tbAutoTuneMinFreq.ValueUpdated += this.tbAutoTuneMinFreq_ValueUpdated;
             // 
             // tbAutoTuneMaxFreq
             // 
             this.tbAutoTuneMaxFreq.Name = "tbAutoTuneMaxFreq";
             this.tbAutoTuneMaxFreq.Location = new System.Drawing.Point(933, 589);
             this.tbAutoTuneMaxFreq.Size = new System.Drawing.Size(110, 23);
+            this.tbAutoTuneMaxFreq.DataValue = new Lorvovia.Metric.DataValue("0 kHz");
+            this.tbAutoTuneMaxFreq.ValueUpdated += this.tbAutoTuneMaxFreq_ValueUpdated;
             // 
             // gbChirpImaging
             // 
@@ -562,7 +599,7 @@ namespace AnalysisStudio.CantileverTune
             // label25
             // 
             this.label25.Name = "label25";
-            this.label25.Text = "25";
+            this.label25.Text = "Enabled";
             this.label25.AutoSize = true;
             this.label25.Location = new System.Drawing.Point(1243, 3);
             this.label25.Size = new System.Drawing.Size(110, 23);
@@ -589,11 +626,13 @@ namespace AnalysisStudio.CantileverTune
             this.tbAutoTuneRangeImaging.Name = "tbAutoTuneRangeImaging";
             this.tbAutoTuneRangeImaging.Location = new System.Drawing.Point(1243, 84);
             this.tbAutoTuneRangeImaging.Size = new System.Drawing.Size(110, 23);
+            this.tbAutoTuneRangeImaging.DataValue = new Lorvovia.Metric.DataValue("50 kHz");
+            this.tbAutoTuneRangeImaging.ValueUpdated += this.tbAutoTuneRangeImaging_ValueUpdated;
             // 
             // label26
             // 
             this.label26.Name = "label26";
-            this.label26.Text = "26";
+            this.label26.Text = "Duration";
             this.label26.AutoSize = true;
             this.label26.Location = new System.Drawing.Point(1243, 111);
             this.label26.Size = new System.Drawing.Size(110, 23);
@@ -603,11 +642,14 @@ namespace AnalysisStudio.CantileverTune
             this.tbAutoTuneDurationImaging.Name = "tbAutoTuneDurationImaging";
             this.tbAutoTuneDurationImaging.Location = new System.Drawing.Point(1243, 138);
             this.tbAutoTuneDurationImaging.Size = new System.Drawing.Size(110, 23);
+            this.tbAutoTuneDurationImaging.DataValue = new Lorvovia.Metric.DataValue("2 s");
+            this.tbAutoTuneDurationImaging.RangeMin = 0D;
+            this.tbAutoTuneDurationImaging.ValueUpdated += this.tbAutoTuneDurationImaging_ValueUpdated;
             // 
             // label27
             // 
             this.label27.Name = "label27";
-            this.label27.Text = "27";
+            this.label27.Text = "Points";
             this.label27.AutoSize = true;
             this.label27.Location = new System.Drawing.Point(1243, 165);
             this.label27.Size = new System.Drawing.Size(110, 23);
@@ -617,6 +659,9 @@ namespace AnalysisStudio.CantileverTune
             this.tbAutoTunePointsImaging.Name = "tbAutoTunePointsImaging";
             this.tbAutoTunePointsImaging.Location = new System.Drawing.Point(1243, 192);
             this.tbAutoTunePointsImaging.Size = new System.Drawing.Size(110, 23);
+            this.tbAutoTunePointsImaging.DataValue = new Lorvovia.Metric.DataValue("500 pt");
+            this.tbAutoTunePointsImaging.RangeMin = 2D;
+            this.tbAutoTunePointsImaging.ValueUpdated += this.tbAutoTunePointsImaging_ValueUpdated;
             // 
             // btnAutoTuneTestImaging
             // 
@@ -631,12 +676,16 @@ namespace AnalysisStudio.CantileverTune
             this.tbEffectiveRate.Name = "tbEffectiveRate";
             this.tbEffectiveRate.Location = new System.Drawing.Point(1243, 246);
             this.tbEffectiveRate.Size = new System.Drawing.Size(110, 23);
+            this.tbEffectiveRate.DataValue = new Lorvovia.Metric.DataValue("100 kHz");
+            this.tbEffectiveRate.ValueUpdated += this.tbEffectiveRate_ValueUpdated;
             // 
             // tbEffectiveRange
             // 
             this.tbEffectiveRange.Name = "tbEffectiveRange";
             this.tbEffectiveRange.Location = new System.Drawing.Point(1243, 273);
             this.tbEffectiveRange.Size = new System.Drawing.Size(110, 23);
+            this.tbEffectiveRange.DataValue = new Lorvovia.Metric.DataValue("50 kHz");
+            this.tbEffectiveRange.ValueUpdated += this.tbEffectiveRange_ValueUpdated;
             // 
             // labelEffectiveRate
             // 
@@ -677,7 +726,7 @@ namespace AnalysisStudio.CantileverTune
             // label11
             // 
             this.label11.Name = "label11";
-            this.label11.Text = "11";
+            this.label11.Text = "Filter";
             this.label11.AutoSize = true;
             this.label11.Location = new System.Drawing.Point(1243, 562);
             this.label11.Size = new System.Drawing.Size(110, 23);
@@ -685,7 +734,7 @@ namespace AnalysisStudio.CantileverTune
             // label15
             // 
             this.label15.Name = "label15";
-            this.label15.Text = "15";
+            this.label15.Text = "Points";
             this.label15.AutoSize = true;
             this.label15.Location = new System.Drawing.Point(1243, 589);
             this.label15.Size = new System.Drawing.Size(110, 23);
@@ -693,7 +742,7 @@ namespace AnalysisStudio.CantileverTune
             // label17
             // 
             this.label17.Name = "label17";
-            this.label17.Text = "17";
+            this.label17.Text = "Decay";
             this.label17.AutoSize = true;
             this.label17.Location = new System.Drawing.Point(1243, 616);
             this.label17.Size = new System.Drawing.Size(110, 23);
@@ -716,6 +765,9 @@ namespace AnalysisStudio.CantileverTune
             this.tbAutoTuneDurationSpectra.Name = "tbAutoTuneDurationSpectra";
             this.tbAutoTuneDurationSpectra.Location = new System.Drawing.Point(1243, 824);
             this.tbAutoTuneDurationSpectra.Size = new System.Drawing.Size(110, 23);
+            this.tbAutoTuneDurationSpectra.DataValue = new Lorvovia.Metric.DataValue("2 s");
+            this.tbAutoTuneDurationSpectra.RangeMin = 0D;
+            this.tbAutoTuneDurationSpectra.ValueUpdated += this.tbAutoTuneDurationSpectra_ValueUpdated;
             // 
             // btnAutoTuneTestSpectra
             // 
@@ -723,6 +775,7 @@ namespace AnalysisStudio.CantileverTune
             this.btnAutoTuneTestSpectra.Text = "Auto Tune Test Spectra";
             this.btnAutoTuneTestSpectra.Location = new System.Drawing.Point(1243, 851);
             this.btnAutoTuneTestSpectra.Size = new System.Drawing.Size(110, 23);
+            this.btnAutoTuneTestSpectra.Click += this.btnAutoTuneTest_Click;
             // 
             // labelChan1
             // 
@@ -766,7 +819,7 @@ namespace AnalysisStudio.CantileverTune
             // label16
             // 
             this.label16.Name = "label16";
-            this.label16.Text = "16";
+            this.label16.Text = "Override";
             this.label16.AutoSize = true;
             this.label16.Location = new System.Drawing.Point(1553, 111);
             this.label16.Size = new System.Drawing.Size(110, 23);
@@ -796,7 +849,7 @@ namespace AnalysisStudio.CantileverTune
             // label21
             // 
             this.label21.Name = "label21";
-            this.label21.Text = "21";
+            this.label21.Text = "Enabled";
             this.label21.AutoSize = true;
             this.label21.Location = new System.Drawing.Point(1553, 473);
             this.label21.Size = new System.Drawing.Size(110, 23);
@@ -804,7 +857,7 @@ namespace AnalysisStudio.CantileverTune
             // label22
             // 
             this.label22.Name = "label22";
-            this.label22.Text = "22";
+            this.label22.Text = "Setpoint";
             this.label22.AutoSize = true;
             this.label22.Location = new System.Drawing.Point(1553, 500);
             this.label22.Size = new System.Drawing.Size(110, 23);
@@ -814,11 +867,13 @@ namespace AnalysisStudio.CantileverTune
             this.tbPLLSetpoint.Name = "tbPLLSetpoint";
             this.tbPLLSetpoint.Location = new System.Drawing.Point(1553, 527);
             this.tbPLLSetpoint.Size = new System.Drawing.Size(110, 23);
+            this.tbPLLSetpoint.DataValue = new Lorvovia.Metric.DataValue("0 deg");
+            this.tbPLLSetpoint.ValueUpdated += this.tbPLLSetpoint_ValueUpdated;
             // 
             // label20
             // 
             this.label20.Name = "label20";
-            this.label20.Text = "20";
+            this.label20.Text = "I Gain";
             this.label20.AutoSize = true;
             this.label20.Location = new System.Drawing.Point(1553, 554);
             this.label20.Size = new System.Drawing.Size(110, 23);
@@ -826,7 +881,7 @@ namespace AnalysisStudio.CantileverTune
             // label24
             // 
             this.label24.Name = "label24";
-            this.label24.Text = "24";
+            this.label24.Text = "P Gain";
             this.label24.AutoSize = true;
             this.label24.Location = new System.Drawing.Point(1553, 581);
             this.label24.Size = new System.Drawing.Size(110, 23);
@@ -836,17 +891,21 @@ namespace AnalysisStudio.CantileverTune
             this.tbPLLIGain.Name = "tbPLLIGain";
             this.tbPLLIGain.Location = new System.Drawing.Point(1553, 608);
             this.tbPLLIGain.Size = new System.Drawing.Size(110, 23);
+            this.tbPLLIGain.DataValue = new Lorvovia.Metric.DataValue("0");
+            this.tbPLLIGain.ValueUpdated += this.tbPLLIGain_ValueUpdated;
             // 
             // tbPLLPGain
             // 
             this.tbPLLPGain.Name = "tbPLLPGain";
             this.tbPLLPGain.Location = new System.Drawing.Point(1553, 635);
             this.tbPLLPGain.Size = new System.Drawing.Size(110, 23);
+            this.tbPLLPGain.DataValue = new Lorvovia.Metric.DataValue("0");
+            this.tbPLLPGain.ValueUpdated += this.tbPLLPGain_ValueUpdated;
             // 
             // label23
             // 
             this.label23.Name = "label23";
-            this.label23.Text = "23";
+            this.label23.Text = "Phase Offset";
             this.label23.AutoSize = true;
             this.label23.Location = new System.Drawing.Point(1553, 662);
             this.label23.Size = new System.Drawing.Size(110, 23);
@@ -864,11 +923,13 @@ namespace AnalysisStudio.CantileverTune
             this.tbPLLPhaseOffset.Name = "tbPLLPhaseOffset";
             this.tbPLLPhaseOffset.Location = new System.Drawing.Point(1553, 716);
             this.tbPLLPhaseOffset.Size = new System.Drawing.Size(110, 23);
+            this.tbPLLPhaseOffset.DataValue = new Lorvovia.Metric.DataValue("0 deg");
+            this.tbPLLPhaseOffset.ValueUpdated += this.tbPLLPhaseOffset_ValueUpdated;
             // 
             // label28
             // 
             this.label28.Name = "label28";
-            this.label28.Text = "28";
+            this.label28.Text = "Unwrap Phase";
             this.label28.AutoSize = true;
             this.label28.Location = new System.Drawing.Point(1553, 743);
             this.label28.Size = new System.Drawing.Size(110, 23);
@@ -902,6 +963,7 @@ namespace AnalysisStudio.CantileverTune
             this.rbAutoTuneOff.AutoSize = true;
             this.rbAutoTuneOff.Location = new System.Drawing.Point(1863, 3);
             this.rbAutoTuneOff.Size = new System.Drawing.Size(110, 23);
+            this.rbAutoTuneOff.CheckedChanged += this.rbAutoTune_CheckedChanged;
             // 
             // rbAutoTunePLL
             // 
@@ -910,6 +972,7 @@ namespace AnalysisStudio.CantileverTune
             this.rbAutoTunePLL.AutoSize = true;
             this.rbAutoTunePLL.Location = new System.Drawing.Point(1863, 30);
             this.rbAutoTunePLL.Size = new System.Drawing.Size(110, 23);
+            this.rbAutoTunePLL.CheckedChanged += this.rbAutoTune_CheckedChanged;
             // 
             // rbAutoTuneChirp
             // 
@@ -918,6 +981,7 @@ namespace AnalysisStudio.CantileverTune
             this.rbAutoTuneChirp.AutoSize = true;
             this.rbAutoTuneChirp.Location = new System.Drawing.Point(1863, 57);
             this.rbAutoTuneChirp.Size = new System.Drawing.Size(110, 23);
+            this.rbAutoTuneChirp.CheckedChanged += this.rbAutoTune_CheckedChanged;
             // 
             // graph
             // 
