@@ -193,9 +193,10 @@ namespace AnalysisStudio.Tests.Start
             var answer = Steps<UtilityCollectIRBackground>(irb,
                 tool =>
                 {
-                    Field<Lorvovia.Metric.DataTextBox>(tool, "m_tbStartWavenumber").ValueCenti = 1000;
-                    Field<Lorvovia.Metric.DataTextBox>(tool, "m_tbEndWavenumber").ValueCenti = 1100;
-                    Field<Lorvovia.Metric.DataTextBox>(tool, "m_tbSpectraPointRes").ValueCenti = 10;
+                    NanoIRTests.Type(tool, "m_tbStartWavenumber", "1000"); // cm-1, as typed
+                    NanoIRTests.Type(tool, "m_tbEndWavenumber", "1200");
+                    Field<RadioButton>(tool, "m_rbSpectraPointRes").PerformClick();
+                    NanoIRTests.Type(tool, "m_tbSpectraPointRes", "20");
                     Field<ComboBox>(tool, "cbCoaveragesLog2").SelectedIndex = 2; // 4 pulses a point
                     Field<Button>(tool, "m_btnAcquire").PerformClick();
                     return true;
@@ -214,9 +215,7 @@ namespace AnalysisStudio.Tests.Start
                     Menu(form, "toolsIRBackgroundNewToolStripMenuItem");
                     Assert.True(boxes.Count == 0, string.Join("\n", boxes));
                     var saved = AnalysisStudio.Document.Calibration.IRBackground.Deserialize(irb);
-                    Assert.Equal(1000, saved.StartWavenumber);
-                    Assert.Equal(1100, saved.EndWavenumber);
-                    Assert.Equal(11, saved.Table.Length);
+                    Assert.Equal(new double[] { 1000, 1200, 11 }, new double[] { saved.StartWavenumber, saved.EndWavenumber, saved.Table.Length });
                     Assert.Equal(saved.Table, form.RTDirector.NanoIR.IRBackground.Table);
                     form.RTDirector.NanoIR.IRBackground = null;
                 }, answer: answer);

@@ -65,6 +65,23 @@ namespace AnalysisStudio.Tests.Start
             });
         }
 
+        /// <summary> The panel's boxes read what a user types in cm-1 and kHz: a spectrum of 1200-1300 cm-1 by 25 cm-1 at a 150 kHz pulse rate. </summary>
+        [Fact]
+        public void MiragePanel_TypedWavenumbersAndPulseRate_ReadInCm1AndKHz()
+        {
+            WithMirage((form, panel, boxes) =>
+            {
+                NanoIRTests.Type(panel, "tbStartWavenumber", "1200");
+                NanoIRTests.Type(panel, "tbEndWavenumber", "1300");
+                Field<RadioButton>(panel, "rbSpectraPointRes").PerformClick();
+                NanoIRTests.Type(panel, "tbSpectraPointRes", "25");
+                NanoIRTests.Type(panel, "tbPulseRate", "150");
+                var config = panel.Configuration;
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                Assert.Equal(new double[] { 1200, 1300, 25, 5, 150 }, new double[] { config.Start, config.End, config.PointResolution, config.Size, config.PulseRate.Value });
+            });
+        }
+
         private static void Click(MainForm form, string name)
         {
             Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> items = null;

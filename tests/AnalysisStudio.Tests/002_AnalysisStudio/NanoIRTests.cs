@@ -41,6 +41,15 @@ namespace AnalysisStudio.Tests.Start
             }, configure: configure);
         }
 
+        /// <summary> Types into a panel's number field and leaves it, as the user does (the edit's own text, then the box reads it). </summary>
+        internal static void Type(Control owner, string field, string text)
+        {
+            var box = (Lorvovia.Metric.DataTextBox)owner.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+            box.SelectAll();
+            box.SelectedText = text;
+            box.UpdateValue();
+        }
+
         [Fact]
         public void SteppedSpectrum_LaserSweptOverTheRange_CoAveragedRingdownsFillTheDocIRSpectrum()
         {
@@ -171,6 +180,59 @@ namespace AnalysisStudio.Tests.Start
                 press("btnIRFocusDn_MouseCaptureChanged");
                 Assert.True(oap.Position < start, "down for twice as long");
             }, () => AddSimulatedActuators("OAPFocus"));
+        }
+
+        /// <summary> Setup > Control Panels > NanoIR: the IR panel shown, in its acquisition mode. </summary>
+        private static ControlPanelIR ShowIRPanel(MainForm form)
+        {
+            form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "Setup").DropDownItems.OfType<ToolStripMenuItem>()
+                .First(i => i.Name == "setupControlPanelsToolStripMenuItem").DropDownItems.OfType<ToolStripMenuItem>()
+                .First(i => i.Name == "setupControlPanelsNanoIRToolStripMenuItem").PerformClick();
+            return form.GetNanoIRControls();
+        }
+
+        [Fact]
+        public void WavenumberBox_Typed1234_5_TheRunningLaserRetunesToIt()
+        {
+            WithInitializedSystem(form =>
+            {
+                var nir = form.RTDirector.NanoIR;
+                var panel = ShowIRPanel(form);
+                var start = System.Threading.Tasks.Task.Run(() => nir.IRStartLaser(TimeSpan.FromSeconds(30), new ManualResetEvent(false)));
+                Pump(() => start.IsCompleted, 30);
+                start.Wait();
+                Type(panel, "m_tbWavenumber", "1234.5"); // cm-1
+                Pump(() => nir.IRLaser.LaserCtrl.GetWavelength() == 1234.5, 10);
+                Assert.Equal(1234.5, nir.IRLaser.LaserCtrl.GetWavelength());
+                nir.IRStopLaser(true);
+            });
+        }
+
+        [Fact]
+        public void PanelSpectrum_Typed1000To1100By25_LandsAtThoseWavenumbersInTheDocIR()
+        {
+            WithInitializedSystem(form =>
+            {
+                var nir = form.RTDirector.NanoIR;
+                var panel = ShowIRPanel(form);
+                Type(panel, "m_tbStartWavenumber", "1000");
+                Type(panel, "m_tbEndWavenumber", "1100");
+                ((RadioButton)typeof(ControlPanelIR).GetField("m_rbSpectraPointRes", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(panel)).PerformClick();
+                Type(panel, "m_tbSpectraPointRes", "25");
+                var doc = Assert.IsType<DocIR>(form.CreateNewIRDocument());
+                doc.LoadAcquisitionEventHandlers();
+                nir.IRBackground = new AnalysisStudio.Document.Calibration.IRBackground();
+                var done = new ManualResetEvent(false);
+                nir.ScanComplete += () => done.Set();
+                nir.StartIRSteppedAcq(panel.Configuration, new ManualResetEvent(false));
+                Pump(() => done.WaitOne(0), 40);
+
+                Assert.True(done.WaitOne(0), "spectrum did not complete");
+                var plots = doc.SelectedNodes.Single().Nodes.Cast<TreeNode>().Select(n => n.Tag).OfType<NationalInstruments.UI.WaveformPlot>().ToList();
+                Assert.NotEmpty(plots);
+                Assert.All(plots, p => Assert.Equal(new double[] { 1000, 1025, 1050, 1075, 1100 }, p.GetXData().Take(p.HistoryCount)));
+                doc.Dirty = false;
+            });
         }
     }
 }
