@@ -284,11 +284,6 @@ namespace AnalysisStudio.SNOM
 			// gbSpectra
 			// 
 			this.gbSpectra.Controls.Add(this.flowLayoutPanel1);
-			this.gbSpectra.Controls.Add(this.paramWavenumber);
-			this.gbSpectra.Controls.Add(this.paramLaserPower);
-			this.gbSpectra.Controls.Add(this.paramLaserPowerDiscrete);
-			this.gbSpectra.Controls.Add(this.paramPolarization);
-			this.gbSpectra.Controls.Add(this.paramPolarizationDiscrete);
 			this.gbSpectra.AutoSize = true;
 			this.gbSpectra.Dock = System.Windows.Forms.DockStyle.Left;
 			this.gbSpectra.Text = "Spectra";
@@ -297,9 +292,15 @@ namespace AnalysisStudio.SNOM
 			// 
 			// flowLayoutPanel1
 			// 
+			this.flowLayoutPanel1.Controls.Add(this.paramWavenumber);
+			this.flowLayoutPanel1.Controls.Add(this.paramPolarization);
+			this.flowLayoutPanel1.Controls.Add(this.paramPolarizationDiscrete);
+			this.flowLayoutPanel1.Controls.Add(this.layoutSpectra);
 			this.flowLayoutPanel1.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.flowLayoutPanel1.WrapContents = false;
 			this.flowLayoutPanel1.AutoSize = true;
-			this.flowLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.flowLayoutPanel1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.flowLayoutPanel1.Location = new System.Drawing.Point(3, 16);
 			this.flowLayoutPanel1.Name = "flowLayoutPanel1";
 			this.flowLayoutPanel1.TabIndex = 3;
 			// 
@@ -310,7 +311,7 @@ namespace AnalysisStudio.SNOM
 			this.paramWavenumber.ColumnCount = 2;
 			this.paramWavenumber.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramWavenumber.AutoSize = true;
-			this.paramWavenumber.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramWavenumber.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.paramWavenumber.Name = "paramWavenumber";
 			this.paramWavenumber.TabIndex = 4;
 			// 
@@ -335,7 +336,8 @@ namespace AnalysisStudio.SNOM
 			this.paramLaserPower.ColumnCount = 2;
 			this.paramLaserPower.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramLaserPower.AutoSize = true;
-			this.paramLaserPower.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramLaserPower.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramLaserPower.Margin = new System.Windows.Forms.Padding(0);
 			this.paramLaserPower.Name = "paramLaserPower";
 			this.paramLaserPower.TabIndex = 7;
 			// 
@@ -344,12 +346,14 @@ namespace AnalysisStudio.SNOM
 			this.label2.AutoSize = true;
 			this.label2.Text = "Power";
 			this.label2.Name = "label2";
+			this.label2.Margin = new System.Windows.Forms.Padding(3, 3, 3, 2);
 			this.label2.TabIndex = 8;
 			// 
 			// tbLaserPower
 			// 
 			this.tbLaserPower.Size = new System.Drawing.Size(100, 20);
 			this.tbLaserPower.Name = "tbLaserPower";
+			this.tbLaserPower.Margin = new System.Windows.Forms.Padding(3, 1, 3, 1);
 			this.tbLaserPower.DataValue = new Lorvovia.Metric.DataValue("100 %", 0D, 100D) { SignificantDigits = 3 };
 			this.tbLaserPower.TabIndex = 9;
 			this.tbLaserPower.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbLaserPower_ValueUpdated);
@@ -361,7 +365,8 @@ namespace AnalysisStudio.SNOM
 			this.paramLaserPowerDiscrete.ColumnCount = 2;
 			this.paramLaserPowerDiscrete.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramLaserPowerDiscrete.AutoSize = true;
-			this.paramLaserPowerDiscrete.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramLaserPowerDiscrete.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramLaserPowerDiscrete.Margin = new System.Windows.Forms.Padding(0);
 			this.paramLaserPowerDiscrete.Name = "paramLaserPowerDiscrete";
 			this.paramLaserPowerDiscrete.TabIndex = 10;
 			// 
@@ -370,23 +375,25 @@ namespace AnalysisStudio.SNOM
 			this.label4.AutoSize = true;
 			this.label4.Text = "Power";
 			this.label4.Name = "label4";
+			this.label4.Margin = new System.Windows.Forms.Padding(3, 3, 3, 2);
 			this.label4.TabIndex = 11;
 			// 
 			// cbLaserPowerDiscrete
 			// 
 			this.cbLaserPowerDiscrete.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cbLaserPowerDiscrete.Name = "cbLaserPowerDiscrete";
+			this.cbLaserPowerDiscrete.Margin = new System.Windows.Forms.Padding(3, 1, 3, 0);
 			this.cbLaserPowerDiscrete.TabIndex = 12;
 			this.cbLaserPowerDiscrete.SelectedIndexChanged += new System.EventHandler(this.cbLaserPowerDiscrete_SelectedIndexChanged);
 			// 
 			// paramPolarization
 			// 
-			this.paramPolarization.Controls.Add(this.tbPolarization);
 			this.paramPolarization.Controls.Add(this.lblPolarization);
+			this.paramPolarization.Controls.Add(this.tbPolarization);
 			this.paramPolarization.ColumnCount = 2;
 			this.paramPolarization.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramPolarization.AutoSize = true;
-			this.paramPolarization.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramPolarization.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.paramPolarization.Name = "paramPolarization";
 			this.paramPolarization.TabIndex = 13;
 			// 
@@ -412,7 +419,7 @@ namespace AnalysisStudio.SNOM
 			this.paramPolarizationDiscrete.ColumnCount = 2;
 			this.paramPolarizationDiscrete.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramPolarizationDiscrete.AutoSize = true;
-			this.paramPolarizationDiscrete.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramPolarizationDiscrete.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.paramPolarizationDiscrete.Name = "paramPolarizationDiscrete";
 			this.paramPolarizationDiscrete.TabIndex = 16;
 			// 
@@ -433,7 +440,6 @@ namespace AnalysisStudio.SNOM
 			// gbGeneral
 			// 
 			this.gbGeneral.Controls.Add(this.flowLayoutPanel2);
-			this.gbGeneral.Controls.Add(this.paramLaserStatus);
 			this.gbGeneral.AutoSize = true;
 			this.gbGeneral.Dock = System.Windows.Forms.DockStyle.Left;
 			this.gbGeneral.Text = "General";
@@ -442,9 +448,12 @@ namespace AnalysisStudio.SNOM
 			// 
 			// flowLayoutPanel2
 			// 
+			this.flowLayoutPanel2.Controls.Add(this.paramLaserStatus);
 			this.flowLayoutPanel2.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.flowLayoutPanel2.WrapContents = false;
 			this.flowLayoutPanel2.AutoSize = true;
-			this.flowLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.flowLayoutPanel2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.flowLayoutPanel2.Location = new System.Drawing.Point(3, 16);
 			this.flowLayoutPanel2.Name = "flowLayoutPanel2";
 			this.flowLayoutPanel2.TabIndex = 20;
 			// 
@@ -454,7 +463,7 @@ namespace AnalysisStudio.SNOM
 			this.paramLaserStatus.ColumnCount = 2;
 			this.paramLaserStatus.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramLaserStatus.AutoSize = true;
-			this.paramLaserStatus.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramLaserStatus.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.paramLaserStatus.Name = "paramLaserStatus";
 			this.paramLaserStatus.TabIndex = 21;
 			// 
@@ -468,24 +477,6 @@ namespace AnalysisStudio.SNOM
 			// gbInterferogram
 			// 
 			this.gbInterferogram.Controls.Add(this.tableLayoutPanel2);
-			this.gbInterferogram.Controls.Add(this.tableLayoutPanel3);
-			this.gbInterferogram.Controls.Add(this.paramImagingEnabled);
-			this.gbInterferogram.Controls.Add(this.paramTimeConstant);
-			this.gbInterferogram.Controls.Add(this.paramRefPos);
-			this.gbInterferogram.Controls.Add(this.paramIRFocus);
-			this.gbInterferogram.Controls.Add(this.tableLayoutPanel4);
-			this.gbInterferogram.Controls.Add(this.layoutSpectra);
-			this.gbInterferogram.Controls.Add(this.m_paramSpectraSize);
-			this.gbInterferogram.Controls.Add(this.m_paramSpectraPointRes);
-			this.gbInterferogram.Controls.Add(this.m_paramStartWavenumber);
-			this.gbInterferogram.Controls.Add(this.m_paramEndWavenumber);
-			this.gbInterferogram.Controls.Add(this.m_paramMultiInfo1);
-			this.gbInterferogram.Controls.Add(this.m_paramMultiInfo2);
-			this.gbInterferogram.Controls.Add(this.m_paramMultiInfo3);
-			this.gbInterferogram.Controls.Add(this.m_paramEnableMulti);
-			this.gbInterferogram.Controls.Add(this.tableLayoutPanel5);
-			this.gbInterferogram.Controls.Add(this.paramRefArmAtten);
-			this.gbInterferogram.Controls.Add(this.paramHarmonic);
 			this.gbInterferogram.AutoSize = true;
 			this.gbInterferogram.Dock = System.Windows.Forms.DockStyle.Left;
 			this.gbInterferogram.Text = "Interferogram";
@@ -494,16 +485,23 @@ namespace AnalysisStudio.SNOM
 			// 
 			// tableLayoutPanel2
 			// 
-			this.tableLayoutPanel2.ColumnCount = 2;
+			this.tableLayoutPanel2.Controls.Add(this.tableLayoutPanel3);
+			this.tableLayoutPanel2.Controls.Add(this.paramImagingEnabled);
+			this.tableLayoutPanel2.Controls.Add(this.paramTimeConstant);
+			this.tableLayoutPanel2.Controls.Add(this.paramRefPos);
+			this.tableLayoutPanel2.Controls.Add(this.paramIRFocus);
+			this.tableLayoutPanel2.ColumnCount = 1;
 			this.tableLayoutPanel2.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel2.AutoSize = true;
-			this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.tableLayoutPanel2.Location = new System.Drawing.Point(3, 16);
 			this.tableLayoutPanel2.Name = "tableLayoutPanel2";
 			this.tableLayoutPanel2.TabIndex = 24;
 			// 
 			// graphInterferogram
 			// 
-			this.graphInterferogram.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.graphInterferogram.Dock = System.Windows.Forms.DockStyle.Left;
+			this.graphInterferogram.Size = new System.Drawing.Size(350, 200);
 			this.graphInterferogram.Name = "graphInterferogram";
 			this.graphInterferogram.TabIndex = 25;
 			// 
@@ -528,6 +526,7 @@ namespace AnalysisStudio.SNOM
 			// ledLaser
 			// 
 			this.ledLaser.Name = "ledLaser";
+			this.ledLaser.Size = new System.Drawing.Size(14, 14);
 			this.ledLaser.TabIndex = 28;
 			// 
 			// paramImagingEnabled
@@ -558,8 +557,9 @@ namespace AnalysisStudio.SNOM
 			// 
 			// paramTimeConstant
 			// 
-			this.paramTimeConstant.Controls.Add(this.tbTimeConstant);
 			this.paramTimeConstant.Controls.Add(this.label3);
+			this.paramTimeConstant.Controls.Add(this.tbTimeConstant);
+			this.paramTimeConstant.Controls.Add(this.chkAutoTC);
 			this.paramTimeConstant.ColumnCount = 2;
 			this.paramTimeConstant.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramTimeConstant.AutoSize = true;
@@ -584,10 +584,10 @@ namespace AnalysisStudio.SNOM
 			// 
 			// paramRefPos
 			// 
-			this.paramRefPos.Controls.Add(this.tbReferencePos);
 			this.paramRefPos.Controls.Add(this.label6);
-			this.paramRefPos.Controls.Add(this.signalMeter);
+			this.paramRefPos.Controls.Add(this.tbReferencePos);
 			this.paramRefPos.Controls.Add(this.labelMeter);
+			this.paramRefPos.Controls.Add(this.signalMeter);
 			this.paramRefPos.Controls.Add(this.buttonMeterReset);
 			this.paramRefPos.ColumnCount = 2;
 			this.paramRefPos.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
@@ -642,6 +642,7 @@ namespace AnalysisStudio.SNOM
 			// signalMeter
 			// 
 			this.signalMeter.Name = "signalMeter";
+			this.signalMeter.Size = new System.Drawing.Size(18, 60);
 			this.signalMeter.TabIndex = 38;
 			// 
 			// labelMeter
@@ -661,10 +662,10 @@ namespace AnalysisStudio.SNOM
 			// 
 			// paramIRFocus
 			// 
+			this.paramIRFocus.Controls.Add(this.label27);
+			this.paramIRFocus.Controls.Add(this.labelIRFocusPos);
 			this.paramIRFocus.Controls.Add(this.buttonIRFocusDn);
 			this.paramIRFocus.Controls.Add(this.buttonIRFocusUp);
-			this.paramIRFocus.Controls.Add(this.labelIRFocusPos);
-			this.paramIRFocus.Controls.Add(this.label27);
 			this.paramIRFocus.ColumnCount = 2;
 			this.paramIRFocus.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramIRFocus.AutoSize = true;
@@ -721,21 +722,32 @@ namespace AnalysisStudio.SNOM
 			// 
 			// layoutSpectra
 			// 
+			this.layoutSpectra.Controls.Add(this.m_paramSpectraSize);
+			this.layoutSpectra.Controls.Add(this.m_paramSpectraPointRes);
+			this.layoutSpectra.Controls.Add(this.m_paramStartWavenumber);
+			this.layoutSpectra.Controls.Add(this.m_paramEndWavenumber);
+			this.layoutSpectra.Controls.Add(this.m_paramEnableMulti);
+			this.layoutSpectra.Controls.Add(this.m_paramMultiInfo1);
+			this.layoutSpectra.Controls.Add(this.m_paramMultiInfo2);
+			this.layoutSpectra.Controls.Add(this.m_paramMultiInfo3);
+			this.layoutSpectra.Controls.Add(this.paramAverages);
+			this.layoutSpectra.Controls.Add(this.paramSpectraProgress);
 			this.layoutSpectra.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.layoutSpectra.WrapContents = false;
 			this.layoutSpectra.AutoSize = true;
-			this.layoutSpectra.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.layoutSpectra.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.layoutSpectra.Name = "layoutSpectra";
 			this.layoutSpectra.TabIndex = 47;
 			// 
 			// m_paramSpectraSize
 			// 
-			this.m_paramSpectraSize.Controls.Add(this.label9);
 			this.m_paramSpectraSize.Controls.Add(this.rbResPt);
+			this.m_paramSpectraSize.Controls.Add(this.label9);
 			this.m_paramSpectraSize.Controls.Add(this.tbSpectraSize);
-			this.m_paramSpectraSize.ColumnCount = 2;
+			this.m_paramSpectraSize.ColumnCount = 3;
 			this.m_paramSpectraSize.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramSpectraSize.AutoSize = true;
-			this.m_paramSpectraSize.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramSpectraSize.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.m_paramSpectraSize.Name = "m_paramSpectraSize";
 			this.m_paramSpectraSize.TabIndex = 48;
 			// 
@@ -749,7 +761,7 @@ namespace AnalysisStudio.SNOM
 			// rbResPt
 			// 
 			this.rbResPt.AutoSize = true;
-			this.rbResPt.Text = "Res Pt";
+			this.rbResPt.Text = "";
 			this.rbResPt.Name = "rbResPt";
 			this.rbResPt.TabIndex = 50;
 			this.rbResPt.CheckedChanged += new System.EventHandler(this.rbResPt_CheckedChanged);
@@ -764,13 +776,13 @@ namespace AnalysisStudio.SNOM
 			// 
 			// m_paramSpectraPointRes
 			// 
-			this.m_paramSpectraPointRes.Controls.Add(this.tbSpectraPointRes);
 			this.m_paramSpectraPointRes.Controls.Add(this.rbSpectraPointRes);
 			this.m_paramSpectraPointRes.Controls.Add(this.m_labelSpectraPointRes);
-			this.m_paramSpectraPointRes.ColumnCount = 2;
+			this.m_paramSpectraPointRes.Controls.Add(this.tbSpectraPointRes);
+			this.m_paramSpectraPointRes.ColumnCount = 3;
 			this.m_paramSpectraPointRes.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramSpectraPointRes.AutoSize = true;
-			this.m_paramSpectraPointRes.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramSpectraPointRes.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.m_paramSpectraPointRes.Name = "m_paramSpectraPointRes";
 			this.m_paramSpectraPointRes.TabIndex = 52;
 			// 
@@ -785,7 +797,7 @@ namespace AnalysisStudio.SNOM
 			// rbSpectraPointRes
 			// 
 			this.rbSpectraPointRes.AutoSize = true;
-			this.rbSpectraPointRes.Text = "Spectra Point Res";
+			this.rbSpectraPointRes.Text = "Resolution";
 			this.rbSpectraPointRes.Name = "rbSpectraPointRes";
 			this.rbSpectraPointRes.TabIndex = 54;
 			this.rbSpectraPointRes.CheckedChanged += new System.EventHandler(this.rbSpectraPointRes_CheckedChanged);
@@ -793,7 +805,7 @@ namespace AnalysisStudio.SNOM
 			// m_labelSpectraPointRes
 			// 
 			this.m_labelSpectraPointRes.AutoSize = true;
-			this.m_labelSpectraPointRes.Text = "Spectra Point Res";
+			this.m_labelSpectraPointRes.Text = "Resolution";
 			this.m_labelSpectraPointRes.Name = "m_labelSpectraPointRes";
 			this.m_labelSpectraPointRes.TabIndex = 55;
 			// 
@@ -804,7 +816,7 @@ namespace AnalysisStudio.SNOM
 			this.m_paramStartWavenumber.ColumnCount = 2;
 			this.m_paramStartWavenumber.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramStartWavenumber.AutoSize = true;
-			this.m_paramStartWavenumber.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramStartWavenumber.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.m_paramStartWavenumber.Name = "m_paramStartWavenumber";
 			this.m_paramStartWavenumber.TabIndex = 56;
 			// 
@@ -830,7 +842,7 @@ namespace AnalysisStudio.SNOM
 			this.m_paramEndWavenumber.ColumnCount = 2;
 			this.m_paramEndWavenumber.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramEndWavenumber.AutoSize = true;
-			this.m_paramEndWavenumber.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramEndWavenumber.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.m_paramEndWavenumber.Name = "m_paramEndWavenumber";
 			this.m_paramEndWavenumber.TabIndex = 59;
 			// 
@@ -855,7 +867,7 @@ namespace AnalysisStudio.SNOM
 			this.m_paramMultiInfo1.ColumnCount = 2;
 			this.m_paramMultiInfo1.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramMultiInfo1.AutoSize = true;
-			this.m_paramMultiInfo1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramMultiInfo1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.m_paramMultiInfo1.Name = "m_paramMultiInfo1";
 			this.m_paramMultiInfo1.TabIndex = 62;
 			// 
@@ -872,7 +884,7 @@ namespace AnalysisStudio.SNOM
 			this.m_paramMultiInfo2.ColumnCount = 2;
 			this.m_paramMultiInfo2.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramMultiInfo2.AutoSize = true;
-			this.m_paramMultiInfo2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramMultiInfo2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.m_paramMultiInfo2.Name = "m_paramMultiInfo2";
 			this.m_paramMultiInfo2.TabIndex = 64;
 			// 
@@ -889,7 +901,7 @@ namespace AnalysisStudio.SNOM
 			this.m_paramMultiInfo3.ColumnCount = 2;
 			this.m_paramMultiInfo3.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramMultiInfo3.AutoSize = true;
-			this.m_paramMultiInfo3.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramMultiInfo3.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.m_paramMultiInfo3.Name = "m_paramMultiInfo3";
 			this.m_paramMultiInfo3.TabIndex = 66;
 			// 
@@ -903,14 +915,11 @@ namespace AnalysisStudio.SNOM
 			// m_paramEnableMulti
 			// 
 			this.m_paramEnableMulti.Controls.Add(this.m_chkEnableMulti);
-			this.m_paramEnableMulti.Controls.Add(this.label35);
 			this.m_paramEnableMulti.Controls.Add(this.btnMultiConfig);
-			this.m_paramEnableMulti.Controls.Add(this.chkAutoTC);
-			this.m_paramEnableMulti.Controls.Add(this.tbReferenceInterleavePos);
 			this.m_paramEnableMulti.ColumnCount = 2;
 			this.m_paramEnableMulti.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramEnableMulti.AutoSize = true;
-			this.m_paramEnableMulti.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramEnableMulti.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.m_paramEnableMulti.Name = "m_paramEnableMulti";
 			this.m_paramEnableMulti.TabIndex = 68;
 			// 
@@ -925,7 +934,7 @@ namespace AnalysisStudio.SNOM
 			// label35
 			// 
 			this.label35.AutoSize = true;
-			this.label35.Text = "";
+			this.label35.Text = "Interleave Position";
 			this.label35.Name = "label35";
 			this.label35.TabIndex = 70;
 			// 
@@ -998,10 +1007,12 @@ namespace AnalysisStudio.SNOM
 			this.tableLayoutPanel5.Controls.Add(this.tbRefSamplePosX);
 			this.tableLayoutPanel5.Controls.Add(this.label16);
 			this.tableLayoutPanel5.Controls.Add(this.tbRefSamplePosY);
+			this.tableLayoutPanel5.Controls.Add(this.buttonCopyRefLoc);
 			this.tableLayoutPanel5.ColumnCount = 2;
 			this.tableLayoutPanel5.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel5.AutoSize = true;
-			this.tableLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel5.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.tableLayoutPanel5.Location = new System.Drawing.Point(3, 16);
 			this.tableLayoutPanel5.Name = "tableLayoutPanel5";
 			this.tableLayoutPanel5.TabIndex = 74;
 			// 
@@ -1043,11 +1054,11 @@ namespace AnalysisStudio.SNOM
 			// 
 			this.paramRefArmAtten.Controls.Add(this.label5);
 			this.paramRefArmAtten.Controls.Add(this.cbRefArmAtten);
-			this.paramRefArmAtten.Controls.Add(this.buttonCopyRefLoc);
 			this.paramRefArmAtten.ColumnCount = 2;
 			this.paramRefArmAtten.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramRefArmAtten.AutoSize = true;
-			this.paramRefArmAtten.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramRefArmAtten.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramRefArmAtten.Margin = new System.Windows.Forms.Padding(0);
 			this.paramRefArmAtten.Name = "paramRefArmAtten";
 			this.paramRefArmAtten.TabIndex = 77;
 			// 
@@ -1056,12 +1067,14 @@ namespace AnalysisStudio.SNOM
 			this.label5.AutoSize = true;
 			this.label5.Text = "Ref. Arm Attenuation";
 			this.label5.Name = "label5";
+			this.label5.Margin = new System.Windows.Forms.Padding(3, 3, 3, 2);
 			this.label5.TabIndex = 78;
 			// 
 			// cbRefArmAtten
 			// 
 			this.cbRefArmAtten.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cbRefArmAtten.Name = "cbRefArmAtten";
+			this.cbRefArmAtten.Margin = new System.Windows.Forms.Padding(3, 1, 3, 0);
 			this.cbRefArmAtten.TabIndex = 79;
 			this.cbRefArmAtten.SelectedIndexChanged += new System.EventHandler(this.cbRefArmAtten_SelectedIndexChanged);
 			// 
@@ -1089,12 +1102,12 @@ namespace AnalysisStudio.SNOM
 			// 
 			// paramHarmonic
 			// 
-			this.paramHarmonic.Controls.Add(this.tbHarmonic);
 			this.paramHarmonic.Controls.Add(this.label17);
+			this.paramHarmonic.Controls.Add(this.tbHarmonic);
 			this.paramHarmonic.ColumnCount = 2;
 			this.paramHarmonic.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramHarmonic.AutoSize = true;
-			this.paramHarmonic.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramHarmonic.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.paramHarmonic.Name = "paramHarmonic";
 			this.paramHarmonic.TabIndex = 83;
 			// 
@@ -1124,9 +1137,14 @@ namespace AnalysisStudio.SNOM
 			// 
 			// flowLayoutPanel3
 			// 
+			this.flowLayoutPanel3.Controls.Add(this.paramLaserPower);
+			this.flowLayoutPanel3.Controls.Add(this.paramLaserPowerDiscrete);
+			this.flowLayoutPanel3.Controls.Add(this.paramRefArmAtten);
 			this.flowLayoutPanel3.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.flowLayoutPanel3.WrapContents = false;
 			this.flowLayoutPanel3.AutoSize = true;
-			this.flowLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.flowLayoutPanel3.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.flowLayoutPanel3.Location = new System.Drawing.Point(3, 14);
 			this.flowLayoutPanel3.Name = "flowLayoutPanel3";
 			this.flowLayoutPanel3.TabIndex = 87;
 			// 
@@ -1141,15 +1159,19 @@ namespace AnalysisStudio.SNOM
 			// 
 			// flowLayoutPanel4
 			// 
+			this.flowLayoutPanel4.Controls.Add(this.paramHarmonic);
+			this.flowLayoutPanel4.Controls.Add(this.paramZeroLockinPhase);
 			this.flowLayoutPanel4.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.flowLayoutPanel4.WrapContents = false;
 			this.flowLayoutPanel4.AutoSize = true;
-			this.flowLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.flowLayoutPanel4.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.flowLayoutPanel4.Location = new System.Drawing.Point(3, 16);
 			this.flowLayoutPanel4.Name = "flowLayoutPanel4";
 			this.flowLayoutPanel4.TabIndex = 89;
 			// 
 			// gbRefSite
 			// 
-			this.gbRefSite.Controls.Add(this.paramZeroLockinPhase);
+			this.gbRefSite.Controls.Add(this.tableLayoutPanel5);
 			this.gbRefSite.AutoSize = true;
 			this.gbRefSite.Dock = System.Windows.Forms.DockStyle.Left;
 			this.gbRefSite.Text = "Ref Site";
@@ -1162,7 +1184,7 @@ namespace AnalysisStudio.SNOM
 			this.paramZeroLockinPhase.ColumnCount = 2;
 			this.paramZeroLockinPhase.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramZeroLockinPhase.AutoSize = true;
-			this.paramZeroLockinPhase.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramZeroLockinPhase.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.paramZeroLockinPhase.Name = "paramZeroLockinPhase";
 			this.paramZeroLockinPhase.TabIndex = 91;
 			// 
@@ -1189,11 +1211,13 @@ namespace AnalysisStudio.SNOM
 			this.flowLayoutPanel5.Controls.Add(this.buttonLoadReference);
 			this.flowLayoutPanel5.Controls.Add(this.buttonClearReference);
 			this.flowLayoutPanel5.Controls.Add(this.buttonShowReference);
-			this.flowLayoutPanel5.Controls.Add(this.tbPhaseOffset);
 			this.flowLayoutPanel5.Controls.Add(this.label7);
+			this.flowLayoutPanel5.Controls.Add(this.tbPhaseOffset);
 			this.flowLayoutPanel5.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.flowLayoutPanel5.WrapContents = false;
 			this.flowLayoutPanel5.AutoSize = true;
-			this.flowLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.flowLayoutPanel5.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.flowLayoutPanel5.Location = new System.Drawing.Point(3, 16);
 			this.flowLayoutPanel5.Name = "flowLayoutPanel5";
 			this.flowLayoutPanel5.TabIndex = 94;
 			// 
@@ -1246,11 +1270,6 @@ namespace AnalysisStudio.SNOM
 			// gbImaging
 			// 
 			this.gbImaging.Controls.Add(this.flowLayoutPanel6);
-			this.gbImaging.Controls.Add(this.tableLayoutPanel7);
-			this.gbImaging.Controls.Add(this.paramZeroLockinPhase2);
-			this.gbImaging.Controls.Add(this.paramAverages);
-			this.gbImaging.Controls.Add(this.paramSpectraProgress);
-			this.gbImaging.Controls.Add(this.tableLayoutPanel8);
 			this.gbImaging.AutoSize = true;
 			this.gbImaging.Dock = System.Windows.Forms.DockStyle.Left;
 			this.gbImaging.Text = "Imaging";
@@ -1259,21 +1278,26 @@ namespace AnalysisStudio.SNOM
 			// 
 			// flowLayoutPanel6
 			// 
+			this.flowLayoutPanel6.Controls.Add(this.tableLayoutPanel7);
+			this.flowLayoutPanel6.Controls.Add(this.paramZeroLockinPhase2);
+			this.flowLayoutPanel6.Controls.Add(this.tableLayoutPanel8);
 			this.flowLayoutPanel6.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.flowLayoutPanel6.WrapContents = false;
 			this.flowLayoutPanel6.AutoSize = true;
-			this.flowLayoutPanel6.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.flowLayoutPanel6.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.flowLayoutPanel6.Location = new System.Drawing.Point(3, 16);
 			this.flowLayoutPanel6.Name = "flowLayoutPanel6";
 			this.flowLayoutPanel6.TabIndex = 102;
 			// 
 			// tableLayoutPanel7
 			// 
-			this.tableLayoutPanel7.Controls.Add(this.btnTuneInterferometer);
 			this.tableLayoutPanel7.Controls.Add(this.rbAbsorption);
 			this.tableLayoutPanel7.Controls.Add(this.rbReflection);
+			this.tableLayoutPanel7.Controls.Add(this.btnTuneInterferometer);
 			this.tableLayoutPanel7.ColumnCount = 2;
 			this.tableLayoutPanel7.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel7.AutoSize = true;
-			this.tableLayoutPanel7.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel7.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.tableLayoutPanel7.Name = "tableLayoutPanel7";
 			this.tableLayoutPanel7.TabIndex = 103;
 			// 
@@ -1304,7 +1328,7 @@ namespace AnalysisStudio.SNOM
 			this.paramZeroLockinPhase2.ColumnCount = 2;
 			this.paramZeroLockinPhase2.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramZeroLockinPhase2.AutoSize = true;
-			this.paramZeroLockinPhase2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramZeroLockinPhase2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.paramZeroLockinPhase2.Name = "paramZeroLockinPhase2";
 			this.paramZeroLockinPhase2.TabIndex = 107;
 			// 
@@ -1322,7 +1346,7 @@ namespace AnalysisStudio.SNOM
 			this.paramAverages.ColumnCount = 2;
 			this.paramAverages.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramAverages.AutoSize = true;
-			this.paramAverages.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramAverages.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.paramAverages.Name = "paramAverages";
 			this.paramAverages.TabIndex = 109;
 			// 
@@ -1347,7 +1371,7 @@ namespace AnalysisStudio.SNOM
 			this.paramSpectraProgress.ColumnCount = 2;
 			this.paramSpectraProgress.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.paramSpectraProgress.AutoSize = true;
-			this.paramSpectraProgress.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramSpectraProgress.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.paramSpectraProgress.Name = "paramSpectraProgress";
 			this.paramSpectraProgress.TabIndex = 112;
 			// 
@@ -1358,17 +1382,18 @@ namespace AnalysisStudio.SNOM
 			// 
 			// tableLayoutPanel8
 			// 
+			this.tableLayoutPanel8.Controls.Add(this.label35);
+			this.tableLayoutPanel8.Controls.Add(this.tbReferenceInterleavePos);
 			this.tableLayoutPanel8.ColumnCount = 2;
 			this.tableLayoutPanel8.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel8.AutoSize = true;
-			this.tableLayoutPanel8.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel8.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.tableLayoutPanel8.Name = "tableLayoutPanel8";
 			this.tableLayoutPanel8.TabIndex = 114;
 			// 
 			// gbMode
 			// 
 			this.gbMode.Controls.Add(this.tableLayoutPanel9);
-			this.gbMode.Controls.Add(this.tableLayoutPanel6);
 			this.gbMode.AutoSize = true;
 			this.gbMode.Dock = System.Windows.Forms.DockStyle.Left;
 			this.gbMode.Text = "Mode";
@@ -1382,7 +1407,8 @@ namespace AnalysisStudio.SNOM
 			this.tableLayoutPanel9.ColumnCount = 2;
 			this.tableLayoutPanel9.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel9.AutoSize = true;
-			this.tableLayoutPanel9.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel9.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.tableLayoutPanel9.Location = new System.Drawing.Point(3, 16);
 			this.tableLayoutPanel9.Name = "tableLayoutPanel9";
 			this.tableLayoutPanel9.TabIndex = 116;
 			// 
