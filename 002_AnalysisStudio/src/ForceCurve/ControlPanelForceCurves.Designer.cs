@@ -284,6 +284,7 @@ namespace AnalysisStudio.Force
 			// 
 			// m_gbScope
 			// 
+			this.m_gbScope.Controls.Add(this.tableLayoutPanel8);
 			this.m_gbScope.AutoSize = true;
 			this.m_gbScope.Dock = System.Windows.Forms.DockStyle.Left;
 			this.m_gbScope.Text = "Scope";
@@ -292,7 +293,8 @@ namespace AnalysisStudio.Force
 			// 
 			// m_graph
 			// 
-			this.m_graph.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_graph.Dock = System.Windows.Forms.DockStyle.Left;
+			this.m_graph.Size = new System.Drawing.Size(350, 200);
 			this.m_graph.Name = "m_graph";
 			this.m_graph.TabIndex = 13;
 			// 
@@ -304,6 +306,7 @@ namespace AnalysisStudio.Force
 			this.m_gbForce.Controls.Add(this.label4);
 			this.m_gbForce.Controls.Add(this.label7);
 			this.m_gbForce.Controls.Add(this.m_chkAutoRange0);
+			this.m_gbForce.Controls.Add(this.m_chkAutoCenter0);
 			this.m_gbForce.AutoSize = true;
 			this.m_gbForce.Dock = System.Windows.Forms.DockStyle.Left;
 			this.m_gbForce.Text = "Force";
@@ -355,7 +358,7 @@ namespace AnalysisStudio.Force
 			// m_chkAutoRange0
 			// 
 			this.m_chkAutoRange0.AutoSize = true;
-			this.m_chkAutoRange0.Text = "Auto Range0";
+			this.m_chkAutoRange0.Text = "Auto Range";
 			this.m_chkAutoRange0.Name = "m_chkAutoRange0";
 			this.m_chkAutoRange0.Location = new System.Drawing.Point(6, 95);
 			this.m_chkAutoRange0.TabIndex = 20;
@@ -379,39 +382,7 @@ namespace AnalysisStudio.Force
 			// 
 			// m_gbLimit
 			// 
-			this.m_gbLimit.Controls.Add(this.m_tbSetpoint);
-			this.m_gbLimit.Controls.Add(this.labelSetpoint);
-			this.m_gbLimit.Controls.Add(this.m_chkAutoCenter0);
-			this.m_gbLimit.Controls.Add(this.m_cbForceLimitMode);
-			this.m_gbLimit.Controls.Add(this.m_chkRestoreFeedbackOnStop);
-			this.m_gbLimit.Controls.Add(this.labelUp3);
-			this.m_gbLimit.Controls.Add(this.labelDn3);
-			this.m_gbLimit.Controls.Add(this.labelUp2);
-			this.m_gbLimit.Controls.Add(this.labelDn2);
-			this.m_gbLimit.Controls.Add(this.labelUp1);
-			this.m_gbLimit.Controls.Add(this.labelUp0);
-			this.m_gbLimit.Controls.Add(this.labelDn1);
-			this.m_gbLimit.Controls.Add(this.labelDn0);
-			this.m_gbLimit.Controls.Add(this.labelLaser);
-			this.m_gbLimit.Controls.Add(this.m_ledLaser);
 			this.m_gbLimit.Controls.Add(this.tableLayoutPanel1);
-			this.m_gbLimit.Controls.Add(this.tableLayoutPanel2);
-			this.m_gbLimit.Controls.Add(this.tableLayoutPanel3);
-			this.m_gbLimit.Controls.Add(this.tableLayoutPanel4);
-			this.m_gbLimit.Controls.Add(this.tableLayoutPanel5);
-			this.m_gbLimit.Controls.Add(this.tableLayoutPanel6);
-			this.m_gbLimit.Controls.Add(this.m_paramZFbSetpoint);
-			this.m_gbLimit.Controls.Add(this.m_paramAmplitudeDelta);
-			this.m_gbLimit.Controls.Add(this.m_paramMaxDeflection);
-			this.m_gbLimit.Controls.Add(this.m_paramLimitMode);
-			this.m_gbLimit.Controls.Add(this.m_paramDeflectionDelta);
-			this.m_gbLimit.Controls.Add(this.m_paramMinAmplitude);
-			this.m_gbLimit.Controls.Add(this.tableLayoutPanel8);
-			this.m_gbLimit.Controls.Add(this.m_paramChannel0);
-			this.m_gbLimit.Controls.Add(this.m_paramChannel1);
-			this.m_gbLimit.Controls.Add(this.m_paramChannel2);
-			this.m_gbLimit.Controls.Add(this.m_paramChannel3);
-			this.m_gbLimit.Controls.Add(this.flowLayoutPanel1);
 			this.m_gbLimit.AutoSize = true;
 			this.m_gbLimit.Dock = System.Windows.Forms.DockStyle.Left;
 			this.m_gbLimit.Text = "Limit";
@@ -436,8 +407,9 @@ namespace AnalysisStudio.Force
 			// m_chkAutoCenter0
 			// 
 			this.m_chkAutoCenter0.AutoSize = true;
-			this.m_chkAutoCenter0.Text = "Auto Center0";
+			this.m_chkAutoCenter0.Text = "Auto Center";
 			this.m_chkAutoCenter0.Name = "m_chkAutoCenter0";
+			this.m_chkAutoCenter0.Location = new System.Drawing.Point(110, 95);
 			this.m_chkAutoCenter0.TabIndex = 24;
 			this.m_chkAutoCenter0.CheckedChanged += new System.EventHandler(this.m_chkAutoCenter0_CheckedChanged);
 			// 
@@ -534,14 +506,21 @@ namespace AnalysisStudio.Force
 			// m_ledLaser
 			// 
 			this.m_ledLaser.Name = "m_ledLaser";
+			this.m_ledLaser.Size = new System.Drawing.Size(14, 14);
 			this.m_ledLaser.TabIndex = 36;
 			// 
 			// tableLayoutPanel1
 			// 
-			this.tableLayoutPanel1.ColumnCount = 2;
+			this.tableLayoutPanel1.Controls.Add(this.m_paramZFbSetpoint);
+			this.tableLayoutPanel1.Controls.Add(this.m_paramLimitMode);
+			this.tableLayoutPanel1.Controls.Add(this.tableLayoutPanel6);
+			this.tableLayoutPanel1.Controls.Add(this.m_chkRestoreFeedbackOnStop);
+			this.tableLayoutPanel1.Controls.Add(this.tableLayoutPanel5);
+			this.tableLayoutPanel1.ColumnCount = 1;
 			this.tableLayoutPanel1.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel1.AutoSize = true;
-			this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.tableLayoutPanel1.Location = new System.Drawing.Point(3, 16);
 			this.tableLayoutPanel1.Name = "tableLayoutPanel1";
 			this.tableLayoutPanel1.TabIndex = 37;
 			// 
@@ -574,36 +553,43 @@ namespace AnalysisStudio.Force
 			// 
 			// tableLayoutPanel5
 			// 
-			this.tableLayoutPanel5.Controls.Add(this.label8);
+			this.tableLayoutPanel5.Controls.Add(this.labelLaser);
+			this.tableLayoutPanel5.Controls.Add(this.m_ledLaser);
 			this.tableLayoutPanel5.ColumnCount = 2;
 			this.tableLayoutPanel5.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel5.AutoSize = true;
-			this.tableLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel5.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.tableLayoutPanel5.Name = "tableLayoutPanel5";
 			this.tableLayoutPanel5.TabIndex = 41;
 			// 
 			// label8
 			// 
 			this.label8.AutoSize = true;
-			this.label8.Text = "";
+			this.label8.Text = "Limit Mode";
 			this.label8.Name = "label8";
 			this.label8.TabIndex = 42;
 			// 
 			// tableLayoutPanel6
 			// 
-			this.tableLayoutPanel6.ColumnCount = 2;
+			this.tableLayoutPanel6.Controls.Add(this.m_paramMaxDeflection);
+			this.tableLayoutPanel6.Controls.Add(this.m_paramDeflectionDelta);
+			this.tableLayoutPanel6.Controls.Add(this.m_paramMinAmplitude);
+			this.tableLayoutPanel6.Controls.Add(this.m_paramAmplitudeDelta);
+			this.tableLayoutPanel6.ColumnCount = 1;
 			this.tableLayoutPanel6.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel6.AutoSize = true;
-			this.tableLayoutPanel6.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel6.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.tableLayoutPanel6.Name = "tableLayoutPanel6";
 			this.tableLayoutPanel6.TabIndex = 43;
 			// 
 			// m_paramZFbSetpoint
 			// 
+			this.m_paramZFbSetpoint.Controls.Add(this.labelSetpoint);
+			this.m_paramZFbSetpoint.Controls.Add(this.m_tbSetpoint);
 			this.m_paramZFbSetpoint.ColumnCount = 2;
 			this.m_paramZFbSetpoint.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramZFbSetpoint.AutoSize = true;
-			this.m_paramZFbSetpoint.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramZFbSetpoint.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.m_paramZFbSetpoint.Name = "m_paramZFbSetpoint";
 			this.m_paramZFbSetpoint.TabIndex = 44;
 			// 
@@ -614,7 +600,7 @@ namespace AnalysisStudio.Force
 			this.m_paramAmplitudeDelta.ColumnCount = 2;
 			this.m_paramAmplitudeDelta.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramAmplitudeDelta.AutoSize = true;
-			this.m_paramAmplitudeDelta.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramAmplitudeDelta.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.m_paramAmplitudeDelta.Name = "m_paramAmplitudeDelta";
 			this.m_paramAmplitudeDelta.TabIndex = 45;
 			// 
@@ -640,7 +626,7 @@ namespace AnalysisStudio.Force
 			this.m_paramMaxDeflection.ColumnCount = 2;
 			this.m_paramMaxDeflection.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramMaxDeflection.AutoSize = true;
-			this.m_paramMaxDeflection.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramMaxDeflection.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.m_paramMaxDeflection.Name = "m_paramMaxDeflection";
 			this.m_paramMaxDeflection.TabIndex = 48;
 			// 
@@ -661,10 +647,12 @@ namespace AnalysisStudio.Force
 			// 
 			// m_paramLimitMode
 			// 
+			this.m_paramLimitMode.Controls.Add(this.label8);
+			this.m_paramLimitMode.Controls.Add(this.m_cbForceLimitMode);
 			this.m_paramLimitMode.ColumnCount = 2;
 			this.m_paramLimitMode.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramLimitMode.AutoSize = true;
-			this.m_paramLimitMode.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramLimitMode.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.m_paramLimitMode.Name = "m_paramLimitMode";
 			this.m_paramLimitMode.TabIndex = 51;
 			// 
@@ -675,7 +663,7 @@ namespace AnalysisStudio.Force
 			this.m_paramDeflectionDelta.ColumnCount = 2;
 			this.m_paramDeflectionDelta.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramDeflectionDelta.AutoSize = true;
-			this.m_paramDeflectionDelta.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramDeflectionDelta.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.m_paramDeflectionDelta.Name = "m_paramDeflectionDelta";
 			this.m_paramDeflectionDelta.TabIndex = 52;
 			// 
@@ -701,7 +689,7 @@ namespace AnalysisStudio.Force
 			this.m_paramMinAmplitude.ColumnCount = 2;
 			this.m_paramMinAmplitude.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramMinAmplitude.AutoSize = true;
-			this.m_paramMinAmplitude.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramMinAmplitude.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.m_paramMinAmplitude.Name = "m_paramMinAmplitude";
 			this.m_paramMinAmplitude.TabIndex = 55;
 			// 
@@ -726,10 +714,16 @@ namespace AnalysisStudio.Force
 			// 
 			// tableLayoutPanel8
 			// 
-			this.tableLayoutPanel8.ColumnCount = 2;
+			this.tableLayoutPanel8.Controls.Add(this.m_paramChannel0);
+			this.tableLayoutPanel8.Controls.Add(this.m_paramChannel1);
+			this.tableLayoutPanel8.Controls.Add(this.m_paramChannel2);
+			this.tableLayoutPanel8.Controls.Add(this.m_paramChannel3);
+			this.tableLayoutPanel8.Controls.Add(this.flowLayoutPanel1);
+			this.tableLayoutPanel8.ColumnCount = 1;
 			this.tableLayoutPanel8.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel8.AutoSize = true;
-			this.tableLayoutPanel8.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel8.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.tableLayoutPanel8.Location = new System.Drawing.Point(3, 16);
 			this.tableLayoutPanel8.Name = "tableLayoutPanel8";
 			this.tableLayoutPanel8.TabIndex = 58;
 			// 
@@ -739,7 +733,7 @@ namespace AnalysisStudio.Force
 			this.m_paramChannel0.ColumnCount = 2;
 			this.m_paramChannel0.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramChannel0.AutoSize = true;
-			this.m_paramChannel0.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramChannel0.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.m_paramChannel0.Name = "m_paramChannel0";
 			this.m_paramChannel0.TabIndex = 59;
 			// 
@@ -758,13 +752,13 @@ namespace AnalysisStudio.Force
 			this.m_paramChannel1.Controls.Add(this.m_chkAutoRange1);
 			this.m_paramChannel1.Controls.Add(this.m_chkAutoCenter1);
 			this.m_paramChannel1.Controls.Add(this.label14);
-			this.m_paramChannel1.Controls.Add(this.label15);
 			this.m_paramChannel1.Controls.Add(this.m_tbDisplayRange1);
+			this.m_paramChannel1.Controls.Add(this.label15);
 			this.m_paramChannel1.Controls.Add(this.m_tbDisplayCenter1);
-			this.m_paramChannel1.ColumnCount = 2;
+			this.m_paramChannel1.ColumnCount = 4;
 			this.m_paramChannel1.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramChannel1.AutoSize = true;
-			this.m_paramChannel1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramChannel1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.m_paramChannel1.Name = "m_paramChannel1";
 			this.m_paramChannel1.TabIndex = 61;
 			// 
@@ -785,7 +779,7 @@ namespace AnalysisStudio.Force
 			// m_chkAutoRange1
 			// 
 			this.m_chkAutoRange1.AutoSize = true;
-			this.m_chkAutoRange1.Text = "Auto Range1";
+			this.m_chkAutoRange1.Text = "Auto Range";
 			this.m_chkAutoRange1.Name = "m_chkAutoRange1";
 			this.m_chkAutoRange1.TabIndex = 64;
 			this.m_chkAutoRange1.CheckedChanged += new System.EventHandler(this.m_chkAutoRange1_CheckedChanged);
@@ -793,7 +787,7 @@ namespace AnalysisStudio.Force
 			// m_chkAutoCenter1
 			// 
 			this.m_chkAutoCenter1.AutoSize = true;
-			this.m_chkAutoCenter1.Text = "Auto Center1";
+			this.m_chkAutoCenter1.Text = "Auto Center";
 			this.m_chkAutoCenter1.Name = "m_chkAutoCenter1";
 			this.m_chkAutoCenter1.TabIndex = 65;
 			this.m_chkAutoCenter1.CheckedChanged += new System.EventHandler(this.m_chkAutoCenter1_CheckedChanged);
@@ -835,13 +829,13 @@ namespace AnalysisStudio.Force
 			this.m_paramChannel2.Controls.Add(this.m_chkAutoRange2);
 			this.m_paramChannel2.Controls.Add(this.m_chkAutoCenter2);
 			this.m_paramChannel2.Controls.Add(this.label17);
-			this.m_paramChannel2.Controls.Add(this.label18);
 			this.m_paramChannel2.Controls.Add(this.m_tbDisplayRange2);
+			this.m_paramChannel2.Controls.Add(this.label18);
 			this.m_paramChannel2.Controls.Add(this.m_tbDisplayCenter2);
-			this.m_paramChannel2.ColumnCount = 2;
+			this.m_paramChannel2.ColumnCount = 4;
 			this.m_paramChannel2.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramChannel2.AutoSize = true;
-			this.m_paramChannel2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramChannel2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.m_paramChannel2.Name = "m_paramChannel2";
 			this.m_paramChannel2.TabIndex = 70;
 			// 
@@ -862,7 +856,7 @@ namespace AnalysisStudio.Force
 			// m_chkAutoRange2
 			// 
 			this.m_chkAutoRange2.AutoSize = true;
-			this.m_chkAutoRange2.Text = "Auto Range2";
+			this.m_chkAutoRange2.Text = "Auto Range";
 			this.m_chkAutoRange2.Name = "m_chkAutoRange2";
 			this.m_chkAutoRange2.TabIndex = 73;
 			this.m_chkAutoRange2.CheckedChanged += new System.EventHandler(this.m_chkAutoRange2_CheckedChanged);
@@ -870,7 +864,7 @@ namespace AnalysisStudio.Force
 			// m_chkAutoCenter2
 			// 
 			this.m_chkAutoCenter2.AutoSize = true;
-			this.m_chkAutoCenter2.Text = "Auto Center2";
+			this.m_chkAutoCenter2.Text = "Auto Center";
 			this.m_chkAutoCenter2.Name = "m_chkAutoCenter2";
 			this.m_chkAutoCenter2.TabIndex = 74;
 			this.m_chkAutoCenter2.CheckedChanged += new System.EventHandler(this.m_chkAutoCenter2_CheckedChanged);
@@ -912,14 +906,13 @@ namespace AnalysisStudio.Force
 			this.m_paramChannel3.Controls.Add(this.m_chkAutoRange3);
 			this.m_paramChannel3.Controls.Add(this.m_chkAutoCenter3);
 			this.m_paramChannel3.Controls.Add(this.label20);
-			this.m_paramChannel3.Controls.Add(this.label21);
 			this.m_paramChannel3.Controls.Add(this.m_tbDisplayRange3);
+			this.m_paramChannel3.Controls.Add(this.label21);
 			this.m_paramChannel3.Controls.Add(this.m_tbDisplayCenter3);
-			this.m_paramChannel3.Controls.Add(this.m_labelSetpoint);
-			this.m_paramChannel3.ColumnCount = 2;
+			this.m_paramChannel3.ColumnCount = 4;
 			this.m_paramChannel3.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.m_paramChannel3.AutoSize = true;
-			this.m_paramChannel3.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_paramChannel3.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.m_paramChannel3.Name = "m_paramChannel3";
 			this.m_paramChannel3.TabIndex = 79;
 			// 
@@ -940,7 +933,7 @@ namespace AnalysisStudio.Force
 			// m_chkAutoRange3
 			// 
 			this.m_chkAutoRange3.AutoSize = true;
-			this.m_chkAutoRange3.Text = "Auto Range3";
+			this.m_chkAutoRange3.Text = "Auto Range";
 			this.m_chkAutoRange3.Name = "m_chkAutoRange3";
 			this.m_chkAutoRange3.TabIndex = 82;
 			this.m_chkAutoRange3.CheckedChanged += new System.EventHandler(this.m_chkAutoRange3_CheckedChanged);
@@ -948,7 +941,7 @@ namespace AnalysisStudio.Force
 			// m_chkAutoCenter3
 			// 
 			this.m_chkAutoCenter3.AutoSize = true;
-			this.m_chkAutoCenter3.Text = "Auto Center3";
+			this.m_chkAutoCenter3.Text = "Auto Center";
 			this.m_chkAutoCenter3.Name = "m_chkAutoCenter3";
 			this.m_chkAutoCenter3.TabIndex = 83;
 			this.m_chkAutoCenter3.CheckedChanged += new System.EventHandler(this.m_chkAutoCenter3_CheckedChanged);
@@ -1005,9 +998,18 @@ namespace AnalysisStudio.Force
 			// 
 			// flowLayoutPanel1
 			// 
-			this.flowLayoutPanel1.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.flowLayoutPanel1.Controls.Add(this.labelDn0);
+			this.flowLayoutPanel1.Controls.Add(this.labelUp0);
+			this.flowLayoutPanel1.Controls.Add(this.labelDn1);
+			this.flowLayoutPanel1.Controls.Add(this.labelUp1);
+			this.flowLayoutPanel1.Controls.Add(this.labelDn2);
+			this.flowLayoutPanel1.Controls.Add(this.labelUp2);
+			this.flowLayoutPanel1.Controls.Add(this.labelDn3);
+			this.flowLayoutPanel1.Controls.Add(this.labelUp3);
+			this.flowLayoutPanel1.Controls.Add(this.m_labelSetpoint);
 			this.flowLayoutPanel1.AutoSize = true;
-			this.flowLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.flowLayoutPanel1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.flowLayoutPanel1.WrapContents = false;
 			this.flowLayoutPanel1.Name = "flowLayoutPanel1";
 			this.flowLayoutPanel1.TabIndex = 89;
 			// 
