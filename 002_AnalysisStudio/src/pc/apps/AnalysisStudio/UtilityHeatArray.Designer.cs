@@ -121,14 +121,14 @@ namespace AnalysisStudio
 			// label2
 			// 
 			this.label2.AutoSize = true;
-			this.label2.Text = "2";
+			this.label2.Text = "Y";
 			this.label2.Name = "label2";
 			this.label2.TabIndex = 2;
 			// 
 			// label1
 			// 
 			this.label1.AutoSize = true;
-			this.label1.Text = "1";
+			this.label1.Text = "X";
 			this.label1.Name = "label1";
 			this.label1.TabIndex = 3;
 			// 
@@ -145,6 +145,7 @@ namespace AnalysisStudio
 			this.m_rbtnSpacing.AutoSize = true;
 			this.m_rbtnSpacing.Text = "Spacing";
 			this.m_rbtnSpacing.Name = "m_rbtnSpacing";
+			this.m_rbtnSpacing.Checked = true;
 			this.m_rbtnSpacing.TabIndex = 5;
 			this.m_rbtnSpacing.CheckedChanged += new System.EventHandler(this.m_rbtnSpacing_CheckedChanged);
 			// 
@@ -159,14 +160,14 @@ namespace AnalysisStudio
 			// label5
 			// 
 			this.label5.AutoSize = true;
-			this.label5.Text = "5";
+			this.label5.Text = "X";
 			this.label5.Name = "label5";
 			this.label5.TabIndex = 7;
 			// 
 			// label6
 			// 
 			this.label6.AutoSize = true;
-			this.label6.Text = "6";
+			this.label6.Text = "Y";
 			this.label6.Name = "label6";
 			this.label6.TabIndex = 8;
 			// 
@@ -197,14 +198,14 @@ namespace AnalysisStudio
 			// label4
 			// 
 			this.label4.AutoSize = true;
-			this.label4.Text = "4";
+			this.label4.Text = "Y";
 			this.label4.Name = "label4";
 			this.label4.TabIndex = 12;
 			// 
 			// label3
 			// 
 			this.label3.AutoSize = true;
-			this.label3.Text = "3";
+			this.label3.Text = "X";
 			this.label3.Name = "label3";
 			this.label3.TabIndex = 13;
 			// 
@@ -253,20 +254,21 @@ namespace AnalysisStudio
 			this.m_rbtnHeatSpacing.AutoSize = true;
 			this.m_rbtnHeatSpacing.Text = "Heat Spacing";
 			this.m_rbtnHeatSpacing.Name = "m_rbtnHeatSpacing";
+			this.m_rbtnHeatSpacing.Checked = true;
 			this.m_rbtnHeatSpacing.TabIndex = 19;
 			this.m_rbtnHeatSpacing.CheckedChanged += new System.EventHandler(this.m_rbtnHeatSpacing_CheckedChanged);
 			// 
 			// label9
 			// 
 			this.label9.AutoSize = true;
-			this.label9.Text = "9";
+			this.label9.Text = "Min";
 			this.label9.Name = "label9";
 			this.label9.TabIndex = 20;
 			// 
 			// label10
 			// 
 			this.label10.AutoSize = true;
-			this.label10.Text = "10";
+			this.label10.Text = "Max";
 			this.label10.Name = "label10";
 			this.label10.TabIndex = 21;
 			// 
@@ -297,14 +299,14 @@ namespace AnalysisStudio
 			// label13
 			// 
 			this.label13.AutoSize = true;
-			this.label13.Text = "13";
+			this.label13.Text = "Min";
 			this.label13.Name = "label13";
 			this.label13.TabIndex = 25;
 			// 
 			// label14
 			// 
 			this.label14.AutoSize = true;
-			this.label14.Text = "14";
+			this.label14.Text = "Step";
 			this.label14.Name = "label14";
 			this.label14.TabIndex = 26;
 			// 
@@ -329,6 +331,7 @@ namespace AnalysisStudio
 			this.m_rbtnTimeSpacing.AutoSize = true;
 			this.m_rbtnTimeSpacing.Text = "Time Spacing";
 			this.m_rbtnTimeSpacing.Name = "m_rbtnTimeSpacing";
+			this.m_rbtnTimeSpacing.Checked = true;
 			this.m_rbtnTimeSpacing.TabIndex = 29;
 			this.m_rbtnTimeSpacing.CheckedChanged += new System.EventHandler(this.m_rbtnTimeSpacing_CheckedChanged);
 			// 
@@ -350,7 +353,7 @@ namespace AnalysisStudio
 			// label15
 			// 
 			this.label15.AutoSize = true;
-			this.label15.Text = "15";
+			this.label15.Text = "Hold Time";
 			this.label15.Name = "label15";
 			this.label15.TabIndex = 32;
 			// 
@@ -365,6 +368,7 @@ namespace AnalysisStudio
 			// m_progressBar
 			// 
 			this.m_progressBar.Name = "m_progressBar";
+			this.m_progressBar.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_progressBar.TabIndex = 34;
 			// 
 			// m_btnStep
@@ -393,6 +397,12 @@ namespace AnalysisStudio
 			// 
 			// tableLayoutPanel1
 			// 
+			this.tableLayoutPanel1.Controls.Add(this.controlTAGroupBox1);
+			this.tableLayoutPanel1.Controls.Add(this.controlTAGroupBox4);
+			this.tableLayoutPanel1.Controls.Add(this.controlTAGroupBox2);
+			this.tableLayoutPanel1.Controls.Add(this.controlTAGroupBox5);
+			this.tableLayoutPanel1.Controls.Add(this.controlTAGroupBox3);
+			this.tableLayoutPanel1.Controls.Add(this.tableLayoutPanel2);
 			this.tableLayoutPanel1.ColumnCount = 2;
 			this.tableLayoutPanel1.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel1.AutoSize = true;
@@ -402,192 +412,235 @@ namespace AnalysisStudio
 			// 
 			// tableLayoutPanel2
 			// 
-			this.tableLayoutPanel2.ColumnCount = 2;
+			this.tableLayoutPanel2.Controls.Add(this.m_btnRun);
+			this.tableLayoutPanel2.Controls.Add(this.m_btnCancel);
+			this.tableLayoutPanel2.Controls.Add(this.m_btnStep);
+			this.tableLayoutPanel2.Controls.Add(this.m_btnReset);
+			this.tableLayoutPanel2.Controls.Add(this.m_progressBar);
+			this.tableLayoutPanel2.SetColumnSpan(this.m_progressBar, 4);
+			this.tableLayoutPanel2.ColumnCount = 4;
 			this.tableLayoutPanel2.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel2.AutoSize = true;
-			this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.tableLayoutPanel2.Name = "tableLayoutPanel2";
 			this.tableLayoutPanel2.TabIndex = 39;
 			// 
 			// controlTAGroupBox1
 			// 
+			this.controlTAGroupBox1.Controls.Add(this.tableLayoutPanel3);
 			this.controlTAGroupBox1.AutoSize = true;
-			this.controlTAGroupBox1.Dock = System.Windows.Forms.DockStyle.Left;
-			this.controlTAGroupBox1.Text = "control TAGroup Box1";
+			this.controlTAGroupBox1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.controlTAGroupBox1.Text = "Points";
 			this.controlTAGroupBox1.Name = "controlTAGroupBox1";
 			this.controlTAGroupBox1.TabIndex = 40;
 			// 
 			// controlTAGroupBox2
 			// 
+			this.controlTAGroupBox2.Controls.Add(this.tableLayoutPanel7);
 			this.controlTAGroupBox2.AutoSize = true;
-			this.controlTAGroupBox2.Dock = System.Windows.Forms.DockStyle.Left;
-			this.controlTAGroupBox2.Text = "control TAGroup Box2";
+			this.controlTAGroupBox2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.controlTAGroupBox2.Text = "Heat";
 			this.controlTAGroupBox2.Name = "controlTAGroupBox2";
 			this.controlTAGroupBox2.TabIndex = 41;
 			// 
 			// controlTAGroupBox3
 			// 
+			this.controlTAGroupBox3.Controls.Add(this.tableLayoutPanel4);
 			this.controlTAGroupBox3.AutoSize = true;
-			this.controlTAGroupBox3.Dock = System.Windows.Forms.DockStyle.Left;
-			this.controlTAGroupBox3.Text = "control TAGroup Box3";
+			this.controlTAGroupBox3.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.controlTAGroupBox3.Text = "Heat Time";
 			this.controlTAGroupBox3.Name = "controlTAGroupBox3";
 			this.controlTAGroupBox3.TabIndex = 42;
 			// 
 			// controlTAGroupBox4
 			// 
-			this.controlTAGroupBox4.Controls.Add(this.tableLayoutPanel3);
-			this.controlTAGroupBox4.Controls.Add(this.tableLayoutPanel4);
-			this.controlTAGroupBox4.Controls.Add(this.tableLayoutPanel5);
-			this.controlTAGroupBox4.Controls.Add(this.tableLayoutPanel6);
-			this.controlTAGroupBox4.Controls.Add(this.tableLayoutPanel7);
-			this.controlTAGroupBox4.Controls.Add(this.tableLayoutPanel8);
-			this.controlTAGroupBox4.Controls.Add(this.tableLayoutPanel9);
-			this.controlTAGroupBox4.Controls.Add(this.tableLayoutPanel10);
-			this.controlTAGroupBox4.Controls.Add(this.tableLayoutPanel11);
-			this.controlTAGroupBox4.Controls.Add(this.tableLayoutPanel12);
 			this.controlTAGroupBox4.Controls.Add(this.tableLayoutPanel13);
 			this.controlTAGroupBox4.AutoSize = true;
-			this.controlTAGroupBox4.Dock = System.Windows.Forms.DockStyle.Left;
-			this.controlTAGroupBox4.Text = "control TAGroup Box4";
+			this.controlTAGroupBox4.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.controlTAGroupBox4.Text = "Withdraw";
 			this.controlTAGroupBox4.Name = "controlTAGroupBox4";
 			this.controlTAGroupBox4.TabIndex = 43;
 			// 
 			// tableLayoutPanel3
 			// 
 			this.tableLayoutPanel3.Controls.Add(this.label16);
+			this.tableLayoutPanel3.Controls.Add(this.tableLayoutPanel10);
+			this.tableLayoutPanel3.Controls.Add(this.m_rbtnSpacing);
+			this.tableLayoutPanel3.Controls.Add(this.tableLayoutPanel11);
+			this.tableLayoutPanel3.Controls.Add(this.m_rbtnSize);
+			this.tableLayoutPanel3.Controls.Add(this.tableLayoutPanel12);
 			this.tableLayoutPanel3.ColumnCount = 2;
 			this.tableLayoutPanel3.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel3.AutoSize = true;
-			this.tableLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel3.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.tableLayoutPanel3.Location = new System.Drawing.Point(3, 16);
 			this.tableLayoutPanel3.Name = "tableLayoutPanel3";
 			this.tableLayoutPanel3.TabIndex = 44;
 			// 
 			// label16
 			// 
 			this.label16.AutoSize = true;
-			this.label16.Text = "16";
+			this.label16.Text = "Points";
 			this.label16.Name = "label16";
 			this.label16.TabIndex = 45;
 			// 
 			// tableLayoutPanel4
 			// 
+			this.tableLayoutPanel4.Controls.Add(this.m_rbtnTimeRange);
+			this.tableLayoutPanel4.Controls.Add(this.tableLayoutPanel6);
+			this.tableLayoutPanel4.Controls.Add(this.m_rbtnTimeSpacing);
+			this.tableLayoutPanel4.Controls.Add(this.tableLayoutPanel5);
 			this.tableLayoutPanel4.ColumnCount = 2;
 			this.tableLayoutPanel4.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel4.AutoSize = true;
-			this.tableLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel4.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.tableLayoutPanel4.Location = new System.Drawing.Point(3, 16);
 			this.tableLayoutPanel4.Name = "tableLayoutPanel4";
 			this.tableLayoutPanel4.TabIndex = 46;
 			// 
 			// tableLayoutPanel5
 			// 
-			this.tableLayoutPanel5.ColumnCount = 2;
+			this.tableLayoutPanel5.Controls.Add(this.label13);
+			this.tableLayoutPanel5.Controls.Add(this.m_dtbMinTimeSpacing);
+			this.tableLayoutPanel5.Controls.Add(this.label14);
+			this.tableLayoutPanel5.Controls.Add(this.m_dtbTimeSpacing);
+			this.tableLayoutPanel5.ColumnCount = 4;
 			this.tableLayoutPanel5.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel5.AutoSize = true;
-			this.tableLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel5.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.tableLayoutPanel5.Name = "tableLayoutPanel5";
 			this.tableLayoutPanel5.TabIndex = 47;
 			// 
 			// tableLayoutPanel6
 			// 
-			this.tableLayoutPanel6.ColumnCount = 2;
+			this.tableLayoutPanel6.Controls.Add(this.label9);
+			this.tableLayoutPanel6.Controls.Add(this.m_dtbMinTimeRange);
+			this.tableLayoutPanel6.Controls.Add(this.label10);
+			this.tableLayoutPanel6.Controls.Add(this.m_dtbMaxTime);
+			this.tableLayoutPanel6.ColumnCount = 4;
 			this.tableLayoutPanel6.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel6.AutoSize = true;
-			this.tableLayoutPanel6.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel6.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.tableLayoutPanel6.Name = "tableLayoutPanel6";
 			this.tableLayoutPanel6.TabIndex = 48;
 			// 
 			// tableLayoutPanel7
 			// 
+			this.tableLayoutPanel7.Controls.Add(this.m_rbtnHeatRange);
+			this.tableLayoutPanel7.Controls.Add(this.tableLayoutPanel9);
+			this.tableLayoutPanel7.Controls.Add(this.m_rbtnHeatSpacing);
+			this.tableLayoutPanel7.Controls.Add(this.tableLayoutPanel8);
 			this.tableLayoutPanel7.ColumnCount = 2;
 			this.tableLayoutPanel7.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel7.AutoSize = true;
-			this.tableLayoutPanel7.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel7.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.tableLayoutPanel7.Location = new System.Drawing.Point(3, 16);
 			this.tableLayoutPanel7.Name = "tableLayoutPanel7";
 			this.tableLayoutPanel7.TabIndex = 49;
 			// 
 			// tableLayoutPanel8
 			// 
 			this.tableLayoutPanel8.Controls.Add(this.label17);
+			this.tableLayoutPanel8.Controls.Add(this.m_dtbMinSpacingHeat);
 			this.tableLayoutPanel8.Controls.Add(this.label18);
-			this.tableLayoutPanel8.ColumnCount = 2;
+			this.tableLayoutPanel8.Controls.Add(this.m_dtbHeatSpacing);
+			this.tableLayoutPanel8.ColumnCount = 4;
 			this.tableLayoutPanel8.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel8.AutoSize = true;
-			this.tableLayoutPanel8.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel8.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.tableLayoutPanel8.Name = "tableLayoutPanel8";
 			this.tableLayoutPanel8.TabIndex = 50;
 			// 
 			// label17
 			// 
 			this.label17.AutoSize = true;
-			this.label17.Text = "17";
+			this.label17.Text = "Min";
 			this.label17.Name = "label17";
 			this.label17.TabIndex = 51;
 			// 
 			// label18
 			// 
 			this.label18.AutoSize = true;
-			this.label18.Text = "18";
+			this.label18.Text = "Step";
 			this.label18.Name = "label18";
 			this.label18.TabIndex = 52;
 			// 
 			// tableLayoutPanel9
 			// 
 			this.tableLayoutPanel9.Controls.Add(this.label19);
+			this.tableLayoutPanel9.Controls.Add(this.m_dtbMinRangeHeat);
 			this.tableLayoutPanel9.Controls.Add(this.label20);
-			this.tableLayoutPanel9.ColumnCount = 2;
+			this.tableLayoutPanel9.Controls.Add(this.m_dtbMaxHeat);
+			this.tableLayoutPanel9.ColumnCount = 4;
 			this.tableLayoutPanel9.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel9.AutoSize = true;
-			this.tableLayoutPanel9.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel9.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.tableLayoutPanel9.Name = "tableLayoutPanel9";
 			this.tableLayoutPanel9.TabIndex = 53;
 			// 
 			// label19
 			// 
 			this.label19.AutoSize = true;
-			this.label19.Text = "19";
+			this.label19.Text = "Min";
 			this.label19.Name = "label19";
 			this.label19.TabIndex = 54;
 			// 
 			// label20
 			// 
 			this.label20.AutoSize = true;
-			this.label20.Text = "20";
+			this.label20.Text = "Max";
 			this.label20.Name = "label20";
 			this.label20.TabIndex = 55;
 			// 
 			// tableLayoutPanel10
 			// 
-			this.tableLayoutPanel10.ColumnCount = 2;
+			this.tableLayoutPanel10.Controls.Add(this.label1);
+			this.tableLayoutPanel10.Controls.Add(this.m_dtbNumPtsX);
+			this.tableLayoutPanel10.Controls.Add(this.label2);
+			this.tableLayoutPanel10.Controls.Add(this.m_dtbNumPtsY);
+			this.tableLayoutPanel10.ColumnCount = 4;
 			this.tableLayoutPanel10.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel10.AutoSize = true;
-			this.tableLayoutPanel10.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel10.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.tableLayoutPanel10.Name = "tableLayoutPanel10";
 			this.tableLayoutPanel10.TabIndex = 56;
 			// 
 			// tableLayoutPanel11
 			// 
-			this.tableLayoutPanel11.ColumnCount = 2;
+			this.tableLayoutPanel11.Controls.Add(this.label5);
+			this.tableLayoutPanel11.Controls.Add(this.m_dtbSpacingX);
+			this.tableLayoutPanel11.Controls.Add(this.label6);
+			this.tableLayoutPanel11.Controls.Add(this.m_dtbSpacingY);
+			this.tableLayoutPanel11.ColumnCount = 4;
 			this.tableLayoutPanel11.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel11.AutoSize = true;
-			this.tableLayoutPanel11.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel11.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.tableLayoutPanel11.Name = "tableLayoutPanel11";
 			this.tableLayoutPanel11.TabIndex = 57;
 			// 
 			// tableLayoutPanel12
 			// 
-			this.tableLayoutPanel12.ColumnCount = 2;
+			this.tableLayoutPanel12.Controls.Add(this.label3);
+			this.tableLayoutPanel12.Controls.Add(this.m_dtbSizeX);
+			this.tableLayoutPanel12.Controls.Add(this.label4);
+			this.tableLayoutPanel12.Controls.Add(this.m_dtbSizeY);
+			this.tableLayoutPanel12.ColumnCount = 4;
 			this.tableLayoutPanel12.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel12.AutoSize = true;
-			this.tableLayoutPanel12.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel12.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.tableLayoutPanel12.Name = "tableLayoutPanel12";
 			this.tableLayoutPanel12.TabIndex = 58;
 			// 
 			// tableLayoutPanel13
 			// 
-			this.tableLayoutPanel13.ColumnCount = 2;
+			this.tableLayoutPanel13.Controls.Add(this.m_cbWithdraw);
+			this.tableLayoutPanel13.Controls.Add(this.label15);
+			this.tableLayoutPanel13.Controls.Add(this.m_dtbHoldTime);
+			this.tableLayoutPanel13.ColumnCount = 3;
 			this.tableLayoutPanel13.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel13.AutoSize = true;
-			this.tableLayoutPanel13.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel13.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.tableLayoutPanel13.Location = new System.Drawing.Point(3, 16);
 			this.tableLayoutPanel13.Name = "tableLayoutPanel13";
 			this.tableLayoutPanel13.TabIndex = 59;
 			// 
@@ -595,7 +648,7 @@ namespace AnalysisStudio
 			// 
 			this.controlTAGroupBox5.Controls.Add(this.tableLayoutPanel14);
 			this.controlTAGroupBox5.AutoSize = true;
-			this.controlTAGroupBox5.Dock = System.Windows.Forms.DockStyle.Left;
+			this.controlTAGroupBox5.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.controlTAGroupBox5.Text = "TTL Trigger";
 			this.controlTAGroupBox5.Name = "controlTAGroupBox5";
 			this.controlTAGroupBox5.TabIndex = 60;
@@ -613,7 +666,8 @@ namespace AnalysisStudio
 			this.tableLayoutPanel14.ColumnCount = 2;
 			this.tableLayoutPanel14.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
 			this.tableLayoutPanel14.AutoSize = true;
-			this.tableLayoutPanel14.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel14.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.tableLayoutPanel14.Location = new System.Drawing.Point(3, 16);
 			this.tableLayoutPanel14.Name = "tableLayoutPanel14";
 			this.tableLayoutPanel14.TabIndex = 61;
 			// 
@@ -636,6 +690,7 @@ namespace AnalysisStudio
 			this.m_rbTTLPulseHigh.AutoSize = true;
 			this.m_rbTTLPulseHigh.Text = "TTL Pulse High";
 			this.m_rbTTLPulseHigh.Name = "m_rbTTLPulseHigh";
+			this.m_rbTTLPulseHigh.Checked = true;
 			this.m_rbTTLPulseHigh.TabIndex = 64;
 			// 
 			// m_tbHeatDelay
@@ -678,53 +733,9 @@ namespace AnalysisStudio
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.Controls.Add(this.m_dtbNumPtsY);
-			this.Controls.Add(this.m_dtbNumPtsX);
-			this.Controls.Add(this.label2);
-			this.Controls.Add(this.label1);
-			this.Controls.Add(this.m_dtbSpacingX);
-			this.Controls.Add(this.m_rbtnSpacing);
-			this.Controls.Add(this.m_dtbSpacingY);
-			this.Controls.Add(this.label5);
-			this.Controls.Add(this.label6);
-			this.Controls.Add(this.m_dtbSizeY);
-			this.Controls.Add(this.m_dtbSizeX);
-			this.Controls.Add(this.m_rbtnSize);
-			this.Controls.Add(this.label4);
-			this.Controls.Add(this.label3);
-			this.Controls.Add(this.m_dtbMaxHeat);
-			this.Controls.Add(this.m_dtbMinRangeHeat);
-			this.Controls.Add(this.m_rbtnHeatRange);
-			this.Controls.Add(this.m_dtbHeatSpacing);
-			this.Controls.Add(this.m_dtbMinSpacingHeat);
-			this.Controls.Add(this.m_rbtnHeatSpacing);
-			this.Controls.Add(this.label9);
-			this.Controls.Add(this.label10);
-			this.Controls.Add(this.m_dtbMaxTime);
-			this.Controls.Add(this.m_dtbMinTimeRange);
-			this.Controls.Add(this.m_rbtnTimeRange);
-			this.Controls.Add(this.label13);
-			this.Controls.Add(this.label14);
-			this.Controls.Add(this.m_dtbTimeSpacing);
-			this.Controls.Add(this.m_dtbMinTimeSpacing);
-			this.Controls.Add(this.m_rbtnTimeSpacing);
-			this.Controls.Add(this.m_cbWithdraw);
-			this.Controls.Add(this.m_dtbHoldTime);
-			this.Controls.Add(this.label15);
-			this.Controls.Add(this.m_btnReset);
-			this.Controls.Add(this.m_progressBar);
-			this.Controls.Add(this.m_btnStep);
-			this.Controls.Add(this.m_btnRun);
-			this.Controls.Add(this.m_btnCancel);
 			this.Controls.Add(this.tableLayoutPanel1);
-			this.Controls.Add(this.tableLayoutPanel2);
-			this.Controls.Add(this.controlTAGroupBox1);
-			this.Controls.Add(this.controlTAGroupBox2);
-			this.Controls.Add(this.controlTAGroupBox3);
-			this.Controls.Add(this.controlTAGroupBox4);
-			this.Controls.Add(this.controlTAGroupBox5);
 			this.Name = "UtilityHeatArray";
-			this.ClientSize = new System.Drawing.Size(640, 480);
+			this.ClientSize = new System.Drawing.Size(720, 360);
 			this.Text = "Heat Array";
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.UtilityHeatArray_FormClosing);
 			this.tableLayoutPanel14.ResumeLayout(false);
