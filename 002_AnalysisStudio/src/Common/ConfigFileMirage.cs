@@ -10,6 +10,7 @@ namespace Lorvovia.Config {
 
         public ConfigFileMirage() {
             Focus = new MirageFocusOptimizeSettings();
+            Settings = new MirageGeneralSettings();
         }
 
         public override string GetFilename() {

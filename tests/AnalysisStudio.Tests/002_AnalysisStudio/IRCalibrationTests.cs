@@ -28,12 +28,10 @@ namespace AnalysisStudio.Tests.Start
         private static ToolStripMenuItem MenuItem(MainForm form, string name) => (ToolStripMenuItem)typeof(MainForm).GetField(name, Any).GetValue(form);
 
         /// <summary> M13/M14 as the IR6455's tilt-mirror motors on axes 1 and 2 (align-laser positions 1000, 2000), in the test folder's
-        /// actuators.config; its data channels (an installed system's DataChannels.config lists them); admin mode. </summary>
+        /// actuators.config; the data channels of a new DataChannels.config; admin mode. </summary>
         private static void AddTiltMirrors()
         {
             ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Reload();
-            ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Config.ChannelsList = Lorvovia.Data.DefaultChannels.Items;
-            ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Serialize();
             ConfigFile<ConfigFileActuators>.Reload();
             var mirrors = new[] { "M13", "M14" }.Select((n, i) => new AnalysisStudio.Actuators.IR6455TiltMirror { enabled = true, name = n, strIndex = (i + 1).ToString(), GreenLaserPosition = 1000 * (i + 1) });
             ConfigFile<ConfigFileActuators>.Config.serializedActuators = ConfigFile<ConfigFileActuators>.Config.Actuators.Concat(mirrors).ToArray();

@@ -19,27 +19,20 @@ namespace AnalysisStudio.Tests.Start
     {
         private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 
-        /// <summary> Starts an initialized mIRage whose config holds what an installed one has: mirage.config's general settings and
-        /// the controller's lock-in amplitude among the data channels. </summary>
-        private static void WithMirage(Action<MainForm, ControlPanelMirage, List<string>> job)
+        /// <summary> Starts an initialized mIRage on the program's default configuration files (the data channels of a new
+        /// DataChannels.config, mirage.config's general settings), its laser sweeping at 1000 cm-1/s. </summary>
+        private static void WithMirage(Action<MainForm, ControlPanelMirage, List<string>> job, Func<Form, bool> answer = null)
         {
             try
             {
                 InitializeTests.WithInitialized(SystemConfig.Mirage, (form, setup, status, boxes) => job(form, form.GetMirageControls(), boxes), configure: () =>
                 {
                     ConfigFile<ConfigFileMirage>.Reload();
-                    ConfigFile<ConfigFileMirage>.Config.Settings = new ConfigFileMirage.MirageGeneralSettings();
-                    ConfigFile<ConfigFileMirage>.Serialize();
                     ConfigFile<ConfigFileDataChannels>.Reload();
-                    ConfigFile<ConfigFileDataChannels>.Config.Channels.Add(ConfigFile<ConfigFileDataChannels>.Config.GetChannel("amplitude2"));
-                    ConfigFile<ConfigFileDataChannels>.Serialize();
                     ConfigFile<ConfigFileNanoIR>.Reload();
                     ConfigFile<ConfigFileNanoIR>.Config.FastSpectra.LaserSweepRate = 1000; // cm-1/s: a sweep of the panel's range takes a second
                     ConfigFile<ConfigFileNanoIR>.Serialize();
-                    ConfigFile<ConfigFileHardware>.Reload();
-                    ConfigFile<ConfigFileHardware>.Config.ZurichConfig = new ZurichConnection(); // its trigger edge sets the controller's data trigger
-                    ConfigFile<ConfigFileHardware>.Serialize();
-                });
+                }, answer: answer);
             }
             finally
             {
@@ -103,30 +96,47 @@ namespace AnalysisStudio.Tests.Start
             });
         }
 
-        /// <summary> Tools > IR Background > Collect on a mIRage: the probe-laser background is read through the controller's
-        /// lock-in amplitude over a fast laser sweep, a point per sweep trigger; Save writes it as an IR background file. </summary>
+        /// <summary> Tools > IR Background Calibration > New on a mIRage: the probe-laser background is read through the controller's
+        /// lock-in amplitude (a channel of the new DataChannels.config) over a fast laser sweep, a point per sweep trigger; Save writes
+        /// it as an IR background file, Close makes it the system's background. </summary>
         [Fact]
-        public void MirageBackground_Acquire_ReadsTheLockinOverAFastSweep_SaveWritesTheBackground()
+        public void MirageBackground_Acquire_ReadsTheLockinOverAFastSweep_SavedItBecomesTheSystemsBackground()
         {
-            WithMirage((form, panel, boxes) =>
-            {
-                var tool = new UtilityCollectMirageBackground(form.RTDirector, panel.Configuration); // as MainForm's menu handler makes it
-                string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".irb");
-                try
+            string irb = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".irb");
+            AnalysisStudio.NanoIR.SpectraConfiguration config = null;
+            var answer = IRToolsTests.Steps<UtilityCollectMirageBackground>(irb,
+                tool =>
                 {
-                    tool.Show(form);
-                    Assert.Equal("amplitude2", ((DataChannel)Field<ComboBox>(tool, "cbLockinChannel").SelectedItem).DataSignal);
-                    var config = (AnalysisStudio.NanoIR.SpectraConfiguration)tool.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tool);
-                    var acquire = Field<Button>(tool, "btnAcquire");
-                    acquire.PerformClick();
-                    InitializeTests.Pump(() => boxes.Any() || Field<Button>(tool, "btnSave").Enabled, Stopwatch.StartNew(), 60);
-                    Assert.True(boxes.Count == 0 && acquire.Enabled, string.Join("\n", boxes));
-                    tool.GetType().GetMethod("SaveBackground", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, new object[] { path }); // what Save does with the file chosen
-                    var saved = AnalysisStudio.Document.Calibration.IRBackground.Deserialize(path);
+                    Assert.True(((DataChannel)Field<ComboBox>(tool, "cbLockinChannel").SelectedItem).IsLockinChannel);
+                    config = (AnalysisStudio.NanoIR.SpectraConfiguration)tool.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tool);
+                    Field<Button>(tool, "btnAcquire").PerformClick();
+                    return true;
+                },
+                tool =>
+                {
+                    if (!Field<Button>(tool, "btnSave").Enabled) return false;
+                    Field<Button>(tool, "btnSave").PerformClick(); // its file dialog gets the .irb path
+                    return true;
+                },
+                tool =>
+                {
+                    if (!File.Exists(irb)) return false;
+                    Field<Button>(tool, "btnClose").PerformClick();
+                    return true;
+                });
+            try
+            {
+                WithMirage((form, panel, boxes) =>
+                {
+                    IRToolsTests.Menu(form, "toolsIRBackgroundNewToolStripMenuItem");
+                    Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                    var saved = AnalysisStudio.Document.Calibration.IRBackground.Deserialize(irb);
                     Assert.Equal(new[] { config.Size, config.Start, config.End }, new[] { saved.Table.Length, saved.StartWavenumber, saved.EndWavenumber });
-                }
-                finally { tool.Close(); File.Delete(path); }
-            });
+                    Assert.Equal(saved.Table, form.RTDirector.NanoIR.IRBackground.Table);
+                    form.RTDirector.NanoIR.IRBackground = null;
+                }, answer);
+            }
+            finally { File.Delete(irb); }
         }
 
         /// <summary> A hyperspectral document's spectra, written as the save writes its AXD (compressed), come back through MainForm's

@@ -161,6 +161,12 @@ namespace Lorvovia.Data
         {
             return m_fileName;
         }
+
+        public override void Validate()
+        {
+            if (Channels.Count == 0 && !File.Exists(Program.FilePath(GetFilename()))) // a new file: the pre-defined channels
+                ChannelsList = DefaultChannels.Items;
+        }
         
         private string m_fileName = "DataChannels.config";
         [XmlElement("FileName")]

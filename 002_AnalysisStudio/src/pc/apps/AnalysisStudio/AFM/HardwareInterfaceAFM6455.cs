@@ -855,7 +855,7 @@ namespace AnalysisStudio.AFM
             IR6455.syncTTLConfigure(SyncTrigger.SYNC_TRIG_SWEEP_START, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.EnabledForceCurve, 0, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.PulseWidthMsec, useTraceTrig);
 
             // data trigger
-            IR6455.syncTTLConfigure(SyncTrigger.SYNC_DATA_ACQUIRE, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.EnabledDataAcq, 0, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.PulseWidthMsec, (mirageMode) ? ConfigFile<ConfigFileHardware>.Config.ZurichConfig.SafeDefaultTrigger.TrigEdge == TTLEdge.Rising : useTraceTrig);
+            IR6455.syncTTLConfigure(SyncTrigger.SYNC_DATA_ACQUIRE, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.EnabledDataAcq, 0, ConfigFile<ConfigFileIR6455>.Config.TriggerOut1.PulseWidthMsec, (mirageMode) ? (ConfigFile<ConfigFileHardware>.Config.ZurichConfig ?? new ZurichConnection()).SafeDefaultTrigger.TrigEdge == TTLEdge.Rising : useTraceTrig);
         }
 
         public override void ScanMove(double x, double y, double rate)
