@@ -22,7 +22,7 @@ namespace AnalysisStudio.Tests.Start
         private static void Handler(object o, string name) => o.GetType().GetMethod(name, Any).Invoke(o, new object[] { o, EventArgs.Empty });
         private static IEnumerable<ToolStripMenuItem> Items(ToolStripItemCollection items) =>
             items.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(Items(i.DropDownItems)));
-        private static void Menu(MainForm form, string name) // once the menu's update has enabled it
+        internal static void Menu(MainForm form, string name) // once the menu's update has enabled it
         {
             var item = Items(form.MainMenuStrip.Items).Single(i => i.Name == name);
             InitializeTests.Pump(() => { form.MainMenuStrip.Invalidate(); return item.Enabled; }, Stopwatch.StartNew(), 10); // as the pointer's redraw does
@@ -32,7 +32,7 @@ namespace AnalysisStudio.Tests.Start
         /// <summary> Takes WithInitialized's modal boxes for the tool T: each tick posts the next step to it (not while one runs: a box
         /// it opens comes in between); a step returning false runs again on the next tick. A file dialog is answered with 'file'.
         /// Once all steps ran, or after 90 s, the tool is left to the box closer. </summary>
-        private static Func<Form, bool> Steps<T>(string file, params Func<T, bool>[] steps) where T : Form
+        internal static Func<Form, bool> Steps<T>(string file, params Func<T, bool>[] steps) where T : Form
         {
             int i = 0;
             bool busy = false;
@@ -78,14 +78,7 @@ namespace AnalysisStudio.Tests.Start
                 Menu(form, "toolsIRMirrorSweepToolStripMenuItem");
                 Assert.True(boxes.Count == 0, string.Join("\n", boxes));
                 Assert.Equal(5, points.Length);
-            }, configure: () =>
-            {
-                var stage = ConfigFileStage.Deserialize(Program.FilePath("StageIR.config")); // the sample stage's X and Y on the controller's motor axes
-                stage.X = new AxisConfig { Type = "IR6455", strIndex = "1" };
-                stage.Y = new AxisConfig { Type = "IR6455", strIndex = "2" };
-                stage.strDefeatAutoInit = "true"; // not homed at the start: no question
-                stage.Serialize();
-            }, answer: answer);
+            }, answer: answer); // a fresh StageIR.config: no sample-stage axis enabled, the tool's stage boxes stay disabled
         }
 
         [Fact]

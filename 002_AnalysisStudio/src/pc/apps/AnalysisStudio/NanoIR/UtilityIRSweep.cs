@@ -110,8 +110,8 @@ namespace AnalysisStudio.NanoIR
                 m_tbEndValue.UpdateValue();
                 m_tbResolution.UpdateValue();
 
-                XAxisEnabled = !m_rtDirector.AFM.Stage.AxisX.IsDisabled;
-                YAxisEnabled = !m_rtDirector.AFM.Stage.AxisY.IsDisabled;
+                XAxisEnabled = !(m_rtDirector.AFM.Stage.AxisX?.IsDisabled ?? true);
+                YAxisEnabled = !(m_rtDirector.AFM.Stage.AxisY?.IsDisabled ?? true);
             }
                                                )
                               );
@@ -225,8 +225,8 @@ namespace AnalysisStudio.NanoIR
                                                              m_tbEndValue.RangeMax = 360;
                                                              m_tbResolution.RangeMax = 720;
 
-                                                             XAxisEnabled = !m_rtDirector.AFM.Stage.AxisX.IsDisabled;
-                                                             YAxisEnabled = !m_rtDirector.AFM.Stage.AxisY.IsDisabled;
+                                                             XAxisEnabled = !(m_rtDirector.AFM.Stage.AxisX?.IsDisabled ?? true);
+                                                             YAxisEnabled = !(m_rtDirector.AFM.Stage.AxisY?.IsDisabled ?? true);
                                                          }
                                                         )
                                   );
@@ -266,8 +266,8 @@ namespace AnalysisStudio.NanoIR
                                                             m_tbEndValue.RangeMax = maxPower * 100;
                                                             m_tbResolution.RangeMax = maxPower * 100;
 
-                                                            XAxisEnabled = !m_rtDirector.AFM.Stage.AxisX.IsDisabled;
-                                                            YAxisEnabled = !m_rtDirector.AFM.Stage.AxisY.IsDisabled;
+                                                            XAxisEnabled = !(m_rtDirector.AFM.Stage.AxisX?.IsDisabled ?? true);
+                                                            YAxisEnabled = !(m_rtDirector.AFM.Stage.AxisY?.IsDisabled ?? true);
                                                         }
                                                        )
                                   );
@@ -317,8 +317,8 @@ namespace AnalysisStudio.NanoIR
                                                              m_tbEndValue.RangeMax = 360;
                                                              m_tbResolution.RangeMax = 720;
 
-                                                             XAxisEnabled = !m_rtDirector.AFM.Stage.AxisX.IsDisabled;
-                                                             YAxisEnabled = !m_rtDirector.AFM.Stage.AxisY.IsDisabled;
+                                                             XAxisEnabled = !(m_rtDirector.AFM.Stage.AxisX?.IsDisabled ?? true);
+                                                             YAxisEnabled = !(m_rtDirector.AFM.Stage.AxisY?.IsDisabled ?? true);
                                                              
                                                          }
                                                         )
@@ -327,7 +327,7 @@ namespace AnalysisStudio.NanoIR
 
             if (m_rtDirector.AFM.HasStage)
             {
-                if (m_rtDirector.AFM.Stage.AxisX.IsDisabled)
+                if (m_rtDirector.AFM.Stage.AxisX?.IsDisabled ?? true)
                 {
                     XAxisEnabled = false;
                 }
@@ -348,7 +348,7 @@ namespace AnalysisStudio.NanoIR
                     m_tbXAxisPosition.ValueMicro = m_rtDirector.AFM.Stage.AxisX.GetPosition();
                 }
 
-                if (m_rtDirector.AFM.Stage.AxisY.IsDisabled)
+                if (m_rtDirector.AFM.Stage.AxisY?.IsDisabled ?? true)
                 {
                     YAxisEnabled = false;
                 }
@@ -490,8 +490,8 @@ namespace AnalysisStudio.NanoIR
             m_tbStartValue.RangeMax = double.PositiveInfinity;
             m_tbEndValue.RangeMax = double.PositiveInfinity;
             m_tbResolution.RangeMax = double.PositiveInfinity;
-            XAxisEnabled = !m_rtDirector.AFM.Stage.AxisX.IsDisabled;
-            YAxisEnabled = !m_rtDirector.AFM.Stage.AxisY.IsDisabled;
+            XAxisEnabled = !(m_rtDirector.AFM.Stage.AxisX?.IsDisabled ?? true);
+            YAxisEnabled = !(m_rtDirector.AFM.Stage.AxisY?.IsDisabled ?? true);
         }
 
         private void OnSelectAnalogOut(Actuators.IAnalogOut actuator)
@@ -509,8 +509,8 @@ namespace AnalysisStudio.NanoIR
             m_tbEndValue.RangeMax = actuator == null ? 10 : actuator.MaxVolts;
             m_tbResolution.RangeMax = actuator == null ? 10 : actuator.MaxVolts;
 
-            XAxisEnabled = !m_rtDirector.AFM.Stage.AxisX.IsDisabled;
-            YAxisEnabled = !m_rtDirector.AFM.Stage.AxisY.IsDisabled;
+            XAxisEnabled = !(m_rtDirector.AFM.Stage.AxisX?.IsDisabled ?? true);
+            YAxisEnabled = !(m_rtDirector.AFM.Stage.AxisY?.IsDisabled ?? true);
         }
 
         private void OnSelectStageAxis(StageAxis axis)
@@ -534,8 +534,8 @@ namespace AnalysisStudio.NanoIR
             m_tbEndValue.UpdateValue();
             m_tbResolution.UpdateValue();
 
-            XAxisEnabled = (axis != m_rtDirector.AFM.Stage.AxisX) && !m_rtDirector.AFM.Stage.AxisX.IsDisabled;
-            YAxisEnabled = (axis != m_rtDirector.AFM.Stage.AxisY) && !m_rtDirector.AFM.Stage.AxisY.IsDisabled;
+            XAxisEnabled = (axis != m_rtDirector.AFM.Stage.AxisX) && !(m_rtDirector.AFM.Stage.AxisX?.IsDisabled ?? true);
+            YAxisEnabled = (axis != m_rtDirector.AFM.Stage.AxisY) && !(m_rtDirector.AFM.Stage.AxisY?.IsDisabled ?? true);
         }
 
         private void WaitForPolarizer()
@@ -1068,8 +1068,8 @@ namespace AnalysisStudio.NanoIR
 
             m_tbFocus.Value = m_rtManagerActuators.GetFocusValue(wavenumber);
 
-            m_tbXAxisPosition.ValueMicro = m_rtDirector.AFM.Stage.AxisX.GetPosition();
-            m_tbYAxisPosition.ValueMicro = m_rtDirector.AFM.Stage.AxisY.GetPosition();
+            m_tbXAxisPosition.ValueMicro = m_rtDirector.AFM.Stage.AxisX?.GetPosition() ?? 0;
+            m_tbYAxisPosition.ValueMicro = m_rtDirector.AFM.Stage.AxisY?.GetPosition() ?? 0;
 
             m_rtManagerNanoIR.IRLaser.LaserCtrl.Focus = focus;
         }
