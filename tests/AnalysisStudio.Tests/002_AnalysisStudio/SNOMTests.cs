@@ -15,12 +15,12 @@ namespace AnalysisStudio.Tests.Start
     {
         /// <summary> The config of an s-SNOM install: a tunable OPO laser, the reference-mirror piezo PZ1 on a controller DAC, the Zurich lock-in at
         /// 127.0.0.1 with its demodulator R as a data channel. Starts the program on it, switches to s-SNOM mode and hands over its panel. </summary>
-        private static void WithSNOM(Action<MainForm, AnalysisStudio.SNOM.ControlPanelSNOM, List<string>> job)
+        private static void WithSNOM(Action<MainForm, AnalysisStudio.SNOM.ControlPanelSNOM, List<string>> job, SystemConfig system = SystemConfig.NANOIR2S)
         {
             using (var server = new ZIServer(0))
             try
             {
-                InitializeTests.WithInitialized(SystemConfig.NANOIR2S, (form, setup, status, boxes) =>
+                InitializeTests.WithInitialized(system, (form, setup, status, boxes) =>
                 {
                     setup.First(i => i.Name == "setupControlPanelsToolStripMenuItem").DropDownItems.OfType<ToolStripMenuItem>()
                         .First(i => i.Name == "setupControlPanelsSNOMToolStripMenuItem").PerformClick();
@@ -40,6 +40,7 @@ namespace AnalysisStudio.Tests.Start
                     ConfigFile<ConfigFileActuators>.Config.serializedActuators = ConfigFile<ConfigFileActuators>.Config.Actuators.Concat(new[] { pz1 }).ToArray();
                     ConfigFile<ConfigFileActuators>.Serialize();
                     ConfigFile<ConfigFileHardware>.Config.ZurichConfig = new ZurichConnection { Hostname = "127.0.0.1", Port = (ushort)server.Port };
+                    ConfigFile<ConfigFileHardware>.Config.enableSNOMStr = "true"; // Setup > Hardware Configuration's s-SNOM option
                     ConfigFile<ConfigFileHardware>.Serialize();
                     ConfigFile<ConfigFileDataChannels>.Reload();
                     ConfigFile<ConfigFileDataChannels>.Config.Channels.Add(new Lorvovia.Data.DataChannel("//ZI/*/DEMODS/0/R", "Zurich R") { Units = "V" });
@@ -182,6 +183,12 @@ namespace AnalysisStudio.Tests.Start
                 Assert.Equal("3 um", Field<Control>(panel, "tbReferencePos").Text.Replace("μ", "u"));
                 Assert.True(boxes.Count == 0, string.Join("\n", boxes));
             });
+        }
+
+        [Fact]
+        public void NanoIRWithTheSNOMOption_Initializes_SetupControlPanelsSNOMShowsItsPanel()
+        {
+            WithSNOM((form, panel, boxes) => Assert.Same(panel, form.GetSNOMControls()), SystemConfig.NANOIR);
         }
 
         [Fact]

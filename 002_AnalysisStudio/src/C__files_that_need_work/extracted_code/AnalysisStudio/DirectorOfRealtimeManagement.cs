@@ -314,6 +314,7 @@ namespace AnalysisStudio
                         initializeRtm(Sweep);
                         initializeRtm(Force);
                         initializeRtm(NuDMA);
+                        if (HardwareConfig.HasSNOM) initializeRtm(SNOM); // the s-SNOM option: its panel is built (HasSNOM) and reads the SNOM hardware
                         break;
                     case SystemConfig.NANOIR2S:
                     case SystemConfig.NANOIR3S:
