@@ -168,6 +168,7 @@ namespace AnalysisStudio.Tests.Start
                         foreach (ListViewItem item in list.Items)
                         {
                             var actuator = (IActuator)item.Tag;
+                            Assert.Equal(actuator.RangeMin.String + " .. " + actuator.RangeMax.String, item.SubItems[2].Text); // the range with its units
                             double unit = actuator is GalilDMC30010Servo ? 1e-6 : 1; // the servo moves in metres, its range reads in um
                             double target = actuator is IFlipper ? 1 - actuator.Position : unit * (actuator.RangeMin.Value + 0.25 * (actuator.RangeMax.Value - actuator.RangeMin.Value));
                             item.Selected = true;

@@ -39,7 +39,7 @@ namespace AnalysisStudio.Actuators
             m_list.Columns.Add("Range", 160);
             foreach (IActuator actuator in m_actuators)
             {
-                ListViewItem item = new ListViewItem(new[] { actuator.Name, "", string.Format("{0} .. {1}", actuator.RangeMin, actuator.RangeMax) });
+                ListViewItem item = new ListViewItem(new[] { actuator.Name, "", string.Format("{0} .. {1}", actuator.RangeMin?.String, actuator.RangeMax?.String) });
                 item.Tag = actuator;
                 m_list.Items.Add(item);
             }
