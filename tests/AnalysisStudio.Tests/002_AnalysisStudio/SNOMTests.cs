@@ -13,7 +13,7 @@ namespace AnalysisStudio.Tests.Start
     /// <summary> s-SNOM jobs on a nanoIR2-s system: IR6455 controller stand-in (stubs/CyAPI), Zurich lock-in stand-in (stubs/ziAPI), virtual laser. </summary>
     public class SNOMTests
     {
-        /// <summary> The config of an s-SNOM install: a tunable OPO laser, the reference-mirror piezo PZ1 on a controller DAC, the Zurich lock-in at
+        /// <summary> The config of an s-SNOM install (the virtual laser emits as an OPO too): the reference-mirror piezo PZ1 on a controller DAC, the Zurich lock-in at
         /// 127.0.0.1 with its demodulator R as a data channel. Starts the program on it, switches to s-SNOM mode and hands over its panel. </summary>
         private static void WithSNOM(Action<MainForm, AnalysisStudio.SNOM.ControlPanelSNOM, List<string>> job, SystemConfig system = SystemConfig.NANOIR2S)
         {
@@ -32,9 +32,6 @@ namespace AnalysisStudio.Tests.Start
                     job(form, window.SNOMControls, boxes);
                 }, configure: () =>
                 {
-                    var laser = new Lorvovia.IRLaserCtrl.ConfigFileLaser();
-                    ((Lorvovia.IRLaserCtrl.IRLaserCtrlVirtual.Configuration)laser.Lasers[0]).SupportedEmitModes = new HashSet<Lorvovia.IRLaserCtrl.EmitMode> { Lorvovia.IRLaserCtrl.EmitMode.CW, Lorvovia.IRLaserCtrl.EmitMode.OPO };
-                    laser.Serialize(Program.FilePath("IRLaser.config"));
                     ConfigFile<ConfigFileActuators>.Reload();
                     var pz1 = new AnalysisStudio.Actuators.IR6455AnalogOutput.Configuration { enabled = true, name = "PZ1", DataSignal = "DAC4", MinVolts = 0, MaxVolts = 10, unitsPerVolt = 1, actuatorUnits = "um" };
                     ConfigFile<ConfigFileActuators>.Config.serializedActuators = ConfigFile<ConfigFileActuators>.Config.Actuators.Concat(new[] { pz1 }).ToArray();

@@ -330,7 +330,7 @@ namespace Lorvovia.IRLaserCtrl
 
         public override IEnumerable<EmitMode> SupportedEmitModes
         {
-            get { return Config != null && Config.SupportedEmitModes != null && Config.SupportedEmitModes.Count > 0 ? Config.SupportedEmitModes.ToArray() : new[] { EmitMode.InternalPulse, EmitMode.ExternalTrig, EmitMode.ExternalPulse, EmitMode.CW }; }
+            get { return Config != null && Config.SupportedEmitModes != null && Config.SupportedEmitModes.Count > 0 ? Config.SupportedEmitModes.ToArray() : new[] { EmitMode.InternalPulse, EmitMode.ExternalTrig, EmitMode.ExternalPulse, EmitMode.CW, EmitMode.OPO }; }
         }
 
         public override EmitMode GetEmitMode()
