@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using AnalysisStudio;
 using AnalysisStudio.Actuators;
 using Lorvovia.Config;
+using SerialDevices;
 using Xunit;
 
 namespace AnalysisStudio.Tests.Start
@@ -14,61 +15,6 @@ namespace AnalysisStudio.Tests.Start
     public class ActuatorTests
     {
         static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
-        static string Hex(float v) => BitConverter.ToUInt32(BitConverter.GetBytes(v), 0).ToString("X");
-        static float FromHex(string h) => BitConverter.ToSingle(BitConverter.GetBytes(Convert.ToUInt32(h, 16)), 0);
-
-        // Stand-in IR328 box (firmware 3.1): "/cmd args" lines, answered "cmd PASS values..." (floats as hex of their bits).
-        static PtyDevice IR328Box(float[] dacs = null) => new PtyDevice((line, port) =>
-        {
-            var a = line.TrimStart('/').Split(' ');
-            switch (a[0])
-            {
-                case "ver": port.Write("ver PASS 3.1\r\n"); break;
-                case "rht": port.Write($"rht PASS {Hex(45.5f)} {Hex(23.25f)}\r\n"); break;
-                case "o2p": port.Write($"o2p PASS {Hex(20.75f)}\r\n"); break;
-                case "dac": dacs[int.Parse(a[1])] = FromHex(a[2]); goto default;
-                case "rmp": dacs[int.Parse(a[1])] = FromHex(a[3]); goto default; // a ramp ends at once: the DAC is static again
-                case "sgt": port.Write("sgt PASS 0\r\n"); break;
-                case "vgt": port.Write("vgt PASS " + Hex(dacs[int.Parse(a[1])]) + "\r\n"); break;
-                default: port.Write(a[0] + " PASS\r\n"); break;
-            }
-        });
-
-        // Stand-in Galil DMC-30010 (axis A): "CMD\r" commands (echo off), answered "data\r\n:" or ":" alone. The axis moves at SP
-        // counts/s between two hard stops; TE is the commanded minus the actual position, DP defines the position there.
-        static PtyDevice GalilBox()
-        {
-            var clock = Stopwatch.StartNew();
-            double from = 0, t0 = 0, to = 0, v = 0, sp = 20000, offset = 0, next = 0, jog = 0; int sc = 1;
-            Func<double> cmd = () => from + Math.Sign(to - from) * Math.Min(Math.Abs(to - from), v * (clock.Elapsed.TotalSeconds - t0));
-            Func<double> act = () => Math.Max(-5000, Math.Min(125000, cmd()));
-            Action<double, double> begin = (target, speed) => { from = cmd(); t0 = clock.Elapsed.TotalSeconds; to = target; v = speed; sc = 0; };
-            return new PtyDevice((line, port) =>
-            {
-                string c = line.Length < 2 ? line : line.Substring(0, 2), arg = line.Substring(c.Length).TrimStart('*', '=');
-                double n = arg.Length > 0 && arg != "?" && arg != "A" ? double.Parse(arg, System.Globalization.CultureInfo.InvariantCulture) : 0;
-                Func<double, string> f = x => Math.Round(x).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\r\n";
-                string answer = "";
-                switch (c)
-                {
-                    case "TP": answer = f(act() + offset); break;
-                    case "TE": answer = f(cmd() - act()); break;
-                    case "TB": answer = f(1); break; // bit 7 clear: no program runs
-                    case "SC": if (sc == 0 && cmd() == to) sc = 1; answer = f(sc); break;
-                    case "SP": if (arg == "?") answer = f(sp); else sp = n; break;
-                    case "PA": next = n - offset; jog = 0; break;
-                    case "JG": jog = n; break;
-                    case "BG": if (jog != 0) begin(Math.Sign(jog) * 1e9, Math.Abs(jog)); else begin(next, sp); break;
-                    case "IP": begin(cmd() + n, sp); break;
-                    case "ST": from = to = cmd(); sc = 4; break;
-                    case "SH": from = to = act(); break;
-                    case "DP": offset = n - act(); break;
-                    case "TC": answer = "1 Unrecognized command\r\n"; break;
-                }
-                port.Write(answer + ":");
-            }, "\r");
-        }
-
         static void WithIR328Port(string port)
         {
             ConfigFile<ConfigFileHardware>.Config.IR328Port = new SerialPortConfig { Port = port, Baud = 115200, DataBits = 8, Parity = System.IO.Ports.Parity.None, StopBits = System.IO.Ports.StopBits.One };
@@ -78,7 +24,7 @@ namespace AnalysisStudio.Tests.Start
         [Fact]
         public void AFMMeter_ShowsTheRHTAndO2Sensors()
         {
-            using (var box = IR328Box())
+            using (var box = new IR328Box())
                 InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
                 {
                     var meter = Field<AnalysisStudio.AFM.ControlPanelAFMMeter>(Application.OpenForms.OfType<MainFormControlPanel>().Single(), "m_panelAFMMeter");
@@ -138,7 +84,7 @@ namespace AnalysisStudio.Tests.Start
         [Fact]
         public void MotorsDialog_MovesEachConfiguredKindOfActuator()
         {
-            var galil = GalilBox();
+            var galil = new GalilDMC30010();
             var configs = new ActuatorConfig[]
             {
                 new ActuatorSimulator.Configuration { name = "Simulator" },
@@ -154,7 +100,7 @@ namespace AnalysisStudio.Tests.Start
                 new GalilDMC30010Servo.Configuration { name = "Galil servo", Port = { Port = galil.PortName } },
             };
             foreach (var c in configs) c.enabled = true;
-            var box = IR328Box(new float[4]);
+            var box = new IR328Box();
             try
             {
                 InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>

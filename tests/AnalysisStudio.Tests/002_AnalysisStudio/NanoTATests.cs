@@ -13,40 +13,8 @@ namespace AnalysisStudio.Tests.Start
     /// <summary> nanoTA jobs from the program's start: Setup > Initialize on the nanoTA 6711 stand-in (a socat pty), then the ramp and utilities. </summary>
     public class NanoTATests
     {
-        // Stand-in nanoTA 6711 controller (the driver's CmdParser format): echoes the command line, answers, ends with "OK".
-        readonly ushort[] wave = new ushort[512];
-        int polls = 99; // ramp state polls since the last rampStart
-        readonly List<string> commands = new List<string>();
-        int Count(string command) { lock (commands) return commands.Count(c => c.Split(' ')[0] == command); }
-        void Answer(string line, SerialPort port)
-        {
-            var a = line.Split(' ');
-            lock (commands) commands.Add(line);
-            if (a[0] == "fe") { port.Write(line + " enabled\r\nOK\r\n"); return; }
-            port.Write(line + "\r\n");
-            switch (a[0])
-            {
-                case "ver": port.Write("nanoTA6711 controller\r\nFirmware Version:1.2.5 Jun 1 2012\r\nOK\r\n"); break;
-                case "waveform":
-                    var buf = new byte[1 + 1024];
-                    for (int n = 0; n < buf.Length; ) n += port.Read(buf, n, buf.Length - n);
-                    Buffer.BlockCopy(buf, 1, wave, 0, 1024);
-                    port.Write("OK\r\n");
-                    break;
-                case "rampStart": polls = 0; port.Write("OK\r\n"); break;
-                case "grs": port.Write((int)(++polls < 4 ? nanoTA6711Serial.RampState.RUNNING : nanoTA6711Serial.RampState.COMPLETE) + "\r\nOK\r\n"); break;
-                case "gcds": port.Write(Math.Min(polls, 4) * 16 + "\r\nOK\r\n"); break;
-                case "readChannel": case "rds": case "readDataSignal": port.Write("12345\r\nOK\r\n"); break;
-                case "gcd":
-                    int start = int.Parse(a[2]), size = int.Parse(a[3]);
-                    var data = new byte[size * 2];
-                    for (int i = 0; i < size; i++) Buffer.BlockCopy(wave, Math.Min(start + i, 511) * 2, data, i * 2, 2);
-                    port.Write(data, 0, data.Length);
-                    port.Write("OK\r\n");
-                    break;
-                default: port.Write("OK\r\n"); break;
-            }
-        }
+        SerialDevices.TA6711 device; // the nanoTA 6711 stand-in
+        int Count(string command) => device.Received.Count(c => c.Split(' ')[0] == command);
 
         List<string> boxes = new List<string>();
         Func<Form, bool> dialog = f => false; // answers a dialog the job expects (true: handled)
@@ -71,7 +39,7 @@ namespace AnalysisStudio.Tests.Start
         static void WithInitializedSystem(SystemConfig system, Action<MainForm, NanoTATests> job)
         {
             var t = new NanoTATests();
-            using (var device = new PtyDevice(t.Answer))
+            using (var device = t.device = new SerialDevices.TA6711())
                 InitializeTests.WithInitialized(system, (form, setup, status, boxes) =>
                 {
                     t.boxes = boxes;
@@ -123,6 +91,7 @@ namespace AnalysisStudio.Tests.Start
                 var doc = Assert.IsType<AnalysisStudio.NanoTA.DocNanoTA>(form.ActiveDocument);
                 var panel = Application.OpenForms.OfType<AnalysisStudio.NanoTA.MainFormControlPanelNanoTA>().Single();
                 ((ComboBox)panel.RampControls.NanoTAControls.Controls.Find("m_cbChannel1", true).Single()).SelectedIndex = 1; // Deflection
+                ((Lorvovia.Metric.DataTextBox)panel.RampControls.Controls.Find("m_tbHeatingRate", true).Single()).Value = 5; // a 2 s ramp
                 panel.RampControls.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>())
                     .Single(i => i.Name == "m_toolStripButtonRamp").PerformClick();
                 Assert.True(Pump(() => t.Count("rampStart") == 2 && form.MainMenuStrip.Enabled, 60), "ramp did not complete");
@@ -171,10 +140,9 @@ namespace AnalysisStudio.Tests.Start
                     else if (button("m_btnOK").Enabled) button("m_btnOK").PerformClick();
                     return true;
                 };
-                lock (t.commands) t.commands.Clear();
+                int from = t.device.Received.Length;
                 Menu(form, "toolsCleanProbeToolStripMenuItem").PerformClick();
-                string[] heat;
-                lock (t.commands) heat = t.commands.Where(c => c.StartsWith("sd Vheat ")).ToArray();
+                var heat = t.device.Received.Skip(from).Where(c => c.StartsWith("sd Vheat ")).ToArray();
                 Assert.True(int.Parse(heat[0].Split(' ')[2]) > 0, string.Join(", ", heat)); // the clean voltage, then back to 0
                 Assert.Equal(new[] { "sd Vheat 0" }, heat.Skip(1).Distinct());
             });

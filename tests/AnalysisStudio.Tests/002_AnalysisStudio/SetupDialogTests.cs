@@ -126,12 +126,14 @@ namespace AnalysisStudio.Tests.Setup
                 Assert.Empty(Click(main, "setupHardwareToolStripMenuItem", d =>
                 {
                     Find<ComboBox>(d, "m_cbSystem").SelectedItem = SystemConfig.AFMPLUS;
+                    Find<ComboBox>(d, "m_cbLaser").SelectedItem = Lorvovia.IRLaserCtrl.ConfigFileLaser.LaserType.VIRTUAL;
                     Find<TextBox>(d, "m_tbControllerPort").Text = "/tmp/as-ctrl";
                     Find<CheckBox>(d, "m_chkSweep").CheckState = CheckState.Unchecked;
                     return Press(d, "m_btnOK");
                 }));
                 ConfigFile<ConfigFileHardware>.Reload();
                 Assert.Equal(SystemConfig.AFMPLUS, ConfigFile<ConfigFileHardware>.Config.System);
+                Assert.Equal(Lorvovia.IRLaserCtrl.ConfigFileLaser.LaserType.VIRTUAL, ConfigFile<ConfigFileHardware>.Config.Laser);
                 Assert.Equal("/tmp/as-ctrl", ConfigFile<ConfigFileHardware>.Config.ControllerPort.Port);
                 Assert.False(ConfigFile<ConfigFileHardware>.Config.HasSweep);
 
@@ -285,26 +287,12 @@ namespace AnalysisStudio.Tests.Setup
         public void UpdateFirmware_TA6711_SendsTheImageOverTheSerialLineWithProgress()
         {
             byte[] image = System.Text.Encoding.ASCII.GetBytes(HexImage(100));
-            byte[] received = null;
             string path = Program.FilePath("nanoTA6711.hex");
             File.WriteAllBytes(path, image);
             var hw = ConfigFile<ConfigFileHardware>.Config;
             SystemConfig system = hw.System;
             string port = hw.ControllerPort.Port;
-            // Stand-in nanoTA 6711 controller: echoes each command; takes the image "loadNewFirmware <bytes>" announces
-            // (after the LF the driver adds to each command's CRLF), asks 1 s to write its flash, then answers OK.
-            using (var device = new PtyDevice((line, p) =>
-            {
-                p.Write(line + "\r\n");
-                if (line.StartsWith("loadNewFirmware"))
-                {
-                    var buf = new byte[1 + int.Parse(line.Split(' ')[1])];
-                    for (int n = 0; n < buf.Length; ) n += p.Read(buf, n, buf.Length - n);
-                    received = buf.Skip(1).ToArray();
-                    p.Write("WAIT 1000\r\n");
-                }
-                p.Write("OK\r\n");
-            }))
+            using (var device = new SerialDevices.TA6711())
             try
             {
                 hw.System = SystemConfig.NANOTA2; // a TA6711 controller
@@ -321,7 +309,7 @@ namespace AnalysisStudio.Tests.Setup
                         progress.Add(Find<ProgressBar>(d, "m_pbarLoad").Value);
                         return Find<Label>(d, "m_lblStatus").Text == "updated" && Press(d, "m_btnOK");
                     }));
-                    Assert.Equal(image, received);
+                    Assert.Equal(image, device.Firmware);
                     Assert.Contains(progress, p => p > 0 && p < 100);
                     main.RTDirector.Hardware.ControllerDisconnect();
                     main.Close();

@@ -206,7 +206,7 @@ namespace AnalysisStudio.Tests.IRLaser
         public void Ekspla_OverASerialPort_ConnectsStartsAndTunes()
         {
             WriteConfig(new LaserConfig { Name = "EKSPLA NT-277-DG-XIR1", Stage = Stages(1000, 1800) });
-            using (var device = new EksplaDevice())
+            using (var device = new SerialDevices.Ekspla())
             {
                 var laser = Create(LaserType.EKSPLA_NT277, "EKSPLA NT-277-DG-XIR1");
                 ((ISerialCom)laser.LaserCtrl).Port = device.PortName;
@@ -236,32 +236,6 @@ namespace AnalysisStudio.Tests.IRLaser
                 Assert.Equal(1200, host.Laser.WaveNumber);
                 laser.Disconnect();
                 Assert.False(host.Laser.Firing);
-            }
-        }
-
-        // Plain stand-in for an Ekspla laser at the far end of a socat pty pair: it acknowledges each bracketed
-        // command, answers ECHO with its name, and reports DONE after a wavelength move.
-        sealed class EksplaDevice : IDisposable
-        {
-            readonly PtyDevice pty;
-            public readonly List<string> Received = new List<string>();
-            public string PortName { get { return pty.PortName; } }
-
-            public EksplaDevice()
-            {
-                pty = new PtyDevice((cmd, far) =>                  // "[NL:ECHO\PC"
-                {
-                    lock (Received) Received.Add(cmd);
-                    var dev = cmd.Substring(1, cmd.IndexOf(':') - 1);
-                    var body = cmd.Substring(cmd.IndexOf(':') + 1, cmd.LastIndexOf('\\') - cmd.IndexOf(':') - 1);
-                    far.Write(body == "ECHO" ? $"[PC:ECHO\\{dev}]" : cmd + "]");
-                    if (body.StartsWith("W0/S")) far.Write($"[PC:DONE\\{dev}]");
-                }, "]", 19200);
-            }
-
-            public void Dispose()
-            {
-                pty.Dispose();
             }
         }
     }

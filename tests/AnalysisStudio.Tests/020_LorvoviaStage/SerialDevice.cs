@@ -1,29 +1,24 @@
 using System;
-using System.Collections.Generic;
 using System.IO.Ports;
+using SerialDevices;
 
 namespace AnalysisStudio.Tests.Stage
 {
-    // Test helper: the shared socat pseudo-terminal pair (PtyDevice) with the stage's port already open at the near
-    // end; the plain stand-in device at the far end answers each line it receives and keeps the lines in Received.
+    // Test helper: a serial device stand-in (stubs/SerialDevices) with the stage's port already open at the near end;
+    // the lines the device received are in Lines.
     sealed class SerialDevice : IDisposable
     {
         readonly PtyDevice pty;
-        public readonly List<string> Received = new List<string>();
         public SerialPort Port { get; }
 
-        public SerialDevice(string newLine, Func<string, string> reply)
+        public SerialDevice(PtyDevice device)
         {
-            pty = new PtyDevice((line, far) =>
-            {
-                lock (Received) Received.Add(line);
-                far.Write(reply(line));
-            }, newLine, 9600);
+            pty = device;
             Port = new SerialPort(pty.PortName, 9600) { ReadTimeout = 1000, WriteTimeout = 1000 };
             try { Port.Open(); } catch { pty.Dispose(); throw; }
         }
 
-        public string[] Lines { get { lock (Received) return Received.ToArray(); } }
+        public string[] Lines => pty.Received;
 
         public void Dispose()
         {

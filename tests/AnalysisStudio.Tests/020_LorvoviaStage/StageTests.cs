@@ -1,35 +1,20 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading;
 using Lorvovia.Stage;
+using SerialDevices;
 using Xunit;
 
 namespace AnalysisStudio.Tests.Stage
 {
     public class StageTests
     {
-        // AllMotion controllers on one multi-drop line: '/<id><cmd>R' moves motor <id> (A absolute, P/D relative,
-        // Z home to 0), '?0' reports its position; replies are '<FF>/0' + status ('`': ready, no error) + data.
-        static string AllMotion(string line, int[] position)
-        {
-            var m = Regex.Match(line, @"^/(\d)([APDZ])(\d+)R$");
-            if (m.Success)
-            {
-                int id = line[1] - '0', n = int.Parse(m.Groups[3].Value);
-                var c = m.Groups[2].Value;
-                position[id] = c == "A" ? n : c == "P" ? position[id] + n : c == "D" ? position[id] - n : 0;
-            }
-            return "\xFF/0`" + (line.EndsWith("?0") ? position[line[1] - '0'].ToString() : "") + "\r\n";
-        }
-
         [Fact]
         public void StageFromAxisTypes_MovesJogsHomesAndStopsAllMotionAndEZHR17ENAxes()
         {
-            var position = new int[10];
             var log = Lorvovia.Logger.Logger.Instance; // the program starts the log before the stage logs to it
             log.Config = log.Config ?? new Lorvovia.Logger.LoggerConfiguration { VerbosityLevel = Lorvovia.Logger.Logger.Severity.Info };
-            using (var device = new SerialDevice("\n", line => AllMotion(line, position)))
+            using (var device = new SerialDevice(new AllMotionLine()))
             {
                 var serial = new StageComSerial { Port = device.Port };
                 var stage = StageFactory.CreateStage(new StageComAllMotion(device.Port), "AllMotion", null, "none", serial, "EZHR17EN_Serial");
@@ -75,26 +60,6 @@ namespace AnalysisStudio.Tests.Stage
             Assert.Contains("Unrecognized", Assert.Throws<Exception>(() => StageFactory.CreateAxis(null, "Galvo")).Message);
         }
 
-        // Prior ProScan III stand-in: positions in microsteps (1 um each), never moving, acceleration 1000 um/s^2,
-        // 10 trigger counts per um; 'R' acknowledges moves, '0' other commands; STAGE lists the stage size.
-        static string Prior(string line, double[] xy)
-        {
-            var f = line.Split(',');
-            switch (f[0])
-            {
-                case "STAGE": return "SIZE_X = 100 MM\rSIZE_Y = 100 MM\rEND\r";
-                case "RES": return "1\r";
-                case "SAS": return "1000\r";
-                case "TRIGGERRES": return "10\r";
-                case "PX": return xy[0] + "\r";
-                case "PY": return xy[1] + "\r";
-                case "S": return f[1] == "?" ? "7\r" : "R\r";
-                case "G": xy[0] = double.Parse(f[1]); xy[1] = double.Parse(f[2]); return "R\r";
-                case "I": case "GR": case "X": case "Y": return "R\r";
-                default: return "0\r";
-            }
-        }
-
         static StagePositioner PriorStage(SerialDevice device)
         {
             var com = new StageComSerial { Port = device.Port };
@@ -114,8 +79,7 @@ namespace AnalysisStudio.Tests.Stage
         [Fact]
         public void PriorRasterScan_RunsTracesWithTriggersLineByLine()
         {
-            var xy = new double[] { 0, 50 };
-            using (var device = new SerialDevice("\r", line => Prior(line, xy)))
+            using (var device = new SerialDevice(new PriorProScan()))
             {
                 var scan = Assert.IsAssignableFrom<IScanController>(PriorStage(device).StageXY);
                 scan.Update(new StageScanTiming { RateTraceHz = 1, RateRetraceHz = 1 }, new StageRange(0, 100, 0, 50), 11, 6);
@@ -134,8 +98,7 @@ namespace AnalysisStudio.Tests.Stage
         [Fact]
         public void PriorArray_SetsUpTheTTLTriggeredRasterAndSteps()
         {
-            var xy = new double[2];
-            using (var device = new SerialDevice("\r", line => Prior(line, xy)))
+            using (var device = new SerialDevice(new PriorProScan()))
             {
                 var array = Assert.IsAssignableFrom<Lorvovia.Stage.IArrayController>(PriorStage(device).StageXY);
                 var xs = new SampledRange { Start = 10, Increment = 5, NumPoints = 4, Units = "um" };

@@ -10,6 +10,8 @@ namespace AnalysisStudio
         private System.Windows.Forms.Button m_btnCancel;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.ComboBox m_cbSystem;
+        private System.Windows.Forms.Label label6;
+        private System.Windows.Forms.ComboBox m_cbLaser;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.TextBox m_tbControllerPort;
         private System.Windows.Forms.Label label3;
@@ -43,6 +45,8 @@ namespace AnalysisStudio
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.label1 = new System.Windows.Forms.Label();
             this.m_cbSystem = new System.Windows.Forms.ComboBox();
+            this.label6 = new System.Windows.Forms.Label();
+            this.m_cbLaser = new System.Windows.Forms.ComboBox();
             this.label2 = new System.Windows.Forms.Label();
             this.m_tbControllerPort = new System.Windows.Forms.TextBox();
             this.label3 = new System.Windows.Forms.Label();
@@ -86,6 +90,25 @@ namespace AnalysisStudio
             this.m_cbSystem.Size = new System.Drawing.Size(180, 21);
             this.m_cbSystem.TabIndex = 1;
             this.m_cbSystem.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            // 
+            // label6
+            // 
+            this.label6.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.label6.AutoSize = true;
+            this.label6.Location = new System.Drawing.Point(3, 33);
+            this.label6.Name = "label6";
+            this.label6.Size = new System.Drawing.Size(90, 13);
+            this.label6.TabIndex = 13;
+            this.label6.Text = "Laser:";
+            // 
+            // m_cbLaser
+            // 
+            this.m_cbLaser.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_cbLaser.Location = new System.Drawing.Point(103, 30);
+            this.m_cbLaser.Name = "m_cbLaser";
+            this.m_cbLaser.Size = new System.Drawing.Size(180, 21);
+            this.m_cbLaser.TabIndex = 14;
+            this.m_cbLaser.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             // 
             // label2
             // 
@@ -312,21 +335,24 @@ namespace AnalysisStudio
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel1.Controls.Add(this.label1, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.m_cbSystem, 1, 0);
-            this.tableLayoutPanel1.Controls.Add(this.label2, 0, 1);
-            this.tableLayoutPanel1.Controls.Add(this.m_tbControllerPort, 1, 1);
-            this.tableLayoutPanel1.Controls.Add(this.label3, 0, 2);
-            this.tableLayoutPanel1.Controls.Add(this.m_tbStagePort, 1, 2);
-            this.tableLayoutPanel1.Controls.Add(this.label4, 0, 3);
-            this.tableLayoutPanel1.Controls.Add(this.m_tbLaserPort, 1, 3);
-            this.tableLayoutPanel1.Controls.Add(this.label5, 0, 4);
-            this.tableLayoutPanel1.Controls.Add(this.m_tbPowerMeterPort, 1, 4);
-            this.tableLayoutPanel1.Controls.Add(this.m_gbOptions, 0, 5);
-            this.tableLayoutPanel1.Controls.Add(this.m_btnOK, 0, 6);
-            this.tableLayoutPanel1.Controls.Add(this.m_btnCancel, 1, 6);
+            this.tableLayoutPanel1.Controls.Add(this.label6, 0, 1);
+            this.tableLayoutPanel1.Controls.Add(this.m_cbLaser, 1, 1);
+            this.tableLayoutPanel1.Controls.Add(this.label2, 0, 2);
+            this.tableLayoutPanel1.Controls.Add(this.m_tbControllerPort, 1, 2);
+            this.tableLayoutPanel1.Controls.Add(this.label3, 0, 3);
+            this.tableLayoutPanel1.Controls.Add(this.m_tbStagePort, 1, 3);
+            this.tableLayoutPanel1.Controls.Add(this.label4, 0, 4);
+            this.tableLayoutPanel1.Controls.Add(this.m_tbLaserPort, 1, 4);
+            this.tableLayoutPanel1.Controls.Add(this.label5, 0, 5);
+            this.tableLayoutPanel1.Controls.Add(this.m_tbPowerMeterPort, 1, 5);
+            this.tableLayoutPanel1.Controls.Add(this.m_gbOptions, 0, 6);
+            this.tableLayoutPanel1.Controls.Add(this.m_btnOK, 0, 7);
+            this.tableLayoutPanel1.Controls.Add(this.m_btnCancel, 1, 7);
             this.tableLayoutPanel1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.tableLayoutPanel1.Location = new System.Drawing.Point(3, 3);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
-            this.tableLayoutPanel1.RowCount = 7;
+            this.tableLayoutPanel1.RowCount = 8;
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle());

@@ -6,7 +6,7 @@ using Lorvovia.Config;
 namespace AnalysisStudio
 {
     /// <summary>
-    /// Setup > Hardware Configuration: the system type, the serial ports and the acquisition options of Hardware.config.
+    /// Setup > Hardware Configuration: the system type, the laser, the serial ports and the acquisition options of Hardware.config.
     /// </summary>
     public partial class ConfigFormHardware : Form
     {
@@ -19,6 +19,7 @@ namespace AnalysisStudio
             m_configFile = ConfigFile<ConfigFileHardware>.Config;
 
             m_cbSystem.Items.AddRange(Enum.GetValues(typeof(SystemConfig)).Cast<object>().ToArray());
+            m_cbLaser.Items.AddRange(Enum.GetValues(typeof(Lorvovia.IRLaserCtrl.ConfigFileLaser.LaserType)).Cast<object>().ToArray());
 
             this.Load += new EventHandler(ConfigFormHardware_Load);
             this.FormClosing += new FormClosingEventHandler(ConfigFormHardware_FormClosing);
@@ -51,6 +52,7 @@ namespace AnalysisStudio
             try
             {
                 m_cbSystem.SelectedItem = m_configFile.System;
+                m_cbLaser.SelectedItem = m_configFile.Laser;
                 m_tbControllerPort.Text = m_configFile.ControllerPort?.Port ?? string.Empty;
                 m_tbStagePort.Text = m_configFile.StagePort?.Port ?? string.Empty;
                 m_tbLaserPort.Text = m_configFile.LaserPort?.Port ?? string.Empty;
@@ -86,6 +88,7 @@ namespace AnalysisStudio
                 }
 
                 m_configFile.System = (SystemConfig)m_cbSystem.SelectedItem;
+                m_configFile.Laser = (Lorvovia.IRLaserCtrl.ConfigFileLaser.LaserType)m_cbLaser.SelectedItem;
                 (m_configFile.ControllerPort = m_configFile.ControllerPort ?? new SerialPortConfig()).Port = m_tbControllerPort.Text.Trim();
                 (m_configFile.StagePort = m_configFile.StagePort ?? new SerialPortConfig()).Port = m_tbStagePort.Text.Trim();
                 (m_configFile.LaserPort = m_configFile.LaserPort ?? new SerialPortConfig()).Port = m_tbLaserPort.Text.Trim();

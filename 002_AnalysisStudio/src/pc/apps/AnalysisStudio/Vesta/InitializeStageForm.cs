@@ -42,6 +42,7 @@ namespace AnalysisStudio.Vesta
         public InitializeStageForm( DirectorOfRealtimeManagement rtDirector)
         {
             InitializeComponent();
+            AutoSize = Type.GetType("Mono.Runtime") == null; // Mono sizes the form below its MinimumSize, cutting off the axes' status
             this.rtDirector = rtDirector;
             m_rtManagerAFM = this.rtDirector.AFM;
             m_stage = this.rtDirector.AFM.Stage;
