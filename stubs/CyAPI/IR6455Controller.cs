@@ -3,9 +3,10 @@
 // Ir6455Usb reads: "PASS <data bytes> <values...>" (or "FAIL 0 <reason>"), followed by the data block when there is
 // one. Commands announcing a data block ("name <bytes> ...") take the following OUT transfers as that block; firmware
 // images are checked against the CRC-16 sent with them. It does not simulate the microscope: it keeps what was set
-// (motor positions, lock-in settings, scanner set-up, channel values...) so that reads return it, and a started
-// raster scan hands out one line per pull until the frame is done; a started sweep makes its points in real time; a started
-// acquisition makes its points in real time, or one per trigger from the (virtual) laser's trigger output.
+// (motor positions, lock-in settings, scanner set-up, channel values...) so that reads return it. A started raster scan
+// makes its lines at the scan rate (plain ramps over the line's pixels) until the frame is done, each scan channel pulling
+// its own; a started sweep, nanoTA ramp or acquisition makes its points in real time, an acquisition also one per trigger
+// from the (virtual) laser's trigger output. The firmware version it reports can be set for a run (IR6455_FIRMWARE_VERSION).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -16,7 +17,8 @@ using System.Threading;
 public class IR6455Controller
 {
 	public int DeviceId = 0;
-	public string FirmwareVersion = "1.0.1";	// the build and FPGA version AnalysisStudio requires (IR6455Info)
+	private const string Firmware = "1.0.1";	// the build and FPGA version AnalysisStudio requires (IR6455Info): what an uploaded image runs
+	public string FirmwareVersion = Environment.GetEnvironmentVariable("IR6455_FIRMWARE_VERSION") ?? Firmware;
 	public string FpgaVersion = "1.1";
 
 	/// <summary>Flips a bit of the next data block received (a corrupted transfer).</summary>
@@ -28,14 +30,19 @@ public class IR6455Controller
 	private static readonly Type CommandType = Type.GetType("Lorvovia.Ir6455Usb.IR6455Command, Lorvovia.Ir6455Usb");
 	private static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 	private readonly Queue<byte[]> m_out = new Queue<byte[]>();
-	private readonly Dictionary<string, string> m_values = new Dictionary<string, string>();
+	private readonly Dictionary<string, string> m_values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);	// signal names in any case ("VHeat", "vheat")
 
 	private string[] m_pendingCmd;
 	private MemoryStream m_pendingData;
 	private int m_pendingLength;
 
 	private int m_uploadStatus = 0;
-	private int m_scanState = 1, m_scanLine = 0;
+	private int m_scanState = 1;
+	private readonly Dictionary<string, int> m_scanPulled = new Dictionary<string, int>();	// lines each scan channel has pulled from the frame
+	private readonly System.Diagnostics.Stopwatch m_scanClock = new System.Diagnostics.Stopwatch();
+	private int m_taState = 3;	// nanoTA RampState: RUNNING 1, STOPPED 3, COMPLETE 4
+	private ushort[] m_taWaveform = new ushort[2];	// the nanoTA heating waveform (0..10 V full scale)
+	private readonly System.Diagnostics.Stopwatch m_taClock = new System.Diagnostics.Stopwatch();
 	private int m_sweepState = 3, m_sweepIterations = 1;	// SweepState: RUNNING 2, STOPPED 3, COMPLETE 4
 	private readonly System.Diagnostics.Stopwatch m_sweepClock = new System.Diagnostics.Stopwatch();
 	private int m_nuDMAState = 3, m_nuDMAPreRamps;	// NuDMAState: CONTINUOUS 0, PRERAMP 1, RUNNING 2, STOPPED 3, COMPLETE 4
@@ -137,9 +144,11 @@ public class IR6455Controller
 		{
 			bool ok = Crc16(data, m_pendingLength) == Int(cmd, 2);
 			m_uploadStatus = ok ? 4 : 5; // ProgrammingComplete : ProgrammingFailed
+			if (ok && cmd[0] != "uploadFpga") FirmwareVersion = Firmware;
 			Reply(ok ? "PASS 0" : "FAIL 0 CRC error");
 			return;
 		}
+		if (cmd[0] == "nanoTASetWaveform") { m_taWaveform = new ushort[Math.Max(1, data.Length / 2)]; Buffer.BlockCopy(data, 0, m_taWaveform, 0, data.Length & ~1); }
 		if (cmd[0] == "nuDMASetHeatingWaveform") { m_heating = new ushort[data.Length / 2]; Buffer.BlockCopy(data, 0, m_heating, 0, data.Length & ~1); Set("nudmaSteps", Int(cmd, 2)); }
 		Reply("PASS 0");
 	}
@@ -185,31 +194,34 @@ public class IR6455Controller
 			case "nanoTASetACQChannel": m_values["acq " + c[1]] = c[2]; return "";
 			case "nanoTAReadACQChannel": return Hex(Get("ch " + Str("acq " + c[1])));
 
-			case "scannerSetup": Set("resX", Num(c, 3)); Set("resY", Num(c, 4)); return "";
-			case "scannerStart": m_scanState = 0; m_scanLine = 0; return "";
-			case "scannerStop": m_scanState = 1; return "";
-			case "scannerReset": m_scanState = 1; m_scanLine = 0; return "";
+			case "scannerSetup": Set("resX", Num(c, 3)); Set("resY", Num(c, 4)); goto case "scannerSetRate";
+			case "scannerSetRate": Set("traceHz", Num(c, 1)); Set("retraceHz", Num(c, 2)); return "";
+			case "scannerStart": m_scanState = 0; m_scanPulled.Clear(); m_scanClock.Restart(); return "";
+			case "scannerStop": ScanLines(); m_scanState = 1; m_scanClock.Stop(); return "";
+			case "scannerReset": m_scanState = 1; m_scanPulled.Clear(); m_scanClock.Reset(); return "";
 			case "scannerMove": Set("scanX", Num(c, 1)); Set("scanY", Num(c, 2)); return "";
-			case "scannerFrameUp": case "scannerFrameDown": m_values["frame"] = c[0]; m_scanLine = 0; return ""; // the frame restarts in that direction
+			case "scannerFrameUp": case "scannerFrameDown": m_values["frame"] = c[0]; m_scanPulled.Clear(); if (m_scanState == 0) m_scanClock.Restart(); else m_scanClock.Reset(); return ""; // the frame restarts in that direction
 			case "setSetpoint": case "setIGain": case "setPGain": Set(c[0], Num(c, 1)); return ""; // the z-feedback loop's values
-			case "scannerGetState": return " " + m_scanState.ToString("X");
+			case "scannerGetState": ScanLines(); return " " + m_scanState.ToString("X");
 			case "scannerGetPosition": return Hex(Get("scanX")) + Hex(Get("scanY"));
 			case "scannerSetDriftPosition": Set("driftX", Num(c, 1)); Set("driftY", Num(c, 2)); return "";
 			case "scannerSetDriftVector": Set("driftVX", Num(c, 1)); Set("driftVY", Num(c, 2)); return "";
 			case "scannerGetDriftPosition": return Hex(Get("driftX")) + Hex(Get("driftY"));
-			case "scannerGetStatus": return " " + m_scanState.ToString("X") + Hex(Get("scanX")) + Hex(Get("scanY"));
-			case "scannerGetLineIndex": return " " + m_scanLine.ToString("X");
+			case "scannerGetStatus": ScanLines(); return " " + m_scanState.ToString("X") + Hex(Get("scanX")) + Hex(Get("scanY"));
+			case "scannerGetLineIndex": return " " + Math.Max(0, Math.Min(ScanLines(), (int)Get("resY") - 1)).ToString("X");
 			case "scannerACQSetChannel": m_values["scanch " + c[1]] = c[2]; return "";
-			case "scannerACQFifoSize": return (m_scanState == 0 && m_scanLine < Get("resY")) ? " 1" : " 0";
+			case "scannerACQFifoSize": return " " + (ScanLines() - ScanPulled(c[1])).ToString("X");
 			case "scannerACQFifoPull":
 			{
-				if (m_scanState != 0 || m_scanLine >= Get("resY")) throw new Exception("scan FIFO empty");
-				float[] line = new float[(int)Get("resX")];
-				for (int i = 0; i < line.Length; ++i) line[i] = (float)Get("ch " + Str("scanch " + c[1]));
+				// a line is its trace then its retrace: over the pixels a ramp from the channel's value, rising by (line + 1) / lines
+				// (a plane fit leaves it); the trace runs back from the line's end, as the program reads it
+				int index = ScanPulled(c[1]), resX = (int)Get("resX");
+				if (index >= ScanLines()) throw new Exception("scan FIFO empty");
+				float[] line = new float[2 * resX];
+				for (int i = 0; i < resX; ++i) line[resX - 1 - i] = line[resX + i] = (float)(Get("ch " + Str("scanch " + c[1])) + (index + 1) / Get("resY") * i / Math.Max(1, resX - 1));
 				data = new byte[line.Length * 4];
 				Buffer.BlockCopy(line, 0, data, 0, data.Length);
-				int index = m_scanLine++;
-				if (m_scanLine >= Get("resY")) m_scanState = 1;
+				m_scanPulled[c[1]] = index + 1;
 				return " " + index + " 0";
 			}
 			case "hiResTriggerConfigure": Set("pulseHz", Num(c, 3)); Set("pulseNs", Num(c, 4)); return Hex(Get("pulseHz")) + Hex(Get("pulseNs"));
@@ -265,7 +277,7 @@ public class IR6455Controller
 				{
 					int line = (offset + i) / points, index = (offset + i) % points;
 					if (Get("sweep 6") != 0 && line % 2 == 1) index = points - 1 - index;
-					values[i] = (float)((signal == Str("sweepsig")) ? Get("sweep 3") + (Get("sweep 4") - Get("sweep 3")) * index / Math.Max(1, points - 1) : Get("ch " + signal));
+					values[i] = (float)(String.Equals(signal, Str("sweepsig"), StringComparison.OrdinalIgnoreCase) ? Get("sweep 3") + (Get("sweep 4") - Get("sweep 3")) * index / Math.Max(1, points - 1) : Get("ch " + signal));
 				}
 				data = new byte[values.Length * 4];
 				Buffer.BlockCopy(values, 0, data, 0, data.Length);
@@ -297,7 +309,28 @@ public class IR6455Controller
 			case "acqGetHSData": data = new byte[4 * Int(c, 3)]; return "";
 			case "timedHeatStatus": return " 3";
 			case "hiResTriggerSweepIsComplete": return " 1";
-			// Boxcar co-averager: each arm fills one record per channel (the set size configured, mid-scale samples: 0 V).
+			// nanoTA ramp: the heating waveform played over the ramp time, a point per 1 / resolution s on each acquisition channel
+			case "nanoTASetRampTime": Set("taMs", Num(c, 1)); return "";
+			case "nanoTASetRampResolution": Set("taHz", Num(c, 1)); return "";
+			case "nanoTARampStart": m_taState = 1; m_taClock.Restart(); return "";
+			case "nanoTARampStop": TAPoints(); if (m_taState == 1) m_taState = 3; m_taClock.Stop(); return "";
+			case "nanoTAGetRampState": TAPoints(); return " " + m_taState;
+			case "nanoTAGetChannelDataSize": return " " + TAPoints();
+			case "nanoTAGetChannelData":
+			{
+				// the heating and probe voltages follow the waveform point by point; any other channel reads its present value (-10..10 V full scale)
+				string signal = Str("acq " + c[1]);
+				ushort[] values = new ushort[Math.Max(0, Math.Min(Int(c, 3), TAPoints() - Int(c, 2)))];
+				for (int i = 0; i < values.Length; ++i)
+				{
+					double v = (signal.Equals("vheat", StringComparison.OrdinalIgnoreCase) || signal.Equals("vs", StringComparison.OrdinalIgnoreCase)) ? TAHeating(Int(c, 2) + i) : Get("ch " + signal);
+					values[i] = (ushort)Math.Round((Math.Max(-10, Math.Min(10, v)) + 10) / 20 * 65535);
+				}
+				data = new byte[values.Length * 2];
+				Buffer.BlockCopy(values, 0, data, 0, data.Length);
+				return "";
+			}
+			// Boxcar co-averager: each arm fills one record per channel (the set size configured), a ramp decaying from 0.5 V to 0 V.
 			case "configureHSCapture": Set("hsSetSize", Num(c, 3)); return "";
 			case "armCoAvg": for (int ch = 0; ch < 4; ++ch) Set("coavg " + ch, 1); return "";
 			case "disarmCoAvg": for (int ch = 0; ch < 4; ++ch) Set("coavg " + ch, 0); return "";
@@ -307,12 +340,16 @@ public class IR6455Controller
 				int n = (Get("coavg " + c[1]) > 0) ? (int)Get("hsSetSize") : 0;
 				Set("coavg " + c[1], 0);
 				data = new byte[2 * n];
-				for (int i = 0; i < n; ++i) { data[2 * i] = 0xFF; data[2 * i + 1] = 0x7F; }
+				for (int i = 0; i < n; ++i)
+				{
+					int v = ((c[1] == "1") ? 0 : 32767) + 16384 * (n - 1 - i) / Math.Max(1, n - 1); // the FFT channel 1 is unsigned, the others mid-scale at 0 V
+					data[2 * i] = (byte)v; data[2 * i + 1] = (byte)(v >> 8);
+				}
 				return "";
 			}
 			case "readErrors": case "arrayGetCurrentIndex": case "fastEngageStatus":
 			case "acqSuspend": case "acqGetHSAcqNumber":
-			case "nuDMAGetCurrentSweep": case "nanoTAGetRampState": case "nanoTAGetChannelDataSize": case "motorIsMoving":
+			case "nuDMAGetCurrentSweep": case "motorIsMoving":
 			case "shiftRegisterGetBits":
 				return " 0";
 			case "allMotionSendCommand": AllMotion(c); return "";
@@ -373,6 +410,31 @@ public class IR6455Controller
 		if (m_sweepState == 2 && line >= m_sweepIterations) { m_sweepState = 4; Set("ch " + Str("sweepsig"), Get("sweep 4")); } // the swept output stays at its end value
 		return Math.Min(line, m_sweepIterations - 1);
 	}
+
+	//-----------------------------------------------------------------
+	// Lines a started frame has made, one per line time (its trace at the trace rate, its retrace at the retrace rate); the
+	// scanner stops after the frame's last line.
+	private int ScanLines()
+	{
+		int lines = (int)(m_scanClock.Elapsed.TotalSeconds / (0.5 / Math.Max(1e-3, Get("traceHz")) + 0.5 / Math.Max(1e-3, Get("retraceHz"))));
+		if (m_scanState == 0 && lines >= Get("resY")) { m_scanState = 1; m_scanClock.Stop(); }
+		return Math.Min(lines, (int)Get("resY"));
+	}
+	private int ScanPulled(string channel) { int n; return m_scanPulled.TryGetValue(channel, out n) ? n : 0; }
+
+	//-----------------------------------------------------------------
+	// Points a started nanoTA ramp has made (ramp time x resolution in all); the state follows them, the heater output (Vheat)
+	// follows the waveform and stays at its end value.
+	private int TAPoints()
+	{
+		int total = (int)Math.Round(Get("taMs") / 1000 * Get("taHz")), made = (m_taState == 4) ? total : Math.Min(total, (int)(m_taClock.Elapsed.TotalSeconds * Get("taHz")));
+		if (m_taState != 1) return made;
+		if (m_taClock.Elapsed.TotalMilliseconds >= Get("taMs")) { m_taState = 4; m_taClock.Stop(); made = total; }
+		Set("ch vheat", TAHeating(Math.Max(0, made - 1)));
+		return made;
+	}
+	// The heating voltage at a ramp point.
+	private double TAHeating(int point) { return 10.0 * m_taWaveform[Math.Min(m_taWaveform.Length - 1, point * (m_taWaveform.Length - 1) / Math.Max(1, (int)Math.Round(Get("taMs") / 1000 * Get("taHz")) - 1))] / 65535.0; }
 
 	//-----------------------------------------------------------------
 	// Points a started acquisition has made: one per time constant (and delay), or with the data-point trigger one per

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AnalysisStudio;
+using Lorvovia.Plot;
 using Xunit;
 
 namespace AnalysisStudio.Tests.Start
@@ -16,7 +17,7 @@ namespace AnalysisStudio.Tests.Start
             (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
 
         [Fact]
-        public void Scan_LinesReachTheChannelViews_FrameCompletes_StopStops_CaptureAddsTheImageToTheDocument()
+        public void Scan_HeightAndDeflection_FrameCompletesInTheFrameTime_StopStops_CaptureAddsBothImagesToTheDocument()
         {
             InitializeTests.WithInitialized(Lorvovia.Config.SystemConfig.AFMPLUS, (form, setup, status, boxes) =>
             {
@@ -26,18 +27,27 @@ namespace AnalysisStudio.Tests.Start
                 bool frame = false;
                 afm.ScanRxLine += (signal, line) => { lock (signals) signals.Add(signal); };
                 afm.ScanFrameComplete += () => frame = true;
-                // Setup's channel list (a fresh configuration has none): the height channel, as the program defines it
+                // Setup's channel list (a fresh configuration has none): height and deflection, as the program defines them
                 var config = Lorvovia.Config.ConfigFile<Lorvovia.Data.ConfigFileDataChannels>.Config;
                 var saved = config.Channels.Cast<Lorvovia.Data.DataChannel>().ToList();
-                config.ChannelsList = new List<Lorvovia.Data.DataChannel> { Lorvovia.Data.DefaultChannels.FromDataSignal("height", StringComparison.InvariantCulture) };
+                var scanned = new[] { "height", "deflection" };
+                config.ChannelsList = scanned.Select(c => Lorvovia.Data.DefaultChannels.FromDataSignal(c, StringComparison.InvariantCulture)).ToList();
                 try
                 {
-                    var channels = Field<ComboBox>(afm.Inputs[0], "m_cbChannel");
-                    channels.SelectedItem = channels.Items.Cast<Lorvovia.Data.DataChannel>().First(c => c.DataSignal == "height");
+                    for (int i = 0; i < scanned.Length; ++i)
+                    {
+                        var channels = Field<ComboBox>(afm.Inputs[i], "m_cbChannel");
+                        channels.SelectedItem = channels.Items.Cast<Lorvovia.Data.DataChannel>().First(c => c.DataSignal == scanned[i]);
+                    }
+                    Field<Lorvovia.Metric.DataTextBox>(scan, "m_tbResolutionX").Value = 32;
+                    Field<Lorvovia.Metric.DataTextBox>(scan, "m_tbResolutionY").Value = 24;
+                    Field<Lorvovia.Metric.DataTextBox>(scan, "m_tbScanRate").Value = 4;
                     afm.DoEnableZFeedback();
+                    var clock = Stopwatch.StartNew();
                     Field<ToolStripButton>(scan, "m_toolStripButtonScan").PerformClick();
-                    InitializeTests.Pump(() => frame, Stopwatch.StartNew());
+                    InitializeTests.Pump(() => frame, clock);
                     Assert.True(frame, string.Join("; ", boxes));
+                    Assert.InRange(clock.Elapsed.TotalSeconds, 5.5, 10); // 24 lines at 4 Hz
                     Field<ToolStripButton>(scan, "m_toolStripButtonStop").PerformClick();
                     Assert.False(afm.IsScanning);
                     var view = Application.OpenForms.OfType<MainFormMicroscope>().Single().InputViews[0];
@@ -47,10 +57,11 @@ namespace AnalysisStudio.Tests.Start
                     items(form.MainMenuStrip.Items).Single(i => i.Name == "fileNewNanoIRToolStripMenuItem").PerformClick();
                     var doc = Assert.IsType<AnalysisStudio.DocIR>(form.ActiveDocument);
                     var map = Field<object>(doc, "m_map");
-                    Func<System.Collections.IList> maps = () => (System.Collections.IList)map.GetType().GetProperty("HeightMaps").GetValue(map);
+                    Func<List<PlotObjectHeightMap>> maps = () => (List<PlotObjectHeightMap>)map.GetType().GetProperty("HeightMaps").GetValue(map);
                     Field<ToolStripButton>(Application.OpenForms.OfType<MainFormMicroscope>().Single(), "afmCaptureToolStripButton").PerformClick();
-                    InitializeTests.Pump(() => maps().Count > 0, Stopwatch.StartNew());
-                    Assert.Single(maps()); // the height image of the one channel scanned
+                    InitializeTests.Pump(() => maps().Count >= 2, Stopwatch.StartNew());
+                    Assert.Equal(2, maps().Count); // the two channels' images, each a ramp over its lines (after the capture's plane fit)
+                    Assert.All(maps(), m => Assert.True(m.Columns == 32 && m.Rows == 24 && m.Data.Max() - m.Data.Min() > 0.01, m.Columns + " x " + m.Rows + ": " + m.Data.Min() + " .. " + m.Data.Max()));
                     Assert.Empty(boxes);
                     doc.Dirty = false;
                     doc.Close();

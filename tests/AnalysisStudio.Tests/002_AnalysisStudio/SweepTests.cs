@@ -79,6 +79,46 @@ namespace AnalysisStudio.Tests.Start.Sweep
             });
         }
 
+        [Fact]
+        public void HeatingVoltageSweep_FromTheSweepPanel_TheAcquiredVheatFollowsTheSweep()
+        {
+            InitializeTests.WithInitialized(SystemConfig.AFMPLUS, (form, setup, status, boxes) =>
+            {
+                Boxes = boxes;
+                var config = ConfigFile<ConfigFileDataChannels>.Config;
+                var saved = config.Channels.Cast<DataChannel>().ToList();
+                config.ChannelsList = new List<DataChannel> { DefaultChannels.FromDataSignal("vheat", StringComparison.Ordinal) };
+                var doc = form.CreateNewSweepDocument();
+                try
+                {
+                    var panel = form.GetSweepControls();
+                    var swept = (ComboBox)Find(panel, "m_cbSweepChannel");
+                    swept.SelectedItem = swept.Items.Cast<ChannelDefinition>().Single(c => c.DataSignal == "VHeat");
+                    Find(panel, "m_tbStart").Text = "1 V";
+                    Find(panel, "m_tbEnd").Text = "3 V";
+                    Find(panel, "m_tbSweepRate").Text = "4 V/s";
+                    Find(panel, "m_tbDataRate").Text = "100 pts/s";
+                    var acquired = (ComboBox)Find(panel.SweepSettings, "m_cbChannel0");
+                    acquired.SelectedItem = acquired.Items.Cast<DataChannel>().Single(c => c.DataSignal == "vheat");
+                    bool complete = false;
+                    ScanCompleteHandler onComplete = () => complete = true;
+                    form.RTDirector.Sweep.ScanComplete += onComplete;
+                    try
+                    {
+                        panel.StartSweep();
+                        WaitFor(() => complete, "sweep did not complete");
+                    }
+                    finally { form.RTDirector.Sweep.ScanComplete -= onComplete; }
+                    var r = doc.GetAllPlugInData().OfType<Lorvovia.PlugIns.PlugInData1D>().Single();
+                    Assert.Equal(50, r.YData.Length); // the heating voltage the controller swept, read back on its vheat input
+                    Assert.Equal(new[] { 1.0, 3.0 }, new[] { r.YData.First(), r.YData.Last() }.Select(v => Math.Round(v, 2)));
+                    Assert.True(r.YData.Zip(r.YData.Skip(1), (a, b) => b > a).All(up => up));
+                    Assert.Empty(boxes);
+                }
+                finally { doc.Dirty = false; doc.Close(); config.ChannelsList = saved; }
+            });
+        }
+
         private static Control Find(Control parent, string name)
         {
             return parent.Controls.Find(name, true).Single();
