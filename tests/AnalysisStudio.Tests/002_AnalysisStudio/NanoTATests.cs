@@ -157,6 +157,37 @@ namespace AnalysisStudio.Tests.Start
         }
 
         [Fact]
+        public void NanoTARamps_OnAFMPlus_TheIR6455RunsThem_TheirPointsGoIntoTheDocNanoTA()
+        {
+            WithInitializedSystem(SystemConfig.AFMPLUS, (form, t) =>
+            {
+                Menu(form, "setupControlPanelsNanoTAToolStripMenuItem").PerformClick();
+                var ramp = Application.OpenForms.OfType<MainFormControlPanel>().Single().TAControls;
+                Assert.True(Pump(() => ramp.Visible));
+                Menu(form, "fileNewNanoTAToolStripMenuItem").PerformClick();
+                var doc = Assert.IsType<AnalysisStudio.NanoTA.DocNanoTA>(form.ActiveDocument);
+                ((ComboBox)ramp.NanoTAControls.Controls.Find("m_cbChannel1", true).Single()).SelectedIndex = 2; // Sensor (Vs): the probe voltage
+                int ramps = 0;
+                form.RTDirector.NanoTA.RampDownComplete += precool => ramps++;
+                Func<int, double[]> run = n =>
+                {
+                    ramp.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripItem>()).Single(i => i.Name == "m_toolStripButtonRamp").PerformClick();
+                    Assert.True(Pump(() => ramps == n && form.MainMenuStrip.Enabled, 30), "ramp did not complete");
+                    var scan = (TreeNode)typeof(AnalysisStudio.NanoTA.DocNanoTA).GetField("m_currentScanNode", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(doc);
+                    return ((NationalInstruments.UI.WaveformPlot)scan.Nodes[0].Tag).GetYData();
+                };
+                Action<string, string> set = (box, text) => ramp.Controls.Find(box, true).Single().Text = text;
+                set("m_tbStartTemp", "0.5 V"); set("m_tbEndTemp", "3 V"); set("m_tbHeatingRate", "1 V/s"); set("m_tbDataRate", "20 pts/s");
+                var first = run(1);
+                set("m_tbStartTemp", "1 V"); set("m_tbEndTemp", "2 V"); set("m_tbHeatingRate", "0.5 V/s"); set("m_tbDataRate", "40 pts/s");
+                var second = run(2);
+                // 2.5 s at 20 points/s and 2 s at 40 points/s, the probe voltage following the heating ramp
+                Assert.Equal(new[] { 50.0, 0.5, 3.0, 80.0, 1.0, 2.0 }, new[] { first, second }.SelectMany(d => new[] { d.Length, d.First(), d.Last() }).Select(v => Math.Round(v, 1)));
+                doc.Dirty = false;
+            });
+        }
+
+        [Fact]
         public void CleanProbe_HeatsTheProbeForTheHoldTimeThenBackToZero()
         {
             WithInitializedSystem(SystemConfig.NANOTA2, (form, t) =>
