@@ -68,6 +68,7 @@ namespace AnalysisStudio.Tests.Start
                 var plots = spectrum.Nodes.Cast<TreeNode>().Select(n => n.Tag).OfType<NationalInstruments.UI.WaveformPlot>().ToList();
                 Assert.NotEmpty(plots);
                 Assert.All(plots, p => Assert.Equal(11, p.GetYData().Length));
+                Assert.True(nir.LastDeflectionRingdown.Max() > nir.LastDeflectionRingdown.Min()); // a ringdown the IR time window can scale
                 doc.Dirty = false;
             });
         }

@@ -268,6 +268,7 @@ namespace AnalysisStudio.Tests.Setup
                     Assert.Equal(100, progress.Last());
                     Assert.True(received >= new FileInfo(image).Length);
                     Assert.Equal(Lorvovia.Ir6455Usb.UploadStatus.ProgrammingComplete, main.RTDirector.NanoIR.IR6455.getUploadStatus());
+                    Assert.Equal("1.0.1", main.RTDirector.NanoIR.IR6455.getVersion()); // it runs the image: the build the program requires
                     main.RTDirector.Hardware.ControllerDisconnect();
                     main.Close();
                 }
