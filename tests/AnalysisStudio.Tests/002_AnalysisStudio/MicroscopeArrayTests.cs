@@ -63,6 +63,10 @@ namespace AnalysisStudio.Tests.Start
                     channels.SelectedItem = channels.Items.Cast<Lorvovia.Data.DataChannel>().First(c => c.DataSignal == "height");
                     afm.DoEnableZFeedback();
                     afm.IsEngaged = true; // as after an engage (AFMMotionTests' job): the sequence needs the probe on the surface
+                    var scan = Application.OpenForms.OfType<MainFormControlPanel>().Single().AFMScanControls; // small frames: 8 lines at 8 Hz
+                    Field<Lorvovia.Metric.DataTextBox>(scan, "m_tbResolutionX").Value = 16;
+                    Field<Lorvovia.Metric.DataTextBox>(scan, "m_tbResolutionY").Value = 8;
+                    Field<Lorvovia.Metric.DataTextBox>(scan, "m_tbScanRate").Value = 8;
                     Menu(form, "fileNewNanoIRToolStripMenuItem").PerformClick();
                     var doc = Assert.IsType<AnalysisStudio.DocIR>(form.ActiveDocument);
                     double before = afm.Setpoint;
