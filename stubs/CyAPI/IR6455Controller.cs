@@ -4,8 +4,8 @@
 // one. Commands announcing a data block ("name <bytes> ...") take the following OUT transfers as that block; firmware
 // images are checked against the CRC-16 sent with them. It does not simulate the microscope: it keeps what was set
 // (motor positions, lock-in settings, scanner set-up, channel values...) so that reads return it. A started raster scan
-// makes its lines at the scan rate (plain ramps over the line's pixels) until the frame is done, each scan channel pulling
-// its own; a started sweep, nanoTA ramp or acquisition makes its points in real time, an acquisition also one per trigger
+// makes its lines at the scan rate (plain ramps over the line's pixels), frames up and down until stopped, each scan
+// channel pulling its own; a started sweep, nanoTA ramp or acquisition makes its points in real time, an acquisition also one per trigger
 // from the (virtual) laser's trigger output. The firmware version it reports can be set for a run (IR6455_FIRMWARE_VERSION).
 using System;
 using System.Collections.Generic;
@@ -197,31 +197,33 @@ public class IR6455Controller
 			case "scannerSetup": Set("resX", Num(c, 3)); Set("resY", Num(c, 4)); goto case "scannerSetRate";
 			case "scannerSetRate": Set("traceHz", Num(c, 1)); Set("retraceHz", Num(c, 2)); return "";
 			case "scannerStart": m_scanState = 0; m_scanPulled.Clear(); m_scanClock.Restart(); return "";
-			case "scannerStop": ScanLines(); m_scanState = 1; m_scanClock.Stop(); return "";
+			case "scannerStop": m_scanState = 1; m_scanClock.Stop(); return "";
 			case "scannerReset": m_scanState = 1; m_scanPulled.Clear(); m_scanClock.Reset(); return "";
 			case "scannerMove": Set("scanX", Num(c, 1)); Set("scanY", Num(c, 2)); return "";
 			case "scannerFrameUp": case "scannerFrameDown": m_values["frame"] = c[0]; m_scanPulled.Clear(); if (m_scanState == 0) m_scanClock.Restart(); else m_scanClock.Reset(); return ""; // the frame restarts in that direction
 			case "setSetpoint": case "setIGain": case "setPGain": Set(c[0], Num(c, 1)); return ""; // the z-feedback loop's values
-			case "scannerGetState": ScanLines(); return " " + m_scanState.ToString("X");
+			case "scannerGetState": return " " + m_scanState.ToString("X");
 			case "scannerGetPosition": return Hex(Get("scanX")) + Hex(Get("scanY"));
 			case "scannerSetDriftPosition": Set("driftX", Num(c, 1)); Set("driftY", Num(c, 2)); return "";
 			case "scannerSetDriftVector": Set("driftVX", Num(c, 1)); Set("driftVY", Num(c, 2)); return "";
 			case "scannerGetDriftPosition": return Hex(Get("driftX")) + Hex(Get("driftY"));
-			case "scannerGetStatus": ScanLines(); return " " + m_scanState.ToString("X") + Hex(Get("scanX")) + Hex(Get("scanY"));
-			case "scannerGetLineIndex": return " " + Math.Max(0, Math.Min(ScanLines(), (int)Get("resY") - 1)).ToString("X");
+			case "scannerGetStatus": return " " + m_scanState.ToString("X") + Hex(Get("scanX")) + Hex(Get("scanY"));
+			case "scannerGetLineIndex": return " " + (ScanLines() % ScanPeriod()).ToString("X");
 			case "scannerACQSetChannel": m_values["scanch " + c[1]] = c[2]; return "";
 			case "scannerACQFifoSize": return " " + (ScanLines() - ScanPulled(c[1])).ToString("X");
 			case "scannerACQFifoPull":
 			{
-				// a line is its trace then its retrace: over the pixels a ramp from the channel's value, rising by (line + 1) / lines
-				// (a plane fit leaves it); the trace runs back from the line's end, as the program reads it
-				int index = ScanPulled(c[1]), resX = (int)Get("resX");
-				if (index >= ScanLines()) throw new Exception("scan FIFO empty");
+				// a line is its trace then its retrace: over the pixels a ramp from the channel's value, rising by (row + 1) / lines
+				// (a plane fit leaves it); the trace runs back from the line's end, as the program reads it. Lines are numbered
+				// up the frame, then on down it (2 x lines - 2 a round trip)
+				int pulled = ScanPulled(c[1]), resX = (int)Get("resX"), resY = (int)Get("resY"), index = pulled % ScanPeriod();
+				if (pulled >= ScanLines()) throw new Exception("scan FIFO empty");
+				int row = (index < resY) ? index : 2 * resY - 2 - index;
 				float[] line = new float[2 * resX];
-				for (int i = 0; i < resX; ++i) line[resX - 1 - i] = line[resX + i] = (float)(Get("ch " + Str("scanch " + c[1])) + (index + 1) / Get("resY") * i / Math.Max(1, resX - 1));
+				for (int i = 0; i < resX; ++i) line[resX - 1 - i] = line[resX + i] = (float)(Get("ch " + Str("scanch " + c[1])) + (row + 1.0) / resY * i / Math.Max(1, resX - 1));
 				data = new byte[line.Length * 4];
 				Buffer.BlockCopy(line, 0, data, 0, data.Length);
-				m_scanPulled[c[1]] = index + 1;
+				m_scanPulled[c[1]] = pulled + 1;
 				return " " + index + " 0";
 			}
 			case "hiResTriggerConfigure": Set("pulseHz", Num(c, 3)); Set("pulseNs", Num(c, 4)); return Hex(Get("pulseHz")) + Hex(Get("pulseNs"));
@@ -412,14 +414,9 @@ public class IR6455Controller
 	}
 
 	//-----------------------------------------------------------------
-	// Lines a started frame has made, one per line time (its trace at the trace rate, its retrace at the retrace rate); the
-	// scanner stops after the frame's last line.
-	private int ScanLines()
-	{
-		int lines = (int)(m_scanClock.Elapsed.TotalSeconds / (0.5 / Math.Max(1e-3, Get("traceHz")) + 0.5 / Math.Max(1e-3, Get("retraceHz"))));
-		if (m_scanState == 0 && lines >= Get("resY")) { m_scanState = 1; m_scanClock.Stop(); }
-		return Math.Min(lines, (int)Get("resY"));
-	}
+	// Lines a started scan has made, one per line time (its trace at the trace rate, its retrace at the retrace rate).
+	private int ScanLines() { return (int)(m_scanClock.Elapsed.TotalSeconds / (0.5 / Math.Max(1e-3, Get("traceHz")) + 0.5 / Math.Max(1e-3, Get("retraceHz")))); }
+	private int ScanPeriod() { return Math.Max(1, 2 * ((int)Get("resY") - 1)); }
 	private int ScanPulled(string channel) { int n; return m_scanPulled.TryGetValue(channel, out n) ? n : 0; }
 
 	//-----------------------------------------------------------------

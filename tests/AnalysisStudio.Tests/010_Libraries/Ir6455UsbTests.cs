@@ -51,23 +51,24 @@ namespace AnalysisStudio.Tests.Ir6455
 		}
 
 		[Fact]
-		public void ScanSetup_LinesArePulledUntilTheFrameEnds()
+		public void ScanSetup_LinesAreMadeAtTheScanRate_StopStops()
 		{
 			var usb = Connect();
 			usb.nanoTASetChannel("height", 0.25f);
 			usb.ScanSetAcqChannel(0, "height");
-			usb.ScanUpdate(10.0f, 10.0f, 3, 2, -10f, 10f, -10f, 10f, 0f);
+			usb.ScanUpdate(4.0f, 4.0f, 3, 2, -10f, 10f, -10f, 10f, 0f);
 			usb.ScanStart();
 			Assert.Equal(ScannerState.SCANNER_RUNNING, usb.ScanGetState());
-			Assert.Equal(0, usb.ScanACQFifoSize(0)); // a line at 10 Hz takes 0.1 s
-			System.Threading.Thread.Sleep(250);
+			Assert.Equal(0, usb.ScanACQFifoSize(0)); // a line at 4 Hz takes 0.25 s
+			System.Threading.Thread.Sleep(600);
+			usb.ScanStop();
+			Assert.Equal(ScannerState.SCANNER_STOPPED, usb.ScanGetState());
 
 			ScanLine line = usb.ScanACQFifoPull(0);
 			Assert.Equal(0, line.index);
 			Assert.Equal(new[] { 0.75f, 0.5f, 0.25f, 0.25f, 0.5f, 0.75f }, line.data); // trace and retrace, a ramp from the value set
 			Assert.Equal(1, usb.ScanACQFifoPull(0).index);
 			Assert.Equal(0, usb.ScanACQFifoSize(0));
-			Assert.Equal(ScannerState.SCANNER_STOPPED, usb.ScanGetState());
 		}
 
 		[Fact]
