@@ -113,8 +113,8 @@ namespace AnalysisStudio.Tests.Start
                 Assert.True(HardwareContainer.GetInstance().IR6455.IsConnected());
                 var window = Application.OpenForms.OfType<MainFormControlPanel>().Single();
                 Assert.True(window.Visible);
-                if (system == SystemConfig.Mirage) // a mIRage acquires in mIRage mode only, without the AFM probe panel
-                    Assert.True(window.MirageControls.Visible && !window.AFMControls.Visible && !window.AFMScanControls.Visible);
+                if (system == SystemConfig.Mirage) // a mIRage acquires in mIRage mode only, without the AFM probe panel; the window holds its panel
+                    Assert.True(window.MirageControls.Visible && !window.AFMControls.Visible && !window.AFMScanControls.Visible && window.ClientSize.Width >= window.MirageControls.Right);
                 else // AFM mode: the probe and scan panels
                     Assert.True(window.AFMControls.Visible && window.AFMScanControls.Visible && !window.IRControls.Visible);
 

@@ -227,6 +227,8 @@ namespace AnalysisStudio
 
             this.SuspendLayout();
             m_panelAFMProbe.Visible = m_panelAFMMeter.Visible = (SystemConfig.Mirage != m_rtDirector.HardwareConfig.System);
+            // Mono sizes no column by a control that spans into the last one: without the probe and meter, the panels keep to column 0
+            tableLayoutPanel1.SetColumnSpan(m_flowPanels, m_panelAFMProbe.Visible ? 2 : 1);
             foreach (ControlPanel panel in ControlPanels.Where(p => p != m_panelAFMProbe && p != m_panelAFMMeter))
             {
                 // beside the scan panel, the drift and direct-output (CAFM) panels show as it sets them (ControlPanelScan.UpdateAFMModeGUISettings)
