@@ -124,7 +124,8 @@ namespace AnalysisStudio.Tests.Start
                 Assert.False(HardwareContainer.GetInstance().IR6455.IsConnected());
                 Assert.Empty(Application.OpenForms.OfType<MainFormControlPanel>());
                 Assert.True(boxes.Count == 0, string.Join("\n", boxes));
-            });
+            }, configure: system != SystemConfig.AFMPLUS ? (Action)null : () => // the mode a mIRage saved before the system was changed: AFM mode
+                { ConfigFile<ConfigFileHardware>.Config.AcqMode = DirectorOfRealtimeManagement.AcqMode.Mirage; ConfigFile<ConfigFileHardware>.Serialize(); });
         }
 
         [Fact]

@@ -266,6 +266,10 @@ namespace AnalysisStudio
             {
                 m_rtDirector.SetAcqMode(DirectorOfRealtimeManagement.AcqMode.Mirage);
             }
+            else if (DirectorOfRealtimeManagement.AcqMode.Mirage == m_rtDirector.AcquisitionMode) // saved by a mIRage system before
+            {
+                m_rtDirector.SetAcqMode(DirectorOfRealtimeManagement.AcqMode.AFM);
+            }
             ShowModePanels(m_rtDirector.AcquisitionMode);
         }
 
