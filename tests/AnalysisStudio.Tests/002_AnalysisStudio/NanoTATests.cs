@@ -135,7 +135,8 @@ namespace AnalysisStudio.Tests.Start
                 Assert.True(Pump(() => ramp.Visible));
                 Menu(form, "fileNewNanoTAToolStripMenuItem").PerformClick();
                 var doc = Assert.IsType<AnalysisStudio.NanoTA.DocNanoTA>(form.ActiveDocument);
-                ((ComboBox)ramp.NanoTAControls.Controls.Find("m_cbChannel1", true).Single()).SelectedIndex = 2; // Sensor (Vs): the probe voltage
+                var channel1 = (ComboBox)ramp.NanoTAControls.Controls.Find("m_cbChannel1", true).Single();
+                channel1.SelectedItem = channel1.Items.OfType<Lorvovia.Data.DataChannel>().First(c => c.DataSignal == "vs"); // the probe voltage
                 int ramps = 0;
                 form.RTDirector.NanoTA.RampDownComplete += precool => ramps++;
                 Func<int, double[]> run = n =>
