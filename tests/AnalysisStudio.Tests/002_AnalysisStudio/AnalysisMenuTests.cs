@@ -91,6 +91,37 @@ namespace AnalysisStudio.Tests.Start
             finally { Close(form, doc); }
         }
 
+        [Fact]
+        public void Mcr_FromTheMenu_OnFourIRSpectra_AddsItsTwoComponentsToTheDocument()
+        {
+            var form = Start();
+            DocIR doc = null;
+            try
+            {
+                Click(form, "fileNewNanoIRToolStripMenuItem");
+                doc = Assert.IsType<DocIR>(form.ActiveDocument);
+                var axd = new DocumentFileAXDIR();
+                Func<int, double> band = x => Math.Exp(-x * x / 25.0);
+                for (int k = 0; k < 4; k++) // mixtures of two bands, at 1020 and 1040 cm-1
+                {
+                    var spectrum = new IRRenderedSpectra { Label = "Spectrum " + (k + 1) };
+                    spectrum.DataChannels.Add(new IRSpectraWaveform { Name = "IR Amplitude", DataChannel = "IRAmplitude", Start = 1000, Resolution = 1,
+                        Samples = Enumerable.Range(0, 60).Select(x => (k + 1) * band(x - 20) + (4 - k) * band(x - 40)).ToArray() });
+                    axd.RenderedSpectra.Add(spectrum);
+                }
+                doc.LoadAXD(axd);
+                var tree = All(doc).OfType<TreeView>().Single(t => t.Nodes.Count == 4);
+                tree.GetType().GetMethod("SelectAll").Invoke(tree, null);
+                Shown.Clear();
+
+                Click(form, "analysisMCRToolStripMenuItem");
+                Assert.Equal(new[] { "MCR" }, Shown); // the plug-in's dialog, no error box
+                var peaks = tree.Nodes.Cast<TreeNode>().Skip(4).Select(n => ((NationalInstruments.UI.WaveformPlot)n.Nodes[0].Tag).GetYData()).Select(y => Array.IndexOf(y, y.Max()));
+                Assert.Equal(new[] { 20, 40 }, peaks.OrderBy(i => i));
+            }
+            finally { Close(form, doc); }
+        }
+
         // a nanoTA document holding the given maps (added as the document adds images), all selected in its image list
         static AnalysisStudio.NanoTA.DocNanoTA MapDoc(MainForm form, params PlugInData2D[] maps)
         {

@@ -221,6 +221,19 @@ namespace AnalysisStudio.Tests.Start
         }
 
         [Fact]
+        public void InsertFolder_OnANanoTADocument_AddsOneFolder()
+        {
+            using (var form = Start())
+            {
+                Assert.Empty(Click(form, "fileNewNanoTAToolStripMenuItem"));
+                var doc = (AnalysisStudio.NanoTA.DocNanoTA)form.ActiveDocument;
+                Assert.Empty(Click(form, "editInsertScanGroupToolStripMenuItem"));
+                Assert.Single(All(doc).OfType<TreeView>().Single(t => t.GetType().Name == "ControlDataTree").Nodes);
+                Close(form);
+            }
+        }
+
+        [Fact]
         public void SelectedMapExportedToGwyddion_AsAGsfFileHandedToTheProgramItsRegistryKeyNames()
         {
             // the Gwyddion the registry names here is a script that keeps a copy of the file it is handed

@@ -436,7 +436,7 @@ namespace AnalysisStudio
 						}
 					}
 
-					if (ActiveDoc.GetType() == typeof(DocNanoTA))
+					else if (ActiveDoc.GetType() == typeof(DocNanoTA))
 					{
 						DocNanoTA	doc = ActiveDoc as DocNanoTA;
 
