@@ -25,14 +25,14 @@ namespace SELDERO.LaserController
         {
             factory_ = new FactorySettingsType
             {
-                LaserPulseDurationLimit = new FactorySettingsTypeLaserPulseDurationLimit { lowerBound = "PT0.00000002S", upperBound = "PT0.0000005S" },
+                LaserPulseDurationLimit = new FactorySettingsTypeLaserPulseDurationLimit { lowerBound = "PT0.00000002S", upperBound = "PT0.0000003S" },
                 LaserDutyCycleLimit = 0.05,
                 LaserDutyCycleLimitSpecified = true,
                 Tuners = new[] { new FactorySettingsTypeTuner { Tuner = 1, LaserWaveNumberRanges = new TunerFactorySettingsTypeLaserWaveNumberRanges { lowerBound = lowerWaveNumber, upperBound = upperWaveNumber } } },
             };
             user_ = new UserSetttingsType
             {
-                PulseDuration = "PT0.0000005S",
+                PulseDuration = "PT0.0000001S",
                 PulsePeriod = "PT0.00001S",
                 LaserControlMode = LaserControlModeType.InternallyControlled,
                 LaserControlModeSpecified = true,

@@ -420,7 +420,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
                 return this.itemField;
             }
             set {
-                this.itemField = value;
+                this.itemField = value is System.Collections.Generic.List<AlarmType> alarms ? new AlarmSetType { Alarm = alarms.ToArray() } : value; // the Proxy hands the chosen alarms as a list
                 this.RaisePropertyChanged("Item");
             }
         }

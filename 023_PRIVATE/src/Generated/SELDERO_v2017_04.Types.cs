@@ -299,7 +299,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
                 return this.itemField;
             }
             set {
-                this.itemField = value;
+                this.itemField = value is System.Collections.Generic.List<AlarmType> alarms ? new AlarmSetType { Alarm = alarms.ToArray() } : value; // the Proxy hands the chosen alarms as a list
                 this.RaisePropertyChanged("Item");
             }
         }

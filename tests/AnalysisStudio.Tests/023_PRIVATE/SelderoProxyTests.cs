@@ -97,7 +97,7 @@ namespace AnalysisStudio.Tests.SELDERO
             Assert.Equal(LaserControlModeType.ExternallyTriggered, user.LaserControlMode);
 
             var factory = proxy.GetFactorySetttings();
-            Assert.Equal("PT0.0000005S", factory.LaserPulseDurationLimit.upperBound.durationStr);
+            Assert.Equal("PT0.0000003S", factory.LaserPulseDurationLimit.upperBound.durationStr);
             Assert.Equal(0.05, factory.LaserDutyCycleLimit);
             Assert.Equal(900.0, factory.Tuners[TunerNumberType.eT1].LaserWaveNumberRanges.lowerBound);
         }
