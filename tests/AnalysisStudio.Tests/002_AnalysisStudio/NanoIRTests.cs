@@ -234,5 +234,56 @@ namespace AnalysisStudio.Tests.Start
                 doc.Dirty = false;
             });
         }
+
+        /// <summary> Setup > Initialize on a nanoIR whose Hardware.config names this laser and whose IRLaser.config holds it (set here as a
+        /// user sets them by hand); the IR panel shown, its Start Laser pressed, then 'job'. </summary>
+        private static void WithLaserEmitting(Lorvovia.IRLaserCtrl.ConfigFileLaser.LaserType type, Lorvovia.IRLaserCtrl.LaserConfig laser, Action<ManagerRealTimeNanoIR, ControlPanelIR, System.Collections.Generic.List<string>> job)
+        {
+            InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
+            {
+                Pump(() => form.RTDirector.NanoIR.IsLaserReady, 30);
+                var panel = ShowIRPanel(form);
+                Type(panel, "m_tbWavenumber", "1200");
+                ((ToolStripButton)typeof(ControlPanelIR).GetField("m_btnStartLaser", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(panel)).PerformClick();
+                Pump(() => ((ILaserControl)form.RTDirector.NanoIR).IsEmitting, 30);
+                job(form.RTDirector.NanoIR, panel, boxes);
+            }, configure: () =>
+            {
+                ConfigFile<ConfigFileHardware>.Config.Laser = type;
+                ConfigFile<ConfigFileHardware>.Serialize();
+                new Lorvovia.IRLaserCtrl.ConfigFileLaser { Lasers = new[] { laser } }.Serialize(Program.FilePath(Lorvovia.IRLaserCtrl.ConfigFileLaser.FileName));
+            });
+        }
+
+        [Fact]
+        public void SelderoQcl_InitializesWithNoBox_EmitsAtTheTypedWavenumber_AndRetunesToTheNext()
+        {
+            string url = "127.0.0.1:" + AnalysisStudio.Tests.SELDERO.SelderoProxyTests.FreePort();
+            using (var host = new global::SELDERO.LaserController.LaserControllerHost("http://" + url + "/", new global::SELDERO.LaserController.LaserControllerService(800, 2000)))
+                WithLaserEmitting(Lorvovia.IRLaserCtrl.ConfigFileLaser.LaserType.BLOCK_SELDERO, new Lorvovia.IRLaserCtrl.IRLaserCtrlBlockSELDERO.Configuration
+                    { Name = "Block QCL", Stage = new[] { new Lorvovia.IRLaserCtrl.LaserStage(800, 2000, 0) }, URL = url }, (nir, panel, boxes) =>
+                {
+                    Assert.True(host.Laser.Firing);
+                    Assert.Equal(1200, host.Laser.WaveNumber);
+                    Type(panel, "m_tbWavenumber", "1500");
+                    Pump(() => host.Laser.WaveNumber == 1500, 10);
+                    Assert.Equal(1500, host.Laser.WaveNumber);
+                    Assert.True(host.Laser.Firing);
+                    Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                });
+        }
+
+        [Fact]
+        public void M2Firefly_TypedWavenumberWhileEmitting_RetunesTheLaser()
+        {
+            WithLaserEmitting(Lorvovia.IRLaserCtrl.ConfigFileLaser.LaserType.M2_FIREFLY, new Lorvovia.IRLaserCtrl.IRLaserCtrlM2Firefly.Configuration
+                { Name = "M2 Firefly", Stage = new[] { new Lorvovia.IRLaserCtrl.LaserStage(1250, 2000, 0) }, ipAddressStr = "127.0.0.1", Port = 10001 }, (nir, panel, boxes) =>
+            {
+                Type(panel, "m_tbWavenumber", "1500");
+                Pump(() => nir.IRLaser.LaserCtrl.GetWavelength() == 1500, 10);
+                Assert.Equal(1500, nir.IRLaser.LaserCtrl.GetWavelength());
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+            });
+        }
     }
 }

@@ -82,6 +82,16 @@ namespace AnalysisStudio.Tests.SELDERO
         }
 
         [Fact]
+        public void ClearAlarms_OfAChosenAlarm_ClearsThatOneOnly()
+        {
+            var proxy = Connect();
+            Assert.Throws<FaultException>(() => proxy.SetUserSettings(new UserSettingsType { PulseDuration = new duration("PT0.000001S") }));
+            host_.Laser.RaiseAlarm(PRIVATE_.SELDERO_v2017_04.AlarmType.Warning_UserDiskspaceLow);
+            Assert.Single(proxy.ClearAlarms(new System.Collections.Generic.HashSet<AlarmType> { AlarmType.Error_PulseParameterFault }));
+            Assert.Equal(new[] { AlarmType.Warning_UserDiskspaceLow }, proxy.GetAlarms().ToArray());
+        }
+
+        [Fact]
         public void Settings_UserSettingsRoundTripAndFactoryLimitsAreRead()
         {
             var proxy = Connect();
