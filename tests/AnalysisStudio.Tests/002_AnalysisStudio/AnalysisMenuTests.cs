@@ -131,7 +131,7 @@ namespace AnalysisStudio.Tests.Start
                     Type(f, "m_tbWindowWidth", "40");
                     Type(f, "m_tbEpsilon", "10");
                 });
-                Assert.Equal("Window Function", Shown.First()); // (then Mono's XmlSerializer refuses the undo state: "Unable to save state")
+                Assert.Equal("Window Function", Shown.First()); // (then the undo state is refused, "Unable to save state": the plug-in's XmlRoot namespace hides the extra types, under .NET as under Mono)
                 var result = doc.GetAllPlugInData().Cast<PlugInData1D>().Single(d => d.Name != "Amplitude");
                 Assert.Equal(new double[] { 0, 2, 3, 0, 0 }, result.Data);
             }
