@@ -52,6 +52,7 @@ public class IR6455Controller
 	private readonly System.Diagnostics.Stopwatch m_acqClock = new System.Diagnostics.Stopwatch();
 	private static readonly System.Reflection.EventInfo LaserTrigger = Type.GetType("Lorvovia.IRLaserCtrl.IRLaserCtrlVirtual, Lorvovia.IRLaserCtrl")?.GetEvent("TriggerOut");
 	private const int TracePoints = 100;	// deflection samples of one nuDMA force curve
+	private readonly Random m_noise = new Random(1);	// the co-averager's input noise
 
 	//-----------------------------------------------------------------
 	internal void BulkOut(byte[] buf, int len)
@@ -332,7 +333,8 @@ public class IR6455Controller
 				Buffer.BlockCopy(values, 0, data, 0, data.Length);
 				return "";
 			}
-			// Boxcar co-averager: each arm fills one record per channel (the set size configured), a ramp decaying from 0.5 V to 0 V.
+			// Boxcar co-averager: each arm fills one record per channel (the set size configured), a ramp decaying from 0.5 V to 0 V
+			// plus the input's noise (+-8 LSB, 0.25 mV), so no two records are the same.
 			case "configureHSCapture": Set("hsSetSize", Num(c, 3)); return "";
 			case "armCoAvg": for (int ch = 0; ch < 4; ++ch) Set("coavg " + ch, 1); return "";
 			case "disarmCoAvg": for (int ch = 0; ch < 4; ++ch) Set("coavg " + ch, 0); return "";
@@ -344,7 +346,8 @@ public class IR6455Controller
 				data = new byte[2 * n];
 				for (int i = 0; i < n; ++i)
 				{
-					int v = ((c[1] == "1") ? 0 : 32767) + 16384 * (n - 1 - i) / Math.Max(1, n - 1); // the FFT channel 1 is unsigned, the others mid-scale at 0 V
+					int v = ((c[1] == "1") ? 0 : 32767) + 16384 * (n - 1 - i) / Math.Max(1, n - 1) + m_noise.Next(-8, 9); // the FFT channel 1 is unsigned, the others mid-scale at 0 V
+					v = Math.Max(0, Math.Min(65535, v));
 					data[2 * i] = (byte)v; data[2 * i + 1] = (byte)(v >> 8);
 				}
 				return "";

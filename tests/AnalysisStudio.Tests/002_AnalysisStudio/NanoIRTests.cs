@@ -222,7 +222,7 @@ namespace AnalysisStudio.Tests.Start
                 Type(panel, "m_tbSpectraPointRes", "25");
                 var doc = Assert.IsType<DocIR>(form.CreateNewIRDocument());
                 doc.LoadAcquisitionEventHandlers();
-                nir.IRBackground = new AnalysisStudio.Document.Calibration.IRBackground();
+                nir.IRBackground = new AnalysisStudio.Document.Calibration.IRBackgroundFlat(); // a loaded background (an empty one scales each point to 0)
                 var done = new ManualResetEvent(false);
                 nir.ScanComplete += () => done.Set();
                 nir.StartIRSteppedAcq(panel.Configuration, new ManualResetEvent(false));
@@ -232,6 +232,7 @@ namespace AnalysisStudio.Tests.Start
                 var plots = doc.SelectedNodes.Single().Nodes.Cast<TreeNode>().Select(n => n.Tag).OfType<NationalInstruments.UI.WaveformPlot>().ToList();
                 Assert.NotEmpty(plots);
                 Assert.All(plots, p => Assert.Equal(new double[] { 1000, 1025, 1050, 1075, 1100 }, p.GetXData().Take(p.HistoryCount)));
+                Assert.Contains(plots.Single(p => (string)p.Tag == "ringfreqamplitude").GetYData().Take(5), y => y != 0); // IR-Amplitude: the records less the zero taken before the spectrum
                 doc.Dirty = false;
             });
         }
