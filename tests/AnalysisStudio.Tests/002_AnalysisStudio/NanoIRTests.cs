@@ -232,7 +232,7 @@ namespace AnalysisStudio.Tests.Start
                 var plots = doc.SelectedNodes.Single().Nodes.Cast<TreeNode>().Select(n => n.Tag).OfType<NationalInstruments.UI.WaveformPlot>().ToList();
                 Assert.NotEmpty(plots);
                 Assert.All(plots, p => Assert.Equal(new double[] { 1000, 1025, 1050, 1075, 1100 }, p.GetXData().Take(p.HistoryCount)));
-                Assert.Contains(plots.Single(p => (string)p.Tag == "ringfreqamplitude").GetYData().Take(5), y => y != 0); // IR-Amplitude: the records less the zero taken before the spectrum
+                Assert.Contains(plots.Single(p => (string)p.Tag == "ringfreqamplitude").GetYData().Take(5), y => Math.Abs(y) > 1e-6); // IR-Amplitude (V): the records less the zero taken before the spectrum
                 doc.Dirty = false;
             });
         }
