@@ -230,7 +230,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetFactorySettingsResponse IConfiguration.GetFactorySettings(GetFactorySettingsRequest request) {
-            return base.Channel.GetFactorySettings(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetFactorySettings(request));
         }
         
         public FactorySettingsType GetFactorySettings(GetFactorySettings GetFactorySettings1) {
@@ -242,7 +242,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetUserSettingsResponse IConfiguration.GetUserSettings(GetUserSettingsRequest request) {
-            return base.Channel.GetUserSettings(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetUserSettings(request));
         }
         
         public PerDeviceUserSetttingsType GetUserSettings(GetUserSettings GetUserSettings1) {
@@ -254,7 +254,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetUserSettingsResponse1 IConfiguration.SetUserSettings(SetUserSettingsRequest request) {
-            return base.Channel.SetUserSettings(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetUserSettings(request));
         }
         
         public SetUserSettingsResponse SetUserSettings(PerDeviceUserSetttingsType SetUserSettings1) {
@@ -266,7 +266,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetWaveNumberToDriveVoltageCalibrationTableResponse IConfiguration.GetWaveNumberToDriveVoltageCalibrationTable(GetWaveNumberToDriveVoltageCalibrationTableRequest request) {
-            return base.Channel.GetWaveNumberToDriveVoltageCalibrationTable(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetWaveNumberToDriveVoltageCalibrationTable(request));
         }
         
         public string GetWaveNumberToDriveVoltageCalibrationTable(GetWaveNumberToDriveVoltageCalibrationTable GetWaveNumberToDriveVoltageCalibrationTable1) {
@@ -278,7 +278,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetCurrentToWaveNumberCalibrationTableResponse IConfiguration.GetCurrentToWaveNumberCalibrationTable(GetCurrentToWaveNumberCalibrationTableRequest request) {
-            return base.Channel.GetCurrentToWaveNumberCalibrationTable(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetCurrentToWaveNumberCalibrationTable(request));
         }
         
         public string GetCurrentToWaveNumberCalibrationTable(GetCurrentToWaveNumberCalibrationTable GetCurrentToWaveNumberCalibrationTable1) {
@@ -290,7 +290,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         NormalizeCalibrationResponse IConfiguration.NormalizeCalibration(NormalizeCalibrationRequest request) {
-            return base.Channel.NormalizeCalibration(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.NormalizeCalibration(request));
         }
         
         public string NormalizeCalibration(NormalizeCalibration NormalizeCalibration1) {
@@ -302,7 +302,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ResetToFactoryDefaultsResponse1 IConfiguration.ResetToFactoryDefaults(ResetToFactoryDefaultsRequest request) {
-            return base.Channel.ResetToFactoryDefaults(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ResetToFactoryDefaults(request));
         }
         
         public ResetToFactoryDefaultsResponse ResetToFactoryDefaults(ResetToFactoryDefaults ResetToFactoryDefaults1) {
@@ -360,7 +360,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetVersionDetailsResponse1 IDeviceManagement.GetVersionDetails(GetVersionDetailsRequest request) {
-            return base.Channel.GetVersionDetails(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetVersionDetails(request));
         }
         
         public GetVersionDetailsResponse GetVersionDetails(GetVersionDetails GetVersionDetails1) {
@@ -372,7 +372,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetDeviceNameResponse IDeviceManagement.GetDeviceName(GetDeviceNameRequest request) {
-            return base.Channel.GetDeviceName(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetDeviceName(request));
         }
         
         public string GetDeviceName(GetDeviceName GetDeviceName1) {
@@ -384,7 +384,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetDeviceNameResponse1 IDeviceManagement.SetDeviceName(SetDeviceNameRequest request) {
-            return base.Channel.SetDeviceName(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetDeviceName(request));
         }
         
         public SetDeviceNameResponse SetDeviceName(string SetDeviceName1) {
@@ -396,7 +396,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetPowerStateSupportedResponse IDeviceManagement.GetPowerStateSupported(GetPowerStateSupportedRequest request) {
-            return base.Channel.GetPowerStateSupported(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetPowerStateSupported(request));
         }
         
         public bool GetPowerStateSupported(PowerStateType GetPowerStateSupported1) {
@@ -408,7 +408,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetPowerStateResponse IDeviceManagement.GetPowerState(GetPowerStateRequest request) {
-            return base.Channel.GetPowerState(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetPowerState(request));
         }
         
         public PowerStateType GetPowerState(GetPowerState GetPowerState1) {
@@ -420,7 +420,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetPowerStateResponse1 IDeviceManagement.SetPowerState(SetPowerStateRequest request) {
-            return base.Channel.SetPowerState(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetPowerState(request));
         }
         
         public SetPowerStateResponse SetPowerState(PowerStateType SetPowerState1) {
@@ -432,7 +432,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetAlarmsResponse IDeviceManagement.GetAlarms(GetAlarmsRequest request) {
-            return base.Channel.GetAlarms(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetAlarms(request));
         }
         
         public AlarmType[] GetAlarms(GetAlarms GetAlarms1) {
@@ -444,7 +444,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ClearAlarmsResponse1 IDeviceManagement.ClearAlarms(ClearAlarmsRequest request) {
-            return base.Channel.ClearAlarms(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ClearAlarms(request));
         }
         
         public ClearAlarmsResponse ClearAlarms(ClearAlarms ClearAlarms1) {
@@ -456,7 +456,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetDeviceHealthResponse IDeviceManagement.GetDeviceHealth(GetDeviceHealthRequest request) {
-            return base.Channel.GetDeviceHealth(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetDeviceHealth(request));
         }
         
         public DeviceHealthType GetDeviceHealth(GetDeviceHealth GetDeviceHealth1) {
@@ -468,7 +468,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetBatteryStatusResponse IDeviceManagement.GetBatteryStatus(GetBatteryStatusRequest request) {
-            return base.Channel.GetBatteryStatus(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetBatteryStatus(request));
         }
         
         public BatteryStatusType GetBatteryStatus(GetBatteryStatus GetBatteryStatus1) {
@@ -480,7 +480,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetTECPowerConsumptionResponse IDeviceManagement.GetTECPowerConsumption(GetTECPowerConsumptionRequest request) {
-            return base.Channel.GetTECPowerConsumption(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetTECPowerConsumption(request));
         }
         
         public TECPowerConsumptionStatsType GetTECPowerConsumption(GetTECPowerConsumption GetTECPowerConsumption1) {
@@ -492,7 +492,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetCurrentOperationStatusResponse1 IDeviceManagement.GetCurrentOperationStatus(GetCurrentOperationStatusRequest request) {
-            return base.Channel.GetCurrentOperationStatus(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetCurrentOperationStatus(request));
         }
         
         public GetCurrentOperationStatusResponse GetCurrentOperationStatus(GetCurrentOperationStatus GetCurrentOperationStatus1) {

@@ -170,7 +170,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetFactorySettingsResponse IConfiguration.GetFactorySettings(GetFactorySettingsRequest request) {
-            return base.Channel.GetFactorySettings(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetFactorySettings(request));
         }
         
         public FactorySettingsType GetFactorySettings(GetFactorySettings GetFactorySettings1) {
@@ -182,7 +182,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetUserSettingsResponse IConfiguration.GetUserSettings(GetUserSettingsRequest request) {
-            return base.Channel.GetUserSettings(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetUserSettings(request));
         }
         
         public UserSetttingsType GetUserSettings(GetUserSettings GetUserSettings1) {
@@ -194,7 +194,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetUserSettingsResponse1 IConfiguration.SetUserSettings(SetUserSettingsRequest request) {
-            return base.Channel.SetUserSettings(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetUserSettings(request));
         }
         
         public SetUserSettingsResponse SetUserSettings(UserSetttingsType SetUserSettings1) {
@@ -206,7 +206,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ResetToFactoryDefaultsResponse1 IConfiguration.ResetToFactoryDefaults(ResetToFactoryDefaultsRequest request) {
-            return base.Channel.ResetToFactoryDefaults(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ResetToFactoryDefaults(request));
         }
         
         public ResetToFactoryDefaultsResponse ResetToFactoryDefaults(ResetToFactoryDefaults ResetToFactoryDefaults1) {
@@ -218,7 +218,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetVersionDetailsResponse1 IConfiguration.GetVersionDetails(GetVersionDetailsRequest request) {
-            return base.Channel.GetVersionDetails(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetVersionDetails(request));
         }
         
         public GetVersionDetailsResponse GetVersionDetails(GetVersionDetails GetVersionDetails1) {
@@ -639,7 +639,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         CaptureDeviceDiagnosticsResponse1 IDeviceManagement.CaptureDeviceDiagnostics(CaptureDeviceDiagnosticsRequest request) {
-            return base.Channel.CaptureDeviceDiagnostics(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.CaptureDeviceDiagnostics(request));
         }
         
         public CaptureDeviceDiagnosticsResponse CaptureDeviceDiagnostics(CaptureDeviceDiagnostics CaptureDeviceDiagnostics1) {
@@ -651,7 +651,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetDeviceDescriptionResponse IDeviceManagement.GetDeviceDescription(GetDeviceDescriptionRequest request) {
-            return base.Channel.GetDeviceDescription(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetDeviceDescription(request));
         }
         
         public DeviceDescriptionType GetDeviceDescription(GetDeviceDescription GetDeviceDescription1) {
@@ -663,7 +663,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetDeviceNameResponse IDeviceManagement.GetDeviceName(GetDeviceNameRequest request) {
-            return base.Channel.GetDeviceName(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetDeviceName(request));
         }
         
         public string GetDeviceName(GetDeviceName GetDeviceName1) {
@@ -675,7 +675,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetDeviceNameResponse1 IDeviceManagement.SetDeviceName(SetDeviceNameRequest request) {
-            return base.Channel.SetDeviceName(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetDeviceName(request));
         }
         
         public SetDeviceNameResponse SetDeviceName(string SetDeviceName1) {
@@ -687,7 +687,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetPowerStateResponse IDeviceManagement.GetPowerState(GetPowerStateRequest request) {
-            return base.Channel.GetPowerState(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetPowerState(request));
         }
         
         public PowerStateType GetPowerState(GetPowerState GetPowerState1) {
@@ -699,7 +699,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetPowerStateResponse1 IDeviceManagement.SetPowerState(SetPowerStateRequest request) {
-            return base.Channel.SetPowerState(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetPowerState(request));
         }
         
         public SetPowerStateResponse SetPowerState(PowerStateType SetPowerState1) {
@@ -711,7 +711,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetAlarmsResponse IDeviceManagement.GetAlarms(GetAlarmsRequest request) {
-            return base.Channel.GetAlarms(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetAlarms(request));
         }
         
         public AlarmType[] GetAlarms(GetAlarms GetAlarms1) {
@@ -723,7 +723,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ClearAlarmsResponse1 IDeviceManagement.ClearAlarms(ClearAlarmsRequest request) {
-            return base.Channel.ClearAlarms(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ClearAlarms(request));
         }
         
         public ClearAlarmsResponse ClearAlarms(ClearAlarms ClearAlarms1) {
@@ -735,7 +735,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetBatteryStatusResponse IDeviceManagement.GetBatteryStatus(GetBatteryStatusRequest request) {
-            return base.Channel.GetBatteryStatus(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetBatteryStatus(request));
         }
         
         public BatteryStatusType GetBatteryStatus(GetBatteryStatus GetBatteryStatus1) {
@@ -747,7 +747,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetCurrentOperationStatusResponse1 IDeviceManagement.GetCurrentOperationStatus(GetCurrentOperationStatusRequest request) {
-            return base.Channel.GetCurrentOperationStatus(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetCurrentOperationStatus(request));
         }
         
         public GetCurrentOperationStatusResponse GetCurrentOperationStatus(GetCurrentOperationStatus GetCurrentOperationStatus1) {
@@ -759,7 +759,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetNetworkAdaptersStatusResponse IDeviceManagement.GetNetworkAdaptersStatus(GetNetworkAdaptersStatusRequest request) {
-            return base.Channel.GetNetworkAdaptersStatus(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetNetworkAdaptersStatus(request));
         }
         
         public NetworkAdapaterStatusType[] GetNetworkAdaptersStatus(GetNetworkAdaptersStatus GetNetworkAdaptersStatus1) {
@@ -771,7 +771,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetAvailableUpdatesResponse IDeviceManagement.GetAvailableUpdates(GetAvailableUpdatesRequest request) {
-            return base.Channel.GetAvailableUpdates(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetAvailableUpdates(request));
         }
         
         public GetAvailableUpdatesResponseAvailableUpdate[] GetAvailableUpdates(GetAvailableUpdates GetAvailableUpdates1) {
@@ -783,7 +783,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         InstallUpdateResponse1 IDeviceManagement.InstallUpdate(InstallUpdateRequest request) {
-            return base.Channel.InstallUpdate(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.InstallUpdate(request));
         }
         
         public InstallUpdateResponse InstallUpdate(InstallUpdate InstallUpdate1) {
@@ -1228,7 +1228,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         StopLasersResponse1 ILaserOperation.StopLasers(StopLasersRequest request) {
-            return base.Channel.StopLasers(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.StopLasers(request));
         }
         
         public StopLasersResponse StopLasers(StopLasers StopLasers1) {
@@ -1240,7 +1240,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ReadSensorsResponse1 ILaserOperation.ReadSensors(ReadSensorsRequest request) {
-            return base.Channel.ReadSensors(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ReadSensors(request));
         }
         
         public ReadSensorsResponse ReadSensors(SensorRequestReadType ReadSensors1) {
@@ -1252,7 +1252,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         MoveTuneResponse ILaserOperation.MoveTune(MoveTuneRequest request) {
-            return base.Channel.MoveTune(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.MoveTune(request));
         }
         
         public LaserMoveResultsItemDetailType MoveTune(MoveTune MoveTune1) {
@@ -1264,7 +1264,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         StepTuneResponse ILaserOperation.StepTune(StepTuneRequest request) {
-            return base.Channel.StepTune(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.StepTune(request));
         }
         
         public LaserMoveResultsItemDetailType[] StepTune(StepTune StepTune1) {
@@ -1276,7 +1276,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SweepTuneResponse1 ILaserOperation.SweepTune(SweepTuneRequest request) {
-            return base.Channel.SweepTune(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SweepTune(request));
         }
         
         public SweepTuneResponse SweepTune(SweepTune SweepTune1) {
@@ -1288,7 +1288,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ExternallyControlledTuneResponse1 ILaserOperation.ExternallyControlledTune(ExternallyControlledTuneRequest request) {
-            return base.Channel.ExternallyControlledTune(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ExternallyControlledTune(request));
         }
         
         public ExternallyControlledTuneResponse ExternallyControlledTune(ExternallyControlledTune ExternallyControlledTune1) {
@@ -1300,7 +1300,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         DelayResponse1 ILaserOperation.Delay(DelayRequest request) {
-            return base.Channel.Delay(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.Delay(request));
         }
         
         public DelayResponse Delay(string Delay1) {
@@ -1312,7 +1312,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         StepScanResponse ILaserOperation.StepScan(StepScanRequest request) {
-            return base.Channel.StepScan(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.StepScan(request));
         }
         
         public SpectrumTypeMeasurement[] StepScan(StepScan StepScan1) {
@@ -1324,7 +1324,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SweepScanResponse ILaserOperation.SweepScan(SweepScanRequest request) {
-            return base.Channel.SweepScan(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SweepScan(request));
         }
         
         public SpectrumTypeMeasurement[] SweepScan(SweepScan SweepScan1) {
@@ -1336,7 +1336,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         InterleavedScanResponse ILaserOperation.InterleavedScan(InterleavedScanRequest request) {
-            return base.Channel.InterleavedScan(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.InterleavedScan(request));
         }
         
         public SpectrumTypeMeasurement[] InterleavedScan(InterleavedScan InterleavedScan1) {
@@ -1348,7 +1348,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetLaserPointerOnResponse ILaserOperation.GetLaserPointerOn(GetLaserPointerOnRequest request) {
-            return base.Channel.GetLaserPointerOn(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetLaserPointerOn(request));
         }
         
         public bool GetLaserPointerOn(GetLaserPointerOn GetLaserPointerOn1) {
@@ -1360,7 +1360,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetLaserPointerOnResponse1 ILaserOperation.SetLaserPointerOn(SetLaserPointerOnRequest request) {
-            return base.Channel.SetLaserPointerOn(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetLaserPointerOn(request));
         }
         
         public SetLaserPointerOnResponse SetLaserPointerOn(bool SetLaserPointerOn1) {
@@ -1529,7 +1529,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ACUPeekResponse1 ILowLevelHardwareAccess.ACUPeek(ACUPeekRequest request) {
-            return base.Channel.ACUPeek(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ACUPeek(request));
         }
         
         public ACUPeekResponse ACUPeek(ACUPeek ACUPeek1) {
@@ -1541,7 +1541,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ACUPokeResponse1 ILowLevelHardwareAccess.ACUPoke(ACUPokeRequest request) {
-            return base.Channel.ACUPoke(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ACUPoke(request));
         }
         
         public ACUPokeResponse ACUPoke(ACUPoke ACUPoke1) {
@@ -1553,7 +1553,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         CCUPeekResponse1 ILowLevelHardwareAccess.CCUPeek(CCUPeekRequest request) {
-            return base.Channel.CCUPeek(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.CCUPeek(request));
         }
         
         public CCUPeekResponse CCUPeek(CCUPeek CCUPeek1) {
@@ -1565,7 +1565,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         CCUPokeResponse1 ILowLevelHardwareAccess.CCUPoke(CCUPokeRequest request) {
-            return base.Channel.CCUPoke(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.CCUPoke(request));
         }
         
         public CCUPokeResponse CCUPoke(CCUPoke CCUPoke1) {
@@ -1667,7 +1667,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetInstalledTunersResponse IManufacturing.GetInstalledTuners(GetInstalledTunersRequest request) {
-            return base.Channel.GetInstalledTuners(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetInstalledTuners(request));
         }
         
         public uint[] GetInstalledTuners(GetInstalledTuners GetInstalledTuners1) {
@@ -1679,7 +1679,7 @@ namespace PRIVATE_.SELDERO_v2014_07 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetFactorySettingsResponse1 IManufacturing.SetFactorySettings(SetFactorySettingsRequest request) {
-            return base.Channel.SetFactorySettings(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetFactorySettings(request));
         }
         
         public SetFactorySettingsResponse SetFactorySettings(FactorySettingsType SetFactorySettings1) {

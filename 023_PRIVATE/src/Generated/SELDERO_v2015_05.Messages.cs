@@ -140,7 +140,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PersistenceClearResponse1 IBasicPersistence.PersistenceClear(PersistenceClearRequest request) {
-            return base.Channel.PersistenceClear(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.PersistenceClear(request));
         }
         
         public PersistenceClearResponse PersistenceClear(PersistenceClear PersistenceClear1) {
@@ -152,7 +152,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PersistenceGetResponse IBasicPersistence.PersistenceGet(PersistenceGetRequest request) {
-            return base.Channel.PersistenceGet(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.PersistenceGet(request));
         }
         
         public string PersistenceGet(PersistenceGet PersistenceGet1) {
@@ -164,7 +164,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PersistencePutResponse1 IBasicPersistence.PersistencePut(PersistencePutRequest request) {
-            return base.Channel.PersistencePut(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.PersistencePut(request));
         }
         
         public PersistencePutResponse PersistencePut(PersistencePut PersistencePut1) {
@@ -176,7 +176,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PersistenceListResponse1 IBasicPersistence.PersistenceList(PersistenceListRequest request) {
-            return base.Channel.PersistenceList(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.PersistenceList(request));
         }
         
         public PersistenceListResponse PersistenceList(PersistenceList PersistenceList1) {
@@ -354,7 +354,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetFactorySettingsResponse IConfiguration.GetFactorySettings(GetFactorySettingsRequest request) {
-            return base.Channel.GetFactorySettings(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetFactorySettings(request));
         }
         
         public FactorySettingsType GetFactorySettings(GetFactorySettings GetFactorySettings1) {
@@ -366,7 +366,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetUserSettingsResponse IConfiguration.GetUserSettings(GetUserSettingsRequest request) {
-            return base.Channel.GetUserSettings(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetUserSettings(request));
         }
         
         public UserSetttingsType GetUserSettings(GetUserSettings GetUserSettings1) {
@@ -378,7 +378,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetUserSettingsResponse1 IConfiguration.SetUserSettings(SetUserSettingsRequest request) {
-            return base.Channel.SetUserSettings(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetUserSettings(request));
         }
         
         public SetUserSettingsResponse SetUserSettings(UserSetttingsType SetUserSettings1) {
@@ -390,7 +390,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ResetToFactoryDefaultsResponse1 IConfiguration.ResetToFactoryDefaults(ResetToFactoryDefaultsRequest request) {
-            return base.Channel.ResetToFactoryDefaults(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ResetToFactoryDefaults(request));
         }
         
         public ResetToFactoryDefaultsResponse ResetToFactoryDefaults(ResetToFactoryDefaults ResetToFactoryDefaults1) {
@@ -402,7 +402,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetVersionDetailsResponse1 IConfiguration.GetVersionDetails(GetVersionDetailsRequest request) {
-            return base.Channel.GetVersionDetails(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetVersionDetails(request));
         }
         
         public GetVersionDetailsResponse GetVersionDetails(GetVersionDetails GetVersionDetails1) {
@@ -1460,7 +1460,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         StopLasersResponse1 ILaserOperation.StopLasers(StopLasersRequest request) {
-            return base.Channel.StopLasers(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.StopLasers(request));
         }
         
         public StopLasersResponse StopLasers(StopLasers StopLasers1) {
@@ -1472,7 +1472,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ReadSensorsResponse1 ILaserOperation.ReadSensors(ReadSensorsRequest request) {
-            return base.Channel.ReadSensors(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ReadSensors(request));
         }
         
         public ReadSensorsResponse ReadSensors(SensorRequestReadType ReadSensors1) {
@@ -1484,7 +1484,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetLaserPointerOnResponse ILaserOperation.GetLaserPointerOn(GetLaserPointerOnRequest request) {
-            return base.Channel.GetLaserPointerOn(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetLaserPointerOn(request));
         }
         
         public bool GetLaserPointerOn(GetLaserPointerOn GetLaserPointerOn1) {
@@ -1496,7 +1496,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetLaserPointerOnResponse1 ILaserOperation.SetLaserPointerOn(SetLaserPointerOnRequest request) {
-            return base.Channel.SetLaserPointerOn(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetLaserPointerOn(request));
         }
         
         public SetLaserPointerOnResponse SetLaserPointerOn(bool SetLaserPointerOn1) {
@@ -1508,7 +1508,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetToggleSwitchStateResponse ILaserOperation.GetToggleSwitchState(GetToggleSwitchStateRequest request) {
-            return base.Channel.GetToggleSwitchState(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetToggleSwitchState(request));
         }
         
         public ToggleStateType GetToggleSwitchState(GetToggleSwitchState GetToggleSwitchState1) {
@@ -1520,7 +1520,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetToggleSwitchStateResponse1 ILaserOperation.SetToggleSwitchState(SetToggleSwitchStateRequest request) {
-            return base.Channel.SetToggleSwitchState(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetToggleSwitchState(request));
         }
         
         public SetToggleSwitchStateResponse SetToggleSwitchState(SetToggleSwitchState SetToggleSwitchState1) {
@@ -1532,7 +1532,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         StepScanResponse ILaserOperation.StepScan(StepScanRequest request) {
-            return base.Channel.StepScan(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.StepScan(request));
         }
         
         public SpectrumTypeMeasurement[] StepScan(StepScan StepScan1) {
@@ -1544,7 +1544,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SweepScanResponse ILaserOperation.SweepScan(SweepScanRequest request) {
-            return base.Channel.SweepScan(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SweepScan(request));
         }
         
         public SpectrumTypeMeasurement[] SweepScan(SweepScan SweepScan1) {
@@ -1556,7 +1556,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         InterleavedScanResponse ILaserOperation.InterleavedScan(InterleavedScanRequest request) {
-            return base.Channel.InterleavedScan(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.InterleavedScan(request));
         }
         
         public SpectrumTypeMeasurement[] InterleavedScan(InterleavedScan InterleavedScan1) {
@@ -1568,7 +1568,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         StepTuneResponse ILaserOperation.StepTune(StepTuneRequest request) {
-            return base.Channel.StepTune(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.StepTune(request));
         }
         
         public LaserMoveResultsItemDetailType[] StepTune(StepTune StepTune1) {
@@ -1580,7 +1580,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         MoveTuneResponse ILaserOperation.MoveTune(MoveTuneRequest request) {
-            return base.Channel.MoveTune(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.MoveTune(request));
         }
         
         public LaserMoveResultsItemDetailType[] MoveTune(MoveTune MoveTune1) {
@@ -1592,7 +1592,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SweepTuneResponse1 ILaserOperation.SweepTune(SweepTuneRequest request) {
-            return base.Channel.SweepTune(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SweepTune(request));
         }
         
         public SweepTuneResponse SweepTune(SweepTune SweepTune1) {
@@ -1604,7 +1604,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         DelayResponse1 ILaserOperation.Delay(DelayRequest request) {
-            return base.Channel.Delay(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.Delay(request));
         }
         
         public DelayResponse Delay(string Delay1) {
@@ -1616,7 +1616,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ExternallyControlledTuneResponse1 ILaserOperation.ExternallyControlledTune(ExternallyControlledTuneRequest request) {
-            return base.Channel.ExternallyControlledTune(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ExternallyControlledTune(request));
         }
         
         public ExternallyControlledTuneResponse ExternallyControlledTune(ExternallyControlledTune ExternallyControlledTune1) {
@@ -1722,7 +1722,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ACUPeekResponse ILowLevelHardwareAccess.ACUPeek(ACUPeekRequest request) {
-            return base.Channel.ACUPeek(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ACUPeek(request));
         }
         
         public uint[] ACUPeek(ACUPeek ACUPeek1) {
@@ -1734,7 +1734,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ACUPokeResponse1 ILowLevelHardwareAccess.ACUPoke(ACUPokeRequest request) {
-            return base.Channel.ACUPoke(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ACUPoke(request));
         }
         
         public ACUPokeResponse ACUPoke(ACUPoke ACUPoke1) {
@@ -1746,7 +1746,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         CCUPeekResponse ILowLevelHardwareAccess.CCUPeek(CCUPeekRequest request) {
-            return base.Channel.CCUPeek(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.CCUPeek(request));
         }
         
         public uint[] CCUPeek(CCUPeek CCUPeek1) {
@@ -1758,7 +1758,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         CCUPokeResponse1 ILowLevelHardwareAccess.CCUPoke(CCUPokeRequest request) {
-            return base.Channel.CCUPoke(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.CCUPoke(request));
         }
         
         public CCUPokeResponse CCUPoke(CCUPoke CCUPoke1) {
@@ -1770,7 +1770,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         BackDoorResponse ILowLevelHardwareAccess.BackDoor(BackDoorRequest request) {
-            return base.Channel.BackDoor(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.BackDoor(request));
         }
         
         public string[] BackDoor(string[] BackDoor1) {
@@ -2072,7 +2072,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ScanPersistenceAddResponse1 IScanPersistence.ScanPersistenceAdd(ScanPersistenceAddRequest request) {
-            return base.Channel.ScanPersistenceAdd(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanPersistenceAdd(request));
         }
         
         public ScanPersistenceAddResponse ScanPersistenceAdd(ScanPersistenceAdd ScanPersistenceAdd1) {
@@ -2084,7 +2084,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ScanPersistenceAdvanceResponse IScanPersistence.ScanPersistenceAdvance(ScanPersistenceAdvanceRequest request) {
-            return base.Channel.ScanPersistenceAdvance(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanPersistenceAdvance(request));
         }
         
         public uint[] ScanPersistenceAdvance(ScanPersistenceAdvance ScanPersistenceAdvance1) {
@@ -2096,7 +2096,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ScanPersistenceClearResponse1 IScanPersistence.ScanPersistenceClear(ScanPersistenceClearRequest request) {
-            return base.Channel.ScanPersistenceClear(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanPersistenceClear(request));
         }
         
         public ScanPersistenceClearResponse ScanPersistenceClear(ScanPersistenceClear ScanPersistenceClear1) {
@@ -2108,7 +2108,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ScanPersistenceExportResponse1 IScanPersistence.ScanPersistenceExport(ScanPersistenceExportRequest request) {
-            return base.Channel.ScanPersistenceExport(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanPersistenceExport(request));
         }
         
         public ScanPersistenceExportResponse ScanPersistenceExport(ScanPersistenceExport ScanPersistenceExport1) {
@@ -2120,7 +2120,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ScanPersistenceGetAuxScanDataResponse IScanPersistence.ScanPersistenceGetAuxScanData(ScanPersistenceGetAuxScanDataRequest request) {
-            return base.Channel.ScanPersistenceGetAuxScanData(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanPersistenceGetAuxScanData(request));
         }
         
         public ScanPersistenceGetAuxScanDataResponseScan[] ScanPersistenceGetAuxScanData(ScanPersistenceGetAuxScanData ScanPersistenceGetAuxScanData1) {
@@ -2132,7 +2132,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ScanPersistenceGetFolderSummaryResponse1 IScanPersistence.ScanPersistenceGetFolderSummary(ScanPersistenceGetFolderSummaryRequest request) {
-            return base.Channel.ScanPersistenceGetFolderSummary(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanPersistenceGetFolderSummary(request));
         }
         
         public ScanPersistenceGetFolderSummaryResponse ScanPersistenceGetFolderSummary(ScanPersistenceGetFolderSummary ScanPersistenceGetFolderSummary1) {
@@ -2144,7 +2144,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ScanPersistenceGetScanDetailsResponse IScanPersistence.ScanPersistenceGetScanDetails(ScanPersistenceGetScanDetailsRequest request) {
-            return base.Channel.ScanPersistenceGetScanDetails(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanPersistenceGetScanDetails(request));
         }
         
         public PersistentScanDetailsType[] ScanPersistenceGetScanDetails(ScanPersistenceGetScanDetails ScanPersistenceGetScanDetails1) {
@@ -2156,7 +2156,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ScanPersistenceSubsetResponse IScanPersistence.ScanPersistenceSubset(ScanPersistenceSubsetRequest request) {
-            return base.Channel.ScanPersistenceSubset(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanPersistenceSubset(request));
         }
         
         public uint[] ScanPersistenceSubset(ScanPersistenceSubset ScanPersistenceSubset1) {
@@ -2168,7 +2168,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ScanPersistenceUpdateResponse1 IScanPersistence.ScanPersistenceUpdate(ScanPersistenceUpdateRequest request) {
-            return base.Channel.ScanPersistenceUpdate(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanPersistenceUpdate(request));
         }
         
         public ScanPersistenceUpdateResponse ScanPersistenceUpdate(ScanPersistenceUpdate ScanPersistenceUpdate1) {

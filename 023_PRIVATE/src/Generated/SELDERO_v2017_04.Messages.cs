@@ -140,7 +140,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PersistenceClearResponse1 IBasicPersistence.PersistenceClear(PersistenceClearRequest request) {
-            return base.Channel.PersistenceClear(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.PersistenceClear(request));
         }
         
         public PersistenceClearResponse PersistenceClear(PersistenceClear PersistenceClear1) {
@@ -152,7 +152,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PersistenceGetResponse IBasicPersistence.PersistenceGet(PersistenceGetRequest request) {
-            return base.Channel.PersistenceGet(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.PersistenceGet(request));
         }
         
         public string PersistenceGet(PersistenceGet PersistenceGet1) {
@@ -164,7 +164,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PersistencePutResponse1 IBasicPersistence.PersistencePut(PersistencePutRequest request) {
-            return base.Channel.PersistencePut(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.PersistencePut(request));
         }
         
         public PersistencePutResponse PersistencePut(PersistencePut PersistencePut1) {
@@ -176,7 +176,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PersistenceListResponse1 IBasicPersistence.PersistenceList(PersistenceListRequest request) {
-            return base.Channel.PersistenceList(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.PersistenceList(request));
         }
         
         public PersistenceListResponse PersistenceList(PersistenceList PersistenceList1) {
@@ -385,7 +385,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetFactorySettingsResponse IConfiguration.GetFactorySettings(GetFactorySettingsRequest request) {
-            return base.Channel.GetFactorySettings(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetFactorySettings(request));
         }
         
         public FactorySettingsType GetFactorySettings(GetFactorySettings GetFactorySettings1) {
@@ -397,7 +397,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetUserSettingsResponse IConfiguration.GetUserSettings(GetUserSettingsRequest request) {
-            return base.Channel.GetUserSettings(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetUserSettings(request));
         }
         
         public UserSetttingsType GetUserSettings(GetUserSettings GetUserSettings1) {
@@ -409,7 +409,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetUserSettingsResponse1 IConfiguration.SetUserSettings(SetUserSettingsRequest request) {
-            return base.Channel.SetUserSettings(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetUserSettings(request));
         }
         
         public SetUserSettingsResponse SetUserSettings(UserSetttingsType SetUserSettings1) {
@@ -421,7 +421,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ResetToFactoryDefaultsResponse1 IConfiguration.ResetToFactoryDefaults(ResetToFactoryDefaultsRequest request) {
-            return base.Channel.ResetToFactoryDefaults(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ResetToFactoryDefaults(request));
         }
         
         public ResetToFactoryDefaultsResponse ResetToFactoryDefaults(ResetToFactoryDefaults ResetToFactoryDefaults1) {
@@ -433,7 +433,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetVersionDetailsResponse1 IConfiguration.GetVersionDetails(GetVersionDetailsRequest request) {
-            return base.Channel.GetVersionDetails(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetVersionDetails(request));
         }
         
         public GetVersionDetailsResponse GetVersionDetails(GetVersionDetails GetVersionDetails1) {
@@ -445,7 +445,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetAppConfigurationsResponse IConfiguration.GetAppConfigurations(GetAppConfigurationsRequest request) {
-            return base.Channel.GetAppConfigurations(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetAppConfigurations(request));
         }
         
         public AppConfigurationType[] GetAppConfigurations(GetAppConfigurations GetAppConfigurations1) {
@@ -1445,7 +1445,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ACUPeekResponse ILowLevelHardwareAccess.ACUPeek(ACUPeekRequest request) {
-            return base.Channel.ACUPeek(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ACUPeek(request));
         }
         
         public uint[] ACUPeek(ACUPeek ACUPeek1) {
@@ -1457,7 +1457,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ACUPokeResponse1 ILowLevelHardwareAccess.ACUPoke(ACUPokeRequest request) {
-            return base.Channel.ACUPoke(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ACUPoke(request));
         }
         
         public ACUPokeResponse ACUPoke(ACUPoke ACUPoke1) {
@@ -1469,7 +1469,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         CCUPeekResponse ILowLevelHardwareAccess.CCUPeek(CCUPeekRequest request) {
-            return base.Channel.CCUPeek(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.CCUPeek(request));
         }
         
         public uint[] CCUPeek(CCUPeek CCUPeek1) {
@@ -1481,7 +1481,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         CCUPokeResponse1 ILowLevelHardwareAccess.CCUPoke(CCUPokeRequest request) {
-            return base.Channel.CCUPoke(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.CCUPoke(request));
         }
         
         public CCUPokeResponse CCUPoke(CCUPoke CCUPoke1) {
@@ -1493,7 +1493,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         BackDoorResponse ILowLevelHardwareAccess.BackDoor(BackDoorRequest request) {
-            return base.Channel.BackDoor(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.BackDoor(request));
         }
         
         public string[] BackDoor(string[] BackDoor1) {
@@ -1626,7 +1626,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetInstalledTunersResponse IManufacturing.GetInstalledTuners(GetInstalledTunersRequest request) {
-            return base.Channel.GetInstalledTuners(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetInstalledTuners(request));
         }
         
         public uint[] GetInstalledTuners(GetInstalledTuners GetInstalledTuners1) {
@@ -1638,7 +1638,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetFactorySettingsResponse1 IManufacturing.SetFactorySettings(SetFactorySettingsRequest request) {
-            return base.Channel.SetFactorySettings(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetFactorySettings(request));
         }
         
         public SetFactorySettingsResponse SetFactorySettings(FactorySettingsType SetFactorySettings1) {
@@ -1650,7 +1650,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetDeviceDescriptionResponse1 IManufacturing.SetDeviceDescription(SetDeviceDescriptionRequest request) {
-            return base.Channel.SetDeviceDescription(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetDeviceDescription(request));
         }
         
         public SetDeviceDescriptionResponse SetDeviceDescription(DeviceDescriptionType SetDeviceDescription1) {
@@ -1662,7 +1662,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         UpdateAppConfigurationResponse1 IManufacturing.UpdateAppConfiguration(UpdateAppConfigurationRequest request) {
-            return base.Channel.UpdateAppConfiguration(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.UpdateAppConfiguration(request));
         }
         
         public UpdateAppConfigurationResponse UpdateAppConfiguration(UpdateAppConfiguration UpdateAppConfiguration1) {
