@@ -117,6 +117,7 @@ namespace AnalysisStudio.Tests.Start
                     Assert.True(window.MirageControls.Visible && !window.AFMControls.Visible && !window.AFMScanControls.Visible && window.ClientSize.Width >= window.MirageControls.Right);
                 else // AFM mode: the probe and scan panels
                     Assert.True(window.AFMControls.Visible && window.AFMScanControls.Visible && !window.IRControls.Visible);
+                Assert.True(window.Width <= 1600 && window.Height <= 1000, window.Size.ToString()); // the window fits a 1600x1000 screen
 
                 setup.First(i => i.Name == "setupDeinitializeToolStripMenuItem").PerformClick();
                 Application.DoEvents();

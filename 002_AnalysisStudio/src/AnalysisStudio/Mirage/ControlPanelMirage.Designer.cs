@@ -100,6 +100,7 @@ namespace AnalysisStudio.Mirage
             this.ledLaser = new Lorvovia.Controls.ControlTAMeterBar();
             this.stripChart = new Lorvovia.Controls.ControlStripChart();
             this.spectraProgressBar = new Lorvovia.Controls.TextProgressBar();
+            this.tableLayoutPanel1.SuspendLayout();
             this.SuspendLayout();
             // 
             // btnAcquire
@@ -149,36 +150,61 @@ namespace AnalysisStudio.Mirage
             // tableLayoutPanel1
             // 
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
-            this.tableLayoutPanel1.Location = new System.Drawing.Point(3, 3);
-            this.tableLayoutPanel1.Size = new System.Drawing.Size(300, 150);
+            this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel1.ColumnCount = 3;
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 204F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 204F));
+            this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel1.RowCount = 1;
+            this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel1.Controls.Add(this.gbSpectra, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.gbGeneral, 1, 0);
+            this.tableLayoutPanel1.Controls.Add(this.gbMeter, 2, 0);
             // 
             // flowPanelSpectra
             // 
             this.flowPanelSpectra.Name = "flowPanelSpectra";
-            this.flowPanelSpectra.Location = new System.Drawing.Point(3, 157);
-            this.flowPanelSpectra.Size = new System.Drawing.Size(300, 150);
+            this.flowPanelSpectra.AutoSize = true;
+            this.flowPanelSpectra.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.flowPanelSpectra.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+            this.flowPanelSpectra.WrapContents = false;
+            this.flowPanelSpectra.Controls.Add(this.paramSpectraSize);
+            this.flowPanelSpectra.Controls.Add(this.paramSpectraPointRes);
+            this.flowPanelSpectra.Controls.Add(this.paramStartWavenumber);
+            this.flowPanelSpectra.Controls.Add(this.paramEndWavenumber);
+            this.flowPanelSpectra.Controls.Add(this.paramSpectraAverages);
+            this.flowPanelSpectra.Controls.Add(this.paramUseMinOffset);
+            this.flowPanelSpectra.Controls.Add(this.paramBackgroundOption);
+            this.flowPanelSpectra.Controls.Add(this.paramSpectraProgress);
+            this.flowPanelSpectra.Location = new System.Drawing.Point(3, 16);
             // 
             // paramSpectraSize
             // 
             this.paramSpectraSize.Name = "paramSpectraSize";
-            this.paramSpectraSize.Location = new System.Drawing.Point(3, 311);
-            this.paramSpectraSize.Size = new System.Drawing.Size(300, 150);
+            this.paramSpectraSize.AutoSize = true;
+            this.paramSpectraSize.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramSpectraSize.ColumnCount = 3;
+            this.paramSpectraSize.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 16F));
+            this.paramSpectraSize.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 94F));
+            this.paramSpectraSize.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramSpectraSize.Controls.Add(this.rbResPt, 0, 0);
+            this.paramSpectraSize.Controls.Add(this.label9, 1, 0);
+            this.paramSpectraSize.Controls.Add(this.tbSpectraSize, 2, 0);
+            this.paramSpectraSize.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label9
             // 
             this.label9.Name = "label9";
+            this.label9.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label9.Text = "Points";
             this.label9.AutoSize = true;
-            this.label9.Location = new System.Drawing.Point(3, 465);
-            this.label9.Size = new System.Drawing.Size(110, 23);
             // 
             // rbResPt
             // 
             this.rbResPt.Name = "rbResPt";
-            this.rbResPt.Text = "Res Pt";
+            this.rbResPt.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.rbResPt.Text = "";
             this.rbResPt.AutoSize = true;
-            this.rbResPt.Location = new System.Drawing.Point(3, 492);
-            this.rbResPt.Size = new System.Drawing.Size(110, 23);
             this.rbResPt.AutoCheck = false;
             this.rbResPt.CheckedChanged += this.rbResPt_CheckedChanged;
             this.rbResPt.Click += this.rbResPt_Click;
@@ -187,8 +213,8 @@ namespace AnalysisStudio.Mirage
             // tbSpectraSize
             // 
             this.tbSpectraSize.Name = "tbSpectraSize";
-            this.tbSpectraSize.Location = new System.Drawing.Point(3, 519);
-            this.tbSpectraSize.Size = new System.Drawing.Size(110, 23);
+            this.tbSpectraSize.Size = new System.Drawing.Size(84, 20);
+            this.tbSpectraSize.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbSpectraSize.DataValue = new Lorvovia.Metric.DataValue("101");
             this.tbSpectraSize.RangeMin = 2D;
             this.tbSpectraSize.ValueUpdated += this.tbSpectraSize_ValueUpdated;
@@ -196,14 +222,22 @@ namespace AnalysisStudio.Mirage
             // paramSpectraPointRes
             // 
             this.paramSpectraPointRes.Name = "paramSpectraPointRes";
-            this.paramSpectraPointRes.Location = new System.Drawing.Point(3, 546);
-            this.paramSpectraPointRes.Size = new System.Drawing.Size(300, 150);
+            this.paramSpectraPointRes.AutoSize = true;
+            this.paramSpectraPointRes.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramSpectraPointRes.ColumnCount = 3;
+            this.paramSpectraPointRes.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 16F));
+            this.paramSpectraPointRes.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 94F));
+            this.paramSpectraPointRes.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramSpectraPointRes.Controls.Add(this.rbSpectraPointRes, 0, 0);
+            this.paramSpectraPointRes.SetColumnSpan(this.rbSpectraPointRes, 2);
+            this.paramSpectraPointRes.Controls.Add(this.tbSpectraPointRes, 2, 0);
+            this.paramSpectraPointRes.Margin = new System.Windows.Forms.Padding(0);
             // 
             // tbSpectraPointRes
             // 
             this.tbSpectraPointRes.Name = "tbSpectraPointRes";
-            this.tbSpectraPointRes.Location = new System.Drawing.Point(3, 700);
-            this.tbSpectraPointRes.Size = new System.Drawing.Size(110, 23);
+            this.tbSpectraPointRes.Size = new System.Drawing.Size(84, 20);
+            this.tbSpectraPointRes.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbSpectraPointRes.DataValue = new Lorvovia.Metric.DataValue("10 cm-1/pt");
             this.tbSpectraPointRes.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
             this.tbSpectraPointRes.RangeMin = 0D;
@@ -212,32 +246,36 @@ namespace AnalysisStudio.Mirage
             // rbSpectraPointRes
             // 
             this.rbSpectraPointRes.Name = "rbSpectraPointRes";
-            this.rbSpectraPointRes.Text = "Spectra Point Res";
+            this.rbSpectraPointRes.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.rbSpectraPointRes.Text = "Resolution";
             this.rbSpectraPointRes.AutoSize = true;
-            this.rbSpectraPointRes.Location = new System.Drawing.Point(3, 727);
-            this.rbSpectraPointRes.Size = new System.Drawing.Size(110, 23);
             this.rbSpectraPointRes.AutoCheck = false;
             this.rbSpectraPointRes.Click += this.rbSpectraPointRes_Click;
             // 
             // paramStartWavenumber
             // 
             this.paramStartWavenumber.Name = "paramStartWavenumber";
-            this.paramStartWavenumber.Location = new System.Drawing.Point(3, 754);
-            this.paramStartWavenumber.Size = new System.Drawing.Size(300, 150);
+            this.paramStartWavenumber.AutoSize = true;
+            this.paramStartWavenumber.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramStartWavenumber.ColumnCount = 2;
+            this.paramStartWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+            this.paramStartWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramStartWavenumber.Controls.Add(this.label7, 0, 0);
+            this.paramStartWavenumber.Controls.Add(this.tbStartWavenumber, 1, 0);
+            this.paramStartWavenumber.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label7
             // 
             this.label7.Name = "label7";
+            this.label7.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label7.Text = "Start";
             this.label7.AutoSize = true;
-            this.label7.Location = new System.Drawing.Point(313, 3);
-            this.label7.Size = new System.Drawing.Size(110, 23);
             // 
             // tbStartWavenumber
             // 
             this.tbStartWavenumber.Name = "tbStartWavenumber";
-            this.tbStartWavenumber.Location = new System.Drawing.Point(313, 30);
-            this.tbStartWavenumber.Size = new System.Drawing.Size(110, 23);
+            this.tbStartWavenumber.Size = new System.Drawing.Size(84, 20);
+            this.tbStartWavenumber.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbStartWavenumber.DataValue = new Lorvovia.Metric.DataValue("1000 cm-1");
             this.tbStartWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
             this.tbStartWavenumber.ValueUpdated += this.tbStartWavenumber_ValueUpdated;
@@ -245,22 +283,27 @@ namespace AnalysisStudio.Mirage
             // paramEndWavenumber
             // 
             this.paramEndWavenumber.Name = "paramEndWavenumber";
-            this.paramEndWavenumber.Location = new System.Drawing.Point(313, 57);
-            this.paramEndWavenumber.Size = new System.Drawing.Size(300, 150);
+            this.paramEndWavenumber.AutoSize = true;
+            this.paramEndWavenumber.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramEndWavenumber.ColumnCount = 2;
+            this.paramEndWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+            this.paramEndWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramEndWavenumber.Controls.Add(this.label13, 0, 0);
+            this.paramEndWavenumber.Controls.Add(this.tbEndWavenumber, 1, 0);
+            this.paramEndWavenumber.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label13
             // 
             this.label13.Name = "label13";
+            this.label13.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label13.Text = "End";
             this.label13.AutoSize = true;
-            this.label13.Location = new System.Drawing.Point(313, 211);
-            this.label13.Size = new System.Drawing.Size(110, 23);
             // 
             // tbEndWavenumber
             // 
             this.tbEndWavenumber.Name = "tbEndWavenumber";
-            this.tbEndWavenumber.Location = new System.Drawing.Point(313, 238);
-            this.tbEndWavenumber.Size = new System.Drawing.Size(110, 23);
+            this.tbEndWavenumber.Size = new System.Drawing.Size(84, 20);
+            this.tbEndWavenumber.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbEndWavenumber.DataValue = new Lorvovia.Metric.DataValue("2000 cm-1");
             this.tbEndWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
             this.tbEndWavenumber.ValueUpdated += this.tbEndWavenumber_ValueUpdated;
@@ -268,72 +311,97 @@ namespace AnalysisStudio.Mirage
             // paramUseMinOffset
             // 
             this.paramUseMinOffset.Name = "paramUseMinOffset";
-            this.paramUseMinOffset.Location = new System.Drawing.Point(313, 265);
-            this.paramUseMinOffset.Size = new System.Drawing.Size(300, 150);
+            this.paramUseMinOffset.AutoSize = true;
+            this.paramUseMinOffset.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramUseMinOffset.ColumnCount = 2;
+            this.paramUseMinOffset.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+            this.paramUseMinOffset.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramUseMinOffset.Controls.Add(this.label33, 0, 0);
+            this.paramUseMinOffset.Controls.Add(this.chkUseMinOffset, 1, 0);
+            this.paramUseMinOffset.Margin = new System.Windows.Forms.Padding(0);
             // 
             // chkUseMinOffset
             // 
             this.chkUseMinOffset.Name = "chkUseMinOffset";
-            this.chkUseMinOffset.Text = "Use Min Offset";
+            this.chkUseMinOffset.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.chkUseMinOffset.Text = "";
             this.chkUseMinOffset.AutoSize = true;
-            this.chkUseMinOffset.Location = new System.Drawing.Point(313, 419);
-            this.chkUseMinOffset.Size = new System.Drawing.Size(110, 23);
             this.chkUseMinOffset.CheckedChanged += this.chkUseMinOffset_CheckedChanged;
             // 
             // label33
             // 
             this.label33.Name = "label33";
+            this.label33.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label33.Text = "Min Offset";
             this.label33.AutoSize = true;
-            this.label33.Location = new System.Drawing.Point(313, 446);
-            this.label33.Size = new System.Drawing.Size(110, 23);
             // 
             // paramBackgroundOption
             // 
             this.paramBackgroundOption.Name = "paramBackgroundOption";
-            this.paramBackgroundOption.Location = new System.Drawing.Point(313, 473);
-            this.paramBackgroundOption.Size = new System.Drawing.Size(300, 150);
+            this.paramBackgroundOption.AutoSize = true;
+            this.paramBackgroundOption.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramBackgroundOption.ColumnCount = 2;
+            this.paramBackgroundOption.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+            this.paramBackgroundOption.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramBackgroundOption.Controls.Add(this.label6, 0, 0);
+            this.paramBackgroundOption.Controls.Add(this.cbBackgroundOption, 1, 0);
+            this.paramBackgroundOption.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label6
             // 
             this.label6.Name = "label6";
+            this.label6.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label6.Text = "Background";
             this.label6.AutoSize = true;
-            this.label6.Location = new System.Drawing.Point(313, 627);
-            this.label6.Size = new System.Drawing.Size(110, 23);
             // 
             // cbBackgroundOption
             // 
             this.cbBackgroundOption.Name = "cbBackgroundOption";
-            this.cbBackgroundOption.Location = new System.Drawing.Point(313, 654);
-            this.cbBackgroundOption.Size = new System.Drawing.Size(110, 23);
+            this.cbBackgroundOption.Size = new System.Drawing.Size(84, 21);
+            this.cbBackgroundOption.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.cbBackgroundOption.SelectedIndexChanged += this.cbBackgroundOption_SelectedIndexChanged;
             // 
             // flowPanelGeneral
             // 
             this.flowPanelGeneral.Name = "flowPanelGeneral";
-            this.flowPanelGeneral.Location = new System.Drawing.Point(313, 681);
-            this.flowPanelGeneral.Size = new System.Drawing.Size(300, 150);
+            this.flowPanelGeneral.AutoSize = true;
+            this.flowPanelGeneral.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.flowPanelGeneral.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+            this.flowPanelGeneral.WrapContents = false;
+            this.flowPanelGeneral.Controls.Add(this.paramWavenumber);
+            this.flowPanelGeneral.Controls.Add(this.paramLaserPowerDiscrete);
+            this.flowPanelGeneral.Controls.Add(this.paramPulseRate);
+            this.flowPanelGeneral.Controls.Add(this.paramPulseWidth);
+            this.flowPanelGeneral.Controls.Add(this.paramDutyCycle);
+            this.flowPanelGeneral.Controls.Add(this.paramProbePower);
+            this.flowPanelGeneral.Controls.Add(this.paramMirageDetector);
+            this.flowPanelGeneral.Controls.Add(this.paramLaserStatus);
+            this.flowPanelGeneral.Location = new System.Drawing.Point(3, 16);
             // 
             // paramWavenumber
             // 
             this.paramWavenumber.Name = "paramWavenumber";
-            this.paramWavenumber.Location = new System.Drawing.Point(313, 835);
-            this.paramWavenumber.Size = new System.Drawing.Size(300, 150);
+            this.paramWavenumber.AutoSize = true;
+            this.paramWavenumber.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramWavenumber.ColumnCount = 2;
+            this.paramWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+            this.paramWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramWavenumber.Controls.Add(this.label1, 0, 0);
+            this.paramWavenumber.Controls.Add(this.tbWavenumber, 1, 0);
+            this.paramWavenumber.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label1
             // 
             this.label1.Name = "label1";
+            this.label1.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label1.Text = "Wavenumber";
             this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(623, 3);
-            this.label1.Size = new System.Drawing.Size(110, 23);
             // 
             // tbWavenumber
             // 
             this.tbWavenumber.Name = "tbWavenumber";
-            this.tbWavenumber.Location = new System.Drawing.Point(623, 30);
-            this.tbWavenumber.Size = new System.Drawing.Size(110, 23);
+            this.tbWavenumber.Size = new System.Drawing.Size(84, 20);
+            this.tbWavenumber.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbWavenumber.DataValue = new Lorvovia.Metric.DataValue("1452 cm-1");
             this.tbWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
             this.tbWavenumber.ValueUpdated += this.tbWavenumber_ValueUpdated;
@@ -341,59 +409,76 @@ namespace AnalysisStudio.Mirage
             // paramLaserPowerDiscrete
             // 
             this.paramLaserPowerDiscrete.Name = "paramLaserPowerDiscrete";
-            this.paramLaserPowerDiscrete.Location = new System.Drawing.Point(623, 57);
-            this.paramLaserPowerDiscrete.Size = new System.Drawing.Size(300, 150);
+            this.paramLaserPowerDiscrete.AutoSize = true;
+            this.paramLaserPowerDiscrete.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramLaserPowerDiscrete.ColumnCount = 2;
+            this.paramLaserPowerDiscrete.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+            this.paramLaserPowerDiscrete.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramLaserPowerDiscrete.Controls.Add(this.label4, 0, 0);
+            this.paramLaserPowerDiscrete.Controls.Add(this.cbLaserPowerDiscrete, 1, 0);
+            this.paramLaserPowerDiscrete.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label4
             // 
             this.label4.Name = "label4";
+            this.label4.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label4.Text = "Power";
             this.label4.AutoSize = true;
-            this.label4.Location = new System.Drawing.Point(623, 211);
-            this.label4.Size = new System.Drawing.Size(110, 23);
             // 
             // cbLaserPowerDiscrete
             // 
             this.cbLaserPowerDiscrete.Name = "cbLaserPowerDiscrete";
-            this.cbLaserPowerDiscrete.Location = new System.Drawing.Point(623, 238);
-            this.cbLaserPowerDiscrete.Size = new System.Drawing.Size(110, 23);
+            this.cbLaserPowerDiscrete.Size = new System.Drawing.Size(84, 21);
+            this.cbLaserPowerDiscrete.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.cbLaserPowerDiscrete.SelectedIndexChanged += this.cbLaserPowerDiscrete_SelectedIndexChanged;
             // 
             // paramPulseRate
             // 
             this.paramPulseRate.Name = "paramPulseRate";
-            this.paramPulseRate.Location = new System.Drawing.Point(623, 265);
-            this.paramPulseRate.Size = new System.Drawing.Size(300, 150);
+            this.paramPulseRate.AutoSize = true;
+            this.paramPulseRate.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramPulseRate.ColumnCount = 2;
+            this.paramPulseRate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+            this.paramPulseRate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramPulseRate.Controls.Add(this.m_lblPulseRate, 0, 0);
+            this.paramPulseRate.Controls.Add(this.tbPulseRate, 1, 0);
+            this.paramPulseRate.Margin = new System.Windows.Forms.Padding(0);
             // 
             // m_lblPulseRate
             // 
             this.m_lblPulseRate.Name = "m_lblPulseRate";
+            this.m_lblPulseRate.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblPulseRate.Text = "Pulse Rate";
             this.m_lblPulseRate.AutoSize = true;
-            this.m_lblPulseRate.Location = new System.Drawing.Point(623, 419);
-            this.m_lblPulseRate.Size = new System.Drawing.Size(110, 23);
             // 
             // tbPulseRate
             // 
             this.tbPulseRate.Name = "tbPulseRate";
-            this.tbPulseRate.Location = new System.Drawing.Point(623, 446);
-            this.tbPulseRate.Size = new System.Drawing.Size(110, 23);
+            this.tbPulseRate.Size = new System.Drawing.Size(84, 20);
+            this.tbPulseRate.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbPulseRate.DataValue = new Lorvovia.Metric.DataValue("100 kHz");
             this.tbPulseRate.ValueUpdated += this.tbPulseRate_ValueUpdated;
             // 
             // paramPulseWidth
             // 
             this.paramPulseWidth.Name = "paramPulseWidth";
-            this.paramPulseWidth.Location = new System.Drawing.Point(623, 473);
-            this.paramPulseWidth.Size = new System.Drawing.Size(300, 150);
+            this.paramPulseWidth.AutoSize = true;
+            this.paramPulseWidth.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramPulseWidth.ColumnCount = 3;
+            this.paramPulseWidth.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 16F));
+            this.paramPulseWidth.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 94F));
+            this.paramPulseWidth.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramPulseWidth.Controls.Add(this.rbPulseWidth, 0, 0);
+            this.paramPulseWidth.Controls.Add(this.label5, 1, 0);
+            this.paramPulseWidth.Controls.Add(this.tbPulseWidth, 2, 0);
+            this.paramPulseWidth.Margin = new System.Windows.Forms.Padding(0);
             // 
             // rbPulseWidth
             // 
             this.rbPulseWidth.Name = "rbPulseWidth";
-            this.rbPulseWidth.Text = "Pulse Width";
+            this.rbPulseWidth.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.rbPulseWidth.Text = "";
             this.rbPulseWidth.AutoSize = true;
-            this.rbPulseWidth.Location = new System.Drawing.Point(623, 627);
-            this.rbPulseWidth.Size = new System.Drawing.Size(110, 23);
             this.rbPulseWidth.AutoCheck = false;
             this.rbPulseWidth.CheckedChanged += this.rbPulseWidth_CheckedChanged;
             this.rbPulseWidth.Click += this.rbPulseWidth_Click;
@@ -401,48 +486,53 @@ namespace AnalysisStudio.Mirage
             // label5
             // 
             this.label5.Name = "label5";
+            this.label5.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label5.Text = "Pulse Width";
             this.label5.AutoSize = true;
-            this.label5.Location = new System.Drawing.Point(623, 654);
-            this.label5.Size = new System.Drawing.Size(110, 23);
             // 
             // tbPulseWidth
             // 
             this.tbPulseWidth.Name = "tbPulseWidth";
-            this.tbPulseWidth.Location = new System.Drawing.Point(623, 681);
-            this.tbPulseWidth.Size = new System.Drawing.Size(110, 23);
+            this.tbPulseWidth.Size = new System.Drawing.Size(84, 20);
+            this.tbPulseWidth.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbPulseWidth.DataValue = new Lorvovia.Metric.DataValue("0 ns");
             this.tbPulseWidth.ValueUpdated += this.tbPulseWidth_ValueUpdated;
             // 
             // paramDutyCycle
             // 
             this.paramDutyCycle.Name = "paramDutyCycle";
-            this.paramDutyCycle.Location = new System.Drawing.Point(623, 708);
-            this.paramDutyCycle.Size = new System.Drawing.Size(300, 150);
+            this.paramDutyCycle.AutoSize = true;
+            this.paramDutyCycle.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramDutyCycle.ColumnCount = 3;
+            this.paramDutyCycle.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 16F));
+            this.paramDutyCycle.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 94F));
+            this.paramDutyCycle.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramDutyCycle.Controls.Add(this.rbDutyCycle, 0, 0);
+            this.paramDutyCycle.Controls.Add(this.m_lblDutyCycle, 1, 0);
+            this.paramDutyCycle.Controls.Add(this.tbDutyCycle, 2, 0);
+            this.paramDutyCycle.Margin = new System.Windows.Forms.Padding(0);
             // 
             // m_lblDutyCycle
             // 
             this.m_lblDutyCycle.Name = "m_lblDutyCycle";
+            this.m_lblDutyCycle.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblDutyCycle.Text = "Duty Cycle";
             this.m_lblDutyCycle.AutoSize = true;
-            this.m_lblDutyCycle.Location = new System.Drawing.Point(623, 862);
-            this.m_lblDutyCycle.Size = new System.Drawing.Size(110, 23);
             // 
             // rbDutyCycle
             // 
             this.rbDutyCycle.Name = "rbDutyCycle";
-            this.rbDutyCycle.Text = "Duty Cycle";
+            this.rbDutyCycle.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.rbDutyCycle.Text = "";
             this.rbDutyCycle.AutoSize = true;
-            this.rbDutyCycle.Location = new System.Drawing.Point(623, 889);
-            this.rbDutyCycle.Size = new System.Drawing.Size(110, 23);
             this.rbDutyCycle.AutoCheck = false;
             this.rbDutyCycle.Click += this.rbDutyCycle_Click;
             // 
             // tbDutyCycle
             // 
             this.tbDutyCycle.Name = "tbDutyCycle";
-            this.tbDutyCycle.Location = new System.Drawing.Point(933, 3);
-            this.tbDutyCycle.Size = new System.Drawing.Size(110, 23);
+            this.tbDutyCycle.Size = new System.Drawing.Size(84, 20);
+            this.tbDutyCycle.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbDutyCycle.DataValue = new Lorvovia.Metric.DataValue("0 %");
             this.tbDutyCycle.RangeMin = 0D;
             this.tbDutyCycle.RangeMax = 100D;
@@ -451,58 +541,73 @@ namespace AnalysisStudio.Mirage
             // paramProbePower
             // 
             this.paramProbePower.Name = "paramProbePower";
-            this.paramProbePower.Location = new System.Drawing.Point(933, 30);
-            this.paramProbePower.Size = new System.Drawing.Size(300, 150);
+            this.paramProbePower.AutoSize = true;
+            this.paramProbePower.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramProbePower.ColumnCount = 2;
+            this.paramProbePower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+            this.paramProbePower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramProbePower.Controls.Add(this.label34, 0, 0);
+            this.paramProbePower.Controls.Add(this.cbProbePowerDiscrete, 1, 0);
+            this.paramProbePower.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label34
             // 
             this.label34.Name = "label34";
+            this.label34.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label34.Text = "Probe Power";
             this.label34.AutoSize = true;
-            this.label34.Location = new System.Drawing.Point(933, 184);
-            this.label34.Size = new System.Drawing.Size(110, 23);
             // 
             // cbProbePowerDiscrete
             // 
             this.cbProbePowerDiscrete.Name = "cbProbePowerDiscrete";
-            this.cbProbePowerDiscrete.Location = new System.Drawing.Point(933, 211);
-            this.cbProbePowerDiscrete.Size = new System.Drawing.Size(110, 23);
+            this.cbProbePowerDiscrete.Size = new System.Drawing.Size(84, 21);
+            this.cbProbePowerDiscrete.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.cbProbePowerDiscrete.SelectedIndexChanged += this.cbProbePowerDiscrete_SelectedIndexChanged;
             // 
             // paramMirageDetector
             // 
             this.paramMirageDetector.Name = "paramMirageDetector";
-            this.paramMirageDetector.Location = new System.Drawing.Point(933, 238);
-            this.paramMirageDetector.Size = new System.Drawing.Size(300, 150);
+            this.paramMirageDetector.AutoSize = true;
+            this.paramMirageDetector.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramMirageDetector.ColumnCount = 2;
+            this.paramMirageDetector.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+            this.paramMirageDetector.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramMirageDetector.Controls.Add(this.label36, 0, 0);
+            this.paramMirageDetector.Controls.Add(this.cbDetectorGain, 1, 0);
+            this.paramMirageDetector.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label36
             // 
             this.label36.Name = "label36";
+            this.label36.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label36.Text = "Detector Gain";
             this.label36.AutoSize = true;
-            this.label36.Location = new System.Drawing.Point(933, 392);
-            this.label36.Size = new System.Drawing.Size(110, 23);
             // 
             // cbDetectorGain
             // 
             this.cbDetectorGain.Name = "cbDetectorGain";
-            this.cbDetectorGain.Location = new System.Drawing.Point(933, 419);
-            this.cbDetectorGain.Size = new System.Drawing.Size(110, 23);
+            this.cbDetectorGain.Size = new System.Drawing.Size(84, 21);
+            this.cbDetectorGain.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.cbDetectorGain.SelectedIndexChanged += this.cbDetectorGain_SelectedIndexChanged;
             // 
             // paramLaserStatus
             // 
             this.paramLaserStatus.Name = "paramLaserStatus";
-            this.paramLaserStatus.Location = new System.Drawing.Point(933, 446);
-            this.paramLaserStatus.Size = new System.Drawing.Size(300, 150);
+            this.paramLaserStatus.AutoSize = true;
+            this.paramLaserStatus.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramLaserStatus.ColumnCount = 2;
+            this.paramLaserStatus.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+            this.paramLaserStatus.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramLaserStatus.Controls.Add(this.lblLaserStatus, 0, 0);
+            this.paramLaserStatus.SetColumnSpan(this.lblLaserStatus, 2);
+            this.paramLaserStatus.Margin = new System.Windows.Forms.Padding(0);
             // 
             // lblLaserStatus
             // 
             this.lblLaserStatus.Name = "lblLaserStatus";
+            this.lblLaserStatus.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.lblLaserStatus.Text = "Laser Status";
             this.lblLaserStatus.AutoSize = true;
-            this.lblLaserStatus.Location = new System.Drawing.Point(933, 600);
-            this.lblLaserStatus.Size = new System.Drawing.Size(110, 23);
             // 
             // toolStripSeparator1
             // 
@@ -517,78 +622,67 @@ namespace AnalysisStudio.Mirage
             // tableLayoutPanel2
             // 
             this.tableLayoutPanel2.Name = "tableLayoutPanel2";
-            this.tableLayoutPanel2.Location = new System.Drawing.Point(933, 627);
-            this.tableLayoutPanel2.Size = new System.Drawing.Size(300, 150);
             // 
             // tableLayoutPanel7
             // 
             this.tableLayoutPanel7.Name = "tableLayoutPanel7";
-            this.tableLayoutPanel7.Location = new System.Drawing.Point(933, 781);
-            this.tableLayoutPanel7.Size = new System.Drawing.Size(300, 150);
             // 
             // btnMeterReset
             // 
             this.btnMeterReset.Name = "btnMeterReset";
+            this.btnMeterReset.Location = new System.Drawing.Point(254, 247);
+            this.btnMeterReset.Size = new System.Drawing.Size(84, 22);
+            this.btnMeterReset.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.btnMeterReset.Text = "Meter Reset";
-            this.btnMeterReset.Location = new System.Drawing.Point(1243, 3);
-            this.btnMeterReset.Size = new System.Drawing.Size(110, 23);
             this.btnMeterReset.Click += this.btnMeterReset_Click;
             // 
             // lblMeterBlue
             // 
             this.lblMeterBlue.Name = "lblMeterBlue";
+            this.lblMeterBlue.Location = new System.Drawing.Point(130, 40);
             this.lblMeterBlue.Text = "Meter Blue";
             this.lblMeterBlue.AutoSize = true;
-            this.lblMeterBlue.Location = new System.Drawing.Point(1243, 30);
-            this.lblMeterBlue.Size = new System.Drawing.Size(110, 23);
             // 
             // lblMeterRed
             // 
             this.lblMeterRed.Name = "lblMeterRed";
+            this.lblMeterRed.Location = new System.Drawing.Point(130, 64);
             this.lblMeterRed.Text = "Meter Red";
             this.lblMeterRed.AutoSize = true;
-            this.lblMeterRed.Location = new System.Drawing.Point(1243, 57);
-            this.lblMeterRed.Size = new System.Drawing.Size(110, 23);
             // 
             // panelLaserStatus
             // 
             this.panelLaserStatus.Name = "panelLaserStatus";
-            this.panelLaserStatus.Location = new System.Drawing.Point(1243, 84);
-            this.panelLaserStatus.Size = new System.Drawing.Size(300, 150);
             // 
             // label8
             // 
             this.label8.Name = "label8";
+            this.label8.Location = new System.Drawing.Point(6, 18);
             this.label8.Text = "Laser";
             this.label8.AutoSize = true;
-            this.label8.Location = new System.Drawing.Point(1243, 238);
-            this.label8.Size = new System.Drawing.Size(110, 23);
             // 
             // tableLayoutPanel5
             // 
             this.tableLayoutPanel5.Name = "tableLayoutPanel5";
-            this.tableLayoutPanel5.Location = new System.Drawing.Point(1243, 265);
-            this.tableLayoutPanel5.Size = new System.Drawing.Size(300, 150);
             // 
             // tableLayoutPanel4
             // 
             this.tableLayoutPanel4.Name = "tableLayoutPanel4";
-            this.tableLayoutPanel4.Location = new System.Drawing.Point(1243, 419);
-            this.tableLayoutPanel4.Size = new System.Drawing.Size(300, 150);
             // 
             // labelTimeSpan
             // 
             this.labelTimeSpan.Name = "labelTimeSpan";
+            this.labelTimeSpan.Location = new System.Drawing.Point(52, 251);
+            this.labelTimeSpan.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.labelTimeSpan.Text = "Time Span";
             this.labelTimeSpan.AutoSize = true;
-            this.labelTimeSpan.Location = new System.Drawing.Point(1243, 573);
-            this.labelTimeSpan.Size = new System.Drawing.Size(110, 23);
             // 
             // tbTimeSpan
             // 
             this.tbTimeSpan.Name = "tbTimeSpan";
-            this.tbTimeSpan.Location = new System.Drawing.Point(1243, 600);
-            this.tbTimeSpan.Size = new System.Drawing.Size(110, 23);
+            this.tbTimeSpan.Location = new System.Drawing.Point(112, 248);
+            this.tbTimeSpan.Size = new System.Drawing.Size(84, 20);
+            this.tbTimeSpan.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.tbTimeSpan.DataValue = new Lorvovia.Metric.DataValue("30 s");
             this.tbTimeSpan.RangeMin = 1D;
             this.tbTimeSpan.ValueUpdated += this.tbTimeSpan_ValueUpdated;
@@ -596,44 +690,45 @@ namespace AnalysisStudio.Mirage
             // extensionsLayoutPanel
             // 
             this.extensionsLayoutPanel.Name = "extensionsLayoutPanel";
-            this.extensionsLayoutPanel.Location = new System.Drawing.Point(1243, 627);
-            this.extensionsLayoutPanel.Size = new System.Drawing.Size(300, 150);
             // 
             // lblSignalBlue
             // 
             this.lblSignalBlue.Name = "lblSignalBlue";
+            this.lblSignalBlue.Location = new System.Drawing.Point(52, 40);
             this.lblSignalBlue.Text = "Signal Blue";
             this.lblSignalBlue.AutoSize = true;
-            this.lblSignalBlue.Location = new System.Drawing.Point(1243, 781);
-            this.lblSignalBlue.Size = new System.Drawing.Size(110, 23);
             // 
             // lblSignalRed
             // 
             this.lblSignalRed.Name = "lblSignalRed";
+            this.lblSignalRed.Location = new System.Drawing.Point(52, 64);
             this.lblSignalRed.Text = "Signal Red";
             this.lblSignalRed.AutoSize = true;
-            this.lblSignalRed.Location = new System.Drawing.Point(1243, 808);
-            this.lblSignalRed.Size = new System.Drawing.Size(110, 23);
             // 
             // paramSpectraAverages
             // 
             this.paramSpectraAverages.Name = "paramSpectraAverages";
-            this.paramSpectraAverages.Location = new System.Drawing.Point(1243, 835);
-            this.paramSpectraAverages.Size = new System.Drawing.Size(300, 150);
+            this.paramSpectraAverages.AutoSize = true;
+            this.paramSpectraAverages.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramSpectraAverages.ColumnCount = 2;
+            this.paramSpectraAverages.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+            this.paramSpectraAverages.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramSpectraAverages.Controls.Add(this.label2, 0, 0);
+            this.paramSpectraAverages.Controls.Add(this.tbSpectraCount, 1, 0);
+            this.paramSpectraAverages.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label2
             // 
             this.label2.Name = "label2";
+            this.label2.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label2.Text = "Spectra";
             this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(1553, 3);
-            this.label2.Size = new System.Drawing.Size(110, 23);
             // 
             // tbSpectraCount
             // 
             this.tbSpectraCount.Name = "tbSpectraCount";
-            this.tbSpectraCount.Location = new System.Drawing.Point(1553, 30);
-            this.tbSpectraCount.Size = new System.Drawing.Size(110, 23);
+            this.tbSpectraCount.Size = new System.Drawing.Size(84, 20);
+            this.tbSpectraCount.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbSpectraCount.DataValue = new Lorvovia.Metric.DataValue("1");
             this.tbSpectraCount.RangeMin = 1D;
             this.tbSpectraCount.ValueUpdated += this.tbSpectraCount_ValueUpdated;
@@ -641,44 +736,37 @@ namespace AnalysisStudio.Mirage
             // paramSpacer
             // 
             this.paramSpacer.Name = "paramSpacer";
-            this.paramSpacer.Location = new System.Drawing.Point(1553, 57);
-            this.paramSpacer.Size = new System.Drawing.Size(300, 150);
             // 
             // tableLayoutPanel6
             // 
             this.tableLayoutPanel6.Name = "tableLayoutPanel6";
-            this.tableLayoutPanel6.Location = new System.Drawing.Point(1553, 211);
-            this.tableLayoutPanel6.Size = new System.Drawing.Size(300, 150);
             // 
             // tableLayoutPanel3
             // 
             this.tableLayoutPanel3.Name = "tableLayoutPanel3";
-            this.tableLayoutPanel3.Location = new System.Drawing.Point(1553, 365);
-            this.tableLayoutPanel3.Size = new System.Drawing.Size(300, 150);
             // 
             // btnRangeUpBlue
             // 
             this.btnRangeUpBlue.Name = "btnRangeUpBlue";
+            this.btnRangeUpBlue.Location = new System.Drawing.Point(188, 36);
+            this.btnRangeUpBlue.Size = new System.Drawing.Size(78, 22);
             this.btnRangeUpBlue.Text = "Range Up Blue";
-            this.btnRangeUpBlue.Location = new System.Drawing.Point(1553, 519);
-            this.btnRangeUpBlue.Size = new System.Drawing.Size(110, 23);
             this.btnRangeUpBlue.Click += this.btnRange_Click;
             // 
             // btnRangeDownBlue
             // 
             this.btnRangeDownBlue.Name = "btnRangeDownBlue";
+            this.btnRangeDownBlue.Location = new System.Drawing.Point(268, 36);
+            this.btnRangeDownBlue.Size = new System.Drawing.Size(78, 22);
             this.btnRangeDownBlue.Text = "Range Down Blue";
-            this.btnRangeDownBlue.Location = new System.Drawing.Point(1553, 546);
-            this.btnRangeDownBlue.Size = new System.Drawing.Size(110, 23);
             this.btnRangeDownBlue.Click += this.btnRange_Click;
             // 
             // lblProbeStatus
             // 
             this.lblProbeStatus.Name = "lblProbeStatus";
+            this.lblProbeStatus.Location = new System.Drawing.Point(66, 18);
             this.lblProbeStatus.Text = "Probe Status";
             this.lblProbeStatus.AutoSize = true;
-            this.lblProbeStatus.Location = new System.Drawing.Point(1553, 573);
-            this.lblProbeStatus.Size = new System.Drawing.Size(110, 23);
             // 
             // btnFocusOptimize
             // 
@@ -689,8 +777,14 @@ namespace AnalysisStudio.Mirage
             // paramSpectraProgress
             // 
             this.paramSpectraProgress.Name = "paramSpectraProgress";
-            this.paramSpectraProgress.Location = new System.Drawing.Point(1553, 600);
-            this.paramSpectraProgress.Size = new System.Drawing.Size(300, 150);
+            this.paramSpectraProgress.AutoSize = true;
+            this.paramSpectraProgress.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramSpectraProgress.ColumnCount = 2;
+            this.paramSpectraProgress.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+            this.paramSpectraProgress.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramSpectraProgress.Controls.Add(this.spectraProgressBar, 0, 0);
+            this.paramSpectraProgress.SetColumnSpan(this.spectraProgressBar, 2);
+            this.paramSpectraProgress.Margin = new System.Windows.Forms.Padding(0);
             // 
             // clickToolStrip1
             // 
@@ -708,147 +802,84 @@ namespace AnalysisStudio.Mirage
             this.btnArray,
             });
             this.clickToolStrip1.Name = "clickToolStrip1";
-            this.clickToolStrip1.Location = new System.Drawing.Point(0, 0);
             // 
             // gbSpectra
             // 
             this.gbSpectra.Name = "gbSpectra";
+            this.gbSpectra.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gbSpectra.Controls.Add(this.flowPanelSpectra);
             this.gbSpectra.Text = "Spectra";
-            this.gbSpectra.Location = new System.Drawing.Point(1863, 3);
-            this.gbSpectra.Size = new System.Drawing.Size(300, 150);
             // 
             // gbGeneral
             // 
             this.gbGeneral.Name = "gbGeneral";
+            this.gbGeneral.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gbGeneral.Controls.Add(this.flowPanelGeneral);
             this.gbGeneral.Text = "General";
-            this.gbGeneral.Location = new System.Drawing.Point(1863, 157);
-            this.gbGeneral.Size = new System.Drawing.Size(300, 150);
             // 
             // gbMeter
             // 
             this.gbMeter.Name = "gbMeter";
+            this.gbMeter.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gbMeter.Size = new System.Drawing.Size(344, 275);
+            this.gbMeter.Controls.Add(this.label8);
+            this.gbMeter.Controls.Add(this.ledLaser);
+            this.gbMeter.Controls.Add(this.lblProbeStatus);
+            this.gbMeter.Controls.Add(this.meterBlue);
+            this.gbMeter.Controls.Add(this.meterRed);
+            this.gbMeter.Controls.Add(this.lblSignalBlue);
+            this.gbMeter.Controls.Add(this.lblMeterBlue);
+            this.gbMeter.Controls.Add(this.btnRangeUpBlue);
+            this.gbMeter.Controls.Add(this.btnRangeDownBlue);
+            this.gbMeter.Controls.Add(this.lblSignalRed);
+            this.gbMeter.Controls.Add(this.lblMeterRed);
+            this.gbMeter.Controls.Add(this.stripChart);
+            this.gbMeter.Controls.Add(this.labelTimeSpan);
+            this.gbMeter.Controls.Add(this.tbTimeSpan);
+            this.gbMeter.Controls.Add(this.btnMeterReset);
             this.gbMeter.Text = "Meter";
-            this.gbMeter.Location = new System.Drawing.Point(1863, 311);
-            this.gbMeter.Size = new System.Drawing.Size(300, 150);
             // 
             // meterBlue
             // 
             this.meterBlue.Name = "meterBlue";
-            this.meterBlue.Location = new System.Drawing.Point(1863, 465);
-            this.meterBlue.Size = new System.Drawing.Size(110, 23);
+            this.meterBlue.Location = new System.Drawing.Point(6, 38);
+            this.meterBlue.Size = new System.Drawing.Size(18, 200);
             // 
             // meterRed
             // 
             this.meterRed.Name = "meterRed";
-            this.meterRed.Location = new System.Drawing.Point(1863, 492);
-            this.meterRed.Size = new System.Drawing.Size(110, 23);
+            this.meterRed.Location = new System.Drawing.Point(28, 38);
+            this.meterRed.Size = new System.Drawing.Size(18, 200);
             // 
             // ledLaser
             // 
             this.ledLaser.Name = "ledLaser";
-            this.ledLaser.Location = new System.Drawing.Point(1863, 519);
-            this.ledLaser.Size = new System.Drawing.Size(110, 23);
+            this.ledLaser.Location = new System.Drawing.Point(44, 18);
+            this.ledLaser.Size = new System.Drawing.Size(14, 14);
             // 
             // stripChart
             // 
             this.stripChart.Name = "stripChart";
-            this.stripChart.Location = new System.Drawing.Point(1863, 546);
-            this.stripChart.Size = new System.Drawing.Size(300, 150);
+            this.stripChart.Location = new System.Drawing.Point(52, 84);
+            this.stripChart.Size = new System.Drawing.Size(286, 160);
+            this.stripChart.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             // 
             // spectraProgressBar
             // 
             this.spectraProgressBar.Name = "spectraProgressBar";
-            this.spectraProgressBar.Location = new System.Drawing.Point(1863, 700);
-            this.spectraProgressBar.Size = new System.Drawing.Size(110, 23);
+            this.spectraProgressBar.Size = new System.Drawing.Size(194, 20);
+            this.spectraProgressBar.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             // 
             // ControlPanelMirage
             // 
-            // the tool strip first: in front of the controls laid out under it
-            this.Controls.Add(this.clickToolStrip1);
             this.Controls.Add(this.tableLayoutPanel1);
-            this.Controls.Add(this.flowPanelSpectra);
-            this.Controls.Add(this.paramSpectraSize);
-            this.Controls.Add(this.label9);
-            this.Controls.Add(this.rbResPt);
-            this.Controls.Add(this.tbSpectraSize);
-            this.Controls.Add(this.paramSpectraPointRes);
-            this.Controls.Add(this.tbSpectraPointRes);
-            this.Controls.Add(this.rbSpectraPointRes);
-            this.Controls.Add(this.paramStartWavenumber);
-            this.Controls.Add(this.label7);
-            this.Controls.Add(this.tbStartWavenumber);
-            this.Controls.Add(this.paramEndWavenumber);
-            this.Controls.Add(this.label13);
-            this.Controls.Add(this.tbEndWavenumber);
-            this.Controls.Add(this.paramUseMinOffset);
-            this.Controls.Add(this.chkUseMinOffset);
-            this.Controls.Add(this.label33);
-            this.Controls.Add(this.paramBackgroundOption);
-            this.Controls.Add(this.label6);
-            this.Controls.Add(this.cbBackgroundOption);
-            this.Controls.Add(this.flowPanelGeneral);
-            this.Controls.Add(this.paramWavenumber);
-            this.Controls.Add(this.label1);
-            this.Controls.Add(this.tbWavenumber);
-            this.Controls.Add(this.paramLaserPowerDiscrete);
-            this.Controls.Add(this.label4);
-            this.Controls.Add(this.cbLaserPowerDiscrete);
-            this.Controls.Add(this.paramPulseRate);
-            this.Controls.Add(this.m_lblPulseRate);
-            this.Controls.Add(this.tbPulseRate);
-            this.Controls.Add(this.paramPulseWidth);
-            this.Controls.Add(this.rbPulseWidth);
-            this.Controls.Add(this.label5);
-            this.Controls.Add(this.tbPulseWidth);
-            this.Controls.Add(this.paramDutyCycle);
-            this.Controls.Add(this.m_lblDutyCycle);
-            this.Controls.Add(this.rbDutyCycle);
-            this.Controls.Add(this.tbDutyCycle);
-            this.Controls.Add(this.paramProbePower);
-            this.Controls.Add(this.label34);
-            this.Controls.Add(this.cbProbePowerDiscrete);
-            this.Controls.Add(this.paramMirageDetector);
-            this.Controls.Add(this.label36);
-            this.Controls.Add(this.cbDetectorGain);
-            this.Controls.Add(this.paramLaserStatus);
-            this.Controls.Add(this.lblLaserStatus);
-            this.Controls.Add(this.tableLayoutPanel2);
-            this.Controls.Add(this.tableLayoutPanel7);
-            this.Controls.Add(this.btnMeterReset);
-            this.Controls.Add(this.lblMeterBlue);
-            this.Controls.Add(this.lblMeterRed);
-            this.Controls.Add(this.panelLaserStatus);
-            this.Controls.Add(this.label8);
-            this.Controls.Add(this.tableLayoutPanel5);
-            this.Controls.Add(this.tableLayoutPanel4);
-            this.Controls.Add(this.labelTimeSpan);
-            this.Controls.Add(this.tbTimeSpan);
-            this.Controls.Add(this.extensionsLayoutPanel);
-            this.Controls.Add(this.lblSignalBlue);
-            this.Controls.Add(this.lblSignalRed);
-            this.Controls.Add(this.paramSpectraAverages);
-            this.Controls.Add(this.label2);
-            this.Controls.Add(this.tbSpectraCount);
-            this.Controls.Add(this.paramSpacer);
-            this.Controls.Add(this.tableLayoutPanel6);
-            this.Controls.Add(this.tableLayoutPanel3);
-            this.Controls.Add(this.btnRangeUpBlue);
-            this.Controls.Add(this.btnRangeDownBlue);
-            this.Controls.Add(this.lblProbeStatus);
-            this.Controls.Add(this.paramSpectraProgress);
-            this.Controls.Add(this.gbSpectra);
-            this.Controls.Add(this.gbGeneral);
-            this.Controls.Add(this.gbMeter);
-            this.Controls.Add(this.meterBlue);
-            this.Controls.Add(this.meterRed);
-            this.Controls.Add(this.ledLaser);
-            this.Controls.Add(this.stripChart);
-            this.Controls.Add(this.spectraProgressBar);
+            this.Controls.Add(this.clickToolStrip1);
             this.Load += this.ControlPanelMirage_Load;
             this.VisibleChanged += this.ControlPanelMirage_VisibleChanged;
             this.AutoScroll = true;
             this.Name = "ControlPanelMirage";
-            this.Size = new System.Drawing.Size(2183, 600);
+            this.Size = new System.Drawing.Size(760, 320);
+            this.tableLayoutPanel1.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
