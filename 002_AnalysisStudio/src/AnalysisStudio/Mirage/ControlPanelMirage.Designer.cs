@@ -749,15 +749,15 @@ namespace AnalysisStudio.Mirage
             // 
             this.btnRangeUpBlue.Name = "btnRangeUpBlue";
             this.btnRangeUpBlue.Location = new System.Drawing.Point(188, 36);
-            this.btnRangeUpBlue.Size = new System.Drawing.Size(78, 22);
+            this.btnRangeUpBlue.Size = new System.Drawing.Size(90, 22);
             this.btnRangeUpBlue.Text = "Range Up Blue";
             this.btnRangeUpBlue.Click += this.btnRange_Click;
             // 
             // btnRangeDownBlue
             // 
             this.btnRangeDownBlue.Name = "btnRangeDownBlue";
-            this.btnRangeDownBlue.Location = new System.Drawing.Point(268, 36);
-            this.btnRangeDownBlue.Size = new System.Drawing.Size(78, 22);
+            this.btnRangeDownBlue.Location = new System.Drawing.Point(280, 36);
+            this.btnRangeDownBlue.Size = new System.Drawing.Size(90, 22);
             this.btnRangeDownBlue.Text = "Range Down Blue";
             this.btnRangeDownBlue.Click += this.btnRange_Click;
             // 
