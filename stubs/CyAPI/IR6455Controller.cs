@@ -6,7 +6,7 @@
 // (motor positions, lock-in settings, scanner set-up, channel values...) so that reads return it. A started raster scan
 // makes its lines at the scan rate (plain ramps over the line's pixels), frames up and down until stopped, each scan
 // channel pulling its own; a started sweep, nanoTA ramp or acquisition makes its points in real time, an acquisition also one per trigger
-// from the (virtual) laser's trigger output. The firmware version it reports can be set for a run (IR6455_FIRMWARE_VERSION).
+// from the (virtual) laser's trigger output, where a lock-in amplitude reads the probe's IR response. The firmware version it reports can be set for a run (IR6455_FIRMWARE_VERSION).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -246,10 +246,12 @@ public class IR6455Controller
 				int points = (int)Math.Max(1, Get("acq 1")), start = Int(c, 1) * points;
 				return " " + start.ToString("X") + " " + Math.Max(0, Math.Min(points, AcqPoints() - start)).ToString("X");
 			}
-			case "acqGetData":	// each point reads the channel's present value
-			{
+			case "acqGetData":	// each point reads the channel's present value; a lock-in amplitude at a point made by the
+			{					// laser's trigger adds the probe's IR response (1 mV +-2 %), none while the laser is not pulsing
+				string signal = Str("acqch " + c[1]);
+				bool ir = Get("acq 4") == 2 && (signal.StartsWith("amplitude", StringComparison.OrdinalIgnoreCase) || signal.StartsWith("ampinst", StringComparison.OrdinalIgnoreCase));
 				float[] values = new float[Int(c, 3)];
-				for (int i = 0; i < values.Length; ++i) values[i] = (float)Get("ch " + Str("acqch " + c[1]));
+				for (int i = 0; i < values.Length; ++i) values[i] = (float)(Get("ch " + signal) + (ir ? 1e-3 * (1 + 0.02 * (2 * m_noise.NextDouble() - 1)) : 0));
 				data = new byte[values.Length * 4];
 				Buffer.BlockCopy(values, 0, data, 0, data.Length);
 				return "";

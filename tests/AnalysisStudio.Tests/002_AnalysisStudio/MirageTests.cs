@@ -150,6 +150,7 @@ namespace AnalysisStudio.Tests.Start
                     var saved = AnalysisStudio.Document.Calibration.IRBackground.Deserialize(irb);
                     Assert.Equal(new[] { config.Size, config.Start, config.End }, new[] { saved.Table.Length, saved.StartWavenumber, saved.EndWavenumber });
                     Assert.Equal(saved.Table, form.RTDirector.NanoIR.IRBackground.Table);
+                    Assert.All(saved.Table, v => Assert.InRange(v, 0.5e-3, 1.5e-3)); // the probe's response less the laser-off baseline, V
                     form.RTDirector.NanoIR.IRBackground = null;
                 }, answer);
             }

@@ -202,8 +202,9 @@ namespace AnalysisStudio.Tests.Start
                 var start = System.Threading.Tasks.Task.Run(() => nir.IRStartLaser(TimeSpan.FromSeconds(30), new ManualResetEvent(false)));
                 Pump(() => start.IsCompleted, 30);
                 start.Wait();
+                Pump(() => nir.IRLaserOn, 10); // the panel shows it emitting, as a user waits for
                 Type(panel, "m_tbWavenumber", "1234.5"); // cm-1
-                Pump(() => nir.IRLaser.LaserCtrl.GetWavelength() == 1234.5, 10);
+                Pump(() => nir.IRLaser.LaserCtrl.GetWavelength() == 1234.5, 30); // tuned on a pool thread (slow to start on a loaded machine)
                 Assert.Equal(1234.5, nir.IRLaser.LaserCtrl.GetWavelength());
                 nir.IRStopLaser(true);
             });
