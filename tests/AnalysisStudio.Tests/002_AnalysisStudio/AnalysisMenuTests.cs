@@ -131,7 +131,7 @@ namespace AnalysisStudio.Tests.Start
                     Type(f, "m_tbWindowWidth", "40");
                     Type(f, "m_tbEpsilon", "10");
                 });
-                Assert.Equal("Window Function", Shown.First()); // (then the undo state is refused, "Unable to save state": the plug-in's XmlRoot namespace hides the extra types, under .NET as under Mono)
+                Assert.Equal("Window Function", Shown.First()); // (then "Unable to save state", as in the first commit: the XmlRoot namespace puts Input's PlugInData there, the extra types are in none; .NET 10 too, plain curves too)
                 var result = doc.GetAllPlugInData().Cast<PlugInData1D>().Single(d => d.Name != "Amplitude");
                 Assert.Equal(new double[] { 0, 2, 3, 0, 0 }, result.Data);
             }
