@@ -88,50 +88,97 @@ namespace AnalysisStudio.Mirage
             this.btnFocusOptimize = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
+            // 
             // tableLayoutPanel7
             // 
             this.tableLayoutPanel7.Name = "tableLayoutPanel7";
-            this.tableLayoutPanel7.Location = new System.Drawing.Point(3, 3);
-            this.tableLayoutPanel7.Size = new System.Drawing.Size(300, 150);
-            // 
-            // tableLayoutPanel11
-            // 
-            this.tableLayoutPanel11.Name = "tableLayoutPanel11";
-            this.tableLayoutPanel11.Location = new System.Drawing.Point(3, 157);
-            this.tableLayoutPanel11.Size = new System.Drawing.Size(300, 150);
+            this.tableLayoutPanel7.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel7.ColumnCount = 2;
+            this.tableLayoutPanel7.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 244F));
+            this.tableLayoutPanel7.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel7.RowCount = 1;
+            this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel7.Controls.Add(this.gbParams, 0, 0);
+            this.tableLayoutPanel7.Controls.Add(this.tableLayoutPanel11, 1, 0);
             // 
             // gbParams
             // 
             this.gbParams.Name = "gbParams";
             this.gbParams.Text = "Params";
-            this.gbParams.Location = new System.Drawing.Point(3, 311);
-            this.gbParams.Size = new System.Drawing.Size(300, 150);
+            this.gbParams.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gbParams.Controls.Add(this.tableLayoutPanel30);
             // 
             // tableLayoutPanel30
             // 
             this.tableLayoutPanel30.Name = "tableLayoutPanel30";
-            this.tableLayoutPanel30.Location = new System.Drawing.Point(3, 465);
-            this.tableLayoutPanel30.Size = new System.Drawing.Size(300, 150);
+            this.tableLayoutPanel30.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel30.AutoScroll = true;
+            this.tableLayoutPanel30.ColumnCount = 1;
+            this.tableLayoutPanel30.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel30.RowCount = 3;
+            this.tableLayoutPanel30.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanel30.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanel30.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel30.Controls.Add(this.flowLayoutPanel7, 0, 0);
+            this.tableLayoutPanel30.Controls.Add(this.flowLayoutPanel8, 0, 1);
             // 
             // flowLayoutPanel7
             // 
             this.flowLayoutPanel7.Name = "flowLayoutPanel7";
-            this.flowLayoutPanel7.Location = new System.Drawing.Point(3, 619);
-            this.flowLayoutPanel7.Size = new System.Drawing.Size(300, 150);
+            this.flowLayoutPanel7.AutoSize = true;
+            this.flowLayoutPanel7.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.flowLayoutPanel7.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+            this.flowLayoutPanel7.WrapContents = false;
+            this.flowLayoutPanel7.Controls.Add(this.paramSpectraSize);
+            this.flowLayoutPanel7.Controls.Add(this.paramSpectraPointRes);
+            this.flowLayoutPanel7.Controls.Add(this.paramStartWavenumber);
+            this.flowLayoutPanel7.Controls.Add(this.paramEndWavenumber);
+            this.flowLayoutPanel7.Controls.Add(this.paramAverageNBackgrounds);
+            this.flowLayoutPanel7.Controls.Add(this.paramSweepSpeed);
+            this.flowLayoutPanel7.Controls.Add(this.paramLockinChannel);
+            this.flowLayoutPanel7.Controls.Add(this.paramTimeConstant);
+            this.flowLayoutPanel7.Controls.Add(this.paramShowReference);
+            this.flowLayoutPanel7.Margin = new System.Windows.Forms.Padding(0, 0, 0, 6);
+            // 
+            // flowLayoutPanel8
+            // 
+            this.flowLayoutPanel8.Name = "flowLayoutPanel8";
+            this.flowLayoutPanel8.AutoSize = true;
+            this.flowLayoutPanel8.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.flowLayoutPanel8.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+            this.flowLayoutPanel8.WrapContents = false;
+            this.flowLayoutPanel8.Controls.Add(this.paramLaserPowerDiscrete);
+            this.flowLayoutPanel8.Controls.Add(this.paramPulseRate);
+            this.flowLayoutPanel8.Controls.Add(this.paramPulseWidth);
+            this.flowLayoutPanel8.Controls.Add(this.paramDutyCycle);
+            this.flowLayoutPanel8.Controls.Add(this.paramProbePower);
+            this.flowLayoutPanel8.Controls.Add(this.paramMirageDetector);
+            this.flowLayoutPanel8.Controls.Add(this.btnPulseTune);
+            this.flowLayoutPanel8.Controls.Add(this.paramAutoFocus);
+            this.flowLayoutPanel8.Controls.Add(this.btnSaveRefPos);
+            this.flowLayoutPanel8.Controls.Add(this.paramTimedAcq);
+            this.flowLayoutPanel8.Margin = new System.Windows.Forms.Padding(0, 0, 0, 6);
             // 
             // paramSpectraSize
             // 
             this.paramSpectraSize.Name = "paramSpectraSize";
-            this.paramSpectraSize.Location = new System.Drawing.Point(3, 773);
-            this.paramSpectraSize.Size = new System.Drawing.Size(300, 150);
+            this.paramSpectraSize.AutoSize = true;
+            this.paramSpectraSize.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramSpectraSize.ColumnCount = 3;
+            this.paramSpectraSize.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 16F));
+            this.paramSpectraSize.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
+            this.paramSpectraSize.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.paramSpectraSize.Controls.Add(this.rbResPt, 0, 0);
+            this.paramSpectraSize.Controls.Add(this.label21, 1, 0);
+            this.paramSpectraSize.Controls.Add(this.tbSpectraSize, 2, 0);
+            this.paramSpectraSize.Margin = new System.Windows.Forms.Padding(0);
             // 
             // rbResPt
             // 
             this.rbResPt.Name = "rbResPt";
-            this.rbResPt.Text = "Res Pt";
+            this.rbResPt.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.rbResPt.Text = "";
             this.rbResPt.AutoSize = true;
-            this.rbResPt.Location = new System.Drawing.Point(313, 3);
-            this.rbResPt.Size = new System.Drawing.Size(110, 23);
             this.rbResPt.AutoCheck = false;
             this.rbResPt.CheckedChanged += this.rbResPt_CheckedChanged;
             this.rbResPt.Click += this.rbResPt_Click;
@@ -139,16 +186,15 @@ namespace AnalysisStudio.Mirage
             // label21
             // 
             this.label21.Name = "label21";
+            this.label21.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label21.Text = "Points";
             this.label21.AutoSize = true;
-            this.label21.Location = new System.Drawing.Point(313, 30);
-            this.label21.Size = new System.Drawing.Size(110, 23);
             // 
             // tbSpectraSize
             // 
             this.tbSpectraSize.Name = "tbSpectraSize";
-            this.tbSpectraSize.Location = new System.Drawing.Point(313, 57);
-            this.tbSpectraSize.Size = new System.Drawing.Size(110, 23);
+            this.tbSpectraSize.Size = new System.Drawing.Size(100, 20);
+            this.tbSpectraSize.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbSpectraSize.DataValue = new Lorvovia.Metric.DataValue("100");
             this.tbSpectraSize.RangeMin = 2D;
             this.tbSpectraSize.ValueUpdated += this.tbSpectraSize_ValueUpdated;
@@ -156,14 +202,22 @@ namespace AnalysisStudio.Mirage
             // paramSpectraPointRes
             // 
             this.paramSpectraPointRes.Name = "paramSpectraPointRes";
-            this.paramSpectraPointRes.Location = new System.Drawing.Point(313, 84);
-            this.paramSpectraPointRes.Size = new System.Drawing.Size(300, 150);
+            this.paramSpectraPointRes.AutoSize = true;
+            this.paramSpectraPointRes.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramSpectraPointRes.ColumnCount = 3;
+            this.paramSpectraPointRes.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 16F));
+            this.paramSpectraPointRes.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
+            this.paramSpectraPointRes.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.paramSpectraPointRes.Controls.Add(this.rbSpectraPointRes, 0, 0);
+            this.paramSpectraPointRes.Controls.Add(this.m_labelSpectraPointRes, 1, 0);
+            this.paramSpectraPointRes.Controls.Add(this.tbSpectraPointRes, 2, 0);
+            this.paramSpectraPointRes.Margin = new System.Windows.Forms.Padding(0);
             // 
             // tbSpectraPointRes
             // 
             this.tbSpectraPointRes.Name = "tbSpectraPointRes";
-            this.tbSpectraPointRes.Location = new System.Drawing.Point(313, 238);
-            this.tbSpectraPointRes.Size = new System.Drawing.Size(110, 23);
+            this.tbSpectraPointRes.Size = new System.Drawing.Size(100, 20);
+            this.tbSpectraPointRes.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbSpectraPointRes.DataValue = new Lorvovia.Metric.DataValue("10 cm-1/pt");
             this.tbSpectraPointRes.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
             this.tbSpectraPointRes.RangeMin = 0D;
@@ -172,40 +226,43 @@ namespace AnalysisStudio.Mirage
             // rbSpectraPointRes
             // 
             this.rbSpectraPointRes.Name = "rbSpectraPointRes";
-            this.rbSpectraPointRes.Text = "Spectra Point Res";
+            this.rbSpectraPointRes.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.rbSpectraPointRes.Text = "";
             this.rbSpectraPointRes.AutoSize = true;
-            this.rbSpectraPointRes.Location = new System.Drawing.Point(313, 265);
-            this.rbSpectraPointRes.Size = new System.Drawing.Size(110, 23);
             this.rbSpectraPointRes.AutoCheck = false;
             this.rbSpectraPointRes.Click += this.rbSpectraPointRes_Click;
             // 
             // m_labelSpectraPointRes
             // 
             this.m_labelSpectraPointRes.Name = "m_labelSpectraPointRes";
+            this.m_labelSpectraPointRes.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_labelSpectraPointRes.Text = "Resolution";
             this.m_labelSpectraPointRes.AutoSize = true;
-            this.m_labelSpectraPointRes.Location = new System.Drawing.Point(313, 292);
-            this.m_labelSpectraPointRes.Size = new System.Drawing.Size(110, 23);
             // 
             // paramStartWavenumber
             // 
             this.paramStartWavenumber.Name = "paramStartWavenumber";
-            this.paramStartWavenumber.Location = new System.Drawing.Point(313, 319);
-            this.paramStartWavenumber.Size = new System.Drawing.Size(300, 150);
+            this.paramStartWavenumber.AutoSize = true;
+            this.paramStartWavenumber.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramStartWavenumber.ColumnCount = 2;
+            this.paramStartWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 120F));
+            this.paramStartWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.paramStartWavenumber.Controls.Add(this.label24, 0, 0);
+            this.paramStartWavenumber.Controls.Add(this.tbStartWavenumber, 1, 0);
+            this.paramStartWavenumber.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label24
             // 
             this.label24.Name = "label24";
+            this.label24.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label24.Text = "Start";
             this.label24.AutoSize = true;
-            this.label24.Location = new System.Drawing.Point(313, 473);
-            this.label24.Size = new System.Drawing.Size(110, 23);
             // 
             // tbStartWavenumber
             // 
             this.tbStartWavenumber.Name = "tbStartWavenumber";
-            this.tbStartWavenumber.Location = new System.Drawing.Point(313, 500);
-            this.tbStartWavenumber.Size = new System.Drawing.Size(110, 23);
+            this.tbStartWavenumber.Size = new System.Drawing.Size(100, 20);
+            this.tbStartWavenumber.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbStartWavenumber.DataValue = new Lorvovia.Metric.DataValue("1000 cm-1");
             this.tbStartWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
             this.tbStartWavenumber.ValueUpdated += this.tbStartWavenumber_ValueUpdated;
@@ -213,73 +270,84 @@ namespace AnalysisStudio.Mirage
             // paramEndWavenumber
             // 
             this.paramEndWavenumber.Name = "paramEndWavenumber";
-            this.paramEndWavenumber.Location = new System.Drawing.Point(313, 527);
-            this.paramEndWavenumber.Size = new System.Drawing.Size(300, 150);
+            this.paramEndWavenumber.AutoSize = true;
+            this.paramEndWavenumber.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramEndWavenumber.ColumnCount = 2;
+            this.paramEndWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 120F));
+            this.paramEndWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.paramEndWavenumber.Controls.Add(this.label25, 0, 0);
+            this.paramEndWavenumber.Controls.Add(this.tbEndWavenumber, 1, 0);
+            this.paramEndWavenumber.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label25
             // 
             this.label25.Name = "label25";
+            this.label25.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label25.Text = "End";
             this.label25.AutoSize = true;
-            this.label25.Location = new System.Drawing.Point(313, 681);
-            this.label25.Size = new System.Drawing.Size(110, 23);
             // 
             // tbEndWavenumber
             // 
             this.tbEndWavenumber.Name = "tbEndWavenumber";
-            this.tbEndWavenumber.Location = new System.Drawing.Point(313, 708);
-            this.tbEndWavenumber.Size = new System.Drawing.Size(110, 23);
+            this.tbEndWavenumber.Size = new System.Drawing.Size(100, 20);
+            this.tbEndWavenumber.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbEndWavenumber.DataValue = new Lorvovia.Metric.DataValue("2800 cm-1");
             this.tbEndWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
             this.tbEndWavenumber.ValueUpdated += this.tbEndWavenumber_ValueUpdated;
             // 
-            // flowLayoutPanel8
-            // 
-            this.flowLayoutPanel8.Name = "flowLayoutPanel8";
-            this.flowLayoutPanel8.Location = new System.Drawing.Point(313, 735);
-            this.flowLayoutPanel8.Size = new System.Drawing.Size(300, 150);
-            // 
             // paramPulseRate
             // 
             this.paramPulseRate.Name = "paramPulseRate";
-            this.paramPulseRate.Location = new System.Drawing.Point(313, 889);
-            this.paramPulseRate.Size = new System.Drawing.Size(300, 150);
+            this.paramPulseRate.AutoSize = true;
+            this.paramPulseRate.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramPulseRate.ColumnCount = 2;
+            this.paramPulseRate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 120F));
+            this.paramPulseRate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.paramPulseRate.Controls.Add(this.label30, 0, 0);
+            this.paramPulseRate.Controls.Add(this.tbPulseRate, 1, 0);
+            this.paramPulseRate.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label30
             // 
             this.label30.Name = "label30";
+            this.label30.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label30.Text = "Pulse Rate";
             this.label30.AutoSize = true;
-            this.label30.Location = new System.Drawing.Point(623, 3);
-            this.label30.Size = new System.Drawing.Size(110, 23);
             // 
             // tbPulseRate
             // 
             this.tbPulseRate.Name = "tbPulseRate";
-            this.tbPulseRate.Location = new System.Drawing.Point(623, 30);
-            this.tbPulseRate.Size = new System.Drawing.Size(110, 23);
+            this.tbPulseRate.Size = new System.Drawing.Size(100, 20);
+            this.tbPulseRate.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbPulseRate.DataValue = new Lorvovia.Metric.DataValue("100 kHz");
             this.tbPulseRate.ValueUpdated += this.tbPulseRate_ValueUpdated;
             // 
             // paramDutyCycle
             // 
             this.paramDutyCycle.Name = "paramDutyCycle";
-            this.paramDutyCycle.Location = new System.Drawing.Point(623, 57);
-            this.paramDutyCycle.Size = new System.Drawing.Size(300, 150);
+            this.paramDutyCycle.AutoSize = true;
+            this.paramDutyCycle.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramDutyCycle.ColumnCount = 3;
+            this.paramDutyCycle.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 16F));
+            this.paramDutyCycle.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
+            this.paramDutyCycle.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.paramDutyCycle.Controls.Add(this.rbDutyCycle, 0, 0);
+            this.paramDutyCycle.Controls.Add(this.label32, 1, 0);
+            this.paramDutyCycle.Controls.Add(this.tbDutyCycle, 2, 0);
+            this.paramDutyCycle.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label32
             // 
             this.label32.Name = "label32";
+            this.label32.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label32.Text = "Duty Cycle";
             this.label32.AutoSize = true;
-            this.label32.Location = new System.Drawing.Point(623, 211);
-            this.label32.Size = new System.Drawing.Size(110, 23);
             // 
             // tbDutyCycle
             // 
             this.tbDutyCycle.Name = "tbDutyCycle";
-            this.tbDutyCycle.Location = new System.Drawing.Point(623, 238);
-            this.tbDutyCycle.Size = new System.Drawing.Size(110, 23);
+            this.tbDutyCycle.Size = new System.Drawing.Size(100, 20);
+            this.tbDutyCycle.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbDutyCycle.DataValue = new Lorvovia.Metric.DataValue("1 %");
             this.tbDutyCycle.RangeMin = 0D;
             this.tbDutyCycle.RangeMax = 100D;
@@ -288,43 +356,65 @@ namespace AnalysisStudio.Mirage
             // paramAverageNBackgrounds
             // 
             this.paramAverageNBackgrounds.Name = "paramAverageNBackgrounds";
-            this.paramAverageNBackgrounds.Location = new System.Drawing.Point(623, 265);
-            this.paramAverageNBackgrounds.Size = new System.Drawing.Size(300, 150);
+            this.paramAverageNBackgrounds.AutoSize = true;
+            this.paramAverageNBackgrounds.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramAverageNBackgrounds.ColumnCount = 2;
+            this.paramAverageNBackgrounds.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 120F));
+            this.paramAverageNBackgrounds.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.paramAverageNBackgrounds.Controls.Add(this.label10, 0, 0);
+            this.paramAverageNBackgrounds.Controls.Add(this.tbAverages, 1, 0);
+            this.paramAverageNBackgrounds.Margin = new System.Windows.Forms.Padding(0);
             // 
             // tbAverages
             // 
             this.tbAverages.Name = "tbAverages";
-            this.tbAverages.Location = new System.Drawing.Point(623, 419);
-            this.tbAverages.Size = new System.Drawing.Size(110, 23);
+            this.tbAverages.Size = new System.Drawing.Size(100, 20);
+            this.tbAverages.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbAverages.DataValue = new Lorvovia.Metric.DataValue("1");
             this.tbAverages.RangeMin = 1D;
             // 
             // label10
             // 
             this.label10.Name = "label10";
+            this.label10.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label10.Text = "Averages";
             this.label10.AutoSize = true;
-            this.label10.Location = new System.Drawing.Point(623, 446);
-            this.label10.Size = new System.Drawing.Size(110, 23);
+            // 
+            // tableLayoutPanel11
+            // 
+            this.tableLayoutPanel11.Name = "tableLayoutPanel11";
+            this.tableLayoutPanel11.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel11.ColumnCount = 1;
+            this.tableLayoutPanel11.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel11.RowCount = 3;
+            this.tableLayoutPanel11.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel11.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanel11.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+            this.tableLayoutPanel11.Controls.Add(this.gbBackground, 0, 0);
+            this.tableLayoutPanel11.Controls.Add(this.pbComplete, 0, 1);
+            this.tableLayoutPanel11.Controls.Add(this.tableLayoutPanel8, 0, 2);
             // 
             // gbBackground
             // 
             this.gbBackground.Name = "gbBackground";
             this.gbBackground.Text = "Background";
-            this.gbBackground.Location = new System.Drawing.Point(623, 473);
-            this.gbBackground.Size = new System.Drawing.Size(300, 150);
+            this.gbBackground.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gbBackground.Controls.Add(this.tableLayoutPanel14);
             // 
             // tableLayoutPanel14
             // 
             this.tableLayoutPanel14.Name = "tableLayoutPanel14";
-            this.tableLayoutPanel14.Location = new System.Drawing.Point(623, 627);
-            this.tableLayoutPanel14.Size = new System.Drawing.Size(300, 150);
+            this.tableLayoutPanel14.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel14.ColumnCount = 1;
+            this.tableLayoutPanel14.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel14.RowCount = 1;
+            this.tableLayoutPanel14.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel14.Controls.Add(this.graph, 0, 0);
             // 
             // graph
             // 
             this.graph.Name = "graph";
-            this.graph.Location = new System.Drawing.Point(623, 781);
-            this.graph.Size = new System.Drawing.Size(300, 150);
+            this.graph.Dock = System.Windows.Forms.DockStyle.Fill;
             this.graph.XAxes.Add(this.xAxis1);
             this.graph.YAxes.Add(this.yAxis1);
             this.m_powerPlot.XAxis = this.xAxis1;
@@ -337,43 +427,55 @@ namespace AnalysisStudio.Mirage
             // paramLaserPowerDiscrete
             // 
             this.paramLaserPowerDiscrete.Name = "paramLaserPowerDiscrete";
-            this.paramLaserPowerDiscrete.Location = new System.Drawing.Point(623, 781);
-            this.paramLaserPowerDiscrete.Size = new System.Drawing.Size(300, 150);
+            this.paramLaserPowerDiscrete.AutoSize = true;
+            this.paramLaserPowerDiscrete.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramLaserPowerDiscrete.ColumnCount = 2;
+            this.paramLaserPowerDiscrete.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 120F));
+            this.paramLaserPowerDiscrete.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.paramLaserPowerDiscrete.Controls.Add(this.label4, 0, 0);
+            this.paramLaserPowerDiscrete.Controls.Add(this.cbLaserPowerDiscrete, 1, 0);
+            this.paramLaserPowerDiscrete.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label4
             // 
             this.label4.Name = "label4";
+            this.label4.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label4.Text = "Power";
             this.label4.AutoSize = true;
-            this.label4.Location = new System.Drawing.Point(933, 3);
-            this.label4.Size = new System.Drawing.Size(110, 23);
             // 
             // cbLaserPowerDiscrete
             // 
             this.cbLaserPowerDiscrete.Name = "cbLaserPowerDiscrete";
-            this.cbLaserPowerDiscrete.Location = new System.Drawing.Point(933, 30);
-            this.cbLaserPowerDiscrete.Size = new System.Drawing.Size(110, 23);
+            this.cbLaserPowerDiscrete.Size = new System.Drawing.Size(100, 21);
+            this.cbLaserPowerDiscrete.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.cbLaserPowerDiscrete.SelectedIndexChanged += this.cbLaserPowerDiscrete_SelectedIndexChanged;
             // 
             // paramPulseWidth
             // 
             this.paramPulseWidth.Name = "paramPulseWidth";
-            this.paramPulseWidth.Location = new System.Drawing.Point(933, 57);
-            this.paramPulseWidth.Size = new System.Drawing.Size(300, 150);
+            this.paramPulseWidth.AutoSize = true;
+            this.paramPulseWidth.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramPulseWidth.ColumnCount = 3;
+            this.paramPulseWidth.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 16F));
+            this.paramPulseWidth.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
+            this.paramPulseWidth.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.paramPulseWidth.Controls.Add(this.rbPulseWidth, 0, 0);
+            this.paramPulseWidth.Controls.Add(this.label5, 1, 0);
+            this.paramPulseWidth.Controls.Add(this.tbPulseWidth, 2, 0);
+            this.paramPulseWidth.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label5
             // 
             this.label5.Name = "label5";
+            this.label5.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label5.Text = "Pulse Width";
             this.label5.AutoSize = true;
-            this.label5.Location = new System.Drawing.Point(933, 211);
-            this.label5.Size = new System.Drawing.Size(110, 23);
             // 
             // tbPulseWidth
             // 
             this.tbPulseWidth.Name = "tbPulseWidth";
-            this.tbPulseWidth.Location = new System.Drawing.Point(933, 238);
-            this.tbPulseWidth.Size = new System.Drawing.Size(110, 23);
+            this.tbPulseWidth.Size = new System.Drawing.Size(100, 20);
+            this.tbPulseWidth.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbPulseWidth.DataValue = new Lorvovia.Metric.DataValue("100 ns");
             this.tbPulseWidth.ValueUpdated += this.tbPulseWidth_ValueUpdated;
             // 
@@ -381,91 +483,102 @@ namespace AnalysisStudio.Mirage
             // 
             this.btnSaveAsRef.Name = "btnSaveAsRef";
             this.btnSaveAsRef.Text = "Save As Ref";
-            this.btnSaveAsRef.Location = new System.Drawing.Point(933, 265);
-            this.btnSaveAsRef.Size = new System.Drawing.Size(110, 23);
+            this.btnSaveAsRef.Size = new System.Drawing.Size(100, 23);
             this.btnSaveAsRef.Click += this.btnSaveAsRef_Click;
             // 
             // chkShowReference
             // 
             this.chkShowReference.Name = "chkShowReference";
-            this.chkShowReference.Text = "Show Reference";
+            this.chkShowReference.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.chkShowReference.Text = "";
             this.chkShowReference.AutoSize = true;
-            this.chkShowReference.Location = new System.Drawing.Point(933, 292);
-            this.chkShowReference.Size = new System.Drawing.Size(110, 23);
             this.chkShowReference.CheckedChanged += this.chkShowReference_CheckedChanged;
             // 
             // rbPulseWidth
             // 
             this.rbPulseWidth.Name = "rbPulseWidth";
-            this.rbPulseWidth.Text = "Pulse Width";
+            this.rbPulseWidth.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.rbPulseWidth.Text = "";
             this.rbPulseWidth.AutoSize = true;
-            this.rbPulseWidth.Location = new System.Drawing.Point(933, 319);
-            this.rbPulseWidth.Size = new System.Drawing.Size(110, 23);
             this.rbPulseWidth.CheckedChanged += this.rbPulseWidth_CheckedChanged;
             // 
             // rbDutyCycle
             // 
             this.rbDutyCycle.Name = "rbDutyCycle";
-            this.rbDutyCycle.Text = "Duty Cycle";
+            this.rbDutyCycle.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            this.rbDutyCycle.Text = "";
             this.rbDutyCycle.AutoSize = true;
-            this.rbDutyCycle.Location = new System.Drawing.Point(933, 346);
-            this.rbDutyCycle.Size = new System.Drawing.Size(110, 23);
             this.rbDutyCycle.CheckedChanged += this.rbDutyCycle_CheckedChanged;
             // 
             // paramShowReference
             // 
             this.paramShowReference.Name = "paramShowReference";
-            this.paramShowReference.Location = new System.Drawing.Point(933, 373);
-            this.paramShowReference.Size = new System.Drawing.Size(300, 150);
+            this.paramShowReference.AutoSize = true;
+            this.paramShowReference.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramShowReference.ColumnCount = 2;
+            this.paramShowReference.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 120F));
+            this.paramShowReference.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.paramShowReference.Controls.Add(this.lblShowReference, 0, 0);
+            this.paramShowReference.Controls.Add(this.chkShowReference, 1, 0);
+            this.paramShowReference.Margin = new System.Windows.Forms.Padding(0);
             // 
             // lblShowReference
             // 
             this.lblShowReference.Name = "lblShowReference";
+            this.lblShowReference.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.lblShowReference.Text = "Show Reference";
             this.lblShowReference.AutoSize = true;
-            this.lblShowReference.Location = new System.Drawing.Point(933, 527);
-            this.lblShowReference.Size = new System.Drawing.Size(110, 23);
             // 
             // paramLockinChannel
             // 
             this.paramLockinChannel.Name = "paramLockinChannel";
-            this.paramLockinChannel.Location = new System.Drawing.Point(933, 554);
-            this.paramLockinChannel.Size = new System.Drawing.Size(300, 150);
+            this.paramLockinChannel.AutoSize = true;
+            this.paramLockinChannel.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramLockinChannel.ColumnCount = 2;
+            this.paramLockinChannel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 120F));
+            this.paramLockinChannel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.paramLockinChannel.Controls.Add(this.label12, 0, 0);
+            this.paramLockinChannel.Controls.Add(this.cbLockinChannel, 1, 0);
+            this.paramLockinChannel.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label12
             // 
             this.label12.Name = "label12";
+            this.label12.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label12.Text = "Lock-in Channel";
             this.label12.AutoSize = true;
-            this.label12.Location = new System.Drawing.Point(933, 708);
-            this.label12.Size = new System.Drawing.Size(110, 23);
             // 
             // cbLockinChannel
             // 
             this.cbLockinChannel.Name = "cbLockinChannel";
-            this.cbLockinChannel.Location = new System.Drawing.Point(933, 735);
-            this.cbLockinChannel.Size = new System.Drawing.Size(110, 23);
+            this.cbLockinChannel.Size = new System.Drawing.Size(100, 21);
+            this.cbLockinChannel.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.cbLockinChannel.SelectedIndexChanged += this.cbLockinChannel_SelectedIndexChanged;
             // 
             // paramSweepSpeed
             // 
             this.paramSweepSpeed.Name = "paramSweepSpeed";
-            this.paramSweepSpeed.Location = new System.Drawing.Point(933, 762);
-            this.paramSweepSpeed.Size = new System.Drawing.Size(300, 150);
+            this.paramSweepSpeed.AutoSize = true;
+            this.paramSweepSpeed.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramSweepSpeed.ColumnCount = 2;
+            this.paramSweepSpeed.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 120F));
+            this.paramSweepSpeed.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.paramSweepSpeed.Controls.Add(this.label14, 0, 0);
+            this.paramSweepSpeed.Controls.Add(this.tbIRSweepSpeed, 1, 0);
+            this.paramSweepSpeed.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label14
             // 
             this.label14.Name = "label14";
+            this.label14.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label14.Text = "Sweep Speed";
             this.label14.AutoSize = true;
-            this.label14.Location = new System.Drawing.Point(1243, 3);
-            this.label14.Size = new System.Drawing.Size(110, 23);
             // 
             // tbIRSweepSpeed
             // 
             this.tbIRSweepSpeed.Name = "tbIRSweepSpeed";
-            this.tbIRSweepSpeed.Location = new System.Drawing.Point(1243, 30);
-            this.tbIRSweepSpeed.Size = new System.Drawing.Size(110, 23);
+            this.tbIRSweepSpeed.Size = new System.Drawing.Size(100, 20);
+            this.tbIRSweepSpeed.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbIRSweepSpeed.DataValue = new Lorvovia.Metric.DataValue("100 cm-1/s");
             this.tbIRSweepSpeed.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
             this.tbIRSweepSpeed.RangeMin = 0D;
@@ -474,116 +587,139 @@ namespace AnalysisStudio.Mirage
             // paramProbePower
             // 
             this.paramProbePower.Name = "paramProbePower";
-            this.paramProbePower.Location = new System.Drawing.Point(1243, 57);
-            this.paramProbePower.Size = new System.Drawing.Size(300, 150);
+            this.paramProbePower.AutoSize = true;
+            this.paramProbePower.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramProbePower.ColumnCount = 2;
+            this.paramProbePower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 120F));
+            this.paramProbePower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.paramProbePower.Controls.Add(this.label1, 0, 0);
+            this.paramProbePower.Controls.Add(this.cbProbePowerDiscrete, 1, 0);
+            this.paramProbePower.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label1
             // 
             this.label1.Name = "label1";
+            this.label1.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label1.Text = "Probe Power";
             this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(1243, 211);
-            this.label1.Size = new System.Drawing.Size(110, 23);
             // 
             // cbProbePowerDiscrete
             // 
             this.cbProbePowerDiscrete.Name = "cbProbePowerDiscrete";
-            this.cbProbePowerDiscrete.Location = new System.Drawing.Point(1243, 238);
-            this.cbProbePowerDiscrete.Size = new System.Drawing.Size(110, 23);
+            this.cbProbePowerDiscrete.Size = new System.Drawing.Size(100, 21);
+            this.cbProbePowerDiscrete.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.cbProbePowerDiscrete.SelectedIndexChanged += this.cbProbePowerDiscrete_SelectedIndexChanged;
             // 
             // paramMirageDetector
             // 
             this.paramMirageDetector.Name = "paramMirageDetector";
-            this.paramMirageDetector.Location = new System.Drawing.Point(1243, 265);
-            this.paramMirageDetector.Size = new System.Drawing.Size(300, 150);
+            this.paramMirageDetector.AutoSize = true;
+            this.paramMirageDetector.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramMirageDetector.ColumnCount = 2;
+            this.paramMirageDetector.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 120F));
+            this.paramMirageDetector.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.paramMirageDetector.Controls.Add(this.label17, 0, 0);
+            this.paramMirageDetector.Controls.Add(this.cbDetectorGain, 1, 0);
+            this.paramMirageDetector.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label17
             // 
             this.label17.Name = "label17";
+            this.label17.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label17.Text = "Detector Gain";
             this.label17.AutoSize = true;
-            this.label17.Location = new System.Drawing.Point(1243, 419);
-            this.label17.Size = new System.Drawing.Size(110, 23);
             // 
             // cbDetectorGain
             // 
             this.cbDetectorGain.Name = "cbDetectorGain";
-            this.cbDetectorGain.Location = new System.Drawing.Point(1243, 446);
-            this.cbDetectorGain.Size = new System.Drawing.Size(110, 23);
+            this.cbDetectorGain.Size = new System.Drawing.Size(100, 21);
+            this.cbDetectorGain.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.cbDetectorGain.SelectedIndexChanged += this.cbDetectorGain_SelectedIndexChanged;
             // 
             // tableLayoutPanel8
             // 
             this.tableLayoutPanel8.Name = "tableLayoutPanel8";
-            this.tableLayoutPanel8.Location = new System.Drawing.Point(1243, 473);
-            this.tableLayoutPanel8.Size = new System.Drawing.Size(300, 150);
+            this.tableLayoutPanel8.AutoSize = true;
+            this.tableLayoutPanel8.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.tableLayoutPanel8.ColumnCount = 6;
+            this.tableLayoutPanel8.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize, 0F));
+            this.tableLayoutPanel8.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize, 0F));
+            this.tableLayoutPanel8.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize, 0F));
+            this.tableLayoutPanel8.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize, 0F));
+            this.tableLayoutPanel8.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize, 0F));
+            this.tableLayoutPanel8.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize, 0F));
+            this.tableLayoutPanel8.Controls.Add(this.btnAcquire, 0, 0);
+            this.tableLayoutPanel8.Controls.Add(this.btnCancel, 1, 0);
+            this.tableLayoutPanel8.Controls.Add(this.btnSave, 2, 0);
+            this.tableLayoutPanel8.Controls.Add(this.btnSaveToCSV, 3, 0);
+            this.tableLayoutPanel8.Controls.Add(this.btnSaveAsRef, 4, 0);
+            this.tableLayoutPanel8.Controls.Add(this.btnClose, 5, 0);
             // 
             // btnClose
             // 
             this.btnClose.Name = "btnClose";
             this.btnClose.Text = "Close";
-            this.btnClose.Location = new System.Drawing.Point(1243, 627);
-            this.btnClose.Size = new System.Drawing.Size(110, 23);
+            this.btnClose.Size = new System.Drawing.Size(100, 23);
             this.btnClose.Click += this.btnClose_Click;
             // 
             // btnSave
             // 
             this.btnSave.Name = "btnSave";
             this.btnSave.Text = "Save";
-            this.btnSave.Location = new System.Drawing.Point(1243, 654);
-            this.btnSave.Size = new System.Drawing.Size(110, 23);
+            this.btnSave.Size = new System.Drawing.Size(100, 23);
             this.btnSave.Click += this.btnSave_Click;
             // 
             // btnSaveToCSV
             // 
             this.btnSaveToCSV.Name = "btnSaveToCSV";
             this.btnSaveToCSV.Text = "Save To CSV";
-            this.btnSaveToCSV.Location = new System.Drawing.Point(1243, 681);
-            this.btnSaveToCSV.Size = new System.Drawing.Size(110, 23);
+            this.btnSaveToCSV.Size = new System.Drawing.Size(100, 23);
             this.btnSaveToCSV.Click += this.btnSaveToCSV_Click;
             // 
             // btnAcquire
             // 
             this.btnAcquire.Name = "btnAcquire";
             this.btnAcquire.Text = "Acquire";
-            this.btnAcquire.Location = new System.Drawing.Point(1243, 708);
-            this.btnAcquire.Size = new System.Drawing.Size(110, 23);
+            this.btnAcquire.Size = new System.Drawing.Size(100, 23);
             this.btnAcquire.Click += this.btnAcquire_Click;
             // 
             // pbComplete
             // 
             this.pbComplete.Name = "pbComplete";
-            this.pbComplete.Location = new System.Drawing.Point(1243, 735);
-            this.pbComplete.Size = new System.Drawing.Size(110, 23);
+            this.pbComplete.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pbComplete.Height = 20;
             // 
             // btnPulseTune
             // 
             this.btnPulseTune.Name = "btnPulseTune";
             this.btnPulseTune.Text = "Pulse Tune";
-            this.btnPulseTune.Location = new System.Drawing.Point(1243, 762);
-            this.btnPulseTune.Size = new System.Drawing.Size(110, 23);
+            this.btnPulseTune.Size = new System.Drawing.Size(120, 23);
             this.btnPulseTune.Click += this.btnPulseTune_Click;
             // 
             // paramTimeConstant
             // 
             this.paramTimeConstant.Name = "paramTimeConstant";
-            this.paramTimeConstant.Location = new System.Drawing.Point(1243, 789);
-            this.paramTimeConstant.Size = new System.Drawing.Size(300, 150);
+            this.paramTimeConstant.AutoSize = true;
+            this.paramTimeConstant.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramTimeConstant.ColumnCount = 2;
+            this.paramTimeConstant.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 120F));
+            this.paramTimeConstant.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.paramTimeConstant.Controls.Add(this.label3, 0, 0);
+            this.paramTimeConstant.Controls.Add(this.tbLockinTimeConstant, 1, 0);
+            this.paramTimeConstant.Margin = new System.Windows.Forms.Padding(0);
             // 
             // label3
             // 
             this.label3.Name = "label3";
+            this.label3.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.label3.Text = "Time Constant";
             this.label3.AutoSize = true;
-            this.label3.Location = new System.Drawing.Point(1553, 3);
-            this.label3.Size = new System.Drawing.Size(110, 23);
             // 
             // tbLockinTimeConstant
             // 
             this.tbLockinTimeConstant.Name = "tbLockinTimeConstant";
-            this.tbLockinTimeConstant.Location = new System.Drawing.Point(1553, 30);
-            this.tbLockinTimeConstant.Size = new System.Drawing.Size(110, 23);
+            this.tbLockinTimeConstant.Size = new System.Drawing.Size(100, 20);
+            this.tbLockinTimeConstant.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbLockinTimeConstant.DataValue = new Lorvovia.Metric.DataValue("10 ms");
             this.tbLockinTimeConstant.RangeMin = 0D;
             this.tbLockinTimeConstant.ValueUpdated += this.tbLockinTimeConstant_ValueUpdated;
@@ -592,132 +728,67 @@ namespace AnalysisStudio.Mirage
             // 
             this.btnSaveRefPos.Name = "btnSaveRefPos";
             this.btnSaveRefPos.Text = "Save Ref Pos";
-            this.btnSaveRefPos.Location = new System.Drawing.Point(1553, 57);
-            this.btnSaveRefPos.Size = new System.Drawing.Size(110, 23);
+            this.btnSaveRefPos.Size = new System.Drawing.Size(120, 23);
             this.btnSaveRefPos.Click += this.btnSaveRefPos_Click;
             // 
             // paramTimedAcq
             // 
             this.paramTimedAcq.Name = "paramTimedAcq";
-            this.paramTimedAcq.Location = new System.Drawing.Point(1553, 84);
-            this.paramTimedAcq.Size = new System.Drawing.Size(300, 150);
+            this.paramTimedAcq.AutoSize = true;
+            this.paramTimedAcq.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramTimedAcq.ColumnCount = 2;
+            this.paramTimedAcq.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 120F));
+            this.paramTimedAcq.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100F));
+            this.paramTimedAcq.Controls.Add(this.btnTimedAcq, 0, 0);
+            this.paramTimedAcq.Controls.Add(this.tbTimedAcqInterval, 1, 0);
+            this.paramTimedAcq.Margin = new System.Windows.Forms.Padding(0);
             // 
             // tbTimedAcqInterval
             // 
             this.tbTimedAcqInterval.Name = "tbTimedAcqInterval";
-            this.tbTimedAcqInterval.Location = new System.Drawing.Point(1553, 238);
-            this.tbTimedAcqInterval.Size = new System.Drawing.Size(110, 23);
+            this.tbTimedAcqInterval.Size = new System.Drawing.Size(100, 20);
+            this.tbTimedAcqInterval.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+            this.tbTimedAcqInterval.Anchor = System.Windows.Forms.AnchorStyles.Left;
             // 
             // btnTimedAcq
             // 
             this.btnTimedAcq.Name = "btnTimedAcq";
             this.btnTimedAcq.Text = "Timed Acq";
-            this.btnTimedAcq.Location = new System.Drawing.Point(1553, 265);
-            this.btnTimedAcq.Size = new System.Drawing.Size(110, 23);
+            this.btnTimedAcq.Size = new System.Drawing.Size(114, 23);
             this.btnTimedAcq.Click += this.btnTimedAcq_Click;
             // 
             // btnCancel
             // 
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Text = "Cancel";
-            this.btnCancel.Location = new System.Drawing.Point(1553, 292);
-            this.btnCancel.Size = new System.Drawing.Size(110, 23);
+            this.btnCancel.Size = new System.Drawing.Size(100, 23);
             this.btnCancel.Click += this.btnCancel_Click;
             // 
             // paramAutoFocus
             // 
             this.paramAutoFocus.Name = "paramAutoFocus";
-            this.paramAutoFocus.Location = new System.Drawing.Point(1553, 319);
-            this.paramAutoFocus.Size = new System.Drawing.Size(300, 150);
+            this.paramAutoFocus.AutoSize = true;
+            this.paramAutoFocus.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.paramAutoFocus.ColumnCount = 1;
+            this.paramAutoFocus.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 120F));
+            this.paramAutoFocus.Controls.Add(this.btnFocusOptimize, 0, 0);
+            this.paramAutoFocus.Margin = new System.Windows.Forms.Padding(0);
             // 
             // btnFocusOptimize
             // 
             this.btnFocusOptimize.Name = "btnFocusOptimize";
             this.btnFocusOptimize.Text = "Focus Optimize";
-            this.btnFocusOptimize.Location = new System.Drawing.Point(1553, 473);
-            this.btnFocusOptimize.Size = new System.Drawing.Size(110, 23);
+            this.btnFocusOptimize.Size = new System.Drawing.Size(114, 23);
             this.btnFocusOptimize.Click += this.btnFocusOptimize_Click;
             // 
             // UtilityCollectMirageBackground
             // 
             this.Controls.Add(this.tableLayoutPanel7);
-            this.Controls.Add(this.tableLayoutPanel11);
-            this.Controls.Add(this.gbParams);
-            this.Controls.Add(this.tableLayoutPanel30);
-            this.Controls.Add(this.flowLayoutPanel7);
-            this.Controls.Add(this.paramSpectraSize);
-            this.Controls.Add(this.rbResPt);
-            this.Controls.Add(this.label21);
-            this.Controls.Add(this.tbSpectraSize);
-            this.Controls.Add(this.paramSpectraPointRes);
-            this.Controls.Add(this.tbSpectraPointRes);
-            this.Controls.Add(this.rbSpectraPointRes);
-            this.Controls.Add(this.m_labelSpectraPointRes);
-            this.Controls.Add(this.paramStartWavenumber);
-            this.Controls.Add(this.label24);
-            this.Controls.Add(this.tbStartWavenumber);
-            this.Controls.Add(this.paramEndWavenumber);
-            this.Controls.Add(this.label25);
-            this.Controls.Add(this.tbEndWavenumber);
-            this.Controls.Add(this.flowLayoutPanel8);
-            this.Controls.Add(this.paramPulseRate);
-            this.Controls.Add(this.label30);
-            this.Controls.Add(this.tbPulseRate);
-            this.Controls.Add(this.paramDutyCycle);
-            this.Controls.Add(this.label32);
-            this.Controls.Add(this.tbDutyCycle);
-            this.Controls.Add(this.paramAverageNBackgrounds);
-            this.Controls.Add(this.tbAverages);
-            this.Controls.Add(this.label10);
-            this.Controls.Add(this.gbBackground);
-            this.Controls.Add(this.tableLayoutPanel14);
-            this.Controls.Add(this.graph);
-            this.Controls.Add(this.paramLaserPowerDiscrete);
-            this.Controls.Add(this.label4);
-            this.Controls.Add(this.cbLaserPowerDiscrete);
-            this.Controls.Add(this.paramPulseWidth);
-            this.Controls.Add(this.label5);
-            this.Controls.Add(this.tbPulseWidth);
-            this.Controls.Add(this.btnSaveAsRef);
-            this.Controls.Add(this.chkShowReference);
-            this.paramPulseWidth.Controls.Add(this.rbPulseWidth);
-            this.paramDutyCycle.Controls.Add(this.rbDutyCycle);
-            this.Controls.Add(this.paramShowReference);
-            this.Controls.Add(this.lblShowReference);
-            this.Controls.Add(this.paramLockinChannel);
-            this.Controls.Add(this.label12);
-            this.Controls.Add(this.cbLockinChannel);
-            this.Controls.Add(this.paramSweepSpeed);
-            this.Controls.Add(this.label14);
-            this.Controls.Add(this.tbIRSweepSpeed);
-            this.Controls.Add(this.paramProbePower);
-            this.Controls.Add(this.label1);
-            this.Controls.Add(this.cbProbePowerDiscrete);
-            this.Controls.Add(this.paramMirageDetector);
-            this.Controls.Add(this.label17);
-            this.Controls.Add(this.cbDetectorGain);
-            this.Controls.Add(this.tableLayoutPanel8);
-            this.Controls.Add(this.btnClose);
-            this.Controls.Add(this.btnSave);
-            this.Controls.Add(this.btnSaveToCSV);
-            this.Controls.Add(this.btnAcquire);
-            this.Controls.Add(this.pbComplete);
-            this.Controls.Add(this.btnPulseTune);
-            this.Controls.Add(this.paramTimeConstant);
-            this.Controls.Add(this.label3);
-            this.Controls.Add(this.tbLockinTimeConstant);
-            this.Controls.Add(this.btnSaveRefPos);
-            this.Controls.Add(this.paramTimedAcq);
-            this.Controls.Add(this.tbTimedAcqInterval);
-            this.Controls.Add(this.btnTimedAcq);
-            this.Controls.Add(this.btnCancel);
-            this.Controls.Add(this.paramAutoFocus);
-            this.Controls.Add(this.btnFocusOptimize);
             this.FormClosing += this.UtilityCollectMirageBackground_FormClosing;
             this.Load += this.UtilityCollectMirageBackground_Load;
             this.AutoScroll = true;
             this.Name = "UtilityCollectMirageBackground";
-            this.Size = new System.Drawing.Size(1873, 600);
+            this.ClientSize = new System.Drawing.Size(1000, 600);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
