@@ -126,6 +126,7 @@ namespace AnalysisStudio.Tests.Start
                 {
                     Assert.True(((DataChannel)Field<ComboBox>(tool, "cbLockinChannel").SelectedItem).IsLockinChannel);
                     Assert.True(tool.Width <= 1600 && tool.Height <= 1000, tool.Size.ToString()); // the tool fits a 1600x1000 screen
+                    Layout.AssertLaidOut(tool);
                     config = (AnalysisStudio.NanoIR.SpectraConfiguration)tool.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tool);
                     Field<Button>(tool, "btnAcquire").PerformClick();
                     return true;
