@@ -31,12 +31,15 @@ namespace Lorvovia.PlugIns
             this.m_lblName = new System.Windows.Forms.Label();
             this.m_tbName = new System.Windows.Forms.TextBox();
             this.m_cbMakeCopy = new System.Windows.Forms.CheckBox();
+            this.m_tblLayoutMain = new System.Windows.Forms.TableLayoutPanel();
+            this.m_tblLayoutMain.SuspendLayout();
             this.SuspendLayout();
             // 
             // m_lblName
             // 
+            this.m_lblName.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblName.AutoSize = true;
-            this.m_lblName.Location = new System.Drawing.Point(3, 0);
+            this.m_lblName.Location = new System.Drawing.Point(3, 6);
             this.m_lblName.Name = "m_lblName";
             this.m_lblName.Size = new System.Drawing.Size(68, 13);
             this.m_lblName.TabIndex = 0;
@@ -44,18 +47,20 @@ namespace Lorvovia.PlugIns
             // 
             // m_tbName
             // 
-            this.m_tbName.Location = new System.Drawing.Point(3, 16);
+            this.m_tbName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.m_tbName.Location = new System.Drawing.Point(77, 3);
             this.m_tbName.Name = "m_tbName";
-            this.m_tbName.Size = new System.Drawing.Size(278, 20);
+            this.m_tbName.Size = new System.Drawing.Size(160, 20);
             this.m_tbName.TabIndex = 1;
             this.m_tbName.TextChanged += new System.EventHandler(this.m_tbName_TextChanged);
             // 
             // m_cbMakeCopy
             // 
+            this.m_cbMakeCopy.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_cbMakeCopy.AutoSize = true;
             this.m_cbMakeCopy.Checked = true;
             this.m_cbMakeCopy.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.m_cbMakeCopy.Location = new System.Drawing.Point(287, 18);
+            this.m_cbMakeCopy.Location = new System.Drawing.Point(243, 4);
             this.m_cbMakeCopy.Name = "m_cbMakeCopy";
             this.m_cbMakeCopy.Size = new System.Drawing.Size(88, 17);
             this.m_cbMakeCopy.TabIndex = 2;
@@ -64,16 +69,36 @@ namespace Lorvovia.PlugIns
             this.m_cbMakeCopy.Visible = false;
             this.m_cbMakeCopy.CheckedChanged += new System.EventHandler(this.m_cbMakeCopy_CheckedChanged);
             // 
+            // m_tblLayoutMain
+            // 
+            this.m_tblLayoutMain.AutoSize = true;
+            this.m_tblLayoutMain.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.m_tblLayoutMain.ColumnCount = 3;
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.Controls.Add(this.m_lblName, 0, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbName, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_cbMakeCopy, 2, 0);
+            this.m_tblLayoutMain.Location = new System.Drawing.Point(0, 0);
+            this.m_tblLayoutMain.Name = "m_tblLayoutMain";
+            this.m_tblLayoutMain.RowCount = 1;
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.Size = new System.Drawing.Size(334, 26);
+            this.m_tblLayoutMain.TabIndex = 3;
+            // 
             // ControlOutputName
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.BackColor = System.Drawing.Color.White;
-            this.Controls.Add(this.m_cbMakeCopy);
-            this.Controls.Add(this.m_tbName);
-            this.Controls.Add(this.m_lblName);
+            this.Controls.Add(this.m_tblLayoutMain);
             this.Name = "ControlOutputName";
-            this.Size = new System.Drawing.Size(700, 45);
+            this.Size = new System.Drawing.Size(337, 29);
+            this.m_tblLayoutMain.ResumeLayout(false);
+            this.m_tblLayoutMain.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -84,5 +109,6 @@ namespace Lorvovia.PlugIns
         private System.Windows.Forms.Label m_lblName;
         private System.Windows.Forms.TextBox m_tbName;
         private System.Windows.Forms.CheckBox m_cbMakeCopy;
+        private System.Windows.Forms.TableLayoutPanel m_tblLayoutMain;
     }
 }

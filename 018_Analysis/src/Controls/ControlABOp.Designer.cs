@@ -35,10 +35,9 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_rbAB
             // 
+            this.m_rbAB.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_rbAB.AutoSize = true;
             this.m_rbAB.Checked = true;
-            this.m_rbAB.Location = new System.Drawing.Point(3, 18);
-            this.m_rbAB.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_rbAB.Name = "m_rbAB";
             this.m_rbAB.Size = new System.Drawing.Size(88, 17);
             this.m_rbAB.TabIndex = 0;
@@ -48,9 +47,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_rbBA
             // 
+            this.m_rbBA.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_rbBA.AutoSize = true;
-            this.m_rbBA.Location = new System.Drawing.Point(113, 18);
-            this.m_rbBA.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_rbBA.Name = "m_rbBA";
             this.m_rbBA.Size = new System.Drawing.Size(88, 17);
             this.m_rbBA.TabIndex = 1;
@@ -60,8 +58,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblName
             // 
+            this.m_lblName.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblName.AutoSize = true;
-            this.m_lblName.Location = new System.Drawing.Point(223, 0);
             this.m_lblName.Name = "m_lblName";
             this.m_lblName.Size = new System.Drawing.Size(68, 13);
             this.m_lblName.TabIndex = 2;
@@ -69,44 +67,47 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tbName
             // 
-            this.m_tbName.Location = new System.Drawing.Point(223, 16);
+            this.m_tbName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbName.Name = "m_tbName";
-            this.m_tbName.Size = new System.Drawing.Size(278, 20);
+            this.m_tbName.Size = new System.Drawing.Size(160, 20);
             this.m_tbName.TabIndex = 3;
             this.m_tbName.TextChanged += new System.EventHandler(this.m_tbName_TextChanged);
             // 
             // m_tblLayoutMain
             // 
-            this.m_tblLayoutMain.ColumnCount = 4;
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 284F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.m_tblLayoutMain.Controls.Add(this.m_rbAB, 0, 1);
+            this.m_tblLayoutMain.AutoSize = true;
+            this.m_tblLayoutMain.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.m_tblLayoutMain.ColumnCount = 2;
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.Controls.Add(this.m_rbAB, 1, 0);
             this.m_tblLayoutMain.Controls.Add(this.m_rbBA, 1, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblName, 2, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbName, 2, 1);
-            this.m_tblLayoutMain.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_tblLayoutMain.Controls.Add(this.m_lblName, 0, 2);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbName, 1, 2);
             this.m_tblLayoutMain.Location = new System.Drawing.Point(0, 0);
             this.m_tblLayoutMain.Name = "m_tblLayoutMain";
-            this.m_tblLayoutMain.RowCount = 2;
+            this.m_tblLayoutMain.RowCount = 3;
             this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
-            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.m_tblLayoutMain.Size = new System.Drawing.Size(700, 69);
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.Size = new System.Drawing.Size(235, 74);
             this.m_tblLayoutMain.TabIndex = 4;
             // 
             // ControlABOp
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.m_tblLayoutMain);
             this.Name = "ControlABOp";
-            this.Size = new System.Drawing.Size(700, 69);
+            this.Size = new System.Drawing.Size(238, 77);
             this.Load += new System.EventHandler(this.ControlABOp_Load);
             this.m_tblLayoutMain.ResumeLayout(false);
             this.m_tblLayoutMain.PerformLayout();
             this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 

@@ -47,10 +47,9 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_rbAB
             // 
+            this.m_rbAB.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_rbAB.AutoSize = true;
             this.m_rbAB.Checked = true;
-            this.m_rbAB.Location = new System.Drawing.Point(3, 18);
-            this.m_rbAB.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_rbAB.Name = "m_rbAB";
             this.m_rbAB.Size = new System.Drawing.Size(88, 17);
             this.m_rbAB.TabIndex = 0;
@@ -60,9 +59,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_rbBA
             // 
+            this.m_rbBA.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_rbBA.AutoSize = true;
-            this.m_rbBA.Location = new System.Drawing.Point(113, 18);
-            this.m_rbBA.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_rbBA.Name = "m_rbBA";
             this.m_rbBA.Size = new System.Drawing.Size(88, 17);
             this.m_rbBA.TabIndex = 1;
@@ -72,8 +70,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblScaleA
             // 
+            this.m_lblScaleA.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblScaleA.AutoSize = true;
-            this.m_lblScaleA.Location = new System.Drawing.Point(223, 0);
             this.m_lblScaleA.Name = "m_lblScaleA";
             this.m_lblScaleA.Size = new System.Drawing.Size(60, 13);
             this.m_lblScaleA.TabIndex = 2;
@@ -92,11 +90,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit2.Prefix = Metric.Prefix.Base;
             dataValue1.Units = dataUnit2;
             dataValue1.Value = 1D;
+            this.m_tbScaleA.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbScaleA.DataValue = dataValue1;
-            this.m_tbScaleA.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbScaleA.IncrementMin = 0;
             this.m_tbScaleA.IncrementPercent = 1;
-            this.m_tbScaleA.Location = new System.Drawing.Point(223, 16);
             this.m_tbScaleA.Name = "m_tbScaleA";
             this.m_tbScaleA.PrefixRange = null;
             this.m_tbScaleA.Size = new System.Drawing.Size(104, 20);
@@ -104,8 +101,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblScaleB
             // 
+            this.m_lblScaleB.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblScaleB.AutoSize = true;
-            this.m_lblScaleB.Location = new System.Drawing.Point(333, 0);
             this.m_lblScaleB.Name = "m_lblScaleB";
             this.m_lblScaleB.Size = new System.Drawing.Size(60, 13);
             this.m_lblScaleB.TabIndex = 4;
@@ -124,11 +121,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit4.Prefix = Metric.Prefix.Base;
             dataValue2.Units = dataUnit4;
             dataValue2.Value = 1D;
+            this.m_tbScaleB.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbScaleB.DataValue = dataValue2;
-            this.m_tbScaleB.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbScaleB.IncrementMin = 0;
             this.m_tbScaleB.IncrementPercent = 1;
-            this.m_tbScaleB.Location = new System.Drawing.Point(333, 16);
             this.m_tbScaleB.Name = "m_tbScaleB";
             this.m_tbScaleB.PrefixRange = null;
             this.m_tbScaleB.Size = new System.Drawing.Size(104, 20);
@@ -136,8 +132,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblName
             // 
+            this.m_lblName.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblName.AutoSize = true;
-            this.m_lblName.Location = new System.Drawing.Point(443, 0);
             this.m_lblName.Name = "m_lblName";
             this.m_lblName.Size = new System.Drawing.Size(68, 13);
             this.m_lblName.TabIndex = 6;
@@ -145,52 +141,54 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tbName
             // 
-            this.m_tbName.Location = new System.Drawing.Point(443, 16);
+            this.m_tbName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbName.Name = "m_tbName";
-            this.m_tbName.Size = new System.Drawing.Size(278, 20);
+            this.m_tbName.Size = new System.Drawing.Size(160, 20);
             this.m_tbName.TabIndex = 7;
             this.m_tbName.TextChanged += new System.EventHandler(this.m_tbName_TextChanged);
             // 
             // m_tblLayoutMain
             // 
-            this.m_tblLayoutMain.ColumnCount = 6;
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 284F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.m_tblLayoutMain.Controls.Add(this.m_rbAB, 0, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_rbBA, 1, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblScaleA, 2, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbScaleA, 2, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblScaleB, 3, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbScaleB, 3, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblName, 4, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbName, 4, 1);
-            this.m_tblLayoutMain.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_tblLayoutMain.AutoSize = true;
+            this.m_tblLayoutMain.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.m_tblLayoutMain.ColumnCount = 3;
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.Controls.Add(this.m_lblScaleA, 0, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbScaleA, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_rbAB, 2, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblScaleB, 0, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbScaleB, 1, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_rbBA, 2, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblName, 0, 2);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbName, 1, 2);
             this.m_tblLayoutMain.Location = new System.Drawing.Point(0, 0);
             this.m_tblLayoutMain.Name = "m_tblLayoutMain";
-            this.m_tblLayoutMain.RowCount = 2;
+            this.m_tblLayoutMain.RowCount = 3;
             this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
-            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.m_tblLayoutMain.Size = new System.Drawing.Size(700, 69);
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.Size = new System.Drawing.Size(295, 78);
             this.m_tblLayoutMain.TabIndex = 8;
             // 
             // ControlABScaledOp
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.m_tblLayoutMain);
             this.Name = "ControlABScaledOp";
-            this.Size = new System.Drawing.Size(700, 69);
+            this.Size = new System.Drawing.Size(298, 81);
             this.Load += new System.EventHandler(this.ControlABScaledOp_Load);
             ((System.ComponentModel.ISupportInitialize)(this.m_tbScaleA)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_tbScaleB)).EndInit();
             this.m_tblLayoutMain.ResumeLayout(false);
             this.m_tblLayoutMain.PerformLayout();
             this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 

@@ -52,8 +52,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblAttenuatorAngle
             // 
+            this.m_lblAttenuatorAngle.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblAttenuatorAngle.AutoSize = true;
-            this.m_lblAttenuatorAngle.Location = new System.Drawing.Point(3, 0);
             this.m_lblAttenuatorAngle.Name = "m_lblAttenuatorAngle";
             this.m_lblAttenuatorAngle.Size = new System.Drawing.Size(60, 13);
             this.m_lblAttenuatorAngle.TabIndex = 0;
@@ -72,11 +72,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit2.Prefix = Metric.Prefix.Base;
             dataValue1.Units = dataUnit2;
             dataValue1.Value = 0D;
+            this.m_tbAttenuatorAngle.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbAttenuatorAngle.DataValue = dataValue1;
-            this.m_tbAttenuatorAngle.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbAttenuatorAngle.IncrementMin = 0;
             this.m_tbAttenuatorAngle.IncrementPercent = 1;
-            this.m_tbAttenuatorAngle.Location = new System.Drawing.Point(3, 16);
             this.m_tbAttenuatorAngle.Name = "m_tbAttenuatorAngle";
             this.m_tbAttenuatorAngle.PrefixRange = null;
             this.m_tbAttenuatorAngle.Size = new System.Drawing.Size(104, 20);
@@ -84,8 +83,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblPolarizationAngle
             // 
+            this.m_lblPolarizationAngle.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblPolarizationAngle.AutoSize = true;
-            this.m_lblPolarizationAngle.Location = new System.Drawing.Point(113, 0);
             this.m_lblPolarizationAngle.Name = "m_lblPolarizationAngle";
             this.m_lblPolarizationAngle.Size = new System.Drawing.Size(60, 13);
             this.m_lblPolarizationAngle.TabIndex = 2;
@@ -104,11 +103,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit4.Prefix = Metric.Prefix.Base;
             dataValue2.Units = dataUnit4;
             dataValue2.Value = 0D;
+            this.m_tbPolarizationAngle.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbPolarizationAngle.DataValue = dataValue2;
-            this.m_tbPolarizationAngle.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbPolarizationAngle.IncrementMin = 0;
             this.m_tbPolarizationAngle.IncrementPercent = 1;
-            this.m_tbPolarizationAngle.Location = new System.Drawing.Point(113, 16);
             this.m_tbPolarizationAngle.Name = "m_tbPolarizationAngle";
             this.m_tbPolarizationAngle.PrefixRange = null;
             this.m_tbPolarizationAngle.Size = new System.Drawing.Size(104, 20);
@@ -116,8 +114,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblScaleFactor
             // 
+            this.m_lblScaleFactor.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblScaleFactor.AutoSize = true;
-            this.m_lblScaleFactor.Location = new System.Drawing.Point(223, 0);
             this.m_lblScaleFactor.Name = "m_lblScaleFactor";
             this.m_lblScaleFactor.Size = new System.Drawing.Size(60, 13);
             this.m_lblScaleFactor.TabIndex = 4;
@@ -136,11 +134,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit6.Prefix = Metric.Prefix.Base;
             dataValue3.Units = dataUnit6;
             dataValue3.Value = 1D;
+            this.m_tbScaleFactor.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbScaleFactor.DataValue = dataValue3;
-            this.m_tbScaleFactor.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbScaleFactor.IncrementMin = 0;
             this.m_tbScaleFactor.IncrementPercent = 1;
-            this.m_tbScaleFactor.Location = new System.Drawing.Point(223, 16);
             this.m_tbScaleFactor.Name = "m_tbScaleFactor";
             this.m_tbScaleFactor.PrefixRange = null;
             this.m_tbScaleFactor.Size = new System.Drawing.Size(104, 20);
@@ -148,8 +145,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblName
             // 
+            this.m_lblName.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblName.AutoSize = true;
-            this.m_lblName.Location = new System.Drawing.Point(333, 0);
             this.m_lblName.Name = "m_lblName";
             this.m_lblName.Size = new System.Drawing.Size(68, 13);
             this.m_lblName.TabIndex = 6;
@@ -157,19 +154,18 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tbName
             // 
-            this.m_tbName.Location = new System.Drawing.Point(333, 16);
+            this.m_tbName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbName.Name = "m_tbName";
-            this.m_tbName.Size = new System.Drawing.Size(278, 20);
+            this.m_tbName.Size = new System.Drawing.Size(160, 20);
             this.m_tbName.TabIndex = 7;
             this.m_tbName.TextChanged += new System.EventHandler(this.m_tbName_TextChanged);
             // 
             // m_cbMakeCopy
             // 
+            this.m_cbMakeCopy.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_cbMakeCopy.AutoSize = true;
             this.m_cbMakeCopy.Checked = true;
             this.m_cbMakeCopy.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.m_cbMakeCopy.Location = new System.Drawing.Point(617, 18);
-            this.m_cbMakeCopy.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_cbMakeCopy.Name = "m_cbMakeCopy";
             this.m_cbMakeCopy.Size = new System.Drawing.Size(88, 17);
             this.m_cbMakeCopy.TabIndex = 8;
@@ -179,39 +175,41 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tblLayoutMain
             // 
-            this.m_tblLayoutMain.ColumnCount = 6;
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 284F));
+            this.m_tblLayoutMain.AutoSize = true;
+            this.m_tblLayoutMain.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.m_tblLayoutMain.ColumnCount = 3;
             this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.m_tblLayoutMain.Controls.Add(this.m_lblAttenuatorAngle, 0, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbAttenuatorAngle, 0, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblPolarizationAngle, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbAttenuatorAngle, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblPolarizationAngle, 0, 1);
             this.m_tblLayoutMain.Controls.Add(this.m_tbPolarizationAngle, 1, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblScaleFactor, 2, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbScaleFactor, 2, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblName, 3, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbName, 3, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_cbMakeCopy, 4, 1);
-            this.m_tblLayoutMain.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_tblLayoutMain.Controls.Add(this.m_lblScaleFactor, 0, 2);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbScaleFactor, 1, 2);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblName, 0, 3);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbName, 1, 3);
+            this.m_tblLayoutMain.Controls.Add(this.m_cbMakeCopy, 2, 3);
             this.m_tblLayoutMain.Location = new System.Drawing.Point(0, 0);
             this.m_tblLayoutMain.Name = "m_tblLayoutMain";
-            this.m_tblLayoutMain.RowCount = 2;
+            this.m_tblLayoutMain.RowCount = 4;
             this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
-            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.m_tblLayoutMain.Size = new System.Drawing.Size(700, 69);
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.Size = new System.Drawing.Size(345, 104);
             this.m_tblLayoutMain.TabIndex = 9;
             // 
             // ControlCorrectMirrorAbsorption
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.m_tblLayoutMain);
             this.Name = "ControlCorrectMirrorAbsorption";
-            this.Size = new System.Drawing.Size(700, 69);
+            this.Size = new System.Drawing.Size(348, 107);
             this.Load += new System.EventHandler(this.ControlCorrectMirrorAbsorption_Load);
             ((System.ComponentModel.ISupportInitialize)(this.m_tbAttenuatorAngle)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_tbPolarizationAngle)).EndInit();
@@ -219,6 +217,7 @@ namespace Lorvovia.PlugIns.Analysis {
             this.m_tblLayoutMain.ResumeLayout(false);
             this.m_tblLayoutMain.PerformLayout();
             this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 

@@ -39,7 +39,7 @@ namespace Lorvovia.PlugIns.Analysis {
             this.m_tblLayoutMain.RowCount = 2;
             this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.m_tblLayoutMain.Size = new System.Drawing.Size(700, 69);
+            this.m_tblLayoutMain.Size = new System.Drawing.Size(100, 6);
             this.m_tblLayoutMain.TabIndex = 0;
             // 
             // ControlDummy
@@ -49,7 +49,7 @@ namespace Lorvovia.PlugIns.Analysis {
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.m_tblLayoutMain);
             this.Name = "ControlDummy";
-            this.Size = new System.Drawing.Size(700, 69);
+            this.Size = new System.Drawing.Size(100, 6);
             this.Load += new System.EventHandler(this.ControlDummy_Load);
             this.m_tblLayoutMain.ResumeLayout(false);
             this.m_tblLayoutMain.PerformLayout();

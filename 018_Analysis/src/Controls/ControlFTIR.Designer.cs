@@ -43,8 +43,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblStartFrequency
             // 
+            this.m_lblStartFrequency.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblStartFrequency.AutoSize = true;
-            this.m_lblStartFrequency.Location = new System.Drawing.Point(3, 0);
             this.m_lblStartFrequency.Name = "m_lblStartFrequency";
             this.m_lblStartFrequency.Size = new System.Drawing.Size(60, 13);
             this.m_lblStartFrequency.TabIndex = 0;
@@ -63,11 +63,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit2.Prefix = Metric.Prefix.Centi;
             dataValue1.Units = dataUnit2;
             dataValue1.Value = 0D;
+            this.m_tbStartFrequency.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbStartFrequency.DataValue = dataValue1;
-            this.m_tbStartFrequency.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbStartFrequency.IncrementMin = 0;
             this.m_tbStartFrequency.IncrementPercent = 1;
-            this.m_tbStartFrequency.Location = new System.Drawing.Point(3, 16);
             this.m_tbStartFrequency.Name = "m_tbStartFrequency";
             this.m_tbStartFrequency.PrefixRange = null;
             this.m_tbStartFrequency.Size = new System.Drawing.Size(104, 20);
@@ -75,8 +74,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblEndFrequency
             // 
+            this.m_lblEndFrequency.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblEndFrequency.AutoSize = true;
-            this.m_lblEndFrequency.Location = new System.Drawing.Point(113, 0);
             this.m_lblEndFrequency.Name = "m_lblEndFrequency";
             this.m_lblEndFrequency.Size = new System.Drawing.Size(60, 13);
             this.m_lblEndFrequency.TabIndex = 2;
@@ -95,11 +94,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit4.Prefix = Metric.Prefix.Centi;
             dataValue2.Units = dataUnit4;
             dataValue2.Value = 0D;
+            this.m_tbEndFrequency.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbEndFrequency.DataValue = dataValue2;
-            this.m_tbEndFrequency.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbEndFrequency.IncrementMin = 0;
             this.m_tbEndFrequency.IncrementPercent = 1;
-            this.m_tbEndFrequency.Location = new System.Drawing.Point(113, 16);
             this.m_tbEndFrequency.Name = "m_tbEndFrequency";
             this.m_tbEndFrequency.PrefixRange = null;
             this.m_tbEndFrequency.Size = new System.Drawing.Size(104, 20);
@@ -107,37 +105,40 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tblLayoutMain
             // 
-            this.m_tblLayoutMain.ColumnCount = 3;
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.m_tblLayoutMain.AutoSize = true;
+            this.m_tblLayoutMain.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.m_tblLayoutMain.ColumnCount = 2;
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.m_tblLayoutMain.Controls.Add(this.m_lblStartFrequency, 0, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbStartFrequency, 0, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblEndFrequency, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbStartFrequency, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblEndFrequency, 0, 1);
             this.m_tblLayoutMain.Controls.Add(this.m_tbEndFrequency, 1, 1);
-            this.m_tblLayoutMain.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_tblLayoutMain.Location = new System.Drawing.Point(0, 0);
             this.m_tblLayoutMain.Name = "m_tblLayoutMain";
             this.m_tblLayoutMain.RowCount = 2;
             this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
-            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.m_tblLayoutMain.Size = new System.Drawing.Size(700, 69);
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.Size = new System.Drawing.Size(141, 52);
             this.m_tblLayoutMain.TabIndex = 4;
             // 
             // ControlFTIR
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.m_tblLayoutMain);
             this.Name = "ControlFTIR";
-            this.Size = new System.Drawing.Size(700, 69);
+            this.Size = new System.Drawing.Size(144, 55);
             this.Load += new System.EventHandler(this.ControlFTIR_Load);
             ((System.ComponentModel.ISupportInitialize)(this.m_tbStartFrequency)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_tbEndFrequency)).EndInit();
             this.m_tblLayoutMain.ResumeLayout(false);
             this.m_tblLayoutMain.PerformLayout();
             this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 

@@ -49,8 +49,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblOmega
             // 
+            this.m_lblOmega.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblOmega.AutoSize = true;
-            this.m_lblOmega.Location = new System.Drawing.Point(3, 0);
             this.m_lblOmega.Name = "m_lblOmega";
             this.m_lblOmega.Size = new System.Drawing.Size(60, 13);
             this.m_lblOmega.TabIndex = 0;
@@ -69,11 +69,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit2.Prefix = Metric.Prefix.Base;
             dataValue1.Units = dataUnit2;
             dataValue1.Value = 0.2D;
+            this.m_tbOmega.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbOmega.DataValue = dataValue1;
-            this.m_tbOmega.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbOmega.IncrementMin = 0;
             this.m_tbOmega.IncrementPercent = 1;
-            this.m_tbOmega.Location = new System.Drawing.Point(3, 16);
             this.m_tbOmega.Name = "m_tbOmega";
             this.m_tbOmega.PrefixRange = null;
             this.m_tbOmega.Size = new System.Drawing.Size(104, 20);
@@ -81,8 +80,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblOffset
             // 
+            this.m_lblOffset.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblOffset.AutoSize = true;
-            this.m_lblOffset.Location = new System.Drawing.Point(113, 0);
             this.m_lblOffset.Name = "m_lblOffset";
             this.m_lblOffset.Size = new System.Drawing.Size(60, 13);
             this.m_lblOffset.TabIndex = 2;
@@ -101,11 +100,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit4.Prefix = Metric.Prefix.Base;
             dataValue2.Units = dataUnit4;
             dataValue2.Value = 0D;
+            this.m_tbOffset.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbOffset.DataValue = dataValue2;
-            this.m_tbOffset.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbOffset.IncrementMin = 0;
             this.m_tbOffset.IncrementPercent = 1;
-            this.m_tbOffset.Location = new System.Drawing.Point(113, 16);
             this.m_tbOffset.Name = "m_tbOffset";
             this.m_tbOffset.PrefixRange = null;
             this.m_tbOffset.Size = new System.Drawing.Size(104, 20);
@@ -113,9 +111,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_cbOffsetToPeak
             // 
+            this.m_cbOffsetToPeak.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_cbOffsetToPeak.AutoSize = true;
-            this.m_cbOffsetToPeak.Location = new System.Drawing.Point(223, 18);
-            this.m_cbOffsetToPeak.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_cbOffsetToPeak.Name = "m_cbOffsetToPeak";
             this.m_cbOffsetToPeak.Size = new System.Drawing.Size(88, 17);
             this.m_cbOffsetToPeak.TabIndex = 4;
@@ -125,8 +122,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblWindow
             // 
+            this.m_lblWindow.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblWindow.AutoSize = true;
-            this.m_lblWindow.Location = new System.Drawing.Point(333, 0);
             this.m_lblWindow.Name = "m_lblWindow";
             this.m_lblWindow.Size = new System.Drawing.Size(60, 13);
             this.m_lblWindow.TabIndex = 5;
@@ -134,8 +131,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_pnlWindow
             // 
+            this.m_pnlWindow.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.m_pnlWindow.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.m_pnlWindow.Location = new System.Drawing.Point(333, 16);
             this.m_pnlWindow.Name = "m_pnlWindow";
             this.m_pnlWindow.Size = new System.Drawing.Size(160, 48);
             this.m_pnlWindow.TabIndex = 6;
@@ -143,8 +140,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblName
             // 
+            this.m_lblName.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblName.AutoSize = true;
-            this.m_lblName.Location = new System.Drawing.Point(443, 0);
             this.m_lblName.Name = "m_lblName";
             this.m_lblName.Size = new System.Drawing.Size(68, 13);
             this.m_lblName.TabIndex = 7;
@@ -152,19 +149,18 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tbName
             // 
-            this.m_tbName.Location = new System.Drawing.Point(443, 16);
+            this.m_tbName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbName.Name = "m_tbName";
-            this.m_tbName.Size = new System.Drawing.Size(278, 20);
+            this.m_tbName.Size = new System.Drawing.Size(160, 20);
             this.m_tbName.TabIndex = 8;
             this.m_tbName.TextChanged += new System.EventHandler(this.m_tbName_TextChanged);
             // 
             // m_cbMakeCopy
             // 
+            this.m_cbMakeCopy.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_cbMakeCopy.AutoSize = true;
             this.m_cbMakeCopy.Checked = true;
             this.m_cbMakeCopy.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.m_cbMakeCopy.Location = new System.Drawing.Point(727, 18);
-            this.m_cbMakeCopy.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_cbMakeCopy.Name = "m_cbMakeCopy";
             this.m_cbMakeCopy.Size = new System.Drawing.Size(88, 17);
             this.m_cbMakeCopy.TabIndex = 9;
@@ -174,47 +170,51 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tblLayoutMain
             // 
-            this.m_tblLayoutMain.ColumnCount = 7;
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 284F));
+            this.m_tblLayoutMain.AutoSize = true;
+            this.m_tblLayoutMain.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.m_tblLayoutMain.ColumnCount = 4;
             this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.m_tblLayoutMain.Controls.Add(this.m_lblOmega, 0, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbOmega, 0, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblOffset, 1, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbOffset, 1, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_cbOffsetToPeak, 2, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbOmega, 1, 0);
             this.m_tblLayoutMain.Controls.Add(this.m_lblWindow, 3, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblOffset, 0, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbOffset, 1, 1);
             this.m_tblLayoutMain.Controls.Add(this.m_pnlWindow, 3, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblName, 4, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbName, 4, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_cbMakeCopy, 5, 1);
-            this.m_tblLayoutMain.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_tblLayoutMain.Controls.Add(this.m_cbOffsetToPeak, 1, 2);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblName, 0, 3);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbName, 1, 3);
+            this.m_tblLayoutMain.Controls.Add(this.m_cbMakeCopy, 2, 3);
             this.m_tblLayoutMain.Location = new System.Drawing.Point(0, 0);
             this.m_tblLayoutMain.Name = "m_tblLayoutMain";
-            this.m_tblLayoutMain.RowCount = 2;
+            this.m_tblLayoutMain.RowCount = 4;
             this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
-            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.m_tblLayoutMain.Size = new System.Drawing.Size(700, 69);
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.SetRowSpan(this.m_pnlWindow, 3);
+            this.m_tblLayoutMain.Size = new System.Drawing.Size(488, 102);
             this.m_tblLayoutMain.TabIndex = 10;
             // 
             // ControlGaussianWindow
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.m_tblLayoutMain);
             this.Name = "ControlGaussianWindow";
-            this.Size = new System.Drawing.Size(700, 69);
+            this.Size = new System.Drawing.Size(491, 105);
             this.Load += new System.EventHandler(this.ControlGaussianWindow_Load);
             ((System.ComponentModel.ISupportInitialize)(this.m_tbOmega)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_tbOffset)).EndInit();
             this.m_tblLayoutMain.ResumeLayout(false);
             this.m_tblLayoutMain.PerformLayout();
             this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 

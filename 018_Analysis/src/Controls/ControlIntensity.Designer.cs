@@ -40,8 +40,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblIntensity
             // 
+            this.m_lblIntensity.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblIntensity.AutoSize = true;
-            this.m_lblIntensity.Location = new System.Drawing.Point(3, 0);
             this.m_lblIntensity.Name = "m_lblIntensity";
             this.m_lblIntensity.Size = new System.Drawing.Size(60, 13);
             this.m_lblIntensity.TabIndex = 0;
@@ -60,11 +60,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit2.Prefix = Metric.Prefix.Base;
             dataValue1.Units = dataUnit2;
             dataValue1.Value = 1D;
+            this.m_tbIntensity.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbIntensity.DataValue = dataValue1;
-            this.m_tbIntensity.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbIntensity.IncrementMin = 0;
             this.m_tbIntensity.IncrementPercent = 1;
-            this.m_tbIntensity.Location = new System.Drawing.Point(3, 16);
             this.m_tbIntensity.Name = "m_tbIntensity";
             this.m_tbIntensity.PrefixRange = null;
             this.m_tbIntensity.Size = new System.Drawing.Size(104, 20);
@@ -72,8 +71,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblName
             // 
+            this.m_lblName.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblName.AutoSize = true;
-            this.m_lblName.Location = new System.Drawing.Point(113, 0);
             this.m_lblName.Name = "m_lblName";
             this.m_lblName.Size = new System.Drawing.Size(68, 13);
             this.m_lblName.TabIndex = 2;
@@ -81,19 +80,18 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tbName
             // 
-            this.m_tbName.Location = new System.Drawing.Point(113, 16);
+            this.m_tbName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbName.Name = "m_tbName";
-            this.m_tbName.Size = new System.Drawing.Size(278, 20);
+            this.m_tbName.Size = new System.Drawing.Size(160, 20);
             this.m_tbName.TabIndex = 3;
             this.m_tbName.TextChanged += new System.EventHandler(this.m_tbName_TextChanged);
             // 
             // m_cbMakeCopy
             // 
+            this.m_cbMakeCopy.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_cbMakeCopy.AutoSize = true;
             this.m_cbMakeCopy.Checked = true;
             this.m_cbMakeCopy.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.m_cbMakeCopy.Location = new System.Drawing.Point(397, 18);
-            this.m_cbMakeCopy.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_cbMakeCopy.Name = "m_cbMakeCopy";
             this.m_cbMakeCopy.Size = new System.Drawing.Size(88, 17);
             this.m_cbMakeCopy.TabIndex = 4;
@@ -103,38 +101,41 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tblLayoutMain
             // 
-            this.m_tblLayoutMain.ColumnCount = 4;
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 284F));
+            this.m_tblLayoutMain.AutoSize = true;
+            this.m_tblLayoutMain.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.m_tblLayoutMain.ColumnCount = 3;
             this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.m_tblLayoutMain.Controls.Add(this.m_lblIntensity, 0, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbIntensity, 0, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblName, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbIntensity, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblName, 0, 1);
             this.m_tblLayoutMain.Controls.Add(this.m_tbName, 1, 1);
             this.m_tblLayoutMain.Controls.Add(this.m_cbMakeCopy, 2, 1);
-            this.m_tblLayoutMain.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_tblLayoutMain.Location = new System.Drawing.Point(0, 0);
             this.m_tblLayoutMain.Name = "m_tblLayoutMain";
             this.m_tblLayoutMain.RowCount = 2;
             this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
-            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.m_tblLayoutMain.Size = new System.Drawing.Size(700, 69);
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.Size = new System.Drawing.Size(323, 52);
             this.m_tblLayoutMain.TabIndex = 5;
             // 
             // ControlIntensity
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.m_tblLayoutMain);
             this.Name = "ControlIntensity";
-            this.Size = new System.Drawing.Size(700, 69);
+            this.Size = new System.Drawing.Size(326, 55);
             this.Load += new System.EventHandler(this.ControlIntensity_Load);
             ((System.ComponentModel.ISupportInitialize)(this.m_tbIntensity)).EndInit();
             this.m_tblLayoutMain.ResumeLayout(false);
             this.m_tblLayoutMain.PerformLayout();
             this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 

@@ -35,8 +35,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblAverage
             // 
+            this.m_lblAverage.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblAverage.AutoSize = true;
-            this.m_lblAverage.Location = new System.Drawing.Point(3, 0);
             this.m_lblAverage.Name = "m_lblAverage";
             this.m_lblAverage.Size = new System.Drawing.Size(60, 13);
             this.m_lblAverage.TabIndex = 0;
@@ -44,7 +44,7 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tbAverage
             // 
-            this.m_tbAverage.Location = new System.Drawing.Point(3, 16);
+            this.m_tbAverage.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbAverage.Name = "m_tbAverage";
             this.m_tbAverage.ReadOnly = true;
             this.m_tbAverage.Size = new System.Drawing.Size(104, 20);
@@ -52,8 +52,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblStandardDeviation
             // 
+            this.m_lblStandardDeviation.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblStandardDeviation.AutoSize = true;
-            this.m_lblStandardDeviation.Location = new System.Drawing.Point(113, 0);
             this.m_lblStandardDeviation.Name = "m_lblStandardDeviation";
             this.m_lblStandardDeviation.Size = new System.Drawing.Size(60, 13);
             this.m_lblStandardDeviation.TabIndex = 2;
@@ -61,7 +61,7 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tbStandardDeviation
             // 
-            this.m_tbStandardDeviation.Location = new System.Drawing.Point(113, 16);
+            this.m_tbStandardDeviation.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbStandardDeviation.Name = "m_tbStandardDeviation";
             this.m_tbStandardDeviation.ReadOnly = true;
             this.m_tbStandardDeviation.Size = new System.Drawing.Size(104, 20);
@@ -69,35 +69,38 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tblLayoutMain
             // 
-            this.m_tblLayoutMain.ColumnCount = 3;
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.m_tblLayoutMain.AutoSize = true;
+            this.m_tblLayoutMain.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.m_tblLayoutMain.ColumnCount = 2;
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.m_tblLayoutMain.Controls.Add(this.m_lblAverage, 0, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbAverage, 0, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblStandardDeviation, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbAverage, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblStandardDeviation, 0, 1);
             this.m_tblLayoutMain.Controls.Add(this.m_tbStandardDeviation, 1, 1);
-            this.m_tblLayoutMain.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_tblLayoutMain.Location = new System.Drawing.Point(0, 0);
             this.m_tblLayoutMain.Name = "m_tblLayoutMain";
             this.m_tblLayoutMain.RowCount = 2;
             this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
-            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.m_tblLayoutMain.Size = new System.Drawing.Size(700, 69);
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.Size = new System.Drawing.Size(182, 52);
             this.m_tblLayoutMain.TabIndex = 4;
             // 
             // ControlIntersect
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.m_tblLayoutMain);
             this.Name = "ControlIntersect";
-            this.Size = new System.Drawing.Size(700, 69);
+            this.Size = new System.Drawing.Size(185, 55);
             this.Load += new System.EventHandler(this.ControlIntersect_Load);
             this.m_tblLayoutMain.ResumeLayout(false);
             this.m_tblLayoutMain.PerformLayout();
             this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 

@@ -46,8 +46,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblNumberOfComponents
             // 
+            this.m_lblNumberOfComponents.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblNumberOfComponents.AutoSize = true;
-            this.m_lblNumberOfComponents.Location = new System.Drawing.Point(3, 0);
             this.m_lblNumberOfComponents.Name = "m_lblNumberOfComponents";
             this.m_lblNumberOfComponents.Size = new System.Drawing.Size(60, 13);
             this.m_lblNumberOfComponents.TabIndex = 0;
@@ -66,11 +66,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit2.Prefix = Metric.Prefix.Base;
             dataValue1.Units = dataUnit2;
             dataValue1.Value = 2D;
+            this.m_tbNumberOfComponents.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbNumberOfComponents.DataValue = dataValue1;
-            this.m_tbNumberOfComponents.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbNumberOfComponents.IncrementMin = 0;
             this.m_tbNumberOfComponents.IncrementPercent = 1;
-            this.m_tbNumberOfComponents.Location = new System.Drawing.Point(3, 16);
             this.m_tbNumberOfComponents.Name = "m_tbNumberOfComponents";
             this.m_tbNumberOfComponents.PrefixRange = null;
             this.m_tbNumberOfComponents.Size = new System.Drawing.Size(104, 20);
@@ -78,21 +77,19 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_cbAverageInputModes
             // 
+            this.m_cbAverageInputModes.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_cbAverageInputModes.AutoSize = true;
-            this.m_cbAverageInputModes.Location = new System.Drawing.Point(113, 18);
-            this.m_cbAverageInputModes.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_cbAverageInputModes.Name = "m_cbAverageInputModes";
             this.m_cbAverageInputModes.Size = new System.Drawing.Size(88, 17);
             this.m_cbAverageInputModes.TabIndex = 2;
-            this.m_cbAverageInputModes.Text = "Average modes";
+            this.m_cbAverageInputModes.Text = "Average input modes";
             this.m_cbAverageInputModes.UseVisualStyleBackColor = true;
             this.m_cbAverageInputModes.CheckedChanged += new System.EventHandler(this.m_cbAverageInputModes_CheckedChanged);
             // 
             // m_cbZeroBaseline
             // 
+            this.m_cbZeroBaseline.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_cbZeroBaseline.AutoSize = true;
-            this.m_cbZeroBaseline.Location = new System.Drawing.Point(223, 18);
-            this.m_cbZeroBaseline.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_cbZeroBaseline.Name = "m_cbZeroBaseline";
             this.m_cbZeroBaseline.Size = new System.Drawing.Size(88, 17);
             this.m_cbZeroBaseline.TabIndex = 3;
@@ -102,9 +99,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_cbNormalizeHeight
             // 
+            this.m_cbNormalizeHeight.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_cbNormalizeHeight.AutoSize = true;
-            this.m_cbNormalizeHeight.Location = new System.Drawing.Point(333, 18);
-            this.m_cbNormalizeHeight.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_cbNormalizeHeight.Name = "m_cbNormalizeHeight";
             this.m_cbNormalizeHeight.Size = new System.Drawing.Size(88, 17);
             this.m_cbNormalizeHeight.TabIndex = 4;
@@ -114,11 +110,10 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_cbSpectraPositive
             // 
+            this.m_cbSpectraPositive.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_cbSpectraPositive.AutoSize = true;
             this.m_cbSpectraPositive.Checked = true;
             this.m_cbSpectraPositive.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.m_cbSpectraPositive.Location = new System.Drawing.Point(443, 18);
-            this.m_cbSpectraPositive.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_cbSpectraPositive.Name = "m_cbSpectraPositive";
             this.m_cbSpectraPositive.Size = new System.Drawing.Size(88, 17);
             this.m_cbSpectraPositive.TabIndex = 5;
@@ -128,9 +123,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_cbSpectraUnimodal
             // 
+            this.m_cbSpectraUnimodal.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_cbSpectraUnimodal.AutoSize = true;
-            this.m_cbSpectraUnimodal.Location = new System.Drawing.Point(553, 18);
-            this.m_cbSpectraUnimodal.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_cbSpectraUnimodal.Name = "m_cbSpectraUnimodal";
             this.m_cbSpectraUnimodal.Size = new System.Drawing.Size(88, 17);
             this.m_cbSpectraUnimodal.TabIndex = 6;
@@ -140,9 +134,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_cbSpectraClosure
             // 
+            this.m_cbSpectraClosure.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_cbSpectraClosure.AutoSize = true;
-            this.m_cbSpectraClosure.Location = new System.Drawing.Point(663, 18);
-            this.m_cbSpectraClosure.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_cbSpectraClosure.Name = "m_cbSpectraClosure";
             this.m_cbSpectraClosure.Size = new System.Drawing.Size(88, 17);
             this.m_cbSpectraClosure.TabIndex = 7;
@@ -152,89 +145,85 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_cbConcentrationsPositive
             // 
+            this.m_cbConcentrationsPositive.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_cbConcentrationsPositive.AutoSize = true;
             this.m_cbConcentrationsPositive.Checked = true;
             this.m_cbConcentrationsPositive.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.m_cbConcentrationsPositive.Location = new System.Drawing.Point(773, 18);
-            this.m_cbConcentrationsPositive.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_cbConcentrationsPositive.Name = "m_cbConcentrationsPositive";
             this.m_cbConcentrationsPositive.Size = new System.Drawing.Size(88, 17);
             this.m_cbConcentrationsPositive.TabIndex = 8;
-            this.m_cbConcentrationsPositive.Text = "Conc. positive";
+            this.m_cbConcentrationsPositive.Text = "Concentrations positive";
             this.m_cbConcentrationsPositive.UseVisualStyleBackColor = true;
             this.m_cbConcentrationsPositive.CheckedChanged += new System.EventHandler(this.m_cbConcentrationsPositive_CheckedChanged);
             // 
             // m_cbConcentrationsUnimodal
             // 
+            this.m_cbConcentrationsUnimodal.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_cbConcentrationsUnimodal.AutoSize = true;
-            this.m_cbConcentrationsUnimodal.Location = new System.Drawing.Point(883, 18);
-            this.m_cbConcentrationsUnimodal.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_cbConcentrationsUnimodal.Name = "m_cbConcentrationsUnimodal";
             this.m_cbConcentrationsUnimodal.Size = new System.Drawing.Size(88, 17);
             this.m_cbConcentrationsUnimodal.TabIndex = 9;
-            this.m_cbConcentrationsUnimodal.Text = "Conc. unimodal";
+            this.m_cbConcentrationsUnimodal.Text = "Concentrations unimodal";
             this.m_cbConcentrationsUnimodal.UseVisualStyleBackColor = true;
             this.m_cbConcentrationsUnimodal.CheckedChanged += new System.EventHandler(this.m_cbConcentrationsUnimodal_CheckedChanged);
             // 
             // m_cbConcentrationsClosure
             // 
+            this.m_cbConcentrationsClosure.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_cbConcentrationsClosure.AutoSize = true;
-            this.m_cbConcentrationsClosure.Location = new System.Drawing.Point(993, 18);
-            this.m_cbConcentrationsClosure.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_cbConcentrationsClosure.Name = "m_cbConcentrationsClosure";
             this.m_cbConcentrationsClosure.Size = new System.Drawing.Size(88, 17);
             this.m_cbConcentrationsClosure.TabIndex = 10;
-            this.m_cbConcentrationsClosure.Text = "Conc. closure";
+            this.m_cbConcentrationsClosure.Text = "Concentrations closure";
             this.m_cbConcentrationsClosure.UseVisualStyleBackColor = true;
             this.m_cbConcentrationsClosure.CheckedChanged += new System.EventHandler(this.m_cbConcentrationsClosure_CheckedChanged);
             // 
             // m_tblLayoutMain
             // 
-            this.m_tblLayoutMain.ColumnCount = 11;
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.m_tblLayoutMain.AutoSize = true;
+            this.m_tblLayoutMain.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.m_tblLayoutMain.ColumnCount = 5;
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.m_tblLayoutMain.Controls.Add(this.m_lblNumberOfComponents, 0, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbNumberOfComponents, 0, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_cbAverageInputModes, 1, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_cbZeroBaseline, 2, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_cbNormalizeHeight, 3, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_cbSpectraPositive, 4, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_cbSpectraUnimodal, 5, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_cbSpectraClosure, 6, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_cbConcentrationsPositive, 7, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_cbConcentrationsUnimodal, 8, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_cbConcentrationsClosure, 9, 1);
-            this.m_tblLayoutMain.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_tblLayoutMain.Controls.Add(this.m_tbNumberOfComponents, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_cbAverageInputModes, 2, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_cbZeroBaseline, 3, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_cbNormalizeHeight, 4, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_cbSpectraPositive, 2, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_cbSpectraUnimodal, 3, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_cbSpectraClosure, 4, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_cbConcentrationsPositive, 2, 2);
+            this.m_tblLayoutMain.Controls.Add(this.m_cbConcentrationsUnimodal, 3, 2);
+            this.m_tblLayoutMain.Controls.Add(this.m_cbConcentrationsClosure, 4, 2);
             this.m_tblLayoutMain.Location = new System.Drawing.Point(0, 0);
             this.m_tblLayoutMain.Name = "m_tblLayoutMain";
-            this.m_tblLayoutMain.RowCount = 2;
+            this.m_tblLayoutMain.RowCount = 3;
             this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
-            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.m_tblLayoutMain.Size = new System.Drawing.Size(700, 69);
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.Size = new System.Drawing.Size(608, 74);
             this.m_tblLayoutMain.TabIndex = 11;
             // 
             // ControlMCR
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.m_tblLayoutMain);
             this.Name = "ControlMCR";
-            this.Size = new System.Drawing.Size(700, 69);
+            this.Size = new System.Drawing.Size(611, 77);
             this.Load += new System.EventHandler(this.ControlMCR_Load);
             ((System.ComponentModel.ISupportInitialize)(this.m_tbNumberOfComponents)).EndInit();
             this.m_tblLayoutMain.ResumeLayout(false);
             this.m_tblLayoutMain.PerformLayout();
             this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 

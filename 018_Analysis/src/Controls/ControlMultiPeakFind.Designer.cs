@@ -43,8 +43,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblAverages
             // 
+            this.m_lblAverages.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblAverages.AutoSize = true;
-            this.m_lblAverages.Location = new System.Drawing.Point(3, 0);
             this.m_lblAverages.Name = "m_lblAverages";
             this.m_lblAverages.Size = new System.Drawing.Size(60, 13);
             this.m_lblAverages.TabIndex = 0;
@@ -63,11 +63,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit2.Prefix = Metric.Prefix.Base;
             dataValue1.Units = dataUnit2;
             dataValue1.Value = 1D;
+            this.m_tbAverages.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbAverages.DataValue = dataValue1;
-            this.m_tbAverages.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbAverages.IncrementMin = 0;
             this.m_tbAverages.IncrementPercent = 1;
-            this.m_tbAverages.Location = new System.Drawing.Point(3, 16);
             this.m_tbAverages.Name = "m_tbAverages";
             this.m_tbAverages.PrefixRange = null;
             this.m_tbAverages.Size = new System.Drawing.Size(104, 20);
@@ -75,8 +74,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblMinAmplitude
             // 
+            this.m_lblMinAmplitude.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblMinAmplitude.AutoSize = true;
-            this.m_lblMinAmplitude.Location = new System.Drawing.Point(113, 0);
             this.m_lblMinAmplitude.Name = "m_lblMinAmplitude";
             this.m_lblMinAmplitude.Size = new System.Drawing.Size(60, 13);
             this.m_lblMinAmplitude.TabIndex = 2;
@@ -95,11 +94,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit4.Prefix = Metric.Prefix.Base;
             dataValue2.Units = dataUnit4;
             dataValue2.Value = 0D;
+            this.m_tbMinAmplitude.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbMinAmplitude.DataValue = dataValue2;
-            this.m_tbMinAmplitude.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbMinAmplitude.IncrementMin = 0;
             this.m_tbMinAmplitude.IncrementPercent = 1;
-            this.m_tbMinAmplitude.Location = new System.Drawing.Point(113, 16);
             this.m_tbMinAmplitude.Name = "m_tbMinAmplitude";
             this.m_tbMinAmplitude.PrefixRange = null;
             this.m_tbMinAmplitude.Size = new System.Drawing.Size(104, 20);
@@ -107,37 +105,40 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tblLayoutMain
             // 
-            this.m_tblLayoutMain.ColumnCount = 3;
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.m_tblLayoutMain.AutoSize = true;
+            this.m_tblLayoutMain.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.m_tblLayoutMain.ColumnCount = 2;
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.m_tblLayoutMain.Controls.Add(this.m_lblAverages, 0, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbAverages, 0, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblMinAmplitude, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbAverages, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblMinAmplitude, 0, 1);
             this.m_tblLayoutMain.Controls.Add(this.m_tbMinAmplitude, 1, 1);
-            this.m_tblLayoutMain.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_tblLayoutMain.Location = new System.Drawing.Point(0, 0);
             this.m_tblLayoutMain.Name = "m_tblLayoutMain";
             this.m_tblLayoutMain.RowCount = 2;
             this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
-            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.m_tblLayoutMain.Size = new System.Drawing.Size(700, 69);
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.Size = new System.Drawing.Size(186, 52);
             this.m_tblLayoutMain.TabIndex = 4;
             // 
             // ControlMultiPeakFind
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.m_tblLayoutMain);
             this.Name = "ControlMultiPeakFind";
-            this.Size = new System.Drawing.Size(700, 69);
+            this.Size = new System.Drawing.Size(189, 55);
             this.Load += new System.EventHandler(this.ControlMultiPeakFind_Load);
             ((System.ComponentModel.ISupportInitialize)(this.m_tbAverages)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_tbMinAmplitude)).EndInit();
             this.m_tblLayoutMain.ResumeLayout(false);
             this.m_tblLayoutMain.PerformLayout();
             this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 

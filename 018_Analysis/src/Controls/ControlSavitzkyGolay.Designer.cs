@@ -46,8 +46,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblPolynomialOrder
             // 
+            this.m_lblPolynomialOrder.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblPolynomialOrder.AutoSize = true;
-            this.m_lblPolynomialOrder.Location = new System.Drawing.Point(3, 0);
             this.m_lblPolynomialOrder.Name = "m_lblPolynomialOrder";
             this.m_lblPolynomialOrder.Size = new System.Drawing.Size(60, 13);
             this.m_lblPolynomialOrder.TabIndex = 0;
@@ -66,11 +66,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit2.Prefix = Metric.Prefix.Base;
             dataValue1.Units = dataUnit2;
             dataValue1.Value = 2D;
+            this.m_tbPolynomialOrder.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbPolynomialOrder.DataValue = dataValue1;
-            this.m_tbPolynomialOrder.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbPolynomialOrder.IncrementMin = 0;
             this.m_tbPolynomialOrder.IncrementPercent = 1;
-            this.m_tbPolynomialOrder.Location = new System.Drawing.Point(3, 16);
             this.m_tbPolynomialOrder.Name = "m_tbPolynomialOrder";
             this.m_tbPolynomialOrder.PrefixRange = null;
             this.m_tbPolynomialOrder.Size = new System.Drawing.Size(104, 20);
@@ -78,8 +77,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblSidePoints
             // 
+            this.m_lblSidePoints.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblSidePoints.AutoSize = true;
-            this.m_lblSidePoints.Location = new System.Drawing.Point(113, 0);
             this.m_lblSidePoints.Name = "m_lblSidePoints";
             this.m_lblSidePoints.Size = new System.Drawing.Size(60, 13);
             this.m_lblSidePoints.TabIndex = 2;
@@ -98,11 +97,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit4.Prefix = Metric.Prefix.Base;
             dataValue2.Units = dataUnit4;
             dataValue2.Value = 5D;
+            this.m_tbSidePoints.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbSidePoints.DataValue = dataValue2;
-            this.m_tbSidePoints.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbSidePoints.IncrementMin = 0;
             this.m_tbSidePoints.IncrementPercent = 1;
-            this.m_tbSidePoints.Location = new System.Drawing.Point(113, 16);
             this.m_tbSidePoints.Name = "m_tbSidePoints";
             this.m_tbSidePoints.PrefixRange = null;
             this.m_tbSidePoints.Size = new System.Drawing.Size(104, 20);
@@ -110,8 +108,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblName
             // 
+            this.m_lblName.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblName.AutoSize = true;
-            this.m_lblName.Location = new System.Drawing.Point(223, 0);
             this.m_lblName.Name = "m_lblName";
             this.m_lblName.Size = new System.Drawing.Size(68, 13);
             this.m_lblName.TabIndex = 4;
@@ -119,19 +117,18 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tbName
             // 
-            this.m_tbName.Location = new System.Drawing.Point(223, 16);
+            this.m_tbName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbName.Name = "m_tbName";
-            this.m_tbName.Size = new System.Drawing.Size(278, 20);
+            this.m_tbName.Size = new System.Drawing.Size(160, 20);
             this.m_tbName.TabIndex = 5;
             this.m_tbName.TextChanged += new System.EventHandler(this.m_tbName_TextChanged);
             // 
             // m_cbMakeCopy
             // 
+            this.m_cbMakeCopy.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_cbMakeCopy.AutoSize = true;
             this.m_cbMakeCopy.Checked = true;
             this.m_cbMakeCopy.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.m_cbMakeCopy.Location = new System.Drawing.Point(507, 18);
-            this.m_cbMakeCopy.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_cbMakeCopy.Name = "m_cbMakeCopy";
             this.m_cbMakeCopy.Size = new System.Drawing.Size(88, 17);
             this.m_cbMakeCopy.TabIndex = 6;
@@ -141,42 +138,45 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tblLayoutMain
             // 
-            this.m_tblLayoutMain.ColumnCount = 5;
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 284F));
+            this.m_tblLayoutMain.AutoSize = true;
+            this.m_tblLayoutMain.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.m_tblLayoutMain.ColumnCount = 3;
             this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.m_tblLayoutMain.Controls.Add(this.m_lblPolynomialOrder, 0, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbPolynomialOrder, 0, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblSidePoints, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbPolynomialOrder, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblSidePoints, 0, 1);
             this.m_tblLayoutMain.Controls.Add(this.m_tbSidePoints, 1, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblName, 2, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbName, 2, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_cbMakeCopy, 3, 1);
-            this.m_tblLayoutMain.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_tblLayoutMain.Controls.Add(this.m_lblName, 0, 2);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbName, 1, 2);
+            this.m_tblLayoutMain.Controls.Add(this.m_cbMakeCopy, 2, 2);
             this.m_tblLayoutMain.Location = new System.Drawing.Point(0, 0);
             this.m_tblLayoutMain.Name = "m_tblLayoutMain";
-            this.m_tblLayoutMain.RowCount = 2;
+            this.m_tblLayoutMain.RowCount = 3;
             this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
-            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.m_tblLayoutMain.Size = new System.Drawing.Size(700, 69);
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.Size = new System.Drawing.Size(341, 78);
             this.m_tblLayoutMain.TabIndex = 7;
             // 
             // ControlSavitzkyGolay
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.m_tblLayoutMain);
             this.Name = "ControlSavitzkyGolay";
-            this.Size = new System.Drawing.Size(700, 69);
+            this.Size = new System.Drawing.Size(344, 81);
             this.Load += new System.EventHandler(this.ControlSavitzkyGolay_Load);
             ((System.ComponentModel.ISupportInitialize)(this.m_tbPolynomialOrder)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_tbSidePoints)).EndInit();
             this.m_tblLayoutMain.ResumeLayout(false);
             this.m_tblLayoutMain.PerformLayout();
             this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 

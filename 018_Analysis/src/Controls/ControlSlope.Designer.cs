@@ -49,8 +49,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblRangeMin
             // 
+            this.m_lblRangeMin.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblRangeMin.AutoSize = true;
-            this.m_lblRangeMin.Location = new System.Drawing.Point(3, 0);
             this.m_lblRangeMin.Name = "m_lblRangeMin";
             this.m_lblRangeMin.Size = new System.Drawing.Size(60, 13);
             this.m_lblRangeMin.TabIndex = 0;
@@ -69,11 +69,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit2.Prefix = Metric.Prefix.Base;
             dataValue1.Units = dataUnit2;
             dataValue1.Value = 0D;
+            this.m_tbRangeMin.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbRangeMin.DataValue = dataValue1;
-            this.m_tbRangeMin.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbRangeMin.IncrementMin = 0;
             this.m_tbRangeMin.IncrementPercent = 1;
-            this.m_tbRangeMin.Location = new System.Drawing.Point(3, 16);
             this.m_tbRangeMin.Name = "m_tbRangeMin";
             this.m_tbRangeMin.PrefixRange = null;
             this.m_tbRangeMin.Size = new System.Drawing.Size(104, 20);
@@ -81,8 +80,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblRangeMax
             // 
+            this.m_lblRangeMax.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblRangeMax.AutoSize = true;
-            this.m_lblRangeMax.Location = new System.Drawing.Point(113, 0);
             this.m_lblRangeMax.Name = "m_lblRangeMax";
             this.m_lblRangeMax.Size = new System.Drawing.Size(60, 13);
             this.m_lblRangeMax.TabIndex = 2;
@@ -101,11 +100,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit4.Prefix = Metric.Prefix.Base;
             dataValue2.Units = dataUnit4;
             dataValue2.Value = 1000D;
+            this.m_tbRangeMax.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbRangeMax.DataValue = dataValue2;
-            this.m_tbRangeMax.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbRangeMax.IncrementMin = 0;
             this.m_tbRangeMax.IncrementPercent = 1;
-            this.m_tbRangeMax.Location = new System.Drawing.Point(113, 16);
             this.m_tbRangeMax.Name = "m_tbRangeMax";
             this.m_tbRangeMax.PrefixRange = null;
             this.m_tbRangeMax.Size = new System.Drawing.Size(104, 20);
@@ -113,8 +111,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblAverage
             // 
+            this.m_lblAverage.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblAverage.AutoSize = true;
-            this.m_lblAverage.Location = new System.Drawing.Point(223, 0);
             this.m_lblAverage.Name = "m_lblAverage";
             this.m_lblAverage.Size = new System.Drawing.Size(60, 13);
             this.m_lblAverage.TabIndex = 4;
@@ -122,7 +120,7 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tbAverage
             // 
-            this.m_tbAverage.Location = new System.Drawing.Point(223, 16);
+            this.m_tbAverage.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbAverage.Name = "m_tbAverage";
             this.m_tbAverage.ReadOnly = true;
             this.m_tbAverage.Size = new System.Drawing.Size(104, 20);
@@ -130,8 +128,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblStandardDeviation
             // 
+            this.m_lblStandardDeviation.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblStandardDeviation.AutoSize = true;
-            this.m_lblStandardDeviation.Location = new System.Drawing.Point(333, 0);
             this.m_lblStandardDeviation.Name = "m_lblStandardDeviation";
             this.m_lblStandardDeviation.Size = new System.Drawing.Size(60, 13);
             this.m_lblStandardDeviation.TabIndex = 6;
@@ -139,7 +137,7 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tbStandardDeviation
             // 
-            this.m_tbStandardDeviation.Location = new System.Drawing.Point(333, 16);
+            this.m_tbStandardDeviation.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbStandardDeviation.Name = "m_tbStandardDeviation";
             this.m_tbStandardDeviation.ReadOnly = true;
             this.m_tbStandardDeviation.Size = new System.Drawing.Size(104, 20);
@@ -147,9 +145,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_cbFitPointsToLine
             // 
+            this.m_cbFitPointsToLine.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_cbFitPointsToLine.AutoSize = true;
-            this.m_cbFitPointsToLine.Location = new System.Drawing.Point(443, 18);
-            this.m_cbFitPointsToLine.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_cbFitPointsToLine.Name = "m_cbFitPointsToLine";
             this.m_cbFitPointsToLine.Size = new System.Drawing.Size(88, 17);
             this.m_cbFitPointsToLine.TabIndex = 8;
@@ -159,9 +156,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_cbSlopeInverse
             // 
+            this.m_cbSlopeInverse.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_cbSlopeInverse.AutoSize = true;
-            this.m_cbSlopeInverse.Location = new System.Drawing.Point(553, 18);
-            this.m_cbSlopeInverse.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_cbSlopeInverse.Name = "m_cbSlopeInverse";
             this.m_cbSlopeInverse.Size = new System.Drawing.Size(88, 17);
             this.m_cbSlopeInverse.TabIndex = 9;
@@ -171,47 +167,49 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tblLayoutMain
             // 
-            this.m_tblLayoutMain.ColumnCount = 7;
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.m_tblLayoutMain.AutoSize = true;
+            this.m_tblLayoutMain.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.m_tblLayoutMain.ColumnCount = 5;
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.m_tblLayoutMain.Controls.Add(this.m_lblRangeMin, 0, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbRangeMin, 0, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblRangeMax, 1, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbRangeMax, 1, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbRangeMin, 1, 0);
             this.m_tblLayoutMain.Controls.Add(this.m_lblAverage, 2, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbAverage, 2, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblStandardDeviation, 3, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbAverage, 3, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_cbFitPointsToLine, 4, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblRangeMax, 0, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbRangeMax, 1, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblStandardDeviation, 2, 1);
             this.m_tblLayoutMain.Controls.Add(this.m_tbStandardDeviation, 3, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_cbFitPointsToLine, 4, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_cbSlopeInverse, 5, 1);
-            this.m_tblLayoutMain.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_tblLayoutMain.Controls.Add(this.m_cbSlopeInverse, 4, 1);
             this.m_tblLayoutMain.Location = new System.Drawing.Point(0, 0);
             this.m_tblLayoutMain.Name = "m_tblLayoutMain";
             this.m_tblLayoutMain.RowCount = 2;
             this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
-            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.m_tblLayoutMain.Size = new System.Drawing.Size(700, 69);
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.Size = new System.Drawing.Size(456, 52);
             this.m_tblLayoutMain.TabIndex = 10;
             // 
             // ControlSlope
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.m_tblLayoutMain);
             this.Name = "ControlSlope";
-            this.Size = new System.Drawing.Size(700, 69);
+            this.Size = new System.Drawing.Size(459, 55);
             this.Load += new System.EventHandler(this.ControlSlope_Load);
             ((System.ComponentModel.ISupportInitialize)(this.m_tbRangeMin)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_tbRangeMax)).EndInit();
             this.m_tblLayoutMain.ResumeLayout(false);
             this.m_tblLayoutMain.PerformLayout();
             this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 

@@ -61,8 +61,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblAverages
             // 
+            this.m_lblAverages.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblAverages.AutoSize = true;
-            this.m_lblAverages.Location = new System.Drawing.Point(3, 0);
             this.m_lblAverages.Name = "m_lblAverages";
             this.m_lblAverages.Size = new System.Drawing.Size(60, 13);
             this.m_lblAverages.TabIndex = 0;
@@ -81,11 +81,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit2.Prefix = Metric.Prefix.Base;
             dataValue1.Units = dataUnit2;
             dataValue1.Value = 1D;
+            this.m_tbAverages.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbAverages.DataValue = dataValue1;
-            this.m_tbAverages.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbAverages.IncrementMin = 0;
             this.m_tbAverages.IncrementPercent = 1;
-            this.m_tbAverages.Location = new System.Drawing.Point(3, 16);
             this.m_tbAverages.Name = "m_tbAverages";
             this.m_tbAverages.PrefixRange = null;
             this.m_tbAverages.Size = new System.Drawing.Size(104, 20);
@@ -93,8 +92,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblExclusionWidth
             // 
+            this.m_lblExclusionWidth.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblExclusionWidth.AutoSize = true;
-            this.m_lblExclusionWidth.Location = new System.Drawing.Point(113, 0);
             this.m_lblExclusionWidth.Name = "m_lblExclusionWidth";
             this.m_lblExclusionWidth.Size = new System.Drawing.Size(60, 13);
             this.m_lblExclusionWidth.TabIndex = 2;
@@ -113,11 +112,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit4.Prefix = Metric.Prefix.Base;
             dataValue2.Units = dataUnit4;
             dataValue2.Value = 0D;
+            this.m_tbExclusionWidth.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbExclusionWidth.DataValue = dataValue2;
-            this.m_tbExclusionWidth.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbExclusionWidth.IncrementMin = 0;
             this.m_tbExclusionWidth.IncrementPercent = 1;
-            this.m_tbExclusionWidth.Location = new System.Drawing.Point(113, 16);
             this.m_tbExclusionWidth.Name = "m_tbExclusionWidth";
             this.m_tbExclusionWidth.PrefixRange = null;
             this.m_tbExclusionWidth.Size = new System.Drawing.Size(104, 20);
@@ -125,8 +123,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblFitWidth
             // 
+            this.m_lblFitWidth.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblFitWidth.AutoSize = true;
-            this.m_lblFitWidth.Location = new System.Drawing.Point(223, 0);
             this.m_lblFitWidth.Name = "m_lblFitWidth";
             this.m_lblFitWidth.Size = new System.Drawing.Size(60, 13);
             this.m_lblFitWidth.TabIndex = 4;
@@ -145,11 +143,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit6.Prefix = Metric.Prefix.Base;
             dataValue3.Units = dataUnit6;
             dataValue3.Value = 0D;
+            this.m_tbFitWidth.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbFitWidth.DataValue = dataValue3;
-            this.m_tbFitWidth.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbFitWidth.IncrementMin = 0;
             this.m_tbFitWidth.IncrementPercent = 1;
-            this.m_tbFitWidth.Location = new System.Drawing.Point(223, 16);
             this.m_tbFitWidth.Name = "m_tbFitWidth";
             this.m_tbFitWidth.PrefixRange = null;
             this.m_tbFitWidth.Size = new System.Drawing.Size(104, 20);
@@ -157,8 +154,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblAverage
             // 
+            this.m_lblAverage.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblAverage.AutoSize = true;
-            this.m_lblAverage.Location = new System.Drawing.Point(333, 0);
             this.m_lblAverage.Name = "m_lblAverage";
             this.m_lblAverage.Size = new System.Drawing.Size(60, 13);
             this.m_lblAverage.TabIndex = 6;
@@ -166,7 +163,7 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tbAverage
             // 
-            this.m_tbAverage.Location = new System.Drawing.Point(333, 16);
+            this.m_tbAverage.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbAverage.Name = "m_tbAverage";
             this.m_tbAverage.ReadOnly = true;
             this.m_tbAverage.Size = new System.Drawing.Size(104, 20);
@@ -174,8 +171,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblStandardDeviation
             // 
+            this.m_lblStandardDeviation.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblStandardDeviation.AutoSize = true;
-            this.m_lblStandardDeviation.Location = new System.Drawing.Point(443, 0);
             this.m_lblStandardDeviation.Name = "m_lblStandardDeviation";
             this.m_lblStandardDeviation.Size = new System.Drawing.Size(60, 13);
             this.m_lblStandardDeviation.TabIndex = 8;
@@ -183,7 +180,7 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tbStandardDeviation
             // 
-            this.m_tbStandardDeviation.Location = new System.Drawing.Point(443, 16);
+            this.m_tbStandardDeviation.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbStandardDeviation.Name = "m_tbStandardDeviation";
             this.m_tbStandardDeviation.ReadOnly = true;
             this.m_tbStandardDeviation.Size = new System.Drawing.Size(104, 20);
@@ -191,8 +188,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblSlopeLeftAverage
             // 
+            this.m_lblSlopeLeftAverage.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblSlopeLeftAverage.AutoSize = true;
-            this.m_lblSlopeLeftAverage.Location = new System.Drawing.Point(553, 0);
             this.m_lblSlopeLeftAverage.Name = "m_lblSlopeLeftAverage";
             this.m_lblSlopeLeftAverage.Size = new System.Drawing.Size(60, 13);
             this.m_lblSlopeLeftAverage.TabIndex = 10;
@@ -200,7 +197,7 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tbSlopeLeftAverage
             // 
-            this.m_tbSlopeLeftAverage.Location = new System.Drawing.Point(553, 16);
+            this.m_tbSlopeLeftAverage.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbSlopeLeftAverage.Name = "m_tbSlopeLeftAverage";
             this.m_tbSlopeLeftAverage.ReadOnly = true;
             this.m_tbSlopeLeftAverage.Size = new System.Drawing.Size(104, 20);
@@ -208,8 +205,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblSlopeLeftStdDev
             // 
+            this.m_lblSlopeLeftStdDev.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblSlopeLeftStdDev.AutoSize = true;
-            this.m_lblSlopeLeftStdDev.Location = new System.Drawing.Point(663, 0);
             this.m_lblSlopeLeftStdDev.Name = "m_lblSlopeLeftStdDev";
             this.m_lblSlopeLeftStdDev.Size = new System.Drawing.Size(60, 13);
             this.m_lblSlopeLeftStdDev.TabIndex = 12;
@@ -217,7 +214,7 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tbSlopeLeftStdDev
             // 
-            this.m_tbSlopeLeftStdDev.Location = new System.Drawing.Point(663, 16);
+            this.m_tbSlopeLeftStdDev.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbSlopeLeftStdDev.Name = "m_tbSlopeLeftStdDev";
             this.m_tbSlopeLeftStdDev.ReadOnly = true;
             this.m_tbSlopeLeftStdDev.Size = new System.Drawing.Size(104, 20);
@@ -225,8 +222,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblSlopeRightAverage
             // 
+            this.m_lblSlopeRightAverage.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblSlopeRightAverage.AutoSize = true;
-            this.m_lblSlopeRightAverage.Location = new System.Drawing.Point(773, 0);
             this.m_lblSlopeRightAverage.Name = "m_lblSlopeRightAverage";
             this.m_lblSlopeRightAverage.Size = new System.Drawing.Size(60, 13);
             this.m_lblSlopeRightAverage.TabIndex = 14;
@@ -234,7 +231,7 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tbSlopeRightAverage
             // 
-            this.m_tbSlopeRightAverage.Location = new System.Drawing.Point(773, 16);
+            this.m_tbSlopeRightAverage.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbSlopeRightAverage.Name = "m_tbSlopeRightAverage";
             this.m_tbSlopeRightAverage.ReadOnly = true;
             this.m_tbSlopeRightAverage.Size = new System.Drawing.Size(104, 20);
@@ -242,8 +239,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblSlopeRightStdDev
             // 
+            this.m_lblSlopeRightStdDev.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblSlopeRightStdDev.AutoSize = true;
-            this.m_lblSlopeRightStdDev.Location = new System.Drawing.Point(883, 0);
             this.m_lblSlopeRightStdDev.Name = "m_lblSlopeRightStdDev";
             this.m_lblSlopeRightStdDev.Size = new System.Drawing.Size(60, 13);
             this.m_lblSlopeRightStdDev.TabIndex = 16;
@@ -251,7 +248,7 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tbSlopeRightStdDev
             // 
-            this.m_tbSlopeRightStdDev.Location = new System.Drawing.Point(883, 16);
+            this.m_tbSlopeRightStdDev.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbSlopeRightStdDev.Name = "m_tbSlopeRightStdDev";
             this.m_tbSlopeRightStdDev.ReadOnly = true;
             this.m_tbSlopeRightStdDev.Size = new System.Drawing.Size(104, 20);
@@ -259,52 +256,52 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tblLayoutMain
             // 
-            this.m_tblLayoutMain.ColumnCount = 10;
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.m_tblLayoutMain.AutoSize = true;
+            this.m_tblLayoutMain.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.m_tblLayoutMain.ColumnCount = 6;
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.m_tblLayoutMain.Controls.Add(this.m_lblAverages, 0, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbAverages, 0, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblExclusionWidth, 1, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbExclusionWidth, 1, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblFitWidth, 2, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbFitWidth, 2, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblAverage, 3, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbAverage, 3, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbAverages, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblAverage, 2, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbAverage, 3, 0);
             this.m_tblLayoutMain.Controls.Add(this.m_lblStandardDeviation, 4, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbStandardDeviation, 4, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblSlopeLeftAverage, 5, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbSlopeLeftAverage, 5, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblSlopeLeftStdDev, 6, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbSlopeLeftStdDev, 6, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblSlopeRightAverage, 7, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbSlopeRightAverage, 7, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblSlopeRightStdDev, 8, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbSlopeRightStdDev, 8, 1);
-            this.m_tblLayoutMain.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_tblLayoutMain.Controls.Add(this.m_tbStandardDeviation, 5, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblExclusionWidth, 0, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbExclusionWidth, 1, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblSlopeLeftAverage, 2, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbSlopeLeftAverage, 3, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblSlopeLeftStdDev, 4, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbSlopeLeftStdDev, 5, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblFitWidth, 0, 2);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbFitWidth, 1, 2);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblSlopeRightAverage, 2, 2);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbSlopeRightAverage, 3, 2);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblSlopeRightStdDev, 4, 2);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbSlopeRightStdDev, 5, 2);
             this.m_tblLayoutMain.Location = new System.Drawing.Point(0, 0);
             this.m_tblLayoutMain.Name = "m_tblLayoutMain";
-            this.m_tblLayoutMain.RowCount = 2;
+            this.m_tblLayoutMain.RowCount = 3;
             this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
-            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.m_tblLayoutMain.Size = new System.Drawing.Size(700, 69);
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.Size = new System.Drawing.Size(543, 78);
             this.m_tblLayoutMain.TabIndex = 18;
             // 
             // ControlSnapIn
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.m_tblLayoutMain);
             this.Name = "ControlSnapIn";
-            this.Size = new System.Drawing.Size(700, 69);
+            this.Size = new System.Drawing.Size(546, 81);
             this.Load += new System.EventHandler(this.ControlSnapIn_Load);
             ((System.ComponentModel.ISupportInitialize)(this.m_tbAverages)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_tbExclusionWidth)).EndInit();
@@ -312,6 +309,7 @@ namespace Lorvovia.PlugIns.Analysis {
             this.m_tblLayoutMain.ResumeLayout(false);
             this.m_tblLayoutMain.PerformLayout();
             this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 

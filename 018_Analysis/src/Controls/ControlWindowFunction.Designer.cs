@@ -55,8 +55,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblWindowStart
             // 
+            this.m_lblWindowStart.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblWindowStart.AutoSize = true;
-            this.m_lblWindowStart.Location = new System.Drawing.Point(3, 0);
             this.m_lblWindowStart.Name = "m_lblWindowStart";
             this.m_lblWindowStart.Size = new System.Drawing.Size(60, 13);
             this.m_lblWindowStart.TabIndex = 0;
@@ -75,11 +75,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit2.Prefix = Metric.Prefix.Base;
             dataValue1.Units = dataUnit2;
             dataValue1.Value = 0D;
+            this.m_tbWindowStart.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbWindowStart.DataValue = dataValue1;
-            this.m_tbWindowStart.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbWindowStart.IncrementMin = 0;
             this.m_tbWindowStart.IncrementPercent = 1;
-            this.m_tbWindowStart.Location = new System.Drawing.Point(3, 16);
             this.m_tbWindowStart.Name = "m_tbWindowStart";
             this.m_tbWindowStart.PrefixRange = null;
             this.m_tbWindowStart.Size = new System.Drawing.Size(104, 20);
@@ -87,8 +86,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblWindowWidth
             // 
+            this.m_lblWindowWidth.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblWindowWidth.AutoSize = true;
-            this.m_lblWindowWidth.Location = new System.Drawing.Point(113, 0);
             this.m_lblWindowWidth.Name = "m_lblWindowWidth";
             this.m_lblWindowWidth.Size = new System.Drawing.Size(60, 13);
             this.m_lblWindowWidth.TabIndex = 2;
@@ -107,11 +106,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit4.Prefix = Metric.Prefix.Base;
             dataValue2.Units = dataUnit4;
             dataValue2.Value = 1D;
+            this.m_tbWindowWidth.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbWindowWidth.DataValue = dataValue2;
-            this.m_tbWindowWidth.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbWindowWidth.IncrementMin = 0;
             this.m_tbWindowWidth.IncrementPercent = 1;
-            this.m_tbWindowWidth.Location = new System.Drawing.Point(113, 16);
             this.m_tbWindowWidth.Name = "m_tbWindowWidth";
             this.m_tbWindowWidth.PrefixRange = null;
             this.m_tbWindowWidth.Size = new System.Drawing.Size(104, 20);
@@ -119,8 +117,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblEpsilon
             // 
+            this.m_lblEpsilon.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblEpsilon.AutoSize = true;
-            this.m_lblEpsilon.Location = new System.Drawing.Point(223, 0);
             this.m_lblEpsilon.Name = "m_lblEpsilon";
             this.m_lblEpsilon.Size = new System.Drawing.Size(60, 13);
             this.m_lblEpsilon.TabIndex = 4;
@@ -139,11 +137,10 @@ namespace Lorvovia.PlugIns.Analysis {
             dataUnit6.Prefix = Metric.Prefix.Base;
             dataValue3.Units = dataUnit6;
             dataValue3.Value = 0.1D;
+            this.m_tbEpsilon.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbEpsilon.DataValue = dataValue3;
-            this.m_tbEpsilon.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_tbEpsilon.IncrementMin = 0;
             this.m_tbEpsilon.IncrementPercent = 1;
-            this.m_tbEpsilon.Location = new System.Drawing.Point(223, 16);
             this.m_tbEpsilon.Name = "m_tbEpsilon";
             this.m_tbEpsilon.PrefixRange = null;
             this.m_tbEpsilon.Size = new System.Drawing.Size(104, 20);
@@ -151,17 +148,16 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblUnits
             // 
-            this.m_lblUnits.AutoSize = true;
-            this.m_lblUnits.Location = new System.Drawing.Point(333, 18);
+            this.m_lblUnits.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblUnits.Name = "m_lblUnits";
-            this.m_lblUnits.Size = new System.Drawing.Size(60, 13);
+            this.m_lblUnits.Size = new System.Drawing.Size(40, 13);
             this.m_lblUnits.TabIndex = 6;
             this.m_lblUnits.Text = "";
             // 
             // m_lblWindow
             // 
+            this.m_lblWindow.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblWindow.AutoSize = true;
-            this.m_lblWindow.Location = new System.Drawing.Point(443, 0);
             this.m_lblWindow.Name = "m_lblWindow";
             this.m_lblWindow.Size = new System.Drawing.Size(60, 13);
             this.m_lblWindow.TabIndex = 7;
@@ -169,8 +165,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_pnlWindow
             // 
+            this.m_pnlWindow.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.m_pnlWindow.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.m_pnlWindow.Location = new System.Drawing.Point(443, 16);
             this.m_pnlWindow.Name = "m_pnlWindow";
             this.m_pnlWindow.Size = new System.Drawing.Size(160, 48);
             this.m_pnlWindow.TabIndex = 8;
@@ -178,8 +174,8 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_lblName
             // 
+            this.m_lblName.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_lblName.AutoSize = true;
-            this.m_lblName.Location = new System.Drawing.Point(553, 0);
             this.m_lblName.Name = "m_lblName";
             this.m_lblName.Size = new System.Drawing.Size(68, 13);
             this.m_lblName.TabIndex = 9;
@@ -187,19 +183,18 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tbName
             // 
-            this.m_tbName.Location = new System.Drawing.Point(553, 16);
+            this.m_tbName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.m_tbName.Name = "m_tbName";
-            this.m_tbName.Size = new System.Drawing.Size(278, 20);
+            this.m_tbName.Size = new System.Drawing.Size(160, 20);
             this.m_tbName.TabIndex = 10;
             this.m_tbName.TextChanged += new System.EventHandler(this.m_tbName_TextChanged);
             // 
             // m_cbMakeCopy
             // 
+            this.m_cbMakeCopy.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.m_cbMakeCopy.AutoSize = true;
             this.m_cbMakeCopy.Checked = true;
             this.m_cbMakeCopy.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.m_cbMakeCopy.Location = new System.Drawing.Point(837, 18);
-            this.m_cbMakeCopy.Margin = new System.Windows.Forms.Padding(3, 5, 3, 3);
             this.m_cbMakeCopy.Name = "m_cbMakeCopy";
             this.m_cbMakeCopy.Size = new System.Drawing.Size(88, 17);
             this.m_cbMakeCopy.TabIndex = 11;
@@ -209,44 +204,46 @@ namespace Lorvovia.PlugIns.Analysis {
             // 
             // m_tblLayoutMain
             // 
-            this.m_tblLayoutMain.ColumnCount = 8;
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 284F));
+            this.m_tblLayoutMain.AutoSize = true;
+            this.m_tblLayoutMain.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.m_tblLayoutMain.ColumnCount = 4;
             this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
-            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
+            this.m_tblLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.m_tblLayoutMain.Controls.Add(this.m_lblWindowStart, 0, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbWindowStart, 0, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblWindowWidth, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbWindowStart, 1, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblUnits, 2, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblWindow, 3, 0);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblWindowWidth, 0, 1);
             this.m_tblLayoutMain.Controls.Add(this.m_tbWindowWidth, 1, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblEpsilon, 2, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbEpsilon, 2, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblUnits, 3, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblWindow, 4, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_pnlWindow, 4, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_lblName, 5, 0);
-            this.m_tblLayoutMain.Controls.Add(this.m_tbName, 5, 1);
-            this.m_tblLayoutMain.Controls.Add(this.m_cbMakeCopy, 6, 1);
-            this.m_tblLayoutMain.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_tblLayoutMain.Controls.Add(this.m_pnlWindow, 3, 1);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblEpsilon, 0, 2);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbEpsilon, 1, 2);
+            this.m_tblLayoutMain.Controls.Add(this.m_lblName, 0, 3);
+            this.m_tblLayoutMain.Controls.Add(this.m_tbName, 1, 3);
+            this.m_tblLayoutMain.Controls.Add(this.m_cbMakeCopy, 2, 3);
             this.m_tblLayoutMain.Location = new System.Drawing.Point(0, 0);
             this.m_tblLayoutMain.Name = "m_tblLayoutMain";
-            this.m_tblLayoutMain.RowCount = 2;
+            this.m_tblLayoutMain.RowCount = 4;
             this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
-            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.m_tblLayoutMain.Size = new System.Drawing.Size(700, 69);
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.m_tblLayoutMain.SetRowSpan(this.m_pnlWindow, 3);
+            this.m_tblLayoutMain.Size = new System.Drawing.Size(491, 104);
             this.m_tblLayoutMain.TabIndex = 12;
             // 
             // ControlWindowFunction
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.m_tblLayoutMain);
             this.Name = "ControlWindowFunction";
-            this.Size = new System.Drawing.Size(700, 69);
+            this.Size = new System.Drawing.Size(494, 107);
             this.Load += new System.EventHandler(this.ControlWindowFunction_Load);
             ((System.ComponentModel.ISupportInitialize)(this.m_tbWindowStart)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_tbWindowWidth)).EndInit();
@@ -254,6 +251,7 @@ namespace Lorvovia.PlugIns.Analysis {
             this.m_tblLayoutMain.ResumeLayout(false);
             this.m_tblLayoutMain.PerformLayout();
             this.ResumeLayout(false);
+            this.PerformLayout();
 
         }
 

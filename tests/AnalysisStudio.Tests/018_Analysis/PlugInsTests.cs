@@ -247,6 +247,39 @@ namespace AnalysisStudio.Tests.PlugIns
             Assert.Equal(new[] { 20, 40 }, found);
         }
 
+        // each plug-in's parameter control in its dialog at the dialog's first size (800x600: the host row is 786 px wide)
+        [Fact]
+        public void ParameterControls_FitTheirDialog()
+        {
+            var units = new Lorvovia.Metric.DataUnit(Lorvovia.Metric.Metric.Length, Lorvovia.Metric.Prefix.Micro);
+            var plugIns = new PlugIn[] { new PlugInDivide(), new PlugInSubtract(), new PlugInBackgroundThreshold(), new PlugInCorrectMirrorAbsorption(),
+                new PlugInDerivative(), new PlugInDropOut(), new PlugInPeakToPeak(), new PlugInFFT(), new PlugInFTIR(), new PlugInGain(),
+                new PlugInGaussianPeakFind(), new PlugInGaussianWindow(), new PlugInIIRLowPass(), new PlugInSmooth(), new PlugInIntersect(),
+                new PlugInMCR(), new PlugInNormalize(), new PlugInOffsetCascade(), new PlugInOffsetConstant(), new PlugInOffsetConverge(),
+                new PlugInOffsetToZero(), new PlugInResidualThreshold(), new PlugInSavitzkyGolay(), new PlugInSlope(), new PlugInSnapIn(),
+                new PlugInStepDiscontinuity(), new PlugInWindowFunction(), new PlugInAverage(), new PlugInIntersect() };
+            var faults = new System.Collections.Generic.List<string>();
+            for (int i = 0; i < plugIns.Length; i++)
+            {
+                var plugIn = plugIns[i];
+                var control = (ControlParameters)(i == plugIns.Length - 1 ? new ControlMultiPeakFind()   // in a view dialog: its plug-in holds a WPF window, which Mono can't load
+                    : plugIn is PlugInFTIR ? Get(plugIn, "m_paramControl") : plugIn is PlugInSlope ? new ControlSlope(units, units) : plugIn.View);
+                System.Windows.Forms.Form form = plugIn is PlugInView1D view ? new FormPlugInView1D(view, control) : (System.Windows.Forms.Form)new FormPlugInModify1D((PlugInModify1D)plugIn, control);
+                try
+                {
+                    form.Show();
+                    form.Size = new System.Drawing.Size(800, 600);   // as PlugInForm.RegistryRestoreState without a stored size
+                    System.Windows.Forms.Application.DoEvents();
+                    var host = control.Parent;
+                    Layout.AssertLaidOut(host);
+                    Assert.InRange(control.Right, 1, host.ClientSize.Width);
+                }
+                catch (Exception e) { faults.Add(control.GetType().Name + ": " + e.Message); }
+                finally { form.Dispose(); }
+            }
+            Assert.True(faults.Count == 0, string.Join("\n", faults));
+        }
+
         [Fact]
         public void SineFit_RecoversTheSine()
         {
