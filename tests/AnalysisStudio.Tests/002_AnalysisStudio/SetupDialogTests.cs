@@ -205,6 +205,9 @@ namespace AnalysisStudio.Tests.Setup
                     double settle = ConfigFile<ConfigFileIR6455>.Config.SettleTime;
                     Assert.Empty(Click(main, "setupControllerConfigurationToolStripMenuItem", d =>
                     {
+                        var tabs = Find<TabControl>(d, "tabControl1");
+                        foreach (TabPage page in tabs.TabPages) { tabs.SelectedTab = page; Layout.AssertLaidOut(d); } // each tab as a user sees it
+                        tabs.SelectedIndex = 0;
                         Find<CheckBox>(d, "m_cb10xGain2").Checked = !gain;
                         Type(d, "m_tbSettleTime", "");
                         return Press(d, "m_btnOK");
