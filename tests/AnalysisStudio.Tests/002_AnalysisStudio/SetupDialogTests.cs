@@ -362,6 +362,7 @@ namespace AnalysisStudio.Tests.Setup
             {
                 Assert.Empty(Click(main, "setupAFMChannelsToolStripMenuItem", d =>
                 {
+                    Layout.AssertLaidOut(d);
                     Find<DataGridView>(d, "m_grid").Rows.Add("//DAQmx/ai7", "Aux 7", "V", "2.5", "0", "3", "Red");
                     return Press(d, "m_btnOK");
                 }));

@@ -98,9 +98,10 @@ namespace AnalysisStudio
             // 
             // m_colColor
             // 
+            this.m_colColor.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
             this.m_colColor.HeaderText = "Color";
+            this.m_colColor.MinimumWidth = 80;
             this.m_colColor.Name = "m_colColor";
-            this.m_colColor.Width = 80;
             // 
             // flowLayoutPanel1
             // 
