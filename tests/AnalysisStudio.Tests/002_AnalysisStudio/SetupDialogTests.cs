@@ -125,6 +125,7 @@ namespace AnalysisStudio.Tests.Setup
             {
                 Assert.Empty(Click(main, "setupHardwareToolStripMenuItem", d =>
                 {
+                    Layout.AssertLaidOut(d);
                     Find<ComboBox>(d, "m_cbSystem").SelectedItem = SystemConfig.AFMPLUS;
                     Find<ComboBox>(d, "m_cbLaser").SelectedItem = Lorvovia.IRLaserCtrl.ConfigFileLaser.LaserType.VIRTUAL;
                     Find<TextBox>(d, "m_tbControllerPort").Text = "/tmp/as-ctrl";
