@@ -189,6 +189,7 @@ namespace AnalysisStudio.Tests.Start
                 var before = ir.ScanGetPosition();
                 Menu(form, "variableHeatingArrayToolStripMenuItem").PerformClick();
                 var array = Application.OpenForms.OfType<UtilityHeatArray>().Single();
+                Layout.AssertLaidOut(array);
                 Func<string, Control> find = n => array.Controls.Find(n, true).Single();
                 ((Lorvovia.Metric.DataTextBox)find("m_dtbNumPtsX")).Value = 2;
                 ((Lorvovia.Metric.DataTextBox)find("m_dtbNumPtsY")).Value = 2;

@@ -78,7 +78,6 @@ namespace AnalysisStudio
 			this.m_rbTTLPulseHigh = new System.Windows.Forms.RadioButton();
 			this.m_tbHeatDelay = new Lorvovia.Metric.DataTextBox();
 			this.label7 = new System.Windows.Forms.Label();
-			this.label8 = new System.Windows.Forms.Label();
 			this.m_chkTTLTrig1Enabled = new System.Windows.Forms.CheckBox();
 			this.m_rbTTLPulseLow = new System.Windows.Forms.RadioButton();
 			this.tableLayoutPanel1.SuspendLayout();
@@ -656,7 +655,7 @@ namespace AnalysisStudio
 			// tableLayoutPanel14
 			// 
 			this.tableLayoutPanel14.Controls.Add(this.m_chkTTLTrig1Enabled);
-			this.tableLayoutPanel14.Controls.Add(this.label8);
+			this.tableLayoutPanel14.SetColumnSpan(this.m_chkTTLTrig1Enabled, 2);
 			this.tableLayoutPanel14.Controls.Add(this.label11);
 			this.tableLayoutPanel14.Controls.Add(this.m_tbTTLPulseWidth);
 			this.tableLayoutPanel14.Controls.Add(this.label7);
@@ -706,13 +705,6 @@ namespace AnalysisStudio
 			this.label7.Text = "Heat Delay";
 			this.label7.Name = "label7";
 			this.label7.TabIndex = 66;
-			// 
-			// label8
-			// 
-			this.label8.AutoSize = true;
-			this.label8.Text = "";
-			this.label8.Name = "label8";
-			this.label8.TabIndex = 67;
 			// 
 			// m_chkTTLTrig1Enabled
 			// 
