@@ -984,7 +984,8 @@ namespace AnalysisStudio.Force
 			// 
 			// m_tbAcquireCount
 			// 
-			this.m_tbAcquireCount.Text = "Acquire Count";
+			this.m_tbAcquireCount.Text = "1";
+			this.m_tbAcquireCount.ToolTipText = "Acquire count";
 			this.m_tbAcquireCount.Name = "m_tbAcquireCount";
 			this.m_tbAcquireCount.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.m_tbAcquireCount_KeyPress);
 			this.m_tbAcquireCount.TextChanged += new System.EventHandler(this.m_tbAcquireCount_TextChanged);

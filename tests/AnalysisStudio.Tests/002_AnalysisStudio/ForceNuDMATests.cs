@@ -38,6 +38,7 @@ namespace AnalysisStudio.Tests.Start
                 Modes(setup).First(i => i.Name == "setupControlPanelsForceToolStripMenuItem").PerformClick();
                 var panel = form.GetForceControls();
                 InitializeTests.Pump(() => panel.Visible, Stopwatch.StartNew());
+                Layout.AssertLaidOut(panel);
                 var doc = form.CreateNewSweepDocument();
                 Find(panel, "m_tbZRange").Text = "1000 nm";
                 Find(panel, "m_tbRate").Text = "2 Hz";
