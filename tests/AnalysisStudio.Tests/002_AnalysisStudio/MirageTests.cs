@@ -64,6 +64,7 @@ namespace AnalysisStudio.Tests.Start
         {
             WithMirage((form, panel, boxes) =>
             {
+                Layout.AssertLaidOut(panel);
                 NanoIRTests.Type(panel, "tbStartWavenumber", "1200");
                 NanoIRTests.Type(panel, "tbEndWavenumber", "1300");
                 Field<RadioButton>(panel, "rbSpectraPointRes").PerformClick();

@@ -405,6 +405,7 @@ namespace AnalysisStudio.Tests.Setup
                     if (d is ActionFormSelectAnalysisDataType)
                     {
                         var list = Find<CheckedListBox>(d, "m_list");
+                        Layout.AssertLaidOut(d);
                         choices = list.Items.Cast<string>().ToList();
                         list.SetItemChecked(1, true);
                         return !Press(d, "m_btnOK");

@@ -138,6 +138,7 @@ namespace AnalysisStudio.Tests.Start.Sweep
                 var strip = Descendants(panel).OfType<ToolStrip>().First(t => t.Items.ContainsKey("buttonSweep"));
                 strip.Items["buttonSettings"].PerformClick();
                 var settings = Application.OpenForms.OfType<AnalysisStudio.LCR.ControlPanelLCRSettings>().Single();
+                Layout.AssertLaidOut(settings);
                 ((ComboBox)Find(settings, "m_cbChannel0")).SelectedItem = zr;
                 settings.Hide();
 
