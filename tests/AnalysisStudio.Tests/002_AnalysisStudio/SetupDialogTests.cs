@@ -125,6 +125,7 @@ namespace AnalysisStudio.Tests.Setup
             {
                 Assert.Empty(Click(main, "setupHardwareToolStripMenuItem", d =>
                 {
+                    Layout.AssertLaidOut(d);
                     Find<ComboBox>(d, "m_cbSystem").SelectedItem = SystemConfig.AFMPLUS;
                     Find<ComboBox>(d, "m_cbLaser").SelectedItem = Lorvovia.IRLaserCtrl.ConfigFileLaser.LaserType.VIRTUAL;
                     Find<TextBox>(d, "m_tbControllerPort").Text = "/tmp/as-ctrl";
@@ -205,6 +206,9 @@ namespace AnalysisStudio.Tests.Setup
                     double settle = ConfigFile<ConfigFileIR6455>.Config.SettleTime;
                     Assert.Empty(Click(main, "setupControllerConfigurationToolStripMenuItem", d =>
                     {
+                        var tabs = Find<TabControl>(d, "tabControl1");
+                        foreach (TabPage page in tabs.TabPages) { tabs.SelectedTab = page; Layout.AssertLaidOut(d); } // each tab as a user sees it
+                        tabs.SelectedIndex = 0;
                         Find<CheckBox>(d, "m_cb10xGain2").Checked = !gain;
                         Type(d, "m_tbSettleTime", "");
                         return Press(d, "m_btnOK");
@@ -359,6 +363,7 @@ namespace AnalysisStudio.Tests.Setup
             {
                 Assert.Empty(Click(main, "setupAFMChannelsToolStripMenuItem", d =>
                 {
+                    Layout.AssertLaidOut(d);
                     Find<DataGridView>(d, "m_grid").Rows.Add("//DAQmx/ai7", "Aux 7", "V", "2.5", "0", "3", "Red");
                     return Press(d, "m_btnOK");
                 }));
@@ -400,6 +405,7 @@ namespace AnalysisStudio.Tests.Setup
                     if (d is ActionFormSelectAnalysisDataType)
                     {
                         var list = Find<CheckedListBox>(d, "m_list");
+                        Layout.AssertLaidOut(d);
                         choices = list.Items.Cast<string>().ToList();
                         list.SetItemChecked(1, true);
                         return !Press(d, "m_btnOK");
