@@ -183,9 +183,17 @@ namespace AnalysisStudio.Tests.Start
         public void IRBackground_Collected_SavedAsIrb_BecomesTheSystemsBackground()
         {
             string irb = Path.Combine(Path.GetTempPath(), "as-irtools-" + Guid.NewGuid().ToString("N") + ".irb");
+            string layout = null;
             var answer = Steps<UtilityCollectIRBackground>(irb,
                 tool =>
                 {
+                    try
+                    {
+                        Assert.True(tool.Width <= 1600 && tool.Height <= 1000, tool.Size.ToString()); // the tool fits a 1600x1000 screen
+                        Layout.AssertLaidOut(tool);
+                        layout = "";
+                    }
+                    catch (Exception ex) { layout = ex.Message; } // a step's fault doesn't carry its message out
                     NanoIRTests.Type(tool, "m_tbStartWavenumber", "1000"); // cm-1, as typed
                     NanoIRTests.Type(tool, "m_tbEndWavenumber", "1200");
                     Field<RadioButton>(tool, "m_rbSpectraPointRes").PerformClick();
@@ -207,6 +215,7 @@ namespace AnalysisStudio.Tests.Start
                     Menu(form, "setupControlPanelsNanoIRToolStripMenuItem");
                     Menu(form, "toolsIRBackgroundNewToolStripMenuItem");
                     Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                    Assert.Equal("", layout);
                     var saved = AnalysisStudio.Document.Calibration.IRBackground.Deserialize(irb);
                     Assert.Equal(new double[] { 1000, 1200, 11 }, new double[] { saved.StartWavenumber, saved.EndWavenumber, saved.Table.Length });
                     Assert.Equal(saved.Table, form.RTDirector.NanoIR.IRBackground.Table);
