@@ -75,6 +75,7 @@ namespace AnalysisStudio.Tests.Start
         {
             InitializeTests.WithInitialized(Lorvovia.Config.SystemConfig.AFMPLUS, (form, setup, status, boxes) =>
             {
+                Layout.AssertLaidOut(Application.OpenForms.OfType<MainFormControlPanel>().Single().AFMScanControls); // the scan panel as shown
                 var width = Field<Lorvovia.Metric.DataTextBox>(Application.OpenForms.OfType<MainFormControlPanel>().Single().AFMScanControls, "m_tbWidth");
                 double span = 0;
                 form.RTDirector.AFM.ScanUpdateEvent += (rate, xRes, yRes, xMin, xMax, yMin, yMax, angle) => span = xMax - xMin;

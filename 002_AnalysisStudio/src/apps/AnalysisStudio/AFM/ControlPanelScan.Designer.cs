@@ -1,5 +1,8 @@
-// Layout of the AFM scan panel (its designer code was not found): the tool strip of scan commands, then the scan,
-// feedback, drive, fast-force-curve and KPFM groups, each a two-column table of the labels and fields the panel uses.
+// Layout of the AFM scan panel (its designer code was not found): the tool strip of scan commands, then the scan group
+// (two label | box pairs a row), feedback beside drive, fast-force-curve and KPFM groups, each a table of the labels and
+// fields the panel uses, at the group's content origin (Mono grows an auto-size group around a fill-docked table).
+// Mono keeps the stale overflow bounds of an item that returns from the overflow to the strip (its dropdown relays out its
+// old items as the item's parent changes): the commands left of the chevron never go to the overflow.
 namespace AnalysisStudio.AFM
 {
     partial class ControlPanelScan
@@ -155,34 +158,40 @@ namespace AnalysisStudio.AFM
             this.m_toolStripButtonScan.Name = "m_toolStripButtonScan";
             this.m_toolStripButtonScan.Text = "Scan";
             this.m_toolStripButtonScan.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.m_toolStripButtonScan.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             // 
             // m_toolStripButtonStop
             // 
             this.m_toolStripButtonStop.Name = "m_toolStripButtonStop";
             this.m_toolStripButtonStop.Text = "Stop";
             this.m_toolStripButtonStop.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.m_toolStripButtonStop.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             // 
             // toolStripSeparator1
             // 
             this.toolStripSeparator1.Name = "toolStripSeparator1";
+            this.toolStripSeparator1.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             // 
             // m_toolStripButtonFrameUp
             // 
             this.m_toolStripButtonFrameUp.Name = "m_toolStripButtonFrameUp";
             this.m_toolStripButtonFrameUp.Text = "Frame Up";
             this.m_toolStripButtonFrameUp.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.m_toolStripButtonFrameUp.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             // 
             // m_toolStripButtonFrameDown
             // 
             this.m_toolStripButtonFrameDown.Name = "m_toolStripButtonFrameDown";
             this.m_toolStripButtonFrameDown.Text = "Frame Down";
             this.m_toolStripButtonFrameDown.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.m_toolStripButtonFrameDown.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             // 
             // m_toolStripButtonScanAtLocation
             // 
             this.m_toolStripButtonScanAtLocation.Name = "m_toolStripButtonScanAtLocation";
             this.m_toolStripButtonScanAtLocation.Text = "Scan At Location";
             this.m_toolStripButtonScanAtLocation.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.m_toolStripButtonScanAtLocation.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             // 
             // m_toolStripButtonScanUp
             // 
@@ -267,35 +276,39 @@ namespace AnalysisStudio.AFM
             this.m_gbConfig.Controls.Add(this.tableLayoutPanel2);
             this.m_gbConfig.Dock = System.Windows.Forms.DockStyle.Top;
             this.m_gbConfig.AutoSize = true;
+            this.m_gbConfig.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.m_gbConfig.Padding = new System.Windows.Forms.Padding(3, 3, 3, 0);
             this.m_gbConfig.Name = "m_gbConfig";
             this.m_gbConfig.Text = "Scan";
             // 
             // tableLayoutPanel2
             // 
-            this.tableLayoutPanel2.ColumnCount = 2;
+            this.tableLayoutPanel2.ColumnCount = 4;
             this.tableLayoutPanel2.AutoSize = true;
-            this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.tableLayoutPanel2.Location = new System.Drawing.Point(3, 16);
+            this.tableLayoutPanel2.Margin = new System.Windows.Forms.Padding(0);
             this.tableLayoutPanel2.Name = "tableLayoutPanel2";
             this.tableLayoutPanel2.Controls.Add(this.label19, 0, 0);
             this.tableLayoutPanel2.Controls.Add(this.m_tbWidth, 1, 0);
-            this.tableLayoutPanel2.Controls.Add(this.label18, 0, 1);
-            this.tableLayoutPanel2.Controls.Add(this.m_tbHeight, 1, 1);
-            this.tableLayoutPanel2.Controls.Add(this.m_lblOffsetX, 0, 2);
-            this.tableLayoutPanel2.Controls.Add(this.m_tbPositionOffsetX, 1, 2);
-            this.tableLayoutPanel2.Controls.Add(this.m_lblOffsetY, 0, 3);
-            this.tableLayoutPanel2.Controls.Add(this.m_tbPositionOffsetY, 1, 3);
-            this.tableLayoutPanel2.Controls.Add(this.m_lblResX, 0, 4);
-            this.tableLayoutPanel2.Controls.Add(this.m_tbResolutionX, 1, 4);
-            this.tableLayoutPanel2.Controls.Add(this.m_lblResY, 0, 5);
-            this.tableLayoutPanel2.Controls.Add(this.m_tbResolutionY, 1, 5);
-            this.tableLayoutPanel2.Controls.Add(this.label23, 0, 6);
-            this.tableLayoutPanel2.Controls.Add(this.m_tbScanAngle, 1, 6);
-            this.tableLayoutPanel2.Controls.Add(this.labelScanRate, 0, 7);
-            this.tableLayoutPanel2.Controls.Add(this.m_tbScanRate, 1, 7);
-            this.tableLayoutPanel2.Controls.Add(this.labelAltScanRate, 0, 8);
-            this.tableLayoutPanel2.Controls.Add(this.m_tbAltScanRate, 1, 8);
-            this.tableLayoutPanel2.Controls.Add(this.chkAsymScan, 0, 9);
-            this.tableLayoutPanel2.Controls.Add(this.label1, 1, 9);
+            this.tableLayoutPanel2.Controls.Add(this.label18, 2, 0);
+            this.tableLayoutPanel2.Controls.Add(this.m_tbHeight, 3, 0);
+            this.tableLayoutPanel2.Controls.Add(this.m_lblOffsetX, 0, 1);
+            this.tableLayoutPanel2.Controls.Add(this.m_tbPositionOffsetX, 1, 1);
+            this.tableLayoutPanel2.Controls.Add(this.m_lblOffsetY, 2, 1);
+            this.tableLayoutPanel2.Controls.Add(this.m_tbPositionOffsetY, 3, 1);
+            this.tableLayoutPanel2.Controls.Add(this.m_lblResX, 0, 2);
+            this.tableLayoutPanel2.Controls.Add(this.m_tbResolutionX, 1, 2);
+            this.tableLayoutPanel2.Controls.Add(this.m_lblResY, 2, 2);
+            this.tableLayoutPanel2.Controls.Add(this.m_tbResolutionY, 3, 2);
+            this.tableLayoutPanel2.Controls.Add(this.labelScanRate, 0, 3);
+            this.tableLayoutPanel2.Controls.Add(this.m_tbScanRate, 1, 3);
+            this.tableLayoutPanel2.Controls.Add(this.labelAltScanRate, 2, 3);
+            this.tableLayoutPanel2.Controls.Add(this.m_tbAltScanRate, 3, 3);
+            this.tableLayoutPanel2.Controls.Add(this.label23, 0, 4);
+            this.tableLayoutPanel2.Controls.Add(this.m_tbScanAngle, 1, 4);
+            this.tableLayoutPanel2.Controls.Add(this.label1, 2, 4);
+            this.tableLayoutPanel2.Controls.Add(this.chkAsymScan, 3, 4);
             // 
             // m_tbHeight
             // 
@@ -409,19 +422,21 @@ namespace AnalysisStudio.AFM
             // 
             this.chkAsymScan.Name = "chkAsymScan";
             this.chkAsymScan.AutoSize = true;
-            this.chkAsymScan.Text = "Asymmetric Scan";
+            this.chkAsymScan.Text = "";
             // 
             // label1
             // 
             this.label1.Name = "label1";
             this.label1.AutoSize = true;
-            this.label1.Text = "";
+            this.label1.Text = "Asymmetric";
             // 
             // m_gbFeedback
             // 
             this.m_gbFeedback.Controls.Add(this.tableLayoutPanel3);
             this.m_gbFeedback.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_gbFeedback.AutoSize = true;
+            this.m_gbFeedback.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.m_gbFeedback.Padding = new System.Windows.Forms.Padding(3, 3, 3, 0);
             this.m_gbFeedback.Name = "m_gbFeedback";
             this.m_gbFeedback.Text = "Feedback";
             // 
@@ -429,7 +444,9 @@ namespace AnalysisStudio.AFM
             // 
             this.tableLayoutPanel3.ColumnCount = 2;
             this.tableLayoutPanel3.AutoSize = true;
-            this.tableLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel3.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.tableLayoutPanel3.Location = new System.Drawing.Point(3, 16);
+            this.tableLayoutPanel3.Margin = new System.Windows.Forms.Padding(0);
             this.tableLayoutPanel3.Name = "tableLayoutPanel3";
             this.tableLayoutPanel3.Controls.Add(this.m_lblPGainFeedback, 0, 0);
             this.tableLayoutPanel3.Controls.Add(this.m_tbPGain, 1, 0);
@@ -493,6 +510,8 @@ namespace AnalysisStudio.AFM
             this.m_gbDrive.Controls.Add(this.tableLayoutPanelDrive);
             this.m_gbDrive.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_gbDrive.AutoSize = true;
+            this.m_gbDrive.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.m_gbDrive.Padding = new System.Windows.Forms.Padding(3, 3, 3, 0);
             this.m_gbDrive.Name = "m_gbDrive";
             this.m_gbDrive.Text = "Drive";
             // 
@@ -500,7 +519,9 @@ namespace AnalysisStudio.AFM
             // 
             this.tableLayoutPanelDrive.ColumnCount = 2;
             this.tableLayoutPanelDrive.AutoSize = true;
-            this.tableLayoutPanelDrive.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanelDrive.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.tableLayoutPanelDrive.Location = new System.Drawing.Point(3, 16);
+            this.tableLayoutPanelDrive.Margin = new System.Windows.Forms.Padding(0);
             this.tableLayoutPanelDrive.Name = "tableLayoutPanelDrive";
             this.tableLayoutPanelDrive.Controls.Add(this.labelACAmplitude, 0, 0);
             this.tableLayoutPanelDrive.Controls.Add(this.m_tbACDriveAmplitude, 1, 0);
@@ -620,6 +641,7 @@ namespace AnalysisStudio.AFM
             this.gbFFC.Controls.Add(this.tableLayoutPanel4);
             this.gbFFC.Dock = System.Windows.Forms.DockStyle.Top;
             this.gbFFC.AutoSize = true;
+            this.gbFFC.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.gbFFC.Name = "gbFFC";
             this.gbFFC.Text = "Fast Force Curves";
             // 
@@ -627,7 +649,8 @@ namespace AnalysisStudio.AFM
             // 
             this.tableLayoutPanel4.ColumnCount = 2;
             this.tableLayoutPanel4.AutoSize = true;
-            this.tableLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel4.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.tableLayoutPanel4.Location = new System.Drawing.Point(3, 16);
             this.tableLayoutPanel4.Name = "tableLayoutPanel4";
             this.tableLayoutPanel4.Controls.Add(this.m_lblFreqFFC, 0, 0);
             this.tableLayoutPanel4.Controls.Add(this.tbFFCFrequency, 1, 0);
@@ -708,6 +731,7 @@ namespace AnalysisStudio.AFM
             this.gbKPFM.Controls.Add(this.tableLayoutPanel5);
             this.gbKPFM.Dock = System.Windows.Forms.DockStyle.Top;
             this.gbKPFM.AutoSize = true;
+            this.gbKPFM.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.gbKPFM.Name = "gbKPFM";
             this.gbKPFM.Text = "KPFM";
             // 
@@ -715,7 +739,8 @@ namespace AnalysisStudio.AFM
             // 
             this.tableLayoutPanel5.ColumnCount = 2;
             this.tableLayoutPanel5.AutoSize = true;
-            this.tableLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel5.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.tableLayoutPanel5.Location = new System.Drawing.Point(3, 16);
             this.tableLayoutPanel5.Name = "tableLayoutPanel5";
             this.tableLayoutPanel5.Controls.Add(this.m_lblFreqKPFM, 0, 0);
             this.tableLayoutPanel5.Controls.Add(this.tbKPFMFrequency, 1, 0);
