@@ -277,7 +277,7 @@ namespace AnalysisStudio.Tests.Start
         }
 
         [Fact]
-        public void M2Firefly_TypedWavenumberWhileEmitting_RetunesTheLaser()
+        public void M2Firefly_TypedWavenumberWhileEmitting_RetunesTheLaser_AndThePanelDrawsItsRingdown()
         {
             WithLaserEmitting(Lorvovia.IRLaserCtrl.ConfigFileLaser.LaserType.M2_FIREFLY, new Lorvovia.IRLaserCtrl.IRLaserCtrlM2Firefly.Configuration
                 { Name = "M2 Firefly", Stage = new[] { new Lorvovia.IRLaserCtrl.LaserStage(1250, 2000, 0) }, ipAddressStr = "127.0.0.1", Port = 10001 }, (nir, panel, boxes) =>
@@ -286,6 +286,13 @@ namespace AnalysisStudio.Tests.Start
                 Pump(() => nir.IRLaser.LaserCtrl.GetWavelength() == 1500, 10);
                 Assert.Equal(1500, nir.IRLaser.LaserCtrl.GetWavelength());
                 Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+
+                var bf = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance; // the meter draws the ringdown in a plot area of its own
+                var ringdown = (NationalInstruments.UI.WaveformPlot)typeof(ControlPanelIR).GetField("m_deflectionPlot", bf).GetValue(panel);
+                Pump(() => ringdown.HistoryCount > 0, 10);
+                var graph = (NationalInstruments.UI.WindowsForms.WaveformGraph)typeof(Lorvovia.Controls.ControlTAGraph).GetField("m_graph", bf).GetValue(typeof(ControlPanelIR).GetField("m_graphDeflection", bf).GetValue(panel));
+                Assert.True(ringdown.Visible && ringdown.HistoryCount > 0 && graph.PlotAreaBounds.Height >= 20, ringdown.HistoryCount + " points in " + graph.PlotAreaBounds);
+                Layout.AssertLaidOut(panel);
             });
         }
     }

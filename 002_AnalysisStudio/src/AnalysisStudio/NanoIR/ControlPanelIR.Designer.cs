@@ -1,5 +1,6 @@
 // Layout written for the pieces of ControlPanelIR, whose designer code is missing: creates the controls they declare
-// and wires the handlers they hold.
+// and wires the handlers they hold. The meter's graphs keep the one x and y axis each ControlTAGraph has: the code puts
+// its plots (deflection and laser power, FFT) and cursors on those.
 namespace AnalysisStudio.NanoIR
 {
     partial class ControlPanelIR
@@ -11,16 +12,10 @@ namespace AnalysisStudio.NanoIR
             this.components = new System.ComponentModel.Container();
             this.statusTimer = new System.Windows.Forms.Timer(this.components);
             this.m_graphDeflection = new Lorvovia.Controls.ControlTAGraph();
-            this.waveformPlot1 = new NationalInstruments.UI.WaveformPlot();
-            this.m_xAxisDeflection = new NationalInstruments.UI.XAxis();
-            this.yAxis1 = new NationalInstruments.UI.YAxis();
             this.m_defMeter = new Lorvovia.Controls.IRPowerMeter();
             this.m_fftMeter = new Lorvovia.Controls.IRPowerMeter();
             this.m_btnReset = new System.Windows.Forms.Button();
             this.m_graphFFT = new Lorvovia.Controls.ControlTAGraph();
-            this.waveformPlot2 = new NationalInstruments.UI.WaveformPlot();
-            this.xAxis1 = new NationalInstruments.UI.XAxis();
-            this.yAxis4 = new NationalInstruments.UI.YAxis();
             this.xyCursor1 = new NationalInstruments.UI.XYCursor();
             this.xyCursor2 = new NationalInstruments.UI.XYCursor();
             this.m_gbMeter = new Lorvovia.Controls.ControlTAGroupBox();
@@ -219,15 +214,6 @@ namespace AnalysisStudio.NanoIR
             this.m_graphDeflection.Size = new System.Drawing.Size(228, 124);
             this.m_graphDeflection.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             // 
-            // waveformPlot1
-            // 
-            // 
-            // m_xAxisDeflection
-            // 
-            // 
-            // yAxis1
-            // 
-            // 
             // m_defMeter
             // 
             this.m_defMeter.Name = "m_defMeter";
@@ -254,15 +240,6 @@ namespace AnalysisStudio.NanoIR
             this.m_graphFFT.Location = new System.Drawing.Point(110, 146);
             this.m_graphFFT.Size = new System.Drawing.Size(228, 124);
             this.m_graphFFT.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            // 
-            // waveformPlot2
-            // 
-            // 
-            // xAxis1
-            // 
-            // 
-            // yAxis4
-            // 
             // 
             // xyCursor1
             // 
@@ -354,17 +331,19 @@ namespace AnalysisStudio.NanoIR
             // m_btnOptimizeIRToolStripButton
             // 
             this.m_btnOptimizeIRToolStripButton.Name = "m_btnOptimizeIRToolStripButton";
-            this.m_btnOptimizeIRToolStripButton.Text = "Optimize IRTool Strip Button";
+            this.m_btnOptimizeIRToolStripButton.Text = "Optimize";
             this.m_btnOptimizeIRToolStripButton.Click += this.m_btnOptimizeIRToolStripButton_Click;
             // 
             // m_tbSpectrumCount
             // 
             this.m_tbSpectrumCount.Name = "m_tbSpectrumCount";
+            this.m_tbSpectrumCount.Size = new System.Drawing.Size(24, 23);
+            this.m_tbSpectrumCount.Text = "1";
             // 
             // m_lblSpectrumCount
             // 
             this.m_lblSpectrumCount.Name = "m_lblSpectrumCount";
-            this.m_lblSpectrumCount.Text = "Spectrum Count";
+            this.m_lblSpectrumCount.Text = "spectrum";
             // 
             // m_trkGain
             // 
@@ -396,8 +375,8 @@ namespace AnalysisStudio.NanoIR
             this.tableLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel5.ColumnCount = 3;
             this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 204F));
-            this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 204F));
+            this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 220F));
+            this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 220F));
             this.tableLayoutPanel5.RowCount = 2;
             this.tableLayoutPanel5.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel5.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
@@ -454,8 +433,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramWavenumber.AutoSize = true;
             this.m_paramWavenumber.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramWavenumber.ColumnCount = 2;
-            this.m_paramWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramWavenumber.Controls.Add(this.label1, 0, 0);
             this.m_paramWavenumber.Controls.Add(this.m_tbWavenumber, 1, 0);
             this.m_paramWavenumber.Margin = new System.Windows.Forms.Padding(0);
@@ -470,7 +449,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbWavenumber
             // 
             this.m_tbWavenumber.Name = "m_tbWavenumber";
-            this.m_tbWavenumber.Size = new System.Drawing.Size(84, 20);
+            this.m_tbWavenumber.Size = new System.Drawing.Size(104, 20);
             this.m_tbWavenumber.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbWavenumber.DataValue = new Lorvovia.Metric.DataValue("1450 cm-1");
             this.m_tbWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
@@ -482,8 +461,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramOversample.AutoSize = true;
             this.m_paramOversample.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramOversample.ColumnCount = 2;
-            this.m_paramOversample.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramOversample.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramOversample.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramOversample.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramOversample.Controls.Add(this.label19, 0, 0);
             this.m_paramOversample.Controls.Add(this.m_cbOversample, 1, 0);
             this.m_paramOversample.Margin = new System.Windows.Forms.Padding(0);
@@ -498,7 +477,7 @@ namespace AnalysisStudio.NanoIR
             // m_cbOversample
             // 
             this.m_cbOversample.Name = "m_cbOversample";
-            this.m_cbOversample.Size = new System.Drawing.Size(84, 21);
+            this.m_cbOversample.Size = new System.Drawing.Size(104, 21);
             this.m_cbOversample.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_cbOversample.Items.AddRange(new object[] { "1x (disabled)", "2x", "4x", "8x", "16x", "32x", "64x", "128x", "256x" });
             this.m_cbOversample.SelectedIndexChanged += this.m_cbOversample_SelectedIndexChanged;
@@ -509,8 +488,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramPulseRate.AutoSize = true;
             this.m_paramPulseRate.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramPulseRate.ColumnCount = 2;
-            this.m_paramPulseRate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramPulseRate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramPulseRate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramPulseRate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramPulseRate.Controls.Add(this.m_lblPulseRate, 0, 0);
             this.m_paramPulseRate.Controls.Add(this.m_tbPulseRate, 1, 0);
             this.m_paramPulseRate.Margin = new System.Windows.Forms.Padding(0);
@@ -525,7 +504,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbPulseRate
             // 
             this.m_tbPulseRate.Name = "m_tbPulseRate";
-            this.m_tbPulseRate.Size = new System.Drawing.Size(84, 20);
+            this.m_tbPulseRate.Size = new System.Drawing.Size(104, 20);
             this.m_tbPulseRate.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbPulseRate.DataValue = new Lorvovia.Metric.DataValue("100 kHz");
             this.m_tbPulseRate.ValueUpdated += this.m_tbPulseRate_ValueUpdated;
@@ -536,8 +515,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramLaserPower.AutoSize = true;
             this.m_paramLaserPower.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramLaserPower.ColumnCount = 2;
-            this.m_paramLaserPower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramLaserPower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramLaserPower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramLaserPower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramLaserPower.Controls.Add(this.label2, 0, 0);
             this.m_paramLaserPower.Controls.Add(this.m_tbLaserPower, 1, 0);
             this.m_paramLaserPower.Margin = new System.Windows.Forms.Padding(0);
@@ -553,7 +532,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbLaserPower
             // 
             this.m_tbLaserPower.Name = "m_tbLaserPower";
-            this.m_tbLaserPower.Size = new System.Drawing.Size(84, 20);
+            this.m_tbLaserPower.Size = new System.Drawing.Size(104, 20);
             this.m_tbLaserPower.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbLaserPower.DataValue = new Lorvovia.Metric.DataValue("50 %");
             this.m_tbLaserPower.RangeMin = 0D;
@@ -567,8 +546,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramDutyCycle.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramDutyCycle.ColumnCount = 3;
             this.m_paramDutyCycle.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 16F));
-            this.m_paramDutyCycle.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 94F));
-            this.m_paramDutyCycle.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramDutyCycle.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 90F));
+            this.m_paramDutyCycle.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramDutyCycle.Controls.Add(this.m_rbDutyCycle, 0, 0);
             this.m_paramDutyCycle.Controls.Add(this.m_lblDutyCycle, 1, 0);
             this.m_paramDutyCycle.Controls.Add(this.m_tbDutyCycle, 2, 0);
@@ -584,7 +563,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbDutyCycle
             // 
             this.m_tbDutyCycle.Name = "m_tbDutyCycle";
-            this.m_tbDutyCycle.Size = new System.Drawing.Size(84, 20);
+            this.m_tbDutyCycle.Size = new System.Drawing.Size(104, 20);
             this.m_tbDutyCycle.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbDutyCycle.DataValue = new Lorvovia.Metric.DataValue("1 %");
             this.m_tbDutyCycle.RangeMin = 0D;
@@ -597,8 +576,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramPolarization.AutoSize = true;
             this.m_paramPolarization.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramPolarization.ColumnCount = 2;
-            this.m_paramPolarization.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramPolarization.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramPolarization.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramPolarization.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramPolarization.Controls.Add(this.m_lblPolarization, 0, 0);
             this.m_paramPolarization.Controls.Add(this.m_tbPolarization, 1, 0);
             this.m_paramPolarization.Margin = new System.Windows.Forms.Padding(0);
@@ -607,7 +586,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbPolarization
             // 
             this.m_tbPolarization.Name = "m_tbPolarization";
-            this.m_tbPolarization.Size = new System.Drawing.Size(84, 20);
+            this.m_tbPolarization.Size = new System.Drawing.Size(104, 20);
             this.m_tbPolarization.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbPolarization.DataValue = new Lorvovia.Metric.DataValue("0 deg");
             this.m_tbPolarization.RangeMin = -90D;
@@ -647,8 +626,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramFreqSearchLoc.AutoSize = true;
             this.m_paramFreqSearchLoc.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramFreqSearchLoc.ColumnCount = 2;
-            this.m_paramFreqSearchLoc.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramFreqSearchLoc.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramFreqSearchLoc.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramFreqSearchLoc.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramFreqSearchLoc.Controls.Add(this.label17, 0, 0);
             this.m_paramFreqSearchLoc.Controls.Add(this.m_tbFreqSearchLoc, 1, 0);
             this.m_paramFreqSearchLoc.Margin = new System.Windows.Forms.Padding(0);
@@ -663,7 +642,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbFreqSearchLoc
             // 
             this.m_tbFreqSearchLoc.Name = "m_tbFreqSearchLoc";
-            this.m_tbFreqSearchLoc.Size = new System.Drawing.Size(84, 20);
+            this.m_tbFreqSearchLoc.Size = new System.Drawing.Size(104, 20);
             this.m_tbFreqSearchLoc.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbFreqSearchLoc.DataValue = new Lorvovia.Metric.DataValue("100 kHz");
             this.m_tbFreqSearchLoc.RangeMin = 0D;
@@ -675,8 +654,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramFreqSearchWidth.AutoSize = true;
             this.m_paramFreqSearchWidth.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramFreqSearchWidth.ColumnCount = 2;
-            this.m_paramFreqSearchWidth.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramFreqSearchWidth.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramFreqSearchWidth.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramFreqSearchWidth.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramFreqSearchWidth.Controls.Add(this.label14, 0, 0);
             this.m_paramFreqSearchWidth.Controls.Add(this.m_tbFreqSearchWidth, 1, 0);
             this.m_paramFreqSearchWidth.Margin = new System.Windows.Forms.Padding(0);
@@ -691,7 +670,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbFreqSearchWidth
             // 
             this.m_tbFreqSearchWidth.Name = "m_tbFreqSearchWidth";
-            this.m_tbFreqSearchWidth.Size = new System.Drawing.Size(84, 20);
+            this.m_tbFreqSearchWidth.Size = new System.Drawing.Size(104, 20);
             this.m_tbFreqSearchWidth.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbFreqSearchWidth.DataValue = new Lorvovia.Metric.DataValue("50 kHz");
             this.m_tbFreqSearchWidth.RangeMin = 0D;
@@ -703,8 +682,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramBandPassEn.AutoSize = true;
             this.m_paramBandPassEn.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramBandPassEn.ColumnCount = 2;
-            this.m_paramBandPassEn.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramBandPassEn.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramBandPassEn.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramBandPassEn.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramBandPassEn.Controls.Add(this.label20, 0, 0);
             this.m_paramBandPassEn.Controls.Add(this.m_chkBandPassEn, 1, 0);
             this.m_paramBandPassEn.Margin = new System.Windows.Forms.Padding(0);
@@ -730,8 +709,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramBandPassFilterForce.AutoSize = true;
             this.m_paramBandPassFilterForce.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramBandPassFilterForce.ColumnCount = 2;
-            this.m_paramBandPassFilterForce.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramBandPassFilterForce.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramBandPassFilterForce.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramBandPassFilterForce.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramBandPassFilterForce.Controls.Add(this.label23, 0, 0);
             this.m_paramBandPassFilterForce.Controls.Add(this.m_tbBandPassFilterForce, 1, 0);
             this.m_paramBandPassFilterForce.Margin = new System.Windows.Forms.Padding(0);
@@ -739,7 +718,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbBandPassFilterForce
             // 
             this.m_tbBandPassFilterForce.Name = "m_tbBandPassFilterForce";
-            this.m_tbBandPassFilterForce.Size = new System.Drawing.Size(84, 20);
+            this.m_tbBandPassFilterForce.Size = new System.Drawing.Size(104, 20);
             this.m_tbBandPassFilterForce.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbBandPassFilterForce.DataValue = new Lorvovia.Metric.DataValue("50 %");
             this.m_tbBandPassFilterForce.RangeMin = 0D;
@@ -759,8 +738,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramIRImagingEnabled.AutoSize = true;
             this.m_paramIRImagingEnabled.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramIRImagingEnabled.ColumnCount = 2;
-            this.m_paramIRImagingEnabled.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramIRImagingEnabled.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramIRImagingEnabled.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramIRImagingEnabled.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramIRImagingEnabled.Controls.Add(this.label15, 0, 0);
             this.m_paramIRImagingEnabled.Controls.Add(this.m_chkIRImagingEnabled, 1, 0);
             this.m_paramIRImagingEnabled.Margin = new System.Windows.Forms.Padding(0);
@@ -816,8 +795,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramSpectraSize.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramSpectraSize.ColumnCount = 3;
             this.m_paramSpectraSize.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 16F));
-            this.m_paramSpectraSize.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 94F));
-            this.m_paramSpectraSize.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramSpectraSize.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 90F));
+            this.m_paramSpectraSize.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramSpectraSize.Controls.Add(this.m_rbResPt, 0, 0);
             this.m_paramSpectraSize.Controls.Add(this.label9, 1, 0);
             this.m_paramSpectraSize.Controls.Add(this.m_tbSpectraSize, 2, 0);
@@ -843,7 +822,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbSpectraSize
             // 
             this.m_tbSpectraSize.Name = "m_tbSpectraSize";
-            this.m_tbSpectraSize.Size = new System.Drawing.Size(84, 20);
+            this.m_tbSpectraSize.Size = new System.Drawing.Size(104, 20);
             this.m_tbSpectraSize.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbSpectraSize.DataValue = new Lorvovia.Metric.DataValue("100");
             this.m_tbSpectraSize.RangeMin = 2D;
@@ -857,7 +836,7 @@ namespace AnalysisStudio.NanoIR
             this.m_paramSpectraPointRes.ColumnCount = 3;
             this.m_paramSpectraPointRes.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
             this.m_paramSpectraPointRes.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-            this.m_paramSpectraPointRes.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramSpectraPointRes.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramSpectraPointRes.Controls.Add(this.m_rbSpectraPointRes, 0, 0);
             this.m_paramSpectraPointRes.Controls.Add(this.m_labelSpectraPointRes, 1, 0);
             this.m_paramSpectraPointRes.Controls.Add(this.m_tbSpectraPointRes, 2, 0);
@@ -866,7 +845,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbSpectraPointRes
             // 
             this.m_tbSpectraPointRes.Name = "m_tbSpectraPointRes";
-            this.m_tbSpectraPointRes.Size = new System.Drawing.Size(84, 20);
+            this.m_tbSpectraPointRes.Size = new System.Drawing.Size(104, 20);
             this.m_tbSpectraPointRes.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbSpectraPointRes.DataValue = new Lorvovia.Metric.DataValue("10 cm-1/pt");
             this.m_tbSpectraPointRes.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
@@ -877,7 +856,7 @@ namespace AnalysisStudio.NanoIR
             // 
             this.m_rbSpectraPointRes.Name = "m_rbSpectraPointRes";
             this.m_rbSpectraPointRes.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this.m_rbSpectraPointRes.MinimumSize = new System.Drawing.Size(104, 0);
+            this.m_rbSpectraPointRes.MinimumSize = new System.Drawing.Size(100, 0);
             this.m_rbSpectraPointRes.Text = "Resolution";
             this.m_rbSpectraPointRes.AutoSize = true;
             this.m_rbSpectraPointRes.AutoCheck = false;
@@ -887,7 +866,7 @@ namespace AnalysisStudio.NanoIR
             // 
             this.m_labelSpectraPointRes.Name = "m_labelSpectraPointRes";
             this.m_labelSpectraPointRes.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this.m_labelSpectraPointRes.MinimumSize = new System.Drawing.Size(104, 0);
+            this.m_labelSpectraPointRes.MinimumSize = new System.Drawing.Size(100, 0);
             this.m_labelSpectraPointRes.Visible = false;
             this.m_labelSpectraPointRes.Text = "Resolution";
             this.m_labelSpectraPointRes.AutoSize = true;
@@ -898,8 +877,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramStartWavenumber.AutoSize = true;
             this.m_paramStartWavenumber.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramStartWavenumber.ColumnCount = 2;
-            this.m_paramStartWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramStartWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramStartWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramStartWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramStartWavenumber.Controls.Add(this.label7, 0, 0);
             this.m_paramStartWavenumber.Controls.Add(this.m_tbStartWavenumber, 1, 0);
             this.m_paramStartWavenumber.Margin = new System.Windows.Forms.Padding(0);
@@ -914,7 +893,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbStartWavenumber
             // 
             this.m_tbStartWavenumber.Name = "m_tbStartWavenumber";
-            this.m_tbStartWavenumber.Size = new System.Drawing.Size(84, 20);
+            this.m_tbStartWavenumber.Size = new System.Drawing.Size(104, 20);
             this.m_tbStartWavenumber.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbStartWavenumber.DataValue = new Lorvovia.Metric.DataValue("1000 cm-1");
             this.m_tbStartWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
@@ -926,8 +905,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramEndWavenumber.AutoSize = true;
             this.m_paramEndWavenumber.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramEndWavenumber.ColumnCount = 2;
-            this.m_paramEndWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramEndWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramEndWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramEndWavenumber.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramEndWavenumber.Controls.Add(this.label13, 0, 0);
             this.m_paramEndWavenumber.Controls.Add(this.m_tbEndWavenumber, 1, 0);
             this.m_paramEndWavenumber.Margin = new System.Windows.Forms.Padding(0);
@@ -942,7 +921,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbEndWavenumber
             // 
             this.m_tbEndWavenumber.Name = "m_tbEndWavenumber";
-            this.m_tbEndWavenumber.Size = new System.Drawing.Size(84, 20);
+            this.m_tbEndWavenumber.Size = new System.Drawing.Size(104, 20);
             this.m_tbEndWavenumber.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbEndWavenumber.DataValue = new Lorvovia.Metric.DataValue("2800 cm-1");
             this.m_tbEndWavenumber.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
@@ -954,8 +933,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramSpectraOversample.AutoSize = true;
             this.m_paramSpectraOversample.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramSpectraOversample.ColumnCount = 2;
-            this.m_paramSpectraOversample.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramSpectraOversample.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramSpectraOversample.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramSpectraOversample.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramSpectraOversample.Controls.Add(this.label16, 0, 0);
             this.m_paramSpectraOversample.Controls.Add(this.m_cbSpectraOversample, 1, 0);
             this.m_paramSpectraOversample.Margin = new System.Windows.Forms.Padding(0);
@@ -970,7 +949,7 @@ namespace AnalysisStudio.NanoIR
             // m_cbSpectraOversample
             // 
             this.m_cbSpectraOversample.Name = "m_cbSpectraOversample";
-            this.m_cbSpectraOversample.Size = new System.Drawing.Size(84, 21);
+            this.m_cbSpectraOversample.Size = new System.Drawing.Size(104, 21);
             this.m_cbSpectraOversample.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_cbSpectraOversample.Items.AddRange(new object[] { "1x (disabled)", "2x", "4x", "8x", "16x", "32x", "64x", "128x", "256x" });
             this.m_cbSpectraOversample.SelectedIndexChanged += this.m_cbSpectraOversample_SelectedIndexChanged;
@@ -981,8 +960,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramMultiInfo1.AutoSize = true;
             this.m_paramMultiInfo1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramMultiInfo1.ColumnCount = 2;
-            this.m_paramMultiInfo1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramMultiInfo1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramMultiInfo1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramMultiInfo1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramMultiInfo1.Controls.Add(this.m_labelMultiInfo1, 0, 0);
             this.m_paramMultiInfo1.SetColumnSpan(this.m_labelMultiInfo1, 2);
             this.m_paramMultiInfo1.Margin = new System.Windows.Forms.Padding(0);
@@ -1001,8 +980,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramMultiInfo2.AutoSize = true;
             this.m_paramMultiInfo2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramMultiInfo2.ColumnCount = 2;
-            this.m_paramMultiInfo2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramMultiInfo2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramMultiInfo2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramMultiInfo2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramMultiInfo2.Controls.Add(this.m_labelMultiInfo2, 0, 0);
             this.m_paramMultiInfo2.SetColumnSpan(this.m_labelMultiInfo2, 2);
             this.m_paramMultiInfo2.Margin = new System.Windows.Forms.Padding(0);
@@ -1030,10 +1009,10 @@ namespace AnalysisStudio.NanoIR
             this.m_layoutPowerMaximizer.AutoSize = true;
             this.m_layoutPowerMaximizer.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_layoutPowerMaximizer.ColumnCount = 4;
-            this.m_layoutPowerMaximizer.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_layoutPowerMaximizer.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
-            this.m_layoutPowerMaximizer.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_layoutPowerMaximizer.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_layoutPowerMaximizer.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_layoutPowerMaximizer.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
+            this.m_layoutPowerMaximizer.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_layoutPowerMaximizer.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_layoutPowerMaximizer.Controls.Add(this.tableLayoutPanel3, 0, 0);
             this.m_layoutPowerMaximizer.SetColumnSpan(this.tableLayoutPanel3, 2);
             this.m_layoutPowerMaximizer.Controls.Add(this.tableLayoutPanel2, 2, 0);
@@ -1059,8 +1038,8 @@ namespace AnalysisStudio.NanoIR
             this.tableLayoutPanel2.AutoSize = true;
             this.tableLayoutPanel2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.tableLayoutPanel2.ColumnCount = 2;
-            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.tableLayoutPanel2.Controls.Add(this.label8, 0, 0);
             this.tableLayoutPanel2.Controls.Add(this.m_tbPowerMaxAttenuation, 1, 0);
             this.tableLayoutPanel2.Margin = new System.Windows.Forms.Padding(0);
@@ -1068,7 +1047,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbPowerMaxAttenuation
             // 
             this.m_tbPowerMaxAttenuation.Name = "m_tbPowerMaxAttenuation";
-            this.m_tbPowerMaxAttenuation.Size = new System.Drawing.Size(84, 20);
+            this.m_tbPowerMaxAttenuation.Size = new System.Drawing.Size(104, 20);
             this.m_tbPowerMaxAttenuation.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbPowerMaxAttenuation.DataValue = new Lorvovia.Metric.DataValue("100 %");
             this.m_tbPowerMaxAttenuation.RangeMin = 0D;
@@ -1088,8 +1067,8 @@ namespace AnalysisStudio.NanoIR
             this.tableLayoutPanel4.AutoSize = true;
             this.tableLayoutPanel4.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.tableLayoutPanel4.ColumnCount = 2;
-            this.tableLayoutPanel4.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.tableLayoutPanel4.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.tableLayoutPanel4.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.tableLayoutPanel4.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.tableLayoutPanel4.Controls.Add(this.label10, 0, 0);
             this.tableLayoutPanel4.Controls.Add(this.m_tbPowerMaxRefWavenum, 1, 0);
             this.tableLayoutPanel4.Margin = new System.Windows.Forms.Padding(0);
@@ -1104,7 +1083,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbPowerMaxRefWavenum
             // 
             this.m_tbPowerMaxRefWavenum.Name = "m_tbPowerMaxRefWavenum";
-            this.m_tbPowerMaxRefWavenum.Size = new System.Drawing.Size(84, 20);
+            this.m_tbPowerMaxRefWavenum.Size = new System.Drawing.Size(104, 20);
             this.m_tbPowerMaxRefWavenum.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbPowerMaxRefWavenum.DataValue = new Lorvovia.Metric.DataValue("1350 cm-1");
             this.m_tbPowerMaxRefWavenum.PrefixRange = new Lorvovia.Metric.Prefix[] { Lorvovia.Metric.Prefix.CENTI };
@@ -1116,8 +1095,8 @@ namespace AnalysisStudio.NanoIR
             this.tableLayoutPanel3.AutoSize = true;
             this.tableLayoutPanel3.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.tableLayoutPanel3.ColumnCount = 2;
-            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.tableLayoutPanel3.Controls.Add(this.label11, 0, 0);
             this.tableLayoutPanel3.Controls.Add(this.m_chkPowerMaxEnabled, 1, 0);
             this.tableLayoutPanel3.Margin = new System.Windows.Forms.Padding(0);
@@ -1143,8 +1122,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramKeepRawData.AutoSize = true;
             this.m_paramKeepRawData.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramKeepRawData.ColumnCount = 2;
-            this.m_paramKeepRawData.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramKeepRawData.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramKeepRawData.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramKeepRawData.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramKeepRawData.Controls.Add(this.label3, 0, 0);
             this.m_paramKeepRawData.Controls.Add(this.m_chkKeepRawData, 1, 0);
             this.m_paramKeepRawData.Margin = new System.Windows.Forms.Padding(0);
@@ -1171,8 +1150,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramEnableMulti.AutoSize = true;
             this.m_paramEnableMulti.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramEnableMulti.ColumnCount = 2;
-            this.m_paramEnableMulti.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramEnableMulti.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramEnableMulti.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramEnableMulti.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramEnableMulti.Controls.Add(this.label35, 0, 0);
             this.m_paramEnableMulti.Controls.Add(this.m_chkEnableMulti, 1, 0);
             this.m_paramEnableMulti.Controls.Add(this.btnMultiConfig, 1, 1);
@@ -1199,8 +1178,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramLaserPowerDiscrete.AutoSize = true;
             this.m_paramLaserPowerDiscrete.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramLaserPowerDiscrete.ColumnCount = 2;
-            this.m_paramLaserPowerDiscrete.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramLaserPowerDiscrete.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramLaserPowerDiscrete.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramLaserPowerDiscrete.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramLaserPowerDiscrete.Controls.Add(this.label4, 0, 0);
             this.m_paramLaserPowerDiscrete.Controls.Add(this.m_cbLaserPowerDiscrete, 1, 0);
             this.m_paramLaserPowerDiscrete.Margin = new System.Windows.Forms.Padding(0);
@@ -1216,7 +1195,7 @@ namespace AnalysisStudio.NanoIR
             // m_cbLaserPowerDiscrete
             // 
             this.m_cbLaserPowerDiscrete.Name = "m_cbLaserPowerDiscrete";
-            this.m_cbLaserPowerDiscrete.Size = new System.Drawing.Size(84, 21);
+            this.m_cbLaserPowerDiscrete.Size = new System.Drawing.Size(104, 21);
             this.m_cbLaserPowerDiscrete.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_cbLaserPowerDiscrete.SelectedIndexChanged += this.m_cbLaserPowerDiscrete_SelectedIndexChanged;
             // 
@@ -1227,8 +1206,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramPulseWidth.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramPulseWidth.ColumnCount = 3;
             this.m_paramPulseWidth.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 16F));
-            this.m_paramPulseWidth.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 94F));
-            this.m_paramPulseWidth.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramPulseWidth.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 90F));
+            this.m_paramPulseWidth.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramPulseWidth.Controls.Add(this.m_rbPulseWidth, 0, 0);
             this.m_paramPulseWidth.Controls.Add(this.label5, 1, 0);
             this.m_paramPulseWidth.Controls.Add(this.m_tbPulseWidth, 2, 0);
@@ -1244,7 +1223,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbPulseWidth
             // 
             this.m_tbPulseWidth.Name = "m_tbPulseWidth";
-            this.m_tbPulseWidth.Size = new System.Drawing.Size(84, 20);
+            this.m_tbPulseWidth.Size = new System.Drawing.Size(104, 20);
             this.m_tbPulseWidth.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbPulseWidth.DataValue = new Lorvovia.Metric.DataValue("100 ns");
             this.m_tbPulseWidth.ValueUpdated += this.m_tbPulseWidth_ValueUpdated;
@@ -1255,8 +1234,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramLaserStatus.AutoSize = true;
             this.m_paramLaserStatus.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramLaserStatus.ColumnCount = 2;
-            this.m_paramLaserStatus.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramLaserStatus.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramLaserStatus.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramLaserStatus.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramLaserStatus.Controls.Add(this.m_labelLaserStatus, 0, 0);
             this.m_paramLaserStatus.SetColumnSpan(this.m_labelLaserStatus, 2);
             this.m_paramLaserStatus.Margin = new System.Windows.Forms.Padding(0);
@@ -1275,8 +1254,8 @@ namespace AnalysisStudio.NanoIR
             this.m_parameterPowerMaxHysteresis.AutoSize = true;
             this.m_parameterPowerMaxHysteresis.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_parameterPowerMaxHysteresis.ColumnCount = 2;
-            this.m_parameterPowerMaxHysteresis.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_parameterPowerMaxHysteresis.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_parameterPowerMaxHysteresis.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_parameterPowerMaxHysteresis.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_parameterPowerMaxHysteresis.Controls.Add(this.label18, 0, 0);
             this.m_parameterPowerMaxHysteresis.Controls.Add(this.m_tbHysteresisThreshold, 1, 0);
             this.m_parameterPowerMaxHysteresis.Margin = new System.Windows.Forms.Padding(0);
@@ -1285,7 +1264,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbHysteresisThreshold
             // 
             this.m_tbHysteresisThreshold.Name = "m_tbHysteresisThreshold";
-            this.m_tbHysteresisThreshold.Size = new System.Drawing.Size(84, 20);
+            this.m_tbHysteresisThreshold.Size = new System.Drawing.Size(104, 20);
             this.m_tbHysteresisThreshold.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbHysteresisThreshold.DataValue = new Lorvovia.Metric.DataValue("10 %");
             this.m_tbHysteresisThreshold.RangeMin = 0D;
@@ -1305,8 +1284,8 @@ namespace AnalysisStudio.NanoIR
             this.paramTimeDelay.AutoSize = true;
             this.paramTimeDelay.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.paramTimeDelay.ColumnCount = 2;
-            this.paramTimeDelay.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.paramTimeDelay.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramTimeDelay.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.paramTimeDelay.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.paramTimeDelay.Controls.Add(this.label22, 0, 0);
             this.paramTimeDelay.Controls.Add(this.m_tbTimeDelay, 1, 0);
             this.paramTimeDelay.Margin = new System.Windows.Forms.Padding(0);
@@ -1322,7 +1301,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbTimeDelay
             // 
             this.m_tbTimeDelay.Name = "m_tbTimeDelay";
-            this.m_tbTimeDelay.Size = new System.Drawing.Size(84, 20);
+            this.m_tbTimeDelay.Size = new System.Drawing.Size(104, 20);
             this.m_tbTimeDelay.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbTimeDelay.DataValue = new Lorvovia.Metric.DataValue("0 us");
             this.m_tbTimeDelay.RangeMin = 0D;
@@ -1334,8 +1313,8 @@ namespace AnalysisStudio.NanoIR
             this.paramTimeWindow.AutoSize = true;
             this.paramTimeWindow.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.paramTimeWindow.ColumnCount = 2;
-            this.paramTimeWindow.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.paramTimeWindow.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramTimeWindow.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.paramTimeWindow.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.paramTimeWindow.Controls.Add(this.label24, 0, 0);
             this.paramTimeWindow.Controls.Add(this.m_tbTimeWindow, 1, 0);
             this.paramTimeWindow.Margin = new System.Windows.Forms.Padding(0);
@@ -1351,7 +1330,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbTimeWindow
             // 
             this.m_tbTimeWindow.Name = "m_tbTimeWindow";
-            this.m_tbTimeWindow.Size = new System.Drawing.Size(84, 20);
+            this.m_tbTimeWindow.Size = new System.Drawing.Size(104, 20);
             this.m_tbTimeWindow.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbTimeWindow.DataValue = new Lorvovia.Metric.DataValue("0 us");
             this.m_tbTimeWindow.RangeMin = 0D;
@@ -1363,8 +1342,8 @@ namespace AnalysisStudio.NanoIR
             this.paramTimeWindowEnable.AutoSize = true;
             this.paramTimeWindowEnable.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.paramTimeWindowEnable.ColumnCount = 2;
-            this.paramTimeWindowEnable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.paramTimeWindowEnable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramTimeWindowEnable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.paramTimeWindowEnable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.paramTimeWindowEnable.Controls.Add(this.label25, 0, 0);
             this.paramTimeWindowEnable.Controls.Add(this.m_chkTimeWindowEnabled, 1, 0);
             this.paramTimeWindowEnable.Controls.Add(this.btnTimeWindowConfig, 1, 1);
@@ -1391,7 +1370,7 @@ namespace AnalysisStudio.NanoIR
             this.btnIRFocusUp.Name = "btnIRFocusUp";
             this.btnIRFocusUp.Size = new System.Drawing.Size(84, 22);
             this.btnIRFocusUp.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
-            this.btnIRFocusUp.Text = "IRFocus Up";
+            this.btnIRFocusUp.Text = "Up";
             this.btnIRFocusUp.MouseCaptureChanged += this.btnIRFocusUp_MouseCaptureChanged;
             this.btnIRFocusUp.MouseDown += this.btnIRFocusUp_MouseDown;
             // 
@@ -1400,7 +1379,7 @@ namespace AnalysisStudio.NanoIR
             this.btnIRFocusDn.Name = "btnIRFocusDn";
             this.btnIRFocusDn.Size = new System.Drawing.Size(84, 22);
             this.btnIRFocusDn.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
-            this.btnIRFocusDn.Text = "IRFocus Dn";
+            this.btnIRFocusDn.Text = "Down";
             this.btnIRFocusDn.MouseCaptureChanged += this.btnIRFocusDn_MouseCaptureChanged;
             this.btnIRFocusDn.MouseDown += this.btnIRFocusDn_MouseDown;
             // 
@@ -1410,8 +1389,8 @@ namespace AnalysisStudio.NanoIR
             this.paramEnhancedEn.AutoSize = true;
             this.paramEnhancedEn.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.paramEnhancedEn.ColumnCount = 2;
-            this.paramEnhancedEn.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.paramEnhancedEn.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramEnhancedEn.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.paramEnhancedEn.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.paramEnhancedEn.Controls.Add(this.label26, 0, 0);
             this.paramEnhancedEn.Controls.Add(this.m_chkEnhancedMode, 1, 0);
             this.paramEnhancedEn.Controls.Add(this.btnEnhancedConfig, 1, 1);
@@ -1439,7 +1418,7 @@ namespace AnalysisStudio.NanoIR
             this.btnEnhancedConfig.Size = new System.Drawing.Size(84, 22);
             this.btnEnhancedConfig.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.btnEnhancedConfig.Visible = false;
-            this.btnEnhancedConfig.Text = "Enhanced Config";
+            this.btnEnhancedConfig.Text = "Configure...";
             this.btnEnhancedConfig.Click += this.btnEnhancedConfig_Click;
             // 
             // btnMultiConfig
@@ -1448,7 +1427,7 @@ namespace AnalysisStudio.NanoIR
             this.btnMultiConfig.Size = new System.Drawing.Size(84, 22);
             this.btnMultiConfig.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.btnMultiConfig.Visible = false;
-            this.btnMultiConfig.Text = "Multi Config";
+            this.btnMultiConfig.Text = "Configure...";
             this.btnMultiConfig.Click += this.m_btnConfigureMulti_Click;
             // 
             // m_paramMultiInfo3
@@ -1457,8 +1436,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramMultiInfo3.AutoSize = true;
             this.m_paramMultiInfo3.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramMultiInfo3.ColumnCount = 2;
-            this.m_paramMultiInfo3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramMultiInfo3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramMultiInfo3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramMultiInfo3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramMultiInfo3.Controls.Add(this.m_labelMultiInfo3, 0, 0);
             this.m_paramMultiInfo3.SetColumnSpan(this.m_labelMultiInfo3, 2);
             this.m_paramMultiInfo3.Margin = new System.Windows.Forms.Padding(0);
@@ -1477,7 +1456,7 @@ namespace AnalysisStudio.NanoIR
             this.btnTimeWindowConfig.Size = new System.Drawing.Size(84, 22);
             this.btnTimeWindowConfig.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.btnTimeWindowConfig.Visible = false;
-            this.btnTimeWindowConfig.Text = "Time Window Config";
+            this.btnTimeWindowConfig.Text = "Configure...";
             this.btnTimeWindowConfig.Click += this.btnTimeWindowConfig_Click;
             // 
             // m_paramPolarizationDiscrete
@@ -1486,8 +1465,8 @@ namespace AnalysisStudio.NanoIR
             this.m_paramPolarizationDiscrete.AutoSize = true;
             this.m_paramPolarizationDiscrete.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.m_paramPolarizationDiscrete.ColumnCount = 2;
-            this.m_paramPolarizationDiscrete.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.m_paramPolarizationDiscrete.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.m_paramPolarizationDiscrete.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.m_paramPolarizationDiscrete.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.m_paramPolarizationDiscrete.Controls.Add(this.label29, 0, 0);
             this.m_paramPolarizationDiscrete.Controls.Add(this.m_cbPolarizationDiscrete, 1, 0);
             this.m_paramPolarizationDiscrete.Margin = new System.Windows.Forms.Padding(0);
@@ -1503,7 +1482,7 @@ namespace AnalysisStudio.NanoIR
             // m_cbPolarizationDiscrete
             // 
             this.m_cbPolarizationDiscrete.Name = "m_cbPolarizationDiscrete";
-            this.m_cbPolarizationDiscrete.Size = new System.Drawing.Size(84, 21);
+            this.m_cbPolarizationDiscrete.Size = new System.Drawing.Size(104, 21);
             this.m_cbPolarizationDiscrete.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_cbPolarizationDiscrete.SelectedIndexChanged += this.m_cbPolarizationDiscrete_SelectedIndexChanged;
             // 
@@ -1535,7 +1514,7 @@ namespace AnalysisStudio.NanoIR
             // btnIRSettings
             // 
             this.btnIRSettings.Name = "btnIRSettings";
-            this.btnIRSettings.Text = "IRSettings";
+            this.btnIRSettings.Text = "IR Settings";
             this.btnIRSettings.Click += this.toolStripButtonSettings_Click;
             // 
             // toolStripSeparator2
@@ -1546,7 +1525,7 @@ namespace AnalysisStudio.NanoIR
             // 
             this.lblIRFocusPos.Name = "lblIRFocusPos";
             this.lblIRFocusPos.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this.lblIRFocusPos.Text = "IRFocus Pos";
+            this.lblIRFocusPos.Text = "0 pt";
             this.lblIRFocusPos.AutoSize = true;
             // 
             // label27
@@ -1573,6 +1552,8 @@ namespace AnalysisStudio.NanoIR
             // cbIRSpectrumMode
             // 
             this.cbIRSpectrumMode.Name = "cbIRSpectrumMode";
+            this.cbIRSpectrumMode.AutoSize = false;
+            this.cbIRSpectrumMode.Size = new System.Drawing.Size(130, 23);
             this.cbIRSpectrumMode.SelectedIndexChanged += this.cbIRSpectrumMode_SelectedIndexChanged;
             // 
             // tableLayoutPanel8
@@ -1597,8 +1578,8 @@ namespace AnalysisStudio.NanoIR
             this.paramIRFocus.AutoSize = true;
             this.paramIRFocus.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.paramIRFocus.ColumnCount = 2;
-            this.paramIRFocus.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.paramIRFocus.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramIRFocus.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.paramIRFocus.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.paramIRFocus.Controls.Add(this.label27, 0, 0);
             this.paramIRFocus.Controls.Add(this.lblIRFocusPos, 1, 0);
             this.paramIRFocus.Controls.Add(this.btnIRFocusUp, 0, 1);
@@ -1616,8 +1597,8 @@ namespace AnalysisStudio.NanoIR
             this.paramBackgroundOption.AutoSize = true;
             this.paramBackgroundOption.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.paramBackgroundOption.ColumnCount = 2;
-            this.paramBackgroundOption.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.paramBackgroundOption.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramBackgroundOption.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.paramBackgroundOption.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.paramBackgroundOption.Controls.Add(this.label6, 0, 0);
             this.paramBackgroundOption.Controls.Add(this.cbBackgroundOption, 1, 0);
             this.paramBackgroundOption.Margin = new System.Windows.Forms.Padding(0);
@@ -1633,14 +1614,14 @@ namespace AnalysisStudio.NanoIR
             // cbBackgroundOption
             // 
             this.cbBackgroundOption.Name = "cbBackgroundOption";
-            this.cbBackgroundOption.Size = new System.Drawing.Size(84, 21);
+            this.cbBackgroundOption.Size = new System.Drawing.Size(104, 21);
             this.cbBackgroundOption.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.cbBackgroundOption.SelectedIndexChanged += this.cbBackgroundOption_SelectedIndexChanged;
             // 
             // m_btnOptimizeIRToolStripButton2
             // 
             this.m_btnOptimizeIRToolStripButton2.Name = "m_btnOptimizeIRToolStripButton2";
-            this.m_btnOptimizeIRToolStripButton2.Text = "Optimize IRTool Strip Button2";
+            this.m_btnOptimizeIRToolStripButton2.Text = "Legacy Optimize";
             this.m_btnOptimizeIRToolStripButton2.Click += this.m_btnOptimizeIRToolStripButton2_Click;
             // 
             // paramTimeConstant
@@ -1649,8 +1630,8 @@ namespace AnalysisStudio.NanoIR
             this.paramTimeConstant.AutoSize = true;
             this.paramTimeConstant.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.paramTimeConstant.ColumnCount = 2;
-            this.paramTimeConstant.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.paramTimeConstant.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramTimeConstant.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.paramTimeConstant.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.paramTimeConstant.Controls.Add(this.label21, 0, 0);
             this.paramTimeConstant.SetColumnSpan(this.label21, 2);
             this.paramTimeConstant.Controls.Add(this.label28, 0, 1);
@@ -1679,7 +1660,7 @@ namespace AnalysisStudio.NanoIR
             // tbTimeConstant
             // 
             this.tbTimeConstant.Name = "tbTimeConstant";
-            this.tbTimeConstant.Size = new System.Drawing.Size(84, 20);
+            this.tbTimeConstant.Size = new System.Drawing.Size(104, 20);
             this.tbTimeConstant.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbTimeConstant.DataValue = new Lorvovia.Metric.DataValue("0 s");
             this.tbTimeConstant.RangeMin = 0D;
@@ -1703,7 +1684,7 @@ namespace AnalysisStudio.NanoIR
             // tbHarmonic
             // 
             this.tbHarmonic.Name = "tbHarmonic";
-            this.tbHarmonic.Size = new System.Drawing.Size(84, 20);
+            this.tbHarmonic.Size = new System.Drawing.Size(104, 20);
             this.tbHarmonic.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.tbHarmonic.TextChanged += this.tbHarmonic_TextChanged;
             // 
@@ -1713,8 +1694,8 @@ namespace AnalysisStudio.NanoIR
             this.paramUseSpectraCoaveraging.AutoSize = true;
             this.paramUseSpectraCoaveraging.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.paramUseSpectraCoaveraging.ColumnCount = 2;
-            this.paramUseSpectraCoaveraging.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.paramUseSpectraCoaveraging.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramUseSpectraCoaveraging.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.paramUseSpectraCoaveraging.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.paramUseSpectraCoaveraging.Controls.Add(this.label32, 0, 0);
             this.paramUseSpectraCoaveraging.Controls.Add(this.chkUseSpectraCoaveraging, 1, 0);
             this.paramUseSpectraCoaveraging.Margin = new System.Windows.Forms.Padding(0);
@@ -1739,8 +1720,8 @@ namespace AnalysisStudio.NanoIR
             this.paramUseMinOffset.AutoSize = true;
             this.paramUseMinOffset.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.paramUseMinOffset.ColumnCount = 2;
-            this.paramUseMinOffset.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.paramUseMinOffset.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramUseMinOffset.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.paramUseMinOffset.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.paramUseMinOffset.Controls.Add(this.label33, 0, 0);
             this.paramUseMinOffset.Controls.Add(this.chkUseMinOffset, 1, 0);
             this.paramUseMinOffset.Margin = new System.Windows.Forms.Padding(0);
@@ -1767,8 +1748,8 @@ namespace AnalysisStudio.NanoIR
             this.paramProbePower.AutoSize = true;
             this.paramProbePower.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.paramProbePower.ColumnCount = 2;
-            this.paramProbePower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.paramProbePower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramProbePower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.paramProbePower.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.paramProbePower.Controls.Add(this.label34, 0, 0);
             this.paramProbePower.Controls.Add(this.cbProbePowerDiscrete, 1, 0);
             this.paramProbePower.Margin = new System.Windows.Forms.Padding(0);
@@ -1784,7 +1765,7 @@ namespace AnalysisStudio.NanoIR
             // cbProbePowerDiscrete
             // 
             this.cbProbePowerDiscrete.Name = "cbProbePowerDiscrete";
-            this.cbProbePowerDiscrete.Size = new System.Drawing.Size(84, 21);
+            this.cbProbePowerDiscrete.Size = new System.Drawing.Size(104, 21);
             this.cbProbePowerDiscrete.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.cbProbePowerDiscrete.SelectedIndexChanged += this.cbProbePowerDiscrete_SelectedIndexChanged;
             // 
@@ -1794,8 +1775,8 @@ namespace AnalysisStudio.NanoIR
             this.paramMirageDetector.AutoSize = true;
             this.paramMirageDetector.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.paramMirageDetector.ColumnCount = 2;
-            this.paramMirageDetector.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.paramMirageDetector.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramMirageDetector.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.paramMirageDetector.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.paramMirageDetector.Controls.Add(this.label36, 0, 0);
             this.paramMirageDetector.Controls.Add(this.cbDetectorGain, 1, 0);
             this.paramMirageDetector.Margin = new System.Windows.Forms.Padding(0);
@@ -1811,7 +1792,7 @@ namespace AnalysisStudio.NanoIR
             // cbDetectorGain
             // 
             this.cbDetectorGain.Name = "cbDetectorGain";
-            this.cbDetectorGain.Size = new System.Drawing.Size(84, 21);
+            this.cbDetectorGain.Size = new System.Drawing.Size(104, 21);
             this.cbDetectorGain.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.cbDetectorGain.SelectedIndexChanged += this.cbDetectorGain_SelectedIndexChanged;
             // 
@@ -1827,8 +1808,8 @@ namespace AnalysisStudio.NanoIR
             this.paramPLLStatus.AutoSize = true;
             this.paramPLLStatus.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.paramPLLStatus.ColumnCount = 2;
-            this.paramPLLStatus.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
-            this.paramPLLStatus.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+            this.paramPLLStatus.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 106F));
+            this.paramPLLStatus.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 104F));
             this.paramPLLStatus.Controls.Add(this.pictureBox1, 1, 0);
             this.paramPLLStatus.Margin = new System.Windows.Forms.Padding(0);
             this.paramPLLStatus.Visible = false;
@@ -1849,7 +1830,7 @@ namespace AnalysisStudio.NanoIR
             // m_cbPowerFlatteningOversample
             // 
             this.m_cbPowerFlatteningOversample.Name = "m_cbPowerFlatteningOversample";
-            this.m_cbPowerFlatteningOversample.Size = new System.Drawing.Size(84, 21);
+            this.m_cbPowerFlatteningOversample.Size = new System.Drawing.Size(104, 21);
             this.m_cbPowerFlatteningOversample.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_cbPowerFlatteningOversample.Items.AddRange(new object[] { "1x (disabled)", "2x", "4x", "8x", "16x", "32x", "64x", "128x", "256x" });
             this.m_cbPowerFlatteningOversample.SelectedIndexChanged += this.m_cbPowerFlatteningOversample_SelectedIndexChanged;
@@ -1864,7 +1845,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbTargetAmplitude
             // 
             this.m_tbTargetAmplitude.Name = "m_tbTargetAmplitude";
-            this.m_tbTargetAmplitude.Size = new System.Drawing.Size(84, 20);
+            this.m_tbTargetAmplitude.Size = new System.Drawing.Size(104, 20);
             this.m_tbTargetAmplitude.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbTargetAmplitude.DataValue = new Lorvovia.Metric.DataValue("0 V");
             this.m_tbTargetAmplitude.ValueUpdated += this.m_tbTargetAmplitude_ValueUpdated;
@@ -1879,7 +1860,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbAdjustIterations
             // 
             this.m_tbAdjustIterations.Name = "m_tbAdjustIterations";
-            this.m_tbAdjustIterations.Size = new System.Drawing.Size(84, 20);
+            this.m_tbAdjustIterations.Size = new System.Drawing.Size(104, 20);
             this.m_tbAdjustIterations.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbAdjustIterations.DataValue = new Lorvovia.Metric.DataValue("0");
             this.m_tbAdjustIterations.ValueUpdated += this.m_tbAdjustIterations_ValueUpdated;
@@ -1894,7 +1875,7 @@ namespace AnalysisStudio.NanoIR
             // m_tbMinAttenuation
             // 
             this.m_tbMinAttenuation.Name = "m_tbMinAttenuation";
-            this.m_tbMinAttenuation.Size = new System.Drawing.Size(84, 20);
+            this.m_tbMinAttenuation.Size = new System.Drawing.Size(104, 20);
             this.m_tbMinAttenuation.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbMinAttenuation.DataValue = new Lorvovia.Metric.DataValue("0 %");
             this.m_tbMinAttenuation.ValueUpdated += this.m_tbMinAttenuation_ValueUpdated;
@@ -1909,47 +1890,33 @@ namespace AnalysisStudio.NanoIR
             // m_tbTrackingGain
             // 
             this.m_tbTrackingGain.Name = "m_tbTrackingGain";
-            this.m_tbTrackingGain.Size = new System.Drawing.Size(84, 20);
+            this.m_tbTrackingGain.Size = new System.Drawing.Size(104, 20);
             this.m_tbTrackingGain.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
             this.m_tbTrackingGain.DataValue = new Lorvovia.Metric.DataValue("0");
             this.m_tbTrackingGain.ValueUpdated += this.m_tbTrackingGain_ValueUpdated;
             // 
             // m_graphDeflection
             // 
-            this.m_graphDeflection.XAxes.Add(this.m_xAxisDeflection);
-            this.m_graphDeflection.XAxes.Add(this.xAxis1);
-            this.m_graphDeflection.YAxes.Add(this.yAxis1);
-            this.m_graphDeflection.YAxes.Add(this.yAxis4);
-            this.waveformPlot1.XAxis = this.m_xAxisDeflection;
-            this.waveformPlot1.YAxis = this.yAxis1;
-            this.m_graphDeflection.Plots.Add(this.waveformPlot1);
-            this.waveformPlot2.XAxis = this.xAxis1;
-            this.waveformPlot2.YAxis = this.yAxis4;
-            this.m_graphDeflection.Plots.Add(this.waveformPlot2);
-            this.xyCursor1.Plot = this.waveformPlot1;
-            this.m_graphDeflection.Cursors.Add(this.xyCursor1);
-            this.xyCursor2.Plot = this.waveformPlot1;
-            this.m_graphDeflection.Cursors.Add(this.xyCursor2);
             this.toolStrip2.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.m_btnStartLaser,
             this.m_btnStopLaser,
-            this.m_btnAcquire,
-            this.m_btnCancel,
             this.toolStripSeparator1,
-            this.m_btnArray,
-            this.m_btnAlignLaser,
-            this.m_btnAlignLaserComplete,
-            this.m_btnOptimizeIRToolStripButton,
+            this.cbIRSpectrumMode,
+            this.m_btnAcquire,
             this.m_tbSpectrumCount,
             this.m_lblSpectrumCount,
-            this.btnPulseTune,
-            this.btnIRSettings,
+            this.m_btnCancel,
             this.toolStripSeparator2,
+            this.m_btnArray,
             this.toolStripSeparator3,
-            this.toolStripSeparator5,
-            this.cbIRSpectrumMode,
+            this.m_btnOptimizeIRToolStripButton,
             this.m_btnOptimizeIRToolStripButton2,
-            this.btnAlignLaserToProbe});
+            this.m_btnAlignLaser,
+            this.m_btnAlignLaserComplete,
+            this.btnAlignLaserToProbe,
+            this.btnPulseTune,
+            this.toolStripSeparator5,
+            this.btnIRSettings});
             // 
             // ControlPanelIR
             // 
