@@ -390,17 +390,17 @@ namespace NationalInstruments.UI.WindowsForms
             int top = bounds.Top + 8 + (string.IsNullOrEmpty(caption) ? 0 : Font.Height + 4);
             int bottom = bounds.Bottom - 6;
             int left = bounds.Left + 6, right = bounds.Right - 10;
-            var ys = YAxes.Where(a => a.Visible).ToList();
-            for (int i = 0; i < ys.Count; i++)
-            {
-                int w = 48 + (string.IsNullOrEmpty(ys[i].Caption) || !ys[i].CaptionVisible ? 0 : Font.Height + 2);
-                if (i % 2 == 0) { left += w; } else { right -= w; }
-            }
             var xs = XAxes.Where(a => a.Visible).ToList();
             for (int i = 0; i < xs.Count; i++)
             {
                 int h = Font.Height + 6 + (string.IsNullOrEmpty(xs[i].Caption) || !xs[i].CaptionVisible ? 0 : Font.Height + 2);
                 if (i % 2 == 0) { bottom -= h; } else { top += h; }
+            }
+            var ys = YAxes.Where(a => a.Visible).ToList();
+            for (int i = 0; i < ys.Count; i++)
+            {
+                int w = YAxisRoom(ys[i], bottom - top);
+                if (i % 2 == 0) { left += w; } else { right -= w; }
             }
             return Rectangle.FromLTRB(left, top, Math.Max(left + 1, right), Math.Max(top + 1, bottom));
         }
@@ -423,9 +423,10 @@ namespace NationalInstruments.UI.WindowsForms
             }
 
             var xs = XAxes.Where(a => a.Visible).ToList();
-            for (int i = 0; i < xs.Count; i++) { DrawAxis(g, xs[i], area, true, i % 2 == 0, i / 2); }
+            for (int i = 0; i < xs.Count; i++) { DrawAxis(g, xs[i], area, bounds, true, i % 2 == 0, i / 2 * (2 * font.Height + 8)); }
             var ys = YAxes.Where(a => a.Visible).ToList();
-            for (int i = 0; i < ys.Count; i++) { DrawAxis(g, ys[i], area, false, i % 2 == 0, i / 2); }
+            var room = new int[2]; // taken so far beside the plot area, left and right
+            for (int i = 0; i < ys.Count; i++) { DrawAxis(g, ys[i], area, bounds, false, i % 2 == 0, room[i % 2]); room[i % 2] += YAxisRoom(ys[i], area.Height); }
 
             var state = g.Save();
             g.SetClip(area);
@@ -479,20 +480,42 @@ namespace NationalInstruments.UI.WindowsForms
 
         private static float Clamp(double v) { return (float)Math.Max(-1e6, Math.Min(1e6, v)); }
 
-        private void DrawAxis(Graphics g, Axis axis, Rectangle area, bool isX, bool primarySide, int level)
+        /// <summary> The axis's division values along a plot area side of the given length, each with its label. </summary>
+        private static List<KeyValuePair<double, string>> Divisions(Axis axis, int length, bool isX)
+        {
+            var range = axis.Range;
+            return Ticks(range, axis.AutoSpacing ? 0 : axis.MajorDivisions.Interval, isX ? length / 70 : length / 35)
+                .Select(t => new KeyValuePair<double, string>(t, axis.MajorDivisions.LabelFormat.FormatDouble(Math.Abs(t) < range.Interval * 1e-9 ? 0 : t))).ToList();
+        }
+
+        /// <summary> Width beside the plot area for a y axis's tick labels (the widest, at least 48 pixels), without its caption. </summary>
+        private int LabelRoom(Axis axis, int height)
+        {
+            using (var b = new Bitmap(1, 1))
+            using (var g = Graphics.FromImage(b))
+            {
+                return Math.Max(48, 12 + (int)Math.Ceiling(Divisions(axis, height, false).Select(d => g.MeasureString(d.Value, Font).Width).DefaultIfEmpty(0).Max()));
+            }
+        }
+
+        /// <summary> Width beside the plot area for a y axis: its tick labels and, beside them, its caption when shown. </summary>
+        private int YAxisRoom(Axis axis, int height)
+        {
+            return LabelRoom(axis, height) + (string.IsNullOrEmpty(axis.Caption) || !axis.CaptionVisible ? 0 : (axis.CaptionFont ?? Font).Height + 2);
+        }
+
+        private void DrawAxis(Graphics g, Axis axis, Rectangle area, Rectangle bounds, bool isX, bool primarySide, int offset)
         {
             var font = Font;
             var range = axis.Range;
-            var ticks = Ticks(range, axis.AutoSpacing ? 0 : axis.MajorDivisions.Interval, isX ? area.Width / 70 : area.Height / 35);
             using (var pen = new Pen(ForeColor))
             using (var grid = new Pen(Color.FromArgb(64, 64, 64)) { DashStyle = DashStyle.Dot })
             using (var brush = new SolidBrush(ForeColor))
             {
-                int offset = level * (isX ? 2 * font.Height + 8 : 48 + font.Height);
-                foreach (var t in ticks)
+                foreach (var division in Divisions(axis, isX ? area.Width : area.Height, isX))
                 {
-                    double f = axis.Fraction(t);
-                    string label = axis.MajorDivisions.LabelFormat.FormatDouble(Math.Abs(t) < range.Interval * 1e-9 ? 0 : t);
+                    double f = axis.Fraction(division.Key);
+                    string label = division.Value;
                     var size = g.MeasureString(label, font);
                     if (isX)
                     {
@@ -500,7 +523,9 @@ namespace NationalInstruments.UI.WindowsForms
                         float y = primarySide ? area.Bottom + offset : area.Top - offset;
                         if (axis.MajorDivisions.GridVisible) { g.DrawLine(grid, x, area.Top, x, area.Bottom); }
                         g.DrawLine(pen, x, y, x, primarySide ? y + 4 : y - 4);
-                        g.DrawString(label, font, brush, x - size.Width / 2, primarySide ? y + 4 : y - 4 - size.Height);
+                        // an end label that would stick out of the graph is shifted in, as NI's graph does
+                        float labelX = Math.Max(bounds.Left + 2, Math.Min(bounds.Right - 2 - size.Width, x - size.Width / 2));
+                        g.DrawString(label, font, brush, labelX, primarySide ? y + 4 : y - 4 - size.Height);
                     }
                     else
                     {
@@ -534,7 +559,8 @@ namespace NationalInstruments.UI.WindowsForms
                         else
                         {
                             var state = g.Save();
-                            float x = primarySide ? area.Left - offset - 46 - size.Height : area.Right + offset + 46;
+                            int labelRoom = LabelRoom(axis, area.Height) - 2; // the caption stands beside the tick labels
+                            float x = primarySide ? area.Left - offset - labelRoom - size.Height : area.Right + offset + labelRoom;
                             g.TranslateTransform(x, area.Top + (area.Height + size.Width) / 2);
                             g.RotateTransform(-90);
                             g.DrawString(axis.Caption, capFont, capBrush, 0, 0);
