@@ -85,7 +85,10 @@ namespace AnalysisStudio.Tests.Start
                 ConfigFile<ConfigFileSNOM>.Config.KeepRawData = true; // the interferograms stay in the document beside the spectrum
                 try
                 {
-                    var settings = Field<Control>(panel, "controlPanelSettings");
+                    var settings = Field<Form>(panel, "controlPanelSettings");
+                    Button(panel, "toolStripButtonSettings").PerformClick(); // s-SNOM > Settings
+                    Layout.AssertLaidOut(settings);
+                    settings.Hide();
                     SetInterferogram(settings);
                     ((CheckBox)settings.Controls.Find("chkDoOverrideNBInterferogramFrequencyFit", true).Single()).Checked = true; // fit at the laser's wavenumber
                     Set(panel, "tbRefSamplePosX", "2 um"); // the reference site, off the tip's

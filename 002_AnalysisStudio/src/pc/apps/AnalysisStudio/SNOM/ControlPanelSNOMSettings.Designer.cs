@@ -55,7 +55,6 @@ namespace AnalysisStudio.SNOM {
 			this.m_dtbPowerThreshold = new Lorvovia.Metric.DataTextBox();
 			this.label14 = new System.Windows.Forms.Label();
 			this.m_dtbNumOfRetries = new Lorvovia.Metric.DataTextBox();
-			this.label8 = new System.Windows.Forms.Label();
 			this.tableLayoutPanelWindowControls = new System.Windows.Forms.TableLayoutPanel();
 			this.lnkShowAdvancedOptions = new System.Windows.Forms.LinkLabel();
 			this.buttonAbort = new System.Windows.Forms.Button();
@@ -80,24 +79,16 @@ namespace AnalysisStudio.SNOM {
 			// 
 			this.tableLayoutPanel1.AutoSize = true;
 			this.tableLayoutPanel1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-			this.tableLayoutPanel1.ColumnCount = 2;
-			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanel1.ColumnCount = 1;
 			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
 			this.tableLayoutPanel1.Controls.Add(this.gbSignal, 0, 0);
-			this.tableLayoutPanel1.SetColumnSpan(this.gbSignal, 2);
 			this.tableLayoutPanel1.Controls.Add(this.gbMeter, 0, 1);
-			this.tableLayoutPanel1.SetColumnSpan(this.gbMeter, 2);
 			this.tableLayoutPanel1.Controls.Add(this.gbInterferogram, 0, 2);
-			this.tableLayoutPanel1.SetColumnSpan(this.gbInterferogram, 2);
 			this.tableLayoutPanel1.Controls.Add(this.m_gbImaging, 0, 3);
-			this.tableLayoutPanel1.SetColumnSpan(this.m_gbImaging, 2);
 			this.tableLayoutPanel1.Controls.Add(this.m_gbSpectralStepSettings, 0, 4);
-			this.tableLayoutPanel1.SetColumnSpan(this.m_gbSpectralStepSettings, 2);
 			this.tableLayoutPanel1.Controls.Add(this.gbAdvancedOptions, 0, 5);
-			this.tableLayoutPanel1.SetColumnSpan(this.gbAdvancedOptions, 2);
 			this.tableLayoutPanel1.Controls.Add(this.tableLayoutPanelWindowControls, 0, 6);
-			this.tableLayoutPanel1.SetColumnSpan(this.tableLayoutPanelWindowControls, 2);
-			this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Top;
 			this.tableLayoutPanel1.Name = "tableLayoutPanel1";
 			this.tableLayoutPanel1.RowCount = 7;
 			this.tableLayoutPanel1.TabIndex = 0;
@@ -421,10 +412,9 @@ namespace AnalysisStudio.SNOM {
 			this.tableLayoutPanel4.Controls.Add(this.chkDoOverrideNBInterferogramFrequencyFit, 0, 3);
 			this.tableLayoutPanel4.Controls.Add(this.m_chkKeepRawData, 0, 4);
 			this.tableLayoutPanel4.Controls.Add(this.m_tblHopSettings, 0, 5);
-			this.tableLayoutPanel4.Controls.Add(this.label8, 0, 6);
 			this.tableLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Top;
 			this.tableLayoutPanel4.Name = "tableLayoutPanel4";
-			this.tableLayoutPanel4.RowCount = 7;
+			this.tableLayoutPanel4.RowCount = 6;
 			this.tableLayoutPanel4.TabIndex = 33;
 			// 
 			// chkAutoRefAcquire
@@ -557,14 +547,6 @@ namespace AnalysisStudio.SNOM {
 			this.m_dtbNumOfRetries.DataValue = new Lorvovia.Metric.DataValue("3", 1D, 100D) { SignificantDigits = 3 };
 			this.m_dtbNumOfRetries.TabIndex = 47;
 			// 
-			// label8
-			// 
-			this.label8.AutoSize = true;
-			this.label8.Anchor = System.Windows.Forms.AnchorStyles.Left;
-			this.label8.Name = "label8";
-			this.label8.TabIndex = 48;
-			this.label8.Text = "";
-			// 
 			// tableLayoutPanelWindowControls
 			// 
 			this.tableLayoutPanelWindowControls.AutoSize = true;
@@ -613,7 +595,7 @@ namespace AnalysisStudio.SNOM {
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.AutoScroll = true;
-			this.ClientSize = new System.Drawing.Size(320, 640);
+			this.ClientSize = new System.Drawing.Size(340, 500);
 			this.Controls.Add(this.tableLayoutPanel1);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.SizableToolWindow;
 			this.Name = "ControlPanelSNOMSettings";
