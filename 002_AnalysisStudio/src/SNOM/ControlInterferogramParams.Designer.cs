@@ -87,7 +87,7 @@ namespace AnalysisStudio.SNOM
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.m_tableLayoutPanel);
             this.Name = "ControlInterferogramParams";
-            this.Size = new System.Drawing.Size(240, 140);
+            this.Size = new System.Drawing.Size(240, 106);
             this.m_tableLayoutPanel.ResumeLayout(false);
             this.m_tableLayoutPanel.PerformLayout();
             this.ResumeLayout(false);
