@@ -71,7 +71,6 @@ namespace AnalysisStudio.LCR
 			this.paramFilterPoints = new System.Windows.Forms.TableLayoutPanel();
 			this.tbFilterPoints = new Lorvovia.Metric.DataTextBox();
 			this.label16 = new System.Windows.Forms.Label();
-			this.label17 = new System.Windows.Forms.Label();
 			this.linkShowMoreOrLess = new System.Windows.Forms.LinkLabel();
 			this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
 			this.flowLayoutPanel2 = new System.Windows.Forms.FlowLayoutPanel();
@@ -79,7 +78,6 @@ namespace AnalysisStudio.LCR
 			this.paramFilterDecay = new System.Windows.Forms.TableLayoutPanel();
 			this.tbFilterDecay = new Lorvovia.Metric.DataTextBox();
 			this.label8 = new System.Windows.Forms.Label();
-			this.tableLayoutPanel7 = new System.Windows.Forms.TableLayoutPanel();
 			this.tableLayoutPanel1.SuspendLayout();
 			this.gbSweep.SuspendLayout();
 			this.layoutPanelSweep.SuspendLayout();
@@ -107,14 +105,23 @@ namespace AnalysisStudio.LCR
 			this.flowLayoutPanel2.SuspendLayout();
 			this.flowLayoutPanel1.SuspendLayout();
 			this.paramFilterDecay.SuspendLayout();
-			this.tableLayoutPanel7.SuspendLayout();
 			this.SuspendLayout();
+			// 
+			// components
+			// 
 			// 
 			// tableLayoutPanel1
 			// 
-			this.tableLayoutPanel1.ColumnCount = 2;
-			this.tableLayoutPanel1.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
-			this.tableLayoutPanel1.AutoSize = true;
+			this.tableLayoutPanel1.ColumnCount = 4;
+			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 206F));
+			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 206F));
+			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.tableLayoutPanel1.Controls.Add(this.gbSweep, 0, 0);
+			this.tableLayoutPanel1.Controls.Add(this.gbDrive, 1, 0);
+			this.tableLayoutPanel1.Controls.Add(this.gbImaging, 2, 0);
+			this.tableLayoutPanel1.RowCount = 1;
+			this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
 			this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tableLayoutPanel1.Name = "tableLayoutPanel1";
 			this.tableLayoutPanel1.TabIndex = 0;
@@ -122,27 +129,32 @@ namespace AnalysisStudio.LCR
 			// gbSweep
 			// 
 			this.gbSweep.Controls.Add(this.layoutPanelSweep);
-			this.layoutPanelSweep.Controls.Add(this.paramStart);
-			this.layoutPanelSweep.Controls.Add(this.paramEnd);
-			this.layoutPanelSweep.Controls.Add(this.paramSweepRate);
-			this.layoutPanelSweep.Controls.Add(this.paramDataRate);
-			this.layoutPanelSweep.Controls.Add(this.paramEnableImaging);
 			this.gbSweep.AutoSize = true;
-			this.gbSweep.Dock = System.Windows.Forms.DockStyle.Left;
+			this.gbSweep.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.gbSweep.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.gbSweep.Text = "Sweep";
 			this.gbSweep.Name = "gbSweep";
 			this.gbSweep.TabIndex = 1;
 			// 
 			// layoutPanelSweep
 			// 
+			this.layoutPanelSweep.Controls.Add(this.paramStart);
+			this.layoutPanelSweep.Controls.Add(this.paramEnd);
+			this.layoutPanelSweep.Controls.Add(this.paramSweepRate);
+			this.layoutPanelSweep.Controls.Add(this.paramDataRate);
+			this.layoutPanelSweep.Controls.Add(this.paramEnableImaging);
 			this.layoutPanelSweep.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.layoutPanelSweep.WrapContents = false;
 			this.layoutPanelSweep.AutoSize = true;
-			this.layoutPanelSweep.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.layoutPanelSweep.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.layoutPanelSweep.Location = new System.Drawing.Point(3, 16);
+			this.layoutPanelSweep.Margin = new System.Windows.Forms.Padding(0);
 			this.layoutPanelSweep.Name = "layoutPanelSweep";
 			this.layoutPanelSweep.TabIndex = 2;
 			// 
 			// label1
 			// 
+			this.label1.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label1.AutoSize = true;
 			this.label1.Text = "Start";
 			this.label1.Name = "label1";
@@ -150,24 +162,30 @@ namespace AnalysisStudio.LCR
 			// 
 			// tbStart
 			// 
-			this.tbStart.Size = new System.Drawing.Size(100, 20);
+			this.tbStart.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.tbStart.Size = new System.Drawing.Size(84, 20);
 			this.tbStart.Name = "tbStart";
 			this.tbStart.DataValue = new Lorvovia.Metric.DataValue("50 kHz", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbStart.TabIndex = 4;
 			// 
 			// paramEnd
 			// 
-			this.paramEnd.Controls.Add(this.label2);
-			this.paramEnd.Controls.Add(this.tbEnd);
 			this.paramEnd.ColumnCount = 2;
-			this.paramEnd.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramEnd.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+			this.paramEnd.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.paramEnd.Controls.Add(this.label2, 0, 0);
+			this.paramEnd.Controls.Add(this.tbEnd, 1, 0);
+			this.paramEnd.RowCount = 1;
+			this.paramEnd.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.paramEnd.AutoSize = true;
-			this.paramEnd.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramEnd.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramEnd.Margin = new System.Windows.Forms.Padding(0);
 			this.paramEnd.Name = "paramEnd";
 			this.paramEnd.TabIndex = 5;
 			// 
 			// label2
 			// 
+			this.label2.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label2.AutoSize = true;
 			this.label2.Text = "End";
 			this.label2.Name = "label2";
@@ -175,24 +193,30 @@ namespace AnalysisStudio.LCR
 			// 
 			// tbEnd
 			// 
-			this.tbEnd.Size = new System.Drawing.Size(100, 20);
+			this.tbEnd.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.tbEnd.Size = new System.Drawing.Size(84, 20);
 			this.tbEnd.Name = "tbEnd";
 			this.tbEnd.DataValue = new Lorvovia.Metric.DataValue("350 kHz", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbEnd.TabIndex = 7;
 			// 
 			// paramSweepRate
 			// 
-			this.paramSweepRate.Controls.Add(this.label3);
-			this.paramSweepRate.Controls.Add(this.tbSweepRate);
 			this.paramSweepRate.ColumnCount = 2;
-			this.paramSweepRate.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramSweepRate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+			this.paramSweepRate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.paramSweepRate.Controls.Add(this.label3, 0, 0);
+			this.paramSweepRate.Controls.Add(this.tbSweepRate, 1, 0);
+			this.paramSweepRate.RowCount = 1;
+			this.paramSweepRate.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.paramSweepRate.AutoSize = true;
-			this.paramSweepRate.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramSweepRate.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramSweepRate.Margin = new System.Windows.Forms.Padding(0);
 			this.paramSweepRate.Name = "paramSweepRate";
 			this.paramSweepRate.TabIndex = 8;
 			// 
 			// label3
 			// 
+			this.label3.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label3.AutoSize = true;
 			this.label3.Text = "Sweep Rate";
 			this.label3.Name = "label3";
@@ -200,24 +224,30 @@ namespace AnalysisStudio.LCR
 			// 
 			// tbSweepRate
 			// 
-			this.tbSweepRate.Size = new System.Drawing.Size(100, 20);
+			this.tbSweepRate.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.tbSweepRate.Size = new System.Drawing.Size(84, 20);
 			this.tbSweepRate.Name = "tbSweepRate";
 			this.tbSweepRate.DataValue = new Lorvovia.Metric.DataValue("100 kHz/s", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbSweepRate.TabIndex = 10;
 			// 
 			// paramDataRate
 			// 
-			this.paramDataRate.Controls.Add(this.label4);
-			this.paramDataRate.Controls.Add(this.tbDataRate);
 			this.paramDataRate.ColumnCount = 2;
-			this.paramDataRate.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramDataRate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+			this.paramDataRate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.paramDataRate.Controls.Add(this.label4, 0, 0);
+			this.paramDataRate.Controls.Add(this.tbDataRate, 1, 0);
+			this.paramDataRate.RowCount = 1;
+			this.paramDataRate.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.paramDataRate.AutoSize = true;
-			this.paramDataRate.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramDataRate.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramDataRate.Margin = new System.Windows.Forms.Padding(0);
 			this.paramDataRate.Name = "paramDataRate";
 			this.paramDataRate.TabIndex = 11;
 			// 
 			// label4
 			// 
+			this.label4.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label4.AutoSize = true;
 			this.label4.Text = "Data Rate";
 			this.label4.Name = "label4";
@@ -225,69 +255,85 @@ namespace AnalysisStudio.LCR
 			// 
 			// tbDataRate
 			// 
-			this.tbDataRate.Size = new System.Drawing.Size(100, 20);
+			this.tbDataRate.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.tbDataRate.Size = new System.Drawing.Size(84, 20);
 			this.tbDataRate.Name = "tbDataRate";
 			this.tbDataRate.DataValue = new Lorvovia.Metric.DataValue("100 pt/s", 1E-06D, 20000D) { SignificantDigits = 3 };
 			this.tbDataRate.TabIndex = 13;
 			// 
 			// paramEnableImaging
 			// 
-			this.paramEnableImaging.Controls.Add(this.label5);
-			this.paramEnableImaging.Controls.Add(this.chkEnableImaging);
 			this.paramEnableImaging.ColumnCount = 2;
-			this.paramEnableImaging.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramEnableImaging.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+			this.paramEnableImaging.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.paramEnableImaging.Controls.Add(this.label5, 0, 0);
+			this.paramEnableImaging.Controls.Add(this.chkEnableImaging, 1, 0);
+			this.paramEnableImaging.RowCount = 1;
+			this.paramEnableImaging.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.paramEnableImaging.AutoSize = true;
-			this.paramEnableImaging.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramEnableImaging.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramEnableImaging.Margin = new System.Windows.Forms.Padding(0);
 			this.paramEnableImaging.Name = "paramEnableImaging";
 			this.paramEnableImaging.TabIndex = 14;
 			// 
 			// label5
 			// 
+			this.label5.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label5.AutoSize = true;
-			this.label5.Text = "";
 			this.label5.Name = "label5";
 			this.label5.TabIndex = 15;
+			this.label5.Text = "Imaging";
 			// 
 			// chkEnableImaging
 			// 
+			this.chkEnableImaging.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.chkEnableImaging.AutoSize = true;
-			this.chkEnableImaging.Text = "Enable Imaging";
 			this.chkEnableImaging.Name = "chkEnableImaging";
 			this.chkEnableImaging.TabIndex = 16;
 			this.chkEnableImaging.CheckedChanged += new System.EventHandler(this.chkEnableImaging_CheckedChanged);
+			this.chkEnableImaging.Text = "Enabled";
 			// 
 			// gbDrive
 			// 
 			this.gbDrive.Controls.Add(this.layoutPanelDrive);
-			this.layoutPanelDrive.Controls.Add(this.paramDriveFrequency);
-			this.layoutPanelDrive.Controls.Add(this.paramDriveStrength);
 			this.gbDrive.AutoSize = true;
-			this.gbDrive.Dock = System.Windows.Forms.DockStyle.Left;
+			this.gbDrive.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.gbDrive.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.gbDrive.Text = "Drive";
 			this.gbDrive.Name = "gbDrive";
 			this.gbDrive.TabIndex = 17;
 			// 
 			// layoutPanelDrive
 			// 
+			this.layoutPanelDrive.Controls.Add(this.paramDriveFrequency);
+			this.layoutPanelDrive.Controls.Add(this.paramDriveStrength);
 			this.layoutPanelDrive.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.layoutPanelDrive.WrapContents = false;
 			this.layoutPanelDrive.AutoSize = true;
-			this.layoutPanelDrive.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.layoutPanelDrive.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.layoutPanelDrive.Location = new System.Drawing.Point(3, 16);
+			this.layoutPanelDrive.Margin = new System.Windows.Forms.Padding(0);
 			this.layoutPanelDrive.Name = "layoutPanelDrive";
 			this.layoutPanelDrive.TabIndex = 18;
 			// 
 			// paramDriveFrequency
 			// 
-			this.paramDriveFrequency.Controls.Add(this.label6);
-			this.paramDriveFrequency.Controls.Add(this.tbDriveFrequency);
 			this.paramDriveFrequency.ColumnCount = 2;
-			this.paramDriveFrequency.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramDriveFrequency.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+			this.paramDriveFrequency.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.paramDriveFrequency.Controls.Add(this.label6, 0, 0);
+			this.paramDriveFrequency.Controls.Add(this.tbDriveFrequency, 1, 0);
+			this.paramDriveFrequency.RowCount = 1;
+			this.paramDriveFrequency.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.paramDriveFrequency.AutoSize = true;
-			this.paramDriveFrequency.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramDriveFrequency.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramDriveFrequency.Margin = new System.Windows.Forms.Padding(0);
 			this.paramDriveFrequency.Name = "paramDriveFrequency";
 			this.paramDriveFrequency.TabIndex = 19;
 			// 
 			// label6
 			// 
+			this.label6.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label6.AutoSize = true;
 			this.label6.Text = "Drive Frequency";
 			this.label6.Name = "label6";
@@ -295,7 +341,8 @@ namespace AnalysisStudio.LCR
 			// 
 			// tbDriveFrequency
 			// 
-			this.tbDriveFrequency.Size = new System.Drawing.Size(100, 20);
+			this.tbDriveFrequency.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.tbDriveFrequency.Size = new System.Drawing.Size(84, 20);
 			this.tbDriveFrequency.Name = "tbDriveFrequency";
 			this.tbDriveFrequency.DataValue = new Lorvovia.Metric.DataValue("100 kHz", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbDriveFrequency.TabIndex = 21;
@@ -303,17 +350,22 @@ namespace AnalysisStudio.LCR
 			// 
 			// paramDriveStrength
 			// 
-			this.paramDriveStrength.Controls.Add(this.label7);
-			this.paramDriveStrength.Controls.Add(this.tbDriveStrength);
 			this.paramDriveStrength.ColumnCount = 2;
-			this.paramDriveStrength.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramDriveStrength.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+			this.paramDriveStrength.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.paramDriveStrength.Controls.Add(this.label7, 0, 0);
+			this.paramDriveStrength.Controls.Add(this.tbDriveStrength, 1, 0);
+			this.paramDriveStrength.RowCount = 1;
+			this.paramDriveStrength.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.paramDriveStrength.AutoSize = true;
-			this.paramDriveStrength.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramDriveStrength.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramDriveStrength.Margin = new System.Windows.Forms.Padding(0);
 			this.paramDriveStrength.Name = "paramDriveStrength";
 			this.paramDriveStrength.TabIndex = 22;
 			// 
 			// label7
 			// 
+			this.label7.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label7.AutoSize = true;
 			this.label7.Text = "Drive Strength";
 			this.label7.Name = "label7";
@@ -321,7 +373,8 @@ namespace AnalysisStudio.LCR
 			// 
 			// tbDriveStrength
 			// 
-			this.tbDriveStrength.Size = new System.Drawing.Size(100, 20);
+			this.tbDriveStrength.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.tbDriveStrength.Size = new System.Drawing.Size(84, 20);
 			this.tbDriveStrength.Name = "tbDriveStrength";
 			this.tbDriveStrength.DataValue = new Lorvovia.Metric.DataValue("10 %", 0D, 100D) { SignificantDigits = 3 };
 			this.tbDriveStrength.TabIndex = 24;
@@ -329,17 +382,22 @@ namespace AnalysisStudio.LCR
 			// 
 			// paramStart
 			// 
-			this.paramStart.Controls.Add(this.label1);
-			this.paramStart.Controls.Add(this.tbStart);
 			this.paramStart.ColumnCount = 2;
-			this.paramStart.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramStart.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+			this.paramStart.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.paramStart.Controls.Add(this.label1, 0, 0);
+			this.paramStart.Controls.Add(this.tbStart, 1, 0);
+			this.paramStart.RowCount = 1;
+			this.paramStart.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.paramStart.AutoSize = true;
-			this.paramStart.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramStart.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramStart.Margin = new System.Windows.Forms.Padding(0);
 			this.paramStart.Name = "paramStart";
 			this.paramStart.TabIndex = 25;
 			// 
 			// clickToolStrip1
 			// 
+			this.clickToolStrip1.Dock = System.Windows.Forms.DockStyle.Top;
 			this.clickToolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.buttonSweep,
 			this.buttonAbort,
@@ -347,7 +405,6 @@ namespace AnalysisStudio.LCR
 			this.buttonArray,
 			this.toolStripSeparator2,
 			this.buttonSettings});
-			this.clickToolStrip1.Dock = System.Windows.Forms.DockStyle.Top;
 			this.clickToolStrip1.Name = "clickToolStrip1";
 			this.clickToolStrip1.TabIndex = 26;
 			// 
@@ -386,38 +443,32 @@ namespace AnalysisStudio.LCR
 			// gbImaging
 			// 
 			this.gbImaging.Controls.Add(this.tableLayoutPanel2);
-			this.tableLayoutPanel2.Controls.Add(this.flowLayoutPanel1);
-			this.tableLayoutPanel2.Controls.Add(this.flowLayoutPanel2);
-			this.flowLayoutPanel1.Controls.Add(this.paramEnableImaging2);
-			this.flowLayoutPanel1.Controls.Add(this.paramTrackingFreqRange);
-			this.flowLayoutPanel1.Controls.Add(this.paramSweepDuration);
-			this.flowLayoutPanel1.Controls.Add(this.paramSweepPoints);
-			this.flowLayoutPanel1.Controls.Add(this.paramTrackingThreshold);
-			this.flowLayoutPanel1.Controls.Add(this.paramFilterEnable);
-			this.flowLayoutPanel1.Controls.Add(this.paramFilterPoints);
-			this.flowLayoutPanel2.Controls.Add(this.paramTrackingMaxFreq);
-			this.flowLayoutPanel2.Controls.Add(this.paramTrackingMinFreq);
-			this.flowLayoutPanel2.Controls.Add(this.paramFilterDecay);
 			this.gbImaging.AutoSize = true;
-			this.gbImaging.Dock = System.Windows.Forms.DockStyle.Left;
+			this.gbImaging.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.gbImaging.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.gbImaging.Text = "Imaging";
 			this.gbImaging.Name = "gbImaging";
 			this.gbImaging.TabIndex = 27;
 			// 
 			// paramSweepDuration
 			// 
-			this.paramSweepDuration.Controls.Add(this.label9);
-			this.paramSweepDuration.Controls.Add(this.tb_duration);
 			this.paramSweepDuration.ColumnCount = 2;
-			this.paramSweepDuration.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramSweepDuration.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+			this.paramSweepDuration.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.paramSweepDuration.Controls.Add(this.label9, 0, 0);
+			this.paramSweepDuration.Controls.Add(this.tb_duration, 1, 0);
+			this.paramSweepDuration.RowCount = 1;
+			this.paramSweepDuration.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.paramSweepDuration.AutoSize = true;
-			this.paramSweepDuration.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramSweepDuration.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramSweepDuration.Margin = new System.Windows.Forms.Padding(0);
 			this.paramSweepDuration.Name = "paramSweepDuration";
 			this.paramSweepDuration.TabIndex = 28;
 			// 
 			// tb_duration
 			// 
-			this.tb_duration.Size = new System.Drawing.Size(100, 20);
+			this.tb_duration.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.tb_duration.Size = new System.Drawing.Size(84, 20);
 			this.tb_duration.Name = "tb_duration";
 			this.tb_duration.DataValue = new Lorvovia.Metric.DataValue("0.1 s", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tb_duration.TabIndex = 29;
@@ -425,18 +476,23 @@ namespace AnalysisStudio.LCR
 			// 
 			// paramTrackingFreqRange
 			// 
-			this.paramTrackingFreqRange.Controls.Add(this.label13);
-			this.paramTrackingFreqRange.Controls.Add(this.tb_frequencyWidth);
 			this.paramTrackingFreqRange.ColumnCount = 2;
-			this.paramTrackingFreqRange.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramTrackingFreqRange.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+			this.paramTrackingFreqRange.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.paramTrackingFreqRange.Controls.Add(this.label13, 0, 0);
+			this.paramTrackingFreqRange.Controls.Add(this.tb_frequencyWidth, 1, 0);
+			this.paramTrackingFreqRange.RowCount = 1;
+			this.paramTrackingFreqRange.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.paramTrackingFreqRange.AutoSize = true;
-			this.paramTrackingFreqRange.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramTrackingFreqRange.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramTrackingFreqRange.Margin = new System.Windows.Forms.Padding(0);
 			this.paramTrackingFreqRange.Name = "paramTrackingFreqRange";
 			this.paramTrackingFreqRange.TabIndex = 30;
 			// 
 			// tb_frequencyWidth
 			// 
-			this.tb_frequencyWidth.Size = new System.Drawing.Size(100, 20);
+			this.tb_frequencyWidth.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.tb_frequencyWidth.Size = new System.Drawing.Size(84, 20);
 			this.tb_frequencyWidth.Name = "tb_frequencyWidth";
 			this.tb_frequencyWidth.DataValue = new Lorvovia.Metric.DataValue("10 kHz", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tb_frequencyWidth.TabIndex = 31;
@@ -444,6 +500,7 @@ namespace AnalysisStudio.LCR
 			// 
 			// label13
 			// 
+			this.label13.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label13.AutoSize = true;
 			this.label13.Text = "Tracking Width";
 			this.label13.Name = "label13";
@@ -451,6 +508,7 @@ namespace AnalysisStudio.LCR
 			// 
 			// label9
 			// 
+			this.label9.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label9.AutoSize = true;
 			this.label9.Text = "Sweep Duration";
 			this.label9.Name = "label9";
@@ -458,16 +516,22 @@ namespace AnalysisStudio.LCR
 			// 
 			// paramEnableImaging2
 			// 
-			this.paramEnableImaging2.Controls.Add(this.cb_enableImaging);
 			this.paramEnableImaging2.ColumnCount = 2;
-			this.paramEnableImaging2.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramEnableImaging2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+			this.paramEnableImaging2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.paramEnableImaging2.Controls.Add(this.cb_enableImaging, 0, 0);
+			this.paramEnableImaging2.SetColumnSpan(this.cb_enableImaging, 2);
+			this.paramEnableImaging2.RowCount = 1;
+			this.paramEnableImaging2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.paramEnableImaging2.AutoSize = true;
-			this.paramEnableImaging2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramEnableImaging2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramEnableImaging2.Margin = new System.Windows.Forms.Padding(0);
 			this.paramEnableImaging2.Name = "paramEnableImaging2";
 			this.paramEnableImaging2.TabIndex = 34;
 			// 
 			// cb_enableImaging
 			// 
+			this.cb_enableImaging.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.cb_enableImaging.AutoSize = true;
 			this.cb_enableImaging.Text = "Peak Tracking";
 			this.cb_enableImaging.Name = "cb_enableImaging";
@@ -476,18 +540,23 @@ namespace AnalysisStudio.LCR
 			// 
 			// paramSweepPoints
 			// 
-			this.paramSweepPoints.Controls.Add(this.label11);
-			this.paramSweepPoints.Controls.Add(this.tb_numOfPoints);
 			this.paramSweepPoints.ColumnCount = 2;
-			this.paramSweepPoints.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramSweepPoints.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+			this.paramSweepPoints.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.paramSweepPoints.Controls.Add(this.label11, 0, 0);
+			this.paramSweepPoints.Controls.Add(this.tb_numOfPoints, 1, 0);
+			this.paramSweepPoints.RowCount = 1;
+			this.paramSweepPoints.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.paramSweepPoints.AutoSize = true;
-			this.paramSweepPoints.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramSweepPoints.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramSweepPoints.Margin = new System.Windows.Forms.Padding(0);
 			this.paramSweepPoints.Name = "paramSweepPoints";
 			this.paramSweepPoints.TabIndex = 36;
 			// 
 			// tb_numOfPoints
 			// 
-			this.tb_numOfPoints.Size = new System.Drawing.Size(100, 20);
+			this.tb_numOfPoints.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.tb_numOfPoints.Size = new System.Drawing.Size(84, 20);
 			this.tb_numOfPoints.Name = "tb_numOfPoints";
 			this.tb_numOfPoints.DataValue = new Lorvovia.Metric.DataValue("50 pt", 2D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tb_numOfPoints.TabIndex = 37;
@@ -495,6 +564,7 @@ namespace AnalysisStudio.LCR
 			// 
 			// label11
 			// 
+			this.label11.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label11.AutoSize = true;
 			this.label11.Text = "Sweep Points";
 			this.label11.Name = "label11";
@@ -502,24 +572,30 @@ namespace AnalysisStudio.LCR
 			// 
 			// paramTrackingThreshold
 			// 
-			this.paramTrackingThreshold.Controls.Add(this.label10);
-			this.paramTrackingThreshold.Controls.Add(this.tbTrackThreshold);
 			this.paramTrackingThreshold.ColumnCount = 2;
-			this.paramTrackingThreshold.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramTrackingThreshold.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+			this.paramTrackingThreshold.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.paramTrackingThreshold.Controls.Add(this.label10, 0, 0);
+			this.paramTrackingThreshold.Controls.Add(this.tbTrackThreshold, 1, 0);
+			this.paramTrackingThreshold.RowCount = 1;
+			this.paramTrackingThreshold.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.paramTrackingThreshold.AutoSize = true;
-			this.paramTrackingThreshold.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramTrackingThreshold.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramTrackingThreshold.Margin = new System.Windows.Forms.Padding(0);
 			this.paramTrackingThreshold.Name = "paramTrackingThreshold";
 			this.paramTrackingThreshold.TabIndex = 39;
 			// 
 			// tbTrackThreshold
 			// 
-			this.tbTrackThreshold.Size = new System.Drawing.Size(100, 20);
+			this.tbTrackThreshold.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.tbTrackThreshold.Size = new System.Drawing.Size(84, 20);
 			this.tbTrackThreshold.Name = "tbTrackThreshold";
 			this.tbTrackThreshold.TabIndex = 40;
 			this.tbTrackThreshold.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.tbTrackThreshold_ValueUpdated);
 			// 
 			// label10
 			// 
+			this.label10.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label10.AutoSize = true;
 			this.label10.Text = "Threshold";
 			this.label10.Name = "label10";
@@ -527,18 +603,23 @@ namespace AnalysisStudio.LCR
 			// 
 			// paramTrackingMaxFreq
 			// 
-			this.paramTrackingMaxFreq.Controls.Add(this.label12);
-			this.paramTrackingMaxFreq.Controls.Add(this.tbTrackMaxFreq);
 			this.paramTrackingMaxFreq.ColumnCount = 2;
-			this.paramTrackingMaxFreq.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramTrackingMaxFreq.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+			this.paramTrackingMaxFreq.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.paramTrackingMaxFreq.Controls.Add(this.label12, 0, 0);
+			this.paramTrackingMaxFreq.Controls.Add(this.tbTrackMaxFreq, 1, 0);
+			this.paramTrackingMaxFreq.RowCount = 1;
+			this.paramTrackingMaxFreq.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.paramTrackingMaxFreq.AutoSize = true;
-			this.paramTrackingMaxFreq.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramTrackingMaxFreq.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramTrackingMaxFreq.Margin = new System.Windows.Forms.Padding(0);
 			this.paramTrackingMaxFreq.Name = "paramTrackingMaxFreq";
 			this.paramTrackingMaxFreq.TabIndex = 42;
 			// 
 			// tbTrackMaxFreq
 			// 
-			this.tbTrackMaxFreq.Size = new System.Drawing.Size(100, 20);
+			this.tbTrackMaxFreq.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.tbTrackMaxFreq.Size = new System.Drawing.Size(84, 20);
 			this.tbTrackMaxFreq.Name = "tbTrackMaxFreq";
 			this.tbTrackMaxFreq.DataValue = new Lorvovia.Metric.DataValue("300 kHz", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbTrackMaxFreq.TabIndex = 43;
@@ -546,6 +627,7 @@ namespace AnalysisStudio.LCR
 			// 
 			// label12
 			// 
+			this.label12.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label12.AutoSize = true;
 			this.label12.Text = "Max Frequency";
 			this.label12.Name = "label12";
@@ -553,18 +635,23 @@ namespace AnalysisStudio.LCR
 			// 
 			// paramTrackingMinFreq
 			// 
-			this.paramTrackingMinFreq.Controls.Add(this.label14);
-			this.paramTrackingMinFreq.Controls.Add(this.tbTrackMinFreq);
 			this.paramTrackingMinFreq.ColumnCount = 2;
-			this.paramTrackingMinFreq.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramTrackingMinFreq.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+			this.paramTrackingMinFreq.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.paramTrackingMinFreq.Controls.Add(this.label14, 0, 0);
+			this.paramTrackingMinFreq.Controls.Add(this.tbTrackMinFreq, 1, 0);
+			this.paramTrackingMinFreq.RowCount = 1;
+			this.paramTrackingMinFreq.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.paramTrackingMinFreq.AutoSize = true;
-			this.paramTrackingMinFreq.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramTrackingMinFreq.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramTrackingMinFreq.Margin = new System.Windows.Forms.Padding(0);
 			this.paramTrackingMinFreq.Name = "paramTrackingMinFreq";
 			this.paramTrackingMinFreq.TabIndex = 45;
 			// 
 			// tbTrackMinFreq
 			// 
-			this.tbTrackMinFreq.Size = new System.Drawing.Size(100, 20);
+			this.tbTrackMinFreq.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.tbTrackMinFreq.Size = new System.Drawing.Size(84, 20);
 			this.tbTrackMinFreq.Name = "tbTrackMinFreq";
 			this.tbTrackMinFreq.DataValue = new Lorvovia.Metric.DataValue("90 kHz", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbTrackMinFreq.TabIndex = 46;
@@ -572,6 +659,7 @@ namespace AnalysisStudio.LCR
 			// 
 			// label14
 			// 
+			this.label14.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label14.AutoSize = true;
 			this.label14.Text = "Min Frequency";
 			this.label14.Name = "label14";
@@ -579,46 +667,57 @@ namespace AnalysisStudio.LCR
 			// 
 			// paramFilterEnable
 			// 
-			this.paramFilterEnable.Controls.Add(this.label15);
-			this.paramFilterEnable.Controls.Add(this.chkFilterEnable);
 			this.paramFilterEnable.ColumnCount = 2;
-			this.paramFilterEnable.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramFilterEnable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+			this.paramFilterEnable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.paramFilterEnable.Controls.Add(this.label15, 0, 0);
+			this.paramFilterEnable.Controls.Add(this.chkFilterEnable, 1, 0);
+			this.paramFilterEnable.RowCount = 1;
+			this.paramFilterEnable.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.paramFilterEnable.AutoSize = true;
-			this.paramFilterEnable.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramFilterEnable.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramFilterEnable.Margin = new System.Windows.Forms.Padding(0);
 			this.paramFilterEnable.Name = "paramFilterEnable";
 			this.paramFilterEnable.TabIndex = 48;
 			// 
 			// label15
 			// 
+			this.label15.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label15.AutoSize = true;
-			this.label15.Text = "";
 			this.label15.Name = "label15";
 			this.label15.TabIndex = 49;
+			this.label15.Text = "Filter";
 			// 
 			// chkFilterEnable
 			// 
+			this.chkFilterEnable.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.chkFilterEnable.AutoSize = true;
-			this.chkFilterEnable.Text = "Filter Enable";
 			this.chkFilterEnable.Name = "chkFilterEnable";
 			this.chkFilterEnable.TabIndex = 50;
 			this.chkFilterEnable.CheckedChanged += new System.EventHandler(this.chkFilterEnable_CheckedChanged);
+			this.chkFilterEnable.Text = "Enabled";
 			// 
 			// paramFilterPoints
 			// 
-			this.paramFilterPoints.Controls.Add(this.label16);
-			this.paramFilterPoints.Controls.Add(this.tbFilterPoints);
-			this.paramFilterPoints.Controls.Add(this.label17);
-			this.paramFilterPoints.Controls.Add(this.linkShowMoreOrLess);
 			this.paramFilterPoints.ColumnCount = 2;
-			this.paramFilterPoints.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramFilterPoints.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+			this.paramFilterPoints.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.paramFilterPoints.Controls.Add(this.label16, 0, 0);
+			this.paramFilterPoints.Controls.Add(this.tbFilterPoints, 1, 0);
+			this.paramFilterPoints.Controls.Add(this.linkShowMoreOrLess, 1, 1);
+			this.paramFilterPoints.RowCount = 2;
+			this.paramFilterPoints.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.paramFilterPoints.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.paramFilterPoints.AutoSize = true;
-			this.paramFilterPoints.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramFilterPoints.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramFilterPoints.Margin = new System.Windows.Forms.Padding(0);
 			this.paramFilterPoints.Name = "paramFilterPoints";
 			this.paramFilterPoints.TabIndex = 51;
 			// 
 			// tbFilterPoints
 			// 
-			this.tbFilterPoints.Size = new System.Drawing.Size(100, 20);
+			this.tbFilterPoints.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.tbFilterPoints.Size = new System.Drawing.Size(84, 20);
 			this.tbFilterPoints.Name = "tbFilterPoints";
 			this.tbFilterPoints.DataValue = new Lorvovia.Metric.DataValue("3 pt", 1D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.tbFilterPoints.TabIndex = 52;
@@ -626,20 +725,15 @@ namespace AnalysisStudio.LCR
 			// 
 			// label16
 			// 
+			this.label16.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label16.AutoSize = true;
 			this.label16.Text = "Filter Points";
 			this.label16.Name = "label16";
 			this.label16.TabIndex = 53;
 			// 
-			// label17
-			// 
-			this.label17.AutoSize = true;
-			this.label17.Text = "";
-			this.label17.Name = "label17";
-			this.label17.TabIndex = 54;
-			// 
 			// linkShowMoreOrLess
 			// 
+			this.linkShowMoreOrLess.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.linkShowMoreOrLess.AutoSize = true;
 			this.linkShowMoreOrLess.Text = "more...";
 			this.linkShowMoreOrLess.Name = "linkShowMoreOrLess";
@@ -649,42 +743,68 @@ namespace AnalysisStudio.LCR
 			// tableLayoutPanel2
 			// 
 			this.tableLayoutPanel2.ColumnCount = 2;
-			this.tableLayoutPanel2.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanel2.Controls.Add(this.flowLayoutPanel1, 0, 0);
+			this.tableLayoutPanel2.Controls.Add(this.flowLayoutPanel2, 1, 0);
+			this.tableLayoutPanel2.RowCount = 1;
+			this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.tableLayoutPanel2.AutoSize = true;
-			this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.tableLayoutPanel2.Location = new System.Drawing.Point(3, 16);
+			this.tableLayoutPanel2.Margin = new System.Windows.Forms.Padding(0);
 			this.tableLayoutPanel2.Name = "tableLayoutPanel2";
 			this.tableLayoutPanel2.TabIndex = 56;
 			// 
 			// flowLayoutPanel2
 			// 
+			this.flowLayoutPanel2.Controls.Add(this.paramTrackingMaxFreq);
+			this.flowLayoutPanel2.Controls.Add(this.paramTrackingMinFreq);
+			this.flowLayoutPanel2.Controls.Add(this.paramFilterDecay);
 			this.flowLayoutPanel2.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.flowLayoutPanel2.WrapContents = false;
 			this.flowLayoutPanel2.AutoSize = true;
-			this.flowLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.flowLayoutPanel2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.flowLayoutPanel2.Margin = new System.Windows.Forms.Padding(0);
 			this.flowLayoutPanel2.Name = "flowLayoutPanel2";
 			this.flowLayoutPanel2.TabIndex = 57;
 			// 
 			// flowLayoutPanel1
 			// 
+			this.flowLayoutPanel1.Controls.Add(this.paramEnableImaging2);
+			this.flowLayoutPanel1.Controls.Add(this.paramTrackingFreqRange);
+			this.flowLayoutPanel1.Controls.Add(this.paramSweepDuration);
+			this.flowLayoutPanel1.Controls.Add(this.paramSweepPoints);
+			this.flowLayoutPanel1.Controls.Add(this.paramTrackingThreshold);
+			this.flowLayoutPanel1.Controls.Add(this.paramFilterEnable);
+			this.flowLayoutPanel1.Controls.Add(this.paramFilterPoints);
 			this.flowLayoutPanel1.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+			this.flowLayoutPanel1.WrapContents = false;
 			this.flowLayoutPanel1.AutoSize = true;
-			this.flowLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.flowLayoutPanel1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.flowLayoutPanel1.Margin = new System.Windows.Forms.Padding(0);
 			this.flowLayoutPanel1.Name = "flowLayoutPanel1";
 			this.flowLayoutPanel1.TabIndex = 58;
 			// 
 			// paramFilterDecay
 			// 
-			this.paramFilterDecay.Controls.Add(this.label8);
-			this.paramFilterDecay.Controls.Add(this.tbFilterDecay);
 			this.paramFilterDecay.ColumnCount = 2;
-			this.paramFilterDecay.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.paramFilterDecay.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 110F));
+			this.paramFilterDecay.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.paramFilterDecay.Controls.Add(this.label8, 0, 0);
+			this.paramFilterDecay.Controls.Add(this.tbFilterDecay, 1, 0);
+			this.paramFilterDecay.RowCount = 1;
+			this.paramFilterDecay.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.paramFilterDecay.AutoSize = true;
-			this.paramFilterDecay.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.paramFilterDecay.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.paramFilterDecay.Margin = new System.Windows.Forms.Padding(0);
 			this.paramFilterDecay.Name = "paramFilterDecay";
 			this.paramFilterDecay.TabIndex = 59;
 			// 
 			// tbFilterDecay
 			// 
-			this.tbFilterDecay.Size = new System.Drawing.Size(100, 20);
+			this.tbFilterDecay.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.tbFilterDecay.Size = new System.Drawing.Size(84, 20);
 			this.tbFilterDecay.Name = "tbFilterDecay";
 			this.tbFilterDecay.DataValue = new Lorvovia.Metric.DataValue("0.5", 0D, 1D) { SignificantDigits = 3 };
 			this.tbFilterDecay.TabIndex = 60;
@@ -692,36 +812,23 @@ namespace AnalysisStudio.LCR
 			// 
 			// label8
 			// 
+			this.label8.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label8.AutoSize = true;
 			this.label8.Text = "Filter Decay";
 			this.label8.Name = "label8";
 			this.label8.TabIndex = 61;
 			// 
-			// tableLayoutPanel7
-			// 
-			this.tableLayoutPanel7.ColumnCount = 2;
-			this.tableLayoutPanel7.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
-			this.tableLayoutPanel7.AutoSize = true;
-			this.tableLayoutPanel7.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.tableLayoutPanel7.Name = "tableLayoutPanel7";
-			this.tableLayoutPanel7.TabIndex = 62;
-			// 
 			// ControlPanelLCR
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.Size = new System.Drawing.Size(760, 320);
 			this.Controls.Add(this.tableLayoutPanel1);
-			this.Controls.Add(this.gbSweep);
-			this.Controls.Add(this.gbDrive);
-			this.Controls.Add(this.gbImaging);
 			this.Controls.Add(this.clickToolStrip1);
 			this.Name = "ControlPanelLCR";
-			this.Size = new System.Drawing.Size(710, 209);
 			this.Load += new System.EventHandler(this.ControlPanelLCR_Load);
 			this.VisibleChanged += new System.EventHandler(this.ControlPanelLCR_VisibleChanged);
 			this.EnabledChanged += new System.EventHandler(this.ControlPanelLCR_EnabledChanged);
-			this.tableLayoutPanel7.ResumeLayout(false);
-			this.tableLayoutPanel7.PerformLayout();
 			this.paramFilterDecay.ResumeLayout(false);
 			this.paramFilterDecay.PerformLayout();
 			this.flowLayoutPanel1.ResumeLayout(false);

@@ -153,6 +153,7 @@ namespace AnalysisStudio.Tests.Start
                     Assert.True(mode.Value.All(p => p.Visible), mode.Key);
                     Assert.True(modePanels.Except(mode.Value).All(p => !p.Visible), mode.Key);
                     Assert.True(window.AFMControls.Visible, mode.Key);
+                    if (mode.Key == "LCR") Layout.AssertLaidOut(window.LCRControls);
                 }
                 Assert.Equal(DirectorOfRealtimeManagement.AcqMode.AFM, form.RTDirector.AcquisitionMode);
                 Assert.Empty(boxes);
