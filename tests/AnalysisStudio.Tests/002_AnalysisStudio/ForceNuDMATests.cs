@@ -79,6 +79,7 @@ namespace AnalysisStudio.Tests.Start
                 Modes(setup).First(i => i.Name == "setupControlPanelsNuDMAToolStripMenuItem").PerformClick();
                 var panel = form.GetNuDMAControls();
                 InitializeTests.Pump(() => panel.Visible, Stopwatch.StartNew());
+                Layout.AssertLaidOut(panel);
                 var doc = form.CreateNewSweepDocument();
                 ((RadioButton)Find(panel, "rbPointRes")).Checked = true;
                 Find(panel, "m_tbCycleRate").Text = "20 Hz";

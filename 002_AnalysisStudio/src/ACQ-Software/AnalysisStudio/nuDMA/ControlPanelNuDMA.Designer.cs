@@ -51,24 +51,14 @@ namespace AnalysisStudio.NuDMA
 			this.tableLayoutPanel3 = new System.Windows.Forms.TableLayoutPanel();
 			this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
 			this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
-			this.tableLayoutPanel4 = new System.Windows.Forms.TableLayoutPanel();
-			this.label3 = new System.Windows.Forms.Label();
-			this.m_paramIRImagingEnabled = new System.Windows.Forms.TableLayoutPanel();
-			this.label2 = new System.Windows.Forms.Label();
 			this.tableLayoutPanel5 = new System.Windows.Forms.TableLayoutPanel();
-			this.label4 = new System.Windows.Forms.Label();
 			this.m_chkRestoreFeedbackOnStop = new System.Windows.Forms.CheckBox();
-			this.tableLayoutPanel6 = new System.Windows.Forms.TableLayoutPanel();
-			this.label5 = new System.Windows.Forms.Label();
-			this.label6 = new System.Windows.Forms.Label();
 			this.buttonContinuous = new System.Windows.Forms.ToolStripButton();
 			this.tableLayoutPanel7 = new System.Windows.Forms.TableLayoutPanel();
 			this.m_tbTA2HeatingRate = new Lorvovia.Metric.DataTextBox();
 			this.m_tbTA2PointResolution = new Lorvovia.Metric.DataTextBox();
 			this.rbHeatingRate = new System.Windows.Forms.RadioButton();
 			this.rbPointRes = new System.Windows.Forms.RadioButton();
-			this.label7 = new System.Windows.Forms.Label();
-			this.label8 = new System.Windows.Forms.Label();
 			this.tableLayoutPanel8 = new System.Windows.Forms.TableLayoutPanel();
 			this.toolStrip1.SuspendLayout();
 			this.m_gbContactResonance.SuspendLayout();
@@ -78,16 +68,17 @@ namespace AnalysisStudio.NuDMA
 			this.tableLayoutPanel3.SuspendLayout();
 			this.tableLayoutPanel2.SuspendLayout();
 			this.tableLayoutPanel1.SuspendLayout();
-			this.tableLayoutPanel4.SuspendLayout();
-			this.m_paramIRImagingEnabled.SuspendLayout();
 			this.tableLayoutPanel5.SuspendLayout();
-			this.tableLayoutPanel6.SuspendLayout();
 			this.tableLayoutPanel7.SuspendLayout();
 			this.tableLayoutPanel8.SuspendLayout();
 			this.SuspendLayout();
 			// 
+			// components
+			// 
+			// 
 			// toolStrip1
 			// 
+			this.toolStrip1.Dock = System.Windows.Forms.DockStyle.Top;
 			this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.m_toolStripButtonRamp,
 			this.m_toolStripButtonAbort,
@@ -100,7 +91,6 @@ namespace AnalysisStudio.NuDMA
 			this.m_toolStripButtonChirp,
 			this.m_sepChirp,
 			this.buttonContinuous});
-			this.toolStrip1.Dock = System.Windows.Forms.DockStyle.Top;
 			this.toolStrip1.Name = "toolStrip1";
 			this.toolStrip1.TabIndex = 0;
 			// 
@@ -142,61 +132,61 @@ namespace AnalysisStudio.NuDMA
 			// 
 			// m_cbNuDMAMode
 			// 
-			this.m_cbNuDMAMode.Text = "Nu DMAMode";
 			this.m_cbNuDMAMode.Name = "m_cbNuDMAMode";
 			this.m_cbNuDMAMode.SelectedIndexChanged += new System.EventHandler(this.m_cbNuDMAMode_SelectedIndexChanged);
+			this.m_cbNuDMAMode.Text = "";
+			this.m_cbNuDMAMode.Size = new System.Drawing.Size(170, 25);
 			// 
 			// m_gbContactResonance
 			// 
-			this.m_gbContactResonance.Controls.Add(this.label16);
-			this.m_gbContactResonance.Controls.Add(this.m_tbContactResFreqWindow);
-			this.m_gbContactResonance.Controls.Add(this.m_tbContactTime);
-			this.m_gbContactResonance.Controls.Add(this.label11);
-			this.m_gbContactResonance.Controls.Add(this.m_ctrlContactResMeter);
+			this.m_gbContactResonance.Controls.Add(this.tableLayoutPanel1);
 			this.m_gbContactResonance.AutoSize = true;
-			this.m_gbContactResonance.Dock = System.Windows.Forms.DockStyle.Left;
+			this.m_gbContactResonance.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.m_gbContactResonance.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_gbContactResonance.Text = "Contact Resonance";
 			this.m_gbContactResonance.Name = "m_gbContactResonance";
 			this.m_gbContactResonance.TabIndex = 1;
 			// 
 			// label16
 			// 
+			this.label16.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label16.AutoSize = true;
 			this.label16.Text = "Frequency Window";
 			this.label16.Name = "label16";
-			this.label16.Location = new System.Drawing.Point(6, 20);
 			this.label16.TabIndex = 2;
 			// 
 			// m_tbContactResFreqWindow
 			// 
-			this.m_tbContactResFreqWindow.Size = new System.Drawing.Size(100, 20);
+			this.m_tbContactResFreqWindow.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.m_tbContactResFreqWindow.Size = new System.Drawing.Size(84, 20);
 			this.m_tbContactResFreqWindow.Name = "m_tbContactResFreqWindow";
 			this.m_tbContactResFreqWindow.DataValue = new Lorvovia.Metric.DataValue("20 kHz", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
-			this.m_tbContactResFreqWindow.Location = new System.Drawing.Point(110, 17);
 			this.m_tbContactResFreqWindow.TabIndex = 3;
 			this.m_tbContactResFreqWindow.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbContactResFreqWindow_ValueUpdated);
 			// 
 			// m_tbContactTime
 			// 
-			this.m_tbContactTime.Size = new System.Drawing.Size(100, 20);
+			this.m_tbContactTime.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.m_tbContactTime.Size = new System.Drawing.Size(84, 20);
 			this.m_tbContactTime.Name = "m_tbContactTime";
 			this.m_tbContactTime.DataValue = new Lorvovia.Metric.DataValue("1 ms", 0D, 100D) { SignificantDigits = 3 };
-			this.m_tbContactTime.Location = new System.Drawing.Point(110, 43);
 			this.m_tbContactTime.TabIndex = 4;
 			this.m_tbContactTime.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbContactTime_ValueUpdated);
 			// 
 			// label11
 			// 
+			this.label11.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label11.AutoSize = true;
 			this.label11.Text = "Contact Time";
 			this.label11.Name = "label11";
-			this.label11.Location = new System.Drawing.Point(6, 46);
 			this.label11.TabIndex = 5;
 			// 
 			// m_ctrlContactResMeter
 			// 
+			this.m_ctrlContactResMeter.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_ctrlContactResMeter.Margin = new System.Windows.Forms.Padding(3, 0, 3, 0);
+			this.m_ctrlContactResMeter.Size = new System.Drawing.Size(300, 130);
 			this.m_ctrlContactResMeter.Name = "m_ctrlContactResMeter";
-			this.m_ctrlContactResMeter.Location = new System.Drawing.Point(6, 69);
 			this.m_ctrlContactResMeter.TabIndex = 6;
 			// 
 			// m_toolStripButtonChirp
@@ -211,146 +201,128 @@ namespace AnalysisStudio.NuDMA
 			// 
 			// m_gbThermal
 			// 
-			this.m_gbThermal.Controls.Add(this.m_tbCycleRate);
-			this.m_gbThermal.Controls.Add(this.label15);
-			this.m_gbThermal.Controls.Add(this.m_tbTA2End);
-			this.m_gbThermal.Controls.Add(this.m_tbTA2Start);
-			this.m_gbThermal.Controls.Add(this.label17);
-			this.m_gbThermal.Controls.Add(this.label18);
-			this.m_gbThermal.Controls.Add(this.m_chkEnableTrigger2);
-			this.m_gbThermal.Controls.Add(this.m_chkEnableTrigger1);
-			this.m_gbThermal.AutoSize = true;
-			this.m_gbThermal.Dock = System.Windows.Forms.DockStyle.Left;
+			this.m_gbThermal.Controls.Add(this.tableLayoutPanel7);
+			this.m_gbThermal.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_gbThermal.Text = "Thermal";
 			this.m_gbThermal.Name = "m_gbThermal";
 			this.m_gbThermal.TabIndex = 7;
 			// 
 			// m_tbCycleRate
 			// 
-			this.m_tbCycleRate.Size = new System.Drawing.Size(100, 20);
+			this.m_tbCycleRate.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.m_tbCycleRate.Size = new System.Drawing.Size(84, 20);
 			this.m_tbCycleRate.Name = "m_tbCycleRate";
 			this.m_tbCycleRate.DataValue = new Lorvovia.Metric.DataValue("1 Hz", 0.01D, 500D) { SignificantDigits = 3 };
-			this.m_tbCycleRate.Location = new System.Drawing.Point(110, 17);
 			this.m_tbCycleRate.TabIndex = 8;
 			this.m_tbCycleRate.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbCycleRate_ValueUpdated);
 			// 
 			// label15
 			// 
+			this.label15.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label15.AutoSize = true;
 			this.label15.Text = "Cycle Rate";
 			this.label15.Name = "label15";
-			this.label15.Location = new System.Drawing.Point(6, 20);
 			this.label15.TabIndex = 9;
 			// 
 			// m_tbTA2End
 			// 
-			this.m_tbTA2End.Size = new System.Drawing.Size(100, 20);
+			this.m_tbTA2End.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.m_tbTA2End.Size = new System.Drawing.Size(84, 20);
 			this.m_tbTA2End.Name = "m_tbTA2End";
 			this.m_tbTA2End.DataValue = new Lorvovia.Metric.DataValue("10 V", 0D, 10D) { SignificantDigits = 3 };
-			this.m_tbTA2End.Location = new System.Drawing.Point(110, 69);
 			this.m_tbTA2End.TabIndex = 10;
 			// 
 			// m_tbTA2Start
 			// 
-			this.m_tbTA2Start.Size = new System.Drawing.Size(100, 20);
+			this.m_tbTA2Start.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.m_tbTA2Start.Size = new System.Drawing.Size(84, 20);
 			this.m_tbTA2Start.Name = "m_tbTA2Start";
 			this.m_tbTA2Start.DataValue = new Lorvovia.Metric.DataValue("0 V", 0D, 10D) { SignificantDigits = 3 };
-			this.m_tbTA2Start.Location = new System.Drawing.Point(110, 43);
 			this.m_tbTA2Start.TabIndex = 11;
 			// 
 			// label17
 			// 
+			this.label17.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label17.AutoSize = true;
 			this.label17.Text = "Start";
 			this.label17.Name = "label17";
-			this.label17.Location = new System.Drawing.Point(6, 46);
 			this.label17.TabIndex = 12;
 			// 
 			// label18
 			// 
+			this.label18.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label18.AutoSize = true;
 			this.label18.Text = "End";
 			this.label18.Name = "label18";
-			this.label18.Location = new System.Drawing.Point(6, 72);
 			this.label18.TabIndex = 13;
 			// 
 			// m_chkEnableTrigger2
 			// 
+			this.m_chkEnableTrigger2.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.m_chkEnableTrigger2.AutoSize = true;
-			this.m_chkEnableTrigger2.Text = "Enable Trigger2";
 			this.m_chkEnableTrigger2.Name = "m_chkEnableTrigger2";
-			this.m_chkEnableTrigger2.Location = new System.Drawing.Point(6, 118);
 			this.m_chkEnableTrigger2.TabIndex = 14;
 			this.m_chkEnableTrigger2.CheckedChanged += new System.EventHandler(this.m_chkEnableTrigger2_CheckedChanged);
+			this.m_chkEnableTrigger2.Text = "Enable Trigger 2";
 			// 
 			// m_chkEnableTrigger1
 			// 
+			this.m_chkEnableTrigger1.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.m_chkEnableTrigger1.AutoSize = true;
-			this.m_chkEnableTrigger1.Text = "Enable Trigger1";
 			this.m_chkEnableTrigger1.Name = "m_chkEnableTrigger1";
-			this.m_chkEnableTrigger1.Location = new System.Drawing.Point(6, 95);
 			this.m_chkEnableTrigger1.TabIndex = 15;
 			this.m_chkEnableTrigger1.CheckedChanged += new System.EventHandler(this.m_chkEnableTrigger1_CheckedChanged);
+			this.m_chkEnableTrigger1.Text = "Enable Trigger 1";
 			// 
 			// m_gbForceControl
 			// 
-			this.m_gbForceControl.Controls.Add(this.m_tbDeltaDeflection);
-			this.m_gbForceControl.Controls.Add(this.m_tbHopHeight);
-			this.m_gbForceControl.Controls.Add(this.label19);
-			this.m_gbForceControl.Controls.Add(this.label20);
+			this.m_gbForceControl.Controls.Add(this.tableLayoutPanel5);
 			this.m_gbForceControl.AutoSize = true;
-			this.m_gbForceControl.Dock = System.Windows.Forms.DockStyle.Left;
+			this.m_gbForceControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.m_gbForceControl.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_gbForceControl.Text = "Force Control";
 			this.m_gbForceControl.Name = "m_gbForceControl";
 			this.m_gbForceControl.TabIndex = 16;
 			// 
 			// m_tbDeltaDeflection
 			// 
-			this.m_tbDeltaDeflection.Size = new System.Drawing.Size(100, 20);
+			this.m_tbDeltaDeflection.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.m_tbDeltaDeflection.Size = new System.Drawing.Size(84, 20);
 			this.m_tbDeltaDeflection.Name = "m_tbDeltaDeflection";
 			this.m_tbDeltaDeflection.DataValue = new Lorvovia.Metric.DataValue("0 V", -10D, 10D) { SignificantDigits = 3 };
-			this.m_tbDeltaDeflection.Location = new System.Drawing.Point(110, 17);
 			this.m_tbDeltaDeflection.TabIndex = 17;
 			this.m_tbDeltaDeflection.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbDeltaDeflection_ValueUpdated);
 			// 
 			// m_tbHopHeight
 			// 
-			this.m_tbHopHeight.Size = new System.Drawing.Size(100, 20);
+			this.m_tbHopHeight.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.m_tbHopHeight.Size = new System.Drawing.Size(84, 20);
 			this.m_tbHopHeight.Name = "m_tbHopHeight";
 			this.m_tbHopHeight.DataValue = new Lorvovia.Metric.DataValue("100 nm", 0D, 1E-05D) { SignificantDigits = 3 };
-			this.m_tbHopHeight.Location = new System.Drawing.Point(110, 43);
 			this.m_tbHopHeight.TabIndex = 18;
 			this.m_tbHopHeight.ValueUpdated += new Lorvovia.Metric.ValueUpdatedHandler(this.m_tbHopHeight_ValueUpdated);
 			// 
 			// label19
 			// 
+			this.label19.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label19.AutoSize = true;
 			this.label19.Text = "Deflection Delta";
 			this.label19.Name = "label19";
-			this.label19.Location = new System.Drawing.Point(6, 20);
 			this.label19.TabIndex = 19;
 			// 
 			// label20
 			// 
+			this.label20.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label20.AutoSize = true;
 			this.label20.Text = "Hop Height";
 			this.label20.Name = "label20";
-			this.label20.Location = new System.Drawing.Point(6, 46);
 			this.label20.TabIndex = 20;
 			// 
 			// m_gbScope
 			// 
-			this.m_gbScope.Controls.Add(this.tableLayoutPanel3);
-			this.m_gbScope.Controls.Add(this.tableLayoutPanel2);
-			this.m_gbScope.Controls.Add(this.tableLayoutPanel1);
-			this.m_gbScope.Controls.Add(this.tableLayoutPanel4);
-			this.m_gbScope.Controls.Add(this.m_paramIRImagingEnabled);
-			this.m_gbScope.Controls.Add(this.tableLayoutPanel5);
-			this.m_gbScope.Controls.Add(this.tableLayoutPanel6);
-			this.m_gbScope.Controls.Add(this.tableLayoutPanel7);
-			this.m_gbScope.Controls.Add(this.tableLayoutPanel8);
-			this.m_gbScope.AutoSize = true;
-			this.m_gbScope.Dock = System.Windows.Forms.DockStyle.Left;
+			this.m_gbScope.Controls.Add(this.traceGraph);
+			this.m_gbScope.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_gbScope.Size = new System.Drawing.Size(300, 141);
 			this.m_gbScope.Text = "Scope";
 			this.m_gbScope.Name = "m_gbScope";
 			this.m_gbScope.TabIndex = 21;
@@ -363,7 +335,8 @@ namespace AnalysisStudio.NuDMA
 			// 
 			// m_tbBandPassFilterForce
 			// 
-			this.m_tbBandPassFilterForce.Size = new System.Drawing.Size(100, 20);
+			this.m_tbBandPassFilterForce.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.m_tbBandPassFilterForce.Size = new System.Drawing.Size(84, 20);
 			this.m_tbBandPassFilterForce.Name = "m_tbBandPassFilterForce";
 			this.m_tbBandPassFilterForce.DataValue = new Lorvovia.Metric.DataValue("50 %", 0D, 100D) { SignificantDigits = 3 };
 			this.m_tbBandPassFilterForce.TabIndex = 23;
@@ -371,14 +344,16 @@ namespace AnalysisStudio.NuDMA
 			// 
 			// m_chkBandPassEn
 			// 
+			this.m_chkBandPassEn.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.m_chkBandPassEn.AutoSize = true;
-			this.m_chkBandPassEn.Text = "Band Pass En";
 			this.m_chkBandPassEn.Name = "m_chkBandPassEn";
 			this.m_chkBandPassEn.TabIndex = 24;
 			this.m_chkBandPassEn.CheckedChanged += new System.EventHandler(this.m_chkBandPassEn_CheckedChanged);
+			this.m_chkBandPassEn.Text = "Band Pass";
 			// 
 			// label1
 			// 
+			this.label1.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.label1.AutoSize = true;
 			this.label1.Text = "Capture Delay";
 			this.label1.Name = "label1";
@@ -386,7 +361,8 @@ namespace AnalysisStudio.NuDMA
 			// 
 			// m_tbContactResCaptureDelay
 			// 
-			this.m_tbContactResCaptureDelay.Size = new System.Drawing.Size(100, 20);
+			this.m_tbContactResCaptureDelay.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.m_tbContactResCaptureDelay.Size = new System.Drawing.Size(84, 20);
 			this.m_tbContactResCaptureDelay.Name = "m_tbContactResCaptureDelay";
 			this.m_tbContactResCaptureDelay.DataValue = new Lorvovia.Metric.DataValue("0 us", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_tbContactResCaptureDelay.TabIndex = 26;
@@ -394,124 +370,86 @@ namespace AnalysisStudio.NuDMA
 			// 
 			// tableLayoutPanel3
 			// 
-			this.tableLayoutPanel3.ColumnCount = 2;
+			this.tableLayoutPanel3.ColumnCount = 1;
+			this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.tableLayoutPanel3.Controls.Add(this.m_gbForceControl, 0, 0);
+			this.tableLayoutPanel3.Controls.Add(this.m_gbContactResonance, 0, 1);
 			this.tableLayoutPanel3.RowCount = 2;
+			this.tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
 			this.tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel3.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel3.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
-			this.tableLayoutPanel3.AutoSize = true;
-			this.tableLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel3.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+			this.tableLayoutPanel3.Margin = new System.Windows.Forms.Padding(0);
 			this.tableLayoutPanel3.Name = "tableLayoutPanel3";
 			this.tableLayoutPanel3.TabIndex = 27;
 			// 
 			// tableLayoutPanel2
 			// 
-			this.tableLayoutPanel2.ColumnCount = 2;
+			this.tableLayoutPanel2.ColumnCount = 1;
+			this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.tableLayoutPanel2.Controls.Add(this.m_gbScope, 0, 0);
+			this.tableLayoutPanel2.Controls.Add(this.m_ctrlContactResMeter, 0, 1);
 			this.tableLayoutPanel2.RowCount = 2;
+			this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
 			this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel2.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
-			this.tableLayoutPanel2.AutoSize = true;
-			this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel2.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+			this.tableLayoutPanel2.Margin = new System.Windows.Forms.Padding(0);
 			this.tableLayoutPanel2.Name = "tableLayoutPanel2";
 			this.tableLayoutPanel2.TabIndex = 28;
 			// 
 			// tableLayoutPanel1
 			// 
-			this.tableLayoutPanel1.Controls.Add(this.label1);
-			this.tableLayoutPanel1.Controls.Add(this.m_tbContactResCaptureDelay);
-			this.tableLayoutPanel1.Controls.Add(this.m_chkBandPassEn);
-			this.tableLayoutPanel1.Controls.Add(this.m_tbBandPassFilterForce);
 			this.tableLayoutPanel1.ColumnCount = 2;
-			this.tableLayoutPanel1.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 120F));
+			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.tableLayoutPanel1.Controls.Add(this.label16, 0, 0);
+			this.tableLayoutPanel1.Controls.Add(this.m_tbContactResFreqWindow, 1, 0);
+			this.tableLayoutPanel1.Controls.Add(this.label11, 0, 1);
+			this.tableLayoutPanel1.Controls.Add(this.m_tbContactTime, 1, 1);
+			this.tableLayoutPanel1.Controls.Add(this.label1, 0, 2);
+			this.tableLayoutPanel1.Controls.Add(this.m_tbContactResCaptureDelay, 1, 2);
+			this.tableLayoutPanel1.Controls.Add(this.m_chkBandPassEn, 0, 3);
+			this.tableLayoutPanel1.Controls.Add(this.m_tbBandPassFilterForce, 1, 3);
+			this.tableLayoutPanel1.RowCount = 4;
+			this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.tableLayoutPanel1.AutoSize = true;
-			this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Top;
+			this.tableLayoutPanel1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.tableLayoutPanel1.Location = new System.Drawing.Point(3, 16);
+			this.tableLayoutPanel1.Margin = new System.Windows.Forms.Padding(0);
 			this.tableLayoutPanel1.Name = "tableLayoutPanel1";
 			this.tableLayoutPanel1.TabIndex = 29;
 			// 
-			// tableLayoutPanel4
-			// 
-			this.tableLayoutPanel4.Controls.Add(this.label3);
-			this.tableLayoutPanel4.ColumnCount = 2;
-			this.tableLayoutPanel4.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
-			this.tableLayoutPanel4.AutoSize = true;
-			this.tableLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Top;
-			this.tableLayoutPanel4.Name = "tableLayoutPanel4";
-			this.tableLayoutPanel4.TabIndex = 30;
-			// 
-			// label3
-			// 
-			this.label3.AutoSize = true;
-			this.label3.Text = "";
-			this.label3.Name = "label3";
-			this.label3.TabIndex = 31;
-			// 
-			// m_paramIRImagingEnabled
-			// 
-			this.m_paramIRImagingEnabled.Controls.Add(this.label2);
-			this.m_paramIRImagingEnabled.ColumnCount = 2;
-			this.m_paramIRImagingEnabled.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
-			this.m_paramIRImagingEnabled.AutoSize = true;
-			this.m_paramIRImagingEnabled.Dock = System.Windows.Forms.DockStyle.Top;
-			this.m_paramIRImagingEnabled.Name = "m_paramIRImagingEnabled";
-			this.m_paramIRImagingEnabled.TabIndex = 32;
-			// 
-			// label2
-			// 
-			this.label2.AutoSize = true;
-			this.label2.Text = "";
-			this.label2.Name = "label2";
-			this.label2.TabIndex = 33;
-			// 
 			// tableLayoutPanel5
 			// 
-			this.tableLayoutPanel5.Controls.Add(this.label4);
-			this.tableLayoutPanel5.Controls.Add(this.m_chkRestoreFeedbackOnStop);
 			this.tableLayoutPanel5.ColumnCount = 2;
-			this.tableLayoutPanel5.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 120F));
+			this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.tableLayoutPanel5.Controls.Add(this.label19, 0, 0);
+			this.tableLayoutPanel5.Controls.Add(this.m_tbDeltaDeflection, 1, 0);
+			this.tableLayoutPanel5.Controls.Add(this.label20, 0, 1);
+			this.tableLayoutPanel5.Controls.Add(this.m_tbHopHeight, 1, 1);
+			this.tableLayoutPanel5.Controls.Add(this.m_chkRestoreFeedbackOnStop, 0, 2);
+			this.tableLayoutPanel5.SetColumnSpan(this.m_chkRestoreFeedbackOnStop, 2);
+			this.tableLayoutPanel5.RowCount = 3;
+			this.tableLayoutPanel5.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanel5.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanel5.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.tableLayoutPanel5.AutoSize = true;
-			this.tableLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Top;
+			this.tableLayoutPanel5.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.tableLayoutPanel5.Location = new System.Drawing.Point(3, 16);
+			this.tableLayoutPanel5.Margin = new System.Windows.Forms.Padding(0);
 			this.tableLayoutPanel5.Name = "tableLayoutPanel5";
 			this.tableLayoutPanel5.TabIndex = 34;
 			// 
-			// label4
-			// 
-			this.label4.AutoSize = true;
-			this.label4.Text = "";
-			this.label4.Name = "label4";
-			this.label4.TabIndex = 35;
-			// 
 			// m_chkRestoreFeedbackOnStop
 			// 
+			this.m_chkRestoreFeedbackOnStop.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.m_chkRestoreFeedbackOnStop.AutoSize = true;
 			this.m_chkRestoreFeedbackOnStop.Text = "Restore Feedback On Stop";
 			this.m_chkRestoreFeedbackOnStop.Name = "m_chkRestoreFeedbackOnStop";
 			this.m_chkRestoreFeedbackOnStop.TabIndex = 36;
-			// 
-			// tableLayoutPanel6
-			// 
-			this.tableLayoutPanel6.Controls.Add(this.label5);
-			this.tableLayoutPanel6.Controls.Add(this.label6);
-			this.tableLayoutPanel6.ColumnCount = 2;
-			this.tableLayoutPanel6.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
-			this.tableLayoutPanel6.AutoSize = true;
-			this.tableLayoutPanel6.Dock = System.Windows.Forms.DockStyle.Top;
-			this.tableLayoutPanel6.Name = "tableLayoutPanel6";
-			this.tableLayoutPanel6.TabIndex = 37;
-			// 
-			// label5
-			// 
-			this.label5.AutoSize = true;
-			this.label5.Text = "";
-			this.label5.Name = "label5";
-			this.label5.TabIndex = 38;
-			// 
-			// label6
-			// 
-			this.label6.AutoSize = true;
-			this.label6.Text = "";
-			this.label6.Name = "label6";
-			this.label6.TabIndex = 39;
 			// 
 			// buttonContinuous
 			// 
@@ -521,22 +459,42 @@ namespace AnalysisStudio.NuDMA
 			// 
 			// tableLayoutPanel7
 			// 
-			this.tableLayoutPanel7.Controls.Add(this.rbHeatingRate);
-			this.tableLayoutPanel7.Controls.Add(this.m_tbTA2HeatingRate);
-			this.tableLayoutPanel7.Controls.Add(this.rbPointRes);
-			this.tableLayoutPanel7.Controls.Add(this.m_tbTA2PointResolution);
-			this.tableLayoutPanel7.Controls.Add(this.label7);
-			this.tableLayoutPanel7.Controls.Add(this.label8);
 			this.tableLayoutPanel7.ColumnCount = 2;
-			this.tableLayoutPanel7.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
+			this.tableLayoutPanel7.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 120F));
+			this.tableLayoutPanel7.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 84F));
+			this.tableLayoutPanel7.Controls.Add(this.label15, 0, 0);
+			this.tableLayoutPanel7.Controls.Add(this.m_tbCycleRate, 1, 0);
+			this.tableLayoutPanel7.Controls.Add(this.label17, 0, 1);
+			this.tableLayoutPanel7.Controls.Add(this.m_tbTA2Start, 1, 1);
+			this.tableLayoutPanel7.Controls.Add(this.label18, 0, 2);
+			this.tableLayoutPanel7.Controls.Add(this.m_tbTA2End, 1, 2);
+			this.tableLayoutPanel7.Controls.Add(this.rbHeatingRate, 0, 3);
+			this.tableLayoutPanel7.Controls.Add(this.m_tbTA2HeatingRate, 1, 3);
+			this.tableLayoutPanel7.Controls.Add(this.rbPointRes, 0, 4);
+			this.tableLayoutPanel7.Controls.Add(this.m_tbTA2PointResolution, 1, 4);
+			this.tableLayoutPanel7.Controls.Add(this.m_chkEnableTrigger1, 0, 5);
+			this.tableLayoutPanel7.SetColumnSpan(this.m_chkEnableTrigger1, 2);
+			this.tableLayoutPanel7.Controls.Add(this.m_chkEnableTrigger2, 0, 6);
+			this.tableLayoutPanel7.SetColumnSpan(this.m_chkEnableTrigger2, 2);
+			this.tableLayoutPanel7.RowCount = 7;
+			this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.tableLayoutPanel7.AutoSize = true;
-			this.tableLayoutPanel7.Dock = System.Windows.Forms.DockStyle.Top;
+			this.tableLayoutPanel7.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+			this.tableLayoutPanel7.Location = new System.Drawing.Point(3, 16);
+			this.tableLayoutPanel7.Margin = new System.Windows.Forms.Padding(0);
 			this.tableLayoutPanel7.Name = "tableLayoutPanel7";
 			this.tableLayoutPanel7.TabIndex = 40;
 			// 
 			// m_tbTA2HeatingRate
 			// 
-			this.m_tbTA2HeatingRate.Size = new System.Drawing.Size(100, 20);
+			this.m_tbTA2HeatingRate.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.m_tbTA2HeatingRate.Size = new System.Drawing.Size(84, 20);
 			this.m_tbTA2HeatingRate.Name = "m_tbTA2HeatingRate";
 			this.m_tbTA2HeatingRate.DataValue = new Lorvovia.Metric.DataValue("1 V/s", 0.01D, 1000D) { SignificantDigits = 3 };
 			this.m_tbTA2HeatingRate.TabIndex = 41;
@@ -544,7 +502,8 @@ namespace AnalysisStudio.NuDMA
 			// 
 			// m_tbTA2PointResolution
 			// 
-			this.m_tbTA2PointResolution.Size = new System.Drawing.Size(100, 20);
+			this.m_tbTA2PointResolution.Margin = new System.Windows.Forms.Padding(0, 1, 0, 1);
+			this.m_tbTA2PointResolution.Size = new System.Drawing.Size(84, 20);
 			this.m_tbTA2PointResolution.Name = "m_tbTA2PointResolution";
 			this.m_tbTA2PointResolution.DataValue = new Lorvovia.Metric.DataValue("100 mV", 0D, double.PositiveInfinity) { SignificantDigits = 3 };
 			this.m_tbTA2PointResolution.TabIndex = 42;
@@ -552,6 +511,7 @@ namespace AnalysisStudio.NuDMA
 			// 
 			// rbHeatingRate
 			// 
+			this.rbHeatingRate.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.rbHeatingRate.AutoSize = true;
 			this.rbHeatingRate.Text = "Heating Rate";
 			this.rbHeatingRate.Name = "rbHeatingRate";
@@ -560,32 +520,25 @@ namespace AnalysisStudio.NuDMA
 			// 
 			// rbPointRes
 			// 
+			this.rbPointRes.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.rbPointRes.AutoSize = true;
 			this.rbPointRes.Text = "Point Res";
 			this.rbPointRes.Name = "rbPointRes";
 			this.rbPointRes.TabIndex = 44;
 			this.rbPointRes.CheckedChanged += new System.EventHandler(this.rbPointRes_CheckedChanged);
 			// 
-			// label7
-			// 
-			this.label7.AutoSize = true;
-			this.label7.Text = "";
-			this.label7.Name = "label7";
-			this.label7.TabIndex = 45;
-			// 
-			// label8
-			// 
-			this.label8.AutoSize = true;
-			this.label8.Text = "";
-			this.label8.Name = "label8";
-			this.label8.TabIndex = 46;
-			// 
 			// tableLayoutPanel8
 			// 
-			this.tableLayoutPanel8.ColumnCount = 2;
-			this.tableLayoutPanel8.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.AddRows;
-			this.tableLayoutPanel8.AutoSize = true;
-			this.tableLayoutPanel8.Dock = System.Windows.Forms.DockStyle.Top;
+			this.tableLayoutPanel8.ColumnCount = 3;
+			this.tableLayoutPanel8.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 216F));
+			this.tableLayoutPanel8.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 216F));
+			this.tableLayoutPanel8.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.tableLayoutPanel8.Controls.Add(this.m_gbThermal, 0, 0);
+			this.tableLayoutPanel8.Controls.Add(this.tableLayoutPanel3, 1, 0);
+			this.tableLayoutPanel8.Controls.Add(this.tableLayoutPanel2, 2, 0);
+			this.tableLayoutPanel8.RowCount = 1;
+			this.tableLayoutPanel8.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.tableLayoutPanel8.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tableLayoutPanel8.Name = "tableLayoutPanel8";
 			this.tableLayoutPanel8.TabIndex = 47;
 			// 
@@ -593,27 +546,17 @@ namespace AnalysisStudio.NuDMA
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.Controls.Add(this.traceGraph);
-			this.Controls.Add(this.m_gbContactResonance);
-			this.Controls.Add(this.m_gbThermal);
-			this.Controls.Add(this.m_gbForceControl);
-			this.Controls.Add(this.m_gbScope);
+			this.Size = new System.Drawing.Size(1000, 320);
+			this.Controls.Add(this.tableLayoutPanel8);
 			this.Controls.Add(this.toolStrip1);
 			this.Name = "ControlPanelNuDMA";
-			this.Size = new System.Drawing.Size(710, 209);
 			this.Load += new System.EventHandler(this.ControlPanelNuDMA_Load);
 			this.tableLayoutPanel8.ResumeLayout(false);
 			this.tableLayoutPanel8.PerformLayout();
 			this.tableLayoutPanel7.ResumeLayout(false);
 			this.tableLayoutPanel7.PerformLayout();
-			this.tableLayoutPanel6.ResumeLayout(false);
-			this.tableLayoutPanel6.PerformLayout();
 			this.tableLayoutPanel5.ResumeLayout(false);
 			this.tableLayoutPanel5.PerformLayout();
-			this.m_paramIRImagingEnabled.ResumeLayout(false);
-			this.m_paramIRImagingEnabled.PerformLayout();
-			this.tableLayoutPanel4.ResumeLayout(false);
-			this.tableLayoutPanel4.PerformLayout();
 			this.tableLayoutPanel1.ResumeLayout(false);
 			this.tableLayoutPanel1.PerformLayout();
 			this.tableLayoutPanel2.ResumeLayout(false);
