@@ -211,6 +211,7 @@ namespace AnalysisStudio.Tests.Start
                 var window = Application.OpenForms.OfType<MainFormControlPanel>().Single();
                 var modePanels = new Control[] { window.SweepControls, window.ForceControls, window.NuDMAControls, window.LCRControls, window.TAControls, window.IRControls };
                 Assert.True(window.AFMScanControls.Visible && panel.Visible && modePanels.All(p => !p.Visible));
+                Layout.AssertLaidOut(panel);
                 Assert.Same(panel, form.GetSNOMControls());
                 form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "Setup").DropDownItems.OfType<ToolStripMenuItem>()
                     .First(i => i.Name == "setupControlPanelsToolStripMenuItem").DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Name == "setupControlPanelsAFMToolStripMenuItem").PerformClick();
