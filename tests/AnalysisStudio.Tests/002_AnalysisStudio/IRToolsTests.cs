@@ -117,9 +117,11 @@ namespace AnalysisStudio.Tests.Start
         {
             var counts = new List<int>();
             double rate = 0;
+            string layout = null;
             var answer = Steps<AnalysisStudio.CantileverTune.UtilityPulseTune>(null,
                 tool =>
                 {
+                    try { Layout.AssertLaidOut(tool); layout = ""; } catch (Exception e) { layout = e.Message; } // a step's assertion doesn't carry out
                     Field<Lorvovia.Metric.DataTextBox>(tool, "tbSweepDuration").Value = 1;
                     Field<Button>(tool, "btnAcquire").PerformClick();
                     return true;
@@ -136,6 +138,7 @@ namespace AnalysisStudio.Tests.Start
             {
                 Menu(form, "laserPulseTuneToolStripMenuItem");
                 Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                Assert.Equal("", layout);
                 Assert.NotEmpty(counts);
                 Assert.All(counts, n => Assert.True(n > 1, n + " points"));
                 Assert.Equal(rate, form.GetNanoIRControls().GetPulseParams().PulseRate_kHz);
