@@ -53,6 +53,7 @@ namespace AnalysisStudio.Tests.Start
         public void MirrorTable_UpdateWithABackup_TableWrittenAndReadBackByTheLaser()
         {
             bool backup = false;
+            string layout = null;
             System.Diagnostics.Stopwatch started = null, built = null;
             Func<Form, bool> answer = f =>
             {
@@ -60,6 +61,7 @@ namespace AnalysisStudio.Tests.Start
                 {
                     return Drive(ucim, ref started, () =>
                     {
+                        try { Layout.AssertLaidOut(ucim); layout = ""; } catch (Exception e) { layout = e.Message; } // a job's assertion doesn't carry out
                         Field<ListBox>(ucim, "m_lbCalibrationPoints").SelectedIndex = 1; // 1200 cm-1
                         ucim.OptimalX = 0.25;
                         ucim.OptimalY = 0.75;
@@ -85,6 +87,7 @@ namespace AnalysisStudio.Tests.Start
             {
                 MenuItem(form, "toolsIRMirrorCalibrateToolStripMenuItem").PerformClick(); // Tools > IR Calibration Tools > Calibrate Mirror Table...
                 Assert.True(started != null && backup && built != null, string.Join("\n", boxes));
+                Assert.Equal("", layout);
                 // the default-table form reads every mirror's align-laser position: M20/M30 aren't on this bench, it says so and goes on
                 Assert.True(boxes.All(b => b.StartsWith("Error Loading Green Positions")), string.Join("\n", boxes));
                 var rows = File.ReadAllLines(Program.FilePath("MirrorCalibration.tbl")).Select(l => l.Split('\t').Select(double.Parse));
