@@ -85,7 +85,10 @@ namespace AnalysisStudio.Tests.Start
                 ConfigFile<ConfigFileSNOM>.Config.KeepRawData = true; // the interferograms stay in the document beside the spectrum
                 try
                 {
-                    var settings = Field<Control>(panel, "controlPanelSettings");
+                    var settings = Field<Form>(panel, "controlPanelSettings");
+                    Button(panel, "toolStripButtonSettings").PerformClick(); // s-SNOM > Settings
+                    Layout.AssertLaidOut(settings);
+                    settings.Hide();
                     SetInterferogram(settings);
                     ((CheckBox)settings.Controls.Find("chkDoOverrideNBInterferogramFrequencyFit", true).Single()).Checked = true; // fit at the laser's wavenumber
                     Set(panel, "tbRefSamplePosX", "2 um"); // the reference site, off the tip's
@@ -208,6 +211,7 @@ namespace AnalysisStudio.Tests.Start
                 var window = Application.OpenForms.OfType<MainFormControlPanel>().Single();
                 var modePanels = new Control[] { window.SweepControls, window.ForceControls, window.NuDMAControls, window.LCRControls, window.TAControls, window.IRControls };
                 Assert.True(window.AFMScanControls.Visible && panel.Visible && modePanels.All(p => !p.Visible));
+                Layout.AssertLaidOut(panel);
                 Assert.Same(panel, form.GetSNOMControls());
                 form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "Setup").DropDownItems.OfType<ToolStripMenuItem>()
                     .First(i => i.Name == "setupControlPanelsToolStripMenuItem").DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Name == "setupControlPanelsAFMToolStripMenuItem").PerformClick();
