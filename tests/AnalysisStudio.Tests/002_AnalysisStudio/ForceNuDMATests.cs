@@ -39,6 +39,8 @@ namespace AnalysisStudio.Tests.Start
                 var panel = form.GetForceControls();
                 InitializeTests.Pump(() => panel.Visible, Stopwatch.StartNew());
                 Layout.AssertLaidOut(panel);
+                // its columns of groups and its graph fit the width the control-panel window gives it: no scrolling sideways, a graph to read
+                Assert.True(!panel.HorizontalScroll.Visible && panel.Controls.Cast<Control>().Where(c => c.Visible).All(c => c.Right <= panel.ClientSize.Width) && panel.Controls["m_graph"].Width >= 300, string.Join(" ", panel.Controls.Cast<Control>().Select(c => c.Name + c.Bounds)) + " in " + panel.ClientSize);
                 var doc = form.CreateNewSweepDocument();
                 Find(panel, "m_tbZRange").Text = "1000 nm";
                 Find(panel, "m_tbRate").Text = "2 Hz";
