@@ -1015,7 +1015,6 @@ namespace AnalysisStudio.Force
 			this.tableLayoutPanel7.Controls.Add(this.m_tbDisplayCenter0, 1, 2);
 			this.tableLayoutPanel7.Controls.Add(this.m_chkAutoRange0, 0, 3);
 			this.tableLayoutPanel7.Controls.Add(this.m_chkAutoCenter0, 1, 3);
-			this.tableLayoutPanel7.SetColumnSpan(this.labelTargetDeflection, 2);
 			this.tableLayoutPanel7.Location = new System.Drawing.Point(3, 16);
 			this.tableLayoutPanel7.Name = "tableLayoutPanel7";
 			this.tableLayoutPanel7.RowCount = 4;
