@@ -26,7 +26,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.CaptureDeviceDiagnosticsResponse1 PRIVATE_.SELDERO_v2015_05.IDeviceManagement.CaptureDeviceDiagnostics(PRIVATE_.SELDERO_v2015_05.CaptureDeviceDiagnosticsRequest request) {
-            return base.Channel.CaptureDeviceDiagnostics(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.CaptureDeviceDiagnostics(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.CaptureDeviceDiagnosticsResponse CaptureDeviceDiagnostics(PRIVATE_.SELDERO_v2015_05.CaptureDeviceDiagnostics CaptureDeviceDiagnostics1) {
@@ -38,7 +38,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.GetDeviceDescriptionResponse PRIVATE_.SELDERO_v2015_05.IDeviceManagement.GetDeviceDescription(PRIVATE_.SELDERO_v2015_05.GetDeviceDescriptionRequest request) {
-            return base.Channel.GetDeviceDescription(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetDeviceDescription(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.DeviceDescriptionType GetDeviceDescription(PRIVATE_.SELDERO_v2015_05.GetDeviceDescription GetDeviceDescription1) {
@@ -50,7 +50,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.GetDeviceNameResponse PRIVATE_.SELDERO_v2015_05.IDeviceManagement.GetDeviceName(PRIVATE_.SELDERO_v2015_05.GetDeviceNameRequest request) {
-            return base.Channel.GetDeviceName(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetDeviceName(request));
         }
         
         public string GetDeviceName(PRIVATE_.SELDERO_v2015_05.GetDeviceName GetDeviceName1) {
@@ -62,7 +62,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.SetDeviceNameResponse1 PRIVATE_.SELDERO_v2015_05.IDeviceManagement.SetDeviceName(PRIVATE_.SELDERO_v2015_05.SetDeviceNameRequest request) {
-            return base.Channel.SetDeviceName(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetDeviceName(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.SetDeviceNameResponse SetDeviceName(string SetDeviceName1) {
@@ -74,7 +74,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.GetPowerStateResponse PRIVATE_.SELDERO_v2015_05.IDeviceManagement.GetPowerState(PRIVATE_.SELDERO_v2015_05.GetPowerStateRequest request) {
-            return base.Channel.GetPowerState(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetPowerState(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.PowerStateType GetPowerState(PRIVATE_.SELDERO_v2015_05.GetPowerState GetPowerState1) {
@@ -86,7 +86,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.SetPowerStateResponse1 PRIVATE_.SELDERO_v2015_05.IDeviceManagement.SetPowerState(PRIVATE_.SELDERO_v2015_05.SetPowerStateRequest request) {
-            return base.Channel.SetPowerState(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetPowerState(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.SetPowerStateResponse SetPowerState(PRIVATE_.SELDERO_v2015_05.PowerStateType SetPowerState1) {
@@ -98,7 +98,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.GetAlarmsResponse PRIVATE_.SELDERO_v2015_05.IDeviceManagement.GetAlarms(PRIVATE_.SELDERO_v2015_05.GetAlarmsRequest request) {
-            return base.Channel.GetAlarms(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetAlarms(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.AlarmType[] GetAlarms(PRIVATE_.SELDERO_v2015_05.GetAlarms GetAlarms1) {
@@ -110,7 +110,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.ClearAlarmsResponse1 PRIVATE_.SELDERO_v2015_05.IDeviceManagement.ClearAlarms(PRIVATE_.SELDERO_v2015_05.ClearAlarmsRequest request) {
-            return base.Channel.ClearAlarms(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ClearAlarms(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.ClearAlarmsResponse ClearAlarms(PRIVATE_.SELDERO_v2015_05.ClearAlarms ClearAlarms1) {
@@ -122,7 +122,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.GetBatteryStatusResponse PRIVATE_.SELDERO_v2015_05.IDeviceManagement.GetBatteryStatus(PRIVATE_.SELDERO_v2015_05.GetBatteryStatusRequest request) {
-            return base.Channel.GetBatteryStatus(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetBatteryStatus(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.BatteryStatusType GetBatteryStatus(PRIVATE_.SELDERO_v2015_05.GetBatteryStatus GetBatteryStatus1) {
@@ -134,7 +134,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.GetCurrentOperationStatusResponse1 PRIVATE_.SELDERO_v2015_05.IDeviceManagement.GetCurrentOperationStatus(PRIVATE_.SELDERO_v2015_05.GetCurrentOperationStatusRequest request) {
-            return base.Channel.GetCurrentOperationStatus(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetCurrentOperationStatus(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.GetCurrentOperationStatusResponse GetCurrentOperationStatus(PRIVATE_.SELDERO_v2015_05.GetCurrentOperationStatus GetCurrentOperationStatus1) {
@@ -146,7 +146,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.GetNetworkAdaptersStatusResponse PRIVATE_.SELDERO_v2015_05.IDeviceManagement.GetNetworkAdaptersStatus(PRIVATE_.SELDERO_v2015_05.GetNetworkAdaptersStatusRequest request) {
-            return base.Channel.GetNetworkAdaptersStatus(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetNetworkAdaptersStatus(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.NetworkAdapaterStatusType[] GetNetworkAdaptersStatus(PRIVATE_.SELDERO_v2015_05.GetNetworkAdaptersStatus GetNetworkAdaptersStatus1) {
@@ -158,7 +158,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.GetAvailableUpdatesResponse PRIVATE_.SELDERO_v2015_05.IDeviceManagement.GetAvailableUpdates(PRIVATE_.SELDERO_v2015_05.GetAvailableUpdatesRequest request) {
-            return base.Channel.GetAvailableUpdates(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetAvailableUpdates(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.GetAvailableUpdatesResponseAvailableUpdate[] GetAvailableUpdates(PRIVATE_.SELDERO_v2015_05.GetAvailableUpdates GetAvailableUpdates1) {
@@ -170,7 +170,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.InstallUpdateResponse1 PRIVATE_.SELDERO_v2015_05.IDeviceManagement.InstallUpdate(PRIVATE_.SELDERO_v2015_05.InstallUpdateRequest request) {
-            return base.Channel.InstallUpdate(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.InstallUpdate(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.InstallUpdateResponse InstallUpdate(PRIVATE_.SELDERO_v2015_05.InstallUpdate InstallUpdate1) {
@@ -182,7 +182,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.LockResponse1 PRIVATE_.SELDERO_v2015_05.IDeviceManagement.Lock(PRIVATE_.SELDERO_v2015_05.LockRequest request) {
-            return base.Channel.Lock(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.Lock(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.LockResponse Lock(PRIVATE_.SELDERO_v2015_05.Lock Lock1) {
@@ -194,7 +194,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.UnLockResponse1 PRIVATE_.SELDERO_v2015_05.IDeviceManagement.UnLock(PRIVATE_.SELDERO_v2015_05.UnLockRequest request) {
-            return base.Channel.UnLock(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.UnLock(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.UnLockResponse UnLock(PRIVATE_.SELDERO_v2015_05.UnLock UnLock1) {
@@ -206,7 +206,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.GetNetworkConfigurationResponse PRIVATE_.SELDERO_v2015_05.IDeviceManagement.GetNetworkConfiguration(PRIVATE_.SELDERO_v2015_05.GetNetworkConfigurationRequest request) {
-            return base.Channel.GetNetworkConfiguration(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetNetworkConfiguration(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.NetworkInterfaceConfigurationType[] GetNetworkConfiguration(PRIVATE_.SELDERO_v2015_05.GetNetworkConfiguration GetNetworkConfiguration1) {
@@ -218,7 +218,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.SetNetworkConfigurationResponse1 PRIVATE_.SELDERO_v2015_05.IDeviceManagement.SetNetworkConfiguration(PRIVATE_.SELDERO_v2015_05.SetNetworkConfigurationRequest request) {
-            return base.Channel.SetNetworkConfiguration(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetNetworkConfiguration(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.SetNetworkConfigurationResponse SetNetworkConfiguration(PRIVATE_.SELDERO_v2015_05.NetworkInterfaceConfigurationType[] SetNetworkConfiguration1) {
@@ -230,7 +230,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.ScanWIFIResponse1 PRIVATE_.SELDERO_v2015_05.IDeviceManagement.ScanWIFI(PRIVATE_.SELDERO_v2015_05.ScanWIFIRequest request) {
-            return base.Channel.ScanWIFI(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanWIFI(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.ScanWIFIResponse ScanWIFI(PRIVATE_.SELDERO_v2015_05.ScanWIFI ScanWIFI1) {
@@ -420,7 +420,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.GetInstalledTunersResponse PRIVATE_.SELDERO_v2015_05.IManufacturing.GetInstalledTuners(PRIVATE_.SELDERO_v2015_05.GetInstalledTunersRequest request) {
-            return base.Channel.GetInstalledTuners(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetInstalledTuners(request));
         }
         
         public uint[] GetInstalledTuners(PRIVATE_.SELDERO_v2015_05.GetInstalledTuners GetInstalledTuners1) {
@@ -432,7 +432,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.SetFactorySettingsResponse1 PRIVATE_.SELDERO_v2015_05.IManufacturing.SetFactorySettings(PRIVATE_.SELDERO_v2015_05.SetFactorySettingsRequest request) {
-            return base.Channel.SetFactorySettings(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetFactorySettings(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.SetFactorySettingsResponse SetFactorySettings(PRIVATE_.SELDERO_v2015_05.FactorySettingsType SetFactorySettings1) {
@@ -444,7 +444,7 @@ namespace PRIVATE_.SELDERO_v2015_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2015_05.SetDeviceDescriptionResponse1 PRIVATE_.SELDERO_v2015_05.IManufacturing.SetDeviceDescription(PRIVATE_.SELDERO_v2015_05.SetDeviceDescriptionRequest request) {
-            return base.Channel.SetDeviceDescription(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetDeviceDescription(request));
         }
         
         public PRIVATE_.SELDERO_v2015_05.SetDeviceDescriptionResponse SetDeviceDescription(PRIVATE_.SELDERO_v2015_05.DeviceDescriptionType SetDeviceDescription1) {

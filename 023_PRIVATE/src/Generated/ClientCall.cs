@@ -1,6 +1,6 @@
-// The generated clients' calls (not svcutil's own): Mono's WCF client hands an HTTP request's completion to the
-// caller's SynchronizationContext, so a call made on the UI thread, which waits for it, never completed (the program
-// calls the laser from its panels). A call runs with no context set; on other threads there is none.
+// Every SELDERO/IXROTOR client call, the generated clients' and the first commit's: Mono's WCF client hands an HTTP
+// request's completion to the caller's SynchronizationContext, so a call made on the UI thread, which waits for it, never
+// completed (the program calls the laser from its panels). A call runs with no context set; on other threads there is none.
 namespace PRIVATE_ {
     
     internal static class ClientCall {

@@ -431,7 +431,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.CaptureDeviceDiagnosticsResponse1 PRIVATE_.SELDERO_v2017_04.IDeviceManagement.CaptureDeviceDiagnostics(PRIVATE_.SELDERO_v2017_04.CaptureDeviceDiagnosticsRequest request) {
-            return base.Channel.CaptureDeviceDiagnostics(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.CaptureDeviceDiagnostics(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.CaptureDeviceDiagnosticsResponse CaptureDeviceDiagnostics(PRIVATE_.SELDERO_v2017_04.CaptureDeviceDiagnostics CaptureDeviceDiagnostics1) {
@@ -443,7 +443,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.GetDeviceDescriptionResponse PRIVATE_.SELDERO_v2017_04.IDeviceManagement.GetDeviceDescription(PRIVATE_.SELDERO_v2017_04.GetDeviceDescriptionRequest request) {
-            return base.Channel.GetDeviceDescription(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetDeviceDescription(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.DeviceDescriptionType GetDeviceDescription(PRIVATE_.SELDERO_v2017_04.GetDeviceDescription GetDeviceDescription1) {
@@ -455,7 +455,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.GetDeviceNameResponse PRIVATE_.SELDERO_v2017_04.IDeviceManagement.GetDeviceName(PRIVATE_.SELDERO_v2017_04.GetDeviceNameRequest request) {
-            return base.Channel.GetDeviceName(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetDeviceName(request));
         }
         
         public string GetDeviceName(PRIVATE_.SELDERO_v2017_04.GetDeviceName GetDeviceName1) {
@@ -467,7 +467,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.SetDeviceNameResponse1 PRIVATE_.SELDERO_v2017_04.IDeviceManagement.SetDeviceName(PRIVATE_.SELDERO_v2017_04.SetDeviceNameRequest request) {
-            return base.Channel.SetDeviceName(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetDeviceName(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.SetDeviceNameResponse SetDeviceName(string SetDeviceName1) {
@@ -479,7 +479,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.GetPowerStateResponse PRIVATE_.SELDERO_v2017_04.IDeviceManagement.GetPowerState(PRIVATE_.SELDERO_v2017_04.GetPowerStateRequest request) {
-            return base.Channel.GetPowerState(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetPowerState(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.PowerStateType GetPowerState(PRIVATE_.SELDERO_v2017_04.GetPowerState GetPowerState1) {
@@ -491,7 +491,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.SetPowerStateResponse1 PRIVATE_.SELDERO_v2017_04.IDeviceManagement.SetPowerState(PRIVATE_.SELDERO_v2017_04.SetPowerStateRequest request) {
-            return base.Channel.SetPowerState(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetPowerState(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.SetPowerStateResponse SetPowerState(PRIVATE_.SELDERO_v2017_04.PowerStateType SetPowerState1) {
@@ -503,7 +503,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.GetAlarmsResponse PRIVATE_.SELDERO_v2017_04.IDeviceManagement.GetAlarms(PRIVATE_.SELDERO_v2017_04.GetAlarmsRequest request) {
-            return base.Channel.GetAlarms(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetAlarms(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.AlarmType[] GetAlarms(PRIVATE_.SELDERO_v2017_04.GetAlarms GetAlarms1) {
@@ -515,7 +515,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.ClearAlarmsResponse1 PRIVATE_.SELDERO_v2017_04.IDeviceManagement.ClearAlarms(PRIVATE_.SELDERO_v2017_04.ClearAlarmsRequest request) {
-            return base.Channel.ClearAlarms(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ClearAlarms(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.ClearAlarmsResponse ClearAlarms(PRIVATE_.SELDERO_v2017_04.ClearAlarms ClearAlarms1) {
@@ -527,7 +527,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.GetBatteryStatusResponse PRIVATE_.SELDERO_v2017_04.IDeviceManagement.GetBatteryStatus(PRIVATE_.SELDERO_v2017_04.GetBatteryStatusRequest request) {
-            return base.Channel.GetBatteryStatus(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetBatteryStatus(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.BatteryStatusType GetBatteryStatus(PRIVATE_.SELDERO_v2017_04.GetBatteryStatus GetBatteryStatus1) {
@@ -539,7 +539,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.GetCurrentOperationStatusResponse1 PRIVATE_.SELDERO_v2017_04.IDeviceManagement.GetCurrentOperationStatus(PRIVATE_.SELDERO_v2017_04.GetCurrentOperationStatusRequest request) {
-            return base.Channel.GetCurrentOperationStatus(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetCurrentOperationStatus(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.GetCurrentOperationStatusResponse GetCurrentOperationStatus(PRIVATE_.SELDERO_v2017_04.GetCurrentOperationStatus GetCurrentOperationStatus1) {
@@ -551,7 +551,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.GetNetworkAdaptersStatusResponse PRIVATE_.SELDERO_v2017_04.IDeviceManagement.GetNetworkAdaptersStatus(PRIVATE_.SELDERO_v2017_04.GetNetworkAdaptersStatusRequest request) {
-            return base.Channel.GetNetworkAdaptersStatus(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetNetworkAdaptersStatus(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.NetworkAdapaterStatusType[] GetNetworkAdaptersStatus(PRIVATE_.SELDERO_v2017_04.GetNetworkAdaptersStatus GetNetworkAdaptersStatus1) {
@@ -563,7 +563,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.LockResponse1 PRIVATE_.SELDERO_v2017_04.IDeviceManagement.Lock(PRIVATE_.SELDERO_v2017_04.LockRequest request) {
-            return base.Channel.Lock(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.Lock(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.LockResponse Lock(PRIVATE_.SELDERO_v2017_04.Lock Lock1) {
@@ -575,7 +575,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.UnLockResponse1 PRIVATE_.SELDERO_v2017_04.IDeviceManagement.UnLock(PRIVATE_.SELDERO_v2017_04.UnLockRequest request) {
-            return base.Channel.UnLock(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.UnLock(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.UnLockResponse UnLock(PRIVATE_.SELDERO_v2017_04.UnLock UnLock1) {
@@ -587,7 +587,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.RecoverLockResponse1 PRIVATE_.SELDERO_v2017_04.IDeviceManagement.RecoverLock(PRIVATE_.SELDERO_v2017_04.RecoverLockRequest request) {
-            return base.Channel.RecoverLock(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.RecoverLock(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.RecoverLockResponse RecoverLock(PRIVATE_.SELDERO_v2017_04.RecoverLock RecoverLock1) {
@@ -599,7 +599,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.GetNetworkConfigurationResponse PRIVATE_.SELDERO_v2017_04.IDeviceManagement.GetNetworkConfiguration(PRIVATE_.SELDERO_v2017_04.GetNetworkConfigurationRequest request) {
-            return base.Channel.GetNetworkConfiguration(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetNetworkConfiguration(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.NetworkInterfaceConfigurationType[] GetNetworkConfiguration(PRIVATE_.SELDERO_v2017_04.GetNetworkConfiguration GetNetworkConfiguration1) {
@@ -611,7 +611,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.SetNetworkConfigurationResponse1 PRIVATE_.SELDERO_v2017_04.IDeviceManagement.SetNetworkConfiguration(PRIVATE_.SELDERO_v2017_04.SetNetworkConfigurationRequest request) {
-            return base.Channel.SetNetworkConfiguration(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetNetworkConfiguration(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.SetNetworkConfigurationResponse SetNetworkConfiguration(PRIVATE_.SELDERO_v2017_04.NetworkInterfaceConfigurationType[] SetNetworkConfiguration1) {

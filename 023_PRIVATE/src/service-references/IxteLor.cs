@@ -787,7 +787,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.ScanPersistenceAddResponse1 PRIVATE_.SELDERO_v2017_04.IScanPersistence.ScanPersistenceAdd(PRIVATE_.SELDERO_v2017_04.ScanPersistenceAddRequest request) {
-            return base.Channel.ScanPersistenceAdd(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanPersistenceAdd(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.ScanPersistenceAddResponse ScanPersistenceAdd(PRIVATE_.SELDERO_v2017_04.ScanPersistenceAdd ScanPersistenceAdd1) {
@@ -799,7 +799,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.ScanPersistenceAdvanceResponse PRIVATE_.SELDERO_v2017_04.IScanPersistence.ScanPersistenceAdvance(PRIVATE_.SELDERO_v2017_04.ScanPersistenceAdvanceRequest request) {
-            return base.Channel.ScanPersistenceAdvance(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanPersistenceAdvance(request));
         }
         
         public uint[] ScanPersistenceAdvance(PRIVATE_.SELDERO_v2017_04.ScanPersistenceAdvance ScanPersistenceAdvance1) {
@@ -811,7 +811,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.ScanPersistenceClearResponse1 PRIVATE_.SELDERO_v2017_04.IScanPersistence.ScanPersistenceClear(PRIVATE_.SELDERO_v2017_04.ScanPersistenceClearRequest request) {
-            return base.Channel.ScanPersistenceClear(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanPersistenceClear(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.ScanPersistenceClearResponse ScanPersistenceClear(PRIVATE_.SELDERO_v2017_04.ScanPersistenceClear ScanPersistenceClear1) {
@@ -823,7 +823,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.ScanPersistenceExportResponse1 PRIVATE_.SELDERO_v2017_04.IScanPersistence.ScanPersistenceExport(PRIVATE_.SELDERO_v2017_04.ScanPersistenceExportRequest request) {
-            return base.Channel.ScanPersistenceExport(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanPersistenceExport(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.ScanPersistenceExportResponse ScanPersistenceExport(PRIVATE_.SELDERO_v2017_04.ScanPersistenceExport ScanPersistenceExport1) {
@@ -835,7 +835,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.ScanPersistenceGetAuxScanDataResponse PRIVATE_.SELDERO_v2017_04.IScanPersistence.ScanPersistenceGetAuxScanData(PRIVATE_.SELDERO_v2017_04.ScanPersistenceGetAuxScanDataRequest request) {
-            return base.Channel.ScanPersistenceGetAuxScanData(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanPersistenceGetAuxScanData(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.ScanPersistenceGetAuxScanDataResponseScan[] ScanPersistenceGetAuxScanData(PRIVATE_.SELDERO_v2017_04.ScanPersistenceGetAuxScanData ScanPersistenceGetAuxScanData1) {
@@ -847,7 +847,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.ScanPersistenceGetFolderSummaryResponse1 PRIVATE_.SELDERO_v2017_04.IScanPersistence.ScanPersistenceGetFolderSummary(PRIVATE_.SELDERO_v2017_04.ScanPersistenceGetFolderSummaryRequest request) {
-            return base.Channel.ScanPersistenceGetFolderSummary(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanPersistenceGetFolderSummary(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.ScanPersistenceGetFolderSummaryResponse ScanPersistenceGetFolderSummary(PRIVATE_.SELDERO_v2017_04.ScanPersistenceGetFolderSummary ScanPersistenceGetFolderSummary1) {
@@ -859,7 +859,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.ScanPersistenceGetScanDetailsResponse PRIVATE_.SELDERO_v2017_04.IScanPersistence.ScanPersistenceGetScanDetails(PRIVATE_.SELDERO_v2017_04.ScanPersistenceGetScanDetailsRequest request) {
-            return base.Channel.ScanPersistenceGetScanDetails(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanPersistenceGetScanDetails(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.PersistentScanDetailsType[] ScanPersistenceGetScanDetails(PRIVATE_.SELDERO_v2017_04.ScanPersistenceGetScanDetails ScanPersistenceGetScanDetails1) {
@@ -871,7 +871,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.ScanPersistenceSubsetResponse PRIVATE_.SELDERO_v2017_04.IScanPersistence.ScanPersistenceSubset(PRIVATE_.SELDERO_v2017_04.ScanPersistenceSubsetRequest request) {
-            return base.Channel.ScanPersistenceSubset(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanPersistenceSubset(request));
         }
         
         public uint[] ScanPersistenceSubset(PRIVATE_.SELDERO_v2017_04.ScanPersistenceSubset ScanPersistenceSubset1) {
@@ -883,7 +883,7 @@ namespace PRIVATE_.SELDERO_v2017_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.ScanPersistenceUpdateResponse1 PRIVATE_.SELDERO_v2017_04.IScanPersistence.ScanPersistenceUpdate(PRIVATE_.SELDERO_v2017_04.ScanPersistenceUpdateRequest request) {
-            return base.Channel.ScanPersistenceUpdate(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ScanPersistenceUpdate(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.ScanPersistenceUpdateResponse ScanPersistenceUpdate(PRIVATE_.SELDERO_v2017_04.ScanPersistenceUpdate ScanPersistenceUpdate1) {

@@ -57,6 +57,36 @@ namespace AnalysisStudio.Tests.SELDERO
         }
 
         [Fact]
+        public void Calls_MadeOnTheUIThread_Complete()
+        {
+            // Mono's WCF client completed a request through the caller's SynchronizationContext: the UI thread waiting for it.
+            string url2016 = "http://127.0.0.1:" + FreePort() + "/";
+            Exception error = null;
+            var ui = new System.Threading.Thread(() =>
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(new System.Windows.Forms.WindowsFormsSynchronizationContext());
+                try
+                {
+                    var proxy = Connect(); // 2017-04: the first commit's DeviceManagement and LaserOperation clients
+                    for (int i = 0; i < 5; i++) // not every call waited on the context
+                    {
+                        proxy.MoveTune(1500.0, LaserOnOffTransitionType.immediate);
+                        proxy.ClearAlarms(new System.Collections.Generic.HashSet<AlarmType> { AlarmType.Error_PulseParameterFault });
+                        proxy.StopLasers();
+                        new Proxy(url2016.TrimEnd('/')).GetAlarms(); // the 2016-05 fallback's
+                    }
+                }
+                catch (Exception ex) { error = ex; }
+            }) { IsBackground = true };
+            using (new LaserControllerHost(url2016, new LaserController2016Service()))
+            {
+                ui.Start();
+                Assert.True(ui.Join(TimeSpan.FromSeconds(60)), "a call made on the UI thread never completed");
+            }
+            Assert.True(error == null, error?.ToString());
+        }
+
+        [Fact]
         public void MoveTuneAndSweepTune_TuneTheLaserWithinItsRange()
         {
             var proxy = Connect();

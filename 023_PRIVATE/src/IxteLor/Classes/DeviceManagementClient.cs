@@ -29,7 +29,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         CaptureDeviceDiagnosticsResponse1 IDeviceManagement.CaptureDeviceDiagnostics(CaptureDeviceDiagnosticsRequest request) {
-            return base.Channel.CaptureDeviceDiagnostics(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.CaptureDeviceDiagnostics(request));
         }
         
         public CaptureDeviceDiagnosticsResponse CaptureDeviceDiagnostics(CaptureDeviceDiagnostics CaptureDeviceDiagnostics1) {
@@ -41,7 +41,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetDeviceDescriptionResponse IDeviceManagement.GetDeviceDescription(GetDeviceDescriptionRequest request) {
-            return base.Channel.GetDeviceDescription(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetDeviceDescription(request));
         }
         
         public DeviceDescriptionType GetDeviceDescription(GetDeviceDescription GetDeviceDescription1) {
@@ -53,7 +53,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetDeviceNameResponse IDeviceManagement.GetDeviceName(GetDeviceNameRequest request) {
-            return base.Channel.GetDeviceName(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetDeviceName(request));
         }
         
         public string GetDeviceName(GetDeviceName GetDeviceName1) {
@@ -65,7 +65,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetDeviceNameResponse1 IDeviceManagement.SetDeviceName(SetDeviceNameRequest request) {
-            return base.Channel.SetDeviceName(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetDeviceName(request));
         }
         
         public SetDeviceNameResponse SetDeviceName(string SetDeviceName1) {
@@ -77,7 +77,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetPowerStateResponse IDeviceManagement.GetPowerState(GetPowerStateRequest request) {
-            return base.Channel.GetPowerState(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetPowerState(request));
         }
         
         public PowerStateType GetPowerState(GetPowerState GetPowerState1) {
@@ -89,7 +89,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetPowerStateResponse1 IDeviceManagement.SetPowerState(SetPowerStateRequest request) {
-            return base.Channel.SetPowerState(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetPowerState(request));
         }
         
         public SetPowerStateResponse SetPowerState(PowerStateType SetPowerState1) {
@@ -101,7 +101,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetAlarmsResponse IDeviceManagement.GetAlarms(GetAlarmsRequest request) {
-            return base.Channel.GetAlarms(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetAlarms(request));
         }
         
         public AlarmType[] GetAlarms(GetAlarms GetAlarms1) {
@@ -113,7 +113,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         ClearAlarmsResponse1 IDeviceManagement.ClearAlarms(ClearAlarmsRequest request) {
-            return base.Channel.ClearAlarms(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ClearAlarms(request));
         }
         
         public ClearAlarmsResponse ClearAlarms(ClearAlarms ClearAlarms1) {
@@ -125,7 +125,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetBatteryStatusResponse IDeviceManagement.GetBatteryStatus(GetBatteryStatusRequest request) {
-            return base.Channel.GetBatteryStatus(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetBatteryStatus(request));
         }
         
         public BatteryStatusType GetBatteryStatus(GetBatteryStatus GetBatteryStatus1) {
@@ -137,7 +137,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetCurrentOperationStatusResponse1 IDeviceManagement.GetCurrentOperationStatus(GetCurrentOperationStatusRequest request) {
-            return base.Channel.GetCurrentOperationStatus(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetCurrentOperationStatus(request));
         }
         
         public GetCurrentOperationStatusResponse GetCurrentOperationStatus(GetCurrentOperationStatus GetCurrentOperationStatus1) {
@@ -149,7 +149,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetNetworkAdaptersStatusResponse IDeviceManagement.GetNetworkAdaptersStatus(GetNetworkAdaptersStatusRequest request) {
-            return base.Channel.GetNetworkAdaptersStatus(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetNetworkAdaptersStatus(request));
         }
         
         public NetworkAdapaterStatusType[] GetNetworkAdaptersStatus(GetNetworkAdaptersStatus GetNetworkAdaptersStatus1) {
@@ -161,7 +161,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         LockResponse1 IDeviceManagement.Lock(LockRequest request) {
-            return base.Channel.Lock(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.Lock(request));
         }
         
         public LockResponse Lock(Lock Lock1) {
@@ -173,7 +173,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         UnLockResponse1 IDeviceManagement.UnLock(UnLockRequest request) {
-            return base.Channel.UnLock(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.UnLock(request));
         }
         
         public UnLockResponse UnLock(UnLock UnLock1) {
@@ -185,7 +185,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetNetworkConfigurationResponse IDeviceManagement.GetNetworkConfiguration(GetNetworkConfigurationRequest request) {
-            return base.Channel.GetNetworkConfiguration(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetNetworkConfiguration(request));
         }
         
         public NetworkInterfaceConfigurationType[] GetNetworkConfiguration(GetNetworkConfiguration GetNetworkConfiguration1) {
@@ -197,7 +197,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetNetworkConfigurationResponse1 IDeviceManagement.SetNetworkConfiguration(SetNetworkConfigurationRequest request) {
-            return base.Channel.SetNetworkConfiguration(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetNetworkConfiguration(request));
         }
         
         public SetNetworkConfigurationResponse SetNetworkConfiguration(NetworkInterfaceConfigurationType[] SetNetworkConfiguration1) {

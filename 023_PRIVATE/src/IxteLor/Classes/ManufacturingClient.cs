@@ -29,7 +29,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetInstalledTunersResponse IManufacturing.GetInstalledTuners(GetInstalledTunersRequest request) {
-            return base.Channel.GetInstalledTuners(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetInstalledTuners(request));
         }
         
         public uint[] GetInstalledTuners(GetInstalledTuners GetInstalledTuners1) {
@@ -41,7 +41,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetFactorySettingsResponse1 IManufacturing.SetFactorySettings(SetFactorySettingsRequest request) {
-            return base.Channel.SetFactorySettings(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetFactorySettings(request));
         }
         
         public SetFactorySettingsResponse SetFactorySettings(FactorySettingsType SetFactorySettings1) {
@@ -53,7 +53,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         SetDeviceDescriptionResponse1 IManufacturing.SetDeviceDescription(SetDeviceDescriptionRequest request) {
-            return base.Channel.SetDeviceDescription(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetDeviceDescription(request));
         }
         
         public SetDeviceDescriptionResponse SetDeviceDescription(DeviceDescriptionType SetDeviceDescription1) {
@@ -65,7 +65,7 @@ namespace PRIVATE_.SELDERO_v2016_05 {
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         UpdateAppConfigurationResponse1 IManufacturing.UpdateAppConfiguration(UpdateAppConfigurationRequest request) {
-            return base.Channel.UpdateAppConfiguration(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.UpdateAppConfiguration(request));
         }
         
         public UpdateAppConfigurationResponse UpdateAppConfiguration(UpdateAppConfiguration UpdateAppConfiguration1) {

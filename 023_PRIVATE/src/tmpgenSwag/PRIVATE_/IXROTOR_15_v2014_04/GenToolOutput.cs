@@ -505,7 +505,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.IXROTOR_15_v2014_04.RunLasersResponse PRIVATE_.IXROTOR_15_v2014_04.ILaserOperation.RunLasers(PRIVATE_.IXROTOR_15_v2014_04.RunLasersRequest request) {
-            return base.Channel.RunLasers(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.RunLasers(request));
         }
         
         public PRIVATE_.IXROTOR_15_v2014_04.RunLasersResponseLaserOperationMeasurements[] RunLasers(PRIVATE_.IXROTOR_15_v2014_04.RunLasers RunLasers1) {
@@ -517,7 +517,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.IXROTOR_15_v2014_04.StopLasersResponse1 PRIVATE_.IXROTOR_15_v2014_04.ILaserOperation.StopLasers(PRIVATE_.IXROTOR_15_v2014_04.StopLasersRequest request) {
-            return base.Channel.StopLasers(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.StopLasers(request));
         }
         
         public PRIVATE_.IXROTOR_15_v2014_04.StopLasersResponse StopLasers(PRIVATE_.IXROTOR_15_v2014_04.StopLasers StopLasers1) {
@@ -529,7 +529,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.IXROTOR_15_v2014_04.ReadSensorsResponse1 PRIVATE_.IXROTOR_15_v2014_04.ILaserOperation.ReadSensors(PRIVATE_.IXROTOR_15_v2014_04.ReadSensorsRequest request) {
-            return base.Channel.ReadSensors(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ReadSensors(request));
         }
         
         public PRIVATE_.IXROTOR_15_v2014_04.ReadSensorsResponse ReadSensors(PRIVATE_.IXROTOR_15_v2014_04.SensorRequestReadType ReadSensors1) {
@@ -541,7 +541,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.IXROTOR_15_v2014_04.GetLaserPointerOnResponse PRIVATE_.IXROTOR_15_v2014_04.ILaserOperation.GetLaserPointerOn(PRIVATE_.IXROTOR_15_v2014_04.GetLaserPointerOnRequest request) {
-            return base.Channel.GetLaserPointerOn(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetLaserPointerOn(request));
         }
         
         public bool GetLaserPointerOn(PRIVATE_.IXROTOR_15_v2014_04.GetLaserPointerOn GetLaserPointerOn1) {
@@ -553,7 +553,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.IXROTOR_15_v2014_04.SetLaserPointerOnResponse1 PRIVATE_.IXROTOR_15_v2014_04.ILaserOperation.SetLaserPointerOn(PRIVATE_.IXROTOR_15_v2014_04.SetLaserPointerOnRequest request) {
-            return base.Channel.SetLaserPointerOn(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetLaserPointerOn(request));
         }
         
         public PRIVATE_.IXROTOR_15_v2014_04.SetLaserPointerOnResponse SetLaserPointerOn(bool SetLaserPointerOn1) {
@@ -565,7 +565,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.IXROTOR_15_v2014_04.GetSolenoidResponse PRIVATE_.IXROTOR_15_v2014_04.ILaserOperation.GetSolenoid(PRIVATE_.IXROTOR_15_v2014_04.GetSolenoidRequest request) {
-            return base.Channel.GetSolenoid(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetSolenoid(request));
         }
         
         public PRIVATE_.IXROTOR_15_v2014_04.SolenoidStateType GetSolenoid(PRIVATE_.IXROTOR_15_v2014_04.GetSolenoid GetSolenoid1) {
@@ -577,7 +577,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.IXROTOR_15_v2014_04.SetSolenoidResponse1 PRIVATE_.IXROTOR_15_v2014_04.ILaserOperation.SetSolenoid(PRIVATE_.IXROTOR_15_v2014_04.SetSolenoidRequest request) {
-            return base.Channel.SetSolenoid(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetSolenoid(request));
         }
         
         public PRIVATE_.IXROTOR_15_v2014_04.SetSolenoidResponse SetSolenoid(PRIVATE_.IXROTOR_15_v2014_04.SetSolenoid SetSolenoid1) {
@@ -589,7 +589,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.IXROTOR_15_v2014_04.MonitorScanResponse PRIVATE_.IXROTOR_15_v2014_04.ILaserOperation.MonitorScan(PRIVATE_.IXROTOR_15_v2014_04.MonitorScanRequest request) {
-            return base.Channel.MonitorScan(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.MonitorScan(request));
         }
         
         public PRIVATE_.IXROTOR_15_v2014_04.MonitorScanResponseIntensityOverTimeMap[] MonitorScan(PRIVATE_.IXROTOR_15_v2014_04.MonitorScan MonitorScan1) {
@@ -601,7 +601,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.IXROTOR_15_v2014_04.StepScanResponse PRIVATE_.IXROTOR_15_v2014_04.ILaserOperation.StepScan(PRIVATE_.IXROTOR_15_v2014_04.StepScanRequest request) {
-            return base.Channel.StepScan(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.StepScan(request));
         }
         
         public PRIVATE_.IXROTOR_15_v2014_04.SpectrumTypeMeasurement[][] StepScan(PRIVATE_.IXROTOR_15_v2014_04.StepScan StepScan1) {
@@ -613,7 +613,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.IXROTOR_15_v2014_04.SweepScanResponse PRIVATE_.IXROTOR_15_v2014_04.ILaserOperation.SweepScan(PRIVATE_.IXROTOR_15_v2014_04.SweepScanRequest request) {
-            return base.Channel.SweepScan(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SweepScan(request));
         }
         
         public PRIVATE_.IXROTOR_15_v2014_04.SpectrumTypeMeasurement[][] SweepScan(PRIVATE_.IXROTOR_15_v2014_04.SweepScan SweepScan1) {
@@ -625,7 +625,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.IXROTOR_15_v2014_04.InterleavedScanResponse PRIVATE_.IXROTOR_15_v2014_04.ILaserOperation.InterleavedScan(PRIVATE_.IXROTOR_15_v2014_04.InterleavedScanRequest request) {
-            return base.Channel.InterleavedScan(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.InterleavedScan(request));
         }
         
         public PRIVATE_.IXROTOR_15_v2014_04.SpectrumTypeMeasurement[][] InterleavedScan(PRIVATE_.IXROTOR_15_v2014_04.InterleavedScan InterleavedScan1) {
@@ -637,7 +637,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.IXROTOR_15_v2014_04.StepTuneResponse PRIVATE_.IXROTOR_15_v2014_04.ILaserOperation.StepTune(PRIVATE_.IXROTOR_15_v2014_04.StepTuneRequest request) {
-            return base.Channel.StepTune(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.StepTune(request));
         }
         
         public PRIVATE_.IXROTOR_15_v2014_04.LaserMoveResultsItemDetailType[] StepTune(PRIVATE_.IXROTOR_15_v2014_04.StepTune StepTune1) {
@@ -649,7 +649,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.IXROTOR_15_v2014_04.MoveTuneResponse PRIVATE_.IXROTOR_15_v2014_04.ILaserOperation.MoveTune(PRIVATE_.IXROTOR_15_v2014_04.MoveTuneRequest request) {
-            return base.Channel.MoveTune(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.MoveTune(request));
         }
         
         public PRIVATE_.IXROTOR_15_v2014_04.LaserMoveResultsItemDetailType MoveTune(PRIVATE_.IXROTOR_15_v2014_04.MoveTune MoveTune1) {
@@ -661,7 +661,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.IXROTOR_15_v2014_04.SweepTuneResponse PRIVATE_.IXROTOR_15_v2014_04.ILaserOperation.SweepTune(PRIVATE_.IXROTOR_15_v2014_04.SweepTuneRequest request) {
-            return base.Channel.SweepTune(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SweepTune(request));
         }
         
         public PRIVATE_.IXROTOR_15_v2014_04.LaserMoveResultsItemDetailType[] SweepTune(PRIVATE_.IXROTOR_15_v2014_04.SweepTune SweepTune1) {
@@ -673,7 +673,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.IXROTOR_15_v2014_04.DelayResponse1 PRIVATE_.IXROTOR_15_v2014_04.ILaserOperation.Delay(PRIVATE_.IXROTOR_15_v2014_04.DelayRequest request) {
-            return base.Channel.Delay(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.Delay(request));
         }
         
         public PRIVATE_.IXROTOR_15_v2014_04.DelayResponse Delay(string Delay1) {

@@ -276,7 +276,7 @@ namespace PRIVATE_.SELDERO_v2017_04
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.StopLasersResponse1 PRIVATE_.SELDERO_v2017_04.ILaserOperation.StopLasers(PRIVATE_.SELDERO_v2017_04.StopLasersRequest request) {
-            return base.Channel.StopLasers(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.StopLasers(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.StopLasersResponse StopLasers(PRIVATE_.SELDERO_v2017_04.StopLasers StopLasers1) {
@@ -288,7 +288,7 @@ namespace PRIVATE_.SELDERO_v2017_04
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.ReadSensorsResponse1 PRIVATE_.SELDERO_v2017_04.ILaserOperation.ReadSensors(PRIVATE_.SELDERO_v2017_04.ReadSensorsRequest request) {
-            return base.Channel.ReadSensors(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ReadSensors(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.ReadSensorsResponse ReadSensors(PRIVATE_.SELDERO_v2017_04.SensorRequestReadType ReadSensors1) {
@@ -300,7 +300,7 @@ namespace PRIVATE_.SELDERO_v2017_04
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.GetLaserPointerOnResponse PRIVATE_.SELDERO_v2017_04.ILaserOperation.GetLaserPointerOn(PRIVATE_.SELDERO_v2017_04.GetLaserPointerOnRequest request) {
-            return base.Channel.GetLaserPointerOn(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetLaserPointerOn(request));
         }
         
         public bool GetLaserPointerOn(PRIVATE_.SELDERO_v2017_04.GetLaserPointerOn GetLaserPointerOn1) {
@@ -312,7 +312,7 @@ namespace PRIVATE_.SELDERO_v2017_04
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.SetLaserPointerOnResponse1 PRIVATE_.SELDERO_v2017_04.ILaserOperation.SetLaserPointerOn(PRIVATE_.SELDERO_v2017_04.SetLaserPointerOnRequest request) {
-            return base.Channel.SetLaserPointerOn(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetLaserPointerOn(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.SetLaserPointerOnResponse SetLaserPointerOn(
@@ -325,7 +325,7 @@ namespace PRIVATE_.SELDERO_v2017_04
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.GetToggleSwitchStateResponse PRIVATE_.SELDERO_v2017_04.ILaserOperation.GetToggleSwitchState(PRIVATE_.SELDERO_v2017_04.GetToggleSwitchStateRequest request) {
-            return base.Channel.GetToggleSwitchState(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.GetToggleSwitchState(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.ToggleStateType GetToggleSwitchState(PRIVATE_.SELDERO_v2017_04.GetToggleSwitchState GetToggleSwitchState1) {
@@ -337,7 +337,7 @@ namespace PRIVATE_.SELDERO_v2017_04
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.SetToggleSwitchStateResponse1 PRIVATE_.SELDERO_v2017_04.ILaserOperation.SetToggleSwitchState(PRIVATE_.SELDERO_v2017_04.SetToggleSwitchStateRequest request) {
-            return base.Channel.SetToggleSwitchState(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SetToggleSwitchState(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.SetToggleSwitchStateResponse SetToggleSwitchState(PRIVATE_.SELDERO_v2017_04.SetToggleSwitchState SetToggleSwitchState1) {
@@ -349,7 +349,7 @@ namespace PRIVATE_.SELDERO_v2017_04
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.StepScanResponse PRIVATE_.SELDERO_v2017_04.ILaserOperation.StepScan(PRIVATE_.SELDERO_v2017_04.StepScanRequest request) {
-            return base.Channel.StepScan(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.StepScan(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.SpectrumTypeMeasurement[] StepScan(PRIVATE_.SELDERO_v2017_04.StepScan StepScan1) {
@@ -361,7 +361,7 @@ namespace PRIVATE_.SELDERO_v2017_04
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.SweepScanResponse PRIVATE_.SELDERO_v2017_04.ILaserOperation.SweepScan(PRIVATE_.SELDERO_v2017_04.SweepScanRequest request) {
-            return base.Channel.SweepScan(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SweepScan(request));
         }
 
         public PRIVATE_.SELDERO_v2017_04.SpectrumTypeMeasurement[] SweepScan(PRIVATE_.SELDERO_v2017_04.SweepScan SweepScan1) {
@@ -373,7 +373,7 @@ namespace PRIVATE_.SELDERO_v2017_04
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.InterleavedScanResponse PRIVATE_.SELDERO_v2017_04.ILaserOperation.InterleavedScan(PRIVATE_.SELDERO_v2017_04.InterleavedScanRequest request) {
-            return base.Channel.InterleavedScan(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.InterleavedScan(request));
         }
 
         public PRIVATE_.SELDERO_v2017_04.SpectrumTypeMeasurement[] InterleavedScan(PRIVATE_.SELDERO_v2017_04.InterleavedScan InterleavedScan1) {
@@ -385,7 +385,7 @@ namespace PRIVATE_.SELDERO_v2017_04
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.StepTuneResponse PRIVATE_.SELDERO_v2017_04.ILaserOperation.StepTune(PRIVATE_.SELDERO_v2017_04.StepTuneRequest request) {
-            return base.Channel.StepTune(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.StepTune(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.LaserMoveResultsItemDetailType[] StepTune(PRIVATE_.SELDERO_v2017_04.StepTune StepTune1) {
@@ -397,7 +397,7 @@ namespace PRIVATE_.SELDERO_v2017_04
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.MoveTuneResponse PRIVATE_.SELDERO_v2017_04.ILaserOperation.MoveTune(PRIVATE_.SELDERO_v2017_04.MoveTuneRequest request) {
-            return base.Channel.MoveTune(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.MoveTune(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.LaserMoveResultsItemDetailType[] MoveTune(PRIVATE_.SELDERO_v2017_04.MoveTune MoveTune1) {
@@ -409,7 +409,7 @@ namespace PRIVATE_.SELDERO_v2017_04
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.SweepTuneResponse1 PRIVATE_.SELDERO_v2017_04.ILaserOperation.SweepTune(PRIVATE_.SELDERO_v2017_04.SweepTuneRequest request) {
-            return base.Channel.SweepTune(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.SweepTune(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.SweepTuneResponse SweepTune(PRIVATE_.SELDERO_v2017_04.SweepTune SweepTune1) {
@@ -421,7 +421,7 @@ namespace PRIVATE_.SELDERO_v2017_04
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.DelayResponse1 PRIVATE_.SELDERO_v2017_04.ILaserOperation.Delay(PRIVATE_.SELDERO_v2017_04.DelayRequest request) {
-            return base.Channel.Delay(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.Delay(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.DelayResponse Delay(string Delay1) {
@@ -433,7 +433,7 @@ namespace PRIVATE_.SELDERO_v2017_04
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         PRIVATE_.SELDERO_v2017_04.ExternallyControlledTuneResponse1 PRIVATE_.SELDERO_v2017_04.ILaserOperation.ExternallyControlledTune(PRIVATE_.SELDERO_v2017_04.ExternallyControlledTuneRequest request) {
-            return base.Channel.ExternallyControlledTune(request);
+            return PRIVATE_.ClientCall.Run(() => base.Channel.ExternallyControlledTune(request));
         }
         
         public PRIVATE_.SELDERO_v2017_04.ExternallyControlledTuneResponse ExternallyControlledTune(PRIVATE_.SELDERO_v2017_04.ExternallyControlledTune ExternallyControlledTune1) {
