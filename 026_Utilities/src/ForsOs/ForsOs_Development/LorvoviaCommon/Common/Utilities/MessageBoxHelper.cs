@@ -34,6 +34,14 @@ namespace Lorvovia.Utilities
                                                                                               WinForms.MessageBoxIcon iconOption = WinForms.MessageBoxIcon.Asterisk,
                                                                                               WinForms.MessageBoxDefaultButton defaultBtn = WinForms.MessageBoxDefaultButton.Button1)
       {
+        // Mono: a box shown on a worker thread pumps X events beside the UI thread, which can then wait for good in the X11
+        // driver (XIfEvent); a box that asks nothing is shown on the UI thread instead
+        WinForms.Form ui = WinForms.Application.OpenForms.Count > 0 && System.Type.GetType("Mono.Runtime") != null ? WinForms.Application.OpenForms[0] : null;
+        if (btnOption == WinForms.MessageBoxButtons.OK && ui != null && ui.IsHandleCreated && ui.InvokeRequired)
+        {
+          ui.BeginInvoke((System.Action)(() => ShowMessage(owner, msg, caption, btnOption, iconOption, defaultBtn)));
+          return WinForms.DialogResult.OK;
+        }
         // 0x40000 is the Win32 MB_TOPMOST flag
         return WinForms.MessageBox.Show(new WinForms.Form() { TopMost = true }, msg, caption, btnOption, iconOption, defaultBtn, (WinForms.MessageBoxOptions)0x40000);
       }
