@@ -268,13 +268,16 @@ namespace AnalysisStudio.NanoIR
             // m_btnStartLaser
             // 
             this.m_btnStartLaser.Name = "m_btnStartLaser";
+            this.m_btnStartLaser.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             this.m_btnStartLaser.Text = "Start Laser";
             this.m_btnStartLaser.Click += this.m_btnStartLaser_Click;
             // 
             // m_btnStopLaser
             // 
             this.m_btnStopLaser.Name = "m_btnStopLaser";
+            this.m_btnStopLaser.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             this.m_btnStopLaser.Text = "Stop Laser";
+            this.m_btnStopLaser.Visible = false;
             this.m_btnStopLaser.Click += this.m_btnStopLaser_Click;
             // 
             // toolStrip2
@@ -284,12 +287,14 @@ namespace AnalysisStudio.NanoIR
             // m_btnAcquire
             // 
             this.m_btnAcquire.Name = "m_btnAcquire";
+            this.m_btnAcquire.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             this.m_btnAcquire.Text = "Acquire";
             this.m_btnAcquire.Click += this.m_btnAcquire_Click;
             // 
             // m_btnCancel
             // 
             this.m_btnCancel.Name = "m_btnCancel";
+            this.m_btnCancel.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             this.m_btnCancel.Text = "Cancel";
             this.m_btnCancel.Click += this.m_btnCancel_Click;
             // 
@@ -309,40 +314,47 @@ namespace AnalysisStudio.NanoIR
             // toolStripSeparator1
             // 
             this.toolStripSeparator1.Name = "toolStripSeparator1";
+            this.toolStripSeparator1.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             // 
             // m_btnArray
             // 
             this.m_btnArray.Name = "m_btnArray";
+            this.m_btnArray.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             this.m_btnArray.Text = "Array";
             this.m_btnArray.Click += this.m_btnArray_Click;
             // 
             // m_btnAlignLaser
             // 
             this.m_btnAlignLaser.Name = "m_btnAlignLaser";
+            this.m_btnAlignLaser.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             this.m_btnAlignLaser.Text = "Align Laser";
             this.m_btnAlignLaser.Click += this.m_btnAlignLaser_Click;
             // 
             // m_btnAlignLaserComplete
             // 
             this.m_btnAlignLaserComplete.Name = "m_btnAlignLaserComplete";
+            this.m_btnAlignLaserComplete.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             this.m_btnAlignLaserComplete.Text = "Align Laser Complete";
             this.m_btnAlignLaserComplete.Click += this.m_btnAlignLaserComplete_Click;
             // 
             // m_btnOptimizeIRToolStripButton
             // 
             this.m_btnOptimizeIRToolStripButton.Name = "m_btnOptimizeIRToolStripButton";
+            this.m_btnOptimizeIRToolStripButton.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             this.m_btnOptimizeIRToolStripButton.Text = "Optimize";
             this.m_btnOptimizeIRToolStripButton.Click += this.m_btnOptimizeIRToolStripButton_Click;
             // 
             // m_tbSpectrumCount
             // 
             this.m_tbSpectrumCount.Name = "m_tbSpectrumCount";
+            this.m_tbSpectrumCount.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             this.m_tbSpectrumCount.Size = new System.Drawing.Size(24, 23);
             this.m_tbSpectrumCount.Text = "1";
             // 
             // m_lblSpectrumCount
             // 
             this.m_lblSpectrumCount.Name = "m_lblSpectrumCount";
+            this.m_lblSpectrumCount.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             this.m_lblSpectrumCount.Text = "spectrum";
             // 
             // m_trkGain
@@ -1508,18 +1520,21 @@ namespace AnalysisStudio.NanoIR
             // btnPulseTune
             // 
             this.btnPulseTune.Name = "btnPulseTune";
+            this.btnPulseTune.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             this.btnPulseTune.Text = "Pulse Tune";
             this.btnPulseTune.Click += this.btnPulseTune_Click;
             // 
             // btnIRSettings
             // 
             this.btnIRSettings.Name = "btnIRSettings";
+            this.btnIRSettings.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             this.btnIRSettings.Text = "IR Settings";
             this.btnIRSettings.Click += this.toolStripButtonSettings_Click;
             // 
             // toolStripSeparator2
             // 
             this.toolStripSeparator2.Name = "toolStripSeparator2";
+            this.toolStripSeparator2.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             // 
             // lblIRFocusPos
             // 
@@ -1538,6 +1553,7 @@ namespace AnalysisStudio.NanoIR
             // toolStripSeparator3
             // 
             this.toolStripSeparator3.Name = "toolStripSeparator3";
+            this.toolStripSeparator3.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             // 
             // label31
             // 
@@ -1548,10 +1564,12 @@ namespace AnalysisStudio.NanoIR
             // toolStripSeparator5
             // 
             this.toolStripSeparator5.Name = "toolStripSeparator5";
+            this.toolStripSeparator5.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             // 
             // cbIRSpectrumMode
             // 
             this.cbIRSpectrumMode.Name = "cbIRSpectrumMode";
+            this.cbIRSpectrumMode.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             this.cbIRSpectrumMode.AutoSize = false;
             this.cbIRSpectrumMode.Size = new System.Drawing.Size(130, 23);
             this.cbIRSpectrumMode.SelectedIndexChanged += this.cbIRSpectrumMode_SelectedIndexChanged;
@@ -1621,6 +1639,7 @@ namespace AnalysisStudio.NanoIR
             // m_btnOptimizeIRToolStripButton2
             // 
             this.m_btnOptimizeIRToolStripButton2.Name = "m_btnOptimizeIRToolStripButton2";
+            this.m_btnOptimizeIRToolStripButton2.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             this.m_btnOptimizeIRToolStripButton2.Text = "Legacy Optimize";
             this.m_btnOptimizeIRToolStripButton2.Click += this.m_btnOptimizeIRToolStripButton2_Click;
             // 
@@ -1799,6 +1818,7 @@ namespace AnalysisStudio.NanoIR
             // btnAlignLaserToProbe
             // 
             this.btnAlignLaserToProbe.Name = "btnAlignLaserToProbe";
+            this.btnAlignLaserToProbe.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             this.btnAlignLaserToProbe.Text = "Align Laser To Probe";
             this.btnAlignLaserToProbe.Click += this.btnAlignLaserToProbe_Click;
             // 
