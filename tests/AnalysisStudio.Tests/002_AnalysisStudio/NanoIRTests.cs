@@ -199,6 +199,7 @@ namespace AnalysisStudio.Tests.Start
             {
                 var nir = form.RTDirector.NanoIR;
                 var panel = ShowIRPanel(form);
+                Type(panel, "m_tbWavenumber", "1200"); // the panel restores the wavenumber a run before this one left (1234.5 after a retry)
                 var start = System.Threading.Tasks.Task.Run(() => nir.IRStartLaser(TimeSpan.FromSeconds(30), new ManualResetEvent(false)));
                 Pump(() => start.IsCompleted, 30);
                 start.Wait();
