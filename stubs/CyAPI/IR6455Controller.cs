@@ -6,7 +6,9 @@
 // (motor positions, lock-in settings, scanner set-up, channel values...) so that reads return it. A started raster scan
 // makes its lines at the scan rate (plain ramps over the line's pixels), frames up and down until stopped, each scan
 // channel pulling its own; a started sweep, nanoTA ramp or acquisition makes its points in real time, an acquisition also one per trigger
-// from the (virtual) laser's trigger output, where a lock-in amplitude reads the probe's IR response. The firmware version it reports can be set for a run (IR6455_FIRMWARE_VERSION).
+// from the (virtual) laser's trigger output, where a lock-in amplitude reads the probe's IR response. A hi-res trigger (pulse-rate) sweep
+// reads its threshold signal at each point over its duration and tunes to the rate of the highest reading. The cal-board switches and
+// the shift register's bits read back as set. The firmware version it reports can be set for a run (IR6455_FIRMWARE_VERSION).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -50,6 +52,10 @@ public class IR6455Controller
 	private readonly System.Diagnostics.Stopwatch m_nuDMAClock = new System.Diagnostics.Stopwatch();
 	private int m_acqState = 3, m_acqIterations = 1, m_acqTriggers;	// AcqState: RUNNING 2, STOPPED 3, COMPLETE 4
 	private readonly System.Diagnostics.Stopwatch m_acqClock = new System.Diagnostics.Stopwatch();
+	private float[] m_trigPoints = new float[0];	// the hi-res trigger sweep's readings, m_trigRead of them made
+	private int m_trigRead;
+	private readonly System.Diagnostics.Stopwatch m_trigClock = new System.Diagnostics.Stopwatch();
+	private ulong m_shiftBits;	// the shift register's outputs (the second digital-out block)
 	private static readonly System.Reflection.EventInfo LaserTrigger = Type.GetType("Lorvovia.IRLaserCtrl.IRLaserCtrlVirtual, Lorvovia.IRLaserCtrl")?.GetEvent("TriggerOut");
 	private const int TracePoints = 100;	// deflection samples of one nuDMA force curve
 	private readonly Random m_noise = new Random(1);	// the co-averager's input noise
@@ -188,6 +194,15 @@ public class IR6455Controller
 
 			case "setCalBoardSwitch": Set("calsw " + c[1], Num(c, 2)); return "";
 			case "getCalBoardSwitch": data = BitConverter.GetBytes((int)Get("calsw " + c[1])); return "";
+			case "readCalBoardSwitches":	// the eight dOut switches, then (from bit 8) the four digital inputs: nothing drives them, they read low
+			{
+				uint bits = 0;
+				for (int i = 0; i < 8; ++i) if (Get("calsw " + i) != 0) bits |= 1u << i;
+				data = BitConverter.GetBytes(bits);
+				return "";
+			}
+			case "shiftRegisterSetBits": m_shiftBits = (m_shiftBits & ~Convert.ToUInt64(c[1], 16)) | (Convert.ToUInt64(c[2], 16) & Convert.ToUInt64(c[1], 16)); return "";	// mask, bits (hex)
+			case "shiftRegisterGetBits": return " " + m_shiftBits.ToString("X");
 
 			case "nanoTASetChannel": Set("ch " + c[1], Num(c, 2)); return "";
 			case "sampleChannel":
@@ -313,7 +328,24 @@ public class IR6455Controller
 			}
 			case "acqGetHSData": data = new byte[4 * Int(c, 3)]; return "";
 			case "timedHeatStatus": return " 3";
-			case "hiResTriggerSweepIsComplete": return " 1";
+			// hi-res trigger sweep: the pulse rate swept over its range, centred on the rate and within the limits, its points spread over its duration
+			case "hiResTriggerSetLimits": Set("trigMin", Num(c, 1)); Set("trigMax", Num(c, 2)); return "";
+			case "hiResTriggerSweepStart":	// rate 1, range 2, harmonic 3, seconds 4, points 5, threshold 6, threshold signal
+				for (int i = 1; i < 7; ++i) Set("trig " + i, Num(c, i));
+				m_values["trigsig"] = c[7]; m_trigPoints = new float[Math.Max(1, Int(c, 5))]; m_trigRead = 0; m_trigClock.Restart(); return "";
+			case "hiResTriggerSweepCancel": TrigPoints(); m_trigClock.Stop(); return "";
+			case "hiResTriggerSweepIsComplete": TrigPoints(); return m_trigClock.IsRunning ? " 0" : " 1";	// 1 before any sweep
+			case "hiResTriggerSweepResult":	// the tuned rate, that of the highest reading (a flat response leaves the rate the sweep was centred on), and the points read
+			{
+				int n = TrigPoints(), top = 0;
+				bool flat = true;
+				for (int i = 1; i < n; ++i) { if (m_trigPoints[i] > m_trigPoints[top]) top = i; flat &= m_trigPoints[i] == m_trigPoints[0]; }
+				Func<double, double> limit = f => Math.Max(Get("trigMin"), Math.Min(Get("trigMax"), f));
+				double lo = limit(Get("trig 1") - Get("trig 2") / 2), hi = limit(Get("trig 1") + Get("trig 2") / 2);
+				data = new byte[n * 4];
+				Buffer.BlockCopy(m_trigPoints, 0, data, 0, data.Length);
+				return Hex(flat ? Get("trig 1") : lo + (hi - lo) * top / Math.Max(1, m_trigPoints.Length - 1));
+			}
 			// nanoTA ramp: the heating waveform played over the ramp time, a point per 1 / resolution s on each acquisition channel
 			case "nanoTASetRampTime": Set("taMs", Num(c, 1)); return "";
 			case "nanoTASetRampResolution": Set("taHz", Num(c, 1)); return "";
@@ -357,7 +389,6 @@ public class IR6455Controller
 			case "readErrors": case "arrayGetCurrentIndex": case "fastEngageStatus":
 			case "acqSuspend": case "acqGetHSAcqNumber":
 			case "nuDMAGetCurrentSweep": case "motorIsMoving":
-			case "shiftRegisterGetBits":
 				return " 0";
 			case "allMotionSendCommand": AllMotion(c); return "";
 			case "allMotionSendAndReceive": return AllMotion(c);
@@ -449,6 +480,16 @@ public class IR6455Controller
 		return Math.Min(made, total);
 	}
 	private void TriggerIn() { lock (m_out) { if (m_acqState == 2) ++m_acqTriggers; } }
+
+	//-----------------------------------------------------------------
+	// Points a started hi-res trigger sweep has made, first to last over its duration: each reads the threshold signal's present value.
+	private int TrigPoints()
+	{
+		int made = Math.Min(m_trigPoints.Length, 1 + (int)(m_trigClock.Elapsed.TotalSeconds / Math.Max(1e-3, Get("trig 4")) * (m_trigPoints.Length - 1)));
+		for (; m_trigRead < made; ++m_trigRead) m_trigPoints[m_trigRead] = (float)Get("ch " + Str("trigsig"));
+		if (made == m_trigPoints.Length) m_trigClock.Stop();
+		return m_trigRead;
+	}
 
 	//-----------------------------------------------------------------
 	// Force curves a started nuDMA ramp has made (pre-ramps first, then a step each); the state follows them.

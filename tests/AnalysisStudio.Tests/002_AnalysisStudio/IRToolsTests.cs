@@ -146,6 +146,44 @@ namespace AnalysisStudio.Tests.Start
         }
 
         [Fact]
+        public void PulseTune_ChirpSpectraTest_SweepsAroundTheRate_LeavesTheLaserAtTheTunedRate()
+        {
+            double[] points = null;
+            double rate = 0;
+            var answer = Steps<AnalysisStudio.CantileverTune.UtilityPulseTune>(null,
+                tool =>
+                {
+                    if (Field<bool>(tool, "m_doSuspendUpdate")) return false; // until Shown has read the settings
+                    Field<RadioButton>(tool, "rbAutoTuneChirp").Checked = true;
+                    Field<CheckBox>(tool, "chkChanOverride").Checked = true; // the graph shows the tune's threshold signal
+                    var channel = Field<ComboBox>(tool, "cbChan1");
+                    channel.SelectedItem = channel.Items.OfType<Lorvovia.Data.DataChannel>().First(c => c.DataSignal == "amplitude2");
+                    Field<Lorvovia.Metric.DataTextBox>(tool, "tbPulseRate").Value = 200e3;
+                    Field<Button>(tool, "btnAutoTuneTestSpectra").PerformClick();
+                    return true;
+                },
+                tool =>
+                {
+                    if (!Field<Button>(tool, "btnOK").Enabled || !Field<System.Threading.WaitHandle>(tool, "m_asyncComplete").WaitOne(0)) return false;
+                    points = Field<Dictionary<string, NationalInstruments.UI.WaveformPlot>>(tool, "m_plotList")["amplitude2"].GetYData();
+                    rate = tool.PulseRateKHz;
+                    Field<Button>(tool, "btnOK").PerformClick();
+                    return true;
+                });
+            InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
+            {
+                Menu(form, "laserPulseTuneToolStripMenuItem");
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                Assert.Equal(20, points.Length); // the sweep's points
+                Assert.Equal(new[] { 200.0, 200.0 }, new[] { rate, form.RTDirector.NanoIR.PulseRate }); // a flat response: the rate it was centred on
+            }, configure: () =>
+            {
+                ConfigFile<ConfigFileIR6455>.Config.LaserPulseSource = ConfigFileIR6455.LaserPulse.Dac5; // the pulse source the retune requires
+                ConfigFile<ConfigFileIR6455>.Serialize();
+            }, answer: answer);
+        }
+
+        [Fact]
         public void IROptimize_WinFormsScan_RastersTheSteeringAndFillsItsMap()
         {
             int points = 0;

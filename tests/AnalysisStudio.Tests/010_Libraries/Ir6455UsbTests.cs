@@ -83,6 +83,19 @@ namespace AnalysisStudio.Tests.Ir6455
 		}
 
 		[Fact]
+		public void CalBoardSwitchesAndShiftRegister_ReadBackAsSet()
+		{
+			var usb = Connect();
+			usb.SetCalBoardSwitch(CalBoardSwitch.dOut1, true);
+			usb.SetCalBoardSwitch(CalBoardSwitch.GAINB, true);
+			usb.SetCalBoardSwitch(CalBoardSwitch.dOut1, false);
+			Assert.Equal(0x10u, usb.ReadCalBoardSwitches()); // dOut5 alone; the digital inputs (from bit 8) read low
+			usb.shiftRegisterSetBits(0xFF, 0x81);
+			usb.shiftRegisterSetBits(0x3, 0x2); // the bits under the mask only
+			Assert.Equal(0x82ul, usb.shiftRegisterGetBits());
+		}
+
+		[Fact]
 		public void FirmwareUpload_ReportsProgressPerBlock()
 		{
 			var usb = Connect();
