@@ -52,8 +52,8 @@ namespace AnalysisStudio.Tests.Start
         [Fact]
         public void MirrorTable_UpdateWithABackup_TableWrittenAndReadBackByTheLaser()
         {
-            bool backup = false;
-            string layout = null;
+            bool backup = false, completed = false;
+            string layout = null, coaverages = null;
             System.Diagnostics.Stopwatch started = null, built = null;
             Func<Form, bool> answer = f =>
             {
@@ -67,8 +67,12 @@ namespace AnalysisStudio.Tests.Start
                         ucim.OptimalY = 0.75;
                         Field<Button>(ucim, "m_btnUpdate").PerformClick();
                         Field<Button>(ucim, "m_btnBuildDefaultTable").PerformClick();
+                        Field<ListBox>(ucim, "m_lbCalibrationPoints").SelectedIndex = 3; // 2000 cm-1: Auto Scan (the meter's strategy), one scan
+                        Field<Button>(ucim, "m_btnAutoScan").PerformClick();
+                        InitializeTests.Pump(() => completed, System.Diagnostics.Stopwatch.StartNew(), 60);
+                        coaverages = Field<ComboBox>(ucim, "m_cbOversample").Text; // the co-averages it set last (2^8 for the tip)
                         ucim.Close();
-                    });
+                    }, 90);
                 }
                 if (f is ActionFormBuildDefaultTableByOffset table) // the tip columns: align-laser position + offset
                 {
@@ -81,6 +85,7 @@ namespace AnalysisStudio.Tests.Start
                         Field<Button>(table, "buttonExecute").PerformClick();
                     });
                 }
+                if (f.Text == "Completed") return completed = Press(f, "OK"); // the Auto Scan's end
                 return f.Text == "Create backup?" && !backup && (backup = Press(f, "Yes"));
             };
             InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
@@ -88,14 +93,16 @@ namespace AnalysisStudio.Tests.Start
                 MenuItem(form, "toolsIRMirrorCalibrateToolStripMenuItem").PerformClick(); // Tools > IR Calibration Tools > Calibrate Mirror Table...
                 Assert.True(started != null && backup && built != null, string.Join("\n", boxes));
                 Assert.Equal("", layout);
+                Assert.True(completed && coaverages == "256x", coaverages + "\n" + string.Join("\n", boxes));
                 // the default-table form reads every mirror's align-laser position: M20/M30 aren't on this bench, it says so and goes on
                 Assert.True(boxes.All(b => b.StartsWith("Error Loading Green Positions")), string.Join("\n", boxes));
                 var rows = File.ReadAllLines(Program.FilePath("MirrorCalibration.tbl")).Select(l => l.Split('\t').Select(double.Parse));
                 var table = form.RTDirector.NanoIR.IRLaser.LaserCtrl.CalFile.Table; // the laser reads the file back
                 Assert.Equal(rows, Enumerable.Range(0, 4).Select(i => table.Select(column => column[i])));
                 Func<Lorvovia.IRLaserCtrl.ConfigFileMirrorCalibration.TableColumn, double[]> col = c => table[(int)c];
-                Assert.Equal(new[] { 0.5, 0.25, 0.5, 0.5 }, col(Lorvovia.IRLaserCtrl.ConfigFileMirrorCalibration.TableColumn.M13METER)); // 1200 cm-1 updated
-                Assert.Equal(new[] { 0.5, 0.75, 0.5, 0.5 }, col(Lorvovia.IRLaserCtrl.ConfigFileMirrorCalibration.TableColumn.M14METER));
+                Assert.Equal(new[] { 0.5, 0.25, 0.5 }, col(Lorvovia.IRLaserCtrl.ConfigFileMirrorCalibration.TableColumn.M13METER).Take(3)); // 1200 cm-1 updated
+                Assert.Equal(new[] { 0.5, 0.75, 0.5 }, col(Lorvovia.IRLaserCtrl.ConfigFileMirrorCalibration.TableColumn.M14METER).Take(3));
+                Assert.NotEqual(new[] { 0.5, 0.5 }, new[] { col(Lorvovia.IRLaserCtrl.ConfigFileMirrorCalibration.TableColumn.M13METER)[3], col(Lorvovia.IRLaserCtrl.ConfigFileMirrorCalibration.TableColumn.M14METER)[3] }); // 2000 cm-1 auto-scanned
                 Assert.All(col(Lorvovia.IRLaserCtrl.ConfigFileMirrorCalibration.TableColumn.M13TIP), v => Assert.Equal(1100, v)); // the default table
                 Assert.All(col(Lorvovia.IRLaserCtrl.ConfigFileMirrorCalibration.TableColumn.M14TIP), v => Assert.Equal(1900, v));
                 Assert.Equal(3, Directory.GetFiles(Program.ConfigurationFolder, "MirrorCalibration*.tbl").Length); // and the backups of both

@@ -610,6 +610,7 @@ namespace AnalysisStudio.NanoIR
             this.m_cbOversample.Margin = new System.Windows.Forms.Padding(0, 1, 0, 0);
             this.m_cbOversample.Size = new System.Drawing.Size(84, 21);
             this.m_cbOversample.Name = "m_cbOversample";
+            this.m_cbOversample.Items.AddRange(new object[] { "1x (disabled)", "2x", "4x", "8x", "16x", "32x", "64x", "128x", "256x" });
             // 
             // m_btnCancel
             // 
