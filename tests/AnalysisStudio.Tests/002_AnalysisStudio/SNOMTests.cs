@@ -88,6 +88,11 @@ namespace AnalysisStudio.Tests.Start
                     var settings = Field<Form>(panel, "controlPanelSettings");
                     Button(panel, "toolStripButtonSettings").PerformClick(); // s-SNOM > Settings
                     Layout.AssertLaidOut(settings);
+                    var advanced = settings.GetType().GetMethod("UpdateAdvancedState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    foreach (var show in new[] { false, true }) advanced.Invoke(settings, new object[] { show }); // Show advanced options (hidden first: the registry may keep them shown)
+                    var content = Field<Control>(settings, "tableLayoutPanel1"); // beside the scroll bar the options bring (Layout lets a scrolling parent's content pass)
+                    Assert.True(settings.VerticalScroll.Visible && content.Right <= settings.ClientSize.Width - SystemInformation.VerticalScrollBarWidth, content.Bounds + " in " + settings.ClientSize);
+                    advanced.Invoke(settings, new object[] { false });
                     settings.Hide();
                     SetInterferogram(settings);
                     ((CheckBox)settings.Controls.Find("chkDoOverrideNBInterferogramFrequencyFit", true).Single()).Checked = true; // fit at the laser's wavenumber

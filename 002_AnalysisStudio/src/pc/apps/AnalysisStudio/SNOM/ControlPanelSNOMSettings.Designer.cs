@@ -599,6 +599,7 @@ namespace AnalysisStudio.SNOM {
 			this.Controls.Add(this.tableLayoutPanel1);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.SizableToolWindow;
 			this.Name = "ControlPanelSNOMSettings";
+			this.Padding = new System.Windows.Forms.Padding(0, 0, 17, 0); // the vertical scroll bar's room: Mono lays the docked table out before it shows the bar
 			this.ShowInTaskbar = false;
 			this.Text = "s-SNOM Settings";
 			this.Load += new System.EventHandler(this.ControlPanelSNOMSettings_Load);
