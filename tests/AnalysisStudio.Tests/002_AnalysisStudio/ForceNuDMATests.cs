@@ -83,6 +83,11 @@ namespace AnalysisStudio.Tests.Start
                 var panel = form.GetNuDMAControls();
                 InitializeTests.Pump(() => panel.Visible, Stopwatch.StartNew());
                 Layout.AssertLaidOut(panel);
+                var graphs = panel.Controls.Find("m_graph", true).Cast<NationalInstruments.UI.WindowsForms.WaveformGraph>().ToList(); // the scope's and the meter's two
+                foreach (var g in graphs) // plot areas of 44 px (as the IR panel meter's) and their y captions, centred on them, whole
+                    using (var gr = g.CreateGraphics())
+                        Assert.True(g.PlotAreaBounds.Height >= 44 && g.PlotAreaBounds.Top + (g.PlotAreaBounds.Height - gr.MeasureString(g.YAxes[0].Caption, g.Font).Width) / 2 >= 0, g.YAxes[0].Caption + " " + g.PlotAreaBounds);
+                Assert.Equal(3, graphs.Count);
                 var doc = form.CreateNewSweepDocument();
                 ((RadioButton)Find(panel, "rbPointRes")).Checked = true;
                 Find(panel, "m_tbCycleRate").Text = "20 Hz";

@@ -184,7 +184,7 @@ namespace AnalysisStudio.NuDMA
 			// m_ctrlContactResMeter
 			// 
 			this.m_ctrlContactResMeter.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.m_ctrlContactResMeter.Margin = new System.Windows.Forms.Padding(3, 0, 3, 0);
+			this.m_ctrlContactResMeter.Margin = new System.Windows.Forms.Padding(3, 35, 3, 0); // under the scope's minimum height (Mono's table sizes its row by the 141 px asked)
 			this.m_ctrlContactResMeter.Size = new System.Drawing.Size(300, 130);
 			this.m_ctrlContactResMeter.Name = "m_ctrlContactResMeter";
 			this.m_ctrlContactResMeter.TabIndex = 6;
@@ -323,6 +323,7 @@ namespace AnalysisStudio.NuDMA
 			this.m_gbScope.Controls.Add(this.traceGraph);
 			this.m_gbScope.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_gbScope.Size = new System.Drawing.Size(300, 141);
+			this.m_gbScope.MinimumSize = new System.Drawing.Size(0, 176); // the 141 px AdjustLayout gives it left its graph a 42 px plot area, the y caption cut
 			this.m_gbScope.Text = "Scope";
 			this.m_gbScope.Name = "m_gbScope";
 			this.m_gbScope.TabIndex = 21;
@@ -546,7 +547,7 @@ namespace AnalysisStudio.NuDMA
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.Size = new System.Drawing.Size(1000, 320);
+			this.Size = new System.Drawing.Size(1000, 390);
 			this.Controls.Add(this.tableLayoutPanel8);
 			this.Controls.Add(this.toolStrip1);
 			this.Name = "ControlPanelNuDMA";

@@ -385,7 +385,7 @@ namespace AnalysisStudio
             SetupPanel(this.m_controlPanelFocus, "m_controlPanelFocus", "IR Focus", System.Drawing.Color.IndianRed, new System.Drawing.Size(250, 205), 7);
             SetupPanel(this.m_controlPanelSweep, "m_controlPanelSweep", "Sweep", System.Drawing.Color.DarkOrange, new System.Drawing.Size(760, 320), 8);
             SetupPanel(this.m_controlPanelForce, "m_controlPanelForce", "Force Curves", System.Drawing.Color.DarkOrange, new System.Drawing.Size(760, 320), 9);
-            SetupPanel(this.m_controlPanelNuDMA, "m_controlPanelNuDMA", "nuDMA", System.Drawing.Color.DarkGoldenrod, new System.Drawing.Size(1000, 320), 10);
+            SetupPanel(this.m_controlPanelNuDMA, "m_controlPanelNuDMA", "nuDMA", System.Drawing.Color.DarkGoldenrod, new System.Drawing.Size(1000, 390), 10); // the scope over the meter, their graphs' captions whole
             SetupPanel(this.m_controlPanelLCR, "m_controlPanelLCR", "LCR", System.Drawing.Color.DarkOliveGreen, new System.Drawing.Size(760, 320), 11);
             SetupPanel(this.m_controlPanelSNOM, "m_controlPanelSNOM", "s-SNOM", System.Drawing.Color.DarkMagenta, new System.Drawing.Size(1100, 320), 12);
             SetupPanel(this.m_controlPanelMirage, "m_controlPanelMirage", "mIRage", System.Drawing.Color.Firebrick, new System.Drawing.Size(760, 320), 13);
