@@ -196,6 +196,7 @@ namespace AnalysisStudio.Tests.Start
                 ((RadioButton)find("m_rbtnSpacing")).Checked = true;
                 ((Lorvovia.Metric.DataTextBox)find("m_dtbSpacingX")).ValueMicro = 1;
                 var run = (Button)find("m_btnRun");
+                Assert.False(find("m_btnCancel").Visible); // as a run leaves it: shown while one runs
                 run.PerformClick();
                 Assert.False(run.Visible);
                 Assert.True(Pump(() => run.Visible && run.Enabled), "array did not complete");

@@ -392,6 +392,7 @@ namespace AnalysisStudio
 			this.m_btnCancel.Text = "Cancel";
 			this.m_btnCancel.Name = "m_btnCancel";
 			this.m_btnCancel.TabIndex = 37;
+			this.m_btnCancel.Visible = false;
 			this.m_btnCancel.Click += new System.EventHandler(this.m_btnCancel_Click);
 			// 
 			// tableLayoutPanel1
