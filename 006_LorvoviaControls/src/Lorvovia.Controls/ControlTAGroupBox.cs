@@ -278,6 +278,17 @@ namespace Lorvovia.Controls
 
         #region Overridden Functions
 
+        // Mono's GroupBox measures a fill-docked child by its present bounds and adds the font height once more, so an
+        // auto-size group around one grew a line at each layout (the Test Panel 1501 px high): as Windows, the child's
+        // preferred size within the group's frame.
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            Control fill = null;
+            foreach (Control c in Controls) if (c.Dock == DockStyle.Fill) fill = c;
+            if (fill == null || !AutoSize || !m_expanded || Type.GetType("Mono.Runtime") == null) return base.GetPreferredSize(proposedSize);
+            return fill.PreferredSize + (Size - DisplayRectangle.Size);
+        }
+
         /// <summary>
         /// Custom paint method
         /// Each panel has the option to show it's own text, though only in this specific font

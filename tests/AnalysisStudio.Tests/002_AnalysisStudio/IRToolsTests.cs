@@ -184,6 +184,28 @@ namespace AnalysisStudio.Tests.Start
         }
 
         [Fact]
+        public void TestPanel_FromTheToolsMenu_FitsTheScreenLaidOut_CloseClosesIt()
+        {
+            InitializeTests.WithInitialized(SystemConfig.NANOIR, (form, setup, status, boxes) =>
+            {
+                Menu(form, "testPanelToolStripMenuItem"); // Tools > Show Test Panel...
+                var panel = Application.OpenForms.OfType<AnalysisStudio.AFMPlus.TestPanel>().Single();
+                InitializeTests.Pump(() => false, Stopwatch.StartNew(), 1);
+                var close = Field<Button>(panel, "m_btnClose");
+                Assert.True(Screen.PrimaryScreen.Bounds.Contains(panel.Bounds), panel.Bounds.ToString()); // was 538x1528, Close below the screen
+                Field<Control>(panel, "tableLayoutPanel5").Visible = false; // the Digital In group's empty 0x0 table
+                Layout.AssertLaidOut(panel);
+                close.PerformClick();
+                InitializeTests.Pump(() => panel.IsDisposed, Stopwatch.StartNew(), 5);
+                Assert.True(panel.IsDisposed && boxes.Count == 0, string.Join("\n", boxes));
+            }, configure: () =>
+            {
+                ConfigFile<ConfigFileHardware>.Config.AdminMode = true; // the menu shows the Test Panel in admin mode
+                ConfigFile<ConfigFileHardware>.Serialize();
+            });
+        }
+
+        [Fact]
         public void IROptimize_WinFormsScan_RastersTheSteeringAndFillsItsMap()
         {
             int points = 0;
