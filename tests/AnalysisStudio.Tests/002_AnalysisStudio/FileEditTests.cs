@@ -263,6 +263,10 @@ namespace AnalysisStudio.Tests.Start
                     Assert.StartsWith("Gwyddion Simple Field 1.0\n", header);
                     Assert.Contains("XRes=4\n", header);
                     Assert.Contains("YRes=3\n", header);
+                    // the program deletes its temporary file 5 s on, on a pool thread: Mono aborts that thread at the host's exit and its error box stalls it
+                    string temp = Path.ChangeExtension(Path.Combine(Path.GetTempPath(), Path.GetFileName(doc.Text)), ".gsf");
+                    for (int wait = 0; wait < 200 && File.Exists(temp); wait++) System.Threading.Thread.Sleep(50);
+                    Assert.False(File.Exists(temp));
                     Close(form);
                 }
             }
