@@ -150,6 +150,7 @@ namespace AnalysisStudio.Tests.Start
         {
             double[] points = null;
             double rate = 0;
+            var shown = new Stopwatch();
             var answer = Steps<AnalysisStudio.CantileverTune.UtilityPulseTune>(null,
                 tool =>
                 {
@@ -158,7 +159,20 @@ namespace AnalysisStudio.Tests.Start
                     Field<CheckBox>(tool, "chkChanOverride").Checked = true; // the graph shows the tune's threshold signal
                     var channel = Field<ComboBox>(tool, "cbChan1");
                     channel.SelectedItem = channel.Items.OfType<Lorvovia.Data.DataChannel>().First(c => c.DataSignal == "amplitude2");
-                    Field<Lorvovia.Metric.DataTextBox>(tool, "tbPulseRate").Value = 200e3;
+                    shown.Start();
+                    return true;
+                },
+                tool =>
+                {
+                    // a user's moment over the window before typing: the update Shown starts has by then set the laser to the rate shown
+                    // and written its result back to the box (a rate put in at once, while it ran, was overwritten with 100 kHz)
+                    if (shown.Elapsed < TimeSpan.FromSeconds(1)) return false;
+                    NanoIRTests.Type(tool, "tbPulseRate", "200"); // kHz
+                    return true;
+                },
+                tool =>
+                {
+                    if (Field<DirectorOfRealtimeManagement>(tool, "m_rtDirector").NanoIR.PulseRate != 200) return false; // the tool's update took it to the laser
                     Field<Button>(tool, "btnAutoTuneTestSpectra").PerformClick();
                     return true;
                 },
