@@ -88,6 +88,8 @@ namespace AnalysisStudio.Tests.Start
                     using (var gr = g.CreateGraphics())
                         Assert.True(g.PlotAreaBounds.Height >= 44 && g.PlotAreaBounds.Top + (g.PlotAreaBounds.Height - gr.MeasureString(g.YAxes[0].Caption, g.Font).Width) / 2 >= 0, g.YAxes[0].Caption + " " + g.PlotAreaBounds);
                 Assert.Equal(3, graphs.Count);
+                var reset = Find(panel, "m_btnReset"); // the meter's Reset at least its text's height (Mono laid it out 9 px tall)
+                Assert.True(reset.Height >= reset.Font.Height, reset.Bounds.ToString());
                 var doc = form.CreateNewSweepDocument();
                 ((RadioButton)Find(panel, "rbPointRes")).Checked = true;
                 Find(panel, "m_tbCycleRate").Text = "20 Hz";

@@ -294,6 +294,11 @@ namespace AnalysisStudio.Tests.Start
                 var graph = (NationalInstruments.UI.WindowsForms.WaveformGraph)typeof(Lorvovia.Controls.ControlTAGraph).GetField("m_graph", bf).GetValue(typeof(ControlPanelIR).GetField("m_graphDeflection", bf).GetValue(panel));
                 Assert.True(ringdown.Visible && ringdown.HistoryCount > 0 && graph.PlotAreaBounds.Height >= 20, ringdown.HistoryCount + " points in " + graph.PlotAreaBounds);
                 Layout.AssertLaidOut(panel);
+                foreach (var g in panel.Controls.Find("m_graph", true).Cast<NationalInstruments.UI.WindowsForms.WaveformGraph>()) // the meter's two: plot areas of 44 px, y captions whole
+                    using (var gr = g.CreateGraphics())
+                        Assert.True(g.PlotAreaBounds.Height >= 44 && g.PlotAreaBounds.Top + (g.PlotAreaBounds.Height - gr.MeasureString(g.YAxes[0].Caption, g.Font).Width) / 2 >= 0, g.YAxes[0].Caption + " " + g.PlotAreaBounds);
+                var peak = panel.Controls.Find("m_lblPeak", true).Single(); var amp = panel.Controls.Find("m_lblAmp", true).Single(); // side by side under the meters
+                Assert.True(peak.Top == amp.Top && peak.Right <= amp.Left, peak.Bounds + " " + amp.Bounds);
             });
         }
     }

@@ -211,25 +211,25 @@ namespace AnalysisStudio.NanoIR
             // 
             this.m_graphDeflection.Name = "m_graphDeflection";
             this.m_graphDeflection.Location = new System.Drawing.Point(110, 18);
-            this.m_graphDeflection.Size = new System.Drawing.Size(228, 124);
+            this.m_graphDeflection.Size = new System.Drawing.Size(228, 150); // as the FFT graph: under Mono 148 px hold a plot area its y caption ("IR Amplitude", 84 px) stands beside whole
             this.m_graphDeflection.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             // 
             // m_defMeter
             // 
             this.m_defMeter.Name = "m_defMeter";
             this.m_defMeter.Location = new System.Drawing.Point(64, 18);
-            this.m_defMeter.Size = new System.Drawing.Size(18, 212);
+            this.m_defMeter.Size = new System.Drawing.Size(18, 268);
             // 
             // m_fftMeter
             // 
             this.m_fftMeter.Name = "m_fftMeter";
             this.m_fftMeter.Location = new System.Drawing.Point(86, 18);
-            this.m_fftMeter.Size = new System.Drawing.Size(19, 212);
+            this.m_fftMeter.Size = new System.Drawing.Size(19, 268);
             // 
             // m_btnReset
             // 
             this.m_btnReset.Name = "m_btnReset";
-            this.m_btnReset.Location = new System.Drawing.Point(6, 246);
+            this.m_btnReset.Location = new System.Drawing.Point(6, 300);
             this.m_btnReset.Size = new System.Drawing.Size(52, 22);
             this.m_btnReset.Text = "Reset";
             this.m_btnReset.Click += this.m_btnReset_Click;
@@ -237,8 +237,8 @@ namespace AnalysisStudio.NanoIR
             // m_graphFFT
             // 
             this.m_graphFFT.Name = "m_graphFFT";
-            this.m_graphFFT.Location = new System.Drawing.Point(110, 146);
-            this.m_graphFFT.Size = new System.Drawing.Size(228, 124);
+            this.m_graphFFT.Location = new System.Drawing.Point(110, 172);
+            this.m_graphFFT.Size = new System.Drawing.Size(228, 150);
             this.m_graphFFT.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             // 
             // xyCursor1
@@ -251,7 +251,7 @@ namespace AnalysisStudio.NanoIR
             // 
             this.m_gbMeter.Name = "m_gbMeter";
             this.m_gbMeter.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.m_gbMeter.Size = new System.Drawing.Size(344, 275);
+            this.m_gbMeter.Size = new System.Drawing.Size(344, 327);
             this.m_gbMeter.Controls.Add(this.label12);
             this.m_gbMeter.Controls.Add(this.m_ledLaser);
             this.m_gbMeter.Controls.Add(this.m_trkGain);
@@ -363,21 +363,23 @@ namespace AnalysisStudio.NanoIR
             this.m_trkGain.Orientation = System.Windows.Forms.Orientation.Vertical;
             this.m_trkGain.TickStyle = System.Windows.Forms.TickStyle.TopLeft;
             this.m_trkGain.Location = new System.Drawing.Point(6, 38);
-            this.m_trkGain.Size = new System.Drawing.Size(45, 150);
+            this.m_trkGain.Size = new System.Drawing.Size(45, 255);
             this.m_trkGain.MouseUp += this.m_trkGain_MouseUp;
             this.m_trkGain.Scroll += this.m_trkGain_Scroll;
             // 
             // m_lblAmp
             // 
             this.m_lblAmp.Name = "m_lblAmp";
-            this.m_lblAmp.Location = new System.Drawing.Point(84, 250);
+            this.m_lblAmp.Location = new System.Drawing.Point(86, 288); // under the meters beside Peak, in their small font as the first commit's meter (ControlDualPlotMeter)
+            this.m_lblAmp.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.5F);
             this.m_lblAmp.Text = "Amp";
             this.m_lblAmp.AutoSize = true;
             // 
             // m_lblPeak
             // 
             this.m_lblPeak.Name = "m_lblPeak";
-            this.m_lblPeak.Location = new System.Drawing.Point(58, 234);
+            this.m_lblPeak.Location = new System.Drawing.Point(60, 288);
+            this.m_lblPeak.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.5F);
             this.m_lblPeak.Text = "Peak";
             this.m_lblPeak.AutoSize = true;
             // 
@@ -1947,7 +1949,7 @@ namespace AnalysisStudio.NanoIR
             this.VisibleChanged += this.ControlPanelIR_VisibleChanged;
             this.AutoScroll = true;
             this.Name = "ControlPanelIR";
-            this.Size = new System.Drawing.Size(760, 320);
+            this.Size = new System.Drawing.Size(760, 372);
             this.tableLayoutPanel5.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();

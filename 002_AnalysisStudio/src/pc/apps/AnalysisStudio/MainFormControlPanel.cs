@@ -381,7 +381,7 @@ namespace AnalysisStudio
             SetupPanel(this.m_controlPanelRamp, "m_controlPanelRamp", "nanoTA", System.Drawing.Color.Gold, new System.Drawing.Size(947, 205), 4);
             this.m_controlPanelRamp.Padding = new System.Windows.Forms.Padding(0, 2, 0, 2);
             SetupPanel(this.m_controlPanelNanoTAMeter, "m_controlPanelNanoTAMeter", "Meter", System.Drawing.Color.LightSteelBlue, new System.Drawing.Size(248, 205), 5);
-            SetupPanel(this.m_controlPanelIR, "m_controlPanelIR", "nanoIR", System.Drawing.Color.Firebrick, new System.Drawing.Size(730, 320), 6);
+            SetupPanel(this.m_controlPanelIR, "m_controlPanelIR", "nanoIR", System.Drawing.Color.Firebrick, new System.Drawing.Size(730, 372), 6); // the meter's two graphs with their y captions whole
             SetupPanel(this.m_controlPanelFocus, "m_controlPanelFocus", "IR Focus", System.Drawing.Color.IndianRed, new System.Drawing.Size(250, 205), 7);
             SetupPanel(this.m_controlPanelSweep, "m_controlPanelSweep", "Sweep", System.Drawing.Color.DarkOrange, new System.Drawing.Size(760, 320), 8);
             SetupPanel(this.m_controlPanelForce, "m_controlPanelForce", "Force Curves", System.Drawing.Color.DarkOrange, new System.Drawing.Size(760, 320), 9);
