@@ -31,6 +31,8 @@ namespace Lorvovia.Controls
         private int m_collapseWidth = 15;
         private int m_expandWidth = 20;
         private int m_minimumExpandWidth = 20;
+        private Size m_minimumSize; // as set: Mono's Control clamps to its own field, not to MinimumSize as Windows, so there it holds the one in force
+        private static readonly bool s_mono = Type.GetType("Mono.Runtime") != null;
 
         private ExpandModeOption m_expandMode = ExpandModeOption.VERTICAL;
         private bool m_canResize = true;
@@ -159,6 +161,7 @@ namespace Lorvovia.Controls
                 RestoreExpandState();
                 RestoreChildVisibility();
                 m_expanded = true;
+                if (s_mono) base.MinimumSize = MinimumSize;
                 if (ExpandMode == ExpandModeOption.VERTICAL)
                     Height = m_expandWidth;
                 else if (ExpandMode == ExpandModeOption.HORIZONTAL)
@@ -174,19 +177,21 @@ namespace Lorvovia.Controls
         {
             get
             {
+                Size min = s_mono ? m_minimumSize : base.MinimumSize;
                 if (!m_expanded)
                 {
                     if (ExpandMode == ExpandModeOption.VERTICAL)
-                        return new Size(base.MinimumSize.Width, m_collapseWidth);
+                        return new Size(min.Width, m_collapseWidth);
                     else if (ExpandMode == ExpandModeOption.HORIZONTAL)
-                        return new Size(m_collapseWidth, base.MinimumSize.Height);
+                        return new Size(m_collapseWidth, min.Height);
                 }
 
-                return base.MinimumSize;
+                return min;
             }
             set
             {
-                base.MinimumSize = value;
+                m_minimumSize = value;
+                base.MinimumSize = s_mono ? MinimumSize : value;
             }
         }
 
@@ -202,6 +207,7 @@ namespace Lorvovia.Controls
                 SaveExpandState();
                 SaveChildVisibility();
                 m_expanded = false;
+                if (s_mono) base.MinimumSize = MinimumSize;
 
                 foreach (Control c in Controls)
                 {

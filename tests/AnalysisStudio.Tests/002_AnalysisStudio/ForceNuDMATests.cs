@@ -90,6 +90,10 @@ namespace AnalysisStudio.Tests.Start
                 Assert.Equal(3, graphs.Count);
                 var reset = Find(panel, "m_btnReset"); // the meter's Reset at least its text's height (Mono laid it out 9 px tall)
                 Assert.True(reset.Height >= reset.Font.Height, reset.Bounds.ToString());
+                var scope = (Lorvovia.Controls.ControlTAGroupBox)Find(panel, "m_gbScope"); // collapsed to its header (Mono held it at its 176 px minimum)
+                scope.Collapse();
+                Assert.True(scope.Height == scope.CollapseWidth, scope.Bounds.ToString());
+                scope.Expand();
                 var doc = form.CreateNewSweepDocument();
                 ((RadioButton)Find(panel, "rbPointRes")).Checked = true;
                 Find(panel, "m_tbCycleRate").Text = "20 Hz";
