@@ -287,11 +287,19 @@ namespace Lorvovia.Controls
         // Mono's GroupBox measures a fill-docked child by its present bounds and adds the font height once more, so an
         // auto-size group around one grew a line at each layout (the Test Panel 1501 px high): as Windows, the child's
         // preferred size within the group's frame.
+        // Windows records the bounds asked within the minimum size (a table's auto-size row takes them); Mono records them
+        // as asked (Scope's 141 px row under its 176 px minimum): as Windows.
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            if (s_mono) { width = Math.Max(width, MinimumSize.Width); height = Math.Max(height, MinimumSize.Height); }
+            base.SetBoundsCore(x, y, width, height, specified);
+        }
+
         public override Size GetPreferredSize(Size proposedSize)
         {
             Control fill = null;
             foreach (Control c in Controls) if (c.Dock == DockStyle.Fill) fill = c;
-            if (fill == null || !AutoSize || !m_expanded || Type.GetType("Mono.Runtime") == null) return base.GetPreferredSize(proposedSize);
+            if (fill == null || !AutoSize || !m_expanded || !s_mono) return base.GetPreferredSize(proposedSize);
             return fill.PreferredSize + (Size - DisplayRectangle.Size);
         }
 

@@ -84,9 +84,13 @@ namespace AnalysisStudio.Tests.Start
                 InitializeTests.Pump(() => panel.Visible, Stopwatch.StartNew());
                 Layout.AssertLaidOut(panel);
                 var graphs = panel.Controls.Find("m_graph", true).Cast<NationalInstruments.UI.WindowsForms.WaveformGraph>().ToList(); // the scope's and the meter's two
-                foreach (var g in graphs) // plot areas of 44 px (as the IR panel meter's) and their y captions, centred on them, whole
-                    using (var gr = g.CreateGraphics())
-                        Assert.True(g.PlotAreaBounds.Height >= 44 && g.PlotAreaBounds.Top + (g.PlotAreaBounds.Height - gr.MeasureString(g.YAxes[0].Caption, g.Font).Width) / 2 >= 0, g.YAxes[0].Caption + " " + g.PlotAreaBounds);
+                Action whole = () =>
+                {
+                    foreach (var g in graphs) // plot areas of 44 px (as the IR panel meter's) and their y captions, centred on them, whole
+                        using (var gr = g.CreateGraphics())
+                            Assert.True(g.PlotAreaBounds.Height >= 44 && g.PlotAreaBounds.Top + (g.PlotAreaBounds.Height - gr.MeasureString(g.YAxes[0].Caption, g.Font).Width) / 2 >= 0, g.YAxes[0].Caption + " " + g.PlotAreaBounds);
+                };
+                whole();
                 Assert.Equal(3, graphs.Count);
                 var reset = Find(panel, "m_btnReset"); // the meter's Reset at least its text's height (Mono laid it out 9 px tall)
                 Assert.True(reset.Height >= reset.Font.Height, reset.Bounds.ToString());
@@ -94,6 +98,7 @@ namespace AnalysisStudio.Tests.Start
                 scope.Collapse();
                 Assert.True(scope.Height == scope.CollapseWidth, scope.Bounds.ToString());
                 scope.Expand();
+                whole(); // the meter back under it (Mono's row took the 141 px asked, then the 176 expanded: 35 px more)
                 var doc = form.CreateNewSweepDocument();
                 ((RadioButton)Find(panel, "rbPointRes")).Checked = true;
                 Find(panel, "m_tbCycleRate").Text = "20 Hz";

@@ -184,7 +184,7 @@ namespace AnalysisStudio.NuDMA
 			// m_ctrlContactResMeter
 			// 
 			this.m_ctrlContactResMeter.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.m_ctrlContactResMeter.Margin = new System.Windows.Forms.Padding(3, 35, 3, 0); // under the scope's minimum height (Mono's table sizes its row by the 141 px asked)
+			this.m_ctrlContactResMeter.Margin = new System.Windows.Forms.Padding(3, 0, 3, 0);
 			this.m_ctrlContactResMeter.Size = new System.Drawing.Size(300, 130);
 			this.m_ctrlContactResMeter.Name = "m_ctrlContactResMeter";
 			this.m_ctrlContactResMeter.TabIndex = 6;
