@@ -31,7 +31,7 @@ namespace Lorvovia.Controls
         private int m_collapseWidth = 15;
         private int m_expandWidth = 20;
         private int m_minimumExpandWidth = 20;
-        private Size m_minimumSize; // as set: Mono's Control clamps to its own field, not to MinimumSize as Windows, so there it holds the one in force
+        private Size m_minimumSize; // as set, under Mono: its Control clamps to its own field, not to MinimumSize as Windows, so that stays empty
         private static readonly bool s_mono = Type.GetType("Mono.Runtime") != null;
 
         private ExpandModeOption m_expandMode = ExpandModeOption.VERTICAL;
@@ -161,7 +161,6 @@ namespace Lorvovia.Controls
                 RestoreExpandState();
                 RestoreChildVisibility();
                 m_expanded = true;
-                if (s_mono) base.MinimumSize = MinimumSize;
                 if (ExpandMode == ExpandModeOption.VERTICAL)
                     Height = m_expandWidth;
                 else if (ExpandMode == ExpandModeOption.HORIZONTAL)
@@ -190,8 +189,9 @@ namespace Lorvovia.Controls
             }
             set
             {
+                if (!s_mono) { base.MinimumSize = value; return; }
                 m_minimumSize = value;
-                base.MinimumSize = s_mono ? MinimumSize : value;
+                Size = Size; // grown to it, as Windows
             }
         }
 
@@ -207,7 +207,6 @@ namespace Lorvovia.Controls
                 SaveExpandState();
                 SaveChildVisibility();
                 m_expanded = false;
-                if (s_mono) base.MinimumSize = MinimumSize;
 
                 foreach (Control c in Controls)
                 {
@@ -284,17 +283,17 @@ namespace Lorvovia.Controls
 
         #region Overridden Functions
 
-        // Mono's GroupBox measures a fill-docked child by its present bounds and adds the font height once more, so an
-        // auto-size group around one grew a line at each layout (the Test Panel 1501 px high): as Windows, the child's
-        // preferred size within the group's frame.
-        // Windows records the bounds asked within the minimum size (a table's auto-size row takes them); Mono records them
-        // as asked (Scope's 141 px row under its 176 px minimum): as Windows.
+        // Windows applies MinimumSize (collapsed: the collapse width) to the bounds asked and records them so (a table's
+        // auto-size row takes them); Mono records them as asked (Scope's 141 px row under its 176 px minimum): as Windows.
         protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
         {
             if (s_mono) { width = Math.Max(width, MinimumSize.Width); height = Math.Max(height, MinimumSize.Height); }
             base.SetBoundsCore(x, y, width, height, specified);
         }
 
+        // Mono's GroupBox measures a fill-docked child by its present bounds and adds the font height once more, so an
+        // auto-size group around one grew a line at each layout (the Test Panel 1501 px high): as Windows, the child's
+        // preferred size within the group's frame.
         public override Size GetPreferredSize(Size proposedSize)
         {
             Control fill = null;
