@@ -438,7 +438,7 @@ namespace AnalysisStudio.NuDMA
 
 			rtDirector.NuDMA.UnregisterTraceDataTarget(this);
 			rtDirector.NuDMA.UnregisterHSCaptureDataTarget(this);
-			rtDirector.NuDMA.RegisterSweepDataTarget(this);
+			rtDirector.NuDMA.UnregisterSweepDataTarget(this);
 		}
 		#endregion
 
