@@ -385,6 +385,7 @@ namespace AnalysisStudio.AFM
                 catch (Exception e)
                 {
                     ex = e;
+                    if (silent) throw;
                 }
                 finally
                 {
@@ -402,7 +403,7 @@ namespace AnalysisStudio.AFM
                         Exception ex = null;
                         try
                         {
-                            Approach(cxEvent, null);                            
+                            Approach(cxEvent, null, silent: true);
                         }
                         catch (Exception e)
                         {
@@ -472,7 +473,7 @@ namespace AnalysisStudio.AFM
                     Exception ex = null;
                     try
                     {
-                        ApproachAndEngage(cxEvent);
+                        RunApproachAndEngage(cxEvent);
                     }
                     catch (Exception e)
                     {
@@ -494,6 +495,19 @@ namespace AnalysisStudio.AFM
                 {
                     throw new Exception("Insufficient system resources.");
                 }
+            }
+        }
+
+        private void RunApproachAndEngage(WaitHandle cxEvent)
+        {
+            Approach(cxEvent, null, silent: true);
+            if (IsCanceled(cxEvent, 0))
+            {
+                throw new Exception("Approach was canceled");
+            }
+            if (IsCanceled(cxEvent, TimeSpan.FromMilliseconds(5000)))
+            {
+                throw new Exception("Engage was canceled");
             }
         }
 
