@@ -671,12 +671,16 @@ namespace AnalysisStudio.Actuators
 
 					while (1 == WaitHandle.WaitAny(evList))
 					{
-						waitBusy();
-						if (moveOnStop != 0 && !killEvent.WaitOne(0))
+						try
 						{
-							MoveRelativeEncoderDirect(moveOnStop);
 							waitBusy();
+							if (moveOnStop != 0 && !killEvent.WaitOne(0))
+							{
+								MoveRelativeEncoderDirect(moveOnStop);
+								waitBusy();
+							}
 						}
+						catch (Exception e) { Console.WriteLine(e); }
 						isMoving = false;
 					}
 				}
@@ -1334,6 +1338,7 @@ namespace AnalysisStudio.Actuators
 				this.strIndex = obj.strIndex;
 				this.strAxis = obj.strAxis;
 				this.homeEnable = obj.homeEnable;
+				this.strHomeTestReinit = obj.strHomeTestReinit;
 				this.homeDirection = obj.homeDirection;
 				this.homePolarity = obj.homePolarity;
 				this.acceleration = obj.acceleration;
@@ -1358,7 +1363,7 @@ namespace AnalysisStudio.Actuators
 			{
 				get
 				{
-					if (!string.IsNullOrWhiteSpace(this.strInitTimeout)) { return TimeSpan.FromSeconds(40); }
+					if (string.IsNullOrWhiteSpace(this.strInitTimeout)) { return TimeSpan.FromSeconds(40); }
 					return base.InitTimeout;
 				}
 			}
