@@ -480,6 +480,7 @@ namespace AnalysisStudio.Actuators
                 :
                 base(obj)
             {
+                port = new SerialPortConfig();
                 Copy(obj);
             }
 
