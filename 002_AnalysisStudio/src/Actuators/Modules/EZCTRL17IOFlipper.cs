@@ -273,8 +273,8 @@ namespace AnalysisStudio.Actuators
                             }
 
                             SendStateCommand(value);
+                            m_lastValue = value;
                         }
-                        m_lastValue = value;
                         var ev = ValueChanged;
                         if (ev != null)
                         {
@@ -287,10 +287,14 @@ namespace AnalysisStudio.Actuators
                     }
                     finally
                     {
-                        m_ready.Set();
+                        ReleaseMove();
                     }
                 };
-                m_ready.Reset();
+                lock (m_readyLock)
+                {
+                    ++m_pendingMoves;
+                    m_ready.Reset();
+                }
                 if (callback != null)
                 {
                     if (!ThreadPool.QueueUserWorkItem(_ =>
@@ -309,7 +313,10 @@ namespace AnalysisStudio.Actuators
                             callback(exception);
                         }
                     }))
+                    {
+                        ReleaseMove();
                         throw new Exception("Insufficient system resources.");
+                    }
                     return;
                 }
                 job.Invoke();
@@ -527,6 +534,22 @@ namespace AnalysisStudio.Actuators
         /// Handles the reset/release events for the flipper
         /// </summary>
         private ManualResetEvent m_ready = new ManualResetEvent(true);
+
+        private readonly object m_readyLock = new object();
+
+        private int m_pendingMoves;
+
+        private void ReleaseMove()
+        {
+            lock (m_readyLock)
+            {
+                if (--m_pendingMoves <= 0)
+                {
+                    m_pendingMoves = 0;
+                    m_ready.Set();
+                }
+            }
+        }
 
         private static readonly object m_syncObj = new Object();
 
