@@ -63,7 +63,7 @@ namespace AnalysisStudio.Actuators
         {
             get
             {
-                int? p = Laser.GetParameter(Parameter.ImpulseFlipper_Position) as int?;
+                int? p = Laser.GetParameter(Index) as int?;
                 return p != null ? (double)p.Value : (double)0;
             }
         }
