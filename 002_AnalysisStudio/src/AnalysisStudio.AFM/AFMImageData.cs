@@ -496,13 +496,13 @@ namespace AnalysisStudio.AFM
 					return GetLineFitImage( direction, Lorvovia.Data.LineFitType.None );
 				case Lorvovia.Data.CaptureFitType.Offset:
 					{
-						float[] data = GetLineFitImage( direction, Lorvovia.Data.LineFitType.None );
+						float[] data = GetLineFitImage( direction, Lorvovia.Data.LineFitType.None ).Clone() as float[];
 						SubtractAverage( data );
 						return data;
 					}
 				case Lorvovia.Data.CaptureFitType.Plane:
 					{
-						float[] data = GetLineFitImage( direction, Lorvovia.Data.LineFitType.None );
+						float[] data = GetLineFitImage( direction, Lorvovia.Data.LineFitType.None ).Clone() as float[];
 						SubtractBestFitPlane( data, PixelWidth, PixelHeight );
 						return data;
 					}
