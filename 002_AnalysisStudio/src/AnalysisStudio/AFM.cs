@@ -58,6 +58,7 @@ namespace AnalysisStudio
             dstView.ZMax = this.ZMax;
             dstView.AbsoluteCoordinates = this.AbsoluteCoordinates;
             dstView.UseInterpolation = this.UseInterpolation;
+            dstView.DisplayAngle = this.DisplayAngle;
         }
 
         /// <summary>
