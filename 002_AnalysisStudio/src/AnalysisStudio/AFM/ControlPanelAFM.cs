@@ -1725,6 +1725,7 @@ namespace AnalysisStudio.AFM
             try
             {
                 ManualResetEvent unloadCanclEvent = new ManualResetEvent(false);
+                bool unloadFailed = false;
                 var loadingCancelMsg = new CancelMessageBox("Please wait...", "Withdrawing Sample", unloadCanclEvent);
                 var unloadResult = loadingCancelMsg.ShowDialog(this, () =>
                 {
@@ -1738,6 +1739,7 @@ namespace AnalysisStudio.AFM
                     }
                     catch (Exception er)
                     {
+                        unloadFailed = true;
                         Program.ShowErrorMessage(er);
                     }
                 });
@@ -1764,7 +1766,7 @@ namespace AnalysisStudio.AFM
                         }
                     }
                 }
-                else
+                else if (!unloadFailed)
                 {
                     Lorvovia.Utilities.MessageBox.Forms.ShowMessage(this, ("OK to retract AFM head."), "Sample Withdrawn", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                 }
