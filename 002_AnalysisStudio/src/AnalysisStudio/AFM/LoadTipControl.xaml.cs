@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using Lorvovia.Metric;
 using System.Windows.Threading;
 using System.Threading;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms.Integration;
 using System.Windows;
 using System.Windows.Media.Imaging;
@@ -196,7 +197,7 @@ namespace AnalysisStudio.AFM
                     }
                     else if (exToThrow != null)
                     {
-                        Program.ShowErrorMessage(exToThrow, "Error");
+                        ExceptionDispatchInfo.Capture(exToThrow).Throw();
                     }
                 }
             }
@@ -265,7 +266,7 @@ namespace AnalysisStudio.AFM
                     }
                     else if (exToThrow != null)
                     {
-                        Program.ShowErrorMessage(exToThrow, "Error");
+                        ExceptionDispatchInfo.Capture(exToThrow).Throw();
                     }
                 }
             }
@@ -1583,6 +1584,7 @@ namespace AnalysisStudio.AFM
                 catch (Exception ex)
                 {
                     Program.ShowErrorMessage(ex, "Engage Error");
+                    return;
                 }
 
                 if (!cxReady.WaitOne(0) && rtDirector.AFM.HasOpticalFocus)
