@@ -821,6 +821,7 @@ namespace AnalysisStudio.AFM
 
                     double sampleZReset = 0;
                     double focusReset = 0;
+                    bool focusMoved = false;
                     bool hasOpticalFocus = HasOpticalFocus && !OpticalFocus.IsDisabled;
                     bool hasStage = HasStage && !Stage.AxisZ.IsDisabled;
                     if (hasStage && !cxEvent.WaitOne(0))
@@ -835,6 +836,7 @@ namespace AnalysisStudio.AFM
                     if (success && hasStage && hasOpticalFocus && !cxEvent.WaitOne(TimeSpan.FromMilliseconds(100)))
                     {
                         focusReset = OpticalFocus.GetPosition();
+                        focusMoved = true;
 
                         double speedMax = OpticalFocus.SpeedMax;
                         OpticalFocus.SetVelocity(speedMax);
@@ -851,7 +853,7 @@ namespace AnalysisStudio.AFM
                         {
                             Stage.StopZ();
                         }
-                        if (hasOpticalFocus)
+                        if (hasOpticalFocus && focusMoved)
                         {
                             OpticalFocus.Stop();
                             OpticalFocus.MoveAbsolute((focusReset - sampleZReset) + Stage.GetPositionZ());
