@@ -155,8 +155,7 @@ namespace AnalysisStudio.AFM
 
         private static double Parse(string text)
         {
-            double value;
-            return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : 0.0;
+            return double.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture);
         }
 
         private void OnModified()

@@ -112,6 +112,8 @@ namespace AnalysisStudio.AFM
 
             public void InitParameterValue()
             {
+                foreach (ParamVariableControl param in this)
+                    param.ValueAt(param.Count - 1); // reads the start and end values: a bad number is reported here, before the sequence runs
                 if (this.Count > 0)
                     this[0].InitParameterValue();
             }
