@@ -159,8 +159,11 @@ namespace AnalysisStudio.AFMPlus
             if ((DRTM != null) && DRTM.IsInitialized() && (DRTM.NanoIR != null))
             {
                 uint bits = DRTM.NanoIR.IR6455.ReadCalBoardSwitches();
-                for (int i = 0; i < LED.Length; ++i)
-                    ((Boolean)LED[i]).Value = (bits & (1 << i)) != 0;
+                BeginInvoke((MethodInvoker)delegate
+                {
+                    for (int i = 0; i < LED.Length; ++i)
+                        ((Boolean)LED[i]).Value = (bits & (1 << i)) != 0;
+                });
             }
         }
 
@@ -192,9 +195,12 @@ namespace AnalysisStudio.AFMPlus
             if ((DRTM != null) && DRTM.IsInitialized() && (DRTM.NanoIR != null))
             {
                 ulong bits = DRTM.NanoIR.IR6455.shiftRegisterGetBits();
-                Led[] leds = dOut2LED;
-                for (int i = 0; i < leds.Length; ++i)
-                    ((Boolean)leds[i]).Value = (bits & (1ul << i)) != 0;
+                BeginInvoke((MethodInvoker)delegate
+                {
+                    Led[] leds = dOut2LED;
+                    for (int i = 0; i < leds.Length; ++i)
+                        ((Boolean)leds[i]).Value = (bits & (1ul << i)) != 0;
+                });
             }
         }
 
