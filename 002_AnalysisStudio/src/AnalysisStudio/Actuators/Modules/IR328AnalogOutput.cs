@@ -777,6 +777,11 @@ namespace AnalysisStudio.Actuators
 				NominalVolts = obj.NominalVolts;
 				OptimizeResStr = obj.OptimizeResStr;
 			}
+
+			public override object Clone()
+			{
+				return new LinearAdjustActuator(this);
+			}
 			#endregion
 		}
 
@@ -812,6 +817,11 @@ namespace AnalysisStudio.Actuators
 
 				AxisCorrectionDeg = obj.AxisCorrectionDeg;
 				BeamBlockVoltage = obj.BeamBlockVoltage;
+			}
+
+			public override object Clone()
+			{
+				return new TiltMirror(this);
 			}
 			#endregion
 
@@ -862,6 +872,11 @@ namespace AnalysisStudio.Actuators
 				base.Copy(obj);
 
 				AxisCorrectionDeg = obj.AxisCorrectionDeg;
+			}
+
+			public override object Clone()
+			{
+				return new AdjustmentAxis(this);
 			}
 			#endregion
 
