@@ -196,7 +196,10 @@ namespace AnalysisStudio
 
             if (config.source == AnalogInputSource.DAQmx)
             {
-                raw = filter.Tick(ai_DAQmx.Read());
+                lock (filter)
+                {
+                    raw = filter.Tick(ai_DAQmx.Read());
+                }
             }
 
             return config.Scale * raw + config.Offset;
