@@ -53,6 +53,15 @@ namespace AnalysisStudio.AFM.Engage
         public void SaveState()
         {
             ConfigFileEngage config = m_rtManager.EngageSettings;
+            double parsed;
+            foreach (KeyValuePair<FieldInfo, Control> item in m_editors)
+            {
+                if (!(item.Value is CheckBox) && !double.TryParse(item.Value.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out parsed))
+                {
+                    MessageBox.Show(this, "Invalid number for " + item.Key.Name + ": " + item.Value.Text, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+            }
             foreach (KeyValuePair<FieldInfo, Control> item in m_editors)
             {
                 if (item.Value is CheckBox)
