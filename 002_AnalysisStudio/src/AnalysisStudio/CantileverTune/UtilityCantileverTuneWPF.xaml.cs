@@ -7,6 +7,7 @@ namespace AnalysisStudio.CantileverTune
     using System.Threading;
     using System.Windows;
     using System.Windows.Controls;
+    using System.Windows.Threading;
     using System.Drawing;
     using NationalInstruments.UI;
     using NationalInstruments.UI.WindowsForms;
@@ -1278,6 +1279,7 @@ namespace AnalysisStudio.CantileverTune
             }
             finally
             {
+                m_zeroPhaseFree.Set();
                 //
                 // Reset the AFM to how it should be when not using cantilever tune
                 //
@@ -2498,7 +2500,8 @@ namespace AnalysisStudio.CantileverTune
                 DialogResult = false;
 
             m_cxEvent.Set();
-            m_zeroPhaseFree.WaitOne(Timeout.Infinite);
+            while (!m_zeroPhaseFree.WaitOne(0))
+                Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => { }));
 
             if (DialogResult == true)
             {
