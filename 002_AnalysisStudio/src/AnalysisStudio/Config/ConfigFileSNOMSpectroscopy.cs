@@ -395,10 +395,10 @@ namespace Lorvovia.Config
             {
                 if (null == obj) return false;
                 if (ReferenceEquals(this, obj)) return true;
-                return Equals(dataSignals, obj.dataSignals) &&
-                        Equals(meterRange, obj.meterRange) &&
-                        Equals(CoarseStageSettings, obj.CoarseStageSettings) &&
-                        Equals(FineStageSettings, obj.FineStageSettings) &&
+                return (dataSignals == null ? obj.dataSignals == null : obj.dataSignals != null && dataSignals.SequenceEqual(obj.dataSignals)) &&
+                        (meterRange == null ? obj.meterRange == null : obj.meterRange != null && meterRange.SequenceEqual(obj.meterRange)) &&
+                        (CoarseStageSettings == null ? obj.CoarseStageSettings == null : CoarseStageSettings.Equals(obj.CoarseStageSettings)) &&
+                        (FineStageSettings == null ? obj.FineStageSettings == null : FineStageSettings.Equals(obj.FineStageSettings)) &&
                         Equals(biDirectional, obj.biDirectional) &&
                         Equals(acquireReference, obj.acquireReference) &&
                         Equals(showRawSpectra, obj.showRawSpectra) &&
