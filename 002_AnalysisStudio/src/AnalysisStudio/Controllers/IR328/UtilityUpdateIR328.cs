@@ -303,7 +303,7 @@ namespace AnalysisStudio
                 throw new Exception("avrdude process failure", ex);
             }
 
-            process.WaitForExit(120 * 1000); //primary completion step -- wait for process to exit (or timeout)
+            bool exited = process.WaitForExit(120 * 1000); //primary completion step -- wait for process to exit (or timeout)
 
             // Re-open serial port
             this.LogInfo("Reconnecting to COM port");
@@ -324,6 +324,11 @@ namespace AnalysisStudio
                 this.LogInfo($"Returning to previous directory {currentDirectory}");
                 Directory.SetCurrentDirectory(currentDirectory);
                 process.ErrorDataReceived -= process_ErrorDataReceived;
+            }
+
+            if (!exited || process.ExitCode != 0)
+            {
+                throw new Exception("avrdude did not complete successfully");
             }
         }
 
@@ -451,6 +456,7 @@ namespace AnalysisStudio
             this.m_btnUpdate.Enabled = true;
             this.m_btnCancel.Enabled = true;
             this.m_lblWarning.Visible = false;
+            this.m_lblInstructions.Visible = true;
             this.m_lblInstructions.Text = "Cannot communicate with the IR328 controller.\nPlease make sure GP USB cable is plugged in.";
         }
         #endregion
@@ -591,7 +597,7 @@ namespace AnalysisStudio
             // m_btnUpdate
             // 
             this.m_btnUpdate.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
-            this.m_btnUpdate.Enabled = false;
+            this.m_btnUpdate.Enabled = true;
             this.m_btnUpdate.Location = new Point(231, 3);
             this.m_btnUpdate.Name = "m_btnUpdate";
             this.m_btnUpdate.Size = new Size(75, 23);
