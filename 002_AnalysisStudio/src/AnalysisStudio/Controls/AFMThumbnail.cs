@@ -233,6 +233,7 @@ namespace AnalysisStudio.Controls
                     needsReload = false;
                 }
 
+                bool cloneOnThread = false;
                 BitmapData bmpData;
                 try
                 {
@@ -295,8 +296,7 @@ namespace AnalysisStudio.Controls
                         }
                         else
                         {
-                            lock (this.bitmapLock)
-                                this.Image = this.bitmap.Clone() as Image;
+                            cloneOnThread = true;
                         }
                     }
                     catch (Exception ex)
@@ -307,6 +307,11 @@ namespace AnalysisStudio.Controls
                 finally
                 {
                     this.bitmap.UnlockBits(bmpData);
+                }
+                if (cloneOnThread)
+                {
+                    try { this.Image = this.bitmap.Clone() as Image; }
+                    catch (Exception ex) { throw new System.Exception("Bitmap clone failure.", ex); }
                 }
             }
         }
