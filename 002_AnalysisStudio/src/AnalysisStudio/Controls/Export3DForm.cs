@@ -180,14 +180,14 @@ namespace AnalysisStudio.Controls
             double xwalk = 0;
             double ywalk = 0;
             int idx = 0;
-            float minMax = 1.0f;
+            float minMax = float.MaxValue;
             float maxMax = 1.0f;
             for (int i = 0; i < samples.Length; i++)
             {
                 xwalk = roi_minX + rx * (i % rcols);
                 ywalk = roi_maxY - ry * (int)(i * invRcols);
 
-                if (xwalk < col_minX || xwalk + roi_sizeX > col_maxX || ywalk < col_minY || ywalk + roi_sizeY > col_maxY)
+                if (xwalk < col_minX || xwalk >= col_maxX || ywalk <= col_minY || ywalk > col_maxY)
                     samples[i] = 0;
                 else
                 {
