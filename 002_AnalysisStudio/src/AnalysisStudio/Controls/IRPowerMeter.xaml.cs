@@ -26,10 +26,10 @@ namespace AnalysisStudio.Controls
 				{
 					double maxLength = (value - Minimum) / (Maximum - Minimum);
 
-					if (maxLength > Maximum)
-						maxLength = Maximum;
-					if (maxLength < Minimum)
-						maxLength = Minimum;
+					if (maxLength > 1)
+						maxLength = 1;
+					if (maxLength < 0)
+						maxLength = 0;
 
 					maxLength *= RectCanvas.ActualHeight;
 					this.SetField(ref _colorHeight, maxLength);
