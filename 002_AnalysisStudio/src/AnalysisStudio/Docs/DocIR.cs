@@ -263,7 +263,7 @@ namespace AnalysisStudio
 			
 			this.PeakZero				= obj.PeakZero;
 			this.PeakIZero				= obj.PeakIZero;
-			this.GenericZero			= new List<SpectrumChannelZero>(obj.GenericZero);
+			this.GenericZero			= obj.GenericZero.ConvertAll(z => (SpectrumChannelZero)z.Clone());
 
 			this.Attenuation			= obj.Attenuation == null ? null : (double[])obj.Attenuation.Clone();
 			this.BeamShapeFactor		= obj.BeamShapeFactor == null ? null : (double[])obj.BeamShapeFactor.Clone();
