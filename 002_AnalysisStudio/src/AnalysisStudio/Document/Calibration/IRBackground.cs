@@ -181,6 +181,10 @@ namespace AnalysisStudio.Document.Calibration
       AttenuatorPower = DeepCopy(obj.AttenuatorPower);
       FileName = obj.FileName;
       ID = obj.ID;
+      fastIRSweepSpeed = obj.fastIRSweepSpeed;
+      fastIRSweepResolution = obj.fastIRSweepResolution;
+      fastIRTimeConstantSec = obj.fastIRTimeConstantSec;
+      fastIRSampleDelaySec = obj.fastIRSampleDelaySec;
     }
 
     public void ExportToCSV(TextWriter writer, char separator)
