@@ -36,6 +36,10 @@ namespace AnalysisStudio.AFM
 		// Connection
 		public override bool Connect()
 		{
+			if (m_nanoscope == null)
+			{
+				m_nanoscope = new Nanoscope();
+			}
 			return HasNanoscope;
 		}
 		public override bool Disconnect()
