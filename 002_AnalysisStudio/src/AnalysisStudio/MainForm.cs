@@ -97,7 +97,7 @@ namespace AnalysisStudio
             analysisWindowFunctionToolStripMenuItem.Enabled = any1D && selectedCount > 0;
             analysisWindowFunctionToolStripMenuItem.Visible = isElevateMode;
 
-            if (is1DIRType && (selectedCount > 1) && (ActiveDoc as DocIR).AllSelectedSpectraAreBroadband)
+            if (is1DIRType && (selectedCount > 1) && (ActiveDoc as DocIR)?.AllSelectedSpectraAreBroadband == true)
             {
                 analysisStitchToolStripSeparator.Visible = true;
                 analysisStitchToolStripMenuItem.Visible = true;
