@@ -50,10 +50,11 @@ namespace AnalysisStudio.Mirage
             var btnCancel = new Button { Content = "Cancel", Margin = new Thickness(4) };
             btnOptimize.Click += (s, e) =>
             {
+                btnOptimize.IsEnabled = false;
                 cxEvent.Reset();
                 var axis = cbAxis.SelectedIndex >= 0 ? axes[cbAxis.SelectedIndex].axis : null;
                 ThreadPool.QueueUserWorkItem(_ => PerformOptimize(axis, cxEvent, ex => Dispatcher.BeginInvoke(new Action(() =>
-                    tbStatus.Text = ex == null ? "Done" : ex.Message))));
+                    { btnOptimize.IsEnabled = true; tbStatus.Text = ex == null ? "Done" : ex.Message; }))));
             };
             btnCancel.Click += (s, e) => cxEvent.Set();
             var panel = new StackPanel();
@@ -141,7 +142,9 @@ namespace AnalysisStudio.Mirage
                     throw new OperationCanceledException();
                 }
             }
-            if (settleMs > 0 && cxEvent != null && cxEvent.WaitOne(TimeSpan.FromMilliseconds(settleMs)))
+            if (settleMs > 0 && cxEvent == null)
+                Thread.Sleep(TimeSpan.FromMilliseconds(settleMs));
+            else if (settleMs > 0 && cxEvent.WaitOne(TimeSpan.FromMilliseconds(settleMs)))
                 throw new OperationCanceledException();
         }
 
