@@ -702,6 +702,12 @@ namespace AnalysisStudio.NanoIR
         private bool CheckBackgroundFastIR(SpectraConfiguration spectraConfig = null)
         {
             spectraConfig = spectraConfig ?? Configuration;
+            if (rtDirector.NanoIR.IRBackground == null)
+            {
+                Program.ShowErrorMessage("The background calibration file is missing.", "Error", this);
+                return false;
+            }
+
             if (rtDirector.NanoIR.IRBackground.fastIRSweepResolution != null
                 && rtDirector.NanoIR.IRBackground.fastIRSweepSpeed != null)
             {
