@@ -23,7 +23,12 @@ namespace AnalysisStudio.NanoIR
         public ControlPanelIRSettings()
         {
             InitializeComponent();
-            clbChannels.ItemCheck += (s, e) => BeginInvokeIfCreated(() => AcqChannelsChanged?.Invoke(AcqChannels));
+            clbChannels.ItemCheck += (s, e) =>
+            {
+                var channels = clbChannels.Items.Cast<DataChannel>()
+                    .Where((ch, i) => i == e.Index ? e.NewValue != CheckState.Unchecked : clbChannels.GetItemChecked(i)).ToList();
+                BeginInvokeIfCreated(() => AcqChannelsChanged?.Invoke(channels));
+            };
         }
 
         public bool IsMirage
