@@ -684,7 +684,7 @@ namespace AnalysisStudio.NanoIR
                                         double[] irPowers = new double[data.Length];
                                         for (int row = 0; row < wavenumbers.Length; row++)
                                         {
-                                            wavenumbers[row] = (wnStart + wnStep * (nptsCollected + row));
+                                            wavenumbers[row] = (wnStart + wnStep * (nptsCollected + (startIndex - lnNpts[lineNumber]) + row));
                                             irPowers[row] = irPower;
                                         }
                                         startIndex += (uint)Math.Max(0, data.Length);
@@ -697,8 +697,8 @@ namespace AnalysisStudio.NanoIR
                                         }
                                     }
                                 }
+                                nptsCollected += lineInfo.DataLength - lnNpts[lineNumber];
                                 lnNpts[lineNumber] = lineInfo.DataLength;
-                                nptsCollected += lineInfo.DataLength;
                             }
                             if (lineNumberChanged)
                             {
