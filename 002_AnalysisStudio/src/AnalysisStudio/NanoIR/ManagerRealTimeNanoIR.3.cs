@@ -297,6 +297,12 @@ namespace AnalysisStudio.NanoIR
                                             beamSteerWorker.NotifyUpdate();
                                         }
                                     }
+                                    if (!useStageBeamAdjust && nLatest > pointsDispatched)
+                                    {
+                                        SweepSpecifier dispatchSpec = stageSweeps.Where(_ss => _ss.firstPointIndex <= pointsDispatched && (_ss.firstPointIndex + _ss.numPoints) > pointsDispatched).FirstOrDefault() ?? stageSweeps.First();
+                                        dispatcher.DispatchData(pointsDispatched, dispatchSpec, nLatest - pointsDispatched);
+                                        pointsDispatched = nLatest;
+                                    }
                                     if (irAcqPointsRetrieved >= irNumAcqPoints/*all data has been read*/)
                                     {
                                         break;
