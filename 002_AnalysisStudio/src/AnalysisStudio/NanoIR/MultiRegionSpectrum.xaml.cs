@@ -524,7 +524,7 @@ namespace AnalysisStudio.NanoIR
 
 		private void InitLaserPowerControls()
         {
-			IsNormalPower = m_rtManagerIR.IRLaser.SupportsParameter(Lorvovia.IRLaserCtrl.Parameter.LaserPower)
+			IsNormalPower = m_rtManagerIR.IRLaser?.SupportsParameter(Lorvovia.IRLaserCtrl.Parameter.LaserPower) == true
 						 || m_rtManagerActuators.IsWireGridPolarizerEnabled;
 
 			IsDiscretePower = m_rtManagerActuators.IRMeshAttenuatorEnabled;
