@@ -487,6 +487,7 @@ namespace AnalysisStudio.NanoIR
                     try
                     {
                         ctx.Start(steerOptions, trigOptions, cxEvent);
+                        wavenumber = ctx.Wavenumber;
                     }
                     catch (Exception x) { exception = x; }
                     finally
