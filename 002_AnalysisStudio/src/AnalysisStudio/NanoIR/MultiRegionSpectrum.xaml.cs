@@ -347,7 +347,7 @@ namespace AnalysisStudio.NanoIR
 
                     SyncPowerToDiscrete(ctrl);
                 }
-                else if (e.PropertyName == "Index")
+                else if (e.PropertyName == nameof(SpectrumRegionControl.PowerMeshIndex))
                 {
                     //index updates power
                     var ctrl = sender as SpectrumRegionControl;

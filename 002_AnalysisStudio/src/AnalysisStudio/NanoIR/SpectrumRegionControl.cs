@@ -108,7 +108,7 @@ namespace AnalysisStudio.NanoIR
                 if (value != m_powerMeshIndex)
                 {
                     m_powerMeshIndex = value;
-                    OnPropertyChanged("Index");
+                    OnPropertyChanged("PowerMeshIndex");
                 }
             }
         }
