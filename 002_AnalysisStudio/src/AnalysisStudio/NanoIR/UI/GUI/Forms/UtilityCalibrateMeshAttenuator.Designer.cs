@@ -1291,7 +1291,7 @@ namespace AnalysisStudio.NanoIR
             // 
             cbCoaveragesLog2.Dock = System.Windows.Forms.DockStyle.Top;
             cbCoaveragesLog2.FormattingEnabled = true;
-            cbCoaveragesLog2.Items.AddRange(new object[] { "1x (disabled)", "2x", "4x", "8x", "16x", "32x", "64x", "128x", "256x", "1024x", "2048x" });
+            cbCoaveragesLog2.Items.AddRange(new object[] { "1x (disabled)", "2x", "4x", "8x", "16x", "32x", "64x", "128x", "256x", "512x", "1024x", "2048x" });
             cbCoaveragesLog2.Location = new System.Drawing.Point(253, 0);
             cbCoaveragesLog2.Margin = new System.Windows.Forms.Padding(3, 0, 3, 0);
             cbCoaveragesLog2.Name = "cbCoaveragesLog2";
