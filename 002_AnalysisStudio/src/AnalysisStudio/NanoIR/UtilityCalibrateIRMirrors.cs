@@ -142,7 +142,7 @@ namespace AnalysisStudio.NanoIR
 
                                 if (
                                     Math.Abs(offsetX) > this.M20M30MaxDelta
-                                    &&
+                                    ||
                                     Math.Abs(offsetY) > this.M20M30MaxDelta
                                 )
                                 {
@@ -276,7 +276,7 @@ namespace AnalysisStudio.NanoIR
 
                                     if (
                                         Math.Abs(offsetX) > this.M20M30MaxDelta
-                                        &&
+                                        ||
                                         Math.Abs(offsetY) > this.M20M30MaxDelta
                                     )
                                     {
