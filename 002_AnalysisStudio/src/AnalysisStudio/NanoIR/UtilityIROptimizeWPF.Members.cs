@@ -92,6 +92,7 @@ namespace AnalysisStudio.NanoIR
                 return;
             m_availableZoom = optimizeControl.GetRangeArrayUm(SelectedSteeringSet, NumZooms, PointsPerLine);
             ZoomSlider.Maximum = m_availableZoom.Length - 1;
+            OnPropertyChanged(nameof(SelectedZoom));
         }
 
         public ObservableCollection<PaletteListView> PaletteCollection { get; } = new ObservableCollection<PaletteListView>();
