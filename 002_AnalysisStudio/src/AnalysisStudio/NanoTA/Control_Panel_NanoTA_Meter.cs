@@ -182,7 +182,7 @@ namespace AnalysisStudio.NanoTA
         {
             double heatingVoltage = rtDirector.NanoTA.HardwareInterface.SampleDataSignal("Vheat");
             if (rtDirector.NanoTA.HighPower4X) { heatingVoltage = heatingVoltage * 4; }
-            this.tbHeatOutput.Value = EnableThermalCalibration ? rtDirector.ThermalCal.GetFitValue(heatingVoltage) : heatingVoltage;
+            this.tbHeatOutput.Value = (EnableThermalCalibration && rtDirector.ThermalCal.IsCalibrationLoaded) ? rtDirector.ThermalCal.GetFitValue(heatingVoltage) : heatingVoltage;
         }
 
         private void LoadCalibration()
@@ -264,7 +264,7 @@ namespace AnalysisStudio.NanoTA
         {
             try
             {
-                float heatingVoltage = Convert.ToSingle((this.EnableThermalCalibration
+                float heatingVoltage = Convert.ToSingle((this.EnableThermalCalibration && rtDirector.ThermalCal.IsCalibrationLoaded
                     ? rtDirector.ThermalCal.GetInverseFitValue(tbHeatOutput.Value)
                     : tbHeatOutput.Value) / (rtDirector.NanoTA.HighPower4X ? 4 : 1));
 
