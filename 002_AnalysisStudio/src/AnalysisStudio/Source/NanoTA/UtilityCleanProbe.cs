@@ -214,7 +214,7 @@ namespace AnalysisStudio.NanoTA
 
 			if (!AutoCleaning)
 			{
-				m_cleanTimer.Interval = (int)m_tbHoldTime.DataValue.ConvertValue(Prefix.Milli);
+				m_cleanTimer.Interval = Math.Max(1, (int)m_tbHoldTime.DataValue.ConvertValue(Prefix.Milli));
 				m_cleanTimer.Start();
 
 				Thread.Sleep(200);
