@@ -435,7 +435,7 @@ namespace AnalysisStudio.Sweep
                     {
                         return CanPaste(srcDoc, m_dataTree.SelectedNodes[0]);
                     }
-                    else if ((srcDoc as DocSweep).CopyNodes.Count > 0)
+                    else if (srcDoc is DocSweep && (srcDoc as DocSweep).CopyNodes.Count > 0)
                     {
                         return true;
                     }
