@@ -85,6 +85,7 @@ namespace AnalysisStudio.Vesta
             m_mainForm.ScanComplete += m_scanCompleteHandler;
             m_rtManagerNanoTA.EnableControls += new EnableControlsHandler(m_rtManager_EnableControls);
             m_rtManagerNanoTA.DisableControls += new DisableControlsHandler(m_rtManager_DisableControls);
+            m_standardAcquisitionTitle = m_rtManagerNanoTA.AcquisitionTitle;
             RegistryRestoreState();
 
             m_btnAbort.Enabled = false;
