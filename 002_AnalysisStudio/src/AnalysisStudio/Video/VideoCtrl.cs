@@ -1274,7 +1274,7 @@ namespace AnalysisStudio.Video
 
                 if (configVideo.HasPixelClock)
                 {
-                    pixelClockMHz = Convert.ToInt32(Math.Round(configVideo.FrameRate.ConvertValue(Lorvovia.Metric.Prefix.Mega)));
+                    pixelClockMHz = Convert.ToInt32(Math.Round(configVideo.PixelClock.ConvertValue(Lorvovia.Metric.Prefix.Mega)));
                 }
             }
 
