@@ -686,7 +686,7 @@ namespace AnalysisStudio
                 double val;
                 string str = RegGet(regKey, name, defaultValue.ToString(m_cultureUSEnglish));
 
-                return double.TryParse(str, out val) ? val : defaultValue;
+                return double.TryParse(str, NumberStyles.Float | NumberStyles.AllowThousands, m_cultureUSEnglish, out val) ? val : defaultValue;
             }
             catch { return defaultValue; }
         }
