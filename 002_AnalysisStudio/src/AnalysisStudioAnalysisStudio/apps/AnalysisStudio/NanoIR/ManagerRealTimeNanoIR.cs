@@ -72,7 +72,7 @@ namespace AnalysisStudio.NanoIR
 			double currentRateKHz = Math.Round(pulseParams.PulseRate_kHz, 5);
 			double targetDutyCycle = pulseParams.DutyCycle_Percent;
 			double targetPulseWidth = toGranularPulseWidth(pulseParams.PulseWidth_ns);
-			ILaserPulseLimits pulseLimiter = IRLaser.LaserCtrl as ILaserPulseLimits;
+			ILaserPulseLimits pulseLimiter = IRLaser?.LaserCtrl as ILaserPulseLimits;
 			if(pulseParams.DutyCyclePrimacy)
 			{ // Start with rate and duty cycle, then recalculate width. Shrink duty cycle values if needed, then always recalc width.
 				targetPulseWidth = toGranularPulseWidth(PulseParams.CalcPulseWidthNsec(currentRateKHz, targetDutyCycle));
@@ -319,6 +319,7 @@ namespace AnalysisStudio.NanoIR
 				if(callback == null)
 				{
 					Lorvovia.IRLaserCtrl.IRLaserCtrl.FocusLocation targetRestore = IRLaser.LaserCtrl.Focus;
+					PulseParams currPLS = null;
 
 					ILaserControl laser = LaserController;
 					if(laser == null) { throw new Exception("Laser controller not found."); }
@@ -337,8 +338,8 @@ namespace AnalysisStudio.NanoIR
 
 						{
 							// If possible, retrieve current parameters, replace with initial parameters, and restore retrieved current parameters when done.
-							PulseParams currPLS = IRSupportsPulseRate ? GetPulseParameters() : null;
-							PulseParams initPLS = currPLS;
+							currPLS = IRSupportsPulseRate ? GetPulseParameters() : null;
+							PulseParams initPLS = currPLS?.Clone() as PulseParams;
 
 							if(initPLS != null)
 							{
@@ -448,6 +449,15 @@ namespace AnalysisStudio.NanoIR
 						catch(Exception ex)
 						{
 							Program.ShowErrorMessage(new Exception("An error occurred while trying to clean up after background collection.", ex));
+						}
+
+						try
+						{
+							if(currPLS != null) { SetPulseParameters(currPLS); }
+						}
+						catch(Exception ex)
+						{
+							Program.ShowErrorMessage(new Exception("An error occurred while trying to restore IR-laser pulse parameters.", ex));
 						}
 
 						try
