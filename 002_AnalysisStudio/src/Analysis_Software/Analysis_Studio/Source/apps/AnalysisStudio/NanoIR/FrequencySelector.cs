@@ -435,7 +435,8 @@ namespace AnalysisStudio
         /// </summary>
         protected override void WndProc(ref Message m)
         {
-            if ((this.Parent as PopupControl.Popup).ProcessResizing(ref m))
+            PopupControl.Popup popup = this.Parent as PopupControl.Popup;
+            if (popup != null && popup.ProcessResizing(ref m))
             {
                 return;
             }
