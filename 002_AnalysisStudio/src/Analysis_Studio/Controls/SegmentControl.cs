@@ -153,6 +153,7 @@ namespace AnalysisStudio.Controls
                 m_backBuffer = new Bitmap(Math.Max(this.Width, 1), Math.Max(this.Height, 1));
             }
 
+            base.OnSizeChanged(e);
             Invalidate();
         }
     }
