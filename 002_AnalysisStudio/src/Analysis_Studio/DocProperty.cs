@@ -652,9 +652,9 @@ namespace AnalysisStudio
             get
             {
                 string value = "";
-                if (m_map.SnomTags.List.ContainsKey("SNOMTimeConstant"))
+                if (m_map.SnomTags.List.ContainsKey("SNOMHarmonic"))
                 {
-                    value = m_map.SnomTags.List[ "SNOMTimeConstant" ];
+                    value = m_map.SnomTags.List[ "SNOMHarmonic" ];
                 }
                 return value;
             }
