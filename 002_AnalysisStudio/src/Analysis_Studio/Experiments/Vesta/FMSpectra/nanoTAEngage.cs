@@ -170,6 +170,7 @@ namespace AnalysisStudio.Vesta
                     if (z < 0)
                     {
                         m_lastMessage = "Z motor returned an error";
+                        return false;
                     }
 
                     if (z <= m_zLimit)
