@@ -131,7 +131,7 @@ namespace AnalysisStudio.NanoIR
             using (RegistryKey k = Registry.CurrentUser.CreateSubKey(regKeyRoot))
             {
                 Program.RegSet(k, String.Format("{0}NumPos", Wheel.Wheel1), (Int32)tbWheel1NumPos.Value);
-                Program.RegSet(k, String.Format("{0}DegPos", Wheel.Wheel1), (Int32)tbWheel1DegPos.Value);
+                Program.RegSet(k, String.Format("{0}DegPos", Wheel.Wheel1), tbWheel1DegPos.Value);
                 Program.RegSet(k, String.Format("{0}Offset", Wheel.Wheel1), (Int32)tbWheel1Offset.Value);
                 Program.RegSet(k, String.Format("{0}NoFilter", Wheel.Wheel1), cbWheel1NoFilter.SelectedIndex);
                 {
@@ -142,7 +142,7 @@ namespace AnalysisStudio.NanoIR
                     }
                 }
                 Program.RegSet(k, String.Format("{0}NumPos", Wheel.Wheel2), (Int32)tbWheel2NumPos.Value);
-                Program.RegSet(k, String.Format("{0}DegPos", Wheel.Wheel2), (Int32)tbWheel2DegPos.Value);
+                Program.RegSet(k, String.Format("{0}DegPos", Wheel.Wheel2), tbWheel2DegPos.Value);
                 Program.RegSet(k, String.Format("{0}Offset", Wheel.Wheel2), (Int32)tbWheel2Offset.Value);
                 Program.RegSet(k, String.Format("{0}NoFilter", Wheel.Wheel2), cbWheel2NoFilter.SelectedIndex);
                 {
@@ -167,7 +167,7 @@ namespace AnalysisStudio.NanoIR
             using (RegistryKey k = Registry.CurrentUser.CreateSubKey(regKeyRoot))
             {
                 tbWheel1NumPos.Value = Program.RegGetInt(k, String.Format("{0}NumPos", Wheel.Wheel1), (Int32)tbWheel1NumPos.Value);
-                tbWheel1DegPos.Value = Program.RegGetInt(k, String.Format("{0}DegPos", Wheel.Wheel1), (Int32)tbWheel1DegPos.Value);
+                tbWheel1DegPos.Value = Program.RegGetDouble(k, String.Format("{0}DegPos", Wheel.Wheel1), tbWheel1DegPos.Value);
                 tbWheel1Offset.Value = Program.RegGetInt(k, String.Format("{0}Offset", Wheel.Wheel1), (Int32)tbWheel1Offset.Value);
                 UpdateDroplist(cbWheel1NoFilter, (Int32)tbWheel1NumPos.Value);
                 Program.RegGetCB(cbWheel1NoFilter, k, String.Format("{0}NoFilter", Wheel.Wheel1), 0);
@@ -183,7 +183,7 @@ namespace AnalysisStudio.NanoIR
 
                 
                 tbWheel2NumPos.Value = Program.RegGetInt(k, String.Format("{0}NumPos", Wheel.Wheel2), (Int32)tbWheel2NumPos.Value);
-                tbWheel2DegPos.Value = Program.RegGetInt(k, String.Format("{0}DegPos", Wheel.Wheel2), (Int32)tbWheel2DegPos.Value);
+                tbWheel2DegPos.Value = Program.RegGetDouble(k, String.Format("{0}DegPos", Wheel.Wheel2), tbWheel2DegPos.Value);
                 tbWheel2Offset.Value = Program.RegGetInt(k, String.Format("{0}Offset", Wheel.Wheel2), (Int32)tbWheel2Offset.Value);
                 UpdateDroplist(cbWheel2NoFilter, (Int32)tbWheel2NumPos.Value);
                 Program.RegGetCB(cbWheel2NoFilter, k, String.Format("{0}NoFilter", Wheel.Wheel2), 0);
