@@ -145,8 +145,11 @@ namespace AnalysisStudio.AFM
       }
       m_tbVelocity.ValueMicro = vel;
 
-      // set the bearing
-      m_tbBearing.Value = bearing_deg;
+      // set the bearing, converting the standard bearing to the AFM bearing (add 180 degs)
+      double bearing = bearing_deg + 180.0;
+      while (bearing > 180.0) bearing -= 360.0;   // Just in-case bearing rolls over
+      while (bearing < -180.0) bearing += 360.0;
+      m_tbBearing.Value = bearing;
 
       // turn on drift correction
       m_chkEnableCorrection_CheckedChanged(null, null);
