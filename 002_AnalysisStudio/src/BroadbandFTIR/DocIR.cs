@@ -180,12 +180,13 @@ namespace AnalysisStudio
 
             System.Globalization.CultureInfo cultureUSEnglish = System.Globalization.CultureInfo.CreateSpecificCulture("en-US");
 
-            int maxRows = grouped.Max(g => g.Max(item => item.YLength));
+            int maxRows = grouped.Length == 0 ? 0 : grouped.Max(g => g.Max(item => item.YLength));
             for (int row = 0; row < maxRows; row++) {
                 foreach (var group in grouped) {
                     group.First().GetXData(row);
+                    if (!ReferenceEquals(group, grouped[0])) writer.Write(separator);
                     writer.Write(String.Join(separator.ToString(), new object[] {
-                        group.First().GetXData(row),
+                        System.Convert.ToString(group.First().GetXData(row), cultureUSEnglish),
                         string.Join(separator.ToString(), group.Select(item => {
                             var v = item.GetYData(row); 
                             return v.HasValue ? v.Value.ToString(cultureUSEnglish) : string.Empty;
@@ -310,6 +311,7 @@ namespace AnalysisStudio
                                                     }
                                                 }
                                             }
+                                            break;
                                         }
                                     }
                                 }
@@ -510,7 +512,7 @@ namespace AnalysisStudio
                 numRows = Math.Max(numRows, columnEntry.Length);
             }
 
-            if (includeColumnHeaders)
+            if (includeColumnHeaders && numEntries > 0)
             {
                 for (int i = 0; i < numEntries - 1; ++i)
                 {
