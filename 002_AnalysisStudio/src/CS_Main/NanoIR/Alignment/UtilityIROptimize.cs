@@ -568,7 +568,7 @@ namespace AnalysisStudio.NanoIR
                     case ConfigFileIR6455.SteeringSet.MOVETIP:
                         return TipMove_MaxZoomUm * Math.Pow(2, m_tbZoom.Maximum - m_tbZoom.Value);
                     case ConfigFileIR6455.SteeringSet.OAPXY:
-                        return m_rtmActuators.IRGetOAPXMicronsPerVoltAtTip() * Math.Abs(m_rtmActuators.IRGetOAPXMaxVolts() - m_rtmActuators.IRGetOAPXMinVolts()) * Math.Pow(2, m_tbZoom.Minimum - m_tbZoom.Value);
+                        return m_rtmActuators.IRGetOAPYMicronsPerVoltAtTip() * Math.Abs(m_rtmActuators.IRGetOAPYMaxVolts() - m_rtmActuators.IRGetOAPYMinVolts()) * Math.Pow(2, m_tbZoom.Minimum - m_tbZoom.Value);
                     default: throw new ArgumentException();
                 }
             }
