@@ -229,7 +229,7 @@ namespace AnalysisStudio
 
                 interferograms.Add(signalInterferogram);
             }
-            if (spec.ReferenceData.Count > 0)
+            if (spec.ReferenceData.ContainsKey(channel))
             {
                 if (spec.ReferenceData[channel].Keys.Count() != 1)
                 {
