@@ -263,7 +263,7 @@ namespace AnalysisStudio
                 throw new Exception("A previous error has left the software in an unstable state.  Please restart Analysis Studio and try again.");
             }
 
-            if(Controller.Equals(Hardware.IR6455)) {
+            if(Equals(Controller, Hardware.IR6455)) {
                 if (Hardware.IR6455.IsConnected()) {
                     var cIr6455 = ConfigFileIR6455.Config;
                     Hardware.IR6455.shiftRegisterConfigure(cIr6455.BitShiftDef.NumBits);
