@@ -500,7 +500,7 @@ namespace Lorvovia.Data
             unchecked // Overflow is fine, just wrap
             {
                 int hash = (int)0x811C9DC5 * 16777619;
-                hash = (hash ^ (DataSignal ?? string.Empty).GetHashCode()) * 16777619;
+                hash = (hash ^ StringComparer.InvariantCultureIgnoreCase.GetHashCode(DataSignal ?? string.Empty)) * 16777619;
                 hash = (hash ^ (Label ?? string.Empty).GetHashCode()) * 16777619;
                 hash = (hash ^ (Units ?? string.Empty).GetHashCode()) * 16777619;
                 hash = (hash ^ Scale.GetHashCode()) * 16777619;
