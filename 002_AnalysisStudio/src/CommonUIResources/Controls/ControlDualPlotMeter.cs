@@ -207,6 +207,7 @@ namespace AnalysisStudio.Controls
         /// <param name="e">Event parameters</param>
         private void m_trkGain_Scroll(object sender, EventArgs e)
         {
+            _gain = m_trkGain.Value;
             if (GainChanged != null)
                 GainChanged(Gain);
         }
