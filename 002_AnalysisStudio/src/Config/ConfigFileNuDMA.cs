@@ -109,10 +109,7 @@ namespace Lorvovia.Config
                 if (obj == null) return false;
                 if (this == obj) return true;
 
-                if (base.Equals(obj))
-                    return SampleRateIndex.Equals(obj.SampleRateIndex);
-
-                return false;
+                return SampleRateIndex.Equals(obj.SampleRateIndex);
             }
             public object Clone() { return new HSCaptureParams(this); }
             #endregion
