@@ -294,7 +294,15 @@ namespace Lorvovia.Config
                 }
                 --n;
             }
-            this.SendAndReceive(serPort, "?");
+            try
+            {
+                this.SendAndReceive(serPort, "?");
+            }
+            catch
+            {
+                serPort.Dispose();
+                throw;
+            }
             return serPort;
         }
 
