@@ -456,6 +456,10 @@ namespace Lorvovia
             {
                 this.FreqStr = obj.FreqStr;
                 this.DriveAmpStr = obj.DriveAmpStr;
+                this.SampleBiasStr = obj.SampleBiasStr;
+                this.PhaseOffsetStr = obj.PhaseOffsetStr;
+                this.Enabled = obj.Enabled;
+                this.enableGainEdit = obj.enableGainEdit;
                 this.UseTapFreq = obj.UseTapFreq;
                 this.iGain = obj.iGain;
                 this.pGain = obj.pGain;
