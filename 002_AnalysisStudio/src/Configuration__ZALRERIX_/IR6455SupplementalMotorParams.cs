@@ -293,6 +293,11 @@ namespace AnalysisStudio.Actuators
     {
       Copy(obj);
     }
+
+    public override object Clone()
+    {
+      return new IR6455MeshAttenuator(this);
+    }
   }
 
   public static class IR6455MotorUtility
