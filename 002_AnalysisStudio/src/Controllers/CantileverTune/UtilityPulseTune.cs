@@ -1103,6 +1103,13 @@ namespace AnalysisStudio.CantileverTune
         }
         private void UtilityPulseTune_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (!m_asyncComplete.WaitOne(0))
+            {
+                m_cxPressed.Set();
+                e.Cancel = true;
+                return;
+            }
+
             ConfigFileHardware.AdminModeChanged -= new System.Action<bool>(Config_AdminModeChanged);
 
             List<Exception> errList = new List<Exception>();
