@@ -167,6 +167,10 @@ namespace AnalysisStudio
                         {
                             throw new Exception("Firmware version is incorrect.");
                         }
+
+                        LogLine("upating fpga...");
+                        UpdateFpga(usb, fpgaPath);
+                        LogLine("ok");
                     }
                     else
                     {
@@ -320,8 +324,7 @@ namespace AnalysisStudio
                             }
                         }
                         while (UploadStatus.PROGRAM_COMPLETE != status
-                            && UploadStatus.PROGRAM_FAILED != status
-                            && !delayComplete.WaitOne(TimeSpan.FromSeconds(1)));
+                            && UploadStatus.PROGRAM_FAILED != status);
 
                         if (status == UploadStatus.PROGRAM_FAILED)
                             throw new Exception("Firmware programming has failed.");
@@ -450,8 +453,7 @@ namespace AnalysisStudio
                             }
                         }
                         while (UploadStatus.PROGRAM_COMPLETE != status
-                            && UploadStatus.PROGRAM_FAILED != status
-                            && !delayComplete.WaitOne(TimeSpan.FromSeconds(1)));
+                            && UploadStatus.PROGRAM_FAILED != status);
 
                         if (status == UploadStatus.PROGRAM_FAILED)
                             throw new Exception("FPGA programming has failed.");
@@ -550,9 +552,20 @@ namespace AnalysisStudio
                 // wait for completion in foreground
                 if (!ThreadPool.QueueUserWorkItem(_ =>
                 {
-                    UpdateLabel(m_lblStatus, "Uploading firmware");
-                    bUploadOk = usb.updateVersion(filename);
-                    uploadComplete.Set();
+                    try
+                    {
+                        UpdateLabel(m_lblStatus, "Uploading firmware");
+                        bUploadOk = usb.updateVersion(filename);
+                    }
+                    catch (Exception exUpload)
+                    {
+                        LogLine(exUpload);
+                        bUploadOk = false;
+                    }
+                    finally
+                    {
+                        uploadComplete.Set();
+                    }
                 }))
                     throw new Exception("Insufficient system resources.");
 
