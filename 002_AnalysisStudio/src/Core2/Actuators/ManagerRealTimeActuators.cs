@@ -2515,7 +2515,8 @@ namespace AnalysisStudio.Actuators
         {
             double irInactive = 0.0;
 
-            double broadbandInactive = ConfigFile<ConfigFileSNOM>.Config.SettingsBroadband.ActuatorZPDPos;
+            var settingsBroadband = ConfigFile<ConfigFileSNOM>.Config.SettingsBroadband;
+            double broadbandInactive = (settingsBroadband != null) ? settingsBroadband.ActuatorZPDPos : 0.0;
 
             this.ReferenceMirrorMotorManager.SetInactivePositions(irInactive, broadbandInactive);
         }
