@@ -579,7 +579,7 @@ namespace AnalysisStudio.Mirage {
             _irLaserPower = pwr;
             
             if (rtDirector.Actuators.IRMeshAttenuatorEnabled) {
-                cbLaserPowerDiscrete.SelectedItem = cbLaserPowerDiscrete.Items.Cast<Actuators.ManagerRealTimeActuators.DiscretePower>().OrderBy(p => Math.Abs(pwr - p.Value)).FirstOrDefault();
+                cbLaserPowerDiscrete.SelectedItem = cbLaserPowerDiscrete.Items.OfType<Actuators.ManagerRealTimeActuators.DiscretePower>().OrderBy(p => Math.Abs(pwr - p.Value)).FirstOrDefault();
             }
         }
         private void SetProbePower(double pwr) {
