@@ -273,6 +273,10 @@ namespace AnalysisStudio.Controls
         {
             FileTreeNode tn = new FileTreeNode(name,this,afmChannelViews);
             m_tvTree.Nodes.Add(tn);
+            if (m_prevSelectedIndex != 0)
+            {
+                m_savedNodes.Add(tn);
+            }
             tn.ExpandAll();
             return tn;
         }
