@@ -180,8 +180,11 @@ namespace AnalysisStudio.NanoIR
                     CalculateOptimalXYLocations();
 	                if (!m_quiet)
 	                {
-		                m_map.InputEnabled = true;
-		                EnableACQControls();
+		                BeginInvoke((MethodInvoker)delegate
+		                {
+		                    m_map.InputEnabled = true;
+		                    EnableACQControls();
+		                });
 	                }
                     if (asyncEx != null)
                     {
@@ -192,8 +195,11 @@ namespace AnalysisStudio.NanoIR
                     NotifyUpdateImage();
                     if (!m_quiet)
                     {
-                        m_btnOK.Enabled = true;
-                        m_btnCancel.Enabled = true;
+                        BeginInvoke((MethodInvoker)delegate
+                        {
+                            m_btnOK.Enabled = true;
+                            m_btnCancel.Enabled = true;
+                        });
                     }
 
 		            scanComplete.Set();
@@ -216,7 +222,7 @@ namespace AnalysisStudio.NanoIR
 
                 try
                 {
-                    m_btnCancel.Enabled = true;
+                    BeginInvoke((MethodInvoker)delegate { m_btnCancel.Enabled = true; });
                 }
                 catch { }
 
@@ -896,9 +902,9 @@ namespace AnalysisStudio.NanoIR
             {
                 sum += 2 * (data[first][v] + data[lastX][v]);
             }
-            for (var u = first + 2; u < lastX - 1; u++)
+            for (var u = first + 1; u < lastX; u++)
             {
-                for (var v = firstY + 2; v < lastY - 1; v++)
+                for (var v = firstY + 1; v < lastY; v++)
                 {
                     sum += 4 * data[u][v];
                 }
