@@ -369,7 +369,7 @@ namespace AnalysisStudio.Force
 								dataCount[currentLineNumber] = 0; // Initialize counter for new line.
 							}
 
-							if((ForceState.RUNNING < state) && (ForceState.TRIGGERED != state)) // State.Failed, State.Aborted, etc.
+							if(!newLine && (ForceState.RUNNING < state) && (ForceState.TRIGGERED != state)) // State.Failed, State.Aborted, etc.
 								break;
 						} while(!cxEvent.WaitOne(TimeSpan.FromMilliseconds(50.0)));
 					}
