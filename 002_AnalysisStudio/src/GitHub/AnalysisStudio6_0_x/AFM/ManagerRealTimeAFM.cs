@@ -852,13 +852,13 @@ namespace AnalysisStudio.AFM
 
 				// Create the new sample stage instance using the per-axis config and com:
 				m_stage = StageFactory.CreateStage(
-					stageComMap.ContainsKey(m_stageConfig.X) ? stageComMap[m_stageConfig.X] : null,
+					m_stageConfig.X != null && stageComMap.ContainsKey(m_stageConfig.X) ? stageComMap[m_stageConfig.X] : null,
 					m_stageConfig.X == null || !m_stageConfig.X.IsEnabled ? null : m_stageConfig.X.Info,
 					m_stageConfig.X == null || !m_stageConfig.X.IsEnabled ? null : m_stageConfig.X.Type,
-					stageComMap.ContainsKey(m_stageConfig.Y) ? stageComMap[m_stageConfig.Y] : null,
+					m_stageConfig.Y != null && stageComMap.ContainsKey(m_stageConfig.Y) ? stageComMap[m_stageConfig.Y] : null,
 					m_stageConfig.Y == null || !m_stageConfig.Y.IsEnabled ? null : m_stageConfig.Y.Info,
 					m_stageConfig.Y == null || !m_stageConfig.Y.IsEnabled ? null : m_stageConfig.Y.Type,
-					stageComMap.ContainsKey(m_stageConfig.Z) ? stageComMap[m_stageConfig.Z] : null,
+					m_stageConfig.Z != null && stageComMap.ContainsKey(m_stageConfig.Z) ? stageComMap[m_stageConfig.Z] : null,
 					m_stageConfig.Z == null || !m_stageConfig.Z.IsEnabled ? null : m_stageConfig.Z.Info,
 					m_stageConfig.Z == null || !m_stageConfig.Z.IsEnabled ? null : m_stageConfig.Z.Type);
 
