@@ -151,6 +151,8 @@ namespace AnalysisStudio.NanoTA
         private System.Collections.Generic.List<CalibrationPoint> CalibrationPoints = new System.Collections.Generic.List<CalibrationPoint>();
 
         private System.Collections.Generic.List<CalibrationPoint> BackupPoints = new System.Collections.Generic.List<CalibrationPoint>();
+        private System.Collections.Generic.List<double> BackupXValues = new System.Collections.Generic.List<double>();
+        private System.Collections.Generic.List<double> BackupYValues = new System.Collections.Generic.List<double>();
 
         public string BackupFileName = "untitled.cal";
         public CalibrationType BackupType = CalibrationType.NONE;
@@ -159,16 +161,27 @@ namespace AnalysisStudio.NanoTA
         public void Backup()
         {
             BackupPoints.Clear();
+            BackupXValues.Clear();
+            BackupYValues.Clear();
             foreach (CalibrationPoint cp in CalibrationPoints)
+            {
                 BackupPoints.Add(cp);
+                BackupXValues.Add(cp.X.Value);
+                BackupYValues.Add(cp.Y.Value);
+            }
             BackupType = Type;
             BackupFileName = FileName;
         }
         public void Restore()
         {
             ClearCalibrationPoints();
-            foreach (CalibrationPoint cp in BackupPoints)
+            for (int i = 0; i < BackupPoints.Count; i++)
+            {
+                CalibrationPoint cp = BackupPoints[i];
+                cp.X.Value = BackupXValues[i];
+                cp.Y.Value = BackupYValues[i];
                 AddCalibrationPoint(cp);
+            }
             Type = BackupType;
             FileName = BackupFileName;
             UpdateFit();
