@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
@@ -411,7 +412,7 @@ public string AnalogPulseCoefficientsStr {
 			string _ = string.Empty;
 			foreach (var val in AnalogPulseCoefficients) {
 				if (!string.IsNullOrEmpty(_)) _ += " ";
-				_ += val.ToString();
+				_ += val.ToString(CultureInfo.InvariantCulture);
 			}
 			return _;
 		}
@@ -424,7 +425,7 @@ public string AnalogPulseCoefficientsStr {
 			var parts = value.Split(new[] { ' ', ',', ';', '\t', '\r', '\n' });
 			foreach (var part in parts) {
 				if (!string.IsNullOrWhiteSpace(part)) {
-					list.Add(double.Parse(part));
+					list.Add(double.Parse(part, CultureInfo.InvariantCulture));
 				}
 			}
 			if (list.Count > 0) {
