@@ -812,8 +812,9 @@ namespace AnalysisStudio.Controls
                 UpdateChannelUnits();
                 m_map.ResetZoomPan();
             }
-            catch
+            catch (Exception ex)
             {
+                Program.ShowErrorMessage(ex, "Error");
             }
         }
 
@@ -1779,13 +1780,13 @@ namespace AnalysisStudio.Controls
                     omap.Label = data.Name;
                     omap.Rotate(old.Yaw, 0, 0);
 
-                    AddMap(omap, data.Reference.ToString());
+                    AddMap(omap, data.Reference != null ? data.Reference.ToString() : Guid.NewGuid().ToString());
                     map = omap;
                 }
                 else
                 {
                     PlotObjectHeightMap omap = PlugInData2DToPlotHeightMap(data);
-                    AddMap(omap, data.Reference.ToString());
+                    AddMap(omap, data.Reference != null ? data.Reference.ToString() : Guid.NewGuid().ToString());
                     map = omap;
                 }
 
