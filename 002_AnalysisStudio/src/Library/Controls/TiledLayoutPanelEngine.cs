@@ -173,7 +173,7 @@ namespace AnalysisStudio.Controls
                 foreach (LayoutBlock block in row)
                 {
                     block.Location = nextLoc;
-                    if (firstRow || !AlignColumns)
+                    if (firstRow || !AlignColumns || col >= rows[0].Count)
                     {
                         if (block.IsWidthExpander)
                         {
