@@ -183,7 +183,7 @@ namespace AnalysisStudio {
                 TreeNode destNode = GetNodeAt(p);
 
                 // See if the first node to move can be dragged over this node
-                if (CanMove(destNode, m_selectedNodes[0])) {
+                if (CanMove(m_selectedNodes[0], destNode)) {
                     // Oh yea it can
                     drgevent.Effect = DragDropEffects.Move;
                     return;
