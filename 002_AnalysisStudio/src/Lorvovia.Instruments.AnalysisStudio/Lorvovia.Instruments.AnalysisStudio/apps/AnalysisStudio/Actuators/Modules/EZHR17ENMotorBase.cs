@@ -649,12 +649,19 @@ namespace AnalysisStudio.Actuators
                         );
                         while (1 == WaitHandle.WaitAny(joinEvents))
                         {
-                            pollWait();
-
-                            if (0 != moveOnStop && false == killEvent.WaitOne(0))
+                            try
                             {
-                                MoveRelativeEncoderDirect(moveOnStop);
                                 pollWait();
+
+                                if (0 != moveOnStop && false == killEvent.WaitOne(0))
+                                {
+                                    MoveRelativeEncoderDirect(moveOnStop);
+                                    pollWait();
+                                }
+                            }
+                            catch (Exception xm)
+                            {
+                                Console.WriteLine(xm);
                             }
 
                             isMoving = false;
@@ -1027,9 +1034,10 @@ namespace AnalysisStudio.Actuators
                 {
                     isMoving = true;
 
+                    SendTerminateCommand();
                     commandedPos = GetEncoderPosition();
 
-                    this.Velocity = this.VelocityMax;
+                    SendCommand(string.Format("V{0}R", this.VelocityMax));
                     MoveToEncoderPosDirect(commandedPos - moveOnStop);
 
                     moveEvent.Set();
