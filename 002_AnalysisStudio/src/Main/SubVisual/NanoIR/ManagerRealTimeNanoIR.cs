@@ -399,7 +399,7 @@ namespace AnalysisStudio.NanoIR
             if (delaySec < 0) { throw new ArgumentOutOfRangeException("delay", delaySec, "Delay must be >= 0."); }
             if (timeConstSec < 0.001) { throw new ArgumentOutOfRangeException("time constant", timeConstSec, "Time constant must be >= 1 ms."); }
             #region Settle time
-            var settleTime = ConfigFile<ConfigFileNanoIR>.Config.FastSpectra.SettleTime;
+            var settleTime = (ConfigFile<ConfigFileNanoIR>.Config.FastSpectra ?? new ConfigFileNanoIR.FastSpectraSettings()).SettleTime;
             if (TimeSpan.Zero < settleTime)
             { settleTimeSec = Math.Max(settleTimeSec, settleTime.TotalSeconds); }
             #endregion
@@ -437,12 +437,14 @@ namespace AnalysisStudio.NanoIR
             //Set the wavenumbers accounting for all 'sweeps'.
             //Async data transfer.
             uint reqPointsIdx = 0, pointsDispatched = 0;
+            object dispatchLock = new object();
             LineInfo lineInfo = new LineInfo() { DataLength = 0, DataStartIndex = 0, LineNumber = 0 };
             SpectraDataDispatcher dataDispatcher = new SpectraDataDispatcher(wnStartCd, wnInterval, iterations, sweepArray, (wn) => { return this.Power; }, rxDataPacketCallback);
             var dataDispatchUpdateWorker = new AsyncUpdateWorker(
                 () =>
                 {
                     uint currLine = nanoIRProv.CurrentLineNumber;
+                    lock (dispatchLock)
                     for (uint lnIdx = lineInfo.LineNumber; lnIdx <= currLine; lnIdx++)
                     {
                         LineInfo currInfo = nanoIRProv.GetLineInfo(lnIdx);
@@ -540,8 +542,11 @@ namespace AnalysisStudio.NanoIR
                         #endregion
 
                         #region Async data dispatch
-                        reqPointsIdx = 0; pointsDispatched = 0;
-                        lineInfo.LineNumber = 0; lineInfo.DataStartIndex = 0; lineInfo.DataLength = 0;
+                        lock (dispatchLock)
+                        {
+                            reqPointsIdx = 0; pointsDispatched = 0;
+                            lineInfo.LineNumber = 0; lineInfo.DataStartIndex = 0; lineInfo.DataLength = 0;
+                        }
 
                         while (!IsCanceled(cxEvent, TimeSpan.FromMilliseconds(5)))
                         {
