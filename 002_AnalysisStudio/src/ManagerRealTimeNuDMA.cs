@@ -956,7 +956,17 @@ namespace AnalysisStudio.NuDMA
                 HSCaptureDataTargetsBeginNotify();
 
                 ChirpAcquire(driveFrequency, driveFrequencyWidth, driveAmplitude, contactTime, sampleAvgShift, hsCaptureDelayUs, hsBandpassEnable, hsBandpassStrength,
-                             cxEvent, HSCaptureDataTargetsReceiveNotify, HSCaptureDataTargetsCompleteNotify, 1);
+                             cxEvent, HSCaptureDataTargetsReceiveNotify, () =>
+                             {
+                                 try
+                                 {
+                                     HSCaptureDataTargetsCompleteNotify();
+                                 }
+                                 finally
+                                 {
+                                     DoEnableControls();
+                                 }
+                             }, 1);
             }
             catch (Exception e)
             {
