@@ -48,7 +48,7 @@ namespace AnalysisStudio.Mirage
 
             var normSeq = denseSeq.Select(t => t / denseSeq.Last());
 
-            return normSeq.ElementAt(Math.Max(0, Math.Min(numVals - 1, trk.Value - trk.Minimum)));
+            return normSeq.ElementAt(Math.Max(0, Math.Min(numVals - 1, (trk.Value - trk.Minimum) / trk.SmallChange)));
 
         }
 
