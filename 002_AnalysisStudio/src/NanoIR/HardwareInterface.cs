@@ -73,7 +73,7 @@ namespace AnalysisStudio.NanoIR
                 try
                 {
                     IEnumerable<INanoIRProviderLS> assignedProviders =
-                        m_providers.Where(prov => m_provider2DataChannelsMap[prov].Any());
+                        m_providers.Where(prov => m_provider2DataChannelsMap.ContainsKey(prov) && m_provider2DataChannelsMap[prov].Any());
 
                     return assignedProviders.Any() ? assignedProviders.Min(prov => prov.State) : AcqState.IDLE;
                 }
@@ -152,7 +152,7 @@ namespace AnalysisStudio.NanoIR
                 try
                 {
                     IEnumerable<INanoIRProviderLS> assignedProviders = 
-                        m_providers.Where(prov => m_provider2DataChannelsMap[prov].Any());
+                        m_providers.Where(prov => m_provider2DataChannelsMap.ContainsKey(prov) && m_provider2DataChannelsMap[prov].Any());
 
                     return assignedProviders.Any() ? assignedProviders.Min(prov => prov.CurrentLineNumber) : 0; 
                 }
