@@ -856,8 +856,11 @@ namespace AnalysisStudio.NanoTA
 		private void LoadAXDWaveforms(Object mapDocObj)
 		{
 			m_rtManager_DisableControls(this, new DisableControlsEventArgs() { IsCancellableOperation = true });
-			this.m_graph.YAxes.Clear();
-			this.m_graph.ClearData();
+			UpdateCallback clearGraph = delegate () {
+				this.m_graph.YAxes.Clear();
+				this.m_graph.ClearData();
+			};
+			this.Invoke(clearGraph);
 
 			m_graph_BeginUpdate();
 			try {
@@ -1171,8 +1174,14 @@ namespace AnalysisStudio.NanoTA
 			}
 			WaveformPlot[] waveformArray = this.m_allPlots[m_rtManagerNanoTA.CurrentMapVertex];
 			int plot = channel - 1;
-			if (waveformArray != null && waveformArray.Length > plot && waveformArray[plot] != null) {
-				WaveformPlot waveform = waveformArray[plot];
+			int waveformIndex = 0;
+			for (int k = 0; k < plot && k < m_rtManagerNanoTA.Channel.Length; k++) {
+				if (m_rtManagerNanoTA.Channel[k].Enabled) {
+					waveformIndex++;
+				}
+			}
+			if (waveformArray != null && waveformArray.Length > waveformIndex && waveformArray[waveformIndex] != null && m_rtManagerNanoTA.Channel[plot].Enabled) {
+				WaveformPlot waveform = waveformArray[waveformIndex];
 				DataChannel dataChannel = m_rtManagerNanoTA.Channel[plot];
 				double scale = dataChannel.Scale;
 				double offset = dataChannel.Offset;
