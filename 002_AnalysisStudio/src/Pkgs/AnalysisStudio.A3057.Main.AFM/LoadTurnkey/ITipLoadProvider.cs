@@ -360,11 +360,7 @@ namespace AnalysisStudio.AFM
                 catch (Exception err)
                 {
                     exception = err;
-                }
-                finally
-                {
-                    if (exception != null)
-                        Program.ShowErrorMessage(exception, "Approach Error");
+                    throw;
                 }
             }
             else
@@ -425,11 +421,7 @@ namespace AnalysisStudio.AFM
                 catch (Exception err)
                 {
                     exception = err;
-                }
-                finally
-                {
-                    if (exception != null)
-                        Program.ShowErrorMessage(exception, "Approach and Engage Error");
+                    throw;
                 }
             }
             else
