@@ -617,6 +617,10 @@ namespace AnalysisStudio.SNOM
                 {
                     case 0:
                         {
+                            if (exObj != null)
+                            {
+                                throw new Exception("Spectrum acquisition failed.", exObj);
+                            }
                             return ControlPanelSNOM.cxEvent.WaitOne(0) ? ArrayControllerResult.Abort : ArrayControllerResult.Continue;
                         }
 
