@@ -272,7 +272,7 @@ namespace Lorvovia.Data
                             output[i] = Convert.ToSingle(this.DataChannel.ScaleAndOffset(this.Calculate(scare), Lorvovia.Metric.Prefix.NONE));
                         }
                         // remove used data from cache
-                        foreach (var list in componentDataLists)
+                        foreach (var list in componentDataLists.Distinct())
                         {
                             list.RemoveRange(0, len);
                         }
