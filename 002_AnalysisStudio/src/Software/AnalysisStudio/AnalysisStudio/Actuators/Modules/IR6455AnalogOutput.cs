@@ -595,6 +595,11 @@ namespace AnalysisStudio.Actuators
         NominalVolts = obj.NominalVolts;
         OptimizeResStr = obj.OptimizeResStr;
       }
+
+      public override object  Clone()
+      {
+        return (new LinearAdjustActuator(this));
+      }
     }  //***** End of Inner class LinearAdjustActuator *****//
 
 
@@ -629,6 +634,11 @@ namespace AnalysisStudio.Actuators
         base.Copy(obj);
         AxisCorrectionDeg = obj.AxisCorrectionDeg;
         BeamBlockVoltage = obj.BeamBlockVoltage;
+      }
+
+      public override object  Clone()
+      {
+        return (new TiltMirror(this));
       }
 
 
@@ -689,6 +699,11 @@ namespace AnalysisStudio.Actuators
       {
         base.Copy(obj);
         AxisCorrectionDeg = obj.AxisCorrectionDeg;
+      }
+
+      public override object  Clone()
+      {
+        return (new AdjustmentAxis(this));
       }
 
 
