@@ -390,8 +390,9 @@ namespace AnalysisStudio.Controls
 					AddMap(m);
 				}
 			}
-			catch
+			catch (Exception e)
 			{
+				throw new Exception("Error capturing AFM image.", e);
 			}
 		}
 
