@@ -252,7 +252,7 @@ namespace Lorvovia.Config
                 if (ReferenceEquals(this, obj))
                     return true;
 
-                return base.Equals(obj) &&
+                return UseMinOffset.Equals(obj.UseMinOffset) &&
                     PowerMaximizer.Equals(obj.PowerMaximizer) && TimeWindow.Equals(obj.TimeWindow) &&
                     MFEnhanced.Equals(obj.MFEnhanced) && KeepRawData.Equals(obj.KeepRawData) &&
                     BackgroundOptions.Equals(obj.BackgroundOptions) && TappingAFMIRMode.Equals(obj.TappingAFMIRMode);
@@ -294,7 +294,7 @@ namespace Lorvovia.Config
                     return false;
                 if (ReferenceEquals(this, obj))
                     return true;
-                return base.Equals(obj) && this.Force.Equals(obj.Force);
+                return this.Force.Equals(obj.Force);
             }
         }
 
@@ -336,7 +336,7 @@ namespace Lorvovia.Config
                     return false;
                 if (ReferenceEquals(this, obj))
                     return true;
-                return base.Equals(obj) &&
+                return string.Equals(this.strSettleTime, obj.strSettleTime) &&
                     this.LaserSweepRate.Equals(obj.LaserSweepRate) &&
                     this.coAvgScalar.Equals(obj.coAvgScalar) && string.Equals(this.perStageBeamSteeringStr, obj.perStageBeamSteeringStr);
             }
@@ -359,7 +359,7 @@ namespace Lorvovia.Config
                     return false;
                 if (ReferenceEquals(this, obj))
                     return true;
-                return base.Equals(obj) && this.FFTRangeScalar.Equals(obj.FFTRangeScalar) &&
+                return this.ViewReferenceBackgroundEnable.Equals(obj.ViewReferenceBackgroundEnable) && this.FFTRangeScalar.Equals(obj.FFTRangeScalar) &&
                     this.IROAPFocusRelative.Equals(obj.IROAPFocusRelative);
             }
         }
