@@ -486,12 +486,14 @@ namespace AnalysisStudio.Sweep {
 			    }
 
                 SNOMSpectra spectra = pid.Reference as SNOMSpectra;
-                if (spectra == null)
+                if (spectra != null)
+                {
+                    groupNode = spectraGroups[spectra];
+                }
+                else if (spectraGroups.Count > 0)
                 {
                     continue;
                 }
-
-                groupNode = spectraGroups[spectra];
 
 
                 if (pid.YData != null && pid.YData.Length > 1)
