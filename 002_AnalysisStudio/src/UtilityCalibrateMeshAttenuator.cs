@@ -730,6 +730,7 @@ namespace AnalysisStudio.NanoIR
 				ManagerRealTimeNanoIR.VerifyLaser(ex, "SetWavelength", rtmNanoIR.IRLaser.LaserCtrl);
 			});
 			rtmNanoIR.SetPulseParameters(rtmNanoIR.GetPulseParameters());
+			WaitHandle.WaitAny(new WaitHandle[] { tuneComplete, cxEvent });
 			if (!cxEvent.WaitOne(0))
 			{
 				rtmNanoIR.IR6455.setMode(Mode.Scan);
