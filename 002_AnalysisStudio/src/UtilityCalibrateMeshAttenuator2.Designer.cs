@@ -1277,6 +1277,7 @@ namespace AnalysisStudio.NanoIR
             "64x",
             "128x",
             "256x",
+            "512x",
             "1024x",
             "2048x"});
             this.cbCoaveragesLog2.Location = new System.Drawing.Point(253, 0);
