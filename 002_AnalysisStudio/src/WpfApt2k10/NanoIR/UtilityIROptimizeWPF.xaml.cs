@@ -34,6 +34,8 @@ namespace AnalysisStudio.NanoIR
         {
             focusCaptureXStart = DataValue.Convert(FocusCaptureStart, FocusCapturePositionPrefix, Prefix.Base);
             double focusCaptureXEnd = DataValue.Convert(FocusCaptureEnd, FocusCapturePositionPrefix, Prefix.Base);
+            if (FocusCaptureNum == 1)
+                throw new ArgumentOutOfRangeException("FocusCaptureNum", "At least two focus positions are required.");
             focusCaptureXIncrement = (focusCaptureXEnd - focusCaptureXStart) / (FocusCaptureNum - 1);
             if (focusCaptureXIncrement == 0)
                 throw new ArgumentOutOfRangeException("focusIncrement", "This value may not be zero.");
