@@ -2292,7 +2292,18 @@ namespace AnalysisStudio.AFM
                 {
                     return;
                 }
-                ThreadPool.QueueUserWorkItem(_ => { rtDirector.AFM.ScanSetRate( this.ScanRate, this.RetraceScanRate ); });
+                double scanRate = this.ScanRate, retraceRate = this.RetraceScanRate;
+                ThreadPool.QueueUserWorkItem(_ =>
+                {
+                    try
+                    {
+                        rtDirector.AFM.ScanSetRate( scanRate, retraceRate );
+                    }
+                    catch (Exception ex)
+                    {
+                        this.BeginInvoke(new Action(() => { Program.ShowErrorMessage(ex, "Scan Rate Error"); }));
+                    }
+                });
             }
             catch (Exception ex)
             {
@@ -2710,6 +2721,7 @@ namespace AnalysisStudio.AFM
                     this.tbKPFMFrequency.Value = this.m_tbACDriveFrequency.Value;
             }
             this.rtDirector.AFM.ACDriveFrequencyChangedNotify(this.m_tbACDriveFrequency.Value);
+            if (!ConfigFile<ConfigFileCalibration>.Config.CantileverTuneCoordinator.ContainsKey(this.Mode)) { ConfigFile<ConfigFileCalibration>.Config.CantileverTuneCoordinator[this.Mode] = new Lorvovia.Config.CantileverTuneConfig(); }
             ConfigFile<ConfigFileCalibration>.Config.CantileverTuneCoordinator[this.Mode].DriveModeSettings.Frequency_Hz = this.m_tbACDriveFrequency.Value;
             ConfigFile<ConfigFileCalibration>.Serialize();
         }
@@ -2762,6 +2774,7 @@ namespace AnalysisStudio.AFM
             }
 
             this.rtDirector.AFM.ACDriveAmplitudeChangedNotify( this.m_tbACDriveAmplitude.ValueHecto );
+            if (!ConfigFile<ConfigFileCalibration>.Config.CantileverTuneCoordinator.ContainsKey(this.Mode)) { ConfigFile<ConfigFileCalibration>.Config.CantileverTuneCoordinator[this.Mode] = new Lorvovia.Config.CantileverTuneConfig(); }
             ConfigFile<ConfigFileCalibration>.Config.CantileverTuneCoordinator[this.Mode].DriveModeSettings.Strength_Percent = this.m_tbACDriveAmplitude.Value;
             ConfigFile<ConfigFileCalibration>.Serialize();
         }
