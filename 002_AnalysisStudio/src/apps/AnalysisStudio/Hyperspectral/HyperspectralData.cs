@@ -283,7 +283,7 @@ namespace AnalysisStudio.Hyperspectral
 
         public void Copy(HyperspectraData obj)
         {
-            this.Location = new Location(obj.Location.X, obj.Location.Y);
+            this.Location = obj.Location == null ? null : new Location(obj.Location.X, obj.Location.Y);
             this.Channel = obj.Channel.Clone() as DataChannel;
             this.Data = obj.Data.ToArray();
             this.Index = obj.Index;
