@@ -380,6 +380,7 @@ namespace AnalysisStudio.Mirage
                             }
                         })
                         : null);
+                if (callback == null) rtDirector.DoEnableControls();
                 if (result == null) return null;
 
                 if (result != ScanResult.Success)
