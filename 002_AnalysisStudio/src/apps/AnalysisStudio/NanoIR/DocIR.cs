@@ -744,7 +744,7 @@ namespace AnalysisStudio
           foreach (TreeNode node in m_tvSpectra.SelectedNodes)
           {
 
-            if (node.Tag is SNOMSpectra)
+            if (node.Tag is SNOMSpectra || (node.Parent != null && node.Parent.Tag is SNOMSpectra))
             {
               SNOMSpectra spectrum = node.Tag as SNOMSpectra;
               if (spectrum == null && node.Parent != null)   // the first case is here to cover one-data point data (SNOMSpectra itself is a child of a Document tree node)
