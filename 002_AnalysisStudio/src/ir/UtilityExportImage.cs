@@ -310,7 +310,7 @@ namespace AnalysisStudio
             {
                 Bitmap bmp = new Bitmap( m_pbPreview.Image );
                 string filetype = Program.Ext( saveFileDialog1.FileName ).ToLower();
-                if( filetype == "jpg" )
+                if( filetype == "jpg" || filetype == "jpeg" )
                 {
                     bmp.Save( saveFileDialog1.FileName, System.Drawing.Imaging.ImageFormat.Jpeg );
                 }
@@ -322,13 +322,18 @@ namespace AnalysisStudio
                 {
                     bmp.Save( saveFileDialog1.FileName, System.Drawing.Imaging.ImageFormat.Gif );
                 }
-                else if( filetype == "tif" )
+                else if( filetype == "tif" || filetype == "tiff" )
                 {
                     bmp.Save( saveFileDialog1.FileName, System.Drawing.Imaging.ImageFormat.Tiff );
                 }
                 else if( filetype == "png" )
                 {
                     bmp.Save( saveFileDialog1.FileName, System.Drawing.Imaging.ImageFormat.Png );
+                }
+                else
+                {
+                    ImageFormat[] formats = { ImageFormat.Tiff, ImageFormat.Gif, ImageFormat.Bmp, ImageFormat.Png, ImageFormat.Jpeg };
+                    bmp.Save( saveFileDialog1.FileName, formats[Math.Max( 0, Math.Min( formats.Length, saveFileDialog1.FilterIndex ) - 1 )] );
                 }
                 RegistrySaveState();
                 this.DialogResult = DialogResult.OK;
