@@ -140,6 +140,7 @@ namespace AnalysisStudio
                     {
                         m_colorBar.PaletteFile = file;
                         m_colorBar.UpdateColors(0.5, 0.5);
+                        UpdateColors();
                     }
                 }
             }
