@@ -197,7 +197,7 @@ namespace AnalysisStudio
                             {
                                 // get reference
                                 RemoveSpectraMarker(tn.Name);
-                                tn.Name = data.Reference.ToString();
+                                tn.Name = data.Reference != null ? data.Reference.ToString() : tn.Name;
 
                                 // plot data
                                 if (IsWaveform(tn))
@@ -704,7 +704,7 @@ namespace AnalysisStudio
                                     {
                                         var plot = layer.Tag as WaveformPlot;
 
-                                        var srcWaveform = new SNOMSpectraWaveform(plot, layer.Text, layer.IsVisible);
+                                        var srcWaveform = new SNOMSpectraWaveform(plot, layer.Text, layer.Checked);
                                         var source = srcSpectrum.GetSourceChannel(plot);
                                         if (source != null)
                                         {
