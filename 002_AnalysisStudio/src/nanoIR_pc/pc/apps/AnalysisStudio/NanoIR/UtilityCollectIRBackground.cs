@@ -562,10 +562,10 @@ namespace AnalysisStudio.NanoIR
             double inc = config.Increment;
             for (int i = 0; i < nPts; i++)
             {
-                writer.Write(string.Format("{0}", x));
+                writer.Write(string.Format(CultureInfo.InvariantCulture, "{0}", x));
                 foreach (List<double> bg in m_backgrounds)
                 {
-                    writer.Write(string.Format("{0}{1:G6}", separator, bg[i]));
+                    writer.Write(string.Format(CultureInfo.InvariantCulture, "{0}{1:G6}", separator, bg[i]));
                 }
                 writer.Write("\r\n");
                 x += inc;
