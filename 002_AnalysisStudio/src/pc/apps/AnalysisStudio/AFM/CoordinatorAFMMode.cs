@@ -104,7 +104,7 @@ namespace AnalysisStudio.AFM
             string warning = null;
             if (!m_validLookup[acqMode].Contains(afmMode))
             {
-                mode = m_validLookup[acqMode].First();
+                mode = m_validLookup[acqMode].DefaultIfEmpty(AFMMode.Contact).First();
                 warning = String.Format("{0} mode is not supported in {1}, reverting to {2}",
                     AFMModeList.Get(afmMode).UserName, acqMode, mode);
             }
