@@ -348,7 +348,16 @@ namespace AnalysisStudio.Actuators
 
                 bool bSettle = false;
 
-                TryCmd(cmdLib.GetMotionDone(DeviceKey, MotorNum, ref bSettle));
+                Open();
+
+                try
+                {
+                    TryCmd(cmdLib.GetMotionDone(DeviceKey, MotorNum, ref bSettle));
+                }
+                finally
+                {
+                    Close();
+                }
 
                 return !bSettle;
             }
