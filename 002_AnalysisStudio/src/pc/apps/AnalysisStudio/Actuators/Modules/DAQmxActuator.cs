@@ -174,7 +174,10 @@ namespace AnalysisStudio.Actuators
         {
             SetValue(baselineVolts);
 
-            WaitStopped(TimeSpan.FromSeconds(1));
+            if (!WaitStopped(TimeSpan.FromSeconds(1)))
+            {
+                throw new TimeoutException();
+            }
 
             AO.StartWaveform(freqHz, baselineVolts, ampVolts);
         }
