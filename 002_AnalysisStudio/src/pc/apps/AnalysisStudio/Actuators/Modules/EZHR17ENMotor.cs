@@ -35,7 +35,7 @@ namespace AnalysisStudio
                         StopBits = StopBits.One
                     };
                 }
-                public Configuration(Configuration obj) : base(obj) { Copy(obj); }
+                public Configuration(Configuration obj) : base(obj) { port = new SerialPortConfig(); Copy(obj); }
 
                 public bool Equals(Configuration obj)
                 {
