@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO.Ports;
 using System.Linq;
+using System.Globalization;
 using System.Threading;
 using Lorvovia.Metric;
 using Lorvovia.Config;
@@ -83,6 +84,7 @@ namespace AnalysisStudio.Actuators
           this.velocityMin = obj.velocityMin;
           this.velocityMax = obj.velocityMax;
           this.velocity = obj.velocity;
+          this.velocityScalar = obj.velocityScalar;
           this.acceleration = obj.acceleration;
           this.special = obj.special;
 
@@ -327,7 +329,7 @@ namespace AnalysisStudio.Actuators
               }
 
               // configure actuator
-              var cmd = string.Format("{0};KD{1};KP{2};KI{3};SP{4};AC{5};DC{5}", string.IsNullOrWhiteSpace(m_config.special) ? string.Empty : m_config.special, m_config.dgain, m_config.pgain, m_config.igain, m_config.velocity, m_config.acceleration);
+              var cmd = string.Format(CultureInfo.InvariantCulture, "{0};KD{1};KP{2};KI{3};SP{4};AC{5};DC{5}", string.IsNullOrWhiteSpace(m_config.special) ? string.Empty : m_config.special, m_config.dgain, m_config.pgain, m_config.igain, m_config.velocity, m_config.acceleration);
               Send(cmd);
 
               // Ready for SH
@@ -745,7 +747,7 @@ namespace AnalysisStudio.Actuators
         var result = QueryString(cmd);
         try
         {
-          return double.Parse(result);
+          return double.Parse(result, CultureInfo.InvariantCulture);
         }
         catch (Exception ex)
         {
