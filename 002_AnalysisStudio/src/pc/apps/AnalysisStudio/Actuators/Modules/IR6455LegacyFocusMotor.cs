@@ -210,7 +210,7 @@ namespace AnalysisStudio.Actuators
 			if (callback == null)
 			{
 				// synchronous call
-				if (cxEvent.WaitOne(0)) return;
+				if (cxEvent.WaitOne(0) || !IsEnabled) return;
 
 				Program.WriteDebugToLog("Initialize: register motor configuration");
 				IR6455MotorUtility.RegisterMotorConfiguration(m_ir6455, Config);
