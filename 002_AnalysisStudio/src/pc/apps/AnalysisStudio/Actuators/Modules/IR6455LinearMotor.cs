@@ -441,7 +441,7 @@ namespace AnalysisStudio.Actuators
 
 			public override bool Equals(object obj)
 			{
-				return base.Equals(obj as Configuration);
+				return Equals(obj as Configuration);
 			}
 
 			public override object Clone()
