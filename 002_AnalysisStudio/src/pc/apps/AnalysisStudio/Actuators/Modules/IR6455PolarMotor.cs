@@ -242,6 +242,10 @@ namespace AnalysisStudio.Actuators
 		{
 			if (null == this.Config || !this.Config.enabled || null == this.IR6455)
 			{
+				if (null != callback)
+				{
+					callback(null);
+				}
 				return;
 			}
 
@@ -250,6 +254,11 @@ namespace AnalysisStudio.Actuators
 			Program.WriteDebugToLog("Initialize: IR6455.motorHome");
 
 			this.IR6455.motorHome(this.Config.AxisId);
+
+			if (null != callback)
+			{
+				callback(null);
+			}
 		}
 
 		#region Object overrides
@@ -373,7 +382,7 @@ namespace AnalysisStudio.Actuators
 
 			public override object Clone()
 			{
-				return new Configuration(this);
+				return this.MemberwiseClone();
 			}
 
 			#region IEquatable implementation
