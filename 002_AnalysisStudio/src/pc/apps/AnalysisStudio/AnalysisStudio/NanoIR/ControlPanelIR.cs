@@ -285,6 +285,8 @@ namespace AnalysisStudio.NanoIR
                         }
                     })
                 );
+                if (callback == null)
+                    rtDirector.DoEnableControls();
                 if (scan == null)
                     return null;
                 switch (scan.Value)
