@@ -142,12 +142,14 @@ namespace AnalysisStudio.BroadbandFTIR
             if (!IsInitialized())
             {
                 Program.ShowErrorMessage("Broadband AFM FTIR has not been initialized.", "Spectrum Acquisition Failed");
+                onCompleteCallback?.Invoke();
                 return;
             }
 
             if (m_rtDirector.NanoIR.IRLaser == null)
             {
                 Program.ShowErrorMessage("IR Laser has not been initializaed.", "Spectrum Acquisition Failed");
+                onCompleteCallback?.Invoke();
                 return;
             }
 
@@ -325,6 +327,7 @@ namespace AnalysisStudio.BroadbandFTIR
                         Interferometer.Connect();
                     if (!Interferometer.IsConnected())
                         {
+                        Interferometer = null;
                         throw new Exception("FTIR interferometer failed to connect.");
                         }
 
