@@ -231,6 +231,8 @@ namespace AnalysisStudio.Force
         private void UpdateChannel(int channel)
         {
             var dataChannel = m_cbChannel[channel].SelectedItem as DataChannel;
+            if (dataChannel == null)
+                return;
 
             SetTextBoxDataType(ref m_tbDisplayCenter[channel], dataChannel);
             SetTextBoxDataType(ref m_tbDisplayRange[channel], dataChannel);
