@@ -19,6 +19,7 @@ namespace AnalysisStudio.Hyperspectral
         private WriteableBitmap m_exportBmp;
 
         private Object m_lockBmp;
+        private Object m_lockBuffer = new Object();
 
         private uint[] m_buffer;
         private int m_bufWidth;
@@ -322,7 +323,8 @@ namespace AnalysisStudio.Hyperspectral
             bool newSize = false;
 
             // clear the buffer
-            if (m_bufWidth != translator.ControlWidth || m_bufHeight != translator.ControlHeight || bmp == null)
+            if (m_bufWidth != translator.ControlWidth || m_bufHeight != translator.ControlHeight || bmp == null
+                || bmp.PixelWidth != (int)translator.ControlWidth || bmp.PixelHeight != (int)translator.ControlHeight)
             {
                 m_bufWidth = (int)translator.ControlWidth;
                 m_bufHeight = (int)translator.ControlHeight;
@@ -344,9 +346,9 @@ namespace AnalysisStudio.Hyperspectral
             int xBegin = m_rectSpectraBounds.X;
             int xEnd = xBegin + m_rectSpectraBounds.Width;
 
-            for (int y = yBegin; y <= yEnd; y++)
+            for (int y = yBegin; y < yEnd; y++)
             {
-                for (int x = xBegin; x <= xEnd; x++)
+                for (int x = xBegin; x < xEnd; x++)
                 {
                     float[] spectra = null;
 
@@ -415,7 +417,10 @@ namespace AnalysisStudio.Hyperspectral
                     }
 
                     // render line to a bitmap
-                    DrawBitmap(ref m_wbmp, trans);
+                    lock (m_lockBuffer)
+                    {
+                        DrawBitmap(ref m_wbmp, trans);
+                    }
 
                     // render in the plot window
                     base.Invalidate();
@@ -470,7 +475,7 @@ namespace AnalysisStudio.Hyperspectral
                 m_transCached.RangeYAxis = translator.RangeYAxis;
                 m_transCached.RenderRect = translator.RenderRect;
 
-                m_redraw = sizeChanged;
+                m_redraw = m_redraw || sizeChanged;
             }
 
             if (m_wbmp != null && drawingContext != null)
@@ -497,7 +502,10 @@ namespace AnalysisStudio.Hyperspectral
             Rect rectHyperCoord = new Rect(0, 0, (translator.ControlWidth) * fRatioWidth, (translator.ControlHeight) * fRatioHeight);
             CoordinatesTranslator hyperTranslator = new CoordinatesTranslator(new RangeD() { Min = m_rangeX.Max, Max = m_rangeX.Min }, m_rangeY, rectHyperCoord);
 
-            DrawBitmap(ref m_exportBmp, hyperTranslator);
+            lock (m_lockBuffer)
+            {
+                DrawBitmap(ref m_exportBmp, hyperTranslator);
+            }
 
             if (m_exportBmp != null)
             {
