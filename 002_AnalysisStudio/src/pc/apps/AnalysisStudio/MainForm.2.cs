@@ -384,8 +384,7 @@ namespace AnalysisStudio
             Func<int, int, int, bool> VersionMessage =
                     (int major, int minor, int release) =>
                     {
-                        if (major >= 1 && minor >= 2 && release >= 2) return true;
-                        return false;
+                        return major > 1 || (major == 1 && (minor > 2 || (minor == 2 && release >= 2)));
                     };
             try
             {
