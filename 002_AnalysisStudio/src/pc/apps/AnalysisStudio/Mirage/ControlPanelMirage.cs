@@ -366,6 +366,11 @@ namespace AnalysisStudio.Mirage
         private int lastDetectorGainIndex = 0;
         private void UpdatePulseParameters(ManagerRealTimeNanoIR.PulseParams pulseParams)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new Action(() => { UpdatePulseParameters(pulseParams); }));
+                return;
+            }
             if (isLoading)
                 return;
             isLoading = true;
