@@ -334,6 +334,7 @@ namespace AnalysisStudio.Mirage
                 setting.strIrPower = cbLaserPowerDiscrete.Text;
                 setting.strPulseRate = tbPulseRate.Text;
                 setting.strPulseWidth = tbPulseWidth.Text;
+                setting.strDutyCycle = tbDutyCycle.Text;
                 setting.strDutyCyclePrimacy = DutyCyclePrimacy.ToString().ToLower();
 
                 // laser probe
@@ -408,7 +409,11 @@ namespace AnalysisStudio.Mirage
                     if (!string.IsNullOrWhiteSpace(setting.strCount)) tbAverages.Value = setting.Count;
                     if (!string.IsNullOrWhiteSpace(setting.strSize)) tbSpectraSize.Value = setting.Size;
                     if (!string.IsNullOrWhiteSpace(setting.strRes)) tbSpectraPointRes.ValueCenti = setting.Res;
-                    if (!string.IsNullOrWhiteSpace(setting.strPointPrimacy)) rbResPt.Checked = setting.PointResPrimacy;
+                    if (!string.IsNullOrWhiteSpace(setting.strPointPrimacy))
+                    {
+                        rbResPt.Checked = !setting.PointResPrimacy;
+                        rbSpectraPointRes.Checked = setting.PointResPrimacy;
+                    }
                     if (!string.IsNullOrWhiteSpace(setting.strIrPower)) _irLaserPower = setting.IRPower;
                     if (!string.IsNullOrWhiteSpace(setting.strPulseRate)) tbPulseRate.Text = setting.strPulseRate;
                     if (!string.IsNullOrWhiteSpace(setting.strPulseWidth)) tbPulseWidth.Text = setting.strPulseWidth;
