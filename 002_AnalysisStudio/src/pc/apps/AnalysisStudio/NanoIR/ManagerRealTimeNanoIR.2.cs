@@ -437,18 +437,21 @@ namespace AnalysisStudio.NanoIR
 			}
 			else
 			{
-				rtDirector.NanoIR.IRLaser.LaserCtrl.FocusOffsetKeyedToPolarization =
-				rtDirector.Actuators.IRRotaryPolarizerEnabled;
+				if (rtDirector.NanoIR.IRLaser?.LaserCtrl != null)
+				{
+					rtDirector.NanoIR.IRLaser.LaserCtrl.FocusOffsetKeyedToPolarization =
+					rtDirector.Actuators.IRRotaryPolarizerEnabled;
 
-				rtDirector.NanoIR.IRLaser.LaserCtrl.FocusOffsetKeyedToAttenuation =
-				rtDirector.Actuators.IRRotaryPolarizerEnabled &&
-				rtDirector.Actuators.IsWireGridPolarizerEnabled;
+					rtDirector.NanoIR.IRLaser.LaserCtrl.FocusOffsetKeyedToAttenuation =
+					rtDirector.Actuators.IRRotaryPolarizerEnabled &&
+					rtDirector.Actuators.IsWireGridPolarizerEnabled;
 
-				rtDirector.NanoIR.IRLaser.LaserCtrl.FocusOffsetAttenuation = power;
-				rtDirector.NanoIR.IRLaser.LaserCtrl.FocusOffsetPolarization =
-					rtDirector.Actuators.IRRotaryPolarizerEnabled ? polarization : 0;
+					rtDirector.NanoIR.IRLaser.LaserCtrl.FocusOffsetAttenuation = power;
+					rtDirector.NanoIR.IRLaser.LaserCtrl.FocusOffsetPolarization =
+						rtDirector.Actuators.IRRotaryPolarizerEnabled ? polarization : 0;
+				}
 
-				if (!rtDirector.NanoIR.LaserController.ValidWavenumber(wavenumber))
+				if (rtDirector.NanoIR.IRLaser != null && !rtDirector.NanoIR.LaserController.ValidWavenumber(wavenumber))
 					wavenumber = rtDirector.NanoIR.IRLaser
 									.ActiveStages.SelectMany(item => new[]
 									{
