@@ -294,7 +294,7 @@ namespace AnalysisStudio.NanoIR
                     afmArrCtrl.Arm(true);
                     IRCollectingBackground = false;
                     IRLaser.LaserCtrl.Focus = IRLaserCtrl.FocusLocation.Normal;
-                    if (IsCanceled(cxEvents))
+                    if (IsCanceled(allCxEvents))
                     {
                         cxEvent.Set();
                         return ScanResult.Canceled;
@@ -303,13 +303,13 @@ namespace AnalysisStudio.NanoIR
                     Exception sweepProcErr = null;
                     ManualResetEvent sweepProcComplete = new ManualResetEvent(false);
                     SweepIR(wnRange.Start, wnRange.End, wnRange.NumPoints, speed, numPreAcqPts, false, tc, sd, true, stageSteeringEnabled, useLinearWaitForMotors, ww => irPower,
-                      numSpectraIter, cxEvents, acqChannels, hyperDataAcq, ex =>
+                      numSpectraIter, allCxEvents, acqChannels, hyperDataAcq, ex =>
                       {
                           sweepProcErr = ex;
                           sweepProcComplete.Set();
                       },
                       irProviderLS, skipDataCount);
-                    WaitHandle[] waitHandles = cxEvents.Concat(new WaitHandle[] { sweepProcComplete }).ToArray();
+                    WaitHandle[] waitHandles = allCxEvents.Concat(new WaitHandle[] { sweepProcComplete }).ToArray();
                     int iLastPointNum = -1;
                     bool loop = true;
                     while (loop)
@@ -326,7 +326,7 @@ namespace AnalysisStudio.NanoIR
                     }
 
                     if (sweepProcErr != null && !IsCanceled(allCxEvents)) { throw new Exception("The laser sweep reported an error.", sweepProcErr); }
-                    return (IsCanceled(cxEvents) ? ScanResult.Canceled : ScanResult.Completed);
+                    return (IsCanceled(allCxEvents) ? ScanResult.Canceled : ScanResult.Completed);
                 }
                 catch (Exception err)
                 {
