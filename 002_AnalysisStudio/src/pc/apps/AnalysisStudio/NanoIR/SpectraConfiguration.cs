@@ -406,6 +406,7 @@ namespace AnalysisStudio.NanoIR
 		public virtual void SingleSegment(double start, double end, double power, double? stepWidth, double? overlap)
 		{
 			this.Segments = new List<SegmentBroadband>(new[] { new SegmentBroadband(start, end, power, stepWidth, overlap) });
+			base.Segments = new List<Segment>(this.Segments);
 		}
 		
 		public override void Copy(SpectraConfiguration src)
@@ -420,7 +421,7 @@ namespace AnalysisStudio.NanoIR
 			this.Segments = src.Segments.Select(seg => new SegmentBroadband(seg)).ToList();
 		}
 
-		public object Clone()
+		public override object Clone()
 		{
 			return new SpectraConfigurationBroadband(this);
 		}
