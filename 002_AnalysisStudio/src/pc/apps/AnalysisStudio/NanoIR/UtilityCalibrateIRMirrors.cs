@@ -532,7 +532,7 @@ namespace AnalysisStudio.NanoIR
                                 pwrSettings          [wavenumber] = this.LaserPower;
                                 zoomLvlSettings      [this.CurStrategy][wavenumber] = this.ZoomLevel;
 
-                                if ((Math.Abs(deltaX) > M20M30MaxDelta) && (Math.Abs(deltaY) > M20M30MaxDelta))
+                                if ((Math.Abs(deltaX) > M20M30MaxDelta) || (Math.Abs(deltaY) > M20M30MaxDelta))
                                 {
                                     this.OptimalX = origEntry.X + DeltaDampingFactor * deltaX;
                                     this.OptimalY = origEntry.Y + DeltaDampingFactor * deltaY;
@@ -594,7 +594,7 @@ namespace AnalysisStudio.NanoIR
                                     pwrSettings          [wavenumber] = this.LaserPower;
                                     zoomLvlSettings      [this.CurStrategy][wavenumber] = this.ZoomLevel;
 
-                                    if ((Math.Abs(deltaX) > M20M30MaxDelta) && (Math.Abs(deltaY) > M20M30MaxDelta))
+                                    if ((Math.Abs(deltaX) > M20M30MaxDelta) || (Math.Abs(deltaY) > M20M30MaxDelta))
                                     {
                                         this.OptimalX = origEntry.X + DeltaDampingFactor * deltaX;
                                         this.OptimalY = origEntry.Y + DeltaDampingFactor * deltaY;
