@@ -38,8 +38,17 @@ namespace AnalysisStudio.NanoIR
 
             private void Start()
             {
-                double[] wavenumbers = m_tbWavenumbers.Text.Split(new[] { ',', ';', ' ' }, StringSplitOptions.RemoveEmptyEntries)
-                    .Select(t => double.Parse(t, CultureInfo.InvariantCulture)).ToArray();
+                double[] wavenumbers;
+                try
+                {
+                    wavenumbers = m_tbWavenumbers.Text.Split(new[] { ',', ';', ' ' }, StringSplitOptions.RemoveEmptyEntries)
+                        .Select(t => double.Parse(t, CultureInfo.InvariantCulture)).ToArray();
+                }
+                catch (FormatException ex)
+                {
+                    m_lblStatus.Text = ex.Message;
+                    return;
+                }
                 string folder = m_tbFolder.Text;
                 m_btnRun.Enabled = false;
                 m_cancelEvent.Reset();
