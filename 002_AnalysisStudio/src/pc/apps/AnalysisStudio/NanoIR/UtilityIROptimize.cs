@@ -82,7 +82,6 @@ namespace AnalysisStudio.NanoIR
 				m_rtmNanoIR.IRLaser.LaserCtrl.Focus = (m_rbtnDeflection.Checked)
 					? IRLaserCtrl.FocusLocation.Deflect
 					: IRLaserCtrl.FocusLocation.OAPZ;
-				m_rtmNanoIR.IRLaser.LaserCtrl.Focus = sv;
 
 				m_rtmActuators.IRSetM40(m_rtmNanoIR.IRLaser.LaserCtrl.Focus);
 
@@ -331,8 +330,8 @@ namespace AnalysisStudio.NanoIR
 								m_progressBar.Value = m_progressBar.Minimum;
 								m_progressBar.Message = String.Empty;
 								CancelWasPressed = true;
-								m_btnCalibrate.Enabled = false;
-								m_btnAutoScan.Enabled = false;
+								m_btnCalibrate.Enabled = true;
+								m_btnAutoScan.Enabled = true;
 							}
 							catch (Exception iee)
 							{
@@ -345,7 +344,12 @@ namespace AnalysisStudio.NanoIR
 					}// </catch>
 				})) throw new Exception("Insufficient system resources.");
 			}
-			catch (Exception eee) { Program.ShowErrorMessage(eee, "Error"); }
+			catch (Exception eee)
+			{
+				EnableACQControls();
+				m_map.InputEnabled = true;
+				Program.ShowErrorMessage(eee, "Error");
+			}
 		}
 
 		private void m_btnAutoScan_Click(object sender, EventArgs e)
