@@ -62,7 +62,7 @@ namespace AnalysisStudio.NanoIR
                                 hsChannels = new HSDataChannel[] { new HSDataChannel( HSCaptureChannel.Deflection ) };
                                 Program.WriteDebugToLog($"IR optimize: hs channel {hsChannels[0].ToString()}", "RunOptimize", "C:\\Builds\\Jenkins\\workspace\\AnalysisStudio_317_Release\\src\\pc\\apps\\AnalysisStudio\\NanoIR\\UtilityIROptimizeWPF.xaml.cs", 3216);
                             }
-                            else
+                            else if (!ChannelCollection[cC].IsOptimizeChannel)
                             {
                                 lsChannels[cN] = ChannelCollection[cC].Channel;
                                 Program.WriteDebugToLog($"IR optimize: ls channel {lsChannels[cN].ToString()}", "RunOptimize", "C:\\Builds\\Jenkins\\workspace\\AnalysisStudio_317_Release\\src\\pc\\apps\\AnalysisStudio\\NanoIR\\UtilityIROptimizeWPF.xaml.cs", 3222);
