@@ -390,11 +390,23 @@ namespace AnalysisStudio.NanoIR
 
 		private void Plot(WaveformPlot targetPlot, double[] data, double start, double incr)
 		{
+			if (this.InvokeRequired)
+			{
+				this.Invoke(new Action<WaveformPlot, double[], double, double>(this.Plot), new object[] { targetPlot, data, start, incr });
+				return;
+			}
+
 			targetPlot.PlotY(data, start, incr);
 		}
 
 		private void PlotZ(double[,] zData, double xStart, double xIncr, double yStart, double yIncr)
 		{
+			if (this.InvokeRequired)
+			{
+				this.Invoke(new Action<double[,], double, double, double, double>(this.PlotZ), new object[] { zData, xStart, xIncr, yStart, yIncr });
+				return;
+			}
+
 			// Find min max
 			double min = double.PositiveInfinity;
 			double max = double.NegativeInfinity;
@@ -535,6 +547,8 @@ namespace AnalysisStudio.NanoIR
 
 		void StartCalculation()
 		{
+			this.EnableAcceptButton(false);
+
 			lock (this.interlock)
 			{
 				if (this.threadRunning == true)
@@ -542,8 +556,6 @@ namespace AnalysisStudio.NanoIR
 					this.restartEvent.Set();
 					return;
 				}
-
-				this.EnableAcceptButton(false);
 
 				this.restartEvent.Reset();
 				this.completeEvent.Reset();
