@@ -982,7 +982,8 @@ namespace AnalysisStudio.NanoTA
                 if (!m_rtManager.MapMode)
                     msg += "Please ensure that the probe is retracted from the sample and then click OK to confirm that this has been done.";
 
-                ShowNotificationMessage(msg, "Retract Probe");
+                if (msg.Length > 0)
+                    ShowNotificationMessage(msg, "Retract Probe");
             }
             else if (!DriveBySDK)
             {
