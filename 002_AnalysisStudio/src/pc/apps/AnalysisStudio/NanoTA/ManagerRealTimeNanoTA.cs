@@ -676,7 +676,7 @@ namespace AnalysisStudio.NanoTA
 					{
 						TriggerNotify();
 
-						state = RampState.VestaArmingExceptionAKAStartPending;
+						state = RampState.Start_Pending;
 					}
 				
 					// Sample heat voltage
@@ -707,10 +707,22 @@ namespace AnalysisStudio.NanoTA
 				while (state == RampState.Continue 
 					|| state == RampState.Start_Pending);
 						// wait while still ramping...
+			}
+			catch (Exception e)
+			{
+				if (e is ThreadAbortException)
+					return;
 
+				Program.ShowErrorMessage(new Exception("Ramp error.", e), "Error");
+			}
+			try
+			{
 				CompleteRampUp();
 			}
-			catch{}
+			catch (Exception ce)
+			{
+				Program.ShowErrorMessage(ce, "Error");
+			}
 		}
 	
 		private void RampDownThread()
