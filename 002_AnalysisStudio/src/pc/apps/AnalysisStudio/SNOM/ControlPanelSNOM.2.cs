@@ -59,13 +59,25 @@ namespace AnalysisStudio.SNOM
                         }
                     }
                     catch (Exception ex)
-                    { Program.ShowErrorMessage(ex, "ZPD search failed to prepare stage correctly."); return; }
+                    {
+                        if (msgDlg != null)
+                            msgDlg.Invoke(new Action(() => msgDlg.Close()));
+                        OnAcqComplete();
+                        Program.ShowErrorMessage(ex, "ZPD search failed to prepare stage correctly."); return;
+                    }
 
                     var ip = this.GetInterferogramParameters();
                     var dc = ReferenceChannel;
                     var cd = rtDirector.SNOM.GetRefMirrorSweepChannelDef();
                     var biDirectional = controlPanelSettings.SweepBothWays;
-                    Action<Exception> result = ex => OnZpdDone(cd, ip, biDirectional, dc, msgDlg);
+                    Action<Exception> result = ex =>
+                    {
+                        if (ex == null) { OnZpdDone(cd, ip, biDirectional, dc, msgDlg); return; }
+                        if (msgDlg != null)
+                            msgDlg.Invoke(new Action(() => msgDlg.Close()));
+                        OnAcqComplete();
+                        Program.ShowErrorMessage(ex, "ZPD Search Error");
+                    };
 
                     rtDirector.NanoIR.IRStartLaser(cxEvent, result);
                 }
