@@ -537,7 +537,7 @@ namespace AnalysisStudio.SNOM {
 						Dock = DockStyle.Top,
 						Mode = (rmmm.GetActuator(s) is IDistanceSync) ? ControlInterferogramParams.ParameterMode.SpatialVelocity : ControlInterferogramParams.ParameterMode.TemporalVelocity
 					};
-					m_modelCtrlInterfParams.IntereferogramParamsLookup.Add(s, ctrlIntefParams);
+					m_modelCtrlInterfParams.IntereferogramParamsLookup[s] = ctrlIntefParams;
 					ctrlIntefParams.DataRateUpdated += new ValueUpdatedHandler(this.DataRate_ValueUpdated);
 					ctrlIntefParams.DistanceSyncUpdated += new ValueUpdatedHandler(this.DistanceSync_ValueUpdated);
 				}
@@ -550,11 +550,11 @@ namespace AnalysisStudio.SNOM {
 
 					TabPage tpi = new TabPage("Imaging");
 					tc.TabPages.Add(tpi);
-					m_modelCtrlInterfParams.TabPageLookup.Add(AnalysisStudio.Actuators.ReferenceMirrorMotorScale.Fine, tpi);
+					m_modelCtrlInterfParams.TabPageLookup[AnalysisStudio.Actuators.ReferenceMirrorMotorScale.Fine] = tpi;
 
 					TabPage tpf = new TabPage("ZPD Find");
 					tc.TabPages.Add(tpf);
-					m_modelCtrlInterfParams.TabPageLookup.Add(AnalysisStudio.Actuators.ReferenceMirrorMotorScale.Coarse, tpf);
+					m_modelCtrlInterfParams.TabPageLookup[AnalysisStudio.Actuators.ReferenceMirrorMotorScale.Coarse] = tpf;
 
 					foreach (TabPage t in new TabPage[] { tpi, tpf }) {
 						t.Padding = new Padding(0, 3, 0, 0);
