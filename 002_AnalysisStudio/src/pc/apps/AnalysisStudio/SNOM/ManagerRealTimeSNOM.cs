@@ -504,7 +504,7 @@ namespace AnalysisStudio.SNOM
 
             if (msgDlg != null && !msgDlg.Visible)
             {
-                msgDlg.Invoke(new Action(() =>
+                msgDlg.BeginInvoke(new Action(() =>
                 {
                     msgDlg.ShowDialog();
                 }));
@@ -663,8 +663,8 @@ namespace AnalysisStudio.SNOM
                 if (data != null)
                 {
                     Tuple<double, double> inflAndPeak = FindInflectionAndPeak(data, sweepStart, sweepEnd, pointCount, biDirectional);
-                    reflectionPos = inflAndPeak.Item1;
-                    absorptionPos = inflAndPeak.Item2;
+                    reflectionPos = inflAndPeak.Item2;
+                    absorptionPos = inflAndPeak.Item1;
 
                     Prefix refMirrorPrefix = iact.RangeMin.Prefix;
                     reflectionPos = DataValue.Convert(reflectionPos, refMirrorPrefix, Prefix.Micro);
@@ -823,17 +823,17 @@ namespace AnalysisStudio.SNOM
                         Lockin.SetPhaseOffset(demods[i], phaseOffsetSums[i] / maxIterations);
                     }
 
-                    bool allWithinTolerance = false;
+                    bool allWithinTolerance = true;
                     for (int i = 0; i < demods.Count(); i++)
                     {
-                        if (Lockin.SamplePhase(demods[i]) < phaseTolerance)
+                        if (Math.Abs(Lockin.SamplePhase(demods[i])) > phaseTolerance)
                         {
-                            allWithinTolerance = true;
+                            allWithinTolerance = false;
                             break;
                         }
                     }
 
-                    if (allWithinTolerance)
+                    if (!allWithinTolerance)
                     {
                         for (int i = 0; i < demods.Count(); i++)
                         {
@@ -1451,7 +1451,7 @@ namespace AnalysisStudio.SNOM
                         {
                             double[] data = HardwareInterface.PullData(ch);
 
-                            if (string.Equals("cafm", ch.DataSignal, StringComparison.InvariantCultureIgnoreCase))
+                            if (data != null && string.Equals("cafm", ch.DataSignal, StringComparison.InvariantCultureIgnoreCase))
                             {
                                 for (int i = 0; i < data.Length; i++)
                                     data[i] *= m_rtDirector.AFM.CAFMSampleScalar;
@@ -2027,7 +2027,7 @@ namespace AnalysisStudio.SNOM
                 {
                     try
                     {
-                        if (onComplete != null)
+                        if (onComplete != null && errObj != null)
                             onComplete(errObj);
                     }
                     catch (Exception err)
