@@ -282,6 +282,7 @@ namespace AnalysisStudio.Sweep
                     {
                         WaveformPlot plot = (WaveformPlot)node.Tag;
                         int plotNumRows = plot.GetYData().Length;
+                        int offset = 0;
                         foreach (List<int> grp in indexGroups)
                         {
                             DataGridViewCell startCell = m_dataGrid[i, grp[0]];
@@ -289,6 +290,7 @@ namespace AnalysisStudio.Sweep
                             if (startCell.RowIndex == 0)
                             {
                                 #region The entire beginning of the Y data is selected: simply slice off the beginning
+                                offset = grp.Count;
                                 double[] trimmedArray = plot.GetYData();
                                 if (trimmedArray.Length > grp.Count)
                                 {
@@ -330,7 +332,7 @@ namespace AnalysisStudio.Sweep
                                 for (int j = startCell.RowIndex + 1; j < endCell.RowIndex; j++)
                                 {
                                     startVal += inc;
-                                    yData[j] = startVal;
+                                    yData[j - offset] = startVal;
                                 }
                                 plot.PlotY(yData);
                                 #endregion
