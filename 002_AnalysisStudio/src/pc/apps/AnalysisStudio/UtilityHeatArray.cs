@@ -595,7 +595,7 @@ namespace AnalysisStudio
                 {
                     if (m_bAbort == true)
                         return;
-                    Invoke(new Action(UpdateProgressBar));
+                    BeginInvoke(new Action(UpdateProgressBar));
                 }
             }
             else
@@ -749,7 +749,7 @@ namespace AnalysisStudio
                 {
                     if (m_bAbort == true)
                         return; // We are closing.
-                    Invoke(new Action(AcqEnableControls));
+                    BeginInvoke(new Action(AcqEnableControls));
                 }
             }
             else
@@ -807,6 +807,7 @@ namespace AnalysisStudio
         /// </summary>
         private void StepThreadProc()
         {
+            m_bCanceled = false;
             // Move to new point.
             MoveTip(m_startXUm + SpacingXUm * CurX,
                     m_startYUm + SpacingYUm * CurY);
