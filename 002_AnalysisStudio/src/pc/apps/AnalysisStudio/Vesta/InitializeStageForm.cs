@@ -154,6 +154,7 @@ namespace AnalysisStudio.Vesta
           }
           else
           {
+            m_initializing = false;
             m_btnOK.Visible = false;
             m_btnInitialize.Visible = true;
             m_btnInitialize.Enabled = true;
