@@ -645,8 +645,8 @@ namespace AnalysisStudio.SNOM
     {
       get
       {
-        var width = Math.Round(controlPanelSettings.SpectralStepWidth.ConvertValue(Prefix.none), 6);
-        var overlap = Math.Round(controlPanelSettings.SpectralStepOverlap.ConvertValue(Prefix.none), 6);
+        var width = Math.Round(controlPanelSettings.SpectralStepWidth.ConvertValue(Prefix.None), 6);
+        var overlap = Math.Round(controlPanelSettings.SpectralStepOverlap.ConvertValue(Prefix.None), 6);
         return new SpectraConfigurationBroadband(Configuration, width, overlap);
       }
     }
