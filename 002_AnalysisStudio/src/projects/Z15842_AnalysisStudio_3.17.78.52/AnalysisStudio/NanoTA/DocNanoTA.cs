@@ -3087,10 +3087,7 @@ namespace AnalysisStudio.NanoTA
 
         private void m_ctrlChannelVisibility_MarkerVisibilityChanged(string dataType, bool visible)
         {
-            if (visible)
-            {
-                UpdateMarkerVisibility();
-            }
+            UpdateMarkerVisibility();
         }
 
         #endregion
@@ -3124,7 +3121,7 @@ namespace AnalysisStudio.NanoTA
             {
                 string id = (string)m_dataGrid.Columns[e.ColumnIndex].Tag;
                 TreeNode node = NodeByReference(id);
-                if (node != null && GetNodeType(node) == SignalTreeNodeType.WAVEFORM)
+                if (node != null && e.ColumnIndex % 2 == 1 && GetNodeType(node) == SignalTreeNodeType.WAVEFORM)
                 {
                     WaveformPlot plot = (WaveformPlot)node.Tag;
                     double newValue = Program.Double(m_dataGrid[e.ColumnIndex, e.RowIndex].Value.ToString());
