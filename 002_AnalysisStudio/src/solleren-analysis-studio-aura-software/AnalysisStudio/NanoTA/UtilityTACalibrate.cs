@@ -99,6 +99,7 @@ namespace AnalysisStudio.NanoTA
         {
             m_calManager.Backup();
             m_calManager.ClearCalibrationPoints();
+            ClearGraphData();
 
             PlugInDataCollection dataCollection = doc.GetAllVisibleCurves();
             m_xMin = 10;
@@ -158,6 +159,7 @@ namespace AnalysisStudio.NanoTA
         {
             m_calManager.Backup();
             m_calManager.ClearCalibrationPoints();
+            ClearGraphData();
 
             PlugInDataCollection dataCollection = doc.GetAllVisibleCurves();
             m_xMin = 10;
@@ -383,6 +385,18 @@ namespace AnalysisStudio.NanoTA
 			return AddNewCalibrationPoint(0,0);
 		}
 
+        private void ClearGraphData()
+        {
+            m_graph.Cursors.Clear();
+            for (int i = m_graph.Plots.Count - 1; i >= 0; i--)
+            {
+                if (m_graph.Plots[i] != m_cursorPlot && m_graph.Plots[i] != m_fitPlot)
+                {
+                    m_graph.Plots.RemoveAt(i);
+                }
+            }
+        }
+
         private NationalInstruments.UI.YAxis ObtainYAxis(string dataSignal)
         {
             string label = dataSignal;
@@ -465,6 +479,11 @@ namespace AnalysisStudio.NanoTA
 			foreach (ListViewItem item in m_lvDataPoints.SelectedItems)
 			{
 				m_lvDataPoints.Items.Remove(item);
+				NationalInstruments.UI.XYCursor cursor = m_graph.Cursors.Cast<NationalInstruments.UI.XYCursor>().FirstOrDefault(c => c.Tag == item.Tag);
+				if (cursor != null)
+				{
+					m_graph.Cursors.Remove(cursor);
+				}
 				m_calManager.RemoveCalibrationPoint((CalibrationPoint) item.Tag);
 			}
 
