@@ -291,7 +291,9 @@ namespace Lorvovia.Config
                 DoAutoTune = this.DoAutoTune,
                 Sweep = Sweep.Clone() as CantileverSweep,
                 AutoTuneFrequencyCoarse = AutoTuneFrequencyCoarse.Clone() as CantileverSweep,
-                AutoTuneFrequencyFine = AutoTuneFrequencyFine.Clone() as CantileverSweepBias
+                AutoTuneFrequencyFine = AutoTuneFrequencyFine.Clone() as CantileverSweepBias,
+                AutoTuneStrengthCoarse = AutoTuneStrengthCoarse.Clone() as CantileverSweep,
+                AutoTuneStrengthFine = AutoTuneStrengthFine.Clone() as CantileverSweep
             };
         }
 
@@ -304,7 +306,9 @@ namespace Lorvovia.Config
                 && DoAutoTune == other.DoAutoTune
                 && Sweep.Equals(other.Sweep)
                 && AutoTuneFrequencyCoarse.Equals(other.AutoTuneFrequencyCoarse)
-                && AutoTuneFrequencyFine.Equals(other.AutoTuneFrequencyFine);
+                && AutoTuneFrequencyFine.Equals(other.AutoTuneFrequencyFine)
+                && AutoTuneStrengthCoarse.Equals(other.AutoTuneStrengthCoarse)
+                && AutoTuneStrengthFine.Equals(other.AutoTuneStrengthFine);
         }
     }
 
@@ -329,7 +333,9 @@ namespace Lorvovia.Config
                 PhaseOffset_Deg = this.PhaseOffset_Deg,
                 Sweep = Sweep.Clone() as CantileverSweep,
                 AutoTuneFrequencyCoarse = AutoTuneFrequencyCoarse.Clone() as CantileverSweep,
-                AutoTuneFrequencyFine = AutoTuneFrequencyFine.Clone() as CantileverSweepBias
+                AutoTuneFrequencyFine = AutoTuneFrequencyFine.Clone() as CantileverSweepBias,
+                AutoTuneStrengthCoarse = AutoTuneStrengthCoarse.Clone() as CantileverSweep,
+                AutoTuneStrengthFine = AutoTuneStrengthFine.Clone() as CantileverSweep
             };
         }
 
