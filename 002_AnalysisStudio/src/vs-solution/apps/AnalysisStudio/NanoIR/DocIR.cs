@@ -97,7 +97,7 @@ namespace AnalysisStudio
                     // averaging co-averaged data
                     double[] prevData = plot.GetYData();
                     int n = pointsAcquired[acqChannel];
-                    int d = data.Length;
+                    int d = newBackgroundData.Count;
                     int nPrev = sweepNumber;
                     int nCurr = sweepNumber + 1;
                     for (int i = 0; i < d; i++)
