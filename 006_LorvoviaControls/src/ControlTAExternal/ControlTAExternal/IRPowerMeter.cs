@@ -158,6 +158,13 @@ namespace Lorvovia.Controls
             }   
             g.FillRectangle(peakBrush, 1, peakHeight, Width - 2, 4);
             g.DrawRectangle(borderPen, 0, 0, Width - 1, Height - 1);
+
+            borderPen.Dispose();
+            if (this.Enabled)
+            {
+                bgBrush.Dispose();
+                peakBrush.Dispose();
+            }
         }
     }
 }
