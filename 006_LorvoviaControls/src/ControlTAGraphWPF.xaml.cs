@@ -400,7 +400,7 @@ namespace Lorvovia.Controls
 
         public override IList<TData> GetSubdivisions<TData>(IRangeDataMapper<TData> mapper, IList<TData> dependentDivisions)
         {
-            return GetSubdivisions(mapper, dependentDivisions);
+            return new List<TData>();
         }
     }
 
