@@ -201,7 +201,7 @@ namespace Lorvovia.Controls
             double shortVerticalLine = 8.0 * scaleMultiple * m_scale;
 
             double valueAtTop = m_min.ConvertValue(m_min.Prefix);
-            double range = m_max.ConvertValue(m_max.Prefix) - valueAtTop;
+            double range = m_max.ConvertValue(m_min.Prefix) - valueAtTop;
 
             Size size = new Size(Width, Height);
 
