@@ -636,8 +636,6 @@ namespace Lorvovia.Controls
 
             RemoveAllMarker();
 
-            AddMarker(newMarkerList, SelectedIndex);
-
             if (LeftLabel != RightLabel)
             {
                 if (SingleTickList != null)
@@ -655,6 +653,8 @@ namespace Lorvovia.Controls
             {
                 SetTicks(RangeTickList);
             }
+
+            AddMarker(newMarkerList, SelectedIndex);
         }
         
         void triangle_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
@@ -671,10 +671,8 @@ namespace Lorvovia.Controls
 
                 if (LeftLabel > RightLabel)
                 {
-                    wn = highValue - wn;
+                    wn = highValue - wn + lowValue;
                 }
-
-                wn = wn + lowValue;
 
                 SelectedMarker = (int)wn;
 
@@ -712,17 +710,15 @@ namespace Lorvovia.Controls
                 }
                 else
                 {
-                    tempMarker.Margin = new Thickness(tempMarker.Margin.Left + difference, tempMarker.Margin.Top, tempMarker.Margin.Right, tempMarker.Margin.Bottom);
+                    tempMarker.Margin = new Thickness(OriginalLeftMargin - difference, tempMarker.Margin.Top, tempMarker.Margin.Right, tempMarker.Margin.Bottom);
                 }
 
                 double wn = DragableMarker.Margin.Left / MainLine.ActualWidth * Range + LowValue;
 
                 if (LeftLabel > RightLabel)
                 {
-                    wn = HighValue - wn;
+                    wn = HighValue - wn + LowValue;
                 }
-
-                wn = wn + LowValue;
 
                 DraggedMarker = (int)wn;
             }
