@@ -314,10 +314,10 @@ namespace Lorvovia.Controls
             {
                 if ((Width > 0) && (Height > 0))
                 {
-                    Bitmap bmp = new Bitmap(Width, Height);
-                    Graphics g = Graphics.FromImage(bmp);
-
-                    SolidBrush fillBrush = new SolidBrush(m_fillColor);
+                    using (Bitmap bmp = new Bitmap(Width, Height))
+                    using (Graphics g = Graphics.FromImage(bmp))
+                    using (SolidBrush fillBrush = new SolidBrush(m_fillColor))
+                    {
                     g.FillRectangle(fillBrush, ClientRectangle);
 
                     string text = "";
@@ -359,6 +359,7 @@ namespace Lorvovia.Controls
                     bmp.SetPixel(Width - 1, Height - 2, BackColor);
 
                     e.Graphics.DrawImage(bmp, 0, 0);
+                    }
                 }
             }
             catch { base.OnPaint(e); }
