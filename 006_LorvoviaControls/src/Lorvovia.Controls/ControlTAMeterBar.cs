@@ -139,7 +139,7 @@ namespace Lorvovia.Controls
 
             if (m_displayMode == DisplayModeType.HOT_MIN)
             {
-                ledIndex = maxIndex - ledIndex;
+                ledIndex = maxIndex + 1 - ledIndex;
             }
             else if (m_displayMode == DisplayModeType.HOT_CENTER)
             {
