@@ -31,6 +31,7 @@ namespace Lorvovia.Stage {
 
       public Configuration(Configuration obj)
         : base(obj) {
+        this.port = new SerialPortConfig();
         this.Copy(obj);
       }
 
