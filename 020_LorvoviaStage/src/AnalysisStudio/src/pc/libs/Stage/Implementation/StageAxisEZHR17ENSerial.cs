@@ -376,6 +376,7 @@ namespace Lorvovia.Stage
             public Configuration(StageAxisEZHR17ENSerial.Configuration obj)
                 : base(obj)
             {
+                this.port = new SerialPortConfig();
                 this.Copy(obj);
             }
 
