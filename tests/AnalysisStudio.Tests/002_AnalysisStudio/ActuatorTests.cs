@@ -136,5 +136,27 @@ namespace AnalysisStudio.Tests.Start
             }
             finally { box.Dispose(); galil.Dispose(); ConfigFile<ConfigFileActuators>.Reload(); }
         }
+
+        sealed class GatedFlipper : EZCTRL17IOFlipperIR6455 // each move command waits for the test's go
+        {
+            public readonly System.Threading.SemaphoreSlim Go = new System.Threading.SemaphoreSlim(0);
+            public GatedFlipper() : base(new Configuration { enabled = true, cmdMove0 = "J40R", cmdMove1 = "J41R" }, null) { }
+            protected override void SendCommand(string cmd) => Go.Wait();
+        }
+
+        [Fact]
+        public void Flipper_IsMovingUntilItsLastQueuedMoveIsSent()
+        {
+            var flipper = new GatedFlipper();
+            var done = new System.Threading.CountdownEvent(2);
+            flipper.SetValue(1, _ => done.Signal());
+            flipper.SetValue(0, _ => done.Signal());
+            flipper.Go.Release();
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => done.CurrentCount == 1, 5000));
+            Assert.True(((IActuator)flipper).IsMoving); // the second move is still pending
+            flipper.Go.Release();
+            Assert.True(done.Wait(5000));
+            Assert.False(((IActuator)flipper).IsMoving);
+        }
     }
 }
