@@ -87,5 +87,26 @@ namespace AnalysisStudio.Tests.Start
                 Assert.Empty(boxes);
             });
         }
+
+        [Fact]
+        public void CaptureFit_OffsetOfAHalfScannedImage_IsTheSameEachTime()
+        {
+            var data = new AnalysisStudio.AFM.AFMImageData();
+            data.SetDataSize(2, 2, 1e-6, 1e-6, "m");
+            data.PushLine(new float[] { 1, 3, 0, 0 }, 0, false, 1, 0); // line 1 is not scanned yet
+            for (int i = 0; i < 2; ++i)
+                Assert.Equal(new float[] { 2, 0, -1, -1 }, data.GetCaptureFitImage(Lorvovia.Data.ScanLineDir.PrimaryTrace, Lorvovia.Data.CaptureFitType.Offset));
+        }
+
+        [Fact]
+        public void CantileverTune_CopiedSettings_KeepTheStrengthSweeps()
+        {
+            var settings = new Lorvovia.Config.CantileverTuneFrequencySettings();
+            settings.AutoTuneStrengthCoarse.NumberOfPoints = 7;
+            settings.AutoTuneStrengthFine.Range = 0.25;
+            var copy = (Lorvovia.Config.CantileverTuneFrequencySettings)settings.Clone(); // what the tune window restores on Cancel
+            Assert.Equal(7, copy.AutoTuneStrengthCoarse.NumberOfPoints);
+            Assert.Equal(0.25, copy.AutoTuneStrengthFine.Range);
+        }
     }
 }
