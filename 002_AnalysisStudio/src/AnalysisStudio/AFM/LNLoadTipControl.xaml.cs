@@ -632,7 +632,7 @@ namespace AnalysisStudio.AFM
           }
         });
 
-        if (dResult != System.Windows.Forms.DialogResult.Cancel && dResult != System.Windows.Forms.DialogResult.Abort && dResult != System.Windows.Forms.DialogResult.No)
+        if (dResult != System.Windows.Forms.DialogResult.Cancel && dResult != System.Windows.Forms.DialogResult.Abort && dResult != System.Windows.Forms.DialogResult.No && exObj == null)
         {
           pageEngage.FinishButtonVisibility = Xceed.Wpf.Toolkit.WizardPageButtonVisibility.Visible;
           Wizard_Finish(null, null);
