@@ -905,7 +905,7 @@ namespace Lorvovia.Config
             unchecked
             {
                 return (((((((((FNV_offset_basis *
-                    FNV_prime) ^ (Port ?? string.Empty).Trim().GetHashCode()) *
+                    FNV_prime) ^ StringComparer.InvariantCultureIgnoreCase.GetHashCode((Port ?? string.Empty).Trim())) *
                     FNV_prime) ^ Baud.GetHashCode()) *
                     FNV_prime) ^ DataBits.GetHashCode()) *
                     FNV_prime) ^ Parity.GetHashCode()) *
