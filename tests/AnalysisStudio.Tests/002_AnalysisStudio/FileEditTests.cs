@@ -80,7 +80,7 @@ namespace AnalysisStudio.Tests.Start
             return f => All(f).OfType<Button>().First(b => b.Name == button || b.Text.Replace("&", "") == button).PerformClick();
         }
 
-        private static DocSweep SweepWithData(MainForm form)
+        private static DocSweep SweepWithData(MainForm form, double[] y = null)
         {
             Assert.Empty(Click(form, "fileNewSweepToolStripMenuItem"));
             var doc = Assert.IsType<DocSweep>(form.ActiveDocument);
@@ -91,7 +91,7 @@ namespace AnalysisStudio.Tests.Start
                 AcqChannels = new List<Lorvovia.Data.DataChannel> { channel }, Resolution = 5, NumIterations = 1, TimeStamp = DateTime.Now
             };
             // the sweep manager hands a finished sweep to the active Sweep document this way
-            var data = new SweepData { xChannel = p.SweepChannel, yChannel = channel, xStart = 0, xIncrement = 0.25, yData = new[] { 0.0, 8, 0, 8, 0 } };
+            var data = new SweepData { xChannel = p.SweepChannel, yChannel = channel, xStart = 0, xIncrement = 0.25, yData = y ?? new[] { 0.0, 8, 0, 8, 0 } };
             doc.CaptureSweepData(p, new[] { data });
             Application.DoEvents();
             return doc;
@@ -216,6 +216,25 @@ namespace AnalysisStudio.Tests.Start
                 Assert.Equal(new[] { new[] { 0.0, 8, 0, 8, 0 } }, Curves(doc));
                 Assert.Empty(Click(form, "editRedoToolStripMenuItem"));
                 Assert.Equal(smoothed.Select(v => Math.Round(v, 5)), Curves(doc)[1].Select(v => Math.Round(v, 5))); // the undo record keeps floats
+                Close(form);
+            }
+        }
+
+        /// <summary> Edit > Delete on the data grid: the selected first row is sliced off, the selected rows 2..5 are joined by a straight line. </summary>
+        [Fact]
+        public void DataGridDelete_FirstRowAndAMiddleRun_SlicedAndInterpolated()
+        {
+            using (var form = Start())
+            {
+                var doc = SweepWithData(form, new[] { 0.0, 10, 20, 99, 99, 50, 60 });
+                var tree = Field<TreeView>(doc, "m_dataTree");
+                tree.GetType().GetMethod("SelectNode").Invoke(tree, new object[] { tree.Nodes[0].Nodes[0] });
+                Field<TabControl>(doc, "m_tabControl").SelectedIndex = 1;
+                var grid = Field<DataGridView>(doc, "m_dataGrid");
+                grid.ClearSelection();
+                foreach (int row in new[] { 0, 2, 3, 4, 5 }) grid[1, row].Selected = true;
+                Assert.Empty(Click(form, "editDeleteToolStripMenuItem"));
+                Assert.Equal(new[] { 10.0, 20, 30, 40, 50, 60 }, Curves(doc).Single());
                 Close(form);
             }
         }

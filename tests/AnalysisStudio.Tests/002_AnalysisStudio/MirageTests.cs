@@ -114,6 +114,29 @@ namespace AnalysisStudio.Tests.Start
             });
         }
 
+        /// <summary> File > Export CSV of an acquired spectrum: its curves and its attenuation and background (each on its own X axis)
+        /// give every row as many columns as the header. </summary>
+        [Fact]
+        public void MiragePanel_AcquiredSpectrumExportedToCsv_EveryRowHasTheHeadersColumns()
+        {
+            WithMirage((form, panel, boxes) =>
+            {
+                var nir = form.RTDirector.NanoIR;
+                nir.IRLaser.LaserCtrl.FocusOffsets.Add(new Lorvovia.IRLaserCtrl.IRLaserOffset(1500, 0, 0, 1, 1));
+                nir.IRBackground = new AnalysisStudio.Document.Calibration.IRBackground { fastIRSweepResolution = 10, fastIRSweepSpeed = ConfigFile<ConfigFileNanoIR>.Config.FastSpectra.LaserSweepRate };
+                var doc = Assert.IsType<DocIR>(form.CreateNewIRDocument());
+                Field<ToolStripButton>(panel, "btnAcquire").PerformClick();
+                InitializeTests.Pump(() => boxes.Any() || !nir.ArrayMode && form.Enabled, Stopwatch.StartNew(), 60);
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                var csv = new StringWriter();
+                doc.ExportToCSV(csv, ',', true, ExportOption.ALLDATA);
+                var columns = csv.ToString().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).Select(r => r.Split(',').Length).ToList();
+                Assert.True(columns.Count > 1 && columns[0] > 2, csv.ToString());
+                Assert.All(columns, n => Assert.Equal(columns[0], n));
+                doc.Dirty = false;
+            });
+        }
+
         /// <summary> Tools > IR Background Calibration > New on a mIRage: the probe-laser background is read through the controller's
         /// lock-in amplitude (a channel of the new DataChannels.config) over a fast laser sweep, a point per sweep trigger; Save writes
         /// it as an IR background file, Close makes it the system's background. </summary>
