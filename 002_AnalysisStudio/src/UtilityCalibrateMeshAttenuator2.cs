@@ -66,7 +66,7 @@ namespace AnalysisStudio.NanoIR
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Program.RegKeyString + @"\UtilityCalibrateMeshAtten"))
             {
                 Program.RegSet(key, $"{Wheel.Wheel1}NumPos", (int)tbWheel1NumPos.Value);
-                Program.RegSet(key, $"{Wheel.Wheel1}DegPos", (int)tbWheel1DegPos.Value);
+                Program.RegSet(key, $"{Wheel.Wheel1}DegPos", tbWheel1DegPos.Value);
                 Program.RegSet(key, $"{Wheel.Wheel1}Offset", (int)tbWheel1Offset.Value);
                 Program.RegSet(key, $"{Wheel.Wheel1}NoFilter", cbWheel1NoFilter.SelectedIndex);
                 var include = GetIncludedList(Wheel.Wheel1);
@@ -76,7 +76,7 @@ namespace AnalysisStudio.NanoIR
                 }
 
                 Program.RegSet(key, $"{Wheel.Wheel2}NumPos", (int)tbWheel2NumPos.Value);
-                Program.RegSet(key, $"{Wheel.Wheel2}DegPos", (int)tbWheel2DegPos.Value);
+                Program.RegSet(key, $"{Wheel.Wheel2}DegPos", tbWheel2DegPos.Value);
                 Program.RegSet(key, $"{Wheel.Wheel2}Offset", (int)tbWheel2Offset.Value);
                 Program.RegSet(key, $"{Wheel.Wheel2}NoFilter", cbWheel2NoFilter.SelectedIndex);
                 include = GetIncludedList(Wheel.Wheel2);
@@ -98,7 +98,7 @@ namespace AnalysisStudio.NanoIR
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Program.RegKeyString + @"\UtilityCalibrateMeshAtten"))
             {
                 tbWheel1NumPos.Value = Program.RegGetInt(key, $"{Wheel.Wheel1}NumPos", (int)tbWheel1NumPos.Value);
-                tbWheel1DegPos.Value = Program.RegGetInt(key, $"{Wheel.Wheel1}DegPos", (int)tbWheel1DegPos.Value);
+                tbWheel1DegPos.Value = Program.RegGetDouble(key, $"{Wheel.Wheel1}DegPos", tbWheel1DegPos.Value);
                 tbWheel1Offset.Value = Program.RegGetInt(key, $"{Wheel.Wheel1}Offset", (int)tbWheel1Offset.Value);
                 UpdateDroplist(cbWheel1NoFilter, (int)tbWheel1NumPos.Value);
                 Program.RegGetCB(cbWheel1NoFilter, key, $"{Wheel.Wheel1}NoFilter", 0);
@@ -110,7 +110,7 @@ namespace AnalysisStudio.NanoIR
                 SetIncludedList(Wheel.Wheel1, include);
 
                 tbWheel2NumPos.Value = Program.RegGetInt(key, $"{Wheel.Wheel2}NumPos", (int)tbWheel2NumPos.Value);
-                tbWheel2DegPos.Value = Program.RegGetInt(key, $"{Wheel.Wheel2}DegPos", (int)tbWheel2DegPos.Value);
+                tbWheel2DegPos.Value = Program.RegGetDouble(key, $"{Wheel.Wheel2}DegPos", tbWheel2DegPos.Value);
                 tbWheel2Offset.Value = Program.RegGetInt(key, $"{Wheel.Wheel2}Offset", (int)tbWheel2Offset.Value);
                 UpdateDroplist(cbWheel2NoFilter, (int)tbWheel2NumPos.Value);
                 Program.RegGetCB(cbWheel2NoFilter, key, $"{Wheel.Wheel2}NoFilter", 0);
