@@ -669,6 +669,7 @@ namespace AnalysisStudio.NanoIR
                 ManagerRealTimeNanoIR.VerifyLaser(ex, @"SetWavelength", rtmNanoIR.IRLaser.LaserCtrl);
             });
             rtmNanoIR.SetPulseParameters(rtmNanoIR.GetPulseParameters(), null);
+            WaitHandle.WaitAny(new WaitHandle[] { tuneComplete, cxEvent });
 
             if (!cxEvent.WaitOne(0))
             {
