@@ -257,6 +257,13 @@ namespace AnalysisStudio.Tests.Start
         }
 
         [Fact]
+        public void IROptimize_BeamShapeIntegral_OfAFlatBeam_IsItsArea()
+        {
+            var flat = Enumerable.Range(0, 3).Select(_ => new[] { 1.0, 1, 1 }).ToArray(); // 3 x 3 samples over 3 x 3 um
+            Assert.Equal(4.0, UtilityIROptimize.CalculateBeamShapeIntegral(flat, 3, 3), 9); // trapezoids over the 2 x 2 um between the samples
+        }
+
+        [Fact]
         public void IRBackground_Collected_SavedAsIrb_BecomesTheSystemsBackground()
         {
             string irb = Path.Combine(Path.GetTempPath(), "as-irtools-" + Guid.NewGuid().ToString("N") + ".irb");
