@@ -230,7 +230,7 @@ namespace AnalysisStudio.NanoIR
 
             if (rtDirector.Actuators.IRMeshAttenuatorEnabled)
             {
-                m_cbLaserPowerDiscrete.SelectedItem = m_cbLaserPowerDiscrete.Items.Cast<ManagerRealTimeActuators.DiscretePower>()
+                m_cbLaserPowerDiscrete.SelectedItem = m_cbLaserPowerDiscrete.Items.OfType<ManagerRealTimeActuators.DiscretePower>()
                     .OrderBy(p => Math.Abs(pwr - p.Value)).FirstOrDefault();
             }
             else
