@@ -21,7 +21,7 @@ namespace AnalysisStudio.Tests.Start
 
         /// <summary> Starts an initialized mIRage on the program's default configuration files (the data channels of a new
         /// DataChannels.config, mirage.config's general settings), its laser sweeping at 1000 cm-1/s. </summary>
-        private static void WithMirage(Action<MainForm, ControlPanelMirage, List<string>> job, Func<Form, bool> answer = null)
+        private static void WithMirage(Action<MainForm, ControlPanelMirage, List<string>> job, Func<Form, bool> answer = null, Action configure = null)
         {
             try
             {
@@ -32,6 +32,7 @@ namespace AnalysisStudio.Tests.Start
                     ConfigFile<ConfigFileNanoIR>.Reload();
                     ConfigFile<ConfigFileNanoIR>.Config.FastSpectra.LaserSweepRate = 1000; // cm-1/s: a sweep of the panel's range takes a second
                     ConfigFile<ConfigFileNanoIR>.Serialize();
+                    configure?.Invoke();
                 }, answer: answer);
             }
             finally
@@ -181,6 +182,36 @@ namespace AnalysisStudio.Tests.Start
                 }, answer);
             }
             finally { File.Delete(irb); }
+        }
+
+        /// <summary> In admin mode the background tool's IR power list holds the mesh attenuator's calibration samples (names) after its
+        /// powers: the tool opens and sets its IR power without an error. </summary>
+        [Fact]
+        public void MirageBackground_AdminModeMeshSamplesInThePowerList_OpensWithoutError()
+        {
+            string[] samples = null;
+            var answer = IRToolsTests.Steps<UtilityCollectMirageBackground>(null, tool =>
+            {
+                samples = Field<ComboBox>(tool, "cbLaserPowerDiscrete").Items.OfType<string>().ToArray();
+                Field<Button>(tool, "btnClose").PerformClick();
+                return true;
+            });
+            WithMirage((form, panel, boxes) =>
+            {
+                ConfigFile<ConfigFileHardware>.Config.AdminMode = true;
+                try { IRToolsTests.Menu(form, "toolsIRBackgroundNewToolStripMenuItem"); }
+                finally { ConfigFile<ConfigFileHardware>.Config.AdminMode = false; }
+                Assert.Equal(new[] { "Sample A" }, samples);
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+            }, answer, () =>
+            {
+                ConfigFile<ConfigFileIR6455>.Config.EnableMeshAttenuator = true; // two wheels, as IRCalibrationTests' mesh attenuator
+                ConfigFile<ConfigFileIR6455>.Config.MeshAttenuator = new MeshAttenuatorDescriptor { WheelMotors = new[] { "5", "6" }.Select(i =>
+                    new AnalysisStudio.Actuators.IR6455PolarMotorParams { enabled = true, name = "Mesh Wheel " + i, strIndex = i }).ToArray(),
+                    PowerPositions = new[] { new MeshConfig { Power = 1, WheelPositions = new[] { 0.0, 0.0 } } },
+                    SamplePositions = new[] { new MeshConfig { Label = "Sample A", WheelPositions = new[] { 30.0, 0.0 } } } };
+                ConfigFile<ConfigFileIR6455>.Serialize();
+            });
         }
 
         /// <summary> A hyperspectral document's spectra, written as the save writes its AXD (compressed), come back through MainForm's
