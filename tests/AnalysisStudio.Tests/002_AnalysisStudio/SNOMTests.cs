@@ -190,6 +190,24 @@ namespace AnalysisStudio.Tests.Start
             });
         }
 
+        /// <summary> Settings > Find ZPD with a laser that fails to start: its error is shown once, the progress box closes and the panel is enabled again. </summary>
+        [Fact]
+        public void ZPDSearch_TheLaserFailsToStart_ItsErrorShown_ThePanelEnabledAgain()
+        {
+            WithSNOM((form, panel, boxes) =>
+            {
+                form.RTDirector.NanoIR.IRLaser.LaserCtrl.Shutdown(); // no longer started up
+                var settings = Field<Form>(panel, "controlPanelSettings");
+                var shown = Application.OpenForms.OfType<ActionFormMessage>().ToList(); // the main form's own message window
+                settings.GetType().GetMethod("m_btnZPD_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(settings, new object[] { null, EventArgs.Empty });
+                InitializeTests.Pump(() => boxes.Any(), Stopwatch.StartNew(), 20);
+                InitializeTests.Pump(() => false, Stopwatch.StartNew(), 1);
+                Assert.True(boxes.Count == 1 && boxes[0].Contains("Virtual laser has not been started up."), string.Join("\n", boxes));
+                Assert.Equal(shown, Application.OpenForms.OfType<ActionFormMessage>()); // "Searching..." closed
+                Assert.True(Button(panel, "buttonAcquireSpectra").Enabled);
+            });
+        }
+
         [Fact]
         public void WavenumberBox_1234_5TypedIsTheLasersWavenumberInCm1()
         {
