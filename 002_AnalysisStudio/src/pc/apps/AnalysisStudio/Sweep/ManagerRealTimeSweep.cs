@@ -825,7 +825,7 @@ namespace AnalysisStudio.Sweep
                     }
 
                     // exit 'do' periodically to check on user abort request
-                    if ((int)SweepState.RUNNING < (int)state && SweepState.TRIGGERED != state)
+                    if (!newLineEvent && (int)SweepState.RUNNING < (int)state && SweepState.TRIGGERED != state)
                         break;
                 } while ( !cxEvent.WaitOne(TimeSpan.FromMilliseconds(50)) );
 
