@@ -181,6 +181,33 @@ namespace AnalysisStudio.Tests.Start
         }
 
         [Fact]
+        public void CleanProbe_HoldTimeZero_StillBringsTheHeaterBackToZero()
+        {
+            WithInitializedSystem(SystemConfig.NANOTA2, (form, t) =>
+            {
+                bool cleaning = false;
+                t.dialog = f =>
+                {
+                    var clean = f as AnalysisStudio.NanoTA.UtilityCleanProbe;
+                    if (clean == null) return false;
+                    Func<string, Control> find = n => clean.Controls.Find(n, true).Single();
+                    if (!cleaning)
+                    {
+                        cleaning = true;
+                        ((Lorvovia.Metric.DataTextBox)find("m_tbHoldTime")).Value = 0; // the box allows 0 s
+                        try { ((Button)find("m_btnClean")).PerformClick(); }
+                        catch (Exception e) { t.boxes.Add(e.Message); clean.Close(); } // its timer refused: the heater stayed on
+                    }
+                    else if (find("m_btnOK").Enabled) ((Button)find("m_btnOK")).PerformClick();
+                    return true;
+                };
+                int from = t.device.Received.Length;
+                Menu(form, "toolsCleanProbeToolStripMenuItem").PerformClick();
+                Assert.Equal("sd Vheat 0", t.device.Received.Skip(from).Last(c => c.StartsWith("sd Vheat ")));
+            });
+        }
+
+        [Fact]
         public void HeatArray_OnAFMPlus_RunsTheArrayThroughTheIR6455_ThenResets()
         {
             WithInitializedSystem(SystemConfig.AFMPLUS, (form, t) =>
