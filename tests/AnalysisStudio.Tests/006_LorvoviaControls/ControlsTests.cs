@@ -47,6 +47,22 @@ namespace AnalysisStudio.Tests.Controls
         }
 
         [Fact]
+        public void MeterBar_HotMin_LightsTheHottestColourAtMinAndTheFirstAtMax()
+        {
+            using (var meter = new ControlTAMeterBar { Size = new Size(100, 14), Min = 0, Max = 10, DisplayMode = ControlTAMeterBar.DisplayModeType.HOT_MIN })
+            using (var bmp = new Bitmap(100, 14))
+            {
+                meter.DrawToBitmap(bmp, new Rectangle(0, 0, 100, 14)); // at Min: the first LED, in the hot colour (green)
+                Color hot = bmp.GetPixel(5, 7);
+                Assert.True(hot.G > hot.R + 50, hot.ToString());
+                meter.Value = 10;                       // at Max: the last LED lit (dark red), not the grey unlit face
+                meter.DrawToBitmap(bmp, new Rectangle(0, 0, 100, 14));
+                Color cold = bmp.GetPixel(95, 7);
+                Assert.True(cold.R > cold.G + 50, cold.ToString());
+            }
+        }
+
+        [Fact]
         public void PopupSliderBox_SliderSetsTheValueAndFollowsIt()
         {
             using (var box = new DataTextPopupSliderBox { RangeMin = 0, RangeMax = 10 })
