@@ -108,5 +108,18 @@ namespace AnalysisStudio.Tests.Start
             Assert.Equal(7, copy.AutoTuneStrengthCoarse.NumberOfPoints);
             Assert.Equal(0.25, copy.AutoTuneStrengthFine.Range);
         }
+
+        [Fact]
+        public void ChannelTiles_ASecondRowLongerThanTheFirst_AreLaidOutInAlignedColumns()
+        {
+            // as the channel panel's tiles (AlignColumns): a wide first tile alone in the first row, two narrow ones in the second
+            using (var panel = new AnalysisStudio.Controls.TiledLayoutPanel { AlignColumns = true, Width = 200, Height = 100 })
+            {
+                var tiles = new[] { 180, 60, 60 }.Select(w => new Label { MinimumSize = new System.Drawing.Size(w, 20) }).ToArray();
+                panel.Controls.AddRange(tiles);
+                panel.PerformLayout();
+                Assert.True(tiles[1].Top > tiles[0].Top && tiles[2].Top == tiles[1].Top && tiles[2].Left >= tiles[1].Right, string.Join(" ", tiles.Select(t => t.Bounds)));
+            }
+        }
     }
 }
