@@ -128,5 +128,21 @@ namespace AnalysisStudio.Tests.Start
                 finally { form.RTDirector.NuDMA.ScanComplete -= onComplete; doc.Dirty = false; doc.Close(); config.ChannelsList = saved; }
             });
         }
+
+        [Fact]
+        public void ContactResonanceGain_MovedOnItsSlider_IsTheGainReportedToThePanel()
+        {
+            using (var meter = new AnalysisStudio.Controls.ControlDualPlotMeter())
+            {
+                double reported = 0;
+                meter.GainChanged += gain => reported = gain;
+                meter.Gain = 1;
+                var bar = (TrackBar)Find(meter, "m_trkGain");
+                bar.Value = 4; // the user drags the slider to 4
+                typeof(TrackBar).GetMethod("OnScroll", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(bar, new object[] { EventArgs.Empty });
+                Assert.Equal(4, reported);
+                Assert.Equal(4, meter.Gain);
+            }
+        }
     }
 }
