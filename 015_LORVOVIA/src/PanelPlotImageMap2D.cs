@@ -506,6 +506,7 @@ namespace Lorvovia.Plot2D
         protected override void OnSizeChanged(EventArgs e)
         {
             Reset();
+            base.OnSizeChanged(e);
         }
 
         /// <summary>
