@@ -987,8 +987,9 @@ namespace AnalysisStudio.Actuators
 				if (moveThread != null && moveOnStop != 0)
 				{
 					isMoving = true;
+					SendTerminateCommand();
 					commandedPos = GetEncoderPosition();
-					Velocity = VelocityMax;
+					SendCommand(String.Format("V{0}R", MultiAxisFormat(VelocityMax)));
 					MoveToEncoderPosDirect(commandedPos - moveOnStop);
 					moveEvent.Set();
 				}
