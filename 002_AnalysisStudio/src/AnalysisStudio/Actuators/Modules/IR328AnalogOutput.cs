@@ -435,7 +435,8 @@ namespace AnalysisStudio.Actuators
 			double volts0 = Math.Min(RangeMax, Math.Max(RangeMin, baselineVolts - ampVolts / 2.0));
 
 			MoveToVoltValue(volts1, analog.MaxStepVolts, analog.MaxVoltsPerSec);
-			WaitMoveComplete(TimeSpan.FromSeconds(1.0), null);
+			if (!WaitMoveComplete(TimeSpan.FromSeconds(1.0), null))
+				throw new TimeoutException();
 
 			com.StartDACWaveform(dac, volts1, volts0, freqHz);
 		}
