@@ -2319,6 +2319,7 @@ namespace AnalysisStudio.NanoTA
                     {
                         WaveformPlot plot = (WaveformPlot)node.Tag;
                         int currentPlotSize = plot.GetYData().Length;
+                        int offset = 0;
 
                         foreach (List<int> segment in contigiousSegments)
                         {
@@ -2328,6 +2329,7 @@ namespace AnalysisStudio.NanoTA
 
                             if (firstCell.RowIndex == 0)
                             {
+                                offset = segment.Count;
                                 double[] originalData = plot.GetYData();
                                 if (originalData.Length > segment.Count)
                                 {
@@ -2364,7 +2366,7 @@ namespace AnalysisStudio.NanoTA
                                 for (int j = firstCell.RowIndex + 1; j < lastCell.RowIndex; j++)
                                 {
                                     yStart += increment;
-                                    yData[j] = yStart;
+                                    yData[j - offset] = yStart;
                                 }
                                 plot.PlotY(yData);
                             }
