@@ -284,7 +284,7 @@ namespace AnalysisStudio
 			this.ProbePower				= obj.ProbePower;
 			this.DetectorGain			= obj.DetectorGain;
 
-			this.FreqWindows			= new List<SpectrumFrequencyWindowData>(obj.FreqWindows);
+			this.FreqWindows			= obj.FreqWindows.ConvertAll(w => (SpectrumFrequencyWindowData)w.Clone());
 			this.FreqWindowDictionary	= new Dictionary<TreeNode, SpectrumFrequencyWindowData>();
 			foreach (var kvp in obj.FreqWindowDictionary)
 			{
