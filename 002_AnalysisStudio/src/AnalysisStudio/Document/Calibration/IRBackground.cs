@@ -194,9 +194,9 @@ namespace AnalysisStudio.Document.Calibration
       for (int i = 0; i < Table.Length; i++)
       {
         if (AttenuatorPower == null || AttenuatorPower.Length != Table.Length)
-          writer.Write("{0}{1}{2}\r\n", wavenum, separator, RawToUnits(Table[i]));
+          writer.Write(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}{2}\r\n", wavenum, separator, RawToUnits(Table[i])));
         else
-          writer.Write("{0}{1}{2}{1}{3}\r\n", wavenum, separator, RawToUnits(Table[i]), AttenuatorPower[i]);
+          writer.Write(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}{2}{1}{3}\r\n", wavenum, separator, RawToUnits(Table[i]), AttenuatorPower[i]));
         wavenum += incr;
       }
     }
