@@ -115,6 +115,28 @@ namespace AnalysisStudio.Tests.Start
             });
         }
 
+        /// <summary> With per-stage beam steering off (nanoir.config) the sweep's points still reach the DocIR, a point per wavenumber. </summary>
+        [Fact]
+        public void MiragePanel_AcquireWithoutPerStageBeamSteering_TheSpectrumLandsInTheDocIR()
+        {
+            WithMirage((form, panel, boxes) =>
+            {
+                ConfigFile<ConfigFileNanoIR>.Config.FastSpectra.perStageBeamSteeringStr = "false";
+                var nir = form.RTDirector.NanoIR;
+                nir.IRLaser.LaserCtrl.FocusOffsets.Add(new Lorvovia.IRLaserCtrl.IRLaserOffset(1500, 0, 0, 1, 1));
+                nir.IRBackground = new AnalysisStudio.Document.Calibration.IRBackground { fastIRSweepResolution = 10, fastIRSweepSpeed = ConfigFile<ConfigFileNanoIR>.Config.FastSpectra.LaserSweepRate };
+                var doc = Assert.IsType<DocIR>(form.CreateNewIRDocument());
+                var config = panel.Configuration;
+                Field<ToolStripButton>(panel, "btnAcquire").PerformClick();
+                InitializeTests.Pump(() => boxes.Any() || !nir.ArrayMode && form.Enabled, Stopwatch.StartNew(), 60);
+                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                var plots = doc.SelectedNodes.Single().Nodes.Cast<TreeNode>().Select(n => n.Tag).OfType<NationalInstruments.UI.WaveformPlot>().ToList();
+                Assert.NotEmpty(plots);
+                Assert.All(plots, p => Assert.Equal(config.Size, p.HistoryCount));
+                doc.Dirty = false;
+            });
+        }
+
         /// <summary> File > Export CSV of an acquired spectrum: its curves and its attenuation and background (each on its own X axis)
         /// give every row as many columns as the header. </summary>
         [Fact]
