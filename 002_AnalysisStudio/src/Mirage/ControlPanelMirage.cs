@@ -657,6 +657,11 @@ Are you sure you want to continue?";
         bool CheckBackground(NanoIR.SpectraConfiguration spectraConfig = null)
         {
             spectraConfig = spectraConfig ?? this.Configuration;
+            if (null == rtDirector.NanoIR.IRBackground)
+            {
+                Program.ShowErrorMessage("The background calibration file is missing.", "Error", this);
+                return false;
+            }
 
             // Check for appropriate background calibration file
             bool newStyle = rtDirector.NanoIR.IRBackground.fastIRSweepResolution.HasValue
