@@ -430,7 +430,7 @@ namespace AnalysisStudio.AFM
         {
             try
             {
-                if (rtDirector.Controller.Equals(IR6455) && IR6455 != null && IR6455.IsConnected() && IsInitialized())
+                if (Equals(rtDirector.Controller, IR6455) && IR6455 != null && IR6455.IsConnected() && IsInitialized())
                 {
                     IR6455.analogAmplitudeConfigure(
                         AnalogAmplitude.ANALOG_AMP_OUT_1,
