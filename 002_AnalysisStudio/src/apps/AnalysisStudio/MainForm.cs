@@ -676,7 +676,7 @@ namespace AnalysisStudio
 							}
 							else
 							{
-								if ((m_rtDirector.Controller.Equals(m_rtDirector.Hardware.IR6455)) && (m_rtDirector.Hardware.IR6455.IsConnected()))
+								if ((Equals(m_rtDirector.Controller, m_rtDirector.Hardware.IR6455)) && (m_rtDirector.Hardware.IR6455.IsConnected()))
 								{
 									HardwareInterfaceAFM6455	ctrl = new HardwareInterfaceAFM6455(m_rtDirector.Hardware.IR6455);
 
