@@ -497,7 +497,7 @@ namespace AnalysisStudio.NanoIR {
 
         public void ConfigAFMIRAmpDAC() {
 
-            if (this.rtDirector.Controller.Equals(this.IR6455) && IR6455 != null && IR6455.IsConnected() && IsInitialized()) {
+            if (Equals(this.rtDirector.Controller, this.IR6455) && IR6455 != null && IR6455.IsConnected() && IsInitialized()) {
 
                 Program.WriteDebugToLog("ConfigAFMIRAmpDAC: IR6455.analogAmplitudeConfigure", "ConfigAFMIRAmpDAC", "C:\\Builds\\Jenkins\\workspace\\AnalysisStudio_317_Release\\src\\pc\\apps\\AnalysisStudio\\NanoIR\\ManagerRealTimeNanoIR.cs", 1967);
                 IR6455.analogAmplitudeConfigure(
