@@ -32,5 +32,22 @@ namespace AnalysisStudio.Tests.Start
                 form.Close();
             }
         }
+
+        /// <summary> A number the panels keep in the registry (written en-US) reads back the same on a comma-decimal Windows. </summary>
+        [Fact]
+        public void RegistryDouble_ReadBackUnderAGermanCulture_KeepsItsValue()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                using (var rk = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(Program.RegKeyString + @"\Tests"))
+                {
+                    Program.RegSet(rk, "value", 1234.5);
+                    System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                    Assert.Equal(1234.5, Program.RegGetDouble(rk, "value", 0));
+                }
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
     }
 }
