@@ -436,7 +436,7 @@ namespace AnalysisStudio.AFM
         /// </summary>
         /// <param name="cxEvent"></param>
         /// <param name="callback"></param>
-        private void ApproachAndEngage(WaitHandle cxEvent, Action<Exception> callback = null)
+        private void ApproachAndEngage(WaitHandle cxEvent, Action<Exception> callback = null, bool silent = false)
         {
             if (callback == null)
             {
@@ -456,10 +456,11 @@ namespace AnalysisStudio.AFM
                 catch (Exception e)
                 {
                     ex = e;
+                    if (silent) throw;
                 }
                 finally
                 {
-                    if (ex != null)
+                    if (ex != null && !silent)
                     {
                         Program.ShowErrorMessage(ex, "Approach and Engage Error");                                                
                     }
@@ -473,7 +474,7 @@ namespace AnalysisStudio.AFM
                     Exception ex = null;
                     try
                     {
-                        RunApproachAndEngage(cxEvent);
+                        ApproachAndEngage(cxEvent, null, silent: true);
                     }
                     catch (Exception e)
                     {
@@ -495,19 +496,6 @@ namespace AnalysisStudio.AFM
                 {
                     throw new Exception("Insufficient system resources.");
                 }
-            }
-        }
-
-        private void RunApproachAndEngage(WaitHandle cxEvent)
-        {
-            Approach(cxEvent, null, silent: true);
-            if (IsCanceled(cxEvent, 0))
-            {
-                throw new Exception("Approach was canceled");
-            }
-            if (IsCanceled(cxEvent, TimeSpan.FromMilliseconds(5000)))
-            {
-                throw new Exception("Engage was canceled");
             }
         }
 
