@@ -233,7 +233,6 @@ namespace AnalysisStudio.Controls
                     needsReload = false;
                 }
 
-                bool cloneOnThread = false;
                 BitmapData bmpData;
                 try
                 {
@@ -281,37 +280,33 @@ namespace AnalysisStudio.Controls
                             }
                         }
                     }
-
-                    try
-                    {
-                        if(this.InvokeRequired)
-                        {
-                            if(this.imageAsyncResult == null || this.imageAsyncResult.IsCompleted)
-                                this.imageAsyncResult = this.BeginInvoke(new Action(() =>
-                                {
-                                    try { lock (this.bitmapLock)
-                                            this.Image = this.bitmap.Clone() as Image; }
-                                    catch (Exception ex) { Program.ShowErrorMessage(new Exception("AFM Thumbnail: Bitmap clone failure.", ex)); }
-                                }));
-                        }
-                        else
-                        {
-                            cloneOnThread = true;
-                        }
-                    }
-                    catch (Exception ex)
-                    {
-                        throw new System.Exception("Bitmap clone failure.", ex);
-                    }
                 }
                 finally
                 {
                     this.bitmap.UnlockBits(bmpData);
                 }
-                if (cloneOnThread)
+
+                try
                 {
-                    try { this.Image = this.bitmap.Clone() as Image; }
-                    catch (Exception ex) { throw new System.Exception("Bitmap clone failure.", ex); }
+                    if(this.InvokeRequired)
+                    {
+                        if(this.imageAsyncResult == null || this.imageAsyncResult.IsCompleted)
+                            this.imageAsyncResult = this.BeginInvoke(new Action(() =>
+                            {
+                                try { lock (this.bitmapLock)
+                                        this.Image = this.bitmap.Clone() as Image; }
+                                catch (Exception ex) { Program.ShowErrorMessage(new Exception("AFM Thumbnail: Bitmap clone failure.", ex)); }
+                            }));
+                    }
+                    else
+                    {
+                        lock (this.bitmapLock)
+                            this.Image = this.bitmap.Clone() as Image;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    throw new System.Exception("Bitmap clone failure.", ex);
                 }
             }
         }
