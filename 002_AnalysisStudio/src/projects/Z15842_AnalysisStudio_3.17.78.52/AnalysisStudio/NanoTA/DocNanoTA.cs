@@ -3089,7 +3089,10 @@ namespace AnalysisStudio.NanoTA
 
         private void m_ctrlChannelVisibility_MarkerVisibilityChanged(string dataType, bool visible)
         {
-            UpdateMarkerVisibility();
+            if (visible)
+            {
+                UpdateMarkerVisibility();
+            }
         }
 
         #endregion
