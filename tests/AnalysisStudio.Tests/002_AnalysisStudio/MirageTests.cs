@@ -77,6 +77,19 @@ namespace AnalysisStudio.Tests.Start
             });
         }
 
+        /// <summary> Acquire on the panel into a new DocIR, with the focus offset an IR optimize leaves and a fast-sweep background. </summary>
+        private static DocIR Acquire(MainForm form, ControlPanelMirage panel, List<string> boxes)
+        {
+            var nir = form.RTDirector.NanoIR;
+            nir.IRLaser.LaserCtrl.FocusOffsets.Add(new Lorvovia.IRLaserCtrl.IRLaserOffset(1500, 0, 0, 1, 1));
+            nir.IRBackground = new AnalysisStudio.Document.Calibration.IRBackground { fastIRSweepResolution = 10, fastIRSweepSpeed = ConfigFile<ConfigFileNanoIR>.Config.FastSpectra.LaserSweepRate };
+            var doc = Assert.IsType<DocIR>(form.CreateNewIRDocument());
+            Field<ToolStripButton>(panel, "btnAcquire").PerformClick();
+            InitializeTests.Pump(() => boxes.Any() || !nir.ArrayMode && form.Enabled, Stopwatch.StartNew(), 60);
+            Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+            return doc;
+        }
+
         private static void Click(MainForm form, string name)
         {
             Func<ToolStripItemCollection, IEnumerable<ToolStripMenuItem>> items = null;
@@ -92,14 +105,8 @@ namespace AnalysisStudio.Tests.Start
         {
             WithMirage((form, panel, boxes) =>
             {
-                var nir = form.RTDirector.NanoIR;
-                nir.IRLaser.LaserCtrl.FocusOffsets.Add(new Lorvovia.IRLaserCtrl.IRLaserOffset(1500, 0, 0, 1, 1)); // as an IR optimize leaves one
-                nir.IRBackground = new AnalysisStudio.Document.Calibration.IRBackground { fastIRSweepResolution = 10, fastIRSweepSpeed = ConfigFile<ConfigFileNanoIR>.Config.FastSpectra.LaserSweepRate };
-                var doc = Assert.IsType<DocIR>(form.CreateNewIRDocument());
                 var config = panel.Configuration;
-                Field<ToolStripButton>(panel, "btnAcquire").PerformClick();
-                InitializeTests.Pump(() => boxes.Any() || !nir.ArrayMode && form.Enabled, Stopwatch.StartNew(), 60);
-                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                var doc = Acquire(form, panel, boxes);
                 var spectrum = doc.SelectedNodes.Single();
                 Assert.Equal("Spectrum 1", spectrum.Text);
                 var plots = spectrum.Nodes.Cast<TreeNode>().Select(n => n.Tag).OfType<NationalInstruments.UI.WaveformPlot>().ToList();
@@ -122,14 +129,8 @@ namespace AnalysisStudio.Tests.Start
             WithMirage((form, panel, boxes) =>
             {
                 ConfigFile<ConfigFileNanoIR>.Config.FastSpectra.perStageBeamSteeringStr = "false";
-                var nir = form.RTDirector.NanoIR;
-                nir.IRLaser.LaserCtrl.FocusOffsets.Add(new Lorvovia.IRLaserCtrl.IRLaserOffset(1500, 0, 0, 1, 1));
-                nir.IRBackground = new AnalysisStudio.Document.Calibration.IRBackground { fastIRSweepResolution = 10, fastIRSweepSpeed = ConfigFile<ConfigFileNanoIR>.Config.FastSpectra.LaserSweepRate };
-                var doc = Assert.IsType<DocIR>(form.CreateNewIRDocument());
                 var config = panel.Configuration;
-                Field<ToolStripButton>(panel, "btnAcquire").PerformClick();
-                InitializeTests.Pump(() => boxes.Any() || !nir.ArrayMode && form.Enabled, Stopwatch.StartNew(), 60);
-                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                var doc = Acquire(form, panel, boxes);
                 var plots = doc.SelectedNodes.Single().Nodes.Cast<TreeNode>().Select(n => n.Tag).OfType<NationalInstruments.UI.WaveformPlot>().ToList();
                 Assert.NotEmpty(plots);
                 Assert.All(plots, p => Assert.Equal(config.Size, p.HistoryCount));
@@ -144,13 +145,7 @@ namespace AnalysisStudio.Tests.Start
         {
             WithMirage((form, panel, boxes) =>
             {
-                var nir = form.RTDirector.NanoIR;
-                nir.IRLaser.LaserCtrl.FocusOffsets.Add(new Lorvovia.IRLaserCtrl.IRLaserOffset(1500, 0, 0, 1, 1));
-                nir.IRBackground = new AnalysisStudio.Document.Calibration.IRBackground { fastIRSweepResolution = 10, fastIRSweepSpeed = ConfigFile<ConfigFileNanoIR>.Config.FastSpectra.LaserSweepRate };
-                var doc = Assert.IsType<DocIR>(form.CreateNewIRDocument());
-                Field<ToolStripButton>(panel, "btnAcquire").PerformClick();
-                InitializeTests.Pump(() => boxes.Any() || !nir.ArrayMode && form.Enabled, Stopwatch.StartNew(), 60);
-                Assert.True(boxes.Count == 0, string.Join("\n", boxes));
+                var doc = Acquire(form, panel, boxes);
                 var csv = new StringWriter();
                 doc.ExportToCSV(csv, ',', true, ExportOption.ALLDATA);
                 var columns = csv.ToString().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).Select(r => r.Split(',').Length).ToList();
