@@ -125,6 +125,9 @@ namespace Lorvovia.Controls
                 plot.YAxis.CaptionForeColor = color;
                 plot.LineColor = color;
                 plot.DefaultIncrement = this.timeIntervalSec;
+                int history = Math.Max(32000, Convert.ToInt32(Math.Round(1 + 30 / this.timeIntervalSec)));
+                history = (int)Math.Round(Math.Max(history, this.DisplaySpan.TotalSeconds / this.timeIntervalSec));
+                plot.HistoryCapacity = history;
 
                 this.graph.Plots.Add(plot);
                 this.graph.YAxes.Add(plot.YAxis);
@@ -240,6 +243,12 @@ namespace Lorvovia.Controls
 
         public void ClearData(object key)
         {
+            if (this.InvokeRequired)
+            {
+                this.TryInvoke(new Action<object>(this.ClearData), key);
+                return;
+            }
+
             if (this.targets.ContainsKey(key))
             {
                 this.targets[key].ClearData();
@@ -252,6 +261,12 @@ namespace Lorvovia.Controls
 
         public void ClearAllData()
         {
+            if (this.InvokeRequired)
+            {
+                this.TryInvoke(new Action(this.ClearAllData));
+                return;
+            }
+
             foreach (var key in this.targets.Keys)
             {
                 this.targets[key].ClearData();
