@@ -179,7 +179,7 @@ namespace Lorvovia.DAQmx
                     using(var rampTask = new DAQmx.Task($"aoRamp{Guid.NewGuid().ToString()}"))
                     {
                         //1. Create an output channel.
-                        rampTask.AOChannels.CreateVoltageChannel(PhysicalChannel, string.Empty, -10, 10, DAQmx.AOVoltageUnits.Volts);
+                        rampTask.AOChannels.CreateVoltageChannel(PhysicalChannel, string.Empty, MinVolts, MaxVolts, DAQmx.AOVoltageUnits.Volts);
 
                         //2. Verify that the wavegen was configured.
                         rampTask.Control(DAQmx.TaskAction.Verify);
@@ -282,8 +282,8 @@ namespace Lorvovia.DAQmx
                     if(IsWaveformRunning) { throw new Exception("Cannot start a waveform while a waveform is running."); }
 
                     // Accomodate request to start a level outside the allowable bounds by truncating the waveform.
-                    var startVolts = Math.Max(-10, baselineVolts - Math.Abs(ampVolts));
-                    var endVolts = Math.Min(10, baselineVolts + Math.Abs(ampVolts));
+                    var startVolts = Math.Max(MinVolts, baselineVolts - Math.Abs(ampVolts));
+                    var endVolts = Math.Min(MaxVolts, baselineVolts + Math.Abs(ampVolts));
                     baselineVolts = 0.5 * (endVolts + startVolts);
                     ampVolts = 0.5 * (endVolts - startVolts);
 
@@ -432,6 +432,8 @@ namespace Lorvovia.DAQmx
             {
                 if(disposing)
                 {
+                    try { StopWaveform(); }
+                    catch(Exception e) { Console.WriteLine(e); }
                     Deinitialize();
                 }
                 disposed = true;
