@@ -54,7 +54,7 @@ namespace Lorvovia.IR328
                     configChanged = true;
             }
 
-            if (configChanged && port != null && port.IsOpen)
+            if (port != null)
             {
                 lock (GetLockToken())
                 {
