@@ -240,11 +240,10 @@ namespace Lorvovia.IRLaserCtrl
 
         private bool ReceiveAcq(string acq)
         {
-            string line;
+            string line = Receive();
 
             do
             {
-                line = Receive();
                 LogLine(string.Format("--received line {0}", line));
 
                 if (line.ToLower().Contains("error"))
