@@ -189,9 +189,9 @@ namespace Lorvovia.IRLaserCtrl
                         if (line.Contains("M8/S"))
                         {
                             string parse = String.Empty;
-                            for (int i = line.IndexOf("M8/S") + "M8/S".Length; i < line.Length; ++i)
+                            for (int i = line.IndexOf("M8/S") + "M8/S".Length; i <= line.Length; ++i)
                             {
-                                if ('\\' == line[i])
+                                if (i == line.Length || '\\' == line[i])
                                 {
                                     int m12 = int.Parse(parse);
                                     LogLine(String.Format("--GetM12:ok-- value: {0}", m12));
