@@ -85,6 +85,10 @@ namespace Lorvovia.IRLaserCtrl
             else
             {
                 machine = new ConfigFileMirrorCalibration();
+                for (int i = 0; i < (int)TableColumn.NUM_COLUMNS; i++)
+                {
+                    machine.Table[i] = new double[0];
+                }
             }
 
             return machine;
