@@ -689,6 +689,7 @@ namespace Lorvovia.IRLaserCtrl
             Max = baseStage.Max;
             LineWidth = baseStage.LineWidth;
             Bandwidth = baseStage.Bandwidth;
+            DGEnabled = baseStage.DGEnabled;
             StageNum = stageNum;
         }
 
