@@ -436,7 +436,7 @@ namespace Lorvovia.IRLaserCtrl
                                 LogMethod("Proxy.GetAlarms");
                                 var alarms = proxy.GetAlarms();
                                 LogResult((alarms == null) || (alarms.Count < 1) ? "<none>" : string.Join(", ", alarms));
-                                if (alarms.Any())
+                                if (alarms != null && alarms.Any())
                                 {
                                     LogMethod("Proxy.ClearAlarms", "Proxy.kAllAlarms");
                                     this.proxy.ClearAlarms(null);
@@ -494,7 +494,7 @@ namespace Lorvovia.IRLaserCtrl
                                 LogMethod("Proxy.GetAlarms");
                                 var alarms = proxy.GetAlarms();
                                 LogResult((alarms == null) || (alarms.Count < 1) ? "<none>" : string.Join(", ", alarms));
-                                if (alarms.Any())
+                                if (alarms != null && alarms.Any())
                                 {
                                     LogMethod("Proxy.ClearAlarms", "Proxy.kAllAlarms");
                                     this.proxy.ClearAlarms(null);
