@@ -83,9 +83,9 @@ namespace Lorvovia.IRLaserCtrl
             {
                 _channelWavelength.Put(invCm);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                //ignore.
+                throw new Exception("Error setting wavelength: " + ex.Message);
             }
         }
 
