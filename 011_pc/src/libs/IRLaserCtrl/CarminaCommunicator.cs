@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -295,7 +296,7 @@ namespace Lorvovia.IRLaserCtrl
                     throw new ArgumentException();
                 }
 
-                return string.Format("{0}={1}, {2}", cmd, val1, val2);
+                return string.Format(CultureInfo.InvariantCulture, "{0}={1}, {2}", cmd, val1, val2);
             }
         }
 
@@ -728,11 +729,22 @@ namespace Lorvovia.IRLaserCtrl
         /// </summary>
         private void Timer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            if (VerifyAlive())
+            bool alive = false;
+            try
             {
-                KeepAlive();
+                alive = VerifyAlive();
+                if (alive)
+                {
+                    KeepAlive();
+                }
             }
-            else
+            catch (Exception ex)
+            {
+                LogLine(ex);
+                alive = false;
+            }
+
+            if (!alive)
             {
                 LogLine("Laser keep-alive has timed-out.");
 
@@ -833,7 +845,7 @@ namespace Lorvovia.IRLaserCtrl
 
         public virtual void Reconnect()
         {
-            if (IsConnected && IPAddress != null)
+            if (!IsConnected && IPAddress != null)
             {
                 Connect(IPAddress, Port);
             }
@@ -1300,7 +1312,7 @@ namespace Lorvovia.IRLaserCtrl
             }
 
             var wnRslt = opData[0];
-            if (!double.TryParse(wnRslt, out currWavenumber))
+            if (!double.TryParse(wnRslt, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out currWavenumber))
             {
                 throw LogAndCreateException(string.Format("Failed to parse Carmina wavenumber. Received invalid response: {0}.", wnRslt));
             }
