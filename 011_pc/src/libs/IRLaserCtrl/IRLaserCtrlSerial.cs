@@ -241,7 +241,7 @@ namespace Lorvovia.IRLaserCtrl
 				if( size <= 0 )
 					return null;
 
-				if( this.bytesize > size )
+				if( this.bytesize > size || m_byteBuffer.Length < size )
 				{
 					m_byteBuffer = new byte[size];
 					this.shortsize = size;
