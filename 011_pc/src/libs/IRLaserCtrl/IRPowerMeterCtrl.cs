@@ -120,7 +120,8 @@ namespace Lorvovia.IRLaserCtrl
 
 					Enabled = false;
 					m_powerRange = EnergyRange;
-					m_trigger = Trigger;
+					if( SupportsTrigger )
+						m_trigger = Trigger;
 					Enabled = true;
 
 					if( SupportsAutoRanging )
