@@ -779,7 +779,8 @@ namespace Lorvovia.IRLaserCtrl
                             }
 
                             // Its probably normal, but pulse width was changed while pulsing, the following crap seems to recover from that situation...
-                            SetPulseRate(LimitsPulseRateHz.Min / 1000.0); // set a low rate, normal of thing of what to do here...
+                            if (LimitsPulseRateHz.Min > 0.0)
+                                SetPulseRate(LimitsPulseRateHz.Min / 1000.0); // set a low rate, normal of thing of what to do here...
                             Thread.Sleep(TimeSpan.FromMilliseconds(50.0));
                         }
                         else
@@ -925,6 +926,8 @@ namespace Lorvovia.IRLaserCtrl
                     throw new Exception("No serial connection.");
 
                 tuneComplete.WaitOne();
+                if (asyncTuneException != null)
+                    throw new Exception("Error tuning laser.", asyncTuneException);
                 TryAlarms();
                 LogLine("--ASyncSetWaveLengthComplete:ok--");
             }
