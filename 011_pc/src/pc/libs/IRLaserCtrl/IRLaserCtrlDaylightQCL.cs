@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 
@@ -124,7 +125,7 @@ namespace Lorvovia.IRLaserCtrl
 				}
 
 				LogLine(string.Format("  Parsing: '{0}'", temp));
-				double answer = double.Parse(temp);
+				double answer = double.Parse(temp, CultureInfo.InvariantCulture);
 				LogLine(string.Format("--QueryNoUnits:ok-- : {0}", answer));
 				return answer;
 			}
@@ -928,8 +929,8 @@ namespace Lorvovia.IRLaserCtrl
 
 					base.SetPulseWidth(width_ns);
 					string root = ":pulse:width";
-					string value = string.Format("{0:0.####}", (width_ns * 0.001));
-					double expected = double.Parse(value);
+					string value = string.Format(CultureInfo.InvariantCulture, "{0:0.####}", (width_ns * 0.001));
+					double expected = double.Parse(value, CultureInfo.InvariantCulture);
 					SendCommand(string.Format("{0} {1}", root, value));
 					TryErrorCheck();
 
