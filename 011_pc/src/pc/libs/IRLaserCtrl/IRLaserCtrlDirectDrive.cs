@@ -514,6 +514,7 @@ namespace Lorvovia.IRLaserCtrl
                 IR6455.motorConfigure(Config.MotorParameters.AxisId);
 
                 int retry = 10;
+                cxEvent = cxEvent ?? new ManualResetEvent(false); // no cancel handle: wait as with one never signalled
 
                 while (retry-- > 0)
                 {
@@ -528,6 +529,8 @@ namespace Lorvovia.IRLaserCtrl
                         // cancelling...
                         StopDriveMotor();
                     }
+
+                    break;
                 }
             }
             catch (Exception ex)
