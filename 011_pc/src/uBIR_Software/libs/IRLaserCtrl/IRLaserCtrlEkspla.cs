@@ -416,7 +416,7 @@ namespace Lorvovia.IRLaserCtrl
                     string dg = (m_dgEnabled == isDGDesired && m_dgSetOnce) ? " " : (isDGDesired ? " F2/S0 " : " F2/S1 ");
 
                     string m = (val > 4475 && !SuppressM12(invCm)) ? "M4/S" + m12.ToString(m_cultureUSEnglish) : "";
-                    string command = "[PG:" + w + dg + m + "\\PC]";                                  // "PC:" ignored and added by UART driver
+                    string command = m_fileLaserConfig.Laser.SuppressParamGenName ? "[" + w + dg + m + "]" : "[" + ParamGenPrefix + ":" + w + dg + m + "\\PC]";                                  // "PC:" ignored and added by UART driver
 
                     m_serialPort.DiscardInBuffer();
                     WriteString(command);
