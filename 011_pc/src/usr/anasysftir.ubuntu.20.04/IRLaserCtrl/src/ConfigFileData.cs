@@ -271,7 +271,7 @@ namespace Lorvovia.IRLaserCtrl
     {
         public enum TableColumn { WAVENUMBER, FOCUSPOSITION, NUM_COLUMNS };
         private const int NumColumns = (int)TableColumn.NUM_COLUMNS;
-        public double[][] Table = new double[NumColumns][];
+        public double[][] Table = new double[NumColumns][] { new double[0], new double[0] };
         public double SnapStepSize = 1.0;
         static CultureInfo m_cultureUSEnglish = CultureInfo.CreateSpecificCulture("en-US");
 
