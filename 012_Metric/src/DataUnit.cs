@@ -47,7 +47,7 @@ namespace Lorvovia.Metric
                 {
                     return Prefix.MICRO;
                 }
-                if (firstCharacter == "m")
+                if (firstCharacter == "m" && unitStr.Length > 1)
                 {
                     return Prefix.MILLI;
                 }
@@ -55,13 +55,13 @@ namespace Lorvovia.Metric
                 {
                     return Prefix.CENTI;
                 }
-                if (firstCharacter == "d" && secondCharacter != "e")
+                if (firstCharacter == "d" && secondCharacter != "e" && secondCharacter != "a")
                 {   //  the character "d"  is a prefix but it can also be in the begining of (d)ata or (d)eg
                     return Prefix.DECI;
                 }
                 if (unitStr.Length > 1 && unitStr.Substring(0, 2) == "da")
                 {   // This checks for the deca prefix
-                    return Prefix.DECI;
+                    return Prefix.DEKA;
                 }
                 if (firstCharacter == "h" && secondCharacter != "z")
                 {   // can also be Hz
@@ -194,7 +194,7 @@ namespace Lorvovia.Metric
                 {
                     return Metric.METERS;
                 }
-                if (lastChar == "s")
+                if (lastChar == "s" && lastFour != "mins" && lastFour != "amps")
                 {
                     return Metric.SECONDS;
                 }
@@ -242,7 +242,7 @@ namespace Lorvovia.Metric
                 {   // 'a' is also a prefix and 'amp' is the right metric but have to test for it in a different order.
                     return Metric.AMPERES;
                 }
-                if (lastChar == "r")
+                if (lastChar == "r" || lastThree == "rad")
                 {
                     return Metric.RAD;
                 }
