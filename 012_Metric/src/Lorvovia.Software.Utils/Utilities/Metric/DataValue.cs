@@ -402,6 +402,13 @@ namespace Lorvovia.Metric
                         char c = word[i];
                         if((c >= '0' && c <= '9') || c == '.' || c == ',')
                             valueStr += c;
+                        else if((c == 'e' || c == 'E') && valueStr.Length > 0 && i + 1 < ilen &&
+                                ((word[i+1] >= '0' && word[i+1] <= '9') ||
+                                 ((word[i+1] == '-' || word[i+1] == '+') && i + 2 < ilen && word[i+2] >= '0' && word[i+2] <= '9')))
+                            valueStr += c;
+                        else if((c == '-' || c == '+') && valueStr.Length > 0 &&
+                                (valueStr[valueStr.Length-1] == 'e' || valueStr[valueStr.Length-1] == 'E'))
+                            valueStr += c;
                     }
                 }
             
