@@ -331,9 +331,10 @@ namespace nanoTA6711Serial
             {
                 return null;
             }
-            if (bytesize > size)
+            if (bytesize != size)
             {
                 m_byteBuffer = new byte[size];
+                bytesize = size;
                 shortsize = size;
             }
             byte[] buf = m_byteBuffer;
