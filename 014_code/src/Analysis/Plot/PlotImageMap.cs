@@ -926,7 +926,9 @@ namespace Lorvovia.Plot {
          }
          Bitmap image = new Bitmap(width, height);
 
-         Graphics.FromImage(image).Save();
+         using (Graphics g = Graphics.FromImage(image)) {
+            this.OnPaint(new PaintEventArgs(g, new Rectangle(0, 0, width, height)));
+         }
 
          this.AutoSize = autosize;
          this.Dock = dock;
