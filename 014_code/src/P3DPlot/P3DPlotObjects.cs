@@ -46,6 +46,9 @@ namespace Lorvovia.Plot
             m_umPerPtY = umPerPtY;
             m_umPositionX = umPositionX;
             m_umPositionY = umPositionY;
+            m_yaw = yaw;
+            m_pitch = pitch;
+            m_roll = roll;
 
             var defColor = System.Drawing.Color.FromArgb(0, System.Drawing.Color.White);
             var defColors = new System.Drawing.Color[m_columns * m_rows];
@@ -1101,6 +1104,7 @@ namespace Lorvovia.Plot
             while (size.Width > bitmap.Width)
             {
                 fsize -= 2;
+                font.Dispose();
                 font = new System.Drawing.Font("Calibri", fsize);
                 size = g.MeasureString(caption, font);
             }
@@ -1109,6 +1113,8 @@ namespace Lorvovia.Plot
 
             g.DrawString(caption, font, System.Drawing.Brushes.White, new PointF(xoff + 1, yoff + 1));
             g.DrawString(caption, font, System.Drawing.Brushes.Black, new PointF(xoff, yoff));
+            font.Dispose();
+            g.Dispose();
         }
     }
 
