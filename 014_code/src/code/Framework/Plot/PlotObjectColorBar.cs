@@ -60,7 +60,7 @@ namespace Lorvovia.Plot
             double d = 255.0 * intensity;
             int index1 = (int)Math.Max(0, Math.Min(255, d));
             int index2 = Math.Max(0, Math.Min(255, index1 + 1));
-            double p = d - index1;
+            double p = Math.Max(0.0, Math.Min(1.0, d - index1));
 
             int red1 = m_colorTableR[index1];
             int grn1 = m_colorTableG[index1];
