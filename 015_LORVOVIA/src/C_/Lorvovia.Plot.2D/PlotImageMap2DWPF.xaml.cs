@@ -225,6 +225,8 @@ namespace Lorvovia.Plot2D.WPF
             this.m_orgYCoordinate = null;
             this.m_orgXCoordinate = null;
             m_canvas.OrthoCamWidth = xRange;
+            XLocation = x;
+            YLocation = y;
             m_canvas.ReloadView(x, y, false);
 
             XAxes.LeftLabel = Math.Round(XLocation - xRange / 2.0, 2);
