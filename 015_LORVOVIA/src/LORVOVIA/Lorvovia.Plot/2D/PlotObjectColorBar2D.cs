@@ -26,7 +26,7 @@ namespace Lorvovia.Plot2D
 		/// </param>
 		public override void Render(PlotDevice device)
 		{
-			if ((device as PlotDevice2D) != null)
+			if ((device as PlotDevice2D) != null && this.Visible)
 			{
 				PlotDevice2D device2D = device as PlotDevice2D;
 				Graphics g = device2D.G;
