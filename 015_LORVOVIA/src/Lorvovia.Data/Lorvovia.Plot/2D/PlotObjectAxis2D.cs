@@ -92,7 +92,7 @@ namespace Lorvovia.Plot2D
 					current.Value = this.Max.ConvertValue(prefix);
 					SizeF textSize = graphics.MeasureString(current.String, textFont);
 					graphics.DrawString(current.String, textFont, Brushes.Black, width - textSize.Width, yText);
-					for (float t = width - spacing; (int)t >= updateValue; t -= spacing)
+					for (float t = width - spacing; t > spacing * 0.5f; t -= spacing)
 					{
 						current.Value -= updateValue;
 						SizeF TextSize = graphics.MeasureString(current.String, textFont);
@@ -223,7 +223,7 @@ namespace Lorvovia.Plot2D
 				transform.Multiply(m_posTransform);
 				g.Transform = transform;
 
-				g.Transform = m_posTransform;
+				g.Transform = transform;
 				RectangleF PXRectangle = new RectangleF(
 					new PointF(0, 0),
 					new SizeF(this.Width / device2D.UmPerPx, this.Height / device2D.UmPerPx));
