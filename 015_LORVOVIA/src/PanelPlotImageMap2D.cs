@@ -990,10 +990,16 @@ namespace Lorvovia.Plot2D
         {
             base.OnMouseWheel(e);
 
-            // Update zoom factor
-            m_zoom -= e.Delta * 0.01f;
+            // Keep the current view center while zooming
+            SizeF fNatural = m_plotDevice.PxSizeToUm(m_mapRect.Width, m_mapRect.Height);
+            float centerX = m_panCurPosition.x + fNatural.Width * 0.5f;
+            float centerY = m_panCurPosition.y + fNatural.Height * 0.5f;
 
-            UpdateView();
+            // Update zoom factor
+            m_zoom *= (float)Math.Exp(-e.Delta * 0.01f);
+
+            UpdateRange();
+            Pan(centerX, centerY, false);
         }
 
         /// <summary>
