@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows;
@@ -101,8 +102,9 @@ namespace Lorvovia.PlotWPF
             CursorConverter cc = new CursorConverter();
             m_zoomCursor = (cc.ConvertFrom(@"/Lorvovia.PlotWPF;component/Resources/CursorZoom.cur")) as Cursor;
 
-            EventManager.RegisterClassHandler(typeof(UserControl), KeyDownEvent, new KeyEventHandler(SystemKeyDown), true);
-            EventManager.RegisterClassHandler(typeof(UserControl), KeyUpEvent, new KeyEventHandler(SystemKeyUp), true);
+            Focusable = true;   // Keyboard.Focus(this) on a click then brings the keys here
+            AddHandler(KeyDownEvent, new KeyEventHandler(SystemKeyDown), true);
+            AddHandler(KeyUpEvent, new KeyEventHandler(SystemKeyUp), true);
         }
 
         #endregion
@@ -464,12 +466,12 @@ namespace Lorvovia.PlotWPF
             {
                 if (canvasAspect < dataAspect)
                 {
-                    double yRange = canvasWidth/canvasAspect;
+                    double yRange = canvasWidth/dataAspect;
                     m_coordinatesTranslator.RenderRect = new Rect(0, (canvasHeight-yRange)*0.5, canvasWidth, yRange);
                 }  
                 else
                 {
-                    double xRange = canvasHeight*canvasAspect;
+                    double xRange = canvasHeight*dataAspect;
                     m_coordinatesTranslator.RenderRect = new Rect((canvasWidth-xRange)*0.5, 0, xRange, canvasHeight);
                     
                 }             
@@ -716,10 +718,10 @@ namespace Lorvovia.PlotWPF
 
                     for (int i = 0; i < maxLengthOfLine; i++)
                     {
-                        string rowLine = "" + currentX.ToString() + ",";  //row uses only commas as delimiter.
+                        string rowLine = "" + currentX.ToString(CultureInfo.InvariantCulture) + ",";  //row uses only commas as delimiter.
                         for (int j = 0; j < numLines; j++)
                         {
-                            rowLine += string.Format("{0:0.############}", (plots[j] as PlotLine).Data.get_Double(i));
+                            rowLine += string.Format(CultureInfo.InvariantCulture, "{0:0.############}", (plots[j] as PlotLine).Data.get_Double(i));
                             if (j < numLines - 1)
                                 rowLine += (",");
                         }
@@ -1130,10 +1132,12 @@ namespace Lorvovia.PlotWPF
             //x Zoom
             if (x0 < (xU_min + xdelta))
             {
+                minX = xU_min;
                 maxX = xU_min + (xdelta * 2);
             }
             else if (x0 > (xU_max - xdelta))
             {
+                maxX = xU_max;
                 minX = xU_max - (xdelta * 2);
             }
             else
@@ -1154,10 +1158,12 @@ namespace Lorvovia.PlotWPF
             //y Zoom
             if (y0 < (yU_min + ydelta))
             {
+                minY = yU_min;
                 maxY = yU_min + (ydelta * 2);
             }
             else if (y0 > (yU_max - ydelta))
             {
+                maxY = yU_max;
                 minY = yU_max - (ydelta * 2);
             }
             else
@@ -1431,6 +1437,7 @@ namespace Lorvovia.PlotWPF
             }
 
             UpdateCoordinatesTranslator();
+            InvalidateVisual();
         }
 
         #endregion
@@ -1439,7 +1446,7 @@ namespace Lorvovia.PlotWPF
 
         private void MarkMouseLeftDown(Point metricMouse)
         {
-            Tool hit = HitTest(metricMouse);
+            Tool hit = HitTest(m_coordinatesTranslator.CoordinatesToPixels(metricMouse));
             if (hit != null && hit.MarkModeSelectable)
             {
                 m_capturedTool = hit;
@@ -1455,7 +1462,7 @@ namespace Lorvovia.PlotWPF
             }
             else
             {
-                Tool hit = HitTest(metricMouse);
+                Tool hit = HitTest(m_coordinatesTranslator.CoordinatesToPixels(metricMouse));
                 Cursor = (null != hit && hit.MarkModeSelectable) ? hit.InteractionCursor : m_interactionCursor;
             }
         }
@@ -1690,7 +1697,7 @@ namespace Lorvovia.PlotWPF
             switch (InteractionMode)
             {
                 case InteractionMode.SELECT:
-                    Tool tool = HitTest(metricMouse);
+                    Tool tool = HitTest(pxMouse);
                     if (null != tool)
                     {
                         tool.MouseRightButtonDown(metricMouse, m_coordinatesTranslator);
@@ -1699,7 +1706,7 @@ namespace Lorvovia.PlotWPF
 
                 case InteractionMode.MARK:
                 {
-                    Tool hit = HitTest(metricMouse);
+                    Tool hit = HitTest(pxMouse);
                     if (hit != null && hit.MarkModeSelectable)
                     {
                         hit.MouseRightButtonDown(metricMouse, m_coordinatesTranslator);
@@ -1723,7 +1730,7 @@ namespace Lorvovia.PlotWPF
             switch (InteractionMode)
             {
                 case InteractionMode.SELECT:
-                    Tool tool = HitTest(limitMetricMouse);
+                    Tool tool = HitTest(m_coordinatesTranslator.CoordinatesToPixels(limitMetricMouse));
                     if (null != tool)
                     {
                         tool.MouseRightButtonUp(limitMetricMouse, m_coordinatesTranslator);
@@ -1733,7 +1740,7 @@ namespace Lorvovia.PlotWPF
 
                 case InteractionMode.MARK:
                 {
-                    Tool hit = HitTest(limitMetricMouse);
+                    Tool hit = HitTest(m_coordinatesTranslator.CoordinatesToPixels(limitMetricMouse));
                     if (hit != null && hit.MarkModeSelectable)
                     {
                         hit.MouseRightButtonUp(limitMetricMouse, m_coordinatesTranslator);
@@ -1744,6 +1751,8 @@ namespace Lorvovia.PlotWPF
                 case InteractionMode.ZOOM:
                     m_canvasCaptured = false;
                     Zoom(limitMetricMouse, -0.25);
+                    UpdateCoordinatesTranslator();
+                    InvalidateVisual();
                     break;
 
                 default:
