@@ -140,7 +140,7 @@ namespace Lorvovia.PlotWPF
 		public PlotImage(RangeD xRange, RangeD yRange, BitmapSource src)
 		{
 			this.Image = src;
-			this.Resolution = new System.Windows.Point(src.Width, src.Height);
+			m_resolution = new System.Windows.Point(src.Width, src.Height);
 			this.m_rangeX = xRange;
 			this.m_rangeY = yRange;
 		}
@@ -213,7 +213,7 @@ namespace Lorvovia.PlotWPF
 			
 			for (int i = 0; i < data.Length; i++)
 			{
-				byte v = (byte)Math.Min(Math.Max(data[i] - m_blackLevel, m_blackLevel), m_whiteLevel);
+				byte v = (byte)Math.Min(Math.Max(data[i], m_blackLevel), m_whiteLevel);
 				dataBGRA[i * 4] = v;
 				dataBGRA[i * 4 + 1] = v;
 				dataBGRA[i * 4 + 2] = v;
@@ -269,13 +269,15 @@ namespace Lorvovia.PlotWPF
 		{
 			m_imgSrc = BitmapSource.Create((int)m_resolution.X, (int)m_resolution.Y, 96, 96, System.Windows.Media.PixelFormats.Pbgra32, null, m_dataBGRA, (int)m_resolution.X * (PixelFormats.Pbgra32.BitsPerPixel / 8));
 			m_imgSrc.Freeze();
-			this.Resolution = new System.Windows.Point(m_imgSrc.Width, m_imgSrc.Height);
+			m_resolution = new System.Windows.Point(m_imgSrc.Width, m_imgSrc.Height);
 
 			Invalidate();
 		}
 
 		protected virtual void ModifyImage()
 		{
+			if (m_dataBGRA == null || m_imgSrc == null)
+				return;
 			byte[] lut = CreateImageEnhanceLUT();
 			byte[] dataBGRA = new byte[m_dataBGRA.Length];
 			for (int i = 0; i < dataBGRA.Length; i += 4)
@@ -313,9 +315,9 @@ namespace Lorvovia.PlotWPF
 				}
 				else
 				{
-					double mult_factor = 255.0 / Math.Pow((double)(m_whiteLevel - 1) / ib, m_gamma);
+					double mult_factor = 255.0 / Math.Pow((double)(ib - 1) / ib, m_gamma);
 
-					double a = (double)m_blackLevel + 1;
+					double a = 1.0;
 					i = m_blackLevel + 1;
 
 					for (; i < m_whiteLevel; )
@@ -370,6 +372,7 @@ namespace Lorvovia.PlotWPF
 			copy.m_gamma = m_gamma;
 			copy.m_angle = m_angle;
 			copy.Visible = Visible;
+			copy.ModifyImage();
 			return copy;
 		}
 
