@@ -108,7 +108,9 @@ namespace Lorvovia.PlotWPF
 		{
 			set
 			{
-				m_rangeX = value;
+				m_rangeX.Min = Math.Min(value.Min, value.Max);
+				m_rangeX.Max = Math.Max(value.Min, value.Max);
+				m_metricPxWidth = Math.Abs(m_rangeX.Max - m_rangeX.Min) / m_columns; // Gets the metric pixel width
 				Invalidate();
 			}
 			get
@@ -120,7 +122,9 @@ namespace Lorvovia.PlotWPF
 		{
 			set
 			{
-				m_rangeY = value;
+				m_rangeY.Min = Math.Min(value.Min, value.Max);
+				m_rangeY.Max = Math.Max(value.Min, value.Max);
+				m_metricPxHeight = Math.Abs(m_rangeY.Max - m_rangeY.Min) / m_rows; // Gets the metric pixel height
 				Invalidate();
 			}
 			get
@@ -133,6 +137,7 @@ namespace Lorvovia.PlotWPF
 			set
 			{
 				m_columns = value;
+				m_metricPxWidth = Math.Abs(m_rangeX.Max - m_rangeX.Min) / m_columns; // Gets the metric pixel width
 				Invalidate();
 			}
 			get
@@ -145,6 +150,7 @@ namespace Lorvovia.PlotWPF
 			set
 			{
 				m_rows = value;
+				m_metricPxHeight = Math.Abs(m_rangeY.Max - m_rangeY.Min) / m_rows; // Gets the metric pixel height
 				Invalidate();
 			}
 			get
@@ -455,7 +461,7 @@ namespace Lorvovia.PlotWPF
 			int yMin = Math.Max((int)((m_metricSelectMin.Y / m_metricPxHeight) - coordPxOffsetY + 0.5), 0);
 			int yMax = Math.Min((int)((m_metricSelectMax.Y / m_metricPxHeight) - coordPxOffsetY + 0.5), m_rows - 1);
 
-			if ((PixelBorderShape == PixelBorder.None) || (PixelCenterShape == PixelCenterSymbol.None))
+			if ((PixelBorderShape == PixelBorder.None) && (PixelCenterShape == PixelCenterSymbol.None))
 				return;
 
 			for (int yPx = yMin; yPx <= yMax; ++yPx)
