@@ -184,6 +184,7 @@ namespace Lorvovia.PlotWPF {
             else {
                low = 0;
             }
+            low = Math.Max(0, Math.Min(low, plotline_y.Length - 1));
             int high = Math.Min(low + 1, plotline_y.Length - 1);
             double data_low = plotline_y[low];
             double data_high = plotline_y[high];
