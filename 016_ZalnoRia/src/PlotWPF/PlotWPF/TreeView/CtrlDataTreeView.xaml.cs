@@ -105,6 +105,11 @@ namespace Lorvovia.PlotWPF.TreeView
                 {
                     TreeViewItem parent = (itemTvi.Parent as TreeViewItem);
                     parent.Items.Remove(itemTvi);
+                    IDataTreeViewItem parentItem = parent as IDataTreeViewItem;
+                    if (parentItem != null)
+                    {
+                        parentItem.Children.Remove(itemTvi as IDataTreeViewItem);
+                    }
                     return true;
                 }
             }
