@@ -28,6 +28,7 @@ namespace Lorvovia.PlotWPF
             m_pen = new Pen(brush1, lineThickness);
             m_pen.Freeze();
             m_brush2 = brush2;
+            m_color2 = brush2.Color;
             m_pen2 = new Pen(brush2, lineThickness);
             m_pen2.Freeze();
             m_lineThickness = lineThickness;
