@@ -637,6 +637,9 @@ namespace Lorvovia.PlotWPF
                 if (value != m_metricLeft)
                 {
                     m_metricLeft = value;
+                    if (m_caliperLeft != null)
+                        m_caliperLeft.MetricLocation = value;
+                    SetLabelContent();
                     FireLocationChanged(this);
                     Invalidate();
                 }
@@ -656,6 +659,9 @@ namespace Lorvovia.PlotWPF
                 if (value != m_metricRight)
                 {
                     m_metricRight = value;
+                    if (m_caliperRight != null)
+                        m_caliperRight.MetricLocation = value;
+                    SetLabelContent();
                     FireLocationChanged(this);
                     Invalidate();
                 }
@@ -796,6 +802,8 @@ namespace Lorvovia.PlotWPF
             double findy = p1.Y + m * (findx - p1.X);
 
             Point closestPT = new Point(findx, findy);
+            if (denom2 == 0)
+                closestPT = new Point(p1.X, p3.Y);
 
             var dX = Math.Abs(p3.X - closestPT.X);
             var dY = Math.Abs(p3.Y - closestPT.Y);
@@ -812,6 +820,10 @@ namespace Lorvovia.PlotWPF
 
             bool InRange = false;
             if((minX < metricMouse.X) && (metricMouse.X < maxX))
+            {
+                InRange = true;
+            }
+            else if (denom2 == 0 && (Math.Min(p1.Y, p2.Y) < p3.Y) && (p3.Y < Math.Max(p1.Y, p2.Y)))
             {
                 InRange = true;
             }
@@ -843,6 +855,7 @@ namespace Lorvovia.PlotWPF
                 return true;
             }
 
+            m_metricLocPoint = m_metricLeft;
             return base.MultiselectHitTest(multiselectRect, translator);
         }
 
@@ -1020,7 +1033,6 @@ namespace Lorvovia.PlotWPF
                 if (m_leftCaptured)
                 {
                     m_metricLeft = new Point(m_metricLeft.X + deltaX, m_metricLeft.Y + deltaY);
-                    m_caliperLeft.MetricLocation = m_metricLeft;
 
                     // check x bounds
                     if ((maxX < m_metricLeft.X) || (m_metricLeft.X < minX))
@@ -1034,13 +1046,13 @@ namespace Lorvovia.PlotWPF
                     {
                         m_metricLeft.Y = Math.Min(maxY, Math.Max(minY, m_metricLeft.Y));
                     }
+                    m_caliperLeft.MetricLocation = m_metricLeft;
                 }
 
 
                 if (m_rightCaptured)
                 {
                     m_metricRight = new Point(m_metricRight.X + deltaX, m_metricRight.Y + deltaY);
-                    m_caliperRight.MetricLocation = m_metricRight;
 
                     // check x bounds
                     if ((maxX < m_metricRight.X) || (m_metricRight.X < minX))
@@ -1052,6 +1064,7 @@ namespace Lorvovia.PlotWPF
                     {
                         m_metricRight.Y = Math.Min(maxY, Math.Max(minY, m_metricRight.Y));
                     }
+                    m_caliperRight.MetricLocation = m_metricRight;
                 }
 
                 // don't forget to move the string annotation...
