@@ -217,8 +217,8 @@ namespace Lorvovia.PlugIns
             newData.IsVisible = IsVisible;
             newData.Start = Start;
             newData.XAxisInverted = XAxisInverted;
-            newData.Data = new double[Data.Length];
-            for (int i = 0; i < Data.Length; i++)
+            newData.Data = Data == null ? null : new double[Data.Length];
+            for (int i = 0; i < Length; i++)
                 newData[i] = Data[i];
         }
 
