@@ -164,8 +164,8 @@ namespace Lorvovia.PlugIns
             {
                 SerializableDictionary<TKey, TValue> copy = new SerializableDictionary<TKey, TValue>();
 
-                bool keysCloneable = (default(TKey) is ICloneable ? true : false);
-                bool valuesCloneable = (default(TValue) is ICloneable ? true : false);
+                bool keysCloneable = typeof(ICloneable).IsAssignableFrom(typeof(TKey));
+                bool valuesCloneable = typeof(ICloneable).IsAssignableFrom(typeof(TValue));
 
                 foreach (var pair in dictionary)
                 {
@@ -177,7 +177,7 @@ namespace Lorvovia.PlugIns
                     else
                         key = pair.Key;
 
-                    if (valuesCloneable)
+                    if (valuesCloneable && pair.Value != null)
                         value = (TValue)((ICloneable)pair.Value).Clone();
                     else
                         value = pair.Value;
