@@ -97,6 +97,7 @@ namespace Lorvovia.PlugIns
         {
             PlugInDataChain outChain = new PlugInDataChain();
             outChain.ID = this.ID;
+            outChain.Label = this.Label;
             outChain.Enabled = this.Enabled;
             foreach (PlugIn plugIn in this.PlugIns)
             {
