@@ -18,7 +18,8 @@ namespace Lorvovia.PlugIns
                 DataType = this.DataType,
                 Reference = this.Reference,
                 SrcReference = this.SrcReference,
-                Value = this.Value
+                Value = this.Value,
+                DataIndex = this.DataIndex
             };
             return outdat;
         }
