@@ -69,6 +69,12 @@ namespace Lorvovia.PlugIns
             {
                 if (m_plugInChain != value)
                 {
+                    // Release the views of the previous chain
+                    foreach (PlugIn plugIn in m_plugInChain.PlugIns)
+                    {
+                        plugIn.View.Selected -= new PlugInControl.SelectedHandler(this.View_Selected);
+                        this.Controls.Remove(plugIn.View);
+                    }
                     m_plugInChain = value;
                     m_chkEnabled.Checked = m_plugInChain.Enabled;
                     // Acquire all the views
@@ -78,6 +84,7 @@ namespace Lorvovia.PlugIns
                         plugIn.View.DataChainMode = true;
                         plugIn.View.Selected += new PlugInControl.SelectedHandler(this.View_Selected);
                     }
+                    this.UpdatePlugInViews();
                 }
             }
         }
