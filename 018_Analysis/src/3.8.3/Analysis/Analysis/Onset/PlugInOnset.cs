@@ -219,6 +219,11 @@ namespace Lorvovia.PlugIns.Analysis
           data3.SrcReference = input.Reference;
           data4.SrcReference = input.Reference;
         }
+        else
+        {
+          m_curOutput = null;
+          m_paramControl.AddEnabled = false;
+        }
       }
     }
 
