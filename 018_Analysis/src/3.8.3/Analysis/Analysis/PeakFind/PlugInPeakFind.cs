@@ -95,7 +95,7 @@ namespace Lorvovia.PlugIns.Analysis
       m_plugInForm.Preview.Input = Input;
       m_plugInForm.Preview.LoadInputPlots();
       m_plugInForm.Preview.SingleReferenceVisible = true;
-      m_plugInForm.Preview.SingleReference = (PlugInData1D)Input[0];
+      if (Input.Count > 0) m_plugInForm.Preview.SingleReference = (PlugInData1D)Input[0];
       m_plugInForm.Preview.SetInputColumnWidth(1, 90);
       m_plugInForm.Preview.SetOutputColumnWidth(1, 90);
       m_plugInForm.Preview.SetInputColumnWidth(2, 50);
@@ -125,7 +125,7 @@ namespace Lorvovia.PlugIns.Analysis
         Preview_SelectInput((PlugInData1D)Input[0]);
       }
 
-      String unitLabel = (Input.First() as PlugInData1D).XUnits.String.Trim();
+      String unitLabel = Input.Count > 0 ? (Input.First() as PlugInData1D).XUnits.String.Trim() : String.Empty;
       if (String.IsNullOrWhiteSpace(unitLabel))
       {
         unitLabel = String.Empty;
