@@ -26,12 +26,15 @@ namespace Lorvovia.PlugIns.Analysis {
         }
 
         public int Averages {
-            set { m_tbarAverages.Value = value; }
+            set {
+                m_tbarAverages.Value = value;
+                m_tbAverages.Value = value;
+            }
             get { return m_tbarAverages.Value; }
         }
 
         public double ExclusionWidth {
-            set { m_tbCursorWidth.Value = value; }
+            set { m_tbCursorWidth.Value = Metric.DataValue.Convert(value, Metric.Prefix.Base, Metric.Prefix.Nano); }
             get { return Metric.DataValue.Convert(m_tbCursorWidth.Value, Metric.Prefix.Nano, Metric.Prefix.Base); }
         }
 
