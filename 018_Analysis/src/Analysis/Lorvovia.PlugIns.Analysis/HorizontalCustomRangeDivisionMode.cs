@@ -35,6 +35,8 @@ namespace Lorvovia.PlugIns.Analysis
             IList<TData> list = RangeDivisionsMode.Auto.GetDivisions(mapper, divisionsEstimate);
 
             // Calculate adjacent points... need at least 2 points
+            if( list.Count < 2 )
+                return list;
             if( list.Count <= 2 )
                 m_interval = Convert.ToDouble(list[1]) - Convert.ToDouble(list[0]);
             else
