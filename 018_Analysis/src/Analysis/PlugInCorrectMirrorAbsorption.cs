@@ -218,9 +218,11 @@ namespace Lorvovia.PlugIns.Analysis
                 int index = 0;
                 foreach (PlugInData1D data in Output)
                 {
+                    // outputs alternate: corrected data, then its correction curve
+                    if (index++ % 2 != 0) continue;
                     try
                     {
-                        data.Name = Input[index++].Name;
+                        data.Name = Input[index / 2].Name;
                     }
                     catch { }
                 }
