@@ -143,7 +143,7 @@ namespace Lorvovia.PlugIns.Analysis
                 {
                     // it will be filled...
                     double[] x = {data[0],data[0],data[0]};
-                    double[] y = {data[0],data[0],data[0]};
+                    double[] y = {0,0,0};
                     for (int i = 0; i < data.Length; ++i)
                     {
                         // shift
