@@ -186,7 +186,10 @@ namespace Lorvovia.PlugIns.Analysis
             new_data.YUnits = input_data.YUnits;
             new_data.SrcReference = input_data.Reference;
 
-            new_data.Color = m_plugInForm.Preview.OutputColor;
+            if (m_plugInForm != null)
+            {
+                new_data.Color = m_plugInForm.Preview.OutputColor;
+            }
             return new_data;
         }
 
