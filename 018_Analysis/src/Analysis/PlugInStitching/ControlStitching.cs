@@ -154,7 +154,8 @@ namespace Lorvovia.PlugIns.Analysis {
     private void m_btnSignalOffsetAuto_Click(object sender, System.EventArgs e) {
       double? offset = m_Plugin.GetSignalAutoOffsetValue();
       if (offset.HasValue) {
-        m_scrollSignalOffset.Value += (int)System.Math.Round(offset.Value);
+        int newValue = m_scrollSignalOffset.Value + (int)System.Math.Round(offset.Value);
+        m_scrollSignalOffset.Value = System.Math.Max(SignalOffsetMin, System.Math.Min(SignalOffsetMax, newValue));
       }
     }
 
