@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
+using System.Globalization;
 
 using Lorvovia.Metric;
 
@@ -95,7 +96,7 @@ namespace Lorvovia.PlugIns.Analysis
 			{
 				double fr;
 
-				if ( m_cbFixFreq.Checked && double.TryParse( m_tbFreq.Text, out fr ) )
+				if ( m_cbFixFreq.Checked && double.TryParse( m_tbFreq.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out fr ) )
 					return fr;
 
 				return null;
@@ -109,7 +110,7 @@ namespace Lorvovia.PlugIns.Analysis
 					return;
 				}
 				m_cbFixFreq.Checked = true;
-				m_tbFreq.Text = value.ToString();
+				m_tbFreq.Text = value.Value.ToString( CultureInfo.InvariantCulture );
 			}
 		}
 		public ControlSineFitting( DataUnit xUnits, DataUnit yUnits )
