@@ -130,7 +130,7 @@ namespace Lorvovia.PlugIns.Analysis
 					{
 						sum += input[i];
 					}
-					this.m_offset = sum / (double)input.Length;
+					this.m_offset = -sum / (double)input.Length;
 				}
 				else if (this.m_paramControl.Type == ControlOffsetToZero.OffsetType.Minimum)
 				{
