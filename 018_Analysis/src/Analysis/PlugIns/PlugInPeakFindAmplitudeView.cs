@@ -58,7 +58,10 @@ namespace Lorvovia.PlugIns.Analysis
 			this.m_plugInForm.Preview.Input = base.Input;
 			this.m_plugInForm.Preview.LoadInputPlots();
 			this.m_plugInForm.Preview.SingleReferenceVisible = true;
-			this.m_plugInForm.Preview.SingleReference = (PlugInData1D)base.Input[0];
+			if (base.Input.Count > 0)
+			{
+				this.m_plugInForm.Preview.SingleReference = (PlugInData1D)base.Input[0];
+			}
 			this.m_plugInForm.Preview.SetInputColumnWidth(1, 90);
 			this.m_plugInForm.Preview.SetOutputColumnWidth(1, 90);
 			this.m_plugInForm.Preview.SetInputColumnWidth(2, 50);
