@@ -346,7 +346,7 @@ namespace Lorvovia.PlugIns.Analysis
 
             //Initial guess for phase
             double phase;
-            if (coeffs[0] == 0)
+            if (coeffs[0] == 0 || phaseGuess == null)
             {
                 phase = 0;
             }
@@ -865,7 +865,7 @@ namespace Lorvovia.PlugIns.Analysis
             {
                 diffGaps.Add(distinctGaps[i] - distinctGaps[i - 1]);
             }
-            var maxGapXZero = diffGaps.Max();
+            var maxGapXZero = diffGaps.Count > 0 ? diffGaps.Max() : distinctGaps[0];
             double halfPeriod = Array.FindAll(distinctGaps, item => item >= maxGapXZero).Average();
             periodGuess = halfPeriod * 2;
             int idx = gaps.FindIndex(item => item >= maxGapXZero);
