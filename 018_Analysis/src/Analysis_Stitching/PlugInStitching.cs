@@ -284,7 +284,7 @@ namespace Lorvovia.PlugIns.Analysis
 						wasParamChange = true;
 					}
 
-					if (m_signalOffsets[m_selectedInputSignalId.Value] != m_control.SignalOffset)
+					if (Math.Round(m_signalOffsets[m_selectedInputSignalId.Value]) != m_control.SignalOffset)
 					{
 						m_signalOffsets[m_selectedInputSignalId.Value] = m_control.SignalOffset;
 						wasParamChange = true;
@@ -346,7 +346,7 @@ namespace Lorvovia.PlugIns.Analysis
 					throw new Exception("Cannot stitch signals with different resolution");
 
 				var fOffsetInSamples = (inputSignal.Start - start) * res;
-				if (Math.Round(fOffsetInSamples) - fOffsetInSamples > 1 / (res * 10))
+				if (Math.Abs(Math.Round(fOffsetInSamples) - fOffsetInSamples) > 1 / (res * 10))
 					throw new Exception("Cannot stitch signals with uneven offset");
 			}
 
