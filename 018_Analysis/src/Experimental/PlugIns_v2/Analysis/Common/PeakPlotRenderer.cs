@@ -518,8 +518,8 @@ namespace Lorvovia.PlugIns.Analysis
             {
                 Point cursorPoint = new Point(m_cursorDragged.XCoord, m_cursorDragged.LineStartPoint.Y);
 
-                if (!m_cursorSelectionDragged && m_cursorSelectionStartPoint.X != cursorPoint.X
-                    && m_cursorSelectionStartPoint.Y != cursorPoint.Y) m_cursorSelectionDragged = true;
+                if (!m_cursorSelectionDragged && (m_cursorSelectionStartPoint.X != cursorPoint.X
+                    || m_cursorSelectionStartPoint.Y != cursorPoint.Y)) m_cursorSelectionDragged = true;
             }
             
             List<int> keys = new List<int>(m_cursors.Keys);
