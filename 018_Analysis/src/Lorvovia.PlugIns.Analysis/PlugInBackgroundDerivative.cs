@@ -144,6 +144,9 @@ namespace Lorvovia.PlugIns.Analysis {
                 // make it NaN (this would not be so bad, but could lead to a lot negatives in background table)
                 double[] diffData = NationalInstruments.Analysis.Dsp.SignalProcessing.Differentiate( indata.background.table, Math.Abs( 1.0 / indata.Resolution ), indata.background.table[ 0 ], indata.background.table[ indata.background.table.Length - 1 ] );             
               
+                for( int k = 0; k < diffData.Length; k++ )
+                    data1deriv[ k ] = diffData[ k ];
+
                 for( int i = 0; i < diffData.Length; i++ ) {
                     if( ( i == 0 ) || ( diffData.Length - 1 == i ) ) {
                         data1deriv[ i ] = Double.NaN;
@@ -182,6 +185,9 @@ namespace Lorvovia.PlugIns.Analysis {
                 }
 
                 double[] diff2Data = NationalInstruments.Analysis.Dsp.SignalProcessing.Differentiate( diffData, Math.Abs( 1.0 / indata.Resolution ),  diffData[ 0 ],  diffData[ diffData.Length - 1 ] );
+
+                for( int k = 0; k < diff2Data.Length; k++ )
+                    data2deriv[ k ] = diff2Data[ k ];
 
                 for( int i = 0; i < diff2Data.Length; i++ ) {
                     if( ( i == 0 ) || ( diff2Data.Length - 1 == i ) ) {
