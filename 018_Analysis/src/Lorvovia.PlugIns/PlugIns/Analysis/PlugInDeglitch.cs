@@ -159,7 +159,7 @@ namespace Lorvovia.PlugIns.Analysis
                             int i_valid_2ndDeriv_refPrev = i ;
                             for ( ; i_valid_2ndDeriv_refPrev >= 0; --i_valid_2ndDeriv_refPrev )
                             {
-                                if (isValid(i_valid_2ndDeriv_refPrev))
+                                if (isValid(i_valid_2ndDeriv_refPrev) || CheckInCursorWidth(inData.XData[i_valid_2ndDeriv_refPrev]))
                                 {
                                     break;
                                 }
@@ -168,7 +168,7 @@ namespace Lorvovia.PlugIns.Analysis
                             int i_valid_2ndDeriv_refNext = i ;
                             for ( ; i_valid_2ndDeriv_refNext < result.Length; ++i_valid_2ndDeriv_refNext )
                             {
-                                if (isValid(i_valid_2ndDeriv_refNext))
+                                if (isValid(i_valid_2ndDeriv_refNext) || CheckInCursorWidth(inData.XData[i_valid_2ndDeriv_refNext]))
                                 {
                                     break;
                                 }
@@ -277,6 +277,11 @@ namespace Lorvovia.PlugIns.Analysis
 
         private bool CheckInCursorWidth(double wn)
         {
+            if (m_plugInForm == null)
+            {
+                return false;
+            }
+
             foreach (var interval in m_plugInForm.Preview.GetCursosLocationWidth())
             {
                 double intervalMin = interval.Key - interval.Value / 2;
