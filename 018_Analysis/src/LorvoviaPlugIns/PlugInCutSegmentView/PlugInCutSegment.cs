@@ -79,7 +79,7 @@ namespace Lorvovia.PlugIns.Analysis
 
           int length = Math.Max(1, stop-start);
           
-          PlugInData1D OutputData = new PlugInData1D(stop-start, from, Data.Resolution);
+          PlugInData1D OutputData = new PlugInData1D(stop-start, Data.Start + start*Data.Resolution, Data.Resolution);
           OutputData.DataType = Data.DataType;
           OutputData.DataTypeLabel = Data.DataTypeLabel;
           OutputData.XLabel = Data.XLabel;
@@ -860,6 +860,7 @@ namespace Lorvovia.PlugIns.Analysis
       m_outputName = m_paramControl.OutputName = DefaultOutputName(0);
 
       m_plugInSmooth.Intensity = m_paramControl.Averages;
+      m_smoothingIntensity = m_paramControl.Averages;
 
       Do();
       m_plugInForm.Preview.Output = Output;
@@ -875,6 +876,7 @@ namespace Lorvovia.PlugIns.Analysis
         m_outputName = m_paramControl.OutputName;
         m_overwrite = m_paramControl.Overwrite;
         m_plugInSmooth.Intensity = m_paramControl.Averages;
+        m_smoothingIntensity = m_paramControl.Averages;
         Do();
 
         if (!Overwrite)
@@ -1010,6 +1012,7 @@ namespace Lorvovia.PlugIns.Analysis
         if (value != m_plugInSmooth.Intensity)
         {
           m_plugInSmooth.Intensity = value;
+          m_smoothingIntensity = value;
           Do();
         }
         UpdateOutputNames();
