@@ -123,7 +123,7 @@ namespace Lorvovia.PlugIns.Analysis
         FormPlugInView1D m_plugInForm;
 
         WPFWindowPlugInView1D m_plugInWPFwindow;
-        ControlMultiPeakFindWPF m_paramControlWPF;
+        ControlMultiPeakFindWPF m_paramControlWPF = new ControlMultiPeakFindWPF();
 
         /// <summary>
         /// Smoothing plugin (used twice, once for smoothed output, once for derivative input)
@@ -174,7 +174,11 @@ namespace Lorvovia.PlugIns.Analysis
 
         public override void ShowDialogWPF(IntPtr handle)
         {
+            ControlMultiPeakFindWPF previousControlWPF = m_paramControlWPF;
             m_paramControlWPF = new ControlMultiPeakFindWPF();
+            m_paramControlWPF.Averages = previousControlWPF.Averages;
+            m_paramControlWPF.MinAmplitude = previousControlWPF.MinAmplitude;
+            m_paramControlWPF.ShowAveraging = previousControlWPF.ShowAveraging;
             m_plugInWPFwindow = new WPFWindowPlugInView1D(this, m_paramControlWPF);
 
             m_plugInWPFwindow.RefreshGraphEvent += plugInWPFwindow_RefreshGraph;
