@@ -167,9 +167,9 @@ namespace Lorvovia.PlugIns.Analysis
 				double length = input.Length;
 				double E = 0.0;
 				double gausFTerm = 2.0 * (m_omega * length * m_omega * length);
-				for (int i = offset; i < input.Length; i++)
+				for (int i = 0; i < input.Length; i++)
 				{
-					double gausArg = -((i + offset - E)*(i + offset - E)) / (gausFTerm);
+					double gausArg = -((i - offset - E)*(i - offset - E)) / (gausFTerm);
 					output1d[i] = input[i] * Math.Exp(gausArg);
 				}
 
@@ -205,7 +205,7 @@ namespace Lorvovia.PlugIns.Analysis
             double gausFTerm = 2.0 * (m_omega * length * m_omega * length);
             for (int i = 0; i < size; i++)
             {
-                double gausArg = -((i + offset - E) * (i + offset - E)) / (gausFTerm);
+                double gausArg = -((i - offset - E) * (i - offset - E)) / (gausFTerm);
                 windowTable[i] = Math.Exp(gausArg);
             }
 
