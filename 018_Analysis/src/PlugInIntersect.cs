@@ -93,7 +93,7 @@ namespace Lorvovia.PlugIns.Analysis
 
                 if (m_x >= input.Start && m_x <= xEnd)
                 {
-                    PlugInData1D output1d = new PlugInData1D(1, input[m_x], input.Resolution);
+                    PlugInData1D output1d = new PlugInData1D(1, m_x, input.Resolution);
                     output1d.Name = input.Name;
                     output1d.GroupLabel = input.GroupLabel;
                     output1d.DataType = input.DataType;
