@@ -770,7 +770,7 @@ namespace Lorvovia.PlugIns.Analysis
 
         public RectangleF GetAOI(int index)
         {
-            return new RectangleF((float)m_graph.Plots[index].XAxis.Range.Minimum, (float)m_graph.Plots[index].YAxis.Range.Minimum, (float)(m_graph.Plots[index].XAxis.Range.Maximum - m_graph.Plots[0].XAxis.Range.Minimum), (float)(m_graph.Plots[index].YAxis.Range.Maximum - m_graph.Plots[0].YAxis.Range.Minimum));
+            return new RectangleF((float)m_graph.Plots[index].XAxis.Range.Minimum, (float)m_graph.Plots[index].YAxis.Range.Minimum, (float)(m_graph.Plots[index].XAxis.Range.Maximum - m_graph.Plots[index].XAxis.Range.Minimum), (float)(m_graph.Plots[index].YAxis.Range.Maximum - m_graph.Plots[index].YAxis.Range.Minimum));
         }
 
         public void SetAOI(int index, RectangleF rect)
@@ -1375,7 +1375,7 @@ namespace Lorvovia.PlugIns.Analysis
                     }
                     cpyStr += "\r\n";
                 }
-                Clipboard.SetText(cpyStr);
+                if (cpyStr.Length > 0) Clipboard.SetText(cpyStr);
             }
         }
 
