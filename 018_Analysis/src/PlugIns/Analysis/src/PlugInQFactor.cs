@@ -534,8 +534,9 @@ namespace Lorvovia.PlugIns.Analysis
                         }
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    Lorvovia.Utilities.MessageBox.Forms.ShowErrorMessage(ex.Message, "Unable To Save");
                 }
             }
             else
