@@ -130,6 +130,8 @@ namespace Lorvovia.PlugIns.Analysis
                             rightCount++;
                         }
                     }
+                    if (rightCount == 0)
+                        continue;
                     right = right / rightCount;
 
                     for (double cur = x; cur < x + (m_paramControl.NumOfPoints / output.Resolution - 1); cur += 1 /output.Resolution)
