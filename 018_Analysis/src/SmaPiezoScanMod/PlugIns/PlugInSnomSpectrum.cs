@@ -651,6 +651,10 @@ namespace Lorvovia.PlugIns.Analysis
             {
                 var referenceData = input[1] as PlugInData1D;
                 var referenceDataXInUM = referenceData.XData;
+                for (int i = 0; i < referenceDataXInUM.Length; i++)
+                    referenceDataXInUM[i] = Lorvovia.Metric.DataValue.Convert(referenceDataXInUM[i],
+                        Lorvovia.Metric.Prefix.ID_MICRO,
+                        referenceData.XUnits.Prefix);
                 
                 if (referenceDataXInUM.Length != sampleDataXInUM.Length)
                     throw new ArgumentException("SNOM Spectrum input signals must have the same X data Length");
@@ -935,7 +939,7 @@ namespace Lorvovia.PlugIns.Analysis
                     int end = (int)Math.Ceiling(endFrequencyRequestedInCMI * invFreqStepInCM);
                     complexSPectrum = complexSPectrumTotal
                         .Take(end + 1)
-                        .Skip(begin - 1)
+                        .Skip(begin)
                         .ToArray();
                     startWavenumberActual = begin / invFreqStepInCM;
                     newDataLength = complexSPectrum.Length;
@@ -1137,7 +1141,7 @@ namespace Lorvovia.PlugIns.Analysis
 
             public double at(double x)
             {
-                return 0.54 + 0.46 * (Math.Cos(Math.PI * (x - m_windowLength / 2) / m_windowLength));
+                return 0.54 + 0.46 * (Math.Cos(2 * Math.PI * (x - m_windowLength / 2) / m_windowLength));
             }
             private int m_windowLength;
         }
