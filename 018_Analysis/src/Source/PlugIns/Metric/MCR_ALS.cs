@@ -27,7 +27,7 @@ namespace Lorvovia.PlugIns.Analysis.MCR
             if (!x)
 			{
                 Console.Out.WriteLine("Crashing. . .");
-                Environment.Exit(1);
+                throw new InvalidOperationException("MCR-ALS check failed.");
             }
         }
 
@@ -147,7 +147,7 @@ namespace Lorvovia.PlugIns.Analysis.MCR
                 double scale_axis, residualD2, residualQ2, residualD, residualQ, residualD2_1, residualQ2_1, modresidual;
                 double[] xres;
                 Matrix distc;
-                Matrix final_abss, final_conc, final_XX, final_Q;
+                Matrix final_abss = null, final_conc = null, final_XX, final_Q;
                 double[] final_fitres;
                 Matrix final_sum_tc = null;
 
@@ -187,12 +187,13 @@ namespace Lorvovia.PlugIns.Analysis.MCR
                             Console.Out.WriteLine("C matrix, submatrix number " + i);
                             Console.Out.WriteLine("Enter the number of rows: ");
                             ki6c[i] = int.Parse(Console.In.ReadLine());
+                            S_finN[i] = ki6c[i];
                             if (i > 0)
                             {
                                 S_iniN[i] = S_finN[i - 1];
                                 S_finN[i] = S_iniN[i] + ki6c[i];
                             }
-                            C_iniM[i] = 1;
+                            C_iniM[i] = 0;
                             C_finM[i] = N;
                         }
                     }
@@ -239,8 +240,8 @@ namespace Lorvovia.PlugIns.Analysis.MCR
                                 S_finN[i] = S_iniN[i] + ki6c[i];
                             }
                         }
-                        C_iniM[0] = 1;
-                        for (int i = 0; i < nexpc; i++)
+                        C_iniM[0] = 0;
+                        for (int i = 0; i < nexpr; i++)
                         {
                             Console.Out.WriteLine("");
                             Console.Out.WriteLine("S matrix, submatrix " + i);
@@ -249,8 +250,8 @@ namespace Lorvovia.PlugIns.Analysis.MCR
                             C_finM[i] = ki6r[i];
                             if (i > 0)
                             {
-                                C_iniM[i] = C_finM[i - 1] + 1;
-                                C_finM[i] = C_iniM[i] + ki6r[i] - 1;
+                                C_iniM[i] = C_finM[i - 1];
+                                C_finM[i] = C_iniM[i] + ki6r[i];
                             }
                         }
                     }
@@ -274,13 +275,21 @@ namespace Lorvovia.PlugIns.Analysis.MCR
                 {
                     choices.Add(3);
                 }
-                set = choices.ToArray(); // 1-> non-negativity, 2 -> unimodality, 3 -> closure
+                if (csel.rows != 0 && csel.cols != 0)
+                {
+                    choices.Add(4);
+                }
+                if (ssel.rows != 0 && ssel.cols != 0)
+                {
+                    choices.Add(5);
+                }
+                set = choices.ToArray(); // 1-> non-negativity, 2 -> unimodality, 3 -> closure, 4 -> concentration selectivity, 5 -> spectral selectivity
 
                 if (nexpc > 1)
                 {
                     Console.Out.WriteLine("Do you want to apply the same constraints to all submatrices of C? [y/n]");
                     string option = Console.In.ReadLine();
-                    if (option[0] == 'y' || option[0] == 'Y')
+                    if (!string.IsNullOrEmpty(option) && (option[0] == 'y' || option[0] == 'Y'))
                     {
                         same_iC = true;
                     }
@@ -294,7 +303,7 @@ namespace Lorvovia.PlugIns.Analysis.MCR
                 {
                     Console.Out.WriteLine("Do you want to apply the same constraints to all submatrices of S? [y/n]");
                     string option = Console.In.ReadLine();
-                    if (option[0] == 'y' || option[0] == 'Y')
+                    if (!string.IsNullOrEmpty(option) && (option[0] == 'y' || option[0] == 'Y'))
                     {
                         same_iS = true;
                     }
@@ -1007,6 +1016,11 @@ namespace Lorvovia.PlugIns.Analysis.MCR
                     {
                         break;
                     }
+                }
+                if ((object)final_conc != null)
+                {
+                    conc = final_conc;
+                    abss = final_abss;
                 }
                 // PRINT OUT
                 print(NationalInstruments.Analysis.Math.LinearAlgebra.Transpose((double[,])final_sum_tc));
