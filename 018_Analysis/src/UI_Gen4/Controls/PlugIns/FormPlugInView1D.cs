@@ -181,14 +181,14 @@ namespace Lorvovia.PlugIns.Analysis
                     g.DrawImage(m_preview.ExportToImage(null), 0, 0);
                     g.DrawImage(m_parameters.ExportToImage(null), 0, m_preview.Height + 10);
                     g.Save();
-                    string fileType = imageDialog.FileName.Substring(imageDialog.FileName.Length - 3);
-                    if (fileType == "jpg")
+                    string fileType = System.IO.Path.GetExtension(imageDialog.FileName).TrimStart('.').ToLowerInvariant();
+                    if (fileType == "jpg" || fileType == "jpeg")
                         image.Save(imageDialog.FileName, ImageFormat.Jpeg);
                     else if (fileType == "bmp")
                         image.Save(imageDialog.FileName, ImageFormat.Bmp);
                     else if (fileType == "gif")
                         image.Save(imageDialog.FileName, ImageFormat.Gif);
-                    else if (fileType == "tif")
+                    else if (fileType == "tif" || fileType == "tiff")
                         image.Save(imageDialog.FileName, ImageFormat.Tiff);
                     else if (fileType == "png")
                         image.Save(imageDialog.FileName, ImageFormat.Png);
