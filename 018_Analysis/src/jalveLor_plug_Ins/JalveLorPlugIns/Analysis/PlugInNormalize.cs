@@ -83,6 +83,7 @@ namespace Lorvovia.PlugIns.Analysis
                 double xMin = double.PositiveInfinity, xMax = double.NegativeInfinity;
                 for (int i = 0; i < data.Length; ++i)
                 {
+                    if (double.IsNaN(data[i])) continue;
                     xMax = Math.Max(data[i], xMax);
                     xMin = Math.Min(data[i], xMin);
                 }
