@@ -437,6 +437,7 @@ namespace Lorvovia.PlugIns.Analysis2D
             }
             catch
             {
+                Lorvovia.Utilities.MessageBox.Forms.ShowErrorMessage("Unable to save image.", "Error");
             }
         }
 
