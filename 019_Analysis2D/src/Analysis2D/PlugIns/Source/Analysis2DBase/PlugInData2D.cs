@@ -88,7 +88,7 @@ namespace Lorvovia.PlugIns.Analysis2D
             try {
                 string val = hmap.Tags.Find(t => t.Name == "ScanRate")?.Value;
                 if (!string.IsNullOrWhiteSpace(val)) {
-                    this.ScanRate = Double.Parse(val.Split(new char[] { ' ' })[0]);
+                    this.ScanRate = Double.Parse(val.Split(new char[] { ' ' })[0].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
                 }
             } catch {
                 this.ScanRate = 0;
