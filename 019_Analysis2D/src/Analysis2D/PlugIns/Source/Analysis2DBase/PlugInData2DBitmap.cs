@@ -71,6 +71,7 @@ namespace Lorvovia.PlugIns.Analysis2D
         protected void Copy(PlugInData2DBitmap obj)
         {
             base.Copy(obj);
+            m_bitmap = obj.m_bitmap;
         }
 
         public override PlugInData Duplicate()
@@ -81,8 +82,7 @@ namespace Lorvovia.PlugIns.Analysis2D
 
         public override object Clone()
         {
-            return new PlugInData2DBitmap(Bitmap, MetricX, MinX, MaxX,
-                MetricY, MinY, MaxY, MetricZ);
+            return new PlugInData2DBitmap(this);
         }
     }
 }
