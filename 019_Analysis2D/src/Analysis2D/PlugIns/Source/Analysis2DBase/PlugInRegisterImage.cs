@@ -32,7 +32,7 @@ namespace Lorvovia.PlugIns.Analysis2D
             private set { this.OffsetXPx = (value + BaseXOffset) / m_inputA.ResolutionX; } }
         [XmlIgnore]
         public double OffsetY { get { return (-this.OffsetYPx * m_inputA.ResolutionY) - BaseYOffset; }
-            private set { this.OffsetYPx = (BaseYOffset - value) / m_inputA.ResolutionY; } }
+            private set { this.OffsetYPx = -(value + BaseYOffset) / m_inputA.ResolutionY; } }
 
         [XmlIgnore]
         public Boolean WasCanceled { get; private set; }
@@ -136,7 +136,7 @@ namespace Lorvovia.PlugIns.Analysis2D
                 {
                     val = (int)(255 * Math.Max(0, Math.Min(1, (data[i] - min) / (max - min))));
                 }
-                m_heightMap.Data[i] = val;
+                m_heightMap.Data[i] = (float)(data[i] / DataUnit.PrefixScale[(int)m_heightMap.UnitPrefix]);
                 pcolors[i] = Color.FromArgb(val, val, val);
             }
 
@@ -330,6 +330,19 @@ namespace Lorvovia.PlugIns.Analysis2D
             finally
             {
                 m_paramControl.UpdateParameters -= new ControlParameters.UpdateParametersHandler(m_paramControl_UpdateParameters);
+
+                foreach (PlugInData2D pd in this.Input)
+                {
+                    double maxZRange = DataUnit.PrefixScale[(int)DataUnit.GetPrefix(pd.MetricZ)];
+
+                    for (int i = 0; i < pd.Data.Length; i++)
+                    {
+                        for (int j = 0; j < pd.Data[i].Length; j++)
+                        {
+                            pd.Data[i][j] /= maxZRange;
+                        }
+                    }
+                }
             }
         }
     }
