@@ -22,7 +22,7 @@ namespace Lorvovia.PlugIns.Analysis2D
 
         public ControlRGBColorBar(PlugInData2D data, int index)
         {
-            double min = data.Data.SelectMany(c => c).Min(), max = data.Data.SelectMany(c => c).Max();
+            double min = data.Data.SelectMany(c => c).Where(v => !double.IsNaN(v)).DefaultIfEmpty().Min(), max = data.Data.SelectMany(c => c).Where(v => !double.IsNaN(v)).DefaultIfEmpty().Max();
             m_lblName.Text = data.Name;
             m_lblName.SetBounds(3, 4, 200, 13);
             m_cbColor.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -157,6 +157,7 @@ namespace Lorvovia.PlugIns.Analysis2D
         {
             foreach (var pair in m_offsets)
                 foreach (Control c in pair) m_pnlOffsets.Controls.Remove(c);
+            foreach (Control c in m_pnlOffsets.Controls.OfType<Label>().ToList()) m_pnlOffsets.Controls.Remove(c);
             m_offsets.Clear();
             int y = 24;
             foreach (string name in names)
