@@ -220,7 +220,7 @@ namespace Lorvovia.PlugIns.Analysis2D
 
         internal static System.Windows.Point CrossCorrelateDownsample(PlugInData2D inputA, PlugInData2D inputB, bool downsample, bool inverseContrast)
         {
-            double best = 0;
+            double best = double.NegativeInfinity;
             int offsetx = 0, offsety = 0;
             double[][] matA;
             double[][] matB;
@@ -259,7 +259,7 @@ namespace Lorvovia.PlugIns.Analysis2D
             object locker = new object();
             Parallel.For(ymin, ymax, (int dy, ParallelLoopState loopState) =>
             {
-                double current = 0;
+                double current = double.NegativeInfinity;
                 int ox = 0, oy = 0;
 
                 for (int dx = xmin; dx < xmax; dx++)
@@ -287,7 +287,7 @@ namespace Lorvovia.PlugIns.Analysis2D
 
             if (downsample)
             {
-                best = 0;
+                best = double.NegativeInfinity;
                 System.Windows.Point p1;
                 p1 = new System.Windows.Point(2 * offsetx, 2 * offsety);
                 for (int j = (int)p1.Y - 4; j < p1.Y + 5; j++)
@@ -326,7 +326,7 @@ namespace Lorvovia.PlugIns.Analysis2D
                 }
             }
 
-            sum *= fCol * fRow / ((fRow - Math.Abs(dy)) * (fCol - Math.Abs(dx)));
+            sum *= (double)fCol * fRow / ((fRow - Math.Abs(dy)) * (fCol - Math.Abs(dx)));
             return sum;
         }
 
