@@ -441,6 +441,7 @@ namespace Lorvovia.PlugIns.Analysis2D
             }
 
             m_plugInForm = new FormPlugInPreview2D(this);
+            m_heightMap = null;
 
             // Populate and display the RGB control
 			m_paramControl.LoadRGBControls(Input);
