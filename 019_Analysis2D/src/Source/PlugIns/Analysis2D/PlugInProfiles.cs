@@ -456,21 +456,25 @@ namespace Lorvovia.PlugIns.Analysis2D
                 if (sd.ShowDialog() == DialogResult.OK)
                 {
                     Bitmap b = ExportToBitmap();
-                    string ext = sd.FileName.Substring(sd.FileName.Length - 3);
-                    if (ext == "jpg")
+                    string ext = Path.GetExtension(sd.FileName).TrimStart('.').ToLowerInvariant();
+                    if (ext == "jpg" || ext == "jpeg")
                         b.Save(sd.FileName, ImageFormat.Jpeg);
                     else if (ext == "bmp")
                         b.Save(sd.FileName, ImageFormat.Bmp);
                     else if (ext == "gif")
                         b.Save(sd.FileName, ImageFormat.Gif);
-                    else if (ext == "tif")
+                    else if (ext == "tif" || ext == "tiff")
                         b.Save(sd.FileName, ImageFormat.Tiff);
                     else if (ext == "png")
                         b.Save(sd.FileName, ImageFormat.Png);
+                    else
+                        Lorvovia.Utilities.MessageBox.Forms.ShowErrorMessage(string.Format("Unsupported image file extension: {0}", ext), "Error");
                 }
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                Lorvovia.Utilities.MessageBox.Forms.ShowErrorMessage(string.Format("Unable to write image file.\n\n{0}", ex.Message), "Error");
+            }
         }
 
         private void form_OnExportCSVClicked(object sender, EventArgs e)
