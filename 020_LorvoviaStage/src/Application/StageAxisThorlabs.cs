@@ -49,6 +49,11 @@ namespace Lorvovia.Stage
 				info.RangeMin = min;
 				info.RangeMax = max;
 
+                Int32 minus = ConvertAbsoluteUmToEncoder(info.RangeMin);
+                Int32 plus = ConvertAbsoluteUmToEncoder(info.RangeMax);
+                this.encoderMin = Math.Min(minus, plus);
+                this.encoderMax = Math.Max(minus, plus);
+
                 return true;
             }
 			catch (Exception e)
@@ -782,7 +787,7 @@ namespace Lorvovia.Stage
 
             Double dStartEnc_uStep = ConvertAbsoluteUmToEncoderF(startPos_um);
             Double dStopEnc_uStep= ConvertAbsoluteUmToEncoderF( startPos_um + (count - 1) * increment_um);
-            Double dIncEnc_uStep = Math.Abs((dStopEnc_uStep - dStartEnc_uStep) / (count - 1));
+            Double dIncEnc_uStep = (count > 1) ? Math.Abs((dStopEnc_uStep - dStartEnc_uStep) / (count - 1)) : Math.Abs(UmToEncoderCount(increment_um));
 
             stageCom.UpdateQCR1(0);
             stageCom.UpdateQCR2(0);
