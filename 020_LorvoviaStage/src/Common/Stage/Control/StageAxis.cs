@@ -53,7 +53,7 @@ namespace Lorvovia.Stage
             /// <param name="other">Recipient</param>
             public void Copy(StageAxis.Configuration other)
             {
-                this.strDefeatInitialize = other.strDefeatInitialize;
+                other.strDefeatInitialize = this.strDefeatInitialize;
             }
         }
 
