@@ -147,6 +147,7 @@ namespace Lorvovia.Stage
         public override bool MoveVelocity(double micronsPerSec)
         {
             if (IsDisabled) { return true; }
+            if (micronsPerSec == 0.0) { return true; }
             SetVelocity(Math.Abs(micronsPerSec));
             return MoveAbsolute(micronsPerSec > 0.0 ? m_info.RangeMax : m_info.RangeMin);
         }
