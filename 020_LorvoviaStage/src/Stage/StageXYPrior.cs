@@ -491,7 +491,7 @@ namespace Lorvovia.Stage
                 float tWidth =  Math.Abs(scanCtrl_Range.Width);   //X in um
                 float tMaxVel = 2 * tWidth * this.scanCtrl_Timing.RateTraceHz;
                 if (this.scanCtrl_Timing.HasRetrace)
-                    tMaxVel = Math.Max(tMaxVel, tWidth * this.scanCtrl_Timing.RateRetraceHz);
+                    tMaxVel = Math.Max(tMaxVel, 2 * tWidth * this.scanCtrl_Timing.RateRetraceHz);
                 var accel = Math.Abs(axisX.Acceleration);
                 return Convert.ToSingle(Math.Ceiling(0.5 * tMaxVel * tMaxVel / accel));
             }
