@@ -1400,7 +1400,7 @@ namespace Lorvovia.Stage
 
         public override bool SetCurrents(double move, double hold)
         {
-            var obj = m_info as MOTORINFO_IR6455;
+            var obj = m_info as MOTORINFO_EZ4AXIS;
             if (obj == null)
             {
                 return false;
