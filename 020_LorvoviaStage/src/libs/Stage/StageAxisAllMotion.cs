@@ -115,7 +115,7 @@ namespace Lorvovia.Stage {
 
     override public bool IsEngaging {
       set {
-        MOTORINFO_IR6455 info = m_info as MOTORINFO_IR6455;
+        MOTORINFO_ALLMOTION info = m_info as MOTORINFO_ALLMOTION;
         if (null == info || IsDisabled) {
           return;
         }
