@@ -176,12 +176,22 @@ namespace Lorvovia.Stage
                                         break;
                                     case 0:
                                         int value = 0;
+                                        bool negative = false;
                                         for (int i = 1; i < reply.Length; ++i)
                                         {
                                             if ((0 == reply[i]) || ((byte)'\r' == reply[i]))
                                                 break;
+                                            if ('-' == reply[i])
+                                            {
+                                                negative = true;
+                                                continue;
+                                            }
+                                            if (reply[i] < '0' || reply[i] > '9')
+                                                continue;
                                             value = 10 * value + (reply[i] - '0');
                                         }
+                                        if (negative)
+                                            value = -value;
                                         if (value > int.MaxValue)
                                         {
                                             value = -unchecked((int)(value - 0x100000000));
@@ -200,7 +210,10 @@ namespace Lorvovia.Stage
                         // last attempt failed!
                         throw new TimeoutException();   // command failed.
                     }
-                    catch { }
+                    catch (Exception e)
+                    {
+                        m_lastError = e.Message;
+                    }
                 }
                 return 0;
             }
