@@ -96,7 +96,7 @@ namespace SVD
 
       else if (type == FilterType.BANDPASS)
       {
-        beta = Math.Sinh(Math.Log(omega) * 0.5 * omega / sn) * sn;
+        beta = Math.Sinh(Math.Log(2.0) * 0.5 * slope * omega / sn) * sn;
 
         lfB0 = beta;
         lfB1 = 0.0;
@@ -298,7 +298,7 @@ namespace SVD
       {
         uint input = src[i];
         double result = Ticklf(u32toll(input));
-        dest[i] = lltou32((long)result);
+        dest[i] = lltou32(MathTables.ClampValue((long)result, -2147483647L, 2147483648L));
       }
 
       return dest;
@@ -354,7 +354,7 @@ namespace SVD
       for (int i = 0; i < count; ++i)
       {
         short input = src[i];
-        long result = Tick(i16toll(input), (short.MinValue + 1) * 65536L, (short.MaxValue + 1) * 65536L);
+        long result = Tick(i16toll(input), (short.MinValue + 1) * 65536L, short.MaxValue * 65536L);
         dest[i] = lltoi16(result);
       }
 
@@ -371,7 +371,7 @@ namespace SVD
 
     public void JumpLSB32(uint value) { Jumplf(u32toll(value)); }
 
-    public short Tick16(short input) { return lltoi16(Tick(i16toll(input), (short.MinValue + 1) * 65536L, (short.MaxValue + 1) * 65536L)); }
+    public short Tick16(short input) { return lltoi16(Tick(i16toll(input), (short.MinValue + 1) * 65536L, short.MaxValue * 65536L)); }
 
     public ushort TickLSB16(ushort input) { long sum = u16toll(input); return lltou16(Tick(sum, (short.MinValue + 1) * 65536L, (short.MaxValue + 1) * 65536L)); }
 
