@@ -262,7 +262,7 @@ public partial class ZurichAPI : ICloneable, IDisposable {
                 {
                     throw new System.Exception("Invalid data format encountered.");
                 }
-                this.SetValueD("/*/" + tokens[0], Double.Parse(tokens[1]), false);
+                this.SetValueD("/*/" + tokens[0], Double.Parse(tokens[1], System.Globalization.CultureInfo.InvariantCulture), false);
             }
         }
         finally {
@@ -314,7 +314,7 @@ public partial class ZurichAPI : ICloneable, IDisposable {
 
         if (subNodeList.Count < 1)
         {
-            dictionary.Add(nodeName, Double.Parse(node.Value));
+            dictionary.Add(nodeName, Double.Parse(node.Value, System.Globalization.CultureInfo.InvariantCulture));
         }
         else
         {
