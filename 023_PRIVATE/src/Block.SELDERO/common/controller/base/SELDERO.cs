@@ -48,7 +48,10 @@ namespace Block.SELDERO.Controller
                 ret = DetectorTemperatureSetPointRange.Equals(testSettings.DetectorTemperatureSetPointRange);
             if (ret) ret = DetectorTECPIDParameters.Equals(testSettings.DetectorTECPIDParameters);
             if (ret) ret = DetectorDarkMode.Equals(testSettings.DetectorDarkMode);
-            for (int index = 0; index < LaserStitchPoints.Length && ret; index++)
+            if (ret && (LaserStitchPoints == null || testSettings.LaserStitchPoints == null))
+                ret = LaserStitchPoints == testSettings.LaserStitchPoints;
+            else if (ret) ret = LaserStitchPoints.Length == testSettings.LaserStitchPoints.Length;
+            for (int index = 0; ret && LaserStitchPoints != null && index < LaserStitchPoints.Length; index++)
                 ret = LaserStitchPoints[index].Equals(testSettings.LaserStitchPoints[index]);
             if (ret) ret = LaserPulseDurationLimit.Equals(testSettings.LaserPulseDurationLimit);
             if (ret) ret = LightToPostDark.Equals(testSettings.LightToPostDark);
@@ -56,7 +59,9 @@ namespace Block.SELDERO.Controller
             if (ret) ret = OpticsTemperatureRange.Equals(testSettings.OpticsTemperatureRange);
             if (ret) ret = PreDarkToLight.Equals(testSettings.PreDarkToLight);
             if (ret) ret = SampleDelayRange.Equals(testSettings.SampleDelayRange);
-            if (ret)
+            if (ret && (SupportedFeatures == null || testSettings.SupportedFeatures == null))
+                ret = SupportedFeatures == testSettings.SupportedFeatures;
+            else if (ret)
             {
                 var sf1 = new HashSet<SupportedFeatureType>(SupportedFeatures);
                 var sf2 = new HashSet<SupportedFeatureType>(testSettings.SupportedFeatures);
