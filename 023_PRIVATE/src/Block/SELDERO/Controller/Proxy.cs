@@ -468,7 +468,7 @@ namespace Block.SELDERO.Controller
 			}
 			else
 			{
-				IEnumerable<TKey> badd = source.Keys.Where(k => test.ContainsKey(k) && 
+				IEnumerable<TKey> badd = source.Keys.Where(k => !test.ContainsKey(k) || 
                     !source[k].Equals(test[k]));
         		Boolean bad1 = badd.Any();
 				result = !(bad1);
