@@ -129,12 +129,12 @@ namespace Block.SELDERO.Controller
                 var dict = new Dictionary<TunerNumberType, UserSettingsType.LaserPumpingVoltageType>();
                 foreach (var i in orig.LaserPumpingVoltage)
                 {
-                    if (i.Item is PRIVATE_.SELDERO_v2015_05.UserSetttingsTypeTunerFixed)
+                    if (i.Item is PRIVATE_.SELDERO_v2016_05.UserSetttingsTypeTunerFixed)
                     {
-                        var v = ((PRIVATE_.SELDERO_v2015_05.UserSetttingsTypeTunerFixed)i.Item).Voltage;
+                        var v = ((PRIVATE_.SELDERO_v2016_05.UserSetttingsTypeTunerFixed)i.Item).Voltage;
                         dict.Add(cvtToTunerNumber_(i.Tuner), new UserSettingsType.LaserPumpingVoltageType(UserSettingsType.LaserPumpingVoltageType.Type.Fixed, v));
                     }
-                    else if (i.Item is PRIVATE_.SELDERO_v2015_05.UserSetttingsTypeTunerVariable)
+                    else if (i.Item is PRIVATE_.SELDERO_v2016_05.UserSetttingsTypeTunerVariable)
                     {
                         dict.Add(cvtToTunerNumber_(i.Tuner), new UserSettingsType.LaserPumpingVoltageType(UserSettingsType.LaserPumpingVoltageType.Type.Variable));
                     }
