@@ -912,7 +912,7 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
         private object itemField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute("Fixed", typeof(PerDeviceUserSetttingsTypeLaserPumpingVoltageFixed), Order=0)]
         public object Item {
             get {
                 return this.itemField;
