@@ -172,7 +172,7 @@ namespace Block.SELDERO.Controller
                     = (PRIVATE_.IXROTOR_15_v2014_04.GetCurrentOperationStatusResponseMajorOperationDelay)orig.Item;
                 retVal = new Block.SELDERO.Controller.MajorOperationDelay()
                 {
-                    Duration = mo.ToString()
+                    Duration = mo.duration
                 };
             }
             else
