@@ -57,7 +57,7 @@ namespace Block.SELDERO.Controller
 
             public bool Equals(LaserPumpingVoltageType testEntry)
             {
-                if (this.GetType() == testEntry.GetType())
+                if (testEntry != null && this.GetType() == testEntry.GetType())
                 {
                     return ((FixedVoltage ?? -1) == (testEntry.FixedVoltage ?? -1));
                 }
@@ -205,12 +205,12 @@ namespace Block.SELDERO.Controller
 
             if (retval)
             {
-                retval = this.PulseDuration.Equals(testSettings.PulseDuration);
+                retval = this.PulseDuration == null ? testSettings.PulseDuration == null : testSettings.PulseDuration != null && this.PulseDuration.Equals(testSettings.PulseDuration);
             }
 
             if (retval)
             {
-                retval = this.PulsePeriod.Equals(testSettings.PulsePeriod);
+                retval = this.PulsePeriod == null ? testSettings.PulsePeriod == null : testSettings.PulsePeriod != null && this.PulsePeriod.Equals(testSettings.PulsePeriod);
             }
 
             if (retval)
@@ -230,12 +230,12 @@ namespace Block.SELDERO.Controller
 
             if (retval)
             {
-                retval = this.TRIG_OUTDelayTime.Equals(testSettings.TRIG_OUTDelayTime);
+                retval = this.TRIG_OUTDelayTime == null ? testSettings.TRIG_OUTDelayTime == null : testSettings.TRIG_OUTDelayTime != null && this.TRIG_OUTDelayTime.Equals(testSettings.TRIG_OUTDelayTime);
             }
 
             if (retval)
             {
-                retval = this.IdleAutoPowerStateChanges.Equals(testSettings.IdleAutoPowerStateChanges);
+                retval = this.IdleAutoPowerStateChanges == null ? testSettings.IdleAutoPowerStateChanges == null : this.IdleAutoPowerStateChanges.Equals(testSettings.IdleAutoPowerStateChanges);
             }
 
             if (retval)
@@ -250,12 +250,12 @@ namespace Block.SELDERO.Controller
 
             if (retval)
             {
-                retval = this.SampleDelay.Equals(testSettings.SampleDelay);
+                retval = this.SampleDelay == null ? testSettings.SampleDelay == null : testSettings.SampleDelay != null && this.SampleDelay.Equals(testSettings.SampleDelay);
             }
 
             if (retval)
             {
-                retval = this.SampleWidth.Equals(testSettings.SampleWidth);
+                retval = this.SampleWidth == null ? testSettings.SampleWidth == null : testSettings.SampleWidth != null && this.SampleWidth.Equals(testSettings.SampleWidth);
             }
 
             if (retval)
@@ -269,7 +269,7 @@ namespace Block.SELDERO.Controller
             }
             if (retval)
             {
-                retval = this.DeleteScansOlderThan.Equals(testSettings.DeleteScansOlderThan);
+                retval = this.DeleteScansOlderThan == null ? testSettings.DeleteScansOlderThan == null : testSettings.DeleteScansOlderThan != null && this.DeleteScansOlderThan.Equals(testSettings.DeleteScansOlderThan);
             }
             return retval;
         }
@@ -644,7 +644,7 @@ namespace Block.SELDERO.Controller
 
         public bool Equals(TunerFactorySettingsType testTunerSettings)
         {
-            bool retval = true;
+            bool retval = testTunerSettings != null;
 
             if (retval)
             {
@@ -657,22 +657,22 @@ namespace Block.SELDERO.Controller
             }
 
             if (retval) {
-                retval = this.InterleavedScanLag.Equals(testTunerSettings.InterleavedScanLag);
+                retval = this.InterleavedScanLag == null ? testTunerSettings.InterleavedScanLag == null : testTunerSettings.InterleavedScanLag != null && this.InterleavedScanLag.Equals(testTunerSettings.InterleavedScanLag);
             }
 
             if (retval)
             {
-                retval = this.LaserOperationTemperatures.Equals(testTunerSettings.LaserOperationTemperatures);
+                retval = this.LaserOperationTemperatures == null ? testTunerSettings.LaserOperationTemperatures == null : testTunerSettings.LaserOperationTemperatures != null && this.LaserOperationTemperatures.Equals(testTunerSettings.LaserOperationTemperatures);
             }
 
             if (retval)
             {
-                retval = this.LaserWaveNumberRanges.Equals(testTunerSettings.LaserWaveNumberRanges);
+                retval = this.LaserWaveNumberRanges == null ? testTunerSettings.LaserWaveNumberRanges == null : testTunerSettings.LaserWaveNumberRanges != null && this.LaserWaveNumberRanges.Equals(testTunerSettings.LaserWaveNumberRanges);
             }
 
             if (retval)
             {
-                retval = this.LaserPumpingVoltageBounds.Equals(testTunerSettings.LaserPumpingVoltageBounds);
+                retval = this.LaserPumpingVoltageBounds == null ? testTunerSettings.LaserPumpingVoltageBounds == null : testTunerSettings.LaserPumpingVoltageBounds != null && this.LaserPumpingVoltageBounds.Equals(testTunerSettings.LaserPumpingVoltageBounds);
             }
 
             if (retval)
@@ -682,12 +682,12 @@ namespace Block.SELDERO.Controller
 
             if (retval)
             {
-                retval = this.LaserVoltageSettleTime.Equals(testTunerSettings.LaserVoltageSettleTime);
+                retval = this.LaserVoltageSettleTime == null ? testTunerSettings.LaserVoltageSettleTime == null : testTunerSettings.LaserVoltageSettleTime != null && this.LaserVoltageSettleTime.Equals(testTunerSettings.LaserVoltageSettleTime);
             }
 
             if (retval)
             {
-                retval = this.MirrorMovementRange.Equals(testTunerSettings.MirrorMovementRange);
+                retval = this.MirrorMovementRange == null ? testTunerSettings.MirrorMovementRange == null : testTunerSettings.MirrorMovementRange != null && this.MirrorMovementRange.Equals(testTunerSettings.MirrorMovementRange);
             }
 
             if (retval)
@@ -717,7 +717,7 @@ namespace Block.SELDERO.Controller
 
             if (retval)
             {
-                retval = this.TunerTECControlParameters.Equals(testTunerSettings.TunerTECControlParameters);
+                retval = this.TunerTECControlParameters == null ? testTunerSettings.TunerTECControlParameters == null : testTunerSettings.TunerTECControlParameters != null && this.TunerTECControlParameters.Equals(testTunerSettings.TunerTECControlParameters);
             }
 
             if (retval)
@@ -727,7 +727,7 @@ namespace Block.SELDERO.Controller
 
             if (retval)
             {
-                retval = this.MirrorCurrentToDriveVoltageRelation.Equals(testTunerSettings.MirrorCurrentToDriveVoltageRelation);
+                retval = this.MirrorCurrentToDriveVoltageRelation == null ? testTunerSettings.MirrorCurrentToDriveVoltageRelation == null : testTunerSettings.MirrorCurrentToDriveVoltageRelation != null && this.MirrorCurrentToDriveVoltageRelation.Equals(testTunerSettings.MirrorCurrentToDriveVoltageRelation);
             }
             return retval;
         }
