@@ -368,7 +368,12 @@ namespace Block.SELDERO.Controller
             while(!headerComplete)
             {
                 var ba = new byte[1];
-                ns.Read(ba, 0, 1);
+                if( ns.Read(ba, 0, 1) == 0 )
+                {
+                    fPipelinedTCPClient_.Close();
+                    fPipelinedTCPClient_ = null;
+                    throw new System.IO.IOException("Connection closed before the response header was complete");
+                }
 
                 var data = System.Text.Encoding.ASCII.GetString(ba);
 
@@ -426,7 +431,7 @@ namespace Block.SELDERO.Controller
                         {
                             if( parser.LocalName == "Measurement" )
                             {
-                                result.Add( double.Parse( parser.GetAttribute( "waveNumber" ) ), double.Parse( parser.GetAttribute( "intensity" ) ) );
+                                result.Add( double.Parse( parser.GetAttribute( "waveNumber" ), System.Globalization.CultureInfo.InvariantCulture ), double.Parse( parser.GetAttribute( "intensity" ), System.Globalization.CultureInfo.InvariantCulture ) );
                             }
                         }
                         break;
@@ -459,7 +464,12 @@ namespace Block.SELDERO.Controller
             while(!headerComplete)
             {
                 var ba = new byte[1];
-                ns.Read(ba, 0, 1);
+                if( ns.Read(ba, 0, 1) == 0 )
+                {
+                    fPipelinedTCPClient_.Close();
+                    fPipelinedTCPClient_ = null;
+                    throw new System.IO.IOException("Connection closed before the response header was complete");
+                }
 
                 var data = System.Text.Encoding.ASCII.GetString(ba);
 
@@ -517,7 +527,7 @@ namespace Block.SELDERO.Controller
                         {
                             if( parser.LocalName == "Measurement" )
                             {
-                                result.Add( double.Parse( parser.GetAttribute( "waveNumber" ) ), double.Parse( parser.GetAttribute( "intensity" ) ) );
+                                result.Add( double.Parse( parser.GetAttribute( "waveNumber" ), System.Globalization.CultureInfo.InvariantCulture ), double.Parse( parser.GetAttribute( "intensity" ), System.Globalization.CultureInfo.InvariantCulture ) );
                             }
                         }
                         break;
@@ -551,7 +561,7 @@ namespace Block.SELDERO.Controller
                     fOngoingInterleavedScanSettings_v2017_04_ = new PRIVATE_.SELDERO_v2017_04.InterleavedScan()
                     {
                         SingleSpectrumMeasurementTime = singleSpectrumMeasurementTime.durationStr,
-                        ScanResolution = scanResolution==kScanResolution_NaturalBinning ? "NaturalBinning" : scanResolution.ToString(),
+                        ScanResolution = scanResolution==kScanResolution_NaturalBinning ? "NaturalBinning" : scanResolution.ToString(System.Globalization.CultureInfo.InvariantCulture),
                         ScansPerSpectrum = scansPerSpectrum,
                         DelayBetweenCoAdds = delayBetweenCoAdds!=null ? delayBetweenCoAdds.durationStr : "PT0S"
                     };
@@ -559,7 +569,7 @@ namespace Block.SELDERO.Controller
                 else
                 {
                     if( (fOngoingInterleavedScanSettings_v2017_04_.SingleSpectrumMeasurementTime.Equals(singleSpectrumMeasurementTime.durationStr) == false ) || 
-                        (fOngoingInterleavedScanSettings_v2017_04_.ScanResolution.Equals(scanResolution==kScanResolution_NaturalBinning ? "NaturalBinning" : scanResolution.ToString()) == false ) ||
+                        (fOngoingInterleavedScanSettings_v2017_04_.ScanResolution.Equals(scanResolution==kScanResolution_NaturalBinning ? "NaturalBinning" : scanResolution.ToString(System.Globalization.CultureInfo.InvariantCulture)) == false ) ||
                         (fOngoingInterleavedScanSettings_v2017_04_.ScansPerSpectrum.Equals(scansPerSpectrum) == false) ||
                         (fOngoingInterleavedScanSettings_v2017_04_.DelayBetweenCoAdds.Equals(delayBetweenCoAdds!=null ? delayBetweenCoAdds.durationStr : "PT0S") == false)
                        )
@@ -622,7 +632,7 @@ namespace Block.SELDERO.Controller
             {
                 var parms = new PRIVATE_.SELDERO_v2017_04.InterleavedScan();
                 parms.SingleSpectrumMeasurementTime = singleSpectrumMeasurementTime.durationStr;
-                parms.ScanResolution = scanResolution==kScanResolution_NaturalBinning ? "NaturalBinning" : scanResolution.ToString();
+                parms.ScanResolution = scanResolution==kScanResolution_NaturalBinning ? "NaturalBinning" : scanResolution.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 parms.ScansPerSpectrum = scansPerSpectrum;
                 if( delayBetweenCoAdds!=null )
                 {
