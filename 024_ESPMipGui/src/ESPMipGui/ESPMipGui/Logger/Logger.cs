@@ -160,7 +160,14 @@ namespace Lorvovia.Logger
             while (m_threadRunning)
             {
                 m_waitHandle.WaitOne();
-                WriteLogMessages();
+                try
+                {
+                    WriteLogMessages();
+                }
+                catch
+                {
+                    // logging has been turned off; the check below ends this thread
+                }
 
                 // immediately stop logger if file stopped logging
                 if (LogEnabled == false) StopLogger();
@@ -389,6 +396,8 @@ namespace Lorvovia.Logger
 
         private void Log(LogItemBase logItem)
         {
+            if (!LogEnabled) return;
+
             if (LogAsync)
             {
                 AddToMessageQueue(logItem);
@@ -539,6 +548,7 @@ namespace Lorvovia.Logger
 
                         // If unable to write, log has failed to initilize or something has gone horribly wrong
                         // Turn off logger
+                        Config.LogEnabled = false;
                         StopLogger();
 
                         throw new Exception("Unable to write to log file.", e);
