@@ -164,7 +164,7 @@ namespace Garvodor.OpusToolkitNet.Analysis
                 }
 
                 var rro = new Reports.ReadReport{CloneCount = _mUinCloneCount, SkipDatablock = false, UnloadFile = false};
-                var result = rro.ReadReportRows(spectraFile, datablock, 0, 0, 1, 1, false);
+                var result = rro.ReadReportRows(spectraFile, datablock, reportNum, 0, 1, 1, false);
                 if (result.Count == 0)
                 {
                     return;
