@@ -364,7 +364,7 @@ namespace Garvodor.OpusToolkitNet.Analysis
                 Reports.ReportInfo reportInfo = new Reports.ReportInfo();
                 reportInfo.CloneCount = _mUinCloneCount;
                 reportInfo.UnloadFile = false;
-                reportInfo.GetReportInfo(spectraFile, _mStrDatablock, reportNumber, 0);
+                reportInfo.GetReportInfo(spectraFile, _mStrDatablock, Report.Reports, 0);
                 Reports.ReportInfo.ReportInfoStructure retVal = reportInfo.ReportInformation;
 
                 if (retVal.MatrixRows == 0 || retVal.MatrixColumns == 0)
