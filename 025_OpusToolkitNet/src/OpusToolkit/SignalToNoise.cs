@@ -215,7 +215,7 @@ namespace Garvodor.OpusToolkitNet.Analysis
                 string strFullFileName = Functions.FormatFilename(spectraFile, _mUinCloneCount, _mStrDatablock);
 
                 //do the calulation
-                strCmd = string.Format("COMMAND_LINE SignalToNoise ([{0}], {{NF1={1}, NF2={2}, SN1=0.000000, SN2=0.000000, SN3=0.000000, SN4=0.000000, SNF={3} }});", strFullFileName, highLimit, lowLimit, intFlag);
+                strCmd = string.Format(System.Globalization.CultureInfo.InvariantCulture, "COMMAND_LINE SignalToNoise ([{0}], {{NF1={1}, NF2={2}, SN1=0.000000, SN2=0.000000, SN3=0.000000, SN4=0.000000, SNF={3} }});", strFullFileName, highLimit, lowLimit, intFlag);
                 OPUSDde opDde = new OPUSDde();
                 string strError = opDde.SendDde(strCmd);
 
