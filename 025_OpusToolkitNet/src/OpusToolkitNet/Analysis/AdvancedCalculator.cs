@@ -117,7 +117,10 @@ namespace Garvodor.OpusToolkitNet.Analysis
 					throw new OpusException(commandString, statusString);
 				}
 
-				_mUinCloneCountFileOne = Functions.ExtractCloneCount(statusString, 2);
+				if (overwriteFileOne)
+				{
+					_mUinCloneCountFileOne = Functions.ExtractCloneCount(statusString, 2);
+				}
 
 				//does user want to overwrite file1?
 				if (overwriteFileOne)
