@@ -124,7 +124,8 @@ namespace Garvodor.OpusToolkitNet.Analysis
 				string identFilename = identFileInfo.Name;
 
 				//format the spectra file string
-				string formatedSpectraFile = Functions.FormatFilename(spectraFile, _mUinCloneCount, _mStrDatablock);
+				string spectraDatablock = _mStrDatablock.EndsWith("/REPORT") ? _mStrDatablock.Substring(0, _mStrDatablock.Length - "/REPORT".Length) : _mStrDatablock;
+				string formatedSpectraFile = Functions.FormatFilename(spectraFile, _mUinCloneCount, spectraDatablock);
 
 				//create command string
 				statusString = string.Format("COMMAND_LINE IdentAnalysis ([{0}], {{QFB='{1}', QFC='{2}', QFE=0, QFF=3, QFH=1, QFI=6, QFJ=0, QFL='*.*', QI0=4111, QI1='ID', QI2=1}});", formatedSpectraFile, identDirectory, identFilename);
@@ -223,7 +224,7 @@ namespace Garvodor.OpusToolkitNet.Analysis
 				ReportInfo reportInfo = new ReportInfo();
 				reportInfo.CloneCount = _mUinCloneCount;
 				reportInfo.UnloadFile = false;
-				reportInfo.GetReportInfo(spectraFile,_mStrDatablock,reportNum,0);
+				reportInfo.GetReportInfo(spectraFile,_mStrDatablock,reportSizeResults.Reports,0);
 				ReportInfo.ReportInfoStructure reportInfoResults = reportInfo.ReportInformation;
 
 				//maximum results?
