@@ -56,7 +56,7 @@ namespace Garvodor.OpusToolkitNet.Analysis
                 ex.Data.Add("macroFile", macroFile);
 				foreach (string p in parmList)
 				{
-                    ex.Data.Add("parmList", p);
+                    ex.Data["parmList"] = ex.Data.Contains("parmList") ? ex.Data["parmList"] + "," + p : p;
 				}
 				ex.Data.Add("Analysis.Macros.RunMacro", commandString);
 				throw;
