@@ -190,6 +190,7 @@ namespace Garvodor.OpusToolkitNet.Analysis
             {
                 throw new FileNotFoundException(Globals.ERR22, spectraFile);
             }
+            string baseDatablock = _mStrDatablock;
             try
             {
                 //check to see if datablock is set
@@ -339,7 +340,7 @@ namespace Garvodor.OpusToolkitNet.Analysis
                 //does the user what to check quant 2 residual for the outlier flag?
                 if ((_mQuantResults.QuantVersion == 2) & (checkResidual) && (reportSizeResults.Subreports[0] > 0))
                 {
-                    string residual = readReportClass.ReadReportBlockItem(spectraFile, _mStrDatablock, reportNum, reportSizeResults.Subreports[0],
+                    string residual = readReportClass.ReadReportBlockItem(spectraFile, _mStrDatablock, reportSizeResults.Reports, reportSizeResults.Subreports[0],
                                                                   1, 6, false);
                     if (residual.Contains("*")) //residual check outlier
                     {
@@ -353,6 +354,7 @@ namespace Garvodor.OpusToolkitNet.Analysis
             }
             finally
             {
+                _mStrDatablock = baseDatablock;
                 //save file?
                 if (_mBooSaveResults)
                 {
