@@ -93,7 +93,7 @@ namespace Garvodor.OpusToolkitNet.Info
 				if (strPathToExe != null)
 					opusPath = Path.Combine(strPathToExe, "opus.exe");
 				if (File.Exists(opusPath))
-					return opusPath;
+					return strPathToExe;
 			}
 			catch
 			{
