@@ -55,8 +55,6 @@ namespace Garvodor.OpusToolkitNet.Reports
 										  uint row, uint column, bool readHeader)
 		{
 			#region check parameters
-			if (mainReport < 1)
-				mainReport = 1;
 			if (row < 1)
 				row = 1;
 			string strCommand = string.Empty;
