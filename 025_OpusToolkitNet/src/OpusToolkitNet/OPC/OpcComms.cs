@@ -154,7 +154,7 @@ namespace Garvodor.OpusToolkitNet.OPC
 
             try
             {
-                cmd = string.Format("OPC_ITEM_WRITE_DOUBLE {0} {1} {2} {3}", opcServerHandle, opcGroupHandle, opcItemHandle, itemValue);
+                cmd = string.Format(System.Globalization.CultureInfo.InvariantCulture, "OPC_ITEM_WRITE_DOUBLE {0} {1} {2} {3}", opcServerHandle, opcGroupHandle, opcItemHandle, itemValue);
                 var dde = new OPUSDde();
                 var result = dde.SendDde(cmd);
 
