@@ -169,7 +169,7 @@ namespace Garvodor.OpusToolkitNet
                     exeName = "opus.exe";
 
                 string[] opusExe;
-                opusExe = Directory.GetFiles(searchPath, exeName, SearchOption.AllDirectories);
+                opusExe = GetFilesSkipDenied(searchPath, exeName);
                 for (int i = 0; i < opusExe.Length; i++)
                 {
                     //just need the first one found
@@ -184,6 +184,27 @@ namespace Garvodor.OpusToolkitNet
                 throw;
             }
             return string.Empty;
+        }
+
+        /// <summary>
+        /// Recursive file search that skips subfolders which cannot be accessed
+        /// </summary>
+        private static string[] GetFilesSkipDenied(string dir, string exeName)
+        {
+            string[] found = Directory.GetFiles(dir, exeName);
+            if (found.Length > 0)
+                return found;
+            foreach (string sub in Directory.GetDirectories(dir))
+            {
+                try
+                {
+                    found = GetFilesSkipDenied(sub, exeName);
+                    if (found.Length > 0)
+                        return found;
+                }
+                catch (UnauthorizedAccessException) { }
+            }
+            return found;
         }
 
         /// <summary>
