@@ -10,6 +10,7 @@ namespace Garvodor.OpusToolkitNet
     internal class OPUSDde
     {
         private string _opusResult = string.Empty;
+        private volatile bool _requestDone;
 
         internal string SendDde(string commandline)
         {
@@ -93,9 +94,10 @@ namespace Garvodor.OpusToolkitNet
                     var op = new Opus();
                     if (!op.IsOpusRunning()) throw new Exception("OPUS not available.");
                     if (client.TryConnect() != 0) return "";
+                    _requestDone = false;
                     client.BeginRequest(cmdline, 1, OnRequestComplete, client);
                     // Wait for the request to complete
-                    while (_opusResult == string.Empty) { Application.DoEvents(); }
+                    while (!_requestDone && _opusResult == string.Empty) { Application.DoEvents(); System.Threading.Thread.Sleep(1); }
                     //Disconnect - Cancel everything
                     if (client.IsConnected) client.Disconnect();
                     client.Disconnected -= oClient_Disconnected;
@@ -160,6 +162,7 @@ namespace Garvodor.OpusToolkitNet
             {
                 _opusResult = ex.Message;
             }
+            _requestDone = true;
         }
     }
 }
