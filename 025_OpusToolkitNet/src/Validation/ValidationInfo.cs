@@ -21,7 +21,7 @@ namespace Garvodor.OpusToolkitNet.Validation
             {
                 // check for acquiring a reference spectrum
                 var dde = new OPUSDde();
-                var command = "MeasureOVP (0, {{OV8='LWN'}});";
+                var command = "MeasureOVP (0, {OV8='LWN'});";
                 var result = dde.SendDde(command);
 
                 // ensure Opus started and running
