@@ -123,7 +123,7 @@ namespace Garvodor.OpusToolkitNet.Parameters
                 // find the first occurance of "="
                 int i = parmlist.IndexOf('=');
                 // take everything to the right of it
-                return parmlist.Substring(i + 1);
+                return parmlist.Substring(i + 1).TrimEnd('\r', '\n');
             }
             catch (Exception)
             {
@@ -647,7 +647,7 @@ namespace Garvodor.OpusToolkitNet.Parameters
                 if (!nofile)
                 {
                     FileInfo fi = new FileInfo(filename);
-                    if (fi.Extension.Contains("xpm"))
+                    if (fi.Extension.ToLowerInvariant().Contains("xpm"))
                         opusspecfile = true;
 
                     // We need a datablock, and this potentially opens the file twice,
