@@ -303,9 +303,9 @@ namespace Lorvovia.IRLaserCtrl
                         if (rsp.Contains("M4/S"))
                         {
                             string temp = string.Empty;
-                            for (int i = rsp.IndexOf("M4/S") + "M4/S".Length; i < rsp.Length; i++)
+                            for (int i = rsp.IndexOf("M4/S") + "M4/S".Length; i <= rsp.Length; i++)
                             {
-                                if ('\\' == rsp[i])
+                                if (i == rsp.Length || '\\' == rsp[i])
                                 {
                                     int value = Int32.Parse(temp);
                                     LogLine(string.Format("--GetM12:ok-- value: {0}", value));
