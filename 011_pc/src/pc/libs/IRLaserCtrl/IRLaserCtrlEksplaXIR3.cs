@@ -82,9 +82,9 @@ namespace Lorvovia.IRLaserCtrl
                         if (response.Contains("M5/S"))
                         {
                             string result = string.Empty;
-                            for (int i = response.IndexOf("M5/S") + "M5/S".Length; i < response.Length; i++)
+                            for (int i = response.IndexOf("M5/S") + "M5/S".Length; i <= response.Length; i++)
                             {
-                                if ('\\' == response[i])
+                                if (i == response.Length || '\\' == response[i])
                                 {
                                     int value = int.Parse(result);
                                     LogLine(string.Format("--GetM12:ok-- value: {0}", value));
