@@ -128,7 +128,7 @@ namespace Lorvovia.IRLaserCtrl
 
                     string m12Write = this.SuppressM12(invCm) ? "" : ("M5/S" + m12.ToString(this.m_cultureUSEnglish));
 
-                    string cmd = "[PG:" + wWrite + dgWrite + m12Write + "\\PC]";
+                    string cmd = this.m_fileLaserConfig.Laser.SuppressParamGenName ? "[" + wWrite + dgWrite + m12Write + "]" : "[" + this.ParamGenPrefix + ":" + wWrite + dgWrite + m12Write + "\\PC]";
                     this.m_serialPort.DiscardInBuffer();
                     this.WriteString(cmd);
 
