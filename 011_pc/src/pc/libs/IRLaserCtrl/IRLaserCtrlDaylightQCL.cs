@@ -676,8 +676,8 @@ namespace Lorvovia.IRLaserCtrl
 
 					base.SetPulseRate(kHz);
 					string root = ":pulse:freq";
-					string value = string.Format("{0:0.####}", kHz);
-					double expected = double.Parse(value);
+					string value = string.Format(CultureInfo.InvariantCulture, "{0:0.####}", kHz);
+					double expected = double.Parse(value, CultureInfo.InvariantCulture);
 					SendCommand(string.Format("{0} {1}", root, value));
 					TryErrorCheck();
 
@@ -803,8 +803,8 @@ namespace Lorvovia.IRLaserCtrl
 
 					base.SetDutyCycle(percent);
 					string root = ":pulse:duty";
-					string value = string.Format("{0:0.####}", percent);
-					double expected = double.Parse(value);
+					string value = string.Format(CultureInfo.InvariantCulture, "{0:0.####}", percent);
+					double expected = double.Parse(value, CultureInfo.InvariantCulture);
 					SendCommand(string.Format("{0} {1}", root, value));
 					TryErrorCheck();
 
@@ -1099,8 +1099,8 @@ namespace Lorvovia.IRLaserCtrl
 
 					base.SetCurrent(current);
 					string root = ":laser:curr";
-					string value = string.Format("{0:0.####}", current);
-					double expected = double.Parse(value);
+					string value = string.Format(CultureInfo.InvariantCulture, "{0:0.####}", current);
+					double expected = double.Parse(value, CultureInfo.InvariantCulture);
 					SendCommand(string.Format("{0} {1}", root, value));
 					TryErrorCheck();
 
@@ -1216,7 +1216,7 @@ namespace Lorvovia.IRLaserCtrl
 
 					double value = GetHardwareWavenumber(invCm);
 					m_lastWaveNumber = invCm;
-					SendCommand(":laser:set " + string.Format("{0:0.##}", value));
+					SendCommand(":laser:set " + string.Format(CultureInfo.InvariantCulture, "{0:0.##}", value));
 					TryErrorCheck();
 
 					FireWavelengthUpdatedEvent(invCm);
