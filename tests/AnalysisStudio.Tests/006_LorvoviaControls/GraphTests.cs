@@ -56,5 +56,18 @@ namespace AnalysisStudio.Tests.Controls
                 Assert.Throws<Exception>(() => chart.AddData("missing", 1.0));
             }
         }
+
+        [Fact]
+        public void StripChart_ChannelAddedAfterTheSpanIsSetKeepsTheWholeSpan()
+        {
+            using (var chart = new ControlStripChart())
+            {
+                chart.TimeIntervalSec = 0.001;
+                chart.DisplaySpan = TimeSpan.FromSeconds(60); // 60000 points on screen
+                chart.AddTargetChannel("P", "Power", Color.Green);
+                chart.AddData("P", new double[60000]);
+                Assert.Equal(60000, chart.Targets["P"].HistoryCount);
+            }
+        }
     }
 }
