@@ -43,6 +43,18 @@ namespace AnalysisStudio.Tests.DAQmx
         }
 
         [Fact]
+        public void AnalogOut_SineWaveIsTruncatedToTheChannelsConfiguredBounds()
+        {
+            using (var ao = new AnalogOut("Dev1/ao0", -5, 5))
+            {
+                ao.Initialize();
+                ao.StartWaveform(1000, 3, 4); // asks -1 V to 7 V of a channel allowed up to 5 V: -1 V to 5 V is output
+                ao.StopWaveform();
+                Assert.Equal(2 + 3 * Math.Sin(2 * Math.PI * 511 / 512), ao.Value, 9);
+            }
+        }
+
+        [Fact]
         public void SynchronizedAO_ClocksOutAllChannelsTogether_ThenCallsBack()
         {
             var sync = new SynchronizedAO();
