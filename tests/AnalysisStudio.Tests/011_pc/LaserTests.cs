@@ -176,6 +176,24 @@ namespace AnalysisStudio.Tests.IRLaser
         }
 
         [Fact]
+        public void MirrorTable_NewFromAMissingFile_TakesAValueAndSaves()
+        {
+            var table = ConfigFileMirrorCalibration.Deserialize(Path.Combine(dir, "MirrorCalibration.tbl"));
+            table.UpdateValue(ConfigFileMirrorCalibration.TableColumn.M12METER, 1200, 300);
+            table.Serialize(Path.Combine(dir, "MirrorCalibration.tbl"));
+            Assert.Equal(300, ConfigFileMirrorCalibration.Deserialize(Path.Combine(dir, "MirrorCalibration.tbl")).Value(ConfigFileMirrorCalibration.TableColumn.M12METER, 1200));
+        }
+
+        [Fact]
+        public void FocusTable_NewFromAMissingFile_TakesAValueAndSaves()
+        {
+            var table = ConfigFileFocusCalibration.Deserialize(Path.Combine(dir, "FocusCalibration.tbl"));
+            table.UpdateValue(ConfigFileFocusCalibration.TableColumn.FOCUSPOSITION, 1200, 2.5);
+            table.Serialize(Path.Combine(dir, "FocusCalibration.tbl"));
+            Assert.Equal(2.5, ConfigFileFocusCalibration.Deserialize(Path.Combine(dir, "FocusCalibration.tbl")).GetValue(1200));
+        }
+
+        [Fact]
         public void MIRcat_OnItsSdk_ArmsTunesEmitsAndRefusesPulsesBeyondTheHead()
         {
             WriteConfig(new IRLaserCtrlMIRcat.Configuration { Name = "Daylight MIRcat", Stage = Stages(900, 2500) });
