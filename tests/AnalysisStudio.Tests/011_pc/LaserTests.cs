@@ -238,6 +238,27 @@ namespace AnalysisStudio.Tests.IRLaser
         }
 
         [Fact]
+        public void DaylightQCL_OnACommaDecimalCulture_SetsThePulseWidth()
+        {
+            WriteConfig(new LaserConfig { Name = "Daylight QCL", Stage = Stages(1045, 1875) });
+            var culture = Thread.CurrentThread.CurrentCulture;
+            using (var device = new SerialDevices.DaylightQCL())
+            {
+                try
+                {
+                    Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                    var laser = Create(LaserType.DAYLIGHT_QCL, "Daylight QCL").LaserCtrl;
+                    ((ISerialCom)laser).Port = device.PortName;
+                    ((ISerialCom)laser).Baud = 19200;
+                    laser.Connect();
+                    Assert.Equal(200.0, laser.SetParameter(Parameter.PULSE_WIDTH, 200.0), 6);
+                    Assert.Contains(":pulse:width 0.2", device.Received);
+                }
+                finally { Thread.CurrentThread.CurrentCulture = culture; }
+            }
+        }
+
+        [Fact]
         public void BlockSELDERO_OnTheControllerStandIn_ConnectsAndTunes()
         {
             var url = "127.0.0.1:" + AnalysisStudio.Tests.SELDERO.SelderoProxyTests.FreePort();
