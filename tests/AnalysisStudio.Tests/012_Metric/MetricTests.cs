@@ -51,6 +51,22 @@ namespace AnalysisStudio.Tests.Metric
         }
 
         [Fact]
+        public void DataUnit_ReadsBackTheUnitStringsItWrites()
+        {
+            Assert.Equal(2.0, new DataValue("2 m").Value, 12);            // plain meters are not millimeters
+            Assert.Equal(Prefix.DEKA, new DataUnit(new DataUnit(Lorvovia.Metric.Metric.METERS, Prefix.DEKA).ToString()).Prefix);
+            Assert.Equal(Lorvovia.Metric.Metric.RAD, new DataUnit(DataUnit.GetMetricString(Lorvovia.Metric.Metric.RAD)).Metric);
+        }
+
+        [Fact]
+        public void DataValue_ParsesANumberWrittenWithAnExponent()
+        {
+            var dv = new DataValue("1.5e-3 V");
+            Assert.Equal(0.0015, dv.Value, 12);
+            Assert.Equal(Prefix.NONE, dv.Prefix);
+        }
+
+        [Fact]
         public void DataValue_ScalesHardwareWordsOverItsRange()
         {
             var dv = new DataValue("0 V", 0, 10);
