@@ -28,5 +28,20 @@ namespace AnalysisStudio.Tests.NanoTA6711
                 ta.Dispose();
             }
         }
+
+        [Fact]
+        public void NanoTA6711_ReadsALargeDataBlockAfterASmallOne()
+        {
+            using (var device = new TA6711())
+            {
+                var ta = new nanoTA6711SerialPort();
+                Assert.True(ta.SetComPort(device.PortName));
+                Assert.True(ta.Connect(), ta.GetLastError());
+                Assert.Equal(3, ta.GetChannelData(1, 0, 3).Length);
+                Assert.Equal(300000, ta.GetChannelData(1, 0, 300000)?.Length);   // 600 KB, more than the 500 KB the driver starts with
+                Assert.True(ta.Disconnect());
+                ta.Dispose();
+            }
+        }
     }
 }
