@@ -20,6 +20,11 @@ namespace AnalysisStudio.Tests.Plot2D
                 OnMouseMove(new MouseEventArgs(button, 0, to.X, to.Y, 0));
                 OnMouseUp(new MouseEventArgs(button, 1, to.X, to.Y, 0));
             }
+
+            public void Wheel(int delta)
+            {
+                OnMouseWheel(new MouseEventArgs(MouseButtons.None, 0, 0, 0, delta));
+            }
         }
 
         private readonly Form m_form = new Form { ClientSize = new Size(300, 300) };
@@ -93,6 +98,22 @@ namespace AnalysisStudio.Tests.Plot2D
             Point centre = m_map.PlotToClientCoordinates(new PlotVertex(3, 3.5f, 0));
             Point newA = m_map.PlotToClientCoordinates(new PlotVertex(2, 2, 0));
             Assert.True(Math.Abs(centre.X - newA.X) > Math.Abs(a.X - b.X) / 2 + 5);     // the box now spans more pixels
+        }
+
+        [Fact]
+        public void WheelNotchZoomsAboutTheViewCentre()
+        {
+            Point a = m_map.PlotToClientCoordinates(new PlotVertex(2, 2, 0)), b = m_map.PlotToClientCoordinates(new PlotVertex(5, 2, 0));
+            Point centre = m_map.PlotToClientCoordinates(new PlotVertex(3.5f, 3.5f, 0));
+
+            m_map.Wheel(120);                                                  // one notch
+
+            Assert.True(m_map.ZoomValue > 0);
+            Point newA = m_map.PlotToClientCoordinates(new PlotVertex(2, 2, 0)), newB = m_map.PlotToClientCoordinates(new PlotVertex(5, 2, 0));
+            Assert.True(Math.Abs(newB.X - newA.X) < Math.Abs(b.X - a.X) / 2);  // the same span now takes fewer pixels
+            Point newCentre = m_map.PlotToClientCoordinates(new PlotVertex(3.5f, 3.5f, 0));
+            Assert.InRange(newCentre.X, centre.X - 2, centre.X + 2);
+            Assert.InRange(newCentre.Y, centre.Y - 2, centre.Y + 2);
         }
 
         [Fact]
