@@ -100,7 +100,7 @@ namespace Lorvovia.PlugIns.Analysis
                 data.Add(pd);
             }
 
-            double start = 0;
+            double start = double.NegativeInfinity;
             double end = double.PositiveInfinity;
 
             foreach (PlugInData1D d in data)
