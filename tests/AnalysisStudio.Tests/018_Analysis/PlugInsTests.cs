@@ -66,6 +66,15 @@ namespace AnalysisStudio.Tests.PlugIns
         }
 
         [Fact]
+        public void Arithmetic_KeepsTheOverlapBelowZero()
+        {
+            PlugInData1D a() => new PlugInData1D((double[])A.Clone(), -4, 1) { Name = "a" };
+            PlugInData1D b() => new PlugInData1D(A.Select(v => 2.0).ToArray(), -4, 1) { Name = "b" };
+            foreach (var p in new PlugIn[] { new PlugInAdd(), new PlugInSubtract(), new PlugInMultiply() })
+                Assert.Equal(new[] { -4.0, 8 }, new[] { ((PlugInData1D)Run(p, a(), b()).Output[0]).Start, Y(p).Length });
+        }
+
+        [Fact]
         public void GainNormalizeOffset_ScaleAndShiftEachCurve()
         {
             PlugInData1D a() => new PlugInData1D((double[])A.Clone(), 0, 1) { Name = "a" };
