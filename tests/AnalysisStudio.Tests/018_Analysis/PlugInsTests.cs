@@ -88,6 +88,12 @@ namespace AnalysisStudio.Tests.PlugIns
         }
 
         [Fact]
+        public void OffsetToZero_Average_CentresTheCurveOnZero()
+        {
+            Assert.Equal(A.Select(v => v - 4.5), Y(Run(new PlugInOffsetToZero(), new PlugInData1D((double[])A.Clone(), 0, 1))));
+        }
+
+        [Fact]
         public void Filters_SmoothDifferentiateIntegrateAndPassBands()
         {
             Assert.Equal(new[] { 0.0, 1, 1, 1, 0, 0 }, R(Y(Run(new PlugInSmooth(), new PlugInData1D(new[] { 0.0, 0, 3, 0, 0, 0 }, 0, 1)))));
