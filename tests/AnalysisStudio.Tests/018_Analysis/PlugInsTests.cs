@@ -117,6 +117,13 @@ namespace AnalysisStudio.Tests.PlugIns
         }
 
         [Fact]
+        public void HighPass_RemovesAConstantOffsetFromTheFirstPoint()
+        {
+            var level = Curve(400, x => 5); level.SampleRate = 1000;
+            Assert.Equal(0, Y(Run(new PlugInIIRHighPass { CutoffFrequency = 50 }, level)).Max(v => Math.Abs(v)), 6);
+        }
+
+        [Fact]
         public void FftAndWindows_GiveTheSpectrumAndTheWindowShape()
         {
             var cos = Curve(64, t => Math.Cos(2 * Math.PI * 8 * t / 64)); cos.SampleRate = 64;
