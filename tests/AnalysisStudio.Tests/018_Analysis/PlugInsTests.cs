@@ -269,6 +269,14 @@ namespace AnalysisStudio.Tests.PlugIns
             Assert.Equal(new[] { 20, 40 }, found);
         }
 
+        [Fact]
+        public void Mcr_GivesItsComponentsWithoutTheDialog()
+        {
+            Func<double, double> s1 = x => Math.Exp(-Math.Pow((x - 20) / 5, 2)), s2 = x => Math.Exp(-Math.Pow((x - 40) / 5, 2));
+            var mixtures = Enumerable.Range(0, 8).Select(k => Curve(60, x => (k + 1) * s1(x) + (8 - k) * s2(x), 0, 1, "m" + k)).ToArray();
+            Assert.Equal(2, Run(new PlugInMCR(), mixtures).Output.Count);
+        }
+
         // each plug-in's parameter control in its dialog at the dialog's first size (800x600: the host row is 786 px wide)
         [Fact]
         public void ParameterControls_FitTheirDialog()
