@@ -321,6 +321,22 @@ namespace AnalysisStudio.Tests.PlugIns
         }
 
         [Fact]
+        public void SineFit_FixedFrequencyWithADot_ReadsTheSameInACommaLocale()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            try
+            {
+                System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                var units = new Lorvovia.Metric.DataUnit(Lorvovia.Metric.Metric.Length, Lorvovia.Metric.Prefix.Micro);
+                var controls = new ControlSineFitting(units, units);
+                ((System.Windows.Forms.CheckBox)Get(controls, "m_cbFixFreq")).Checked = true;
+                ((System.Windows.Forms.TextBox)Get(controls, "m_tbFreq")).Text = "1.5";   // the key filter lets only a dot through
+                Assert.Equal(1.5, controls.Frequency);
+            }
+            finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+        }
+
+        [Fact]
         public void IRChannelChain_FindsTheRingFrequency_AndRoundTripsThroughXml()
         {
             // a 32.3 Hz ring sampled at 256 Hz: Gaussian window -> FFT -> Gaussian peak find
