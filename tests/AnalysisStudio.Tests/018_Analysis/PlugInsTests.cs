@@ -364,5 +364,11 @@ namespace AnalysisStudio.Tests.PlugIns
             Assert.Equal(Math.Sqrt(12.5), V(Run(new PlugInRMSAmplitude(), new PlugInData1D(new[] { 3.0, 4 }))), 9);
             Assert.Equal(5, V(Run(new PlugInGaussianPeakFindAmplitude { SearchLocation = 20, SearchWidth = 10 }, Curve(41, x => 5 * Math.Exp(-Math.Pow(x - 20.3, 2) / 18)))), 6);
         }
+
+        [Fact]
+        public void DataChain_DuplicateKeepsItsLabel()
+        {
+            Assert.Equal("Frequency", new PlugInDataChain { ID = "ringfreq", Label = "Frequency" }.Duplicate().Label);
+        }
     }
 }
