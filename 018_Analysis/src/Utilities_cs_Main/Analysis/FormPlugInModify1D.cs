@@ -190,15 +190,15 @@ namespace Lorvovia.PlugIns.Analysis
 					g.DrawImage(m_parameters.ExportToImage(), 0, m_preview.Height + 10);
 					g.Save();
 
-					string extension = saveImage.FileName.Substring(saveImage.FileName.Length - 3);
+					string extension = System.IO.Path.GetExtension(saveImage.FileName).TrimStart('.').ToLowerInvariant();
 
-					if (extension == "jpg")
+					if (extension == "jpg" || extension == "jpeg")
 						b.Save(saveImage.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
 					else if (extension == "bmp")
 						b.Save(saveImage.FileName, System.Drawing.Imaging.ImageFormat.Bmp);
 					else if (extension == "gif")
 						b.Save(saveImage.FileName, System.Drawing.Imaging.ImageFormat.Gif);
-					else if (extension == "tif")
+					else if (extension == "tif" || extension == "tiff")
 						b.Save(saveImage.FileName, System.Drawing.Imaging.ImageFormat.Tiff);
 					else if (extension == "png")
 						b.Save(saveImage.FileName, System.Drawing.Imaging.ImageFormat.Png);
