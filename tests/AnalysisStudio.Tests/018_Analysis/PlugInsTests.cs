@@ -94,6 +94,12 @@ namespace AnalysisStudio.Tests.PlugIns
         }
 
         [Fact]
+        public void Normalize_KeepsTheScaleOfACurveWithANaNPoint()
+        {
+            Assert.Equal(new[] { 0, double.NaN, 0.5, 1 }, Y(Run(new PlugInNormalize(), new PlugInData1D(new[] { 1, double.NaN, 2, 3 }, 0, 1))));
+        }
+
+        [Fact]
         public void Filters_SmoothDifferentiateIntegrateAndPassBands()
         {
             Assert.Equal(new[] { 0.0, 1, 1, 1, 0, 0 }, R(Y(Run(new PlugInSmooth(), new PlugInData1D(new[] { 0.0, 0, 3, 0, 0, 0 }, 0, 1)))));
