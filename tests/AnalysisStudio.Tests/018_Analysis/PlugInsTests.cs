@@ -130,6 +130,12 @@ namespace AnalysisStudio.Tests.PlugIns
         }
 
         [Fact]
+        public void Deglitch_RunsWithoutItsDialog()
+        {
+            Assert.Equal(Enumerable.Repeat(1.0, 21), R(Y(Run(new PlugInDeglitch(), Curve(21, x => x == 10 ? 10 : 1)))));   // as in a data chain
+        }
+
+        [Fact]
         public void FftAndWindows_GiveTheSpectrumAndTheWindowShape()
         {
             var cos = Curve(64, t => Math.Cos(2 * Math.PI * 8 * t / 64)); cos.SampleRate = 64;
