@@ -154,6 +154,13 @@ namespace AnalysisStudio.Tests.PlugIns
         }
 
         [Fact]
+        public void GaussianWindow_IsCentredAtItsOffset()
+        {
+            var window = Y(Run(new PlugInGaussianWindow { Omega = 0.25, Offset = 10 }, Curve(40, x => 1)));
+            Assert.Equal(R(Enumerable.Range(0, 40).Select(i => Math.Exp(-(i - 10) * (i - 10) / (2 * 10.0 * 10))).ToArray()), R(window));
+        }
+
+        [Fact]
         public void IRRejects_InterpolateOverPointsBelowThreshold_NaNAtTheEnds()
         {
             var spectrum = new PlugInData1DIR(new double[] { 0, 1, 9, 3, 4 }, 0, 1)
