@@ -205,6 +205,20 @@ namespace AnalysisStudio.Tests.PlugIns
         }
 
         [Fact]
+        public void SnomSpectrum_TakesSignalsInNanometres()
+        {
+            Func<double, double> burst = x => Math.Cos(4 * Math.PI * 2000e-4 * (x - 64)) * Math.Exp(-Math.Pow((x - 64) / 20, 2));
+            var sample = Curve(512, x => 2 * burst(x / 1000), 0, 0.004, "s");   // the same scan as above, x in nm
+            var reference = Curve(512, x => burst(x / 1000), 0, 0.004, "r");
+            sample.XUnits = reference.XUnits = new Lorvovia.Metric.DataUnit(Lorvovia.Metric.Metric.Length, Lorvovia.Metric.Prefix.Nano);
+            var snom = new PlugInSnomSpectrum { SampleSignalId = 1, RefSignalId = 2, WavenumberStart = 1000, WavenumberEnd = 3000, CenterBurstLocationInSamples = 256 };
+            snom.MakeOnlyNormalizedOutputVisible();
+            Run(snom, sample, reference);
+            var magnitude = (PlugInData1D)snom.Output[0];
+            Assert.Equal(2, ((PlugInData1D)snom.Output[4]).Data[Array.IndexOf(magnitude.Data, magnitude.Data.Max())], 6);
+        }
+
+        [Fact]
         public void Stitching_JoinsOverlappingSpectraWithTheirOffsetRemoved()
         {
             var stitch = new PlugInStitching { Input = new PlugInDataCollection { Curve(11, x => x, 0, 1, "a"), Curve(11, x => x + 5, 6, 1, "a") } };   // one signal in two pieces
