@@ -261,6 +261,12 @@ namespace AnalysisStudio.Tests.PlugIns
         }
 
         [Fact]
+        public void Intersect_PutsThePointAtTheCursor()
+        {
+            Assert.Equal(5, ((PlugInData1D)Run(Set(new PlugInIntersect(), "m_x", 5.0), Curve(11, x => 3 * x + 1)).Output[0]).Start);
+        }
+
+        [Fact]
         public void PeakFinders_LocateHeightAndWidthOfPeaks()
         {
             var peaks = new PlugInPeakFind();
