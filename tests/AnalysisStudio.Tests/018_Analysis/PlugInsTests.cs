@@ -376,6 +376,15 @@ namespace AnalysisStudio.Tests.PlugIns
         }
 
         [Fact]
+        public void SineFit_RecoversASineWithEqualZeroCrossingGaps()
+        {
+            var x = Enumerable.Range(0, 200).Select(i => (double)i).ToArray();   // 20 samples a period
+            var y = x.Select(t => 2.5 * Math.Sin(2 * Math.PI * t / 20 + 0.7) + 1.2).ToArray();
+            var c = PlugInSineFitting.Fit(x, y);
+            Assert.Equal(new[] { 2.5, 1.2 }, R(new[] { Math.Abs(c.Amplitude), c.Offset }, 3));
+        }
+
+        [Fact]
         public void IRChannelChain_FindsTheRingFrequency_AndRoundTripsThroughXml()
         {
             // a 32.3 Hz ring sampled at 256 Hz: Gaussian window -> FFT -> Gaussian peak find
