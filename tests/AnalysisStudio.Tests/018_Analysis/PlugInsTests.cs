@@ -418,5 +418,12 @@ namespace AnalysisStudio.Tests.PlugIns
         {
             Assert.Equal("Frequency", new PlugInDataChain { ID = "ringfreq", Label = "Frequency" }.Duplicate().Label);
         }
+
+        [Fact]
+        public void CutSegment_StartingBeforeTheData_StartsAtTheFirstSample()
+        {
+            var cut = Run(new PlugInCutSegment { Location = 1, Width = 4 }, Curve(20, x => x));
+            Assert.Equal(new[] { 0.0, 0, 1, 2 }, new[] { ((PlugInData1D)cut.Output[0]).Start }.Concat(Y(cut)));
+        }
     }
 }
