@@ -148,6 +148,7 @@ namespace Lorvovia.Stage
                 if (this.InitCanceled)
                 {
                     this.Status = "Initialize canceled";
+                    ((IXYStage)this).Stop();
                     return;
                 }
 
