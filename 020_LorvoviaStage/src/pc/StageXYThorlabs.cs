@@ -321,7 +321,7 @@ namespace Lorvovia.Stage
                 float w = Math.Abs(scanCtrl_Range.Width);
                 float v = 2f * w * scanCtrl_Timing.RateTraceHz;
                 if (scanCtrl_Timing.HasRetrace)
-                    v = Math.Max(v, w * scanCtrl_Timing.RateRetraceHz);
+                    v = Math.Max(v, 2f * w * scanCtrl_Timing.RateRetraceHz);
 
                 double a = Math.Abs(axisX.Acceleration);
                 double d = Math.Ceiling(0.5 * v * v / a);
