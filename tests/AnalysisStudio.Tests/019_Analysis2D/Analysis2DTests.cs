@@ -200,6 +200,20 @@ namespace AnalysisStudio.Tests.Analysis2D
         }
 
         [Fact]
+        public void RegisterImage_OutputsTheHeightDifferenceInTheMapsUnit_AndLeavesTheInputs()
+        {
+            var plugIn = new PlugInRegisterImage();
+            PlugInData2D a = Map(16, (c, r) => 3 + Lumps(c, r), z: "nm"), b = Map(16, (c, r) => Lumps(c + 2, r + 1), z: "nm");
+            Dialog(plugIn, f =>
+            {
+                ((ControlRegisterImage)plugIn.View).OffsetXValue = 2;
+                ((ControlRegisterImage)plugIn.View).OffsetYValue = -1;
+            }, a, b);
+            Assert.Equal(3, Z(plugIn)[8][8], 5);
+            Assert.Equal(3 + Lumps(8, 8), a.Data[8][8], 12);
+        }
+
+        [Fact]
         public void Flatten_SubtractsALineFromEachScanLine()
         {
             var plugIn = new PlugInFlatten();
