@@ -118,6 +118,15 @@ namespace AnalysisStudio.Tests.Analysis2D
         }
 
         [Fact]
+        public void ColorMix_TakesTheColourRange_FromTheMapsNonBlankPixels()
+        {
+            var plugIn = new PlugInColorMix();
+            ControlRGBColorBar bar = null;
+            Dialog(plugIn, f => bar = All(f).OfType<ControlRGBColorBar>().First(), Map(9, (c, r) => c == 4 && r == 4 ? double.NaN : c, "red"), Map(9, (c, r) => r, "green"));
+            Assert.Equal(new[] { 0.0, 8.0 }, new[] { bar.Min, bar.Max });
+        }
+
+        [Fact]
         public void Histogram_CountsInTheChosenBinsAndRange_AndExportsCSV()
         {
             var plugIn = new PlugInHistogram();
