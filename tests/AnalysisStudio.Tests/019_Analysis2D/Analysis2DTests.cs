@@ -196,6 +196,15 @@ namespace AnalysisStudio.Tests.Analysis2D
         }
 
         [Fact]
+        public void CrossCorrelate_FindsTheShift_OfAnInvertedContrastCopy_OfAPositiveMap()
+        {
+            var plugIn = new PlugInCrossCorrelate();
+            plugIn.Input = new PlugInDataCollection(new PlugInData[] { Map(24, (c, r) => 1 + Lumps(c, r)), Map(24, (c, r) => 1 - Lumps(c + 3, r - 4)) });
+            plugIn.Do();
+            Assert.Equal(new[] { 3.0, -4.0 }, new[] { plugIn.OffsetXPx, plugIn.OffsetYPx });
+        }
+
+        [Fact]
         public void RegisterImage_ShiftsBOntoA_ByTheOffsetsGiven()
         {
             var plugIn = new PlugInRegisterImage();
