@@ -240,6 +240,20 @@ namespace AnalysisStudio.Tests.Analysis2D
         }
 
         [Fact]
+        public void Flatten_OfAMirroredBitmapMap_FlattensTheMirroredData()
+        {
+            // a grey-level image (as a video capture gives it), mirrored vertically, then each scan line flattened
+            var bitmap = new Bitmap(5, 5);
+            for (int c = 0; c < 5; c++)
+                for (int r = 0; r < 5; r++)
+                    bitmap.SetPixel(c, r, Color.FromArgb((c - 2) * (c - 2) * r, (c - 2) * (c - 2) * r, (c - 2) * (c - 2) * r));
+            var mirror = new PlugInMirror();
+            Dialog(mirror, f => ((ControlMirror)mirror.View).MirrorAction = PlugInMirror.MirrorAction.Vertical, new PlugInData2DBitmap(bitmap, "um", 0, 4, "um", 0, 4, ""));
+            var flat = PlugInFlatten.Flatten_Line((PlugInData2D)mirror.Output[0]);
+            Assert.Equal(new double[] { 8, 6, 4, 2, 0 }, flat.Data[0].Select(v => Math.Round(v, 9)));
+        }
+
+        [Fact]
         public void Resolution_ResamplesOverTheSameArea()
         {
             var plugIn = new PlugInResolution();
