@@ -53,6 +53,26 @@ namespace AnalysisStudio.Tests.Stage
         }
 
         [Fact]
+        public void AllMotionZAxis_Engaging_RaisesTheHoldCurrent_AndReleasingRestoresIt()
+        {
+            var log = Lorvovia.Logger.Logger.Instance;
+            log.Config = log.Config ?? new Lorvovia.Logger.LoggerConfiguration { VerbosityLevel = Lorvovia.Logger.Logger.Severity.Info };
+            using (var device = new SerialDevice(new AllMotionLine()))
+            {
+                var stage = StageFactory.CreateStage(new StageComAllMotion(device.Port), "none", "none", "AllMotion");
+                stage.ConfigAxisZ(new MOTORINFO_ALLMOTION
+                {
+                    IsEnabled = true, strIndex = "1", Direction = 1, SpeedMin = 1, SpeedMax = 500,
+                    RangeMin = 0, RangeMax = 1000, UmPerStep = 2, MicrostepsPerStep = 16, HoldCurrent = 10, EngageHoldCurrent = 30,
+                });
+                var start = device.Lines.Length;
+                stage.AxisZ.IsEngaging = true;
+                stage.AxisZ.IsEngaging = false;
+                Assert.Equal(new[] { "/1h30R", "/1h10R" }, device.Lines.Skip(start));
+            }
+        }
+
+        [Fact]
         public void CreateAxis_RefusesAWrongComAndAnUnknownType()
         {
             Assert.Throws<Exception>(() => StageFactory.CreateAxis(new StageComSerial(), "AllMotion"));
