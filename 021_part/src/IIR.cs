@@ -380,7 +380,7 @@ namespace SVD
     public uint TickLSB32(uint input)
     {
       double result = Ticklf(u32toll(input));
-      return lftou32(result);
+      return lftou32(MathTables.ClampValue((long)result, -2147483647L, 2147483648L));
     }
     #endregion
 
