@@ -598,7 +598,7 @@ namespace Block.SELDERO.Controller
                     fOngoingInterleavedScanSettings_v2016_05_ = new PRIVATE_.SELDERO_v2016_05.InterleavedScan()
                     {
                         SingleSpectrumMeasurementTime = singleSpectrumMeasurementTime.durationStr,
-                        ScanResolution = scanResolution==kScanResolution_NaturalBinning ? "NaturalBinning" : scanResolution.ToString(),
+                        ScanResolution = scanResolution==kScanResolution_NaturalBinning ? "NaturalBinning" : scanResolution.ToString(System.Globalization.CultureInfo.InvariantCulture),
                         ScansPerSpectrum = scansPerSpectrum,
                         DelayBetweenCoAdds = delayBetweenCoAdds!=null ? delayBetweenCoAdds.durationStr : "PT0S"
                     };
@@ -606,7 +606,7 @@ namespace Block.SELDERO.Controller
                 else
                 {
                     if( (fOngoingInterleavedScanSettings_v2016_05_.SingleSpectrumMeasurementTime.Equals(singleSpectrumMeasurementTime.durationStr) == false ) || 
-                        (fOngoingInterleavedScanSettings_v2016_05_.ScanResolution.Equals(scanResolution==kScanResolution_NaturalBinning ? "NaturalBinning" : scanResolution.ToString()) == false ) ||
+                        (fOngoingInterleavedScanSettings_v2016_05_.ScanResolution.Equals(scanResolution==kScanResolution_NaturalBinning ? "NaturalBinning" : scanResolution.ToString(System.Globalization.CultureInfo.InvariantCulture)) == false ) ||
                         (fOngoingInterleavedScanSettings_v2016_05_.ScansPerSpectrum.Equals(scansPerSpectrum) == false) ||
                         (fOngoingInterleavedScanSettings_v2016_05_.DelayBetweenCoAdds.Equals(delayBetweenCoAdds!=null ? delayBetweenCoAdds.durationStr : "PT0S") == false)
                        )
@@ -644,7 +644,7 @@ namespace Block.SELDERO.Controller
             {
                 var parms = new PRIVATE_.SELDERO_v2016_05.InterleavedScan();
                 parms.SingleSpectrumMeasurementTime = singleSpectrumMeasurementTime.durationStr;
-                parms.ScanResolution = scanResolution==kScanResolution_NaturalBinning ? "NaturalBinning" : scanResolution.ToString();
+                parms.ScanResolution = scanResolution==kScanResolution_NaturalBinning ? "NaturalBinning" : scanResolution.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 parms.ScansPerSpectrum = scansPerSpectrum;
                 if( delayBetweenCoAdds!=null )
                 {
@@ -656,7 +656,7 @@ namespace Block.SELDERO.Controller
             {
                 var parms = new PRIVATE_.SELDERO_v2015_05.InterleavedScan();
                 parms.SingleSpectrumMeasurementTime = singleSpectrumMeasurementTime.durationStr;
-                parms.ScanResolution = scanResolution==kScanResolution_NaturalBinning ? "NaturalBinning" : scanResolution.ToString();
+                parms.ScanResolution = scanResolution==kScanResolution_NaturalBinning ? "NaturalBinning" : scanResolution.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 parms.ScansPerSpectrum = scansPerSpectrum;
                 if( delayBetweenCoAdds!=null )
                 {
