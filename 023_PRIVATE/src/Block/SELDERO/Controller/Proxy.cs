@@ -458,6 +458,7 @@ namespace Block.SELDERO.Controller
             IDictionary<TKey, TElement> test
         )
         {
+            if (source == null || test == null) return source == test;
         	Boolean result = true;
 			int source_c = source.Count();
 			int test_c = test.Count();
