@@ -23,5 +23,26 @@ namespace AnalysisStudio.Tests.SineFit
             Assert.Equal(new[] { 2.5, 3.0, 0.7, 1.2 }, c3.Take(4).Select(v => Math.Round(v, 2)));
             Assert.Equal(new[] { 2.5, 3.0, 0.7, 1.2 }, c4.Take(4).Select(v => Math.Round(v, 2)));
         }
+
+        [Fact]
+        public void IIRBandPass_BelowASixthOfTheSampleRate_StaysBounded()
+        {
+            var filter = new SVD.IIR();
+            filter.Initialize(SVD.IIR.FilterType.BANDPASS, 48000.0, 1000.0, 1.0);
+            var y = filter.Process(Enumerable.Range(0, 2000).Select(i => Math.Sin(2 * Math.PI * 1000.0 * i / 48000.0)).ToArray());
+            Assert.InRange(y.Max(v => Math.Abs(v)), 0.5, 1.5);
+        }
+
+        [Fact]
+        public void IIRShortSamples_SaturatingAtFullScale_ClipToTheMaximum()
+        {
+            var filter = new SVD.IIR();
+            filter.Initialize(SVD.IIR.FilterType.LOWPASS, 48000.0, 2000.0, 2.0);
+            var step = new short[200];
+            for (int i = 1; i < step.Length; i++) step[i] = short.MaxValue;
+            var y = filter.Process(step);
+            Assert.Equal(short.MaxValue, y.Max());
+            Assert.True(y.Min() >= 0, "a clipped sample flipped sign");
+        }
     }
 }
