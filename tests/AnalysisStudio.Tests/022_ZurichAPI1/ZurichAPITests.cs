@@ -60,6 +60,26 @@ namespace AnalysisStudio.Tests.Zurich
         }
 
         [Fact]
+        public void LoadSettingsFile_ReadsDecimalPointsUnderACommaCulture()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                string zicfg = Path.Combine(dir, "a.zicfg"), xml = Path.Combine(dir, "b.xml");
+                File.WriteAllText(zicfg, "demods/1/timeconstant\t0.125\n");
+                File.WriteAllText(xml, "<settings><deviceSettings><nodes><demods><ch2><timeconstant>0.5</timeconstant></ch2></demods></nodes></deviceSettings></settings>");
+                zi.LoadSettingsFile(zicfg, false);
+                zi.LoadSettingsFile(xml, false);
+                Assert.Equal(0.125, zi.GetValueD("/dev1234/demods/1/timeconstant"));
+                Assert.Equal(0.5, zi.GetValueD("/dev1234/demods/2/timeconstant"));
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; Directory.Delete(dir, true); }
+        }
+
+        [Fact]
         public void SubscribedDemodulator_StreamsSamplesWhenPolled()
         {
             zi.SetValueD("/dev1234/oscs/0/freq", 5000.0);
