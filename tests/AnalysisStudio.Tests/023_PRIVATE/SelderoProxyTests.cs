@@ -121,6 +121,57 @@ namespace AnalysisStudio.Tests.SELDERO
             Assert.Equal(new[] { AlarmType.Warning_UserDiskspaceLow }, proxy.GetAlarms().ToArray());
         }
 
+        // The device's end of the pipelined connection: reads the two pipelined requests, then answers (or, given null, closes).
+        static string ServePipelined(TcpListener device, string reply)
+        {
+            using (var client = device.AcceptTcpClient())
+            {
+                var ns = client.GetStream();
+                var received = new System.Text.StringBuilder();
+                var buffer = new byte[4096];
+                for (int n = 1; n > 0 && received.ToString().Split(new[] { "</soapenv:Envelope>" }, StringSplitOptions.None).Length < 3; )
+                    received.Append(System.Text.Encoding.ASCII.GetString(buffer, 0, n = ns.Read(buffer, 0, buffer.Length)));
+                if (reply != null)
+                    ns.Write(System.Text.Encoding.ASCII.GetBytes(reply), 0, reply.Length);
+                return received.ToString();
+            }
+        }
+
+        [Fact]
+        public void PipelinedInterleavedScan_WhenTheDeviceClosesTheConnection_FailsInsteadOfHanging()
+        {
+            var device = new TcpListener(IPAddress.Loopback, 0);
+            device.Start();
+            try
+            {
+                var proxy = new Proxy("127.0.0.1:" + ((IPEndPoint)device.LocalEndpoint).Port, null, Proxy.kNS_2017_04, new Proxy.PipeliningMode());
+                var scan = System.Threading.Tasks.Task.Run(() => proxy.InterleavedScan(new duration("PT0.01S"), 2.0));
+                ServePipelined(device, null);
+                var ex = Assert.Throws<AggregateException>(() => scan.Wait(TimeSpan.FromSeconds(20)));
+                Assert.IsType<System.IO.IOException>(ex.InnerException);
+            }
+            finally { device.Stop(); }
+        }
+
+        [Fact]
+        public void PipelinedInterleavedScan_UnderACommaCulture_SendsAndReadsDecimalPoints()
+        {
+            var device = new TcpListener(IPAddress.Loopback, 0);
+            device.Start();
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                var proxy = new Proxy("127.0.0.1:" + ((IPEndPoint)device.LocalEndpoint).Port, null, Proxy.kNS_2017_04, new Proxy.PipeliningMode());
+                string body = "<Envelope><Body><Spectrum><Measurement waveNumber=\"1500.5\" intensity=\"0.25\"/></Spectrum></Body></Envelope>";
+                var served = System.Threading.Tasks.Task.Run(() => ServePipelined(device, "HTTP/1.1 200 OK\r\nContent-Length: " + body.Length + "\r\n\r\n" + body));
+                var spectrum = proxy.InterleavedScan(new duration("PT0.01S"), 1.5);
+                Assert.Contains("<ixrotor:ScanResolution>1.5</ixrotor:ScanResolution>", served.Result);
+                Assert.Equal(0.25, spectrum[1500.5]);
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; device.Stop(); }
+        }
+
         [Fact]
         public void Settings_UserSettingsRoundTripAndFactoryLimitsAreRead()
         {
