@@ -50,10 +50,11 @@ namespace Garvodor.OpusToolkitNet
                         }
 
                         // Start a request
+                        _requestDone = false;
                         client.BeginRequest("COMMAND_SAY DDETest", 1, OnRequestComplete, client);
 
                         // Wait for the request to complete
-                        while (_opusResult == string.Empty) { Application.DoEvents(); }
+                        while (!_requestDone && _opusResult == string.Empty) { Application.DoEvents(); System.Threading.Thread.Sleep(1); }
 
                     }
                     finally
