@@ -131,7 +131,7 @@ namespace Garvodor.OpusToolkitNet.Analysis
                 string strFullFileName = Functions.FormatFilename(spectraFile, _mUinCloneCount, _mStrDatablock);
 
                 //evaluate the file
-                strCmd = string.Format("MultiEvaluation ([{0}], {{ LB7='{1}', MP1={2}, MP2={3}, MP3={4}, MP4={5}, MP5={6} }});", strFullFileName, mevFile, calcValue1, calcValue2, calcValue3, calcValue4, calcValue5);
+                strCmd = string.Format(System.Globalization.CultureInfo.InvariantCulture, "MultiEvaluation ([{0}], {{ LB7='{1}', MP1={2}, MP2={3}, MP3={4}, MP4={5}, MP5={6} }});", strFullFileName, mevFile, calcValue1, calcValue2, calcValue3, calcValue4, calcValue5);
                 OPUSDde iDde = new OPUSDde();
                 string strResult = iDde.SendDde(strCmd);
 
@@ -227,7 +227,7 @@ namespace Garvodor.OpusToolkitNet.Analysis
                 string strFullFileName = Functions.FormatFilename(spectraFile, _mUinCloneCount, _mStrDatablock);
 
                 //evaluate the file
-                strCmd = string.Format("METest ([{0}], {{ MEN='{1}', MP1={2}, MP2={3}, MP3={4}, MP4={5}, MP5={6} }});", strFullFileName, mevFileName, calcValue1, calcValue2, calcValue3, calcValue4, calcValue5);
+                strCmd = string.Format(System.Globalization.CultureInfo.InvariantCulture, "METest ([{0}], {{ MEN='{1}', MP1={2}, MP2={3}, MP3={4}, MP4={5}, MP5={6} }});", strFullFileName, mevFileName, calcValue1, calcValue2, calcValue3, calcValue4, calcValue5);
                 OPUSDde iDde = new OPUSDde();
                 string strResult = iDde.SendDde(strCmd);
 			
