@@ -137,10 +137,9 @@ namespace Garvodor.OpusToolkitNet.Analysis
                     throw new OpusException(strCommandline, strResult);
                 }
 
-                _mUinCloneCountFileOne = Functions.ExtractCloneCount(strResult, 2);
-
                 if (overwriteFileOne)
                 {
+                    _mUinCloneCountFileOne = Functions.ExtractCloneCount(strResult, 2);
                     strResultFile = fileOne;
                     if (saveFile)
                     {
