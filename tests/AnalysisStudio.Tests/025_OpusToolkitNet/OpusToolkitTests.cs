@@ -101,6 +101,15 @@ namespace AnalysisStudio.Tests.OpusToolkitNet
         }
 
         [Fact]
+        public void ReadParameter_OneOpusParameter_GivesItsValueAlone()
+        {
+            new WriteParameters().WriteParms("", "NAM", "sample 7");
+            var read = new ReadParameters { UnloadFile = false };
+            read.ReadParameter("NAM", "");
+            Assert.Equal("sample 7", read.ParamValues);
+        }
+
+        [Fact]
         public void OpusInfo_GivesVersionAndUser()
         {
             var version = new GetOpusVersion();
