@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using Garvodor.OpusToolkitNet;
+using Garvodor.OpusToolkitNet.Analysis;
 using Garvodor.OpusToolkitNet.Commands;
 using Garvodor.OpusToolkitNet.Files;
 using Garvodor.OpusToolkitNet.Info;
@@ -127,6 +129,25 @@ namespace AnalysisStudio.Tests.OpusToolkitNet
             var ex = Assert.Throws<OpusException>(() => new LoadFiles().LoadFile(_opus.Folder, "missing.0"));
             Assert.Equal("The file does not exist.", ex.Message);
             Assert.Contains("DAF='missing.0'", ex.commandline);
+        }
+
+        [Fact]
+        public void AnalysisCommands_UnderDecimalCommaCulture_SendFractionalValuesWithPoints()
+        {
+            string file = _opus.Spectrum("noise.0");
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var sn = Assert.Throws<OpusException>(() => new SignalToNoise { SaveResults = false }.PerformSn(file, 2200.5, 3100.5, false, false));
+                Assert.Contains("NF1=3100.5, NF2=2200.5,", sn.commandline);
+                var mev = Assert.Throws<OpusException>(() => new MultiEvaluation { SaveResults = false }.PerformMultiEvaluation1(file, file, 1.5, 2, 3, 4, 5));
+                Assert.Contains("MP1=1.5, MP2=2,", mev.commandline);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }
