@@ -9,6 +9,7 @@ using Garvodor.OpusToolkitNet.Analysis;
 using Garvodor.OpusToolkitNet.Commands;
 using Garvodor.OpusToolkitNet.Files;
 using Garvodor.OpusToolkitNet.Info;
+using Garvodor.OpusToolkitNet.OPC;
 using Garvodor.OpusToolkitNet.Parameters;
 using NDde.Client;
 using Xunit;
@@ -143,6 +144,22 @@ namespace AnalysisStudio.Tests.OpusToolkitNet
                 Assert.Contains("NF1=3100.5, NF2=2200.5,", sn.commandline);
                 var mev = Assert.Throws<OpusException>(() => new MultiEvaluation { SaveResults = false }.PerformMultiEvaluation1(file, file, 1.5, 2, 3, 4, 5));
                 Assert.Contains("MP1=1.5, MP2=2,", mev.commandline);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void OpcWriteDouble_UnderDecimalCommaCulture_SendsTheValueWithAPoint()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var ex = Assert.Throws<OpusException>(() => new OpcComms().OPCWriteValue("1", "2", "3", 0.25));
+                Assert.Equal("OPC_ITEM_WRITE_DOUBLE 1 2 3 0.25", ex.commandline);
             }
             finally
             {
