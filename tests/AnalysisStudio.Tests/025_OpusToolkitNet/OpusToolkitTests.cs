@@ -166,5 +166,13 @@ namespace AnalysisStudio.Tests.OpusToolkitNet
                 Thread.CurrentThread.CurrentCulture = culture;
             }
         }
+
+        [Fact]
+        public void RunMacro_OpusErrorWithTwoParameters_StaysAnOpusException()
+        {
+            string macro = _opus.Spectrum("macro.mtx");
+            var ex = Assert.Throws<OpusException>(() => new Macros().RunMacro(macro, new List<string> { "a", "b" }));
+            Assert.Contains("MPA='a,b'", ex.commandline);
+        }
     }
 }
