@@ -412,8 +412,8 @@ namespace Lorvovia.PlugIns.Analysis2D
                 {
                     Bitmap b = ExportToBitmap();
 
-                    string type = s.FileName.Substring(s.FileName.Length - 3);
-                    if (type == "jpg")
+                    string type = Path.GetExtension(s.FileName).TrimStart('.').ToLowerInvariant();
+                    if (type == "jpg" || type == "jpeg")
                     {
                         b.Save(s.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
@@ -425,7 +425,7 @@ namespace Lorvovia.PlugIns.Analysis2D
                     {
                         b.Save(s.FileName, System.Drawing.Imaging.ImageFormat.Gif);
                     }
-                    else if (type == "tif")
+                    else if (type == "tif" || type == "tiff")
                     {
                         b.Save(s.FileName, System.Drawing.Imaging.ImageFormat.Tiff);
                     }
