@@ -951,8 +951,8 @@ namespace Lorvovia.Controls
 					Bitmap bitmap = ExportToBitmap();
 
 					// extract the extension
-					string ext = dialog.FileName.Substring(dialog.FileName.Length - 3);
-					if (ext == "jpg")
+					string ext = Path.GetExtension(dialog.FileName).TrimStart('.').ToLowerInvariant();
+					if (ext == "jpg" || ext == "jpeg")
 					{
 						bitmap.Save(dialog.FileName, ImageFormat.Jpeg);
 					}
@@ -964,7 +964,7 @@ namespace Lorvovia.Controls
 					{
 						bitmap.Save(dialog.FileName, ImageFormat.Gif);
 					}
-					else if (ext == "tif")
+					else if (ext == "tif" || ext == "tiff")
 					{
 						bitmap.Save(dialog.FileName, ImageFormat.Tiff);
 					}
