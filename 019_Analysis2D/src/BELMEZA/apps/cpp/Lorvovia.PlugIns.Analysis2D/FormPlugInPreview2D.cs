@@ -197,17 +197,17 @@ namespace Lorvovia.PlugIns.Analysis2D
                 if (saveDialog.ShowDialog() == DialogResult.OK)
                 {
                     System.Drawing.Image img = ExportToImage(null);
-                    string ext = saveDialog.FileName.Substring(saveDialog.FileName.Length - 3).ToLower();
-                    if (ext == "jpg") img.Save(saveDialog.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    string ext = System.IO.Path.GetExtension(saveDialog.FileName).TrimStart('.').ToLowerInvariant();
+                    if (ext == "jpg" || ext == "jpeg") img.Save(saveDialog.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
                     else if (ext == "bmp") img.Save(saveDialog.FileName, System.Drawing.Imaging.ImageFormat.Bmp);
                     else if (ext == "gif") img.Save(saveDialog.FileName, System.Drawing.Imaging.ImageFormat.Gif);
-                    else if (ext == "tif") img.Save(saveDialog.FileName, System.Drawing.Imaging.ImageFormat.Tiff);
+                    else if (ext == "tif" || ext == "tiff") img.Save(saveDialog.FileName, System.Drawing.Imaging.ImageFormat.Tiff);
                     else if (ext == "png") img.Save(saveDialog.FileName, System.Drawing.Imaging.ImageFormat.Png);
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                Lorvovia.Utilities.MessageBox.Forms.ShowErrorMessage(string.Format("Unable to write image file.\n\n{0}", ex.Message), "Error");
             }
         }
 
