@@ -48,9 +48,7 @@ namespace Lorvovia.Controls
 
                 this.timeIntervalSec = value;
 
-                int history = Math.Max(32000, Convert.ToInt32(Math.Round(1 + 30 / value)));
-
-                history = (int)Math.Round(Math.Max(history, this.DisplaySpan.TotalSeconds / value));
+                int history = this.HistoryCapacity();
 
                 //apply to all targets
                 this.graph.BeginUpdate();
@@ -64,6 +62,13 @@ namespace Lorvovia.Controls
                 }
                 finally { this.graph.EndUpdate(); }
             }
+        }
+
+        /// <summary> The points a plot keeps: 30 s of samples (32000 at the least), or the whole display span if longer. </summary>
+        private int HistoryCapacity()
+        {
+            int history = Math.Max(32000, Convert.ToInt32(Math.Round(1 + 30 / this.timeIntervalSec)));
+            return (int)Math.Round(Math.Max(history, this.DisplaySpan.TotalSeconds / this.timeIntervalSec));
         }
 
         public TimeSpan DisplaySpan
@@ -81,8 +86,7 @@ namespace Lorvovia.Controls
                 this.graph.BeginUpdate();
                 try
                 {
-                    int history = Math.Max(32000, Convert.ToInt32(Math.Round(1 + 30 / this.TimeIntervalSec)));
-                    history = (int)Math.Round(Math.Max(history, this.DisplaySpan.TotalSeconds / this.TimeIntervalSec));
+                    int history = this.HistoryCapacity();
 
                     //apply to all targets
                     foreach (WaveformPlot p in this.graph.Plots) { p.HistoryCapacity = history; }
@@ -125,9 +129,7 @@ namespace Lorvovia.Controls
                 plot.YAxis.CaptionForeColor = color;
                 plot.LineColor = color;
                 plot.DefaultIncrement = this.timeIntervalSec;
-                int history = Math.Max(32000, Convert.ToInt32(Math.Round(1 + 30 / this.timeIntervalSec)));
-                history = (int)Math.Round(Math.Max(history, this.DisplaySpan.TotalSeconds / this.timeIntervalSec));
-                plot.HistoryCapacity = history;
+                plot.HistoryCapacity = this.HistoryCapacity();
 
                 this.graph.Plots.Add(plot);
                 this.graph.YAxes.Add(plot.YAxis);
