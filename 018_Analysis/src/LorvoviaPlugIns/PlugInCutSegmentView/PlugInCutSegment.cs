@@ -859,7 +859,6 @@ namespace Lorvovia.PlugIns.Analysis
 
       m_outputName = m_paramControl.OutputName = DefaultOutputName(0);
 
-      m_plugInSmooth.Intensity = m_paramControl.Averages;
       m_smoothingIntensity = m_paramControl.Averages;
 
       Do();
@@ -875,7 +874,6 @@ namespace Lorvovia.PlugIns.Analysis
       {
         m_outputName = m_paramControl.OutputName;
         m_overwrite = m_paramControl.Overwrite;
-        m_plugInSmooth.Intensity = m_paramControl.Averages;
         m_smoothingIntensity = m_paramControl.Averages;
         Do();
 
@@ -1011,7 +1009,6 @@ namespace Lorvovia.PlugIns.Analysis
 
         if (value != m_plugInSmooth.Intensity)
         {
-          m_plugInSmooth.Intensity = value;
           m_smoothingIntensity = value;
           Do();
         }
