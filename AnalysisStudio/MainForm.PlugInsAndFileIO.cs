@@ -535,7 +535,7 @@ namespace AnalysisStudio
         {
             Lorvovia.AXD.Document document = null;
 
-            XmlSerializer xs = new XmlSerializer(typeof(Lorvovia.AXD.Document), new XmlRootAttribute("Document") { Namespace = "www.anasysinstruments.com" }); // the namespace 002's document files are written in
+            XmlSerializer xs = new XmlSerializer(typeof(Lorvovia.AXD.Document), new XmlRootAttribute("Document") { Namespace = "www.anasysinstruments.com" }); // the namespace AnalysisStudio's document files are written in
             document = (Lorvovia.AXD.Document)xs.Deserialize(stream);
             DebugLog("Deserialize()");
             stream.Position = 0;

@@ -43,7 +43,7 @@ namespace Lorvovia.Plot
         SCANBOX = 12,
         ZoomPan = 13,
 
-        // The spellings 014, 015 (PlotImageMap2D), 002 and 019 use, one value per tool
+        // The spellings Lorvovia.Plot, Lorvovia.Plot2D (PlotImageMap2D), AnalysisStudio and Lorvovia.PlugIns.Analysis2D use, one value per tool
         None = NONE, Default = NONE,
         Pointer = POINTER, Target = POINTER, TARGET = POINTER, Selector = POINTER, CrossHair = POINTER, Crosshair = POINTER,
         Select = SELECT, Arrow = SELECT,

@@ -663,7 +663,7 @@ namespace Lorvovia.Plot
         {
             REGULAR = 0,
             DASHED = 1,
-            Solid = REGULAR, Normal = REGULAR, Dashed = DASHED, Dotted = DASHED   // the spellings 015 and 019 use
+            Solid = REGULAR, Normal = REGULAR, Dashed = DASHED, Dotted = DASHED   // the spellings Lorvovia.Plot2D and Lorvovia.PlugIns.Analysis2D use
         }
 
         protected System.Drawing.Color m_color = System.Drawing.Color.Black;

@@ -41,7 +41,7 @@ namespace Lorvovia.PlotWPF
         /// </summary>
         ANNOTATE,
 
-        // The spellings 002 (DocHyperspectral3) uses
+        // The spellings AnalysisStudio (DocHyperspectral3) uses
         Pointer = POINT, Pan = PAN, Zoom = ZOOM, Locate = MARK, Ruler = RULER
     }
 }

@@ -16,7 +16,7 @@ namespace Lorvovia.PlugIns
             m_data = new double[rows, cols];
         }
 
-        // for the XmlSerializer, which the IR channel configuration (002) builds over every public type here
+        // for the XmlSerializer, which the IR channel configuration (AnalysisStudio) builds over every public type here
         public Matrix() : this(0, 0)
         {
         }

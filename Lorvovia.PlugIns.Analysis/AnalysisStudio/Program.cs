@@ -3,7 +3,7 @@ using System;
 namespace AnalysisStudio
 {
     /// <summary>
-    /// The error reporting of AnalysisStudio.Program that the linked AsyncUpdateWorker (002) calls; the plug-in
+    /// The error reporting of AnalysisStudio.Program that the linked AsyncUpdateWorker (AnalysisStudio) calls; the plug-in
     /// assembly cannot reach the program's own, so the errors go to the message box and the trace here.
     /// </summary>
     internal static class Program

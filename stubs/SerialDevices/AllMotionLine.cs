@@ -1,4 +1,4 @@
-// Stand-in for the AllMotion stepper boards (EZHR17EN, EZ4AXIS: driven by 020's StageComAllMotion, StageAxisAllMotion,
+// Stand-in for the AllMotion stepper boards (EZHR17EN, EZ4AXIS: driven by Lorvovia.Stage's StageComAllMotion, StageAxisAllMotion,
 // StageAxisEZHR17ENSerial) on one multi-drop serial line: "/<board><commands>[R]" lines, each answered
 // "<FF>/0" + status ('`': ready, no error) + data. A board keeps its axes' positions (microsteps) and the axis 'aM'
 // selected: A moves absolute, P/D relative, z assigns the position, Z homes to 0; moves end at once, other operands

@@ -1,4 +1,4 @@
-// Stand-in for the Coherent power meter on its serial line (driven by 011's IRPowerMeterCtrl): "<CMD>[value]\r\n"
+// Stand-in for the Coherent power meter on its serial line (driven by Lorvovia.IRLaserCtrl's IRPowerMeterCtrl): "<CMD>[value]\r\n"
 // commands, no echo. A command alone reads its setting (digits first), with a value sets it ("OK"); the settings are
 // STR (the stream), RNG (energy range), TRG (trigger level), AUT (auto-ranging), ZRO (baseline offset: a set answers
 // the offset, then "OK"). STR1 is not answered (as the meter's shutter commands); VER gives the firmware; anything

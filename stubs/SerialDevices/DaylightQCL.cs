@@ -1,4 +1,4 @@
-// Stand-in for a Daylight Solutions QCL laser on its serial line (driven by 011's IRLaserCtrlDaylightQCL): SCPI commands
+// Stand-in for a Daylight Solutions QCL laser on its serial line (driven by Lorvovia.IRLaserCtrl's IRLaserCtrlDaylightQCL): SCPI commands
 // ("<root> <value>" sets, "<root>?" reads), one reply line a query. It keeps its settings (tuned wave number, emission,
 // pulse mode, rate, duty cycle, width, current) with their limits: a set outside them, or an unknown command, goes into
 // its error queue (-222, -113), read by :syst:error:count? and :syst:error:code:all? (which empties it). Tuning is done

@@ -1,4 +1,4 @@
-// Stand-in for an Ekspla laser (NT-277, driven by 011's Ekspla laser control) on its serial line: it acknowledges each
+// Stand-in for an Ekspla laser (NT-277, driven by Lorvovia.IRLaserCtrl's Ekspla laser control) on its serial line: it acknowledges each
 // bracketed command "[<dev>:<body>\PC]" by sending it back, answers ECHO with its name, and reports DONE after a
 // wavelength move (W0/S...).
 using System.IO.Ports;

@@ -1,4 +1,4 @@
-// Stand-in for a Galil DMC-30010 servo controller, axis A (driven by 002's GalilDMC30010Servo): "CMD\r" commands (echo
+// Stand-in for a Galil DMC-30010 servo controller, axis A (driven by AnalysisStudio's GalilDMC30010Servo): "CMD\r" commands (echo
 // off), answered "data\r\n:" or ":" alone. The axis moves at SP counts/s between two hard stops (-5000, 125000); TE is
 // the commanded minus the actual position, DP defines the position there.
 using System;

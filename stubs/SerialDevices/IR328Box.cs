@@ -1,4 +1,4 @@
-// Stand-in for the IR328 box (firmware 3.1, driven by 009's IR328Serial): "/cmd args" lines, answered "cmd PASS values..."
+// Stand-in for the IR328 box (firmware 3.1, driven by Lorvovia.IR328's IR328Serial): "/cmd args" lines, answered "cmd PASS values..."
 // (floats as the hex of their bits) or "cmd FAIL". It reads its humidity/temperature (45.5 %, 23.25 C) and O2 (20.75 %)
 // sensors and keeps its four DAC outputs; a ramp ends at once at its end value.
 using System;

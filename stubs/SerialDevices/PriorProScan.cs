@@ -1,4 +1,4 @@
-// Stand-in for a Prior ProScan III stage controller (driven by 020's StageAxisPrior/StageXYPrior): "\r"-terminated
+// Stand-in for a Prior ProScan III stage controller (driven by Lorvovia.Stage's StageAxisPrior/StageXYPrior): "\r"-terminated
 // commands, "\r"-terminated replies. Positions in microsteps (1 um each), never moving; acceleration 1000 um/s^2,
 // 10 trigger counts per um; 'R' acknowledges moves, '0' other commands; STAGE lists the stage size.
 using System.IO.Ports;

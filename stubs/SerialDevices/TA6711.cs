@@ -1,5 +1,5 @@
-// Stand-in for the nanoTA 6711 controller (driven by 013's nanoTA6711SerialPort). Built on the serial format, not on
-// 013's own CmdParser emulator: that one answers only inside the driver (ramp state and channel data come from its
+// Stand-in for the nanoTA 6711 controller (driven by nanoTA6711Serial's nanoTA6711SerialPort). Built on the serial format, not on
+// nanoTA6711Serial's own CmdParser emulator: that one answers only inside the driver (ramp state and channel data come from its
 // memory, "grs" by name), knows no gcd/gcds/sd/fe/loadNewFirmware and says no "Firmware Version:" in its ver reply.
 // Each command line is echoed, answered, and ended with "OK" ("fe" answers "<line> enabled"). It keeps the data signals
 // set (sd), the channels' signals, the 512-point heating waveform, the ramp time and resolution; a started ramp runs

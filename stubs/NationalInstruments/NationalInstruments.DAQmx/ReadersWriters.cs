@@ -26,7 +26,7 @@ namespace NationalInstruments.DAQmx
         }
     }
 
-    /// <summary> Writes one row of samples per channel of the task (the missing start of 007's SynchronizedAO
+    /// <summary> Writes one row of samples per channel of the task (the missing start of Lorvovia.DAQmx's SynchronizedAO
     /// writes its double[,] Data through it). </summary>
     public class AnalogMultiChannelWriter
     {

@@ -145,7 +145,7 @@ namespace NationalInstruments.DAQmx
         }
     }
 
-    /// <summary> The start trigger of a task (the missing start of 007's SynchronizedAO sets its edge). </summary>
+    /// <summary> The start trigger of a task (the missing start of Lorvovia.DAQmx's SynchronizedAO sets its edge). </summary>
     public class Triggers
     {
         public Triggers() { StartTrigger = new StartTrigger(); }
