@@ -269,7 +269,8 @@ namespace AnalysisStudio.SNOM
                 foreach (var ch in acqChannels)
                 {
                     dataCounts[ch.DataSignal] = 0;
-                    ZIStream.RegisterChannel(ch, ConvertTriggerLogic(trigLine, trigEdge));
+                    var trigger = ConvertTriggerLogic(trigLine, trigEdge);
+                    ZIStream.RegisterChannel(ch, IsMFLI ? trigger : (Sweep.ZurichDataStream.Trigger)((int)trigger << 8));
                 }
                 ZIStream.StreamStart();
             }
