@@ -111,7 +111,7 @@ namespace AnalysisStudio.NanoIR
                             oscAct.Exercise(1, cancelWaiter);
                             oscAct.WaitStopped(TimeSpan.FromSeconds(6), cancelWaiter);
                         }
-                        oscAct.StopWaveform();
+                        oscAct.StartWaveform(oscFreq, oscAct.Value, oscAmp);
                     }
 
                     AutoResetEvent beamSteerComplete = new AutoResetEvent(false);
@@ -167,6 +167,14 @@ namespace AnalysisStudio.NanoIR
                             curDataAcqNumber = nanoIRProvider.CurrentHSAcqNumber;
                             if(curDataAcqNumber > pointsDispatched)
                             {
+                                for(uint acqNumber = pointsDispatched; acqNumber < curDataAcqNumber; ++acqNumber)
+                                {
+                                    LineInfo acqInfo = nanoIRProvider.GetHSAcqInfo(acqNumber);
+                                    foreach(HSDataChannel hsChannel in acqHSChannels)
+                                    {
+                                        dispatcher.DispatchHS(hsChannel, nanoIRProvider.GetHSData(hsChannel, acqInfo.DataStartIndex, acqInfo.DataLength));
+                                    }
+                                }
                                 pointsDispatched = curDataAcqNumber;
                                 dataDispatchWorker.NotifyUpdate();
                             }
