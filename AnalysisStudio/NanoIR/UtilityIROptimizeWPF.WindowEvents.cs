@@ -309,15 +309,15 @@ namespace AnalysisStudio.NanoIR
         {
             try
             {
-                if (m_rtDirector.Actuators != null)
-                {
-                    m_rtDirector.Actuators.FocusPositionChanged -= Actuators_FocusPositionUpdated;
-                }
                 // Make sure to Ask user when fine focus is changed before closing
                 if (!m_ignoreClosingCheck && !CheckClosing(false))
                 {
                     e.Cancel = true;
                     return;
+                }
+                if (m_rtDirector.Actuators != null)
+                {
+                    m_rtDirector.Actuators.FocusPositionChanged -= Actuators_FocusPositionUpdated;
                 }
 
                 var exceptions = new List<Exception>();
