@@ -789,6 +789,15 @@ namespace AnalysisStudio.NanoIR
 
             try
             {
+                try
+                {
+                    if (ConfigFile<ConfigFileIR6455>.Config.LaserPulseSource.Equals(ConfigFileIR6455.LaserPulse.Dac5) && HardwareInterface is IAnalogPulseRateProvider)
+                    {
+                        (HardwareInterface as IAnalogPulseRateProvider).Enabled = false; // set output socket value to 0
+                    }
+                }
+                catch (Exception dacEx) { errlist.Add(new Exception("Error clearing DAC5.", dacEx)); }
+
                 // disconnect from the hardware interface
                 try
                 {
@@ -817,15 +826,6 @@ namespace AnalysisStudio.NanoIR
                     DisposeIRLaser();
                 }
                 catch (Exception laserEx) { errlist.Add(new Exception("IR laser error.", laserEx)); }
-
-                try
-                {
-                    if (ConfigFile<ConfigFileIR6455>.Config.LaserPulseSource.Equals(ConfigFileIR6455.LaserPulse.Dac5) && HardwareInterface is IAnalogPulseRateProvider)
-                    {
-                        (HardwareInterface as IAnalogPulseRateProvider).Enabled = false; // set output socket value to 0
-                    }
-                }
-                catch (Exception dacEx) { errlist.Add(new Exception("Error clearing DAC5.", dacEx)); }
 
                 try
                 {
