@@ -300,11 +300,11 @@ namespace AnalysisStudio.SNOM
 					case IR6455AcqState.STARTING:
 					case IR6455AcqState.SUSPENDED:
 					case IR6455AcqState.RUNNING:
+					case IR6455AcqState.TRIGGERED:
 						// Still in progress.
 						return false;
 					case IR6455AcqState.STOPPED:
 					case IR6455AcqState.COMPLETE:
-					case IR6455AcqState.TRIGGERED:
 					case IR6455AcqState.ERROR:
 						// Stopped or timed out.
 						return true;
