@@ -110,10 +110,10 @@ namespace Lorvovia.PlotWPF {
       public override void MouseMove(Point metricMouseCurr, CoordinatesTranslator translator) {
          if (Captured && (m_metricMousePrev != metricMouseCurr)) {
             if (m_horizontalCaptured) {
-               m_metricLoc.X = metricMouseCurr.X;
+               m_metricLoc.Y = metricMouseCurr.Y;
             }
             if (m_verticalCaptured) {
-               m_metricLoc.Y = metricMouseCurr.Y;
+               m_metricLoc.X = metricMouseCurr.X;
             }
 
             m_metricMousePrev = metricMouseCurr;
