@@ -88,7 +88,7 @@ namespace Lorvovia.PlugIns.Analysis
                     xMin = Math.Min(data[i], xMin);
                 }
 
-                double gain = m_normal / (xMax - xMin);
+                double gain = (xMax > xMin) ? m_normal / (xMax - xMin) : 0;
                 double offset = xMin;
                 for (int i = 0; i < data.Length; ++i)
                 {
