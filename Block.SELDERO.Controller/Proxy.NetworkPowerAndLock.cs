@@ -23,7 +23,7 @@ namespace Block.SELDERO.Controller
         {
             if (deviceMgmtClient_2017_04_ != null)
             {
-                configs.Select((cfg) =>
+                deviceMgmtClient_2017_04_.SetNetworkConfiguration(configs.Select((cfg) =>
                     {
                         if (cfg.GetType() == typeof(NetworkInterfaceConfigurationStaticIPV4))
                         {
@@ -66,11 +66,11 @@ namespace Block.SELDERO.Controller
                         {
                             throw new NotSupportedException("Not supported with this device");
                         }
-                    });
+                    }).ToArray());
             }
             else if (deviceMgmtClient_2016_05_ != null)
             {
-                configs.Select((cfg) =>
+                deviceMgmtClient_2016_05_.SetNetworkConfiguration(configs.Select((cfg) =>
                 {
                     if (cfg.GetType() == typeof(NetworkInterfaceConfigurationStaticIPV4))
                     {
@@ -113,11 +113,11 @@ namespace Block.SELDERO.Controller
                     {
                         throw new NotSupportedException("Not supported with this device");
                     }
-                });
+                }).ToArray());
             }
             else if (deviceMgmtClient_2015_05_ != null)
             {
-                configs.Select((cfg) =>
+                deviceMgmtClient_2015_05_.SetNetworkConfiguration(configs.Select((cfg) =>
                 {
                     if (cfg.GetType() == typeof(NetworkInterfaceConfigurationStaticIPV4))
                     {
@@ -160,7 +160,7 @@ namespace Block.SELDERO.Controller
                     {
                         throw new NotSupportedException("Not supported with this device");
                     }
-                });
+                }).ToArray());
             }
             else
             {
