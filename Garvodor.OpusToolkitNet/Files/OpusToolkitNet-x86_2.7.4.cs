@@ -707,7 +707,7 @@ public class CheckDataBlocks {
     }
 
     try {
-      if (_mUinCloneCount == 0) {
+      if (_mUinCloneCount > 0) {
         string sSpectra = Functions.FormatFilename(spectraFile, _mUinCloneCount);
         sCmd = String.Format("READ_FROM_FILE {0}", sSpectra);
       }
