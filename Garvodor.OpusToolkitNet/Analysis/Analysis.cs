@@ -222,6 +222,7 @@ namespace Garvodor.OpusToolkitNet.Analysis
                 throw new FileNotFoundException(Globals.ERR22, integFile);
             }
 
+            string baseDatablock = _mStrDatablock;
             try
             {
                 //if the data block is not defined, find the first one that matches 
@@ -275,6 +276,7 @@ namespace Garvodor.OpusToolkitNet.Analysis
             }
             finally
             {
+                _mStrDatablock = baseDatablock;
                 //save the file after the calculation
                 if (_mBooSaveResults)
                 {
@@ -309,6 +311,7 @@ namespace Garvodor.OpusToolkitNet.Analysis
                 throw new FileNotFoundException(Globals.ERR22, spectraFile);
             }
 
+            string baseDatablock = _mStrDatablock;
             try
             {
                 //if the data block is not defined, find the first one that matches 
@@ -454,6 +457,7 @@ namespace Garvodor.OpusToolkitNet.Analysis
             }
             finally
             {
+                _mStrDatablock = baseDatablock;
                 //if the data is there and also unload
                 if (_mBooUnloadFile)
                 {
