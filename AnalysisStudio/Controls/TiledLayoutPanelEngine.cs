@@ -19,6 +19,9 @@ namespace AnalysisStudio.Controls
             {
                 if (control != null)
                 {
+                    // an expander's own width is its minimum only until the first layout widens it
+                    if (IsWidthExpander && (control.MinimumSize.Width == 0))
+                        control.MinimumSize = new Size(control.Width, control.MinimumSize.Height);
                     TiledLayoutPanelEngine.SetBlockLocation(control, Location);
                     TiledLayoutPanelEngine.SetBlockWidth(control, Width);
                     TiledLayoutPanelEngine.SetBlockHeight(control, Height);
