@@ -17,7 +17,6 @@ namespace AnalysisStudio.NanoIR
 
             IRLaserCtrl.FocusLocation prevFocus = m_rtManagerNanoIR.IRLaser.LaserCtrl.Focus;
             m_rtManagerNanoIR.IRLaser.LaserCtrl.Focus = m_rbtnTip.Checked ? IRLaserCtrl.FocusLocation.Tip : IRLaserCtrl.FocusLocation.Sample;
-            m_rtManagerNanoIR.IRLaser.LaserCtrl.Focus = prevFocus;
 
             // move to the optical alignment setting for this wavenumber
             m_rtManagerNanoIR.IRSetLaserPower(LaserPower, Wavenumber);
@@ -288,6 +287,7 @@ namespace AnalysisStudio.NanoIR
             {
                 m_rtManagerNanoIR.IRStopLaser(false);
                 m_rtManagerNanoIR.IRCollectingBackground = false;
+                m_rtManagerNanoIR.IRLaser.LaserCtrl.Focus = prevFocus;
             }
         }
 
