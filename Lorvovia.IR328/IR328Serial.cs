@@ -271,7 +271,8 @@ namespace Lorvovia.IR328
         {
             try
             {
-                var reply = SendCommand(Command.sgt);
+                var reply = SendCommand("{0} {1}", CommandString(Command.sgt),
+                    Convert.ToInt16(dac).ToString());
                 if (reply.Length <= 2)
                     throw new Exception("Invalid response.");
 
