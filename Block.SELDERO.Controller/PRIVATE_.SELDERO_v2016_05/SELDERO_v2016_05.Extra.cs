@@ -8,7 +8,9 @@ namespace PRIVATE_.SELDERO_v2016_05 {
         private object itemField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute("StaticIPV4", typeof(NetworkInterfaceConfigurationTypeStaticIPV4), Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute("UseDHCP", typeof(NetworkInterfaceConfigurationTypeUseDHCP), Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute("WIFI", typeof(NetworkInterfaceConfigurationTypeWIFI), Order=0)]
         public object Item {
             get {
                 return this.itemField;
