@@ -7,6 +7,7 @@ using System.Threading;
 using Garvodor.OpusToolkitNet;
 using Garvodor.OpusToolkitNet.Analysis;
 using Garvodor.OpusToolkitNet.Commands;
+using Garvodor.OpusToolkitNet.Datablocks;
 using Garvodor.OpusToolkitNet.Files;
 using Garvodor.OpusToolkitNet.Info;
 using Garvodor.OpusToolkitNet.OPC;
@@ -93,6 +94,27 @@ namespace AnalysisStudio.Tests.OpusToolkitNet
         }
 
         [Fact]
+        public void CheckBlock_ChecksTheCloneItsCountNames_OrThePlainFileWithoutCount()
+        {
+            string file = _opus.Spectrum("clones.0");
+            var load = new LoadFiles();
+            load.LoadFile(file);
+            File.WriteAllText(file, "[TR]\nDXU=WN\n4000 0.9\n400 0.8\n");
+            new LoadFiles().LoadFile(file); // a second clone, holding TR and no AB
+            var check = new CheckDataBlocks { CloneCount = load.CloneCount, UnloadFile = false };
+            check.CheckBlock(file, "AB");
+            Assert.NotEqual(1, check.DatablockStatus); // 1: block not found
+            check.CheckBlock(file, "TR");
+            Assert.Equal(1, check.DatablockStatus);
+            Assert.Equal(load.CloneCount, check.CloneCount);
+            var plain = new CheckDataBlocks();
+            plain.CheckBlock(_opus.Spectrum("plain.0"), "AB");
+            Assert.NotEqual(1, plain.DatablockStatus);
+            plain.CheckBlock(_opus.Spectrum("plain.0"), "TR");
+            Assert.Equal(1, plain.DatablockStatus);
+        }
+
+        [Fact]
         public void WriteParms_SavesTheValueThatReadParameterReturns()
         {
             string file = _opus.Spectrum("params.0");
@@ -149,6 +171,23 @@ namespace AnalysisStudio.Tests.OpusToolkitNet
             {
                 Thread.CurrentThread.CurrentCulture = culture;
             }
+        }
+
+        [Fact]
+        public void Integration_KeepsTheDataBlockAsSet_ForTheNextCall()
+        {
+            string method = Path.Combine(_opus.Folder, "area.int");
+            File.WriteAllText(method, ""); // the stand-in runs no Integrate: OPUS answers each with an error
+            string ab = _opus.Spectrum("integ-ab.0"), tr = Path.Combine(_opus.Folder, "integ-tr.0");
+            File.WriteAllText(tr, "[TR]\nDXU=WN\n4000 0.9\n400 0.8\n");
+            var integration = new Integration { SaveResults = false };
+            Assert.Throws<OpusException>(() => integration.IntegrateFile(ab, method, Integration.EnumIntegrationMode.Overwrite));
+            var ex = Assert.Throws<OpusException>(() => integration.IntegrateFile(tr, method, Integration.EnumIntegrationMode.Overwrite));
+            Assert.Contains("integ-tr.0\":TR]", ex.commandline);
+            integration.Datablock = "AB";
+            Assert.Throws<OpusException>(() => integration.ReadIntegrationResults(ab, 0)); // no AB/INTEG report yet
+            ex = Assert.Throws<OpusException>(() => integration.IntegrateFile(ab, method, Integration.EnumIntegrationMode.Overwrite));
+            Assert.Contains("integ-ab.0\":AB]", ex.commandline);
         }
 
         [Fact]
