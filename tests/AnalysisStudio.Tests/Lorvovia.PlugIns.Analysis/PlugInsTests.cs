@@ -100,6 +100,12 @@ namespace AnalysisStudio.Tests.PlugIns
         }
 
         [Fact]
+        public void Normalize_GivesZerosForAFlatCurve()
+        {
+            Assert.Equal(new[] { 0.0, 0, 0, 0 }, Y(Run(new PlugInNormalize(), new PlugInData1D(new[] { 2.5, 2.5, 2.5, 2.5 }, 0, 1))));
+        }
+
+        [Fact]
         public void Filters_SmoothDifferentiateIntegrateAndPassBands()
         {
             Assert.Equal(new[] { 0.0, 1, 1, 1, 0, 0 }, R(Y(Run(new PlugInSmooth(), new PlugInData1D(new[] { 0.0, 0, 3, 0, 0, 0 }, 0, 1)))));
