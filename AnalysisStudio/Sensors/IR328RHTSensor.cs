@@ -51,7 +51,7 @@ namespace AnalysisStudio.Sensors
                 lastReadTime = DateTime.Now;
             }
 
-            return ScaleAndOffset(last_value.Value, (SensorConfig.Signal.Humidity == signal) ? Prefix.Percent : Prefix.None);
+            return ScaleAndOffset(last_value.Value, Prefix.Percent);
         }
 
         [Serializable]

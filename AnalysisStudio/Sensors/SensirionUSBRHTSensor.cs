@@ -98,7 +98,7 @@ namespace AnalysisStudio.Sensors
                 }
             }
 
-            return ScaleAndOffset(last_value.Value, (SensorConfig.Signal.Humidity == signal) ? Prefix.Percent : Prefix.None);
+            return ScaleAndOffset(last_value.Value, Prefix.Percent);
         }
 
         private void Reset()
