@@ -2,6 +2,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using AnalysisStudio;
+using AnalysisStudio.Controls;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
@@ -46,6 +47,28 @@ namespace AnalysisStudio.Tests.Dock
                 Assert.Same(Field<DockPanel>(form, "dockPanel"), properties.DockPanel);
                 Assert.Equal(321, Field<DockPanel>(form, "dockPanel").DockLeftPortion);
                 form.Close();
+            }
+        }
+
+        // A Dock=Top child of a TiledLayoutPanel (as in UtilityArray and the scan channel panel) fills the row when the panel
+        // widens and shrinks back, no narrower than its own width, when the panel narrows again.
+        [Fact]
+        public void TiledLayoutPanel_AWidenedTopDockedChild_ShrinksBackWhenThePanelNarrows()
+        {
+            using (var form = new Form { ClientSize = new System.Drawing.Size(400, 200) })
+            {
+                var panel = new TiledLayoutPanel { Width = 300, Height = 100 };
+                var label = new Label { Width = 40, Text = "Size" };
+                var box = new TextBox { Width = 50, Dock = DockStyle.Top };
+                panel.Controls.AddRange(new Control[] { label, box });
+                form.Controls.Add(panel);
+                form.Show();
+                panel.PerformLayout();
+                Assert.True(box.Right > 250, "widened: " + box.Bounds);
+                panel.Width = 150;
+                panel.PerformLayout();
+                Assert.True(box.Right <= 150 && box.Width >= 50, "narrowed: " + box.Bounds);
+                Layout.AssertLaidOut(panel);
             }
         }
     }
