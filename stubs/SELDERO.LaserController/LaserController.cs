@@ -1,6 +1,6 @@
 // Stand-in for the SELDERO laser controller: the device's SOAP web service (protocol 2017-04),
 // served with WCF on this machine. It keeps the laser's state (wave number, firing, alarms,
-// user settings) and checks requests against its factory settings as the device does.
+// user settings, network configuration) and checks requests against its factory settings as the device does.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,6 +17,7 @@ namespace SELDERO.LaserController
         readonly FactorySettingsType factory_;
         UserSetttingsType user_;
         string name_ = "SELDERO";
+        NetworkInterfaceConfigurationType[] network_ = { new NetworkInterfaceConfigurationType { interfaceID = "eth0", Item = new NetworkInterfaceConfigurationTypeUseDHCP() } };
 
         public double WaveNumber { get; private set; }
         public bool Firing { get; private set; }
@@ -77,6 +78,17 @@ namespace SELDERO.LaserController
                 else foreach (var a in which.Alarm ?? new AlarmType[0]) alarms_.Remove(a);
                 return new ClearAlarmsResponse1(new ClearAlarmsResponse { RemainingAlarms = alarms_.ToArray() });
             }
+        }
+
+        GetNetworkConfigurationResponse IDeviceManagement.GetNetworkConfiguration(GetNetworkConfigurationRequest request)
+        {
+            lock (sync_) return new GetNetworkConfigurationResponse(network_);
+        }
+
+        SetNetworkConfigurationResponse1 IDeviceManagement.SetNetworkConfiguration(SetNetworkConfigurationRequest request)
+        {
+            lock (sync_) network_ = request.SetNetworkConfiguration ?? new NetworkInterfaceConfigurationType[0];
+            return new SetNetworkConfigurationResponse1(new SetNetworkConfigurationResponse());
         }
 
         // ---- LaserOperation
@@ -161,8 +173,6 @@ namespace SELDERO.LaserController
         LockResponse1 IDeviceManagement.Lock(LockRequest request) { throw NotServed(); }
         UnLockResponse1 IDeviceManagement.UnLock(UnLockRequest request) { throw NotServed(); }
         RecoverLockResponse1 IDeviceManagement.RecoverLock(RecoverLockRequest request) { throw NotServed(); }
-        GetNetworkConfigurationResponse IDeviceManagement.GetNetworkConfiguration(GetNetworkConfigurationRequest request) { throw NotServed(); }
-        SetNetworkConfigurationResponse1 IDeviceManagement.SetNetworkConfiguration(SetNetworkConfigurationRequest request) { throw NotServed(); }
         ReadSensorsResponse1 ILaserOperation.ReadSensors(ReadSensorsRequest request) { throw NotServed(); }
         GetLaserPointerOnResponse ILaserOperation.GetLaserPointerOn(GetLaserPointerOnRequest request) { throw NotServed(); }
         SetLaserPointerOnResponse1 ILaserOperation.SetLaserPointerOn(SetLaserPointerOnRequest request) { throw NotServed(); }

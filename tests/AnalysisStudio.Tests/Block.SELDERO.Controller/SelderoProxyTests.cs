@@ -121,6 +121,18 @@ namespace AnalysisStudio.Tests.SELDERO
             Assert.Equal(new[] { AlarmType.Warning_UserDiskspaceLow }, proxy.GetAlarms().ToArray());
         }
 
+        [Fact]
+        public void SetNetworkConfiguration_IsSentToTheDevice()
+        {
+            var proxy = Connect();
+            var before = Assert.Single(proxy.GetNetworkConfiguration());
+            Assert.Equal("eth0", Assert.IsType<NetworkInterfaceConfigurationUseDHCP>(before).ID);
+            proxy.SetNetworkConfiguration(new[] { new NetworkInterfaceConfigurationStaticIPV4
+                { ID = "eth0", IPAddress = "192.168.1.50", SubnetMask = "255.255.255.0", DefaultGateway = "192.168.1.1", DNSServer = "192.168.1.1" } });
+            var after = Assert.IsType<NetworkInterfaceConfigurationStaticIPV4>(Assert.Single(proxy.GetNetworkConfiguration()));
+            Assert.Equal(new[] { "eth0", "192.168.1.50", "255.255.255.0", "192.168.1.1" }, new[] { after.ID, after.IPAddress, after.SubnetMask, after.DefaultGateway });
+        }
+
         // The device's end of the pipelined connection: reads the two pipelined requests, then answers (or, given null, closes).
         static string ServePipelined(TcpListener device, string reply)
         {
