@@ -358,13 +358,13 @@ namespace AnalysisStudio
 
             this.Lockin = null;
 
-            if (this.MeterZI != null)
+            if ((this.MeterZI != null) && this.MeterZI.IsConnected)
             {
                 this.MeterZI.Disconnect();
                 this.MeterZI = null;
             }
 
-            if (this.StreamZI != null)
+            if ((this.StreamZI != null) && this.StreamZI.IsConnected)
             {
                 this.StreamZI.Disconnect();
                 this.StreamZI = null;
