@@ -244,6 +244,7 @@ public class IR6455Controller
 			}
 			case "hiResTriggerConfigure": Set("pulseHz", Num(c, 3)); Set("pulseNs", Num(c, 4)); return Hex(Get("pulseHz")) + Hex(Get("pulseNs"));
 			case "hiResTriggerGetPulse": return Hex(Get("pulseHz")) + Hex(Get("pulseNs"));
+			case "analogPulseRateConfigure": Set("pulseRateOn", Num(c, 1)); return "";	// the DAC5 pulse-rate output on (1) or off (0)
 			case "analogPulseRateSet": Set("pulseRate", Num(c, 1)); return Hex(Num(c, 1));
 			case "getBoardParamF300": return Hex(Get("pulseRate"));
 			case "acqClearChannels": for (int ch = 0; ch < 4; ++ch) m_values.Remove("acqch " + ch); return "";

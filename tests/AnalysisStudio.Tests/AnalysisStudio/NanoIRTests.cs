@@ -109,6 +109,25 @@ namespace AnalysisStudio.Tests.Start
         }
 
         [Fact]
+        public void Dac5PulseSource_LaserEmitting_DeinitializeTurnsTheControllersPulseRateOutputOff()
+        {
+            WithInitializedSystem(form =>
+            {
+                var nir = form.RTDirector.NanoIR;
+                var imaging = (CheckBox)typeof(ControlPanelIR).GetField("m_chkIRImagingEnabled", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ShowIRPanel(form));
+                var start = System.Threading.Tasks.Task.Run(() => nir.IRStartLaser(TimeSpan.FromSeconds(30), new ManualResetEvent(false)));
+                Pump(() => start.IsCompleted, 30);
+                start.Wait();
+                Pump(() => nir.IRLaserOn, 10);
+                imaging.Checked = !imaging.Checked; // the IR panel's IR imaging box sets up the pulse source: DAC 5 pulses the emitting laser
+                var device = (System.Collections.Generic.Dictionary<string, string>)typeof(IR6455Controller).GetField("m_values", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(CyUSBBus.Devices[0]);
+                Assert.Equal("1", device["pulseRateOn"]);
+                form.Deinitialize(); // Setup > Deinitialize
+                Assert.Equal("0", device["pulseRateOn"]); // the output socket at 0
+            }, () => { ConfigFile<ConfigFileIR6455>.Config.LaserPulseSource = ConfigFileIR6455.LaserPulse.Dac5; ConfigFile<ConfigFileIR6455>.Serialize(); });
+        }
+
+        [Fact]
         public void BroadbandFTIR_SimulatedInterferogram_TransformedIntoTheDocIRSpectrumWithItsAbsorptionBand()
         {
             WithInitializedSystem(form =>

@@ -176,6 +176,25 @@ namespace AnalysisStudio.Tests.Start
         }
 
         [Fact]
+        public void LockinAcquisition_TriggeredAtEachPoint_ArmsTheDemodOnTTL0_DIO16OfAnHF2LI_DIO0OfAnMFLI()
+        {
+            WithSNOM((form, panel, boxes) =>
+            {
+                var hardware = form.RTDirector.Hardware;
+                var lockin = (AnalysisStudio.NanoIR.INanoIRProviderLS)hardware.Lockin; // as the nanoIR acquisition starts a lock-in channel
+                var channel = ConfigFile<ConfigFileDataChannels>.Config.Channels.Single(c => c.IsZI);
+                foreach (var device in new[] { new { Type = "HF2LI", Trigger = 0x100L }, new { Type = "MFLI", Trigger = 0x1L } })
+                {
+                    hardware.MeterZI.SetString("/dev1234/features/devtype", device.Type, false);
+                    lockin.Start(new[] { channel }, 10, 0.01, 0, AnalysisStudio.NanoIR.AcqTrigger.DataPoint, 1);
+                    Assert.Equal(device.Trigger, hardware.MeterZI.GetValueI("/dev1234/demods/0/trigger")); // TTL0 rising, the default trigger
+                    lockin.Stop();
+                }
+                Assert.Empty(boxes);
+            });
+        }
+
+        [Fact]
         public void ReferencePositionBox_MovesTheReferenceMirror() // the mirror is PZ1 (listed in the motors dialog under its own name) seen through the s-SNOM panel
         {
             WithSNOM((form, panel, boxes) =>
