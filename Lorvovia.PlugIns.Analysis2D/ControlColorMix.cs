@@ -55,11 +55,11 @@ namespace Lorvovia.PlugIns.Analysis2D
         public double Max { get { return (double)m_nudMax.Value; } set { m_nudMax.Value = (decimal)value; } }
 
         /// <summary>
-        /// The colour of a map value: black at Min, the full colour at Max and above.
+        /// The colour of a map value: black at Min and for a blank (NaN) pixel, the full colour at Max and above.
         /// </summary>
         public Color GetColor(double value)
         {
-            double t = Max > Min ? Math.Max(0, Math.Min(1, (value - Min) / (Max - Min))) : 0;
+            double t = (Max > Min) && !double.IsNaN(value) ? Math.Max(0, Math.Min(1, (value - Min) / (Max - Min))) : 0;
             Color c = Color;
             return Color.FromArgb((int)(c.R * t), (int)(c.G * t), (int)(c.B * t));
         }
