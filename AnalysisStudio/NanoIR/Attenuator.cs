@@ -470,7 +470,7 @@ namespace AnalysisStudio.NanoIR
 		public double GetPower()
 		{
 			try {
-				double[] curPos = this.Actuators.Select(a => a.Position).ToArray();
+				double[] curPos = motors.Select(m => Math.Round(IR6455.motorGetPosition(m))).ToArray();
 
 				var pair = powers
 					.OrderBy(kvp => kvp.Value.Select((v, i) => Math.Abs(curPos[i] - v)).Sum())
