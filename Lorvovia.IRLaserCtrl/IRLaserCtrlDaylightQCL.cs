@@ -1137,7 +1137,7 @@ namespace Lorvovia.IRLaserCtrl
 					if (!SupportsSetCurrent)
 						throw new MissingMethodException();
 
-					Current = (int)QueryNoUnits(":pulse:curr");
+					Current = (int)QueryNoUnits(":laser:curr");
 					LogLine(string.Format("--GetCurrent:ok--"));
 					return base.GetCurrent();
 				}
@@ -1163,8 +1163,8 @@ namespace Lorvovia.IRLaserCtrl
 					if (!SupportsPulseRate)
 						throw new MissingMethodException();
 
-					min = QueryNoUnits(":pulse:curr:min");
-					max = QueryNoUnits(":pulse:curr:max");
+					min = QueryNoUnits(":laser:curr:min");
+					max = QueryNoUnits(":laser:curr:max");
 					LogLine(string.Format("--GetLimitsCurrent:ok--"));
 				}
 			}

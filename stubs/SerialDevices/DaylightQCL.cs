@@ -17,7 +17,7 @@ namespace SerialDevices
             { ":pulse:mode", "1" }, { ":pulse:freq", "20" }, { ":pulse:freq:min", "10" }, { ":pulse:freq:max", "500" },
             { ":pulse:duty", "30" }, { ":pulse:duty:min", "20" }, { ":pulse:duty:max", "80" },
             { ":pulse:width", "0.1" }, { ":pulse:width:min", "0.1" }, { ":pulse:width:max", "0.3" },
-            { ":laser:curr", "0" }, { ":pulse:curr", "0" }, { ":pulse:curr:min", "0" }, { ":pulse:curr:max", "1000" },
+            { ":laser:curr", "0" }, { ":laser:curr:min", "0" }, { ":laser:curr:max", "1000" },
         };
         readonly List<int> errors = new List<int>();
 

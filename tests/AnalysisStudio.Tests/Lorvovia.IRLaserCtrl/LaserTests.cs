@@ -238,9 +238,9 @@ namespace AnalysisStudio.Tests.IRLaser
         }
 
         [Fact]
-        public void DaylightQCL_OnACommaDecimalCulture_SetsThePulseWidth()
+        public void DaylightQCL_OnACommaDecimalCulture_SetsThePulseWidth_AndReadsBackTheCurrentItSets()
         {
-            WriteConfig(new LaserConfig { Name = "Daylight QCL", Stage = Stages(1045, 1875) });
+            WriteConfig(new LaserConfig { Name = "Daylight QCL", Stage = Stages(1045, 1875), CanSetCurrent = true, CurrentMax = 900 });
             var culture = Thread.CurrentThread.CurrentCulture;
             using (var device = new SerialDevices.DaylightQCL())
             {
@@ -253,6 +253,9 @@ namespace AnalysisStudio.Tests.IRLaser
                     laser.Connect();
                     Assert.Equal(200.0, laser.SetParameter(Parameter.PULSE_WIDTH, 200.0), 6);
                     Assert.Contains(":pulse:width 0.2", device.Received);
+                    Assert.Equal(450, laser.SetParameter(Parameter.CURRENT, 450));
+                    laser.GetParameterLimits(Parameter.CURRENT, out double min, out double max);
+                    Assert.Equal(1000.0, max);
                 }
                 finally { Thread.CurrentThread.CurrentCulture = culture; }
             }
