@@ -670,9 +670,9 @@ namespace Lorvovia.PlotWPF
                 var offset = scaleFactor * (m_displayRange.Min - m_range.Min);
 
                 if (m_range.Min < m_range.Max)
-                    top += offset;
-                else
                     bottom -= offset;
+                else
+                    top += offset;
             }
 
             if (m_range.Max != m_displayRange.Max)
@@ -680,9 +680,9 @@ namespace Lorvovia.PlotWPF
                 var offset = scaleFactor * (m_range.Max - m_displayRange.Max);
 
                 if (m_range.Min < m_range.Max)
-                    bottom -= offset;
-                else
                     top += offset;
+                else
+                    bottom -= offset;
             }
 
             if (m_eOrientation == Orientation.VerticalRight)
