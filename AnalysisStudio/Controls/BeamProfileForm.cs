@@ -191,7 +191,7 @@ namespace AnalysisStudio.Controls
             this.m_xProfilePlot.PlotY(sample1, line_start_1, line_samples_um_1);
             this.m_yProfilePlot.PlotY(sample2, line_start_2, line_samples_um_2);
             this.m_profileGraph.XAxes[0].Caption = "distance from centroid" + (this.m_plugInData.MetricX.Length > 0 ? " (" + this.m_plugInData.MetricX + ")" : "");
-            this.m_profileGraph.YAxes[0].Caption = this.m_plugInData.MetricZ.Length > 0 ? "(" + this.m_plugInData.MetricZ + ")" : "";
+            this.m_profileGraph.YAxes[0].Caption = this.m_plugInData.MetricZ.Length > 0 ? "(" + new DataUnit(DataUnit.GetMetric(this.m_plugInData.MetricZ), Prefix.Micro) + ")" : "";
 
         }
 
