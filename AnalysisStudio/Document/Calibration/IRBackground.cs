@@ -159,7 +159,7 @@ namespace AnalysisStudio.Document.Calibration
     /// <returns></returns>
     public IRBackground Duplicate()
     {
-      IRBackground found = new IRBackground(this);
+      IRBackground found = (IRBackground)Clone();
       found.ID = System.Guid.NewGuid().ToString();
       return found;
     }
