@@ -163,6 +163,7 @@ namespace AnalysisStudio.Actuators
 			if ((null != axis) && (null != Config) && Config.IsEnabled)
 			{
 				DateTime endTime = DateTime.Now + timeout;
+				cxEvent = cxEvent ?? new ManualResetEvent(false);
 
 				while (axis.IsMoving() && (DateTime.Now < endTime) && (!cxEvent.WaitOne(TimeSpan.FromMilliseconds(5.0))))
 				{
