@@ -100,7 +100,7 @@ namespace Garvodor.OpusToolkitNet.Info
 				result = opusDde.SendDde("GET_USERRIGHTS");
 				if (!Functions.CheckResult(ref result))
 					throw new OpusException("GET_USERRIGHTS", result);
-				_mCurrentUserRights.UseUnvalidatedFunctions = true;
+				_mCurrentUserRights.UseUnvalidatedFunctions = false;
 				_mCurrentUserRights.WorkInGlpMode = true;
 
 				result = result.ToLowerInvariant();
@@ -113,7 +113,7 @@ namespace Garvodor.OpusToolkitNet.Info
 				if (result.Contains("edit vbscripts"))
 					_mCurrentUserRights.EditVbScripts = true;
 				if (result.Contains("use unvalidated functions"))
-					_mCurrentUserRights.UseUnvalidatedFunctions = false;
+					_mCurrentUserRights.UseUnvalidatedFunctions = true;
 				if (result.Contains("work without glp"))
 					_mCurrentUserRights.WorkInGlpMode = false;
 			}
