@@ -233,7 +233,7 @@ namespace Lorvovia.PlotWPF
 
 			for (int i = 0; i < data.Length; i++)
 			{
-				byte v = (byte)data[i];
+				byte v = (byte)(data[i] >> 8);
 				dataBGRA[i * 4] = v;
 				dataBGRA[i * 4 + 1] = v;
 				dataBGRA[i * 4 + 2] = v;
