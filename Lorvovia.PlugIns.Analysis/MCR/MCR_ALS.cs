@@ -416,7 +416,7 @@ namespace Lorvovia.PlugIns.Analysis.MCR
                     }
                     if (concClos)
                     {
-                        flagclos = 1;
+                        flagclos += 1; // 1: conc, 3: both
                     }
                     cv = new double[] { 1.0 };
                     cb = new double[] { 1.0 };
@@ -714,7 +714,7 @@ namespace Lorvovia.PlugIns.Analysis.MCR
                     }
                     if (ind_closc.Length != 0)
                     {
-                        if (flagclos == 1)
+                        if (flagclos == 1 || flagclos == 3)
                         {
                             for (int h = 0; h < nexpc; h++)
                             {
@@ -905,7 +905,7 @@ namespace Lorvovia.PlugIns.Analysis.MCR
                     }
                     if (ind_closc.Length != 0)
                     {
-                        if (flagclos == 2)
+                        if (flagclos == 2 || flagclos == 3)
                         {
                             for (int h = 0; h < nexpr; h++)
                             {
