@@ -1244,16 +1244,16 @@ namespace PRIVATE_.IXROTOR_15_v2014_04 {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
-    internal class SetFactorySettingsResponse {
+    internal class SetFactorySettingsResponse1 {
         
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/", Name="SetFactorySettingsResponse", Order=0)]
-        public SetFactorySettingsResponse SetFactorySettingsResponse1;
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.soltetia.com/Schemas/2014-04/IXROTOR-15/", Order=0)]
+        public SetFactorySettingsResponse SetFactorySettingsResponse;
         
-        public SetFactorySettingsResponse() {
+        public SetFactorySettingsResponse1() {
         }
         
-        public SetFactorySettingsResponse(SetFactorySettingsResponse SetFactorySettingsResponse1) {
-            this.SetFactorySettingsResponse1 = SetFactorySettingsResponse1;
+        public SetFactorySettingsResponse1(SetFactorySettingsResponse SetFactorySettingsResponse) {
+            this.SetFactorySettingsResponse = SetFactorySettingsResponse;
         }
     }
     
