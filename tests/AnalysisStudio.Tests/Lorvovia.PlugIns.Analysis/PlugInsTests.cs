@@ -322,6 +322,21 @@ namespace AnalysisStudio.Tests.PlugIns
             Assert.Equal(2, Run(new PlugInMCR(), mixtures).Output.Count);
         }
 
+        [Fact]
+        public void Mcr_ClosureOfSpectraAndConcentrations_ClosesTheSpectraToo()
+        {
+            Func<double, double> s1 = x => Math.Exp(-Math.Pow((x - 20) / 5, 2)), s2 = x => Math.Exp(-Math.Pow((x - 40) / 5, 2));
+            var mixtures = Enumerable.Range(0, 8).Select(k => Curve(60, x => (k + 1) * s1(x) + (8 - k) * s2(x), 0, 1, "m" + k)).ToArray();
+            var mcr = new PlugInMCR();
+            var controls = (ControlMCR)mcr.View;
+            controls.SpectraClosure = true;
+            controls.ConcentrationsClosure = true;
+            Run(mcr, mixtures);
+            // spectral closure: at each point the component spectra sum to the closure constant 1
+            var sums = Enumerable.Range(0, 60).Select(j => Math.Round(mcr.Output.Sum(d => ((PlugInData1D)d).Data[j]), 6));
+            Assert.Equal(Enumerable.Repeat(1.0, 60), sums);
+        }
+
         // each plug-in's parameter control in its dialog at the dialog's first size (800x600: the host row is 786 px wide)
         [Fact]
         public void ParameterControls_FitTheirDialog()
