@@ -158,5 +158,28 @@ namespace AnalysisStudio.Tests.Start
             Assert.True(done.Wait(5000));
             Assert.False(((IActuator)flipper).IsMoving);
         }
+
+        sealed class TravellingAxis : Lorvovia.Stage.StageAxisAllMotion // the stand-in's moves end at once: this axis travels for 0.5 s
+        {
+            DateTime arrival;
+            public TravellingAxis(Lorvovia.Stage.StageComAllMotion com) : base(com) { }
+            public override bool MoveAbsolute(double micron) { arrival = DateTime.Now.AddSeconds(0.5); return base.MoveAbsolute(micron); }
+            public override bool IsMoving() => DateTime.Now < arrival || base.IsMoving();
+        }
+
+        [Fact]
+        public void StageMotor_WaitStoppedWithoutAnAbortEvent_WaitsForTheMove()
+        {
+            using (var device = new AnalysisStudio.Tests.Stage.SerialDevice(new AllMotionLine()))
+            {
+                var axis = new TravellingAxis(new Lorvovia.Stage.StageComAllMotion(device.Port));
+                axis.SetAxisInfo(new Lorvovia.Stage.MOTORINFO_ALLMOTION { IsEnabled = true, strIndex = "1", Direction = 1, SpeedMin = 1, SpeedMax = 500, RangeMin = 0, RangeMax = 1000, UmPerStep = 2, MicrostepsPerStep = 16 });
+                IActuator motor = new StageMotor("Sample X-Axis", new AxisConfig { strIndex = "1" }, axis);
+                axis.MoveAbsolute(500);
+                Assert.True(motor.IsMoving);
+                motor.WaitStopped(TimeSpan.FromSeconds(10), null); // as SNOM's callers wait, with no abort event
+                Assert.False(axis.IsMoving());
+            }
+        }
     }
 }
