@@ -164,5 +164,18 @@ namespace AnalysisStudio.Tests.Start
                 ConfigFile<ConfigFileIR6455>.Serialize();
             }, answer: answer);
         }
+
+        [Fact]
+        public void BeamProfile_SpotInMillivolts_ProfileAxisCaptionedInMicrovoltsAsPlotted()
+        {
+            // a 20 x 20 Gaussian spot over 19 x 19 um, in mV: SetData converts it to micro volts before profiling it
+            var spot = Enumerable.Range(0, 20).Select(x => Enumerable.Range(0, 20).Select(y => Math.Exp(-((x - 9.5) * (x - 9.5) + (y - 9.5) * (y - 9.5)) / 20)).ToArray()).ToArray();
+            using (var beam = new AnalysisStudio.Controls.BeamProfileForm())
+            {
+                beam.SetData(new Lorvovia.PlugIns.PlugInDataCollection { new Lorvovia.PlugIns.Analysis2D.PlugInData2D(spot, "um", 0, 19, "um", 0, 19, "mV") });
+                var graph = Field<NationalInstruments.UI.WindowsForms.WaveformGraph>(beam, "m_profileGraph");
+                Assert.Equal("(\u03bcV)", graph.YAxes[0].Caption); // DataUnit writes micro as the Greek small mu
+            }
+        }
     }
 }

@@ -308,5 +308,16 @@ namespace AnalysisStudio.Tests.Start
             }
             finally { File.Delete(irb); }
         }
+
+        [Fact]
+        public void IRBackground_FlatDuplicated_StaysFlatWithItsScaleFactorUnderANewID()
+        {
+            // a hyperspectral document's background may be flat: DocIR smooths or correlates a Duplicate of it
+            var flat = new AnalysisStudio.Document.Calibration.IRBackgroundFlat(2.5) { Table = new[] { 1.0, 2, 4 }, StartWavenumber = 1000, EndWavenumber = 1200 };
+            var copy = flat.Duplicate();
+            Assert.IsType<AnalysisStudio.Document.Calibration.IRBackgroundFlat>(copy);
+            Assert.Equal(new[] { 2.5, 2.5, 2.5 }, new[] { 1000, 1150, 1300 }.Select(w => copy.Scale(w))); // not 1 / the table
+            Assert.NotEqual(flat.ID, copy.ID);
+        }
     }
 }
